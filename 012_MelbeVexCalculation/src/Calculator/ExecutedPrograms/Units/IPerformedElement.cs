@@ -1,0 +1,21 @@
+using MelbeVex.Infrastructure.Common.Calculation;
+using MelbeVex.Infrastructure.Common.Validation;
+using MelbeVex.Infrastructure.DomainModel.Competition;
+using MelbeVex.Infrastructure.DomainModel.Performance;
+using MelbeVex.Infrastructure.DomainModel.Protocol;
+
+namespace MelbeVex.Calculation.Calculator.ExecutedPrograms.Units
+{
+    /// <summary>
+    /// One performed element; its score for a grade combines its base value with that grade.
+    /// </summary>
+    public interface IPerformedElement
+    {
+        string Abbreviation { get; }
+        decimal GetBaseValue();
+        /// <summary>
+        /// The grade is nullable, so implementations must handle an element with no grade.
+        /// </summary>
+        decimal GetScoreOf(GradeOfExecution? gradeOfExecution);
+    }
+}

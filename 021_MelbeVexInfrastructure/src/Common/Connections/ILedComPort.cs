@@ -1,0 +1,11 @@
+namespace MelbeVex.Infrastructure.Common.Connections;
+
+/// <summary>
+/// Contract for sending LED messages over a serial port.
+/// </summary>
+public interface ILedComPort
+{
+    IList<string> GetAvailablePortNames();
+
+    void Send(string message);
+}

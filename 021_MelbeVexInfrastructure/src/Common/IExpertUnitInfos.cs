@@ -1,0 +1,12 @@
+using ServiceContracts;
+
+namespace MelbeVex.Infrastructure.Common
+{
+    public interface IExpertUnitInfos
+    {
+        /// <summary>
+        /// Returns a Response to report the outcome.
+        /// </summary>
+        Response SetUnitInfos();
+    }
+}

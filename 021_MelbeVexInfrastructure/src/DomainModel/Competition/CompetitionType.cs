@@ -1,0 +1,28 @@
+using System.ComponentModel;
+
+namespace MelbeVex.Infrastructure.DomainModel.Competition;
+
+/// <summary>
+/// None is 0; the other numbers are stored values and must stay fixed.
+/// </summary>
+public enum CompetitionType
+{
+    None = 0,
+    [Description("Olympic Winter Games")] OlympicWinterGames = 1,
+    [Description("World Championships")] WorldChampionships = 2,
+    [Description("European Championships")] EuropeanChampionships = 3,
+    [Description("Four Continents Championships")] FourContinentsChampionships = 4,
+    [Description("World Junior Championships")] WorldJuniorChampionships = 5,
+    [Description("Isu Grand Prix Series")] IsuGrandPrixSeries = 6,
+    [Description("Isu Junior Grand Prix Series")] IsuJuniorGrandPrixSeries = 7,
+    [Description("Isu World Team Trophy")] IsuWorldTeamTrophy = 8,
+    [Description("International Competition")] InternationalCompetition = 9,
+    [Description("Non Isu International Competition")] NonIsuInternationalCompetition = 10,
+    [Description("National Championship")] NationalChampionship = 11,
+    [Description("Sub National Championship")] SubNationalChampionship = 12,
+    [Description("National Competition")] NationalCompetition = 13,
+    [Description("Local Competition")] LocalCompetition = 14,
+    [Description("Winter Universiade")] WinterUniversiade = 15,
+    [Description("European Youth Olympic Games")] EuropeanYouthOlympicGames = 16,
+    [Description("Youth Olympic Winter Games")] YouthOlympicWinterGames = 17
+}

@@ -1,0 +1,28 @@
+using System.ComponentModel;
+
+namespace MelbeVex.Infrastructure.DomainModel.Competition;
+
+/// <summary>
+/// Three statuses share the description "WD", so the description alone does not identify the
+/// status.
+/// </summary>
+public enum EntryStatus
+{
+    [Description("Active")]
+    Active = 0,
+
+    [Description("WD")]
+    EntryWithdrawn = 1,
+
+    [Description("DSQ")]
+    Disqualified = 2,
+
+    [Description("DQB")]
+    DisqualifiedForUnsportsmanlike = 3,
+
+    [Description("WD")]
+    WithdrawnQualification = 4,
+
+    [Description("WD")]
+    WithdrawnFinal = 5
+}

@@ -1,0 +1,10 @@
+namespace MelbeVex.Infrastructure.DomainModel.Competition;
+
+/// <summary>
+/// The value 0 is BestX, the default.
+/// </summary>
+public enum QualificationCriteria
+{
+    BestX = 0,
+    BestXWithHostCountry = 1
+}

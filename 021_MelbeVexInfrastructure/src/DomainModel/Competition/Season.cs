@@ -1,0 +1,21 @@
+namespace MelbeVex.Infrastructure.DomainModel.Competition;
+
+/// <summary>
+/// The numbers are stored values and differ from ValidationYear: Season1617 is 1 while Year1617 is
+/// 2.
+/// </summary>
+public enum Season
+{
+    None = 0,
+    Season1617 = 1,
+    Season1718 = 2,
+    Season1819 = 3,
+    Season1920 = 4,
+    Season2021 = 5,
+    Season2122 = 6,
+    Season2223 = 7,
+    Season2324 = 8,
+    Season2425 = 9,
+    Season2526 = 10,
+    Season2627 = 11
+}

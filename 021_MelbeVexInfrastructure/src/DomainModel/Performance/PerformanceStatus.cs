@@ -1,0 +1,21 @@
+using System.ComponentModel;
+
+namespace MelbeVex.Infrastructure.DomainModel.Performance;
+
+/// <summary>
+/// The value 2 is unused, so the numbers do not line up with EntryStatus from Disqualified onwards.
+/// </summary>
+public enum PerformanceStatus
+{
+    [Description("Active")]
+    Active = 0,
+
+    [Description("WD")]
+    WithDrawn = 1,
+
+    [Description("DSQ")]
+    Disqualified = 3,
+
+    [Description("DQB")]
+    DisqualifiedForUnsportsmanlike = 4
+}

@@ -1,0 +1,91 @@
+using AutoMapper;
+using MelbeVex.Infrastructure.BasicComponents;
+using MelbeVex.Infrastructure.Common;
+using MelbeVex.Infrastructure.DomainModel.Athletes;
+using MelbeVex.Infrastructure.DomainModel.Competition;
+using MelbeVex.Infrastructure.DomainModel.Parameters;
+using MelbeVex.Infrastructure.DomainModel.Performance;
+using MelbeVex.Infrastructure.DomainModel.TimeSchedule;
+using ServiceContracts.Athletes.UniversityFields;
+using ServiceContracts.Events.Segments;
+using ServiceContracts.Events.Segments.Parameter;
+using ServiceContracts.Publisher;
+using ServiceContracts.TimeSchedule;
+
+namespace MelbeVex.Infrastructure.DtoConverter
+{
+  public partial class AutoMapperConfiguration : Profile
+  {
+    public AutoMapperConfiguration()
+    {
+      // Id and UnitScore are ignored so mapping unit info onto an existing Unit never overwrites
+      // its identity or its score.
+      CreateMap<UnitInfoDto, Unit>().ForMember(unitInfo => unitInfo.Id, expression => expression.Ignore())
+        .ForMember(unitInfo => unitInfo.UnitScore, expression => expression.Ignore());
+      CreateMap<GetUniversityNameResponse, University>();
+      // Same-type maps copy values onto an existing instance; Id is ignored so the target keeps
+      // its own identity.
+      CreateMap<University, University>().ForMember(university => university.Id, expression => expression.Ignore());
+
+      // A university with no nation gets an empty code rather than a null.
+      CreateMap<University, GetUniversityNamesResponse>().ForMember(response => response.Id, expression => expression.Ignore())
+        .ForMember(response => response.Code, expression => expression.MapFrom(university => university.Nation == null ? string.Empty : university.Nation.NocCode));
+      CreateMap<Statistic, Statistic>().ForMember(s => s.Id, expression => expression.Ignore());
+      // SOUND
+      CreateMap<ConnectionResponse, ConnectionResponse>()
+        .ForMember(destination => destination.RecordArgs, expression => expression.Ignore())
+        .ForMember(destination => destination.PlayListArgs, expression => expression.Ignore())
+        .ForMember(destination => destination.StartListArgs, expression => expression.Ignore())
+        .ForMember(destination => destination.PlayerArgs, expression => expression.Ignore())
+        .ForMember(destination => destination.RecordIdList, expression => expression.Ignore());
+
+      // PARAMETER
+      CreateMap<SegmentParameterDto, SegmentParameter>()
+        .ForMember(parameter => parameter.SegmentDeductions, expression => expression.Ignore())
+        .ForMember(parameter => parameter.SegmentSkatingComponents, expression => expression.Ignore())
+        .ForMember(parameter => parameter.Id, expression => expression.Ignore());
+      // Components and deductions map to the factor lists by name here, while the reverse map
+      // ignores them.
+      CreateMap<SegmentParameter, SegmentParameterDto>()
+        .ForMember(dto => dto.ComponentFactors, expression => expression.MapFrom(parameter => parameter.SegmentSkatingComponents))
+        .ForMember(dto => dto.DeductionFactors, expression => expression.MapFrom(parameter => parameter.SegmentDeductions));
+
+      //Schedule
+      CreateMap<Segment, SegmentScheduleDto>()
+        .ForMember(dto => dto.SegmentId, expression => expression.MapFrom(segment => segment.Id));
+      // Lets a rule fill the same parameter DTO; HalfTime is mapped explicitly from the rule.
+      CreateMap<ISegmentRule, SegmentParameterDto>()
+        .ForMember(dto => dto.HalfTime, expression => expression.MapFrom(rule => rule.HalfTime));
+      CreateMap<SaveSegmentScheduleDto, Segment>()
+        .ForMember(segment => segment.Id, expression => expression.Ignore());
+
+      // Warmup groups and ice resurfacings are not filled from the schedule, and any times already
+      // in the DTO are cleared after mapping.
+      CreateMap<SegmentSchedule, SegmentScheduleDto>()
+        .ForMember(dto => dto.WarmupGroups, expression => expression.Ignore())
+        .ForMember(dto => dto.IceResurfacings, expression => expression.Ignore())
+        .AfterMap((a, dto) => dto.Times?.Clear()); // delete times that are still for the saving in the dto => workaround
+      // Times are ignored and then cleared, so a mapped schedule always ends with an empty Times
+      // collection; nothing from the save DTO is kept there.
+      CreateMap<SaveSegmentScheduleDto, SegmentSchedule>()
+        .ForMember(schedule => schedule.Times, expression => expression.Ignore())
+        .ForMember(schedule => schedule.WarmupVisibility, expression => expression.Ignore())
+        .AfterMap((a, schedule) => schedule.Times?.Clear());
+      CreateMap<SegmentSchedule.WarmupGroup, WarmupGroupDto>();
+      CreateMap<IceResurfacing, IceResurfacingDto>();
+      // Same rule as the save DTO: the target's Times are emptied after mapping.
+      CreateMap<SegmentScheduleDto, SegmentSchedule>()
+        .ForMember(schedule => schedule.Times, expression => expression.Ignore())
+        .AfterMap((a, schedule) => schedule.Times?.Clear());
+
+      // The name depends on the segment and competitor, so it goes through a resolver rather than
+      // a member copy.
+      CreateMap<Entry, StartListCompetitorDto>()
+        .ForMember(dto => dto.Name,
+          expression => expression.MapFrom(new DisplayedNameConverter<Entry>()));
+      CreateMap<CompetitorResult, StartListCompetitorDto>()
+        .ForMember(dto => dto.Name,
+          expression => expression.MapFrom(new DisplayedNameConverter<CompetitorResult>()));
+    }
+  }
+}

@@ -1,0 +1,7 @@
+using Prism.Events;
+
+namespace MelbeVex.Infrastructure.Event.Clock;
+
+public class ClockChanged : PubSubEvent<ClockInformation>
+{
+}

@@ -1,0 +1,10 @@
+using Prism.Events;
+
+namespace MelbeVex.Infrastructure.Event.Expert;
+
+/// <summary>
+/// The string payload is echoed text.
+/// </summary>
+public class ExpertEchoEvent : PubSubEvent<string>
+{
+}

@@ -1,0 +1,13 @@
+using MelbeVex.Infrastructure.DomainModel.Competition;
+
+namespace MelbeVex.Welvitor.Builder;
+
+public interface IFolderName
+{
+    /// <summary>
+    /// Folder names come from the segment at event and session level.
+    /// </summary>
+    string GetEventLevel(Segment segment);
+    string GetPath(Segment segment);
+    string GetSessionLevel(Segment segment);
+}

@@ -1,0 +1,39 @@
+using System;
+using AutoMapper;
+using MelbeVex.Odf.Schema;
+using ServiceContracts.Odf.Models;
+
+namespace MelbeVex.Odf.Installer;
+
+public class
+    OdfTableCompetitionConverter : ITypeConverter<OdfTableCompetition, documentTypeType>
+{
+    public documentTypeType Convert (OdfTableCompetition sourceInput,
+        documentTypeType destination, ResolutionContext context)
+    {
+        // Undefined numeric values map to DT_PDF.
+        if (!Enum.TryParse(sourceInput.ToString(), out OdfTableCompetition source))
+        {
+            return documentTypeType.DT_PDF;
+        }
+
+        switch (source)
+        {
+            case OdfTableCompetition.Teams:
+                return documentTypeType.DT_PARTIC_TEAMS;
+            case OdfTableCompetition.Upd:
+                return documentTypeType.DT_PARTIC_UPDATE;
+            case OdfTableCompetition.TeamUpd:
+                return documentTypeType.DT_PARTIC_TEAMS_UPDATE;
+            case OdfTableCompetition.Medallists:
+                return documentTypeType.DT_MEDALLISTS_DISCIPLINE;
+            case OdfTableCompetition.Sched:
+                return documentTypeType.DT_SCHEDULE_UPDATE;
+            default:
+                // Values whose names differ from the schema names are listed above; the rest must
+                // match "DT_" plus the uppercased name.
+                string type = "DT_" + source.ToString().ToUpper();
+                return (documentTypeType)Enum.Parse(typeof(documentTypeType), type);
+        }
+    }
+}

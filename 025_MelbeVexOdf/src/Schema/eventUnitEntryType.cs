@@ -1,0 +1,87 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace MelbeVex.Odf.Schema {
+    
+    
+    /// <remarks/>
+    [GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    public class eventUnitEntryType {
+        
+        private string typeField;
+        
+        private string codeField;
+
+        private string posField;
+        
+        private string valueField;
+
+        /// <remarks/>
+        public eventUnitEntryType(string type, string code, string value) {
+            this.Code = code;
+            this.Type = type;
+            this.Value = value;
+        }
+
+        /// <remarks/>
+        public eventUnitEntryType(string type, string code, string pos, string value)
+        {
+            Code = code;
+            Type = type;
+            Value = value;
+            Pos  = pos;
+        }
+
+        /// <remarks/>
+        public eventUnitEntryType() {
+        }
+        
+        /// <remarks/>
+        [XmlAttributeAttribute()]
+        public string Type {
+            get {
+                return this.typeField;
+            }
+            set {
+                this.typeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [XmlAttributeAttribute()]
+        public string Code {
+            get {
+                return this.codeField;
+            }
+            set {
+                this.codeField = value;
+            }
+        }
+
+        [XmlAttribute]
+        public string Pos {
+            get { return posField; }
+            set
+            {
+                posField = value;
+            }
+        }
+
+        /// <remarks/>
+        [XmlAttributeAttribute()]
+        public string Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using MelbeVex.Infrastructure.Common;
+using MelbeVex.Infrastructure.DomainModel.Competition;
+using MelbeVex.Infrastructure.DomainModel.Odf;
+using MelbeVex.Odf.Schema;
+using MelbeVex.Odf.Serialization;
+using NHibernate;
+using NHibernate.Criterion;
+
+namespace MelbeVex.Odf.Versioning
+{
+    public class OdfVersionCompetition : IOdfVersionCompetition
+    {
+        public ILoggingWrapper LoggingWrapper { get; set; }
+
+        public IRunSegmentCache RunSegmentCache { get; set; }
+
+        public ISerializer Serializer { get; set; }
+
+        /// <summary>
+        /// Reads the last version for this document type from the cache, falls back to the database
+        /// on a miss, and stores the next number. With a cached 4, the message is stamped 5 and 5
+        /// goes back into the cache.
+        /// </summary>
+        public OdfMessageCompetition AddVersionNumber(ISession session, bodyType message, CompetitionSetting competitionSettings)
+        {
+            int number = RunSegmentCache.GetOdfVersionNumber(message.DocumentType.ToString());
+            
+            // A return of -1 is taken as no cached value; then the stored maximum is used, so a
+            // fresh run continues from earlier messages.
+            if (number == -1)
+            {
+                number = GetVersionNumberFromDatabase(session, message, competitionSettings);
+            }
+            // The increment comes after the fallback, so an empty table (max 0) gives version 1.
+            number++;
+
+            message.Version = number;
+
+            var odfMessageCompetition = new OdfMessageCompetition(false, message.DocumentType.ToString(), number, competitionSettings)
+            {
+                MessageContent = Serializer.Serialize(message)
+            };
+
+            // The cache is updated only once serialization has succeeded, so a throw leaves the
+            // old number cached.
+            RunSegmentCache.SetOdfVersionNumber(message.DocumentType.ToString(), number);
+            
+            return odfMessageCompetition;
+        }
+
+        private int GetVersionNumberFromDatabase(ISession session, bodyType message, CompetitionSetting competitionSettings)
+        {
+            string odfMessageTypeName = message.DocumentType.ToString();
+            LoggingWrapper.Info("Get Version from Database: " + odfMessageTypeName + " ");
+            ICriteria criteria = session.CreateCriteria<OdfMessageCompetition>();
+            criteria.SetProjection(Projections.Max<OdfMessageCompetition>(competition => competition.Version));
+
+            Conjunction conjunction = Restrictions.Conjunction();
+            conjunction.Add(Restrictions.Where<OdfMessageCompetition>(odfMessageCompetition => odfMessageCompetition.CompetitionSettings.Id == competitionSettings.Id));
+            // The type is matched with a substring LIKE, so any stored type name that contains
+            // this one also counts toward the maximum.
+            conjunction.Add(Restrictions.On<OdfMessageCompetition>(m => (m.OdfMessageType)).IsLike("%" + odfMessageTypeName + "%"));
+
+            criteria.Add(conjunction);
+            // MAX over no rows yields null, which becomes 0.
+            int maxVersion = criteria.UniqueResult<int?>() ?? 0;
+            return maxVersion;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace MelbeVex.Print.PdfHelper
+{
+    /// <summary>
+    /// Turns a CP file into PDF bytes. noDeletion keeps the source file.
+    /// </summary>
+    public interface IPdfCreator
+    {
+        byte[] CreatePdf(string cpFilePath, bool noDeletion = false);
+    }
+}

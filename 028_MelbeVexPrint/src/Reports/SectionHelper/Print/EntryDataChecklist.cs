@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using MelbeVex.Print.Installer;
+using MelbeVex.Print.ReportDocument;
+using ServiceContracts.Print;
+
+namespace MelbeVex.Print.Reports.SectionHelper.Print
+{
+    using Print = MelbeVex.Print.ReportDocument.Print;
+
+    /// <summary>
+    /// Layout template for the single skaters' entry data checklist.
+    /// </summary>
+    [OrisCode(PrintTable.EntryDataChecklist)]
+    public class EntryDataChecklist : IPrintSectionCreator
+    {
+        public IList<Print> CreatePrintSection()
+        {
+            return new List<Print>
+            {
+                new Print
+                {
+                    Print1 = @"FMT_FSK\EL_EntryDataCheck.fmt"
+                }
+            };
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using RazorLight;
+using System.Reflection;
+
+namespace MelbeVex.RazorEngine.Services;
+
+public class RazorTemplateService : IRazorTemplateService
+{
+    private readonly RazorLightEngine _engine;
+
+    public RazorTemplateService()
+    {
+        // Templates resolve against the folder holding the executing assembly; if no directory is
+        // found, the path falls back to "Templates" relative to the working directory.
+        var basePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) ?? string.Empty;
+        var templatesPath = Path.Combine(basePath, "Templates");
+
+        _engine = new RazorLightEngineBuilder()
+            .UseFileSystemProject(templatesPath)
+            .UseMemoryCachingProvider()
+            .Build();
+    }
+
+    public async Task<string> CompileAsync(string templateName, object model = null)
+    {
+        var key = GetTemplateKey(templateName);
+        return await _engine.CompileRenderAsync(key, model);
+    }
+
+    public async Task<string> CompileAsync<T>(string templateName, T model)
+    {
+        var key = GetTemplateKey(templateName);
+        return await _engine.CompileRenderAsync(key, model);
+    }
+
+    private static string GetTemplateKey(string templateName)
+    {
+        // Callers pass names without extension; "welcome" maps to "welcome.cshtml".
+        return templateName + ".cshtml";
+    }
+}

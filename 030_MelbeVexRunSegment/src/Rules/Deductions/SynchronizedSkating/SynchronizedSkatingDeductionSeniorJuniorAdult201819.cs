@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+
+using MelbeVex.Infrastructure.DomainModel.Competition;
+using MelbeVex.Infrastructure.DomainModel.Performance;
+
+namespace MelbeVex.RunSegment.Rules.Deductions.SynchronizedSkating
+{
+    /// <summary>
+    /// Rule set for Senior, Junior and Adult teams in 2018-19, applied to both the short and the
+    /// free program.
+    /// </summary>
+    [ShortProgram(CategoryType.SynchronizedSkating, CategoryLevel.Senior | CategoryLevel.Junior | CategoryLevel.Adult)]
+    [FreeSkating(CategoryType.SynchronizedSkating, CategoryLevel.Senior | CategoryLevel.Junior | CategoryLevel.Adult)]
+    public class SynchronizedSkatingDeductionSeniorJuniorAdult201819 : GeneralDeduction
+    {
+        /// <summary>
+        /// Each rule is bound to the segment passed in.
+        /// </summary>
+        public SynchronizedSkatingDeductionSeniorJuniorAdult201819(Segment segment) : base()
+        {
+            // Unlike the novice sets, fall, vulgar and the all-body penalty carry 1 point here,
+            // and the all-body penalty has no step scale. The time-in-excess rule (order 17) does
+            // not appear until 2020-21.
+            this.Deductions = new List<SegmentDeductionRule>()
+            {
+                new SegmentDeductionRule(segment, DeductionType.FallWithoutTrackRepair, 7, 1),
+                new SegmentDeductionRule(segment, DeductionType.LostTrackUpTo5Seconds, 3, 1),
+                new SegmentDeductionRule(segment, DeductionType.LateRuleUpTo30Seconds, "0 -1.5 -3 -4.5 -6", 8, 1),
+                new SegmentDeductionRule(segment, DeductionType.EquipmentToppled, 15, 1),
+                new SegmentDeductionRule(segment, DeductionType.ContactInPrescribedElement3EderTo4Ender, 9, 1),
+                new SegmentDeductionRule(segment, DeductionType.ContactInPrescribedElement5Ender, 10, 1),
+                new SegmentDeductionRule(segment, DeductionType.ContactInPrescribedElement6EderTo9Ender, 11, 1),
+                new SegmentDeductionRule(segment, DeductionType.StopForInfringement, 1, 1),
+                new SegmentDeductionRule(segment, DeductionType.PointOfSupportNonAuthorized, 16, 1),
+                new SegmentDeductionRule(segment, DeductionType.AllBodyOrEquipmentUpTo5Minutes, 4, 1),
+                new SegmentDeductionRule(segment, DeductionType.VulgarOrObscene, 13, 1),
+                new SegmentDeductionRule(segment, DeductionType.Item23, 6, 1),
+                new SegmentDeductionRule(segment, DeductionType.OfficialsWarning, 2, 1),
+                new SegmentDeductionRule(segment, DeductionType.HandInFreeSkateward15SecondsPerElement, 14, 1),
+                new SegmentDeductionRule(segment, MajorityDeductionType.HelpFrom, 0, 1, 1),
+                new SegmentDeductionRule(segment, MajorityDeductionType.DemonstratingPatternNotOnProgram, 5, 1.5M, 1)
+            };
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using MelbeVex.Infrastructure.Attributes;
+using MelbeVex.Infrastructure.DomainModel.Competition;
+using MelbeVex.Infrastructure.DomainModel.Performance;
+using MelbeVex.RunSegment.Rules._201819;
+
+namespace MelbeVex.RunSegment.Rules._202223
+{
+    /// <summary>
+    /// Only the component weights change here; every timing value comes from the 2018-19 base.
+    /// </summary>
+    [FreeSkating(CategoryType.IceDance, CategoryLevel.AdvancedNovice)]
+    public class FreeSkatingIceDanceAdvancedNovice202223 : FreeSkatingIceDanceAdvancedNovice201819
+    {
+        private readonly Segment _segment;
+
+        public FreeSkatingIceDanceAdvancedNovice202223(Segment segment)
+            : base(segment)
+        {
+            _segment = segment;
+        }
+
+        /// <summary>
+        /// Replaces the base rule's component weights with three shared-factor components plus two
+        /// at zero.
+        /// </summary>
+        public override IDictionary<SkatingComponent, SegmentSkatingComponentRule> GetSkatingComponentRules()
+        {
+            // Skating skills, presentation and choreography all share this one factor from the
+            // segment.
+            decimal factor = ComponentFactor.GetComponentFactor(_segment);
+
+            var componentFactors = new Dictionary<SkatingComponent, decimal>
+            {
+                { SkatingComponent.SkatingSkills, factor },
+                { SkatingComponent.Presentation, factor },
+                { SkatingComponent.Choreography, factor },
+                { SkatingComponent.Showmanship, 0.0m },
+                { SkatingComponent.Timing, 0.0m }
+            };
+
+            return CreateSegmentSkatingComponentRules(componentFactors);
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using MelbeVex.Infrastructure.Attributes;
+using MelbeVex.Infrastructure.DomainModel.Competition;
+using MelbeVex.Infrastructure.DomainModel.Performance;
+using MelbeVex.RunSegment.Rules._201920;
+
+namespace MelbeVex.RunSegment.Rules._202223
+{
+    /// <summary>
+    /// This is the base of the 2025-26 and 2026-27 intermediate novice singles rules, so any change
+    /// here reaches them too.
+    /// </summary>
+    [FreeSkating(CategoryType.Men | CategoryType.Ladies, CategoryLevel.IntermediateNovice)]
+    public class FreeSkatingSinglesIntermediateNovice202223 : FreeSkatingSinglesIntermediateNovice201920
+    {
+        private readonly Segment _segment;
+
+        public FreeSkatingSinglesIntermediateNovice202223(Segment segment)
+            : base(segment)
+        {
+            _segment = segment;
+        }
+
+        /// <summary>
+        /// Both later seasons inherit these component weights, since neither overrides this method.
+        /// </summary>
+        public override IDictionary<SkatingComponent, SegmentSkatingComponentRule> GetSkatingComponentRules()
+        {
+            decimal factor = ComponentFactor.GetComponentFactor(_segment);
+
+            // Showmanship and timing have weight 0.0 but stay in the map, so they count for
+            // nothing.
+            var componentFactors = new Dictionary<SkatingComponent, decimal>
+            {
+                { SkatingComponent.SkatingSkills, factor },
+                { SkatingComponent.Presentation, factor },
+                { SkatingComponent.Choreography, factor },
+                { SkatingComponent.Showmanship, 0.0m },
+                { SkatingComponent.Timing, 0.0m }
+        };
+
+            return CreateSegmentSkatingComponentRules(componentFactors);
+        }
+    }
+}

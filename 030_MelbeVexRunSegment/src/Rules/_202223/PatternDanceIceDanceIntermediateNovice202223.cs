@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using MelbeVex.Infrastructure.Common;
+using MelbeVex.Infrastructure.DomainModel.Competition;
+using MelbeVex.Infrastructure.DomainModel.Performance;
+
+namespace MelbeVex.RunSegment.Rules._202223;
+
+/// <summary>
+/// Season 2022/23 rule for intermediate novice pattern dance. It inherits the 2019/20 timings and
+/// the 0.75 segment factor.
+/// </summary>
+[PatternDance(CategoryType.IceDance, CategoryLevel.IntermediateNovice)]
+public class PatternDanceIceDanceIntermediateNovice202223(Segment segment) : _201920.PatternDanceIceDanceIntermediateNovice201920(segment)
+{
+    private readonly Segment _segment = segment;
+
+    public override IDictionary<SkatingComponent, SegmentSkatingComponentRule> GetSkatingComponentRules()
+    {
+        // Interpretation gains the shared factor and presentation loses it, compared with the
+        // 2019/20 base rule.
+        var factor = ComponentFactor.GetComponentFactor(_segment);
+        var components = new Dictionary<SkatingComponent, decimal>
+        {
+            { SkatingComponent.SkatingSkills, factor },
+            { SkatingComponent.ChoreographyComposition, factor },
+            { SkatingComponent.Interpretation, factor },
+            { SkatingComponent.PresentationCrowdAppeal, decimal.Zero },
+            { SkatingComponent.ChoiceOfMusic, decimal.Zero }
+        };
+        // The unjudged components stay in the map with zero weight, so callers always see five
+        // entries.
+        return CreateSegmentSkatingComponentRules(components);
+    }
+}

@@ -1,0 +1,52 @@
+using MelbeVex.Infrastructure.Attributes;
+using MelbeVex.Infrastructure.DomainModel.Competition;
+using MelbeVex.Infrastructure.DomainModel.Performance;
+
+namespace MelbeVex.RunSegment.Rules._202425;
+
+/// <summary>
+/// Free skating rule for solo ice dance at basic novice; the same as advanced novice except for a
+/// shorter performance time.
+/// </summary>
+[FreeSkating(CategoryType.SoloIceDance, CategoryLevel.BasicNovice)]
+public class FreeSkatingSoloIceDanceBasicNovice202425 : GeneralRule
+{
+    private readonly Segment _segment;
+
+    public FreeSkatingSoloIceDanceBasicNovice202425(Segment segment) : base(segment)
+    {
+        // Kept so the component factor can be looked up from this segment.
+        _segment = segment;
+    }
+
+    public override decimal CreditForHighlight => 1.0m;
+
+    public override TimeSpan? HalfTime => TimeSpan.Zero;
+
+    /// <summary>
+    /// Two minutes, 30 seconds shorter than intermediate novice and a minute shorter than advanced
+    /// novice.
+    /// </summary>
+    public override TimeSpan? Performance => new(0, 2, 0);
+
+    public override TimeSpan? WarmupGroup => new(0, 3, 0);
+
+    public override IDictionary<SkatingComponent, SegmentSkatingComponentRule> GetSkatingComponentRules()
+    {
+        // Skating skills, presentation and choreography all share this one factor from the
+        // segment.
+        decimal factor = ComponentFactor.GetComponentFactor(_segment);
+
+        // Showmanship and timing stay in the map at weight 0.0, so they count for nothing.
+        var componentFactors = new Dictionary<SkatingComponent, decimal>
+        {
+            { SkatingComponent.SkatingSkills, factor },
+            { SkatingComponent.Presentation, factor },
+            { SkatingComponent.Choreography, factor },
+            { SkatingComponent.Showmanship, 0.0m },
+            { SkatingComponent.Timing, 0.0m }
+        };
+
+        return CreateSegmentSkatingComponentRules(componentFactors);
+    }
+}

@@ -1,0 +1,69 @@
+using MelbeVex.Infrastructure.Attributes;
+using MelbeVex.Infrastructure.Common;
+using MelbeVex.Infrastructure.DomainModel.Competition;
+using MelbeVex.Infrastructure.DomainModel.Performance;
+
+namespace MelbeVex.RunSegment.Rules._202425;
+
+/// <summary>
+/// Pattern dance rule for solo ice dance at advanced novice; at this level the segment factor is
+/// full weight.
+/// </summary>
+[PatternDance(CategoryType.SoloIceDance, CategoryLevel.AdvancedNovice)]
+public class PatternDanceSoloIceDanceAdvancedNovice202425 : GeneralRule
+{
+    private readonly Segment _segment;
+
+    public PatternDanceSoloIceDanceAdvancedNovice202425(Segment segment) : base(segment)
+    {
+        _segment = segment;
+    }
+
+    /// <summary>
+    /// No extra time is allowed on top of the performance time for this segment.
+    /// </summary>
+    public override AdditionalTime AdditionalTime => AdditionalTime.NoAdditionalTime;
+
+    public override decimal CreditForHighlight => 1.0m;
+
+    /// <summary>
+    /// A factor of 1.0 leaves segment scores unscaled; basic and intermediate novice use 0.5 and
+    /// 0.75.
+    /// </summary>
+    public override decimal GeneralSegmentFactor => 1.0m;
+
+    public override TimeSpan? HalfTime => TimeSpan.Zero;
+
+    /// <summary>
+    /// The first and last skaters both get two minutes of judging time.
+    /// </summary>
+    public override TimeSpan? JudgingFirst => new(0, 2, 0);
+
+    public override TimeSpan? JudgingLast => new(0, 2, 0);
+
+    /// <summary>
+    /// One minute per performance.
+    /// </summary>
+    public override TimeSpan? Performance => new(0, 1, 0);
+
+    public override TimeSpan? WarmupGroup => new(0, 3, 0);
+
+    public override IDictionary<SkatingComponent, SegmentSkatingComponentRule> GetSkatingComponentRules()
+    {
+        // Skating skills, presentation and choreography all share this one factor from the
+        // segment.
+        decimal factor = ComponentFactor.GetComponentFactor(_segment);
+
+        // Showmanship and timing stay in the map at weight 0.0, so they count for nothing.
+        var componentFactors = new Dictionary<SkatingComponent, decimal>
+        {
+            { SkatingComponent.SkatingSkills, factor },
+            { SkatingComponent.Presentation, factor },
+            { SkatingComponent.Choreography, factor },
+            { SkatingComponent.Showmanship, 0.0m },
+            { SkatingComponent.Timing, 0.0m }
+        };
+
+        return CreateSegmentSkatingComponentRules(componentFactors);
+    }
+}

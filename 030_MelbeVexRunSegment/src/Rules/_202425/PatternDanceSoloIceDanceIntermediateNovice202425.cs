@@ -1,0 +1,62 @@
+using MelbeVex.Infrastructure.Attributes;
+using MelbeVex.Infrastructure.Common;
+using MelbeVex.Infrastructure.DomainModel.Competition;
+using MelbeVex.Infrastructure.DomainModel.Performance;
+
+namespace MelbeVex.RunSegment.Rules._202425;
+
+/// <summary>
+/// Pattern dance rule for solo ice dance at intermediate novice, sitting between basic and advanced
+/// novice in segment factor.
+/// </summary>
+[PatternDance(CategoryType.SoloIceDance, CategoryLevel.IntermediateNovice)]
+public class PatternDanceSoloIceDanceIntermediateNovice202425 : GeneralRule
+{
+    private readonly Segment _segment;
+
+    public PatternDanceSoloIceDanceIntermediateNovice202425(Segment segment) : base(segment)
+    {
+        _segment = segment;
+    }
+
+    public override AdditionalTime AdditionalTime => AdditionalTime.NoAdditionalTime;
+
+    public override decimal CreditForHighlight => 1.0m;
+
+    /// <summary>
+    /// Three quarters weight; for example, a raw 20.00 counts as 15.00.
+    /// </summary>
+    public override decimal GeneralSegmentFactor => 0.75m;
+
+    public override TimeSpan? HalfTime => TimeSpan.Zero;
+
+    /// <summary>
+    /// The first and last skaters both get two minutes of judging time.
+    /// </summary>
+    public override TimeSpan? JudgingFirst => new(0, 2, 0);
+
+    public override TimeSpan? JudgingLast => new(0, 2, 0);
+
+    public override TimeSpan? Performance => new(0, 1, 0);
+
+    public override TimeSpan? WarmupGroup => new(0, 3, 0);
+
+    public override IDictionary<SkatingComponent, SegmentSkatingComponentRule> GetSkatingComponentRules()
+    {
+        // Skating skills, presentation and choreography all share this one factor from the
+        // segment.
+        decimal factor = ComponentFactor.GetComponentFactor(_segment);
+
+        // Showmanship and timing stay in the map at weight 0.0, so they count for nothing.
+        var componentFactors = new Dictionary<SkatingComponent, decimal>
+        {
+            { SkatingComponent.SkatingSkills, factor },
+            { SkatingComponent.Presentation, factor },
+            { SkatingComponent.Choreography, factor },
+            { SkatingComponent.Showmanship, 0.0m },
+            { SkatingComponent.Timing, 0.0m }
+        };
+
+        return CreateSegmentSkatingComponentRules(componentFactors);
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Reflection;
+using Castle.Core;
+using Castle.Facilities.TypedFactory;
+using MelbeVex.Infrastructure.BasicComponents;
+using Castle.MicroKernel;
+
+namespace MelbeVex.Settings.Installer
+{
+    public class LongNameFinderSelector : DefaultTypedFactoryComponentSelector
+    {
+        /// <summary>
+        /// Any first argument that does not parse as an ElementGroup falls back to the
+        /// singles/pairs/ice-dance selector. A null first argument makes ToString throw.
+        /// </summary>
+        protected override string GetComponentName(MethodInfo method, object[] arguments)
+        {
+            ElementGroup elementGroup;
+            if (!Enum.TryParse(arguments[0].ToString(), out elementGroup))
+            {
+                return "LongSinglesPairsIceDanceNameSelector";
+            }
+            // A group with the Pair or IceDance flag set gets the synchronized selector, even when
+            // other flags are set too.
+            if (elementGroup.HasFlag(ElementGroup.Pair) || elementGroup.HasFlag(ElementGroup.IceDance))
+            {
+                return "LongSynchronizedNameSelector";
+            }
+            return "LongSinglesPairsIceDanceNameSelector";
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace MelbeVex.Ui.Infrastructure.Events
+{
+  using Prism.Events;
+
+  /// <summary>
+  ///   Refresh Odf-Messages list 
+  /// </summary>
+  public class RefreshOdfMessageListEvent : PubSubEvent<bool>
+  {
+  }
+}

@@ -1,0 +1,13 @@
+namespace MelbeVex.Ui.Infrastructure.Events
+{
+    /// <summary>
+    /// Tree level that is selected; None means nothing is selected.
+    /// </summary>
+    public enum TreeViewSelectionTypes
+    {
+        Competition,
+        Category,
+        Segment,
+        None
+    }
+}

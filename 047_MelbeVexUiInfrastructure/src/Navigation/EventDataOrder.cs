@@ -1,0 +1,14 @@
+namespace MelbeVex.Ui.Infrastructure.Navigation
+{
+    /// <summary>
+    /// Member values follow declaration order, so moving a member changes its number.
+    /// </summary>
+    public enum EventDataOrder
+    {
+        CompetitionSchedule,
+        Entries,
+        Officials,
+        StartingOrder,
+        TimeSchedule
+    }
+}

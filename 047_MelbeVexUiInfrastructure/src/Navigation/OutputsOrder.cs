@@ -1,0 +1,11 @@
+namespace MelbeVex.Ui.Infrastructure.Navigation
+{
+    /// <summary>
+    /// Member values follow declaration order, so moving a member changes its number.
+    /// </summary>
+    public enum OutputsOrder
+    {
+        Pdf,
+        Odf
+    }
+}

@@ -1,0 +1,23 @@
+using Castle.MicroKernel.Registration;
+using Castle.MicroKernel.SubSystems.Configuration;
+using Castle.Windsor;
+
+namespace MelbeVex.Ui.Welvitor.Installer
+{
+    public class WindsorInstaller : IWindsorInstaller
+    {
+        public void Install(IWindsorContainer container, IConfigurationStore store)
+        {
+            container.Register(Classes.FromThisAssembly()
+                .Pick().Configure(registration =>
+                {
+                    // Names each component after its class name, so two classes with the same name
+                    // in this assembly would clash.
+                    registration.Named(registration.Implementation.Name);
+                })
+                .WithServiceAllInterfaces()
+                .WithServiceSelf()
+                .LifestyleTransient());
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Prism.Events;
+using ServiceContracts.Print;
+
+namespace MelbeVex.Ui.Print.Events
+{
+   /// <summary>
+   /// Carries one earlier response so that it can be printed again.
+   /// </summary>
+   public class ReprintEvent : PubSubEvent<CreatePdfResponse>
+   {
+   }
+}

@@ -1,0 +1,14 @@
+using Castle.MicroKernel;
+using Castle.Windsor;
+
+namespace MelbeVex.Ui.RunSegment.ViewModels
+{
+    /// <summary>
+    /// Part of a time value being edited.
+    /// </summary>
+    public enum TimePart
+    {
+        Minutes,
+        Seconds
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace DradeZa.Feed.Infrastructure.Exceptions
+{
+    /// <summary>
+    /// Carries only the default message.
+    /// </summary>
+    public class InvalidDataContractException : Exception
+    {
+    }
+}

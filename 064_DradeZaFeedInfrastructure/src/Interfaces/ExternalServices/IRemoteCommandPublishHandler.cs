@@ -1,0 +1,32 @@
+using DradeZa.Feed.Infrastructure.Interfaces.ExternalServices;
+using System.Collections.Generic;
+
+namespace DradeZa.Feed.Infrastructure.Interfaces.ExternalServices
+{
+    /// <summary>
+    /// Used to get a publish capable channel.
+    /// </summary>
+    public interface IRemoteCommandPublishHandler : IInitializable
+    { 
+        /// <summary>
+        /// Get the publish capable remote command channel with the channel name. The channel has to be already configured/created during feed participant creation.
+        /// </summary>
+        /// <param name="channelName">Name of the remote command channel to return</param>
+        /// <returns>The requested remote command channel</returns>
+        public IRemoteCommandPublishChannel GetCommandChannel(string channelName);
+
+        /// <summary>
+        /// Try to return the publish capable remote command channel with the channel name. The channel has to be already configured/created during feed participant creation.
+        /// </summary>
+        /// <param name="channelName">Name of the remote command channel to return</param>
+        /// <param name="channel">The found channel or null, if there was no channel with the channel name</param>
+        /// <returns>true if a channel was found</returns>
+        public bool TryGetCommandChannel(string channelName, out IRemoteCommandPublishChannel channel);
+
+        /// <summary>
+        /// Get all configured publish channels.
+        /// </summary>
+        /// <returns>Enumerated list of all available publish channels</returns>
+        public IEnumerable<IRemoteCommandPublishChannel> GetCommandChannels();
+    }
+}

@@ -1,0 +1,9 @@
+namespace DradeZa.Feed.Infrastructure.Interfaces;
+
+/// <summary>
+/// Answers pings for the given participant id.
+/// </summary>
+public interface IPongService : IInitializable
+{
+    void Initialize(string participantId);
+}

@@ -1,0 +1,9 @@
+namespace DradeZa.Feed.Infrastructure.Interfaces;
+
+/// <summary>
+/// Objects that can be returned to their initial state.
+/// </summary>
+public interface IResetable
+{
+    void Reset();
+}

@@ -1,0 +1,16 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Diagnostics.CodeAnalysis;
+
+namespace DradeZa.Calvilia.Base.Utility.Attributes
+{
+    /// <summary>
+    /// This remains internal because the class itself is an implementation feature and not part of the specification.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Parameter)]
+    [GeneratedCode("Utility", "1.0")]
+    [ExcludeFromCodeCoverage]
+    internal sealed class NotNullAttribute : Attribute
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using System.CodeDom.Compiler;
+
+namespace DradeZa.Calvilia.Base.Utility.Handler.InMemoryCaching
+{
+    [GeneratedCode("Utility", "1.0")]
+    internal interface ICache
+    {
+        /// <summary>
+        /// Invalidate all the cache entries.
+        /// </summary>
+        void InvalidateAllCacheEntries();
+    }
+}

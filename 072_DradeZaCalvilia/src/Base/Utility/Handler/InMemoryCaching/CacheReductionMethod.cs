@@ -1,0 +1,11 @@
+using System.CodeDom.Compiler;
+
+namespace DradeZa.Calvilia.Base.Utility.Handler.InMemoryCaching
+{
+	[GeneratedCode("Utility", "1.0")]
+	internal enum CacheReductionMethod
+	{
+		KeepLastGet,
+		KeepLastSet
+	}
+}

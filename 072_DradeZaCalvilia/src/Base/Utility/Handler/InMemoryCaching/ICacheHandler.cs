@@ -1,0 +1,14 @@
+using System.CodeDom.Compiler;
+
+namespace DradeZa.Calvilia.Base.Utility.Handler.InMemoryCaching
+{
+	[GeneratedCode("Utility", "1.0")]
+	internal interface ICacheHandler<in TKey, TValue> : ICache
+	{
+		TValue Get(TKey key, bool forceReadFromDatastore = false);
+		void Set(TKey key, TValue value);
+		void Remove(TKey key);
+
+		TValue this[TKey key] { get; set; }
+	}
+}

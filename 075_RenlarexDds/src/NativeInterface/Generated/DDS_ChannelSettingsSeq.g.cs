@@ -1,0 +1,105 @@
+using System;
+using System.Runtime.InteropServices;
+using System.CodeDom.Compiler;
+using Renlarex.Dds.NativeInterface.Helpers;
+
+namespace Renlarex.Dds.NativeInterface.Generated
+{
+    [StructLayout(LayoutKind.Sequential)]
+    [GeneratedCode("connextdds", "7.3.0.8")]
+    internal struct DDS_ChannelSettingsSeq : INativeSequence<DDS_ChannelSettingsSeq>
+    {
+        internal IntPtr _contiguous_buffer;
+        internal IntPtr _discontiguous_buffer;
+        internal IntPtr _read_token1;
+        internal IntPtr _read_token2;
+        internal uint _maximum;
+        internal uint _length;
+        internal int _sequence_init;
+        internal DDS_Boolean _owned;
+        internal DDS_SeqElementTypeAllocationParams_t _elementAllocParams;
+        internal uint _absolute_maximum;
+        internal DDS_SeqElementTypeDeallocationParams_t _elementDeallocParams;
+
+        [DllImport("nddsc", EntryPoint = "DDS_ChannelSettingsSeq_initialize", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean initialize(out DDS_ChannelSettingsSeq self);
+
+        [DllImport("nddsc", EntryPoint = "DDS_ChannelSettingsSeq_get_maximum", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern int get_maximum(in DDS_ChannelSettingsSeq self);
+
+        [DllImport("nddsc", EntryPoint = "DDS_ChannelSettingsSeq_set_maximum", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean set_maximum(ref DDS_ChannelSettingsSeq self, int new_max);
+
+        [DllImport("nddsc", EntryPoint = "DDS_ChannelSettingsSeq_set_absolute_maximum", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean set_absolute_maximum(ref DDS_ChannelSettingsSeq self, int new_max);
+
+        [DllImport("nddsc", EntryPoint = "DDS_ChannelSettingsSeq_get_length", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern int get_length(in DDS_ChannelSettingsSeq self);
+
+        [DllImport("nddsc", EntryPoint = "DDS_ChannelSettingsSeq_set_length", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean set_length(ref DDS_ChannelSettingsSeq self, int new_length);
+
+        [DllImport("nddsc", EntryPoint = "DDS_ChannelSettingsSeq_ensure_length", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean ensure_length(ref DDS_ChannelSettingsSeq self, int length, int max);
+
+        [DllImport("nddsc", EntryPoint = "DDS_ChannelSettingsSeq_get_reference", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern IntPtr get_reference(in DDS_ChannelSettingsSeq self, int i);
+
+        [DllImport("nddsc", EntryPoint = "DDS_ChannelSettingsSeq_loan_contiguous", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean loan_contiguous(ref DDS_ChannelSettingsSeq self, ref DDS_ChannelSettings_t buffer, int new_length, int new_max);
+
+        [DllImport("nddsc", EntryPoint = "DDS_ChannelSettingsSeq_loan_discontiguous", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean loan_discontiguous(ref DDS_ChannelSettingsSeq self, ref DDS_ChannelSettings_t buffer, int new_length, int new_max);
+
+        [DllImport("nddsc", EntryPoint = "DDS_ChannelSettingsSeq_unloan", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean unloan(ref DDS_ChannelSettingsSeq self);
+
+        [DllImport("nddsc", EntryPoint = "DDS_ChannelSettingsSeq_get_contiguous_buffer", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern IntPtr get_contiguous_buffer(in DDS_ChannelSettingsSeq self);
+
+        [DllImport("nddsc", EntryPoint = "DDS_ChannelSettingsSeq_get_discontiguous_buffer", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern IntPtr get_discontiguous_buffer(in DDS_ChannelSettingsSeq self);
+
+        [DllImport("nddsc", EntryPoint = "DDS_ChannelSettingsSeq_has_ownership", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean has_ownership(in DDS_ChannelSettingsSeq self);
+
+        [DllImport("nddsc", EntryPoint = "DDS_ChannelSettingsSeq_finalize", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean finalize(ref DDS_ChannelSettingsSeq self);
+
+        [DllImport("nddsc", EntryPoint = "DDS_ChannelSettingsSeq_copy_no_alloc", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean copy_no_alloc(ref DDS_ChannelSettingsSeq self, in DDS_ChannelSettingsSeq src);
+
+        [DllImport("nddsc", EntryPoint = "DDS_ChannelSettingsSeq_copy", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern IntPtr copy(ref DDS_ChannelSettingsSeq self, in DDS_ChannelSettingsSeq src);
+
+        [DllImport("nddsc", EntryPoint = "DDS_ChannelSettingsSeq_get", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_ChannelSettings_t get(in DDS_ChannelSettingsSeq self, int i);
+
+        public int Length => get_length(this);
+
+        public void Initialize()
+        {
+            ReturnCode.CheckResult(initialize(out this));
+        }
+
+        public void Destroy()
+        {
+            ReturnCode.CheckResult(finalize(ref this));
+        }
+
+        public void CopyFrom(ref DDS_ChannelSettingsSeq other)
+        {
+            ReturnCode.CheckResult(copy(ref this, other));
+        }
+
+        public void EnsureLength(int length)
+        {
+            ReturnCode.CheckResult(ensure_length(ref this, length, length));
+        }
+
+        public IntPtr GetReference(int index)
+        {
+            return ReturnCode.CheckResult(get_reference(this, index));
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Renlarex.Dds.NativeInterface.Generated
+{
+	using System.CodeDom.Compiler;
+
+	[GeneratedCode("connextdds", "7.3.0.8")]
+	internal struct DDS_EndpointTrustAlgorithmInfo
+	{
+		internal DDS_EndpointTrustInterceptorAlgorithmInfo interceptor;
+	}
+}

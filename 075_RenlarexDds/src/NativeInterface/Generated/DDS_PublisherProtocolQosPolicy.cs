@@ -1,0 +1,12 @@
+using Renlarex.Dds.NativeInterface.Helpers;
+using System.Runtime.InteropServices;
+
+namespace Renlarex.Dds.NativeInterface.Generated {
+
+[StructLayout(LayoutKind.Sequential)]
+[System.CodeDom.Compiler.GeneratedCodeAttribute("connextdds", "7.3.0.8")]
+internal unsafe struct DDS_PublisherProtocolQosPolicy {
+    internal global::Renlarex.Dds.NativeInterface.Helpers.DDS_Boolean vendor_specific_entity;
+}
+
+}

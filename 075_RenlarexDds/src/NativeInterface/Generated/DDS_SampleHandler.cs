@@ -1,0 +1,16 @@
+using Renlarex.Dds.NativeInterface;
+using Renlarex.Dds.NativeInterface.Helpers;
+using System;
+using System.CodeDom.Compiler;
+using System.Runtime.InteropServices;
+
+namespace Renlarex.Dds.NativeInterface.Generated
+{
+    [GeneratedCode("connextdds", "7.3.0.8")]
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct DDS_SampleHandler
+    {
+        internal IntPtr handler_data;
+        internal IntPtr on_new_sample;
+    }
+}

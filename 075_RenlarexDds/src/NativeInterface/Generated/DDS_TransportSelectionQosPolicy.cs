@@ -1,0 +1,35 @@
+using System;
+using System.Runtime.InteropServices;
+
+using DDS_Long = System.Int32;
+using DDS_UnsignedLong = System.UInt32;
+using DDS_LongLong = System.Int64;
+using DDS_UnsignedLongLong = System.UInt64;
+using DDS_Short = System.Int16;
+using DDS_UnsignedShort = System.UInt16;
+using DDS_Char = System.Char;
+using DDS_Octet = System.Byte;
+using DDS_Float = System.Single;
+using DDS_Double = System.Double;
+using DDS_Boolean = Renlarex.Dds.NativeInterface.Helpers.DDS_Boolean;
+
+namespace Renlarex.Dds.NativeInterface.Generated
+{
+    using Renlarex.Dds.NativeInterface.Helpers;
+
+    [System.CodeDom.Compiler.GeneratedCode("connextdds", "7.3.0.8")]
+    internal struct DDS_TransportSelectionQosPolicy
+    {
+        [DllImport("nddsc", EntryPoint = "DDS_TransportSelectionQosPolicy_initialize", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern void initialize (out DDS_TransportSelectionQosPolicy self);
+
+        [DllImport("nddsc", EntryPoint = "DDS_TransportSelectionQosPolicy_finalize", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern void finalize (ref DDS_TransportSelectionQosPolicy self);
+
+        [DllImport("nddsc", EntryPoint = "DDS_TransportSelectionQosPolicy_copy", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern System.IntPtr copy (ref DDS_TransportSelectionQosPolicy self, in DDS_TransportSelectionQosPolicy from);
+
+
+        internal DDS_StringSeq enabled_transports;
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Runtime.InteropServices;
+
+using DDS_Long = System.Int32;
+using DDS_UnsignedLong = System.UInt32;
+using DDS_LongLong = System.Int64;
+using DDS_UnsignedLongLong = System.UInt64;
+using DDS_Short = System.Int16;
+using DDS_UnsignedShort = System.UInt16;
+using DDS_Char = System.Char;
+using DDS_Octet = System.Byte;
+using DDS_Float = System.Single;
+using DDS_Double = System.Double;
+using DDS_Boolean = Renlarex.Dds.NativeInterface.Helpers.DDS_Boolean;
+
+namespace Renlarex.Dds.NativeInterface.Generated
+{
+    using Renlarex.Dds.NativeInterface.Helpers;
+
+    [System.CodeDom.Compiler.GeneratedCode("connextdds", "7.3.0.8")]
+    internal struct DDS_WriterDataLifecycleQosPolicy
+    {
+        [DllImport("nddsc", EntryPoint = "DDS_WriterDataLifecycleQosPolicy_copy", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern void copy (ref DDS_WriterDataLifecycleQosPolicy dst, in DDS_WriterDataLifecycleQosPolicy src);
+
+
+        internal DDS_Boolean autodispose_unregistered_instances;
+        internal DDS_Duration_t autopurge_unregistered_instances_delay;
+        internal DDS_Duration_t autopurge_disposed_instances_delay;
+    }
+}

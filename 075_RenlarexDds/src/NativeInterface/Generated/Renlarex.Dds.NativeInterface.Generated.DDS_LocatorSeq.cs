@@ -1,0 +1,148 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Renlarex.Dds.NativeInterface.Helpers;
+
+namespace Renlarex.Dds.NativeInterface.Generated
+{
+    [StructLayout(LayoutKind.Sequential)]
+    [GeneratedCode("connextdds", "7.3.0.8")]
+    internal struct DDS_LocatorSeq : INativeSequence<DDS_LocatorSeq>
+    {
+        // FIELDS
+        internal IntPtr _contiguous_buffer;
+        internal IntPtr _discontiguous_buffer;
+        internal IntPtr _read_token1;
+        internal IntPtr _read_token2;
+        internal uint _maximum;
+        internal uint _length;
+        internal int _sequence_init;
+        internal DDS_Boolean _owned;
+        internal DDS_SeqElementTypeAllocationParams_t _elementAllocParams;
+        internal uint _absolute_maximum;
+        internal DDS_SeqElementTypeDeallocationParams_t _elementDeallocParams;
+
+        // PUBLIC METHODS
+        public int Length => get_length(this);
+
+        // INativeSequence
+        public void Initialize()
+        {
+            ReturnCode.CheckResult(initialize(out this));
+        }
+
+        public void Destroy()
+        {
+            ReturnCode.CheckResult(finalize(ref this));
+        }
+
+        public void CopyFrom(ref DDS_LocatorSeq other)
+        {
+            ReturnCode.CheckResult(copy(ref this, other));
+        }
+
+        public void EnsureLength(int length)
+        {
+            ReturnCode.CheckResult(ensure_length(ref this, length, length));
+        }
+
+        public IntPtr GetReference(int index)
+        {
+            return ReturnCode.CheckResult(get_reference(this, index));
+        }
+
+        // NATIVE METHODS
+        [DllImport("nddsc", EntryPoint = "DDS_LocatorSeq_initialize", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean initialize(
+            out DDS_LocatorSeq self);
+
+        [DllImport("nddsc", EntryPoint = "DDS_LocatorSeq_get_maximum", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern int get_maximum(
+            in DDS_LocatorSeq self);
+
+        [DllImport("nddsc", EntryPoint = "DDS_LocatorSeq_set_maximum", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean set_maximum(
+            ref DDS_LocatorSeq self,
+            int new_max);
+
+        [DllImport("nddsc", EntryPoint = "DDS_LocatorSeq_set_absolute_maximum", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean set_absolute_maximum(
+            ref DDS_LocatorSeq self,
+            int new_max);
+
+        [DllImport("nddsc", EntryPoint = "DDS_LocatorSeq_get_length", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern int get_length(
+            in DDS_LocatorSeq self);
+
+        [DllImport("nddsc", EntryPoint = "DDS_LocatorSeq_set_length", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean set_length(
+            ref DDS_LocatorSeq self,
+            int new_length);
+
+        [DllImport("nddsc", EntryPoint = "DDS_LocatorSeq_ensure_length", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean ensure_length(
+            ref DDS_LocatorSeq self,
+            int length,
+            int max);
+
+        [DllImport("nddsc", EntryPoint = "DDS_LocatorSeq_get_reference", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern IntPtr get_reference(
+            in DDS_LocatorSeq self,
+            int i);
+
+        [DllImport("nddsc", EntryPoint = "DDS_LocatorSeq_loan_contiguous", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean loan_contiguous(
+            ref DDS_LocatorSeq self,
+            IntPtr buffer,
+            int new_length,
+            int new_max);
+
+        [DllImport("nddsc", EntryPoint = "DDS_LocatorSeq_loan_discontiguous", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean loan_discontiguous(
+            ref DDS_LocatorSeq self,
+            IntPtr buffer,
+            int new_length,
+            int new_max);
+
+        [DllImport("nddsc", EntryPoint = "DDS_LocatorSeq_unloan", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean unloan(
+            ref DDS_LocatorSeq self);
+
+        [DllImport("nddsc", EntryPoint = "DDS_LocatorSeq_get_contiguous_buffer", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern IntPtr get_contiguous_buffer(
+            in DDS_LocatorSeq self);
+
+        [DllImport("nddsc", EntryPoint = "DDS_LocatorSeq_get_discontiguous_buffer", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern IntPtr get_discontiguous_buffer(
+            in DDS_LocatorSeq self);
+
+        [DllImport("nddsc", EntryPoint = "DDS_LocatorSeq_has_ownership", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean has_ownership(
+            in DDS_LocatorSeq self);
+
+        [DllImport("nddsc", EntryPoint = "DDS_LocatorSeq_finalize", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean finalize(
+            ref DDS_LocatorSeq self);
+
+        [DllImport("nddsc", EntryPoint = "DDS_LocatorSeq_copy_no_alloc", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean copy_no_alloc(
+            ref DDS_LocatorSeq self,
+            in DDS_LocatorSeq src);
+
+        [DllImport("nddsc", EntryPoint = "DDS_LocatorSeq_copy", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern IntPtr copy(
+            ref DDS_LocatorSeq self,
+            in DDS_LocatorSeq src);
+
+        [DllImport("nddsc", EntryPoint = "DDS_LocatorSeq_get", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Locator_t get(
+            in DDS_LocatorSeq self,
+            int i);
+
+        [DllImport("nddsc", EntryPoint = "DDS_LocatorSeq_equals", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern DDS_Boolean equals(
+            in DDS_LocatorSeq left,
+            in DDS_LocatorSeq right);
+    }
+}

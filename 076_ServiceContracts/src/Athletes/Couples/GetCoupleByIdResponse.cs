@@ -1,0 +1,10 @@
+namespace ServiceContracts.Athletes.Couples
+{
+    /// <summary>
+    /// The loaded couple, or null when none matches.
+    /// </summary>
+    public class GetCoupleByIdResponse
+    {
+        public CoupleDto Couple { get; set; }
+    }
+}

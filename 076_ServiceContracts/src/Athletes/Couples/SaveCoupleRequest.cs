@@ -1,0 +1,10 @@
+namespace ServiceContracts.Athletes.Couples
+{
+    /// <summary>
+    /// Wraps the couple to save.
+    /// </summary>
+    public class SaveCoupleRequest
+    {
+        public SaveCoupleDto Couple { get; set; }
+    }
+}

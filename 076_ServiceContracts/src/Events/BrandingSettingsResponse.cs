@@ -1,0 +1,9 @@
+namespace ServiceContracts.Events
+{
+    /// <summary>
+    /// Returns the same shape as the request.
+    /// </summary>
+    public class BrandingSettingsResponse : BrandingSettingsRequest
+    {
+    }
+}

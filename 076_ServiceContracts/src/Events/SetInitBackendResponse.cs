@@ -1,0 +1,9 @@
+namespace ServiceContracts.Events
+{
+    /// <summary>
+    /// Carries no fields.
+    /// </summary>
+    public class SetInitBackendResponse
+    {
+    }
+}

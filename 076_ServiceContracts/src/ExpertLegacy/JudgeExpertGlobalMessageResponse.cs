@@ -1,0 +1,9 @@
+namespace ServiceContracts.ExpertLegacy
+{
+    /// <summary>
+    /// Carries no fields beyond Response.
+    /// </summary>
+    public class JudgeExpertGlobalMessageResponse : Response
+    {
+    }
+}

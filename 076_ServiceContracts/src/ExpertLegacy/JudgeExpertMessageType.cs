@@ -1,0 +1,34 @@
+namespace ServiceContracts.ExpertLegacy
+{
+    /// <summary>
+    /// Messages exchanged between judges' input and the expert system.
+    /// </summary>
+    public enum JudgeExpertMessageType
+    {
+        HurryUp,
+
+        CheckElements,
+
+        CheckComponents,
+
+        ResetHelpRequest,
+
+        Lock,
+
+        Unlock,
+
+        JudgeOn,
+
+        JudgeOff,
+
+        MainJudgeOn,
+
+        MainJudgeOff,
+
+        BackupJudgeOn,
+
+        BackupJudgeOff,
+
+        AuthorizeElements,
+    }
+}

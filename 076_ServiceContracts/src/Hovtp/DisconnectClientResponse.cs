@@ -1,0 +1,9 @@
+namespace ServiceContracts.Hovtp
+{
+    /// <summary>
+    /// Adds no fields to ClientSetting.
+    /// </summary>
+    public class DisconnectClientResponse : ClientSetting
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ServiceContracts.Hovtp
+{
+    /// <summary>
+    /// Same shape as the response.
+    /// </summary>
+    public class SaveHovtpSettingRequest : SaveHovtpSettingResponse
+    {
+    }
+}

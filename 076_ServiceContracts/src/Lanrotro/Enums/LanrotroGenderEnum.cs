@@ -1,0 +1,12 @@
+namespace ServiceContracts.Lanrotro.Enums
+{
+    /// <summary>
+    /// Undefined is the default value zero.
+    /// </summary>
+    public enum LanrotroGenderEnum
+    {
+        Undefined,
+        Female,
+        Male
+    }
+}

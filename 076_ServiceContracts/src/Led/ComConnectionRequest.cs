@@ -1,0 +1,9 @@
+namespace ServiceContracts.Led
+{
+    /// <summary>
+    /// Has the same shape as the response, so the settings read back can be saved unchanged.
+    /// </summary>
+    public class ComConnectionRequest : ComConnectionResponse
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ServiceContracts.MainBackup
+{
+    /// <summary>
+    /// Has the same shape as the response, holding one connection.
+    /// </summary>
+    public class GetMainBackupSettingRequest : GetMainBackupSettingResponse
+    {
+    }
+}

@@ -1,0 +1,14 @@
+namespace ServiceContracts.Odf.Models
+{
+    /// <summary>
+    /// Whether an ODF message is new, an update or a change.
+    /// </summary>
+    public enum OdfModificationIndicatorTypeDto
+    {
+        New,
+
+        Update,
+
+        Change,
+    }
+}

@@ -1,0 +1,9 @@
+namespace ServiceContracts.Odf
+{
+    /// <summary>
+    /// Carries no fields; the response only acknowledges the change.
+    /// </summary>
+    public class SetEnviromentStateResponse
+    {
+    }
+}

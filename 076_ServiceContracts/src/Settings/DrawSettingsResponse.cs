@@ -1,0 +1,9 @@
+namespace ServiceContracts.Settings
+{
+  /// <summary>
+  /// Returns the same fields as DrawSettingsRequest.
+  /// </summary>
+  public class DrawSettingsResponse : DrawSettingsRequest
+  {
+  }
+}

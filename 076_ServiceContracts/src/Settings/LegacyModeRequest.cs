@@ -1,0 +1,9 @@
+namespace ServiceContracts.Settings
+{
+  /// <summary>
+  /// Asks whether legacy mode is active.
+  /// </summary>
+  public class LegacyModeRequest: Request
+  {
+  }
+}

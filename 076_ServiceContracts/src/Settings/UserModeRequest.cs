@@ -1,0 +1,9 @@
+namespace ServiceContracts.Settings
+{
+  /// <summary>
+  /// Carries no data.
+  /// </summary>
+  public class UserModeRequest
+  {
+  }
+}

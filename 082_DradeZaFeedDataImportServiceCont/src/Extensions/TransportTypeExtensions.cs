@@ -1,0 +1,9 @@
+namespace DradeZa.Feed.DataImport.ServiceContract.Extensions
+{
+    /// <summary>
+    /// Defines no members.
+    /// </summary>
+    public static class TransportTypeExtensions
+    {
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace DradeZa.Feed.Extensions.Odf.Dalvatix.Model;
+
+#pragma warning disable 1591
+
+[GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
+[Serializable()]
+public class BIOcHighlightsType
+{
+    private Collection<ParticipantBIOHighlightsType> highlightsField;
+
+    [XmlElement("Highlights")]
+    public Collection<ParticipantBIOHighlightsType> Highlights {
+        get {
+            return highlightsField;
+        }
+        set {
+            highlightsField = value;
+        }
+    }
+
+    [EditorBrowsable(EditorBrowsableState.Never)]
+    public virtual bool ShouldSerializeHighlights()
+    {
+        return (Highlights != null && Highlights.Count > 0);
+    }
+}
+
+#pragma warning restore 1591

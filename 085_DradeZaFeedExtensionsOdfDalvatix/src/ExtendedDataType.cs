@@ -1,0 +1,105 @@
+namespace DradeZa.Feed.Extensions.Odf.Dalvatix.Model
+{
+    [System.Serializable()]
+    [System.CodeDom.Compiler.GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
+    [System.Xml.Serialization.XmlType(TypeName = "extendedDataType")]
+    public class ExtendedDataType
+    {
+
+        private System.Collections.ObjectModel.Collection<ExtensionType> extensionField;
+        private System.Collections.ObjectModel.Collection<UnitInfoCompetitorType> competitorField;
+        private string typeField;
+        private string codeField;
+        private string posField;
+        private string valueField;
+        [System.Xml.Serialization.XmlElement("Extension")]
+        public System.Collections.ObjectModel.Collection<ExtensionType> Extension
+        {
+            get
+            {
+                return this.extensionField;
+            }
+            set
+            {
+                this.extensionField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElement("Competitor")]
+        public System.Collections.ObjectModel.Collection<UnitInfoCompetitorType> Competitor
+        {
+            get
+            {
+                return this.competitorField;
+            }
+            set
+            {
+                this.competitorField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlAttribute()]
+        public string Type
+        {
+            get
+            {
+                return this.typeField;
+            }
+            set
+            {
+                this.typeField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlAttribute()]
+        public string Code
+        {
+            get
+            {
+                return this.codeField;
+            }
+            set
+            {
+                this.codeField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlAttribute()]
+        public string Pos
+        {
+            get
+            {
+                return this.posField;
+            }
+            set
+            {
+                this.posField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlAttribute()]
+        public string Value
+        {
+            get
+            {
+                return this.valueField;
+            }
+            set
+            {
+                this.valueField = value;
+            }
+        }
+
+        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+        public virtual bool ShouldSerializeExtension()
+        {
+        return this.Extension != null && this.Extension.Count > 0;
+        }
+
+        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+        public virtual bool ShouldSerializeCompetitor()
+        {
+        return this.Competitor != null && this.Competitor.Count > 0;
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Xml.Serialization;
+
+namespace DradeZa.Feed.Extensions.Odf.Dalvatix.Model;
+
+[Serializable]
+[System.CodeDom.Compiler.GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
+[System.Diagnostics.CodeAnalysis.SuppressMessage("NDepend.Rules", "ND1905:DontUseTabInTextFiles", Justification = "Generated code")]
+[System.Xml.Serialization.XmlTypeAttribute(TypeName="teamNewsType")]
+public class TeamNewsType {
+
+    private TeamNewsDescriptionType descriptionField;
+
+    private string codeField;
+
+    private string orderField;
+
+    public TeamNewsDescriptionType Description {
+        get {
+            return this.descriptionField;
+        }
+        set {
+            this.descriptionField = value;
+        }
+    }
+
+    [System.Xml.Serialization.XmlAttributeAttribute()]
+    public string Code {
+        get {
+            return this.codeField;
+        }
+        set {
+            this.codeField = value;
+        }
+    }
+
+    [System.Xml.Serialization.XmlAttributeAttribute(DataType="integer")]
+    public string Order {
+        get {
+            return this.orderField;
+        }
+        set {
+            this.orderField = value;
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using DradeZa.Calvilia.Core;
+namespace DradeZa.Feed.ServiceContract
+{
+    /// <summary>
+    /// Implicit values: GOLD 1, SILVER 2, BRONZE 3.
+    /// </summary>
+    public enum BaseCompleteResultMedalKind
+    {
+        /// <summary>
+        /// Undefined medal
+        /// </summary>
+        UNDEFINED = 0,
+
+        /// <summary>
+        /// Gold Medal
+        /// </summary>
+        GOLD,
+
+        /// <summary>
+        /// Silver Medal
+        /// </summary>
+        SILVER,
+
+        /// <summary>
+        /// Bronze Medal
+        /// </summary>
+        BRONZE
+    }
+}

@@ -1,0 +1,35 @@
+using DradeZa.Feed.ServiceContract;
+using DradeZa.Feed.ServiceContract.Extensions.Interfaces;
+
+namespace DradeZa.Feed.ServiceContract.Extensions.Handlers
+{
+    // ReSharper disable once InconsistentNaming
+    // ReSharper disable once CheckNamespace
+    internal class BaseDetailedResultInfo : IAdditionalInfo<BaseDetailedResult>
+    {
+        private readonly IAdditionalInfoRepository _repository;
+        public BaseDetailedResultInfo(IAdditionalInfoRepository repository)
+        {
+            _repository = repository;
+        }
+
+        public string GetDisplayName(BaseDetailedResult message)
+        {
+            if (message == null)
+            {
+                return null;
+            }
+
+            // Start and result are each formatted by their own handlers; a null part shows as
+            // empty text.
+            var handler = new AdditionalInfoHandler(_repository);
+            var start = handler.GetDisplayName(message.Start);
+            var result = handler.GetDisplayName(message.Result);
+
+            //default
+            var displayName = start + ": " + result;
+            return displayName;
+        }
+
+    }
+}

@@ -1,0 +1,30 @@
+using DradeZa.Feed.ServiceContract;
+using DradeZa.Feed.ServiceContract.Extensions.Interfaces;
+
+namespace DradeZa.Feed.ServiceContract.Extensions.Handlers
+{
+    // ReSharper disable once InconsistentNaming
+    // ReSharper disable once CheckNamespace
+    internal class BaseRecordInformationInfo : IAdditionalInfo<BaseRecordInformation>
+    {
+        public BaseRecordInformationInfo(IAdditionalInfoRepository repository)
+        {
+        }
+
+        /// <summary>
+        /// Gives only the type's full name; the record content is not used.
+        /// </summary>
+        public string GetDisplayName(BaseRecordInformation message)
+        {
+            if (message == null)
+            {
+                return null;
+            }
+
+            //default
+            var displayName = message.GetType().FullName;
+            return displayName;
+        }
+
+    }
+}

@@ -1,0 +1,33 @@
+using DradeZa.Feed.ServiceContract;
+using DradeZa.Feed.ServiceContract.Extensions.Interfaces;
+
+namespace DradeZa.Feed.ServiceContract.Extensions.Handlers
+{
+    // ReSharper disable once InconsistentNaming
+    // ReSharper disable once CheckNamespace
+    internal class EquipmentInfo : IAdditionalInfo<Equipment>
+    {
+        private readonly IAdditionalInfoRepository _repository;
+        public EquipmentInfo(IAdditionalInfoRepository repository)
+        {
+            _repository = repository;
+        }
+
+        public string GetDisplayName(Equipment message)
+        {
+            if (message == null)
+            {
+                return null;
+            }
+
+            // The nested name is formatted by its own handler; a null name gives null.
+            var handler = new AdditionalInfoHandler(_repository);
+            var name = handler.GetDisplayName(message.Name);
+
+            //default
+            var displayName = name;
+            return displayName;
+        }
+
+    }
+}

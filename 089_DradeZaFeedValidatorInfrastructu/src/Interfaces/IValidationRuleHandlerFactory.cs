@@ -1,0 +1,9 @@
+using DradeZa.Feed.Validator.Infrastructure.Rules;
+
+namespace DradeZa.Feed.Validator.Infrastructure.Interfaces
+{
+    public interface IValidationRuleHandlerFactory
+    {
+        IRuleHandler GetHandler<TRule>(TRule rule) where TRule : IRule;
+    }
+}

@@ -17,6 +17,14 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface
         Highest,
         AboveNormal,
         BelowNormal,
-        Lowest
+        Lowest,
+        Idle,
+        Low,
+        Medium,
+        High,
+        Critical,
+        Background,
+        Liveliness,
+        Default = Normal
     }
 }

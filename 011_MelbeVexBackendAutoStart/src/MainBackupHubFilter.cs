@@ -22,7 +22,7 @@ namespace MelbeVex.Backend.AutoStart
         {
             eventAggregator.GetEvent<MainBackupChanged>().Subscribe(OnMainBackupChanged);
 
-            _isFeatureEnabled = permissionManagement.IsFeaturePurchased(PermissionForFeature.BackupConfigurationRight);
+            _isFeatureEnabled = permissionManagement.IsFeaturePurchased(PermissionForFeature.HotBackup);
 
             if (!_isFeatureEnabled)
             {

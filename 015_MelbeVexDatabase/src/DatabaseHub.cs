@@ -71,7 +71,7 @@ namespace MelbeVex.Database
             if (HasCommandLineSpecialChars(cleanName))
                 return new DatabaseOperationResponse { IsError = true, Message = "Database name contains invalid characters." };
 
-            StateMachine.Interrupt();
+            StateMachine?.Interrupt();
 
             var newDatabaseName = GetCorrectDatabaseName(cleanName);
             var updateResponse = DatabaseUpdater.DoUpdate(newDatabaseName);
@@ -85,7 +85,7 @@ namespace MelbeVex.Database
             _windsorContainer.Release(sessionFactory);
             sessionFactory.Dispose();
 
-            RunSegmentCache.Init();
+            RunSegmentCache?.Init();
             ConfigurationHelper.ChangeAppSettings("DbName", newDatabaseName);
             ConfigurationHelper.Save();
 
@@ -216,7 +216,7 @@ namespace MelbeVex.Database
             var dbResponse = GetDatabaseResponse(StartProcess(arguments, "Could not start the database restore."));
             var updateResponse = DatabaseUpdater.DoUpdate(newDatabaseName);
             ClearFactoryCache(_windsorContainer.Resolve<ISessionFactory>());
-            RunSegmentCache.Init();
+            RunSegmentCache?.Init();
 
             return dbResponse.IsError ? dbResponse : updateResponse;
         }

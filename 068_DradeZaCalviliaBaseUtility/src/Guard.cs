@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 
 using DradeZa.Calvilia.Base.Utility.Attributes;
+using NotNullAttribute = DradeZa.Calvilia.Base.Utility.Attributes.NotNullAttribute;
 
 namespace DradeZa.Calvilia.Base.Utility
 {

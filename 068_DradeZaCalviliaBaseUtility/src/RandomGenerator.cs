@@ -58,12 +58,12 @@ namespace DradeZa.Calvilia.Base.Utility {
 
 			//We chose not to put control characters in the random generated string
 			if(type == typeof(char)) {
-				return _rand.NextChar(letters: true, digits: true, punctuations:true, mathSymbols: false);
+				return _rand.NextChar(lowerCase: true, upperCase: true, digit: true, special: true);
 			}
 
 			//We chose not to put control characters in the random generated string
 			if(type == typeof(string)) {
-				return _rand.NextString(minimumStringSize: 8, maximumStringSize: 16, letters: true, digits: true, punctuations: true, mathSymbols: false);
+				return _rand.NextString(minLength: 8, maxLength: 16, lowerCase: true, upperCase: true, digit: true, special: true);
 			}
 
 			if(type == typeof(DateTime)) {

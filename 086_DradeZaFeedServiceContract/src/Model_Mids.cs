@@ -22,7 +22,6 @@ using RegistrationRoleSupport = DradeZa.Feed.ServiceContract.RegistrationRoleSup
 using KeyAttribute = Omg.Types.KeyAttribute;
 using BoundAttribute = Omg.Types.BoundAttribute;
 using OptionalAttribute = Omg.Types.OptionalAttribute;
-using StateInfoAttribute = DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface.StateInfoAttribute;
 
 
 

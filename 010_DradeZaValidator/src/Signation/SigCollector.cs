@@ -209,15 +209,10 @@ namespace DradeZa.Validator.Signation
         public string RemoveInvalidCharsFromPath(string filepath)
         {
 
-            string correctedfilepath = string.Empty;
+            string correctedfilepath = filepath;
             foreach (char invalChar in Path.GetInvalidPathChars())
             {
-                correctedfilepath = filepath.Replace(invalChar.ToString(CultureInfo.InvariantCulture), string.Empty);
-            }
-
-            foreach (char invalChar in Path.GetInvalidFileNameChars())
-            {
-                correctedfilepath = filepath.Replace(invalChar.ToString(CultureInfo.InvariantCulture), string.Empty);
+                correctedfilepath = correctedfilepath.Replace(invalChar.ToString(CultureInfo.InvariantCulture), string.Empty);
             }
 
             return correctedfilepath;

@@ -1,4 +1,5 @@
 using MelbeVex.Infrastructure.Common.Calculation;
+using MelbeVex.Infrastructure.DomainModel.Performance;
 
 namespace MelbeVex.Infrastructure.BasicComponents
 {

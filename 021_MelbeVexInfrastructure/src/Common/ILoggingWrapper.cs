@@ -20,8 +20,8 @@ public interface ILoggingWrapper
 	void Warn(string messageFormat, params object[] formatArguments);
 
 	// exception + message
-	void Error(Exception exception, string message);
-	void Warn(Exception exception, string message);
+	void Error(System.Exception exception, string message);
+	void Warn(System.Exception exception, string message);
 
 	// trace
 	void TraceMessage(string message);

@@ -33,7 +33,7 @@ public class LoggingWrapper : ILoggingWrapper
 #pragma warning restore CS4014
     }
 
-    public void Error(Exception exception, string message)
+    public void Error(System.Exception exception, string message)
     {
 #pragma warning disable CS4014
         Task.Run(() => { LoggingApplicationHandler.Error(exception, message); });
@@ -112,7 +112,7 @@ public class LoggingWrapper : ILoggingWrapper
 #pragma warning restore CS4014
     }
 
-    public void Warn(Exception exception, string message)
+    public void Warn(System.Exception exception, string message)
     {
 #pragma warning disable CS4014
         Task.Run(() => { LoggingApplicationHandler.Warn(exception, message); });

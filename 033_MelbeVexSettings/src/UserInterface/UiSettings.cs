@@ -18,13 +18,13 @@ namespace MelbeVex.Settings.UserInterface
         #region IUiSettings Members
 
         /// <summary>
-        /// Defaults to Left when the setting is missing or empty, and writes that default back so
+        /// Defaults to SideBar when the setting is missing or empty, and writes that default back so
         /// later reads find a stored value. A value that names no NavigationPosition member makes
         /// Enum.Parse throw.
         /// </summary>
         public UiSettingsResponse GetUiSettings()
         {
-            var navigationPosition = NavigationPosition.Left;
+            var navigationPosition = NavigationPosition.SideBar;
             if (!String.IsNullOrEmpty(ConfigurationHelper.GetAppSettings(NAVIGATION_POSITION)))
             {
                 // The setting is read a second time here rather than reusing the value checked

@@ -70,7 +70,7 @@ namespace MelbeVex.Ui.Infrastructure.BasicComponents
             else if (item is CategoryDto categoryDto)
             {
                 // If we have a team category, use the circuit type, otherwise use classic logic with sub discipline
-                assumedResult = categoryDto.ParentEventType == ParentEventType.TeamCompetition
+                assumedResult = categoryDto.ParentEventType == ParentEventType.TeamEvent
                                     ? defaultTreeItems.HasFlag(CompetitionTreeSelectionSpecifier.Category)
                                     : allowedTreeItems.HasFlag(CompetitionTreeSelectionSpecifier.Category);
             }

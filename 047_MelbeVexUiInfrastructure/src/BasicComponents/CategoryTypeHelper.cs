@@ -8,12 +8,12 @@ namespace MelbeVex.Ui.Infrastructure.BasicComponents
     public static class CategoryTypeHelper
     {
         /// <summary>
-        /// Motion, professional and progress types form the set that GetCategoryTypeOptions drops
+        /// The three US types (singles, couples, teams) form the set that GetCategoryTypeOptions drops
         /// when US categories are excluded.
         /// </summary>
         public static bool IsUsCategoryType(CategoryTypeDto type)
         {
-            return type == CategoryTypeDto.MotionType || type == CategoryTypeDto.ProfessionalType || type == CategoryTypeDto.ProgressType;
+            return type == CategoryTypeDto.UsSingles || type == CategoryTypeDto.UsCouples || type == CategoryTypeDto.UsTeams;
         }
 
         public static IEnumerable<EnumerationExtension.EnumerationMember> GetCategoryTypeOptions(bool includeUsCategories)

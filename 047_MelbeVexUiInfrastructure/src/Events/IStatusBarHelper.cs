@@ -22,7 +22,17 @@ namespace MelbeVex.Ui.Infrastructure.Events
     {
         Hidden,
         Visible,
-        Indeterminate
+        Indeterminate,
+
+        // Names the modules give the same appearances.
+        None = Hidden,
+        Hide = Hidden,
+        NotVisible = Hidden,
+        Off = Hidden,
+        Normal = Visible,
+        Progress = Visible,
+        Marquee = Indeterminate,
+        Infinity = Indeterminate
     }
 
     public enum StatusBarDuration

@@ -17,6 +17,30 @@ namespace MelbeVex.Ui.Infrastructure.Navigation
         [Description("Settings")]
         Settings,
         [Description("Outputs")]
-        Outputs
+        Outputs,
+
+        // Names the modules give the same top menus.
+        [Description("Basic Data")]
+        Main = BasicData,
+        [Description("Basic Data")]
+        MasterData = BasicData,
+        [Description("Basic Data")]
+        Skaters = BasicData,
+        [Description("Event Data")]
+        Competition = EventData,
+        [Description("Run Segment")]
+        Segment = RunSegment,
+        [Description("Run Segment")]
+        Technical = RunSegment,
+        [Description("Settings")]
+        Options = Settings,
+        [Description("Settings")]
+        FederationZero = Settings,
+        [Description("Settings")]
+        More = Settings,
+        [Description("Outputs")]
+        Output = Outputs,
+        [Description("Outputs")]
+        Odf = Outputs
     }
 }

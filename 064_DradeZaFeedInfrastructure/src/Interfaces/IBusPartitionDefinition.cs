@@ -1,7 +1,7 @@
 namespace DradeZa.Feed.Infrastructure.Interfaces;
 
 
-using Ensure.That;
+using EnsureThat;
 
 /// <summary>
 /// Provides the bus partition definition.

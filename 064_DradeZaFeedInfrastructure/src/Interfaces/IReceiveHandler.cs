@@ -1,5 +1,6 @@
 using DradeZa.Feed.Infrastructure.Models;
 using System;
+using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;
 
 namespace DradeZa.Feed.Infrastructure.Interfaces;
 

@@ -16,9 +16,15 @@ using Counter = DradeZa.Calvilia.Distributed.Monitoring.Instrumenting.Metric.Cou
 using Gauge = DradeZa.Calvilia.Distributed.Monitoring.Instrumenting.Metric.Gauge;
 using Histogram = DradeZa.Calvilia.Distributed.Monitoring.Instrumenting.Metric.Histogram;
 using Summary = DradeZa.Calvilia.Distributed.Monitoring.Instrumenting.Metric.Summary;
+using CounterConfiguration = DradeZa.Calvilia.Distributed.Monitoring.Interface.Configuration.CounterConfiguration;
+using GaugeConfiguration = DradeZa.Calvilia.Distributed.Monitoring.Interface.Configuration.GaugeConfiguration;
+using HistogramConfiguration = DradeZa.Calvilia.Distributed.Monitoring.Interface.Configuration.HistogramConfiguration;
+using SummaryConfiguration = DradeZa.Calvilia.Distributed.Monitoring.Interface.Configuration.SummaryConfiguration;
 
 namespace DradeZa.Calvilia.Distributed.Monitoring.Instrumenting
 {
+    using Metrics = global::Prometheus.Metrics;
+
     /// <summary>
     /// Publishes metrics through prometheus-net and serves them with a MetricServer. Each metric
     /// wrapper is created on first use and cached by configuration Id.

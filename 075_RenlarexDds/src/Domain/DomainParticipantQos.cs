@@ -5,7 +5,7 @@ using Renlarex.Dds.Core.Policy;
 using Renlarex.Dds.NativeInterface;
 using Renlarex.Dds.NativeInterface.Helpers;
 using Renlarex.Utility;
-using static Renlarex.Dds.NativeInterface.Generated;
+using Renlarex.Dds.NativeInterface.Generated;
 using static Renlarex.Dds.NativeInterface.Helpers.ReturnCode;
 using Ref = Renlarex.Dds.NativeInterface.Helpers.Ref<int>;
 

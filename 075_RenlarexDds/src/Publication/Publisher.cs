@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics.CodeAnalysis;
+using SuppressMessage = System.Diagnostics.CodeAnalysis.SuppressMessageAttribute;
 using System.Linq;
 using System.Reflection;
 using Omg.Dds.Core;

@@ -10,8 +10,6 @@ using Renlarex.Dds.Core;
 using Renlarex.Dds.Core.Status;
 using Renlarex.Dds.NativeInterface.Subscription;
 
-using EventHandler = Renlarex.Dds.Core.Status.EventHandler;
-using Status = Renlarex.Dds.Core.Status.Status;
 
 namespace Renlarex.Dds.Subscription
 {

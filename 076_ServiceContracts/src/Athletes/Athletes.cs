@@ -53,7 +53,7 @@ public class GetPersonResponse
 public class ImportFromXmlRequest
 {
     public string ImportXml { get; set; } = null!;
-    public ImportInformation ImportInformation { get; set; } = null!;
+    public ImportInformation ImportInformation { get; set; }
 }
 
 /// <summary>

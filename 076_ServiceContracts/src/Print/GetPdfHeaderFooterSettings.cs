@@ -1,4 +1,3 @@
-using ServiceContracts.Events.Print.PdfSettings;
 using ServiceContracts.Settings;
 
 namespace ServiceContracts.Print

@@ -175,18 +175,18 @@ internal class AlertPlugin : InterpretedTypePlugin<global::DradeZa.Feed.ServiceC
         // Member ids 0 to 11 follow field order; the fifth argument marks AlertId as the key and
         // the sixth marks ValidFrom and ValidTo as optional.
         StructMember[] members = new StructMember[] {
-            new StructMember("Source", DradeZa.Feed.ServiceContract.Implementation.BaseSourceSupport.Instance.GetDynamicTypeInternal(isPublic), 0, false, false, false)
-            ,new StructMember("StfTime", DradeZa.Feed.ServiceContract.Implementation.StfTimeSupport.Instance.GetDynamicTypeInternal(isPublic), 1, false, false, false)
-            ,new StructMember("TimeCode", DradeZa.Feed.ServiceContract.Implementation.QuamemexTimeCodeSupport.Instance.GetDynamicTypeInternal(isPublic), 2, false, false, false)
+            new StructMember("Source", DradeZa.Feed.ServiceContract.BaseSourceSupport.Instance.GetDynamicTypeInternal(isPublic), 0, false, false, false)
+            ,new StructMember("StfTime", DradeZa.Feed.ServiceContract.StfTimeSupport.Instance.GetDynamicTypeInternal(isPublic), 1, false, false, false)
+            ,new StructMember("TimeCode", DradeZa.Feed.ServiceContract.QuamemexTimeCodeSupport.Instance.GetDynamicTypeInternal(isPublic), 2, false, false, false)
             ,new StructMember("AlertId", factory.CreateString(20), 3, false, true, false)
-            ,new StructMember("ValidFrom", DradeZa.Feed.ServiceContract.Implementation.BaseDateTimeSupport.Instance.GetDynamicTypeInternal(isPublic), 4, false, false, true)
-            ,new StructMember("ValidTo", DradeZa.Feed.ServiceContract.Implementation.BaseDateTimeSupport.Instance.GetDynamicTypeInternal(isPublic), 5, false, false, true)
-            ,new StructMember("Type", DradeZa.Feed.ServiceContract.Implementation.AlertTypeKindSupport.Instance.GetDynamicTypeInternal(isPublic), 6, false, false, false)
+            ,new StructMember("ValidFrom", DradeZa.Feed.ServiceContract.BaseDateTimeSupport.Instance.GetDynamicTypeInternal(isPublic), 4, false, false, true)
+            ,new StructMember("ValidTo", DradeZa.Feed.ServiceContract.BaseDateTimeSupport.Instance.GetDynamicTypeInternal(isPublic), 5, false, false, true)
+            ,new StructMember("Type", DradeZa.Feed.ServiceContract.AlertTypeKindSupport.Instance.GetDynamicTypeInternal(isPublic), 6, false, false, false)
             ,new StructMember("Place", factory.CreateString(80), 7, false, false, false)
             ,new StructMember("Description", factory.CreateString(1000), 8, false, false, false)
             ,new StructMember("AlertCode", factory.CreateString(16), 9, false, false, false)
             ,new StructMember("TournamentNodeId", factory.CreateString(80), 10, false, false, false)
-            ,new StructMember("Details", typeSupportFactory.CreateSequenceWithAccessInfo(factory, DradeZa.Feed.ServiceContract.Implementation.BaseExtensionSupport.Instance.GetDynamicTypeInternal(isPublic), Int32.MaxValue), 11, false, false, false)
+            ,new StructMember("Details", typeSupportFactory.CreateSequenceWithAccessInfo(factory, DradeZa.Feed.ServiceContract.BaseExtensionSupport.Instance.GetDynamicTypeInternal(isPublic), Int32.MaxValue), 11, false, false, false)
         };
 
         // APPENDABLE extensibility lets new members be added only at the end, so keep existing ids

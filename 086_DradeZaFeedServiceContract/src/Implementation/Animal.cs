@@ -155,19 +155,19 @@ internal class AnimalPlugin : InterpretedTypePlugin<global::DradeZa.Feed.Service
         // Member ids 0 to 12 follow field order; AnimalId is the key and members 7 to 11 are
         // optional. New members must go at the end because the type is APPENDABLE.
         StructMember[] members = new StructMember[] {
-            new StructMember("Source", DradeZa.Feed.ServiceContract.Implementation.BaseSourceSupport.Instance.GetDynamicTypeInternal(isPublic), 0, false, false, false)
-            ,new StructMember("StfTime", DradeZa.Feed.ServiceContract.Implementation.StfTimeSupport.Instance.GetDynamicTypeInternal(isPublic), 1, false, false, false)
-            ,new StructMember("TimeCode", DradeZa.Feed.ServiceContract.Implementation.QuamemexTimeCodeSupport.Instance.GetDynamicTypeInternal(isPublic), 2, false, false, false)
+            new StructMember("Source", DradeZa.Feed.ServiceContract.BaseSourceSupport.Instance.GetDynamicTypeInternal(isPublic), 0, false, false, false)
+            ,new StructMember("StfTime", DradeZa.Feed.ServiceContract.StfTimeSupport.Instance.GetDynamicTypeInternal(isPublic), 1, false, false, false)
+            ,new StructMember("TimeCode", DradeZa.Feed.ServiceContract.QuamemexTimeCodeSupport.Instance.GetDynamicTypeInternal(isPublic), 2, false, false, false)
             ,new StructMember("AnimalId", factory.CreateString(40), 3, false, true, false)
-            ,new StructMember("Name", DradeZa.Feed.ServiceContract.Implementation.BaseFormattedNameSupport.Instance.GetDynamicTypeInternal(isPublic), 4, false, false, false)
-            ,new StructMember("FormattedNames", DradeZa.Feed.ServiceContract.Implementation.BaseNamesListSupport.Instance.GetDynamicTypeInternal(isPublic), 5, false, false, false)
-            ,new StructMember("Specie", DradeZa.Feed.ServiceContract.Implementation.AnimalSpecieKindSupport.Instance.GetDynamicTypeInternal(isPublic), 6, false, false, false)
+            ,new StructMember("Name", DradeZa.Feed.ServiceContract.BaseFormattedNameSupport.Instance.GetDynamicTypeInternal(isPublic), 4, false, false, false)
+            ,new StructMember("FormattedNames", DradeZa.Feed.ServiceContract.BaseNamesListSupport.Instance.GetDynamicTypeInternal(isPublic), 5, false, false, false)
+            ,new StructMember("Specie", DradeZa.Feed.ServiceContract.AnimalSpecieKindSupport.Instance.GetDynamicTypeInternal(isPublic), 6, false, false, false)
             ,new StructMember("ColorCode", factory.CreateString(20), 7, false, false, true)
             ,new StructMember("GenderCode", factory.CreateString(20), 8, false, false, true)
             ,new StructMember("BreedCode", factory.CreateString(20), 9, false, false, true)
-            ,new StructMember("BirthDate", DradeZa.Feed.ServiceContract.Implementation.BaseDateTimeSupport.Instance.GetDynamicTypeInternal(isPublic), 10, false, false, true)
-            ,new StructMember("Birth", DradeZa.Feed.ServiceContract.Implementation.BasePlaceSupport.Instance.GetDynamicTypeInternal(isPublic), 11, false, false, true)
-            ,new StructMember("Details", typeSupportFactory.CreateSequenceWithAccessInfo(factory, DradeZa.Feed.ServiceContract.Implementation.BaseExtensionSupport.Instance.GetDynamicTypeInternal(isPublic), Int32.MaxValue), 12, false, false, false)
+            ,new StructMember("BirthDate", DradeZa.Feed.ServiceContract.BaseDateTimeSupport.Instance.GetDynamicTypeInternal(isPublic), 10, false, false, true)
+            ,new StructMember("Birth", DradeZa.Feed.ServiceContract.BasePlaceSupport.Instance.GetDynamicTypeInternal(isPublic), 11, false, false, true)
+            ,new StructMember("Details", typeSupportFactory.CreateSequenceWithAccessInfo(factory, DradeZa.Feed.ServiceContract.BaseExtensionSupport.Instance.GetDynamicTypeInternal(isPublic), Int32.MaxValue), 12, false, false, false)
         };
 
         DynamicType type = typeSupportFactory.CreateTypeWithAccessInfo<AnimalUnmanaged>(factory.BuildStruct().WithExtensibility(Omg.Types.ExtensibilityKind.APPENDABLE)

@@ -127,10 +127,10 @@ internal class AnimalSpecificationPlugin : InterpretedTypePlugin<global::DradeZa
         // The fifth argument marks ids 3, 4 and 5 as the key; changing which members are keys
         // changes instance identity on the bus.
         StructMember[] members = new StructMember[] {
-            new StructMember("Source", DradeZa.Feed.ServiceContract.Implementation.BaseSourceSupport.Instance.GetDynamicTypeInternal(isPublic), 0, false, false, false)
-            ,new StructMember("StfTime", DradeZa.Feed.ServiceContract.Implementation.StfTimeSupport.Instance.GetDynamicTypeInternal(isPublic), 1, false, false, false)
-            ,new StructMember("TimeCode", DradeZa.Feed.ServiceContract.Implementation.QuamemexTimeCodeSupport.Instance.GetDynamicTypeInternal(isPublic), 2, false, false, false)
-            ,new StructMember("SpecieId", DradeZa.Feed.ServiceContract.Implementation.AnimalSpecieKindSupport.Instance.GetDynamicTypeInternal(isPublic), 3, false, true, false)
+            new StructMember("Source", DradeZa.Feed.ServiceContract.BaseSourceSupport.Instance.GetDynamicTypeInternal(isPublic), 0, false, false, false)
+            ,new StructMember("StfTime", DradeZa.Feed.ServiceContract.StfTimeSupport.Instance.GetDynamicTypeInternal(isPublic), 1, false, false, false)
+            ,new StructMember("TimeCode", DradeZa.Feed.ServiceContract.QuamemexTimeCodeSupport.Instance.GetDynamicTypeInternal(isPublic), 2, false, false, false)
+            ,new StructMember("SpecieId", DradeZa.Feed.ServiceContract.AnimalSpecieKindSupport.Instance.GetDynamicTypeInternal(isPublic), 3, false, true, false)
             ,new StructMember("CategoryId", factory.CreateString(20), 4, false, true, false)
             ,new StructMember("CodeId", factory.CreateString(20), 5, false, true, false)
             ,new StructMember("Description", factory.CreateString(80), 6, false, false, false)

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Xml.Schema;
 using EnsureThat;
 using DradeZa.Feed.Validator.Infrastructure.Extensions;
-using DradeZa.Feed.Validator.Infrastructure.Helper;
 using DradeZa.Feed.Validator.Infrastructure.Model.Xmi;
 using TagConstants = DradeZa.Feed.Validator.Infrastructure.Model.Xmi.Constants.TagConstants;
 

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using MelbeVex.Infrastructure.DomainModel.Competition.Category;
+using static MelbeVex.Infrastructure.DomainModel.Competition.Category;
 
 namespace MelbeVex.Infrastructure.Common.Calculation
 {

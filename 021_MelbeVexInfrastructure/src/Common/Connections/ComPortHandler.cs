@@ -1,4 +1,3 @@
-using MelbeVex.Infrastructure.Common.NoConnectionAvailable;
 using MelbeVex.Infrastructure.Common.Permissions;
 using MelbeVex.Infrastructure.Event.Connections;
 using Prism.Events;

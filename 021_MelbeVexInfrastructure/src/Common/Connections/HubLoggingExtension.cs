@@ -1,5 +1,4 @@
 using Castle.Components.DictionaryAdapter;
-using MelbeVex.Infrastructure.Common.Logging;
 using Microsoft.AspNetCore.SignalR;
 using ServiceContracts.Publisher;
 

@@ -45,7 +45,7 @@ namespace MelbeVex.Infrastructure.Common.Log
                 Trace(messageFactory());
         }
 
-        public void Trace(string message, Exception exception)
+        public void Trace(string message, System.Exception exception)
         {
             if (IsTraceEnabled)
                 _loggingWrapper.Info(message + ": " + exception.Message);
@@ -57,7 +57,7 @@ namespace MelbeVex.Infrastructure.Common.Log
                 _loggingWrapper.Info(string.Format(format, args));
         }
 
-        public void TraceFormat(Exception exception, string format, params object[] args)
+        public void TraceFormat(System.Exception exception, string format, params object[] args)
         {
             if (IsTraceEnabled)
                 _loggingWrapper.Info(string.Format(format, args) + ": " + exception.Message);
@@ -69,7 +69,7 @@ namespace MelbeVex.Infrastructure.Common.Log
                 _loggingWrapper.Info(string.Format(fp, format, args));
         }
 
-        public void TraceFormat(Exception exception, IFormatProvider fp, string format, params object[] args)
+        public void TraceFormat(System.Exception exception, IFormatProvider fp, string format, params object[] args)
         {
             if (IsTraceEnabled)
                 _loggingWrapper.Info(string.Format(fp, format, args) + ": " + exception.Message);
@@ -87,7 +87,7 @@ namespace MelbeVex.Infrastructure.Common.Log
                 Debug(messageFactory());
         }
 
-        public void Debug(string message, Exception exception)
+        public void Debug(string message, System.Exception exception)
         {
             if (IsDebugEnabled)
                 _loggingWrapper.Info(message + ": " + exception.Message);
@@ -99,7 +99,7 @@ namespace MelbeVex.Infrastructure.Common.Log
                 _loggingWrapper.Info(string.Format(format, args));
         }
 
-        public void DebugFormat(Exception exception, string format, params object[] args)
+        public void DebugFormat(System.Exception exception, string format, params object[] args)
         {
             if (IsDebugEnabled)
                 _loggingWrapper.Info(string.Format(format, args) + ": " + exception.Message);
@@ -111,7 +111,7 @@ namespace MelbeVex.Infrastructure.Common.Log
                 _loggingWrapper.Info(string.Format(fp, format, args));
         }
 
-        public void DebugFormat(Exception exception, IFormatProvider fp, string format, params object[] args)
+        public void DebugFormat(System.Exception exception, IFormatProvider fp, string format, params object[] args)
         {
             if (IsDebugEnabled)
                 _loggingWrapper.Info(string.Format(fp, format, args) + ": " + exception.Message);
@@ -129,7 +129,7 @@ namespace MelbeVex.Infrastructure.Common.Log
                 Info(messageFactory());
         }
 
-        public void Info(string message, Exception exception)
+        public void Info(string message, System.Exception exception)
         {
             if (IsInfoEnabled)
                 _loggingWrapper.Info(message + ": " + exception.Message);
@@ -141,7 +141,7 @@ namespace MelbeVex.Infrastructure.Common.Log
                 _loggingWrapper.Info(format, args);
         }
 
-        public void InfoFormat(Exception exception, string format, params object[] args)
+        public void InfoFormat(System.Exception exception, string format, params object[] args)
         {
             if (IsInfoEnabled)
                 _loggingWrapper.Info(string.Format(format, args) + ": " + exception.Message);
@@ -153,7 +153,7 @@ namespace MelbeVex.Infrastructure.Common.Log
                 _loggingWrapper.Info(string.Format(fp, format, args));
         }
 
-        public void InfoFormat(Exception exception, IFormatProvider fp, string format, params object[] args)
+        public void InfoFormat(System.Exception exception, IFormatProvider fp, string format, params object[] args)
         {
             if (IsInfoEnabled)
                 _loggingWrapper.Info(string.Format(fp, format, args) + ": " + exception.Message);
@@ -171,7 +171,7 @@ namespace MelbeVex.Infrastructure.Common.Log
                 Warn(messageFactory());
         }
 
-        public void Warn(string message, Exception exception)
+        public void Warn(string message, System.Exception exception)
         {
             if (IsWarnEnabled)
             {
@@ -192,7 +192,7 @@ namespace MelbeVex.Infrastructure.Common.Log
                 _loggingWrapper.Warn(format, args);
         }
 
-        public void WarnFormat(Exception exception, string format, params object[] args)
+        public void WarnFormat(System.Exception exception, string format, params object[] args)
         {
             if (IsWarnEnabled)
                 _loggingWrapper.Warn(exception, string.Format(format, args));
@@ -204,7 +204,7 @@ namespace MelbeVex.Infrastructure.Common.Log
                 _loggingWrapper.Warn(string.Format(fp, format, args));
         }
 
-        public void WarnFormat(Exception exception, IFormatProvider fp, string format, params object[] args)
+        public void WarnFormat(System.Exception exception, IFormatProvider fp, string format, params object[] args)
         {
             if (IsWarnEnabled)
                 _loggingWrapper.Warn(exception, string.Format(fp, format, args));
@@ -222,7 +222,7 @@ namespace MelbeVex.Infrastructure.Common.Log
                 Error(messageFactory());
         }
 
-        public void Error(string message, Exception exception)
+        public void Error(string message, System.Exception exception)
         {
             if (IsErrorEnabled)
                 _loggingWrapper.Error(exception, message);
@@ -234,7 +234,7 @@ namespace MelbeVex.Infrastructure.Common.Log
                 _loggingWrapper.Error(format, args);
         }
 
-        public void ErrorFormat(Exception exception, string format, params object[] args)
+        public void ErrorFormat(System.Exception exception, string format, params object[] args)
         {
             if (IsErrorEnabled)
                 _loggingWrapper.Error(exception, string.Format(format, args));
@@ -246,7 +246,7 @@ namespace MelbeVex.Infrastructure.Common.Log
                 _loggingWrapper.Error(string.Format(fp, format, args));
         }
 
-        public void ErrorFormat(Exception exception, IFormatProvider fp, string format, params object[] args)
+        public void ErrorFormat(System.Exception exception, IFormatProvider fp, string format, params object[] args)
         {
             if (IsErrorEnabled)
                 _loggingWrapper.Error(exception, string.Format(fp, format, args));
@@ -264,7 +264,7 @@ namespace MelbeVex.Infrastructure.Common.Log
                 Fatal(messageFactory());
         }
 
-        public void Fatal(string message, Exception exception)
+        public void Fatal(string message, System.Exception exception)
         {
             if (IsFatalEnabled)
                 _loggingWrapper.Error(exception, message);
@@ -276,7 +276,7 @@ namespace MelbeVex.Infrastructure.Common.Log
                 _loggingWrapper.Error(format, args);
         }
 
-        public void FatalFormat(Exception exception, string format, params object[] args)
+        public void FatalFormat(System.Exception exception, string format, params object[] args)
         {
             if (IsFatalEnabled)
                 _loggingWrapper.Error(exception, string.Format(format, args));
@@ -288,7 +288,7 @@ namespace MelbeVex.Infrastructure.Common.Log
                 _loggingWrapper.Error(string.Format(fp, format, args));
         }
 
-        public void FatalFormat(Exception exception, IFormatProvider fp, string format, params object[] args)
+        public void FatalFormat(System.Exception exception, IFormatProvider fp, string format, params object[] args)
         {
             if (IsFatalEnabled)
                 _loggingWrapper.Error(exception, string.Format(fp, format, args));

@@ -41,7 +41,16 @@ public enum PermissionForFeature
     Welvitor,
     ExpertBackup,
     ScoringBackup,
-    ScoringAutoTag
+    ScoringAutoTag,
+    ScoringExternalServices,
+    ScoringComponentMarkPrompts,
+    ScoringTechnicalCues,
+    GreenroomSocialXData,
+    PrintingScoreJudgesProtocolMultiple,
+    MultipleAthletesPerJudgesPage,
+    FeatureD,
+    LanrotroFeatures,
+    ExtendedCustomTemplates
 }
 
 /// <summary>
@@ -51,5 +60,12 @@ public enum UserMode
 {
     NotAllowed,
     Federation,
-    Olympic
+    Olympic,
+    Basic,
+    Free,
+    Doc,
+    Performance,
+    Maintenance,
+    Scb,
+    TwoServers
 }

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using MelbeVex.Infrastructure.DomainModel.Competition;
-using OA.ApplicationBase.Properties.Base;
 
 namespace MelbeVex.Infrastructure.DomainModel.Athletes
 {

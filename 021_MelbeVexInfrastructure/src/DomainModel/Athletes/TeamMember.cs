@@ -1,4 +1,3 @@
-using OA.ApplicationBase.Properties.Base;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 
 namespace MelbeVex.Infrastructure.DomainModel.Athletes

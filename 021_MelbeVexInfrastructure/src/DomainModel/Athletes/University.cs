@@ -1,4 +1,3 @@
-using OA.ApplicationBase.Properties.Base;
 
 namespace MelbeVex.Infrastructure.DomainModel.Athletes
 {

@@ -9,7 +9,6 @@ using MelbeVex.Infrastructure.DomainModel.Performance;
 using MelbeVex.Infrastructure.DomainModel.Print;
 using MelbeVex.Infrastructure.DomainModel.TimeSchedule;
 using MelbeVex.Infrastructure.DtoConverter;
-using MelbeVex.Infrastructure.Interfaces;
 using MelbeVex.Infrastructure.Properties;
 
 #pragma warning disable 659

@@ -1,4 +1,4 @@
-using MelbeVex.Infrastructure.DomainModel.BasicComponents;
+using MelbeVex.Infrastructure.BasicComponents;
 
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-using SkatingElementType = MelbeVex.Infrastructure.BasicComponents.SkatingElementType;
+using SkatingElementType = MelbeVex.Infrastructure.DomainModel.Performance.SkatingElementType;
 
 namespace MelbeVex.Infrastructure.DomainModel.Performance
 {

@@ -14,6 +14,7 @@ using DradeZa.Calvilia.Distributed.Monitoring.Querying.Parser;
 using DradeZa.Calvilia.Base.Utility;
 using DradeZa.Calvilia.Distributed.Monitoring.Interface.Enumeration;
 using DradeZa.Calvilia.Distributed.Monitoring.Metrics;
+using QueryStatus = DradeZa.Calvilia.Distributed.Monitoring.Querying.Enumeration.QueryResultStatus;
 
 #endregion
 

@@ -35,7 +35,7 @@ public sealed class DataWriterProtocolBuilder
 
     // --- VirtualGuid: ---------------------------------------------
 
-    public Guid VirtualGuid
+    public Core.Guid VirtualGuid
     {
         get;
 

@@ -274,33 +274,33 @@ namespace Renlarex.Dds.Core.Policy
             HighWatermark = native.high_watermark;
             // The assignments are independent, so their order has no effect. They follow the same
             // order as ToNative so the two lists can be checked side by side.
-            HeartbeatPeriod = FromNative(native.heartbeat_period);
-            FastHeartbeatPeriod = FromNative(native.fast_heartbeat_period);
-            LateJoinerHeartbeatPeriod = FromNative(native.late_joiner_heartbeat_period);
-            VirtualHeartbeatPeriod = FromNative(native.virtual_heartbeat_period);
+            HeartbeatPeriod = GlobalHelpers.FromNative(native.heartbeat_period);
+            FastHeartbeatPeriod = GlobalHelpers.FromNative(native.fast_heartbeat_period);
+            LateJoinerHeartbeatPeriod = GlobalHelpers.FromNative(native.late_joiner_heartbeat_period);
+            VirtualHeartbeatPeriod = GlobalHelpers.FromNative(native.virtual_heartbeat_period);
             SamplesPerVirtualHeartbeat = native.samples_per_virtual_heartbeat;
             MaxHeartbeatRetries = native.max_heartbeat_retries;
-            InactivateNonprogressingReaders = FromNative(native.inactivate_nonprogressing_readers);
+            InactivateNonprogressingReaders = GlobalHelpers.FromNative(native.inactivate_nonprogressing_readers);
             HeartbeatsPerMaxSamples = native.heartbeats_per_max_samples;
-            MinNackResponseDelay = FromNative(native.min_nack_response_delay);
-            MaxNackResponseDelay = FromNative(native.max_nack_response_delay);
-            NackSuppressionDuration = FromNative(native.nack_suppression_duration);
+            MinNackResponseDelay = GlobalHelpers.FromNative(native.min_nack_response_delay);
+            MaxNackResponseDelay = GlobalHelpers.FromNative(native.max_nack_response_delay);
+            NackSuppressionDuration = GlobalHelpers.FromNative(native.nack_suppression_duration);
             MaxBytesPerNackResponse = native.max_bytes_per_nack_response;
-            DisablePositiveAcksMinSampleKeepDuration = FromNative(native.disable_positive_acks_min_sample_keep_duration);
-            DisablePositiveAcksMaxSampleKeepDuration = FromNative(native.disable_positive_acks_max_sample_keep_duration);
-            DisablePositiveAcksSampleMinSeparation = FromNative(native.disable_positive_acks_sample_min_separation);
-            DisablePositiveAcksEnableAdaptiveSampleKeepDuration = FromNative(native.disable_positive_acks_enable_adaptive_sample_keep_duration);
-            DisablePositiveAcksEnableSpinWait = FromNative(native.disable_positive_acks_enable_spin_wait);
+            DisablePositiveAcksMinSampleKeepDuration = GlobalHelpers.FromNative(native.disable_positive_acks_min_sample_keep_duration);
+            DisablePositiveAcksMaxSampleKeepDuration = GlobalHelpers.FromNative(native.disable_positive_acks_max_sample_keep_duration);
+            DisablePositiveAcksSampleMinSeparation = GlobalHelpers.FromNative(native.disable_positive_acks_sample_min_separation);
+            DisablePositiveAcksEnableAdaptiveSampleKeepDuration = GlobalHelpers.FromNative(native.disable_positive_acks_enable_adaptive_sample_keep_duration);
+            DisablePositiveAcksEnableSpinWait = GlobalHelpers.FromNative(native.disable_positive_acks_enable_spin_wait);
             DisablePositiveAcksDecreaseSampleKeepDurationFactor = native.disable_positive_acks_decrease_sample_keep_duration_factor;
             DisablePositiveAcksIncreaseSampleKeepDurationFactor = native.disable_positive_acks_increase_sample_keep_duration_factor;
             MinSendWindowSize = native.min_send_window_size;
             MaxSendWindowSize = native.max_send_window_size;
-            SendWindowUpdatePeriod = FromNative(native.send_window_update_period);
+            SendWindowUpdatePeriod = GlobalHelpers.FromNative(native.send_window_update_period);
             SendWindowIncreaseFactor = native.send_window_increase_factor;
             SendWindowDecreaseFactor = native.send_window_decrease_factor;
-            EnableMulticastPeriodicHeartbeat = FromNative(native.enable_multicast_periodic_heartbeat);
+            EnableMulticastPeriodicHeartbeat = GlobalHelpers.FromNative(native.enable_multicast_periodic_heartbeat);
             MulticastResendThreshold = native.multicast_resend_threshold;
-            DisableRepairPiggybackHeartbeat = FromNative(native.disable_repair_piggyback_heartbeat);
+            DisableRepairPiggybackHeartbeat = GlobalHelpers.FromNative(native.disable_repair_piggyback_heartbeat);
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using Renlarex.Dds.NativeInterface.Generated;
 using Renlarex.Dds.NativeInterface.Helpers;
-using Renlarex.Dds.Types;
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;

@@ -18,7 +18,7 @@ namespace Renlarex.Dds.NativeInterface.Core
         internal abstract IntPtr ConditionHandle { get; }
 
         public bool TriggerValue
-            => FromNative(Generated.DDS_Condition.get_trigger_value((Generated.DDS_Condition)ConditionHandle));
+            => Helpers.GlobalHelpers.FromNative(Generated.DDS_Condition.get_trigger_value((Generated.DDS_Condition)ConditionHandle));
 
         // Indicates that the object has been disposed.
         public bool Disposed { get; protected set; }

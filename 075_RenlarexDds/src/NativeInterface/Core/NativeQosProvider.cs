@@ -164,7 +164,7 @@ namespace Renlarex.Dds.NativeInterface.Core {
             }
         }
 
-        internal Domain.DomainParticipantQos GetParticipantQos(string profile) {
+        internal Dds.Domain.DomainParticipantQos GetParticipantQos(string profile) {
             // A null profile leaves both library and profile null, and they are passed to the
             // native lookup in that form.
             string qosLibrary = null;
@@ -188,7 +188,7 @@ namespace Renlarex.Dds.NativeInterface.Core {
                             // The managed QoS is built while the native structure is still valid.
                             // The finally block finalizes it only after this copy has been made
                             // and returned.
-                            return new Domain.DomainParticipantQos(ref qos);
+                            return new Dds.Domain.DomainParticipantQos(ref qos);
                         }
                     }
                 }
@@ -197,7 +197,7 @@ namespace Renlarex.Dds.NativeInterface.Core {
             }
         }
 
-        internal Topics.TopicQos GetTopicQos(string profile, string topicName) {
+        internal Dds.Topics.TopicQos GetTopicQos(string profile, string topicName) {
             string qosLibrary = null;
             string qosProfile = null;
             if (profile != null) {
@@ -218,7 +218,7 @@ namespace Renlarex.Dds.NativeInterface.Core {
                                         qosLibCString,
                                         qosProfCString,
                                         topicCString));
-                                return new Topics.TopicQos(ref qos);
+                                return new Dds.Topics.TopicQos(ref qos);
                             }
                         }
                     }
@@ -229,7 +229,7 @@ namespace Renlarex.Dds.NativeInterface.Core {
             }
         }
 
-        internal Publication.PublisherQos GetPublisherQos(string profile) {
+        internal Dds.Publication.PublisherQos GetPublisherQos(string profile) {
             string qosLibrary = null;
             string qosProfile = null;
             if (profile != null) {
@@ -248,7 +248,7 @@ namespace Renlarex.Dds.NativeInterface.Core {
                                     ref qos,
                                     qosLibCString,
                                     qosProfCString));
-                            return new Publication.PublisherQos(ref qos);
+                            return new Dds.Publication.PublisherQos(ref qos);
                         }
                     }
                 }
@@ -257,7 +257,7 @@ namespace Renlarex.Dds.NativeInterface.Core {
             }
         }
 
-        internal Subscription.SubscriberQos GetSubscriberQos(string profile) {
+        internal Dds.Subscription.SubscriberQos GetSubscriberQos(string profile) {
             string qosLibrary = null;
             string qosProfile = null;
             if (profile != null) {
@@ -276,7 +276,7 @@ namespace Renlarex.Dds.NativeInterface.Core {
                                     ref qos,
                                     qosLibCString,
                                     qosProfCString));
-                            return new Subscription.SubscriberQos(ref qos);
+                            return new Dds.Subscription.SubscriberQos(ref qos);
                         }
                     }
                 }
@@ -285,7 +285,7 @@ namespace Renlarex.Dds.NativeInterface.Core {
             }
         }
 
-        internal Publication.DataWriterQos GetDataWriterQos(string profile, string topicName) {
+        internal Dds.Publication.DataWriterQos GetDataWriterQos(string profile, string topicName) {
             string qosLibrary = null;
             string qosProfile = null;
             if (profile != null) {
@@ -306,7 +306,7 @@ namespace Renlarex.Dds.NativeInterface.Core {
                                         qosLibCString,
                                         qosProfCString,
                                         topicCString));
-                                return new Publication.DataWriterQos(ref qos);
+                                return new Dds.Publication.DataWriterQos(ref qos);
                             }
                         }
                     }
@@ -316,7 +316,7 @@ namespace Renlarex.Dds.NativeInterface.Core {
             }
         }
 
-        internal Subscription.DataReaderQos GetDataReaderQos(string profile, string topicName) {
+        internal Dds.Subscription.DataReaderQos GetDataReaderQos(string profile, string topicName) {
             string qosLibrary = null;
             string qosProfile = null;
             if (profile != null) {
@@ -337,7 +337,7 @@ namespace Renlarex.Dds.NativeInterface.Core {
                                         qosLibCString,
                                         qosProfCString,
                                         topicCString));
-                                return new Subscription.DataReaderQos(ref qos);
+                                return new Dds.Subscription.DataReaderQos(ref qos);
                             }
                         }
                     }

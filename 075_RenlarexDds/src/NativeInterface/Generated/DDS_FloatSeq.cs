@@ -55,7 +55,6 @@ namespace Renlarex.Dds.NativeInterface.Generated {
         internal uint _absolute_maximum;
         internal global::Renlarex.Dds.NativeInterface.Generated.DDS_SeqElementTypeDeallocationParams_t _elementDeallocParams;
     }
-    [GeneratedCode("connextdds", "7.3.0.8")]
     internal partial struct DDS_FloatSeq : Helpers.INativeSequence<DDS_FloatSeq> {
         public int Length {
             get {

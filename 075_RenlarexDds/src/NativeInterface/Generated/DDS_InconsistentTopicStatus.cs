@@ -1,6 +1,6 @@
 namespace Renlarex.Dds.NativeInterface.Generated
 {
-	using static Renlarex.Dds.NativeInterface.Helpers;
+	using Renlarex.Dds.NativeInterface.Helpers;
 
 	using System.CodeDom.Compiler;
 	using System.Runtime.InteropServices;

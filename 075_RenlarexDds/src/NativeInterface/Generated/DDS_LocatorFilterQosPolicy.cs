@@ -1,7 +1,7 @@
 namespace Renlarex.Dds.NativeInterface.Generated
 {
 
-	using static Renlarex.Dds.NativeInterface.Helpers;
+	using Renlarex.Dds.NativeInterface.Helpers;
 
 	using System;
 	using System.CodeDom.Compiler;

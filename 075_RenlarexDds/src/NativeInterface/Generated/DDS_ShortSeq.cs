@@ -57,7 +57,6 @@ namespace Renlarex.Dds.NativeInterface.Generated {
         internal uint _absolute_maximum;
         internal global::Renlarex.Dds.NativeInterface.Generated.DDS_SeqElementTypeDeallocationParams_t _elementDeallocParams;
     }
-    [GeneratedCode("connextdds", "7.3.0.8")]
     internal partial struct DDS_ShortSeq : Helpers.INativeSequence<DDS_ShortSeq> {
         public int Length {
             get {

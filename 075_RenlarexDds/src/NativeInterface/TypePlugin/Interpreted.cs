@@ -54,7 +54,7 @@ namespace Renlarex.Dds.NativeInterface.TypePlugin
             this.typeName = name;
             // The key kind is fixed at construction and reported unchanged by GetKeyKind for the
             // life of the plugin.
-            this.keyKind = (isKeyed) ? PRES_TYPEPLUGIN_HAS_KEY : PRES_TYPEPLUGIN_NO_KEY;
+            this.keyKind = (isKeyed) ? PRES_TYPEPLUGIN_USER_KEY : PRES_TYPEPLUGIN_NO_KEY;
             // The forwarder receives this object as both plugin and type support, so native
             // callbacks land in the explicit interface methods below.
             this.forwarder = new TypePluginForwarder(this, this, type.Native, name);

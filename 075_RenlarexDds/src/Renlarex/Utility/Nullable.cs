@@ -10,6 +10,16 @@ namespace Renlarex.Utility
     internal static class Nullable
     {
         /// <summary>
+        /// The same check for a plain call, as the files importing this class with "using static"
+        /// make it; an import of that kind does not bring extension methods in as plain names.
+        /// </summary>
+        public static T NotNull<T>(T value, string? name = null)
+            where T : class
+        {
+            return NotNull(value);
+        }
+
+        /// <summary>
         /// Check if the value is null and throws an ArgumentNullException if it is.
         /// </summary>
         /// <param name="value">The value to check for null</param>

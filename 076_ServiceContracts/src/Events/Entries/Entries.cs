@@ -109,7 +109,7 @@ public class SaveEntryDto
     /// Declared non-null, unlike DrawGroup on StartListCompetitorDto, so saves are expected to send
     /// a draw group.
     /// </summary>
-    public DrawGroupDto DrawGroup { get; set; } = null!;
+    public DrawGroupDto DrawGroup { get; set; }
 
     public int DrawGroupNumber { get; set; }
 

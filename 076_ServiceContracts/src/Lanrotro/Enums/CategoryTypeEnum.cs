@@ -14,6 +14,16 @@ namespace ServiceContracts.Lanrotro.Enums
         SoloIceDance,
         UsfsSingles,
         UsfsCouples,
-        UsfsTeams
+        UsfsTeams,
+        // Category types the federation hub (041) maps to the stored category types.
+        Single,
+        Dance,
+        Pair,
+        Theater,
+        Team,
+        Artistic,
+        Adaptive,
+        Synchronized,
+        School
     }
 }

@@ -10,5 +10,10 @@ namespace ServiceContracts.Lanrotro.Enums
         PatternDanceWithKeyPoints,
         PatternDanceWithoutKeyPoints,
         Exhibition,
+        // Segment types the federation hub (041) maps to the stored segment types.
+        Single,
+        OnlyFreeSegment,
+        OnlyShortSegment,
+        CombinedLesson,
     }
 }

@@ -54,7 +54,7 @@ public class JudgementMapping : ClassMapping<Infrastructure.DomainModel.Performa
             },
             relation => relation.Element(mapper =>
             {
-                mapper.Type<NHibernate.Type.EnumType<Infrastructure.DomainModel.Performance.DeductionType>>();
+                mapper.Type<NHibernate.Type.EnumType<Infrastructure.DomainModel.Performance.MajorityDeductionType>>();
                 mapper.Column("DeductionType");
             }));
         

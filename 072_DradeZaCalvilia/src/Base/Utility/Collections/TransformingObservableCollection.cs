@@ -9,6 +9,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using DradeZa.Calvilia.Base.Utility;
 using DradeZa.Calvilia.Base.Utility.Attributes;
+using NotNullAttribute = DradeZa.Calvilia.Base.Utility.Attributes.NotNullAttribute;
 
 #endregion
 

@@ -21,7 +21,7 @@ namespace Renlarex.Types.Builtin
 
         public KeyedOctetsTopicType()
         {
-            Value = new Omg.Types.Sequence<Byte>();
+            Value = new Renlarex.Types.Sequence<Byte>();
         }
 
         public KeyedOctetsTopicType(
@@ -39,7 +39,7 @@ namespace Renlarex.Types.Builtin
             Key = other.Key ; 
             // A new sequence is built so the copy's bytes can change without touching the
             // original.
-            Value = new Omg.Types.Sequence<Byte>(other.Value); 
+            Value = new Renlarex.Types.Sequence<Byte>(other.Value); 
         }
 
         public override int GetHashCode() 

@@ -63,7 +63,7 @@ namespace Renlarex.Types.Dynamic
             }
         }
 
-        internal StructType(NativeInterface.NativeTypeCode nativeTypeCode)
+        internal StructType(Dds.NativeInterface.NativeTypeCode nativeTypeCode)
             : base(nativeTypeCode)
         {
         }

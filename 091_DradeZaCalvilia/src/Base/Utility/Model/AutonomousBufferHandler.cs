@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 namespace DradeZa.Calvilia.Base.Utility.Model
 {
-    using DradeZa.Calvilia.Base.Utility.Diagnostics;
 
 
     /// <summary>

@@ -1,0 +1,12 @@
+namespace DradeZa.Feed.Infrastructure.Configurations;
+
+/// <summary>
+/// Monitoring of a participant: whether its topics are monitored and on which multicast group
+/// (-1 for none) the monitoring topics travel.
+/// </summary>
+public interface IMonitoringSettings
+{
+    bool TsfMonitoringEnabled { get; }
+
+    int TsfMonitoringMultiCastGroup { get; }
+}

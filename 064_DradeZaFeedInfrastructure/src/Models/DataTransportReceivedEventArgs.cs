@@ -1,0 +1,28 @@
+using System;
+using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;
+using DradeZa.Feed.Infrastructure.Interfaces.SampleInfoReader;
+
+namespace DradeZa.Feed.Infrastructure.Models;
+
+/// <summary>
+/// A sample received on (or removed from) a topic, without its static type. The sample info
+/// reader may be null where no transmission info exists.
+/// </summary>
+public class DataTransportReceivedEventArgs : EventArgs
+{
+    public DataTransportReceivedEventArgs(IDataTransportType dataSample, ISampleInfoReader sampleInfoReader, Type transportType, string topicName)
+    {
+        DataSample = dataSample;
+        SampleInfoReader = sampleInfoReader;
+        TransportType = transportType;
+        TopicName = topicName;
+    }
+
+    public IDataTransportType DataSample { get; }
+
+    public ISampleInfoReader SampleInfoReader { get; }
+
+    public Type TransportType { get; }
+
+    public string TopicName { get; }
+}

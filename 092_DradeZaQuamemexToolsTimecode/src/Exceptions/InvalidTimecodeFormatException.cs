@@ -1,0 +1,34 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace DradeZa.Quamemex.Tools.Timecode.Exceptions
+{
+    /// <summary>
+    /// Not derived from FormatException, so catching FormatException misses it.
+    /// </summary>
+    [Serializable]
+    public class InvalidTimecodeFormatException : Exception
+    {
+        public InvalidTimecodeFormatException()
+        {
+        }
+
+        public InvalidTimecodeFormatException(string message)
+            : base(message)
+        {
+        }
+
+        public InvalidTimecodeFormatException(string message, Exception inner)
+            : base(message, inner)
+        {
+        }
+
+        /// <summary>
+        /// Deserialization calls this constructor, since the base Exception is ISerializable.
+        /// </summary>
+        protected InvalidTimecodeFormatException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
+    }
+}

@@ -1,0 +1,100 @@
+// Stand-in for the DevExpress WPF data grid (DevExpress.Xpf.Grid): grid control, views and columns as plain WPF controls.
+using System;
+using System.Collections;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace DevExpress.Xpf.Grid
+{
+    public class GridColumn : FrameworkContentElement
+    {
+        public string FieldName { get; set; }
+
+        public object Header { get; set; }
+    }
+
+    public class GridColumnCollection : System.Collections.ObjectModel.ObservableCollection<GridColumn>
+    {
+    }
+
+    public abstract class DataViewBase : Control
+    {
+        public DataControlBase DataControl { get; internal set; }
+
+        public int FocusedRowHandle { get; set; }
+
+        public void ScrollIntoView(object row)
+        {
+            DataControl?.ScrollIntoView(row);
+        }
+    }
+
+    public class GridSelectionChangedEventArgs : RoutedEventArgs
+    {
+    }
+
+    public delegate void GridSelectionChangedEventHandler(object sender, GridSelectionChangedEventArgs e);
+
+    public class GridViewBase : DataViewBase
+    {
+        public GridControl Grid => DataControl as GridControl;
+
+        public event GridSelectionChangedEventHandler SelectionChanged;
+
+        protected void OnSelectionChanged() => SelectionChanged?.Invoke(this, new GridSelectionChangedEventArgs());
+    }
+
+    public class TableView : GridViewBase
+    {
+    }
+
+    public abstract class DataControlBase : Control
+    {
+        public static readonly DependencyProperty ItemsSourceProperty =
+            DependencyProperty.Register(nameof(ItemsSource), typeof(IEnumerable), typeof(DataControlBase), null);
+
+        public static readonly DependencyProperty SelectedItemProperty =
+            DependencyProperty.Register(nameof(SelectedItem), typeof(object), typeof(DataControlBase), null);
+
+        private DataViewBase view;
+
+        public IEnumerable ItemsSource
+        {
+            get => (IEnumerable)GetValue(ItemsSourceProperty);
+            set => SetValue(ItemsSourceProperty, value);
+        }
+
+        public object SelectedItem
+        {
+            get => GetValue(SelectedItemProperty);
+            set => SetValue(SelectedItemProperty, value);
+        }
+
+        public DataViewBase View
+        {
+            get => view;
+            set
+            {
+                view = value;
+                if (view != null)
+                    view.DataControl = this;
+            }
+        }
+
+        public GridColumnCollection Columns { get; } = new GridColumnCollection();
+
+        public IList SelectedItems { get; set; } = new System.Collections.ObjectModel.ObservableCollection<object>();
+
+        public virtual void ScrollIntoView(object row)
+        {
+        }
+
+        public virtual void RefreshData()
+        {
+        }
+    }
+
+    public class GridControl : DataControlBase
+    {
+    }
+}

@@ -1,0 +1,89 @@
+// Stand-in for the Common Service Locator 1.x package (namespace Microsoft.Practices.ServiceLocation):
+// the served CommonServiceLocator 2.x moved these types to another namespace.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Microsoft.Practices.ServiceLocation
+{
+    public interface IServiceLocator : IServiceProvider
+    {
+        object GetInstance(Type serviceType);
+        object GetInstance(Type serviceType, string key);
+        IEnumerable<object> GetAllInstances(Type serviceType);
+        TService GetInstance<TService>();
+        TService GetInstance<TService>(string key);
+        IEnumerable<TService> GetAllInstances<TService>();
+    }
+
+    public delegate IServiceLocator ServiceLocatorProvider();
+
+    public static class ServiceLocator
+    {
+        private static ServiceLocatorProvider currentProvider;
+
+        public static IServiceLocator Current
+        {
+            get
+            {
+                if (currentProvider == null)
+                    throw new InvalidOperationException("ServiceLocationProvider must be set.");
+                return currentProvider();
+            }
+        }
+
+        public static void SetLocatorProvider(ServiceLocatorProvider newProvider)
+        {
+            currentProvider = newProvider;
+        }
+    }
+
+    public class ActivationException : Exception
+    {
+        public ActivationException(string message, Exception innerException) : base(message, innerException)
+        {
+        }
+    }
+
+    /// <summary>Implements the generic members on top of two abstract lookups.</summary>
+    public abstract class ServiceLocatorImplBase : IServiceLocator
+    {
+        public virtual object GetService(Type serviceType) => GetInstance(serviceType, null);
+
+        public virtual object GetInstance(Type serviceType) => GetInstance(serviceType, null);
+
+        public virtual object GetInstance(Type serviceType, string key)
+        {
+            try
+            {
+                return DoGetInstance(serviceType, key);
+            }
+            catch (Exception ex)
+            {
+                throw new ActivationException($"Activation error occurred while trying to get instance of type {serviceType.Name}, key \"{key}\"", ex);
+            }
+        }
+
+        public virtual IEnumerable<object> GetAllInstances(Type serviceType)
+        {
+            try
+            {
+                return DoGetAllInstances(serviceType);
+            }
+            catch (Exception ex)
+            {
+                throw new ActivationException($"Activation error occurred while trying to get all instances of type {serviceType.Name}", ex);
+            }
+        }
+
+        public virtual TService GetInstance<TService>() => (TService)GetInstance(typeof(TService), null);
+
+        public virtual TService GetInstance<TService>(string key) => (TService)GetInstance(typeof(TService), key);
+
+        public virtual IEnumerable<TService> GetAllInstances<TService>() => GetAllInstances(typeof(TService)).Cast<TService>();
+
+        protected abstract object DoGetInstance(Type serviceType, string key);
+
+        protected abstract IEnumerable<object> DoGetAllInstances(Type serviceType);
+    }
+}

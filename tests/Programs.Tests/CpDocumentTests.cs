@@ -1,0 +1,109 @@
+using System.IO;
+using System.Text;
+using CPDocument.Next;
+using CPDocument.Next.Enums;
+using CPDocument.Next.Exceptions;
+using CPDocument.Next.Operations;
+using Xunit;
+
+namespace Programs.Tests
+{
+    /// <summary>
+    /// The CPEditor opens and saves .cp files through CPDocument.Next (part 001), read as ANSI.
+    /// </summary>
+    public class CpDocumentTests
+    {
+        static CpDocumentTests()
+        {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        }
+
+        private static string WriteCp(string text)
+        {
+            var file = Path.Combine(TestSupport.NewFolder(), "test.cp");
+            File.WriteAllText(file, text, Encoding.GetEncoding(1252));
+            return file;
+        }
+
+        [Fact]
+        public void LoadEditSave_KeepsHeadSectionsAndEdits()
+        {
+            var file = WriteCp("[Database]\ndatabasename=Comp\n[Version]\nVersNo=7\n[definition]\nItems=code;;name\n\n[Items]\n1;x;Müller\n2;y;Zoë\n[Other]\n");
+
+            Document document = DocumentLoader.Load(file, FileEncoding.ANSI);
+
+            Assert.Equal("Comp", document.DocumentHead.DatabaseName);
+            Assert.Equal("7", document.DocumentHead.VersionString);
+            Assert.Equal(new[] { "Items", "Other" }, document.SectionNames);
+            var items = document["Items"];
+            Assert.Equal("##EMPTY##1", items.Columns[1].ColumnName);
+            Assert.Equal("Müller", items.Rows[0]["name"]);
+
+            items.Rows[1]["name"] = "Zoé";
+            document.Save(true);
+
+            Assert.Contains("Items=code;;name", File.ReadAllLines(file, Encoding.GetEncoding(1252)));
+            var reloaded = DocumentLoader.Load(file, FileEncoding.ANSI);
+            Assert.Equal("Zoé", reloaded["Items"].Rows[1]["name"]);
+            Assert.Equal("Müller", reloaded["Items"].Rows[0]["name"]);
+            Assert.Equal(new[] { "Items", "Other" }, reloaded.SectionNames);
+        }
+
+        [Fact]
+        public void SaveAs_ExistingFileWithoutOverwrite_Throws()
+        {
+            var file = WriteCp("[Definition]\nA=x\n[A]\n1\n");
+            var document = DocumentLoader.Load(file, FileEncoding.ANSI);
+
+            Assert.Throws<IOException>(() => document.SaveAs(file, false));
+        }
+
+        [Fact]
+        public void Load_WithoutDefinition_GivesNoTables()
+        {
+            var file = WriteCp("[Items]\n1;2\n");
+
+            var document = DocumentLoader.Load(file, FileEncoding.ANSI);
+
+            Assert.Empty(document.Sections);
+            Assert.Equal(new[] { "Items" }, document.SectionNames);
+        }
+
+        [Fact]
+        public void Load_CutsExtraFieldsAndKeepsShortRows()
+        {
+            var file = WriteCp("[Definition]\nA=x;y\n[A]\n1;2;3;4\n5\n");
+
+            var table = DocumentLoader.Load(file, FileEncoding.ANSI)["A"];
+
+            Assert.Equal(new object[] { "1", "2" }, table.Rows[0].ItemArray);
+            Assert.Equal("5", table.Rows[1]["x"]);
+            Assert.Equal(System.DBNull.Value, table.Rows[1]["y"]);
+        }
+
+        [Fact]
+        public void EmptySectionHeader_IsSavedBackAsEmptyHeader()
+        {
+            var file = WriteCp("[Definition]\nA=x\n[]\n[A]\n1\n");
+            var document = DocumentLoader.Load(file, FileEncoding.ANSI);
+            Assert.Equal(new[] { "##EMPTY##1", "A" }, document.SectionNames);
+
+            document.Save(true);
+
+            var lines = File.ReadAllLines(file, Encoding.GetEncoding(1252));
+            Assert.Contains("[]", lines);
+            Assert.DoesNotContain(lines, x => x.Contains("##EMPTY##"));
+        }
+
+        [Fact]
+        public void Indexer_IsCaseSensitive_GetSectionMayIgnoreCase()
+        {
+            var file = WriteCp("[Definition]\nItems=x\n[Items]\n1\n");
+            var document = DocumentLoader.Load(file, FileEncoding.ANSI);
+
+            Assert.Throws<CpSectionNotFoundException>(() => document["items"]);
+            Assert.Null(document.GetSection("items"));
+            Assert.Same(document["Items"], document.GetSection("items", true));
+        }
+    }
+}

@@ -90,7 +90,7 @@ namespace MelbeVex.Backend.AutoStart
                     options.PayloadSerializerSettings.TypeNameHandling = TypeNameHandling.Auto;
                 });
             builder.Services.AddControllers().AddApplicationPart(typeof(SettingsHub).Assembly);
-            builder.Services.Replace(ServiceDescriptor.Singleton<IControllerActivator, WindsorControllerActivator>());
+            builder.Services.Replace(Microsoft.Extensions.DependencyInjection.ServiceDescriptor.Singleton<IControllerActivator, WindsorControllerActivator>());
 
             var app = builder.Build();
 
@@ -119,7 +119,6 @@ namespace MelbeVex.Backend.AutoStart
         private static bool BuildContainer(WebApplication app, string settingsFileName)
         {
             _container.Register(Component.For<IWindsorContainer>().Instance(_container).LifestyleSingleton());
-            _container.Kernel.Register(Component.For<ILazyComponentLoader>().Instance(new AspNetServicesLoader(app.Services)));
             _container.AddFacility<StartableFacility>(facility => { facility.DeferredTryStart(); });
             _container.AddFacility<TypedFactoryFacility>();
             InitDefaultAutoMapper();
@@ -153,6 +152,7 @@ namespace MelbeVex.Backend.AutoStart
                 return false;
             }
 
+            RegisterHubContexts(app);
             InitAllAutoMapper();
             return true;
         }
@@ -205,13 +205,42 @@ namespace MelbeVex.Backend.AutoStart
             options.AddFilter(_container.Resolve<HubExceptionFilter>());
         }
 
-        private static void MapHubs(WebApplication app)
+        private static IEnumerable<Type> HubTypes()
         {
-            var hubTypes = _container.Kernel.GetAssignableHandlers(typeof(object))
+            return _container.Kernel.GetAssignableHandlers(typeof(object))
                 .Select(handler => handler.ComponentModel.Implementation)
                 .Where(type => typeof(Hub).IsAssignableFrom(type) && !type.IsAbstract)
-                .Distinct();
-            foreach (var hubType in hubTypes)
+                .Distinct()
+                .ToList();
+        }
+
+        /// <summary>
+        /// Gives Windsor components the hub contexts (IHubContext&lt;THub&gt; and, for a
+        /// Hub&lt;TClient&gt;, IHubContext&lt;THub, TClient&gt;) that ASP.NET Core's SignalR holds.
+        /// </summary>
+        private static void RegisterHubContexts(WebApplication app)
+        {
+            foreach (var hubType in HubTypes())
+            {
+                var contextTypes = new List<Type> { typeof(IHubContext<>).MakeGenericType(hubType) };
+                for (var type = hubType; type != null; type = type.BaseType)
+                {
+                    if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Hub<>))
+                    {
+                        contextTypes.Add(typeof(IHubContext<,>).MakeGenericType(hubType, type.GetGenericArguments()[0]));
+                    }
+                }
+                foreach (var contextType in contextTypes.Where(contextType => !_container.Kernel.HasComponent(contextType)))
+                {
+                    _container.Register(Component.For(contextType)
+                        .UsingFactoryMethod(() => app.Services.GetRequiredService(contextType)).LifestyleSingleton());
+                }
+            }
+        }
+
+        private static void MapHubs(WebApplication app)
+        {
+            foreach (var hubType in HubTypes())
             {
                 app.MapHub(hubType, "/signalr/" + ServiceFactory.StandardizeHubName(hubType.Name));
             }

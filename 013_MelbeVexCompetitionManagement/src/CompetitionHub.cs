@@ -21,7 +21,7 @@ using ServiceContracts.Events.Categories;
 using ServiceContracts.Events.Entries;
 using ServiceContracts.Events.Officials;
 using ServiceContracts.Events.Segments;
-using ServiceContracts.Events.Validator;
+using ServiceContracts.Validator;
 using Microsoft.AspNetCore.SignalR;
 using MelbeVex.Infrastructure.DomainModel.Parameters;
 using ServiceContracts.Setup;
@@ -33,7 +33,7 @@ namespace MelbeVex.CompetitionManagement;
 /// <summary>
 /// Called from the Clients. It implements the contracts interface ICompetitionHub
 /// </summary>
-[AuthorizeClients(Clients = AuthorizeRole.FullAccess)]
+[AuthorizeClients(Clients = AuthorizeClientsAttribute.FULL_ACCESS)]
 public class CompetitionHub : Hub, ICompetitionHub
 {
     // This needs to match the wording coded into the frontend.
@@ -187,7 +187,7 @@ public class CompetitionHub : Hub, ICompetitionHub
 
         // Other parts of the system reload the segment from the backend on ChangeBackend, so this
         // runs after the officials are written.
-        EventAggregator.GetEvent<SegmentInformationChanged>().Publish(new SegmentInformation {SegmentId = request.SegmentId, SegmentChange = SegmentChangeType.ChangeBackend});
+        EventAggregator.GetEvent<SegmentInformationChanged>().Publish(new SegmentInformation {SegmentId = request.SegmentId, SegmentChange = SegmentChangeType.JudgeInformationChanged});
 
         return response;
     }
@@ -253,6 +253,6 @@ public class CompetitionHub : Hub, ICompetitionHub
     private void PublishStartNumberChanged(SetStartOrderRequest request)
     {
         // Start numbers are sent as a result change of type Startnumber for the request's segment.
-        EventAggregator.GetEvent<ResultChanged>().Publish(new ResultInformation { SegmentId = request.SegmentId, Result = ResultType.Startnumber });
+        EventAggregator.GetEvent<ResultChanged>().Publish(new ResultInformation { SegmentId = request.SegmentId, Result = ResultType.StartListChanged });
     }
 }

@@ -22,7 +22,7 @@ using MelbeVex.Infrastructure.Common.Parameter;
 
 namespace MelbeVex.CompetitionManagement;
 
-[AuthorizeClients(Clients = AuthorizeRole.FullAccess)]
+[AuthorizeClients(Clients = AuthorizeClientsAttribute.FULL_ACCESS)]
 public class CompetitionOnlyHub : Hub, ICompetitionService
 {
     private const string TEST_MODE_PATH = "FsManagerTest";
@@ -158,7 +158,7 @@ public class CompetitionOnlyHub : Hub, ICompetitionService
                 {
                     // Reading the settings list also refreshes the process-wide competition
                     // properties cache as a side effect.
-                    CompetitionPropertiesCache.IsOlympicMode = currentSetting.CompetitionType == Infrastructure.DomainModel.Competition.CompetitionType.Olympic;
+                    CompetitionPropertiesCache.IsOlympicMode = currentSetting.CompetitionType == Infrastructure.DomainModel.Competition.CompetitionType.OlympicWinterGames;
                     CompetitionPropertiesCache.IsMultiSportMode = currentSetting.IsMultiSportCompetition();
                     CompetitionPropertiesCache.SwapAsianNamesForTv = currentSetting.SwapAsianNamesForTv;
                     CompetitionPropertiesCache.AdditionalLanguage = currentSetting.AdditionalLanguage;

@@ -1,6 +1,7 @@
 using ServiceContracts;
 using ServiceContracts.Setup;
 using Microsoft.AspNetCore.SignalR;
+using MelbeVex.Infrastructure;
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.Common.Connections;
 using MelbeVex.Infrastructure.Common.Parameter;
@@ -9,7 +10,7 @@ using MelbeVex.Infrastructure.DomainModel.Parameters;
 
 namespace MelbeVex.CompetitionManagement;
 
-[AuthorizeClients(Clients = AuthorizeRole.FullAccess)]
+[AuthorizeClients(Clients = AuthorizeClientsAttribute.FULL_ACCESS)]
 public class ParameterHub : Hub, IParameterHub
 {
     #region IoC properties and methods

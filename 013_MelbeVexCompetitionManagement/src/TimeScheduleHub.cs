@@ -167,7 +167,7 @@ namespace MelbeVex.CompetitionManagement
                         EventAggregator.GetEvent<SegmentInformationChanged>().Publish(new SegmentInformation
                         {
                             SegmentId = schedule.Segment.Id,
-                            SegmentChange = SegmentChangeType.Schedule
+                            SegmentChange = SegmentChangeType.ScheduleStatusChanged
                         });
                     }
                 }

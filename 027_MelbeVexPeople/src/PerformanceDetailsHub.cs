@@ -20,7 +20,7 @@ using Single = MelbeVex.Infrastructure.DomainModel.Athletes.Single;
 namespace MelbeVex.People
 {
 	[AuthorizeClients(Clients = "FullAccess")]
-	public class PerformanceDetailsHub : Hub, IPlannedElements
+	public partial class PerformanceDetailsHub : Hub, IPlannedElements
 	{
 		public IMapper Mapper { get; set; }
 		public IPlannedElementsConverter PlannedElementsConverter { get; set; }

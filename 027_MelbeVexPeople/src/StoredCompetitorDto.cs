@@ -1,5 +1,5 @@
 using MelbeVex.Infrastructure.DomainModel.Athletes;
-using MelbeVex.Infrastructure.DomainModel.Competition.Category;
+using static MelbeVex.Infrastructure.DomainModel.Competition.Category;
 
 namespace MelbeVex.People
 {

@@ -18,6 +18,7 @@ using Microsoft.AspNetCore.SignalR;
 using NHibernate.Linq;
 using Prism.Events;
 using ServiceContracts;
+using ServiceContracts.Athletes;
 using ServiceContracts.Permissions;
 using ServiceContracts.Settings;
 using SkatingElementType = MelbeVex.Infrastructure.DomainModel.Performance.SkatingElementType;
@@ -51,7 +52,7 @@ namespace MelbeVex.Settings
         public IPermissionManagement PermissionManagement { get; set; }
         public ISessionManager SessionManager { get; set; }
         public IUiSettings UiSettings { get; set; }
-        public IXmlImporter XmlImporter { get; set; }
+        public Importer.Xml.IXmlImporter XmlImporter { get; set; }
 
         #endregion
 

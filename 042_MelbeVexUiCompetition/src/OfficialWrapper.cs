@@ -45,7 +45,7 @@ namespace MelbeVex.Ui.Competition
         public virtual bool IsOverallDirty { get; set; }
         public bool IsLanrotroFeature { get; set; }
         public bool ShowAdditionalLanguage { get; }
-        public CompetitorType Type => CompetitorType.Official;
+        public CompetitorType Type => CompetitorType.Person;
 
         string ICompetitor.DisplayName => base.DisplayName;
 
@@ -65,14 +65,14 @@ namespace MelbeVex.Ui.Competition
         public OfficialWrapper(PersonDto personDto, IPermissionProvider permissionProvider)
         {
             _initialPerson = personDto;
-            IsLanrotroFeature = permissionProvider.Permissions[PermissionForFeatureDto.Officials];
+            IsLanrotroFeature = permissionProvider.Permissions[PermissionForFeatureDto.UsFederation];
             OfficialWrapper temp = this;
             // Mapping runs before the handler below is attached, so loading the person does not
             // mark the record dirty.
             Mapper.Map(personDto, temp);
             // Save and cancel are enabled only while there are unsaved edits.
             _save = new AsyncCommand(SaveItemToDatabase, () => IsDirty);
-            _cancel = new DelegateCommand(HandleCancel, () => IsDirty);
+            _cancel = new DevExpress.Mvvm.DelegateCommand(HandleCancel, () => IsDirty);
             var databaseEntity = this as INotifyPropertyChanged;
             if (databaseEntity != null)
                 databaseEntity.PropertyChanged += DirtyHandlingOnPropertyChanged;

@@ -71,7 +71,7 @@ namespace MelbeVex.Ui.Settings
             _permissionProvider.PermissionsLoaded -= PermissionProviderOnPermissionsLoaded;
 
             // Without this permission the output groups item is never added.
-            if (!_permissionProvider.Permissions[ServiceContracts.Permissions.PermissionForFeatureDto.DistributeOutputs])
+            if (!_permissionProvider.Permissions[ServiceContracts.Permissions.PermissionForFeatureDto.OutputGroups])
             {
                 return;
             }

@@ -1,4 +1,3 @@
-using DradeZa.Calvilia.Core;
 namespace DradeZa.Feed.ServiceContract
 {
     /// <summary>

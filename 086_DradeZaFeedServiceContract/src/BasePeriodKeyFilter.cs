@@ -1,6 +1,6 @@
 namespace DradeZa.Feed.ServiceContract
 {
-    using Stdk.Distributed.DataAndMessageBus.Interface;
+    using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;
     using Omg.Types;
 
     /// <summary>

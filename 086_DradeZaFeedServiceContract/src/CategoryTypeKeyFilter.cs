@@ -2,7 +2,7 @@
 
 namespace DradeZa.Feed.ServiceContract
 {
-    using Stdk.Distributed.DataAndMessageBus.Interface;
+    using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;
 
     /// <summary>
     /// Key-only filter for CategoryType: it carries just the key field, so converting it back

@@ -2,7 +2,7 @@
 
 namespace DradeZa.Feed.ServiceContract
 {
-    using Stdk.Distributed.DataAndMessageBus.Interface;
+    using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;
 
     /// <summary>
     /// Key-only filter for Country; every non-key field of the produced record stays at its

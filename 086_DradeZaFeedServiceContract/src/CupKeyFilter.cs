@@ -2,7 +2,7 @@
 
 namespace DradeZa.Feed.ServiceContract
 {
-    using Stdk.Distributed.DataAndMessageBus.Interface;
+    using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;
 
     /// <summary>
     /// Cup is keyed by two fields together, so a filter must set both TypeId and CupId to match one

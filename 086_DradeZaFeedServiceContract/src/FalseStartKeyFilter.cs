@@ -2,7 +2,7 @@
 
 namespace DradeZa.Feed.ServiceContract
 {
-    using Stdk.Distributed.DataAndMessageBus.Interface;
+    using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;
 
     /// <summary>
     /// FalseStart is keyed by the pair of tournament node and participant; neither alone identifies

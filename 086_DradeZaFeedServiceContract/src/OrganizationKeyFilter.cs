@@ -2,7 +2,7 @@
 
 namespace DradeZa.Feed.ServiceContract
 {
-    using Stdk.Distributed.DataAndMessageBus.Interface;
+    using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;
 
     /// <summary>
     /// Key-only filter for Organization; non-key fields are neither read nor written.

@@ -1,13 +1,12 @@
 namespace DradeZa.Feed.ServiceContract {
 
     using global::System.Linq;
-    using global::DradeZa.Feed.ServiceContract.Base;
 
     /// <summary>
     /// Equality, hashing and copying all include the Source, StfTime and TimeCode stamps as well as
     /// the key. Two samples of the same category with different stamps are therefore not equal.
     /// </summary>
-    [global::DradeZa.Calvilia.Modelling.Dsl.StateInfo]
+    [global::DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface.DataServices.StateInfo]
     public class CategoryType : global::DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface.IDataTransportType
      , global::System.ICloneable
      , global::System.IEquatable<CategoryType>
@@ -140,7 +139,7 @@ namespace DradeZa.Feed.ServiceContract {
         }
     }
     
-    [global::DradeZa.Calvilia.Modelling.Dsl.StateInfo]
+    [global::DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface.DataServices.StateInfo]
     public class Country : global::DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface.IDataTransportType
      , global::System.ICloneable
      , global::System.IEquatable<Country>
@@ -248,7 +247,7 @@ namespace DradeZa.Feed.ServiceContract {
     /// Instance identity combines two key fields, CupId and TypeId. A change to either one names a
     /// different instance on the bus.
     /// </summary>
-    [global::DradeZa.Calvilia.Modelling.Dsl.StateInfo]
+    [global::DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface.DataServices.StateInfo]
     public class Cup : global::DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface.IDataTransportType
      , global::System.ICloneable
      , global::System.IEquatable<Cup>
@@ -421,7 +420,7 @@ namespace DradeZa.Feed.ServiceContract {
     /// Name and FormattedNames are nested records that are deep-copied and compared by value, like
     /// the stamps.
     /// </summary>
-    [global::DradeZa.Calvilia.Modelling.Dsl.StateInfo]
+    [global::DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface.DataServices.StateInfo]
     public class Equipment : global::DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface.IDataTransportType
      , global::System.ICloneable
      , global::System.IEquatable<Equipment>
@@ -537,7 +536,7 @@ namespace DradeZa.Feed.ServiceContract {
     /// The key is the pair TournamentNodeId (up to 80 characters) and ParticipantId (up to 40).
     /// Each combination of node and participant is a separate instance.
     /// </summary>
-    [global::DradeZa.Calvilia.Modelling.Dsl.StateInfo]
+    [global::DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface.DataServices.StateInfo]
     public class FalseStart : global::DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface.IDataTransportType
      , global::System.ICloneable
      , global::System.IEquatable<FalseStart>
@@ -653,7 +652,7 @@ namespace DradeZa.Feed.ServiceContract {
         }
     }
     
-    [global::DradeZa.Calvilia.Modelling.Dsl.StateInfo]
+    [global::DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface.DataServices.StateInfo]
     public class Gender : global::DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface.IDataTransportType
      , global::System.ICloneable
      , global::System.IEquatable<Gender>
@@ -760,7 +759,7 @@ namespace DradeZa.Feed.ServiceContract {
     /// Five members are optional and may be null. The rest follow the same non-null rule as the
     /// other records.
     /// </summary>
-    [global::DradeZa.Calvilia.Modelling.Dsl.StateInfo]
+    [global::DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface.DataServices.StateInfo]
     public class Organization : global::DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface.IDataTransportType
      , global::System.ICloneable
      , global::System.IEquatable<Organization>

@@ -12,7 +12,14 @@ namespace DevExpress.Mvvm
         void RaiseCanExecuteChanged();
     }
 
-    public abstract class CommandBase<T> : BindableBase, IDelegateCommand
+    public interface ICommand<T> : ICommand
+    {
+        bool CanExecute(T param);
+
+        void Execute(T param);
+    }
+
+    public abstract class CommandBase<T> : BindableBase, IDelegateCommand, ICommand<T>
     {
         private readonly Func<T, bool> canExecuteMethod;
 

@@ -190,6 +190,8 @@ namespace DevExpress.Mvvm
         System.IO.Stream OpenRead();
 
         System.IO.Stream OpenWrite();
+
+        System.IO.FileInfo CopyTo(string destFileName, bool overwrite);
     }
 
     public static class FileInfoExtensions

@@ -67,6 +67,8 @@ namespace DevExpress.Mvvm.UI
         public Stream OpenRead() => fileInfo.OpenRead();
 
         public Stream OpenWrite() => fileInfo.OpenWrite();
+
+        public FileInfo CopyTo(string destFileName, bool overwrite) => fileInfo.CopyTo(destFileName, overwrite);
     }
 
     public abstract class FileDialogServiceBase : ServiceBase, IFileDialogServiceBase

@@ -10,6 +10,8 @@ namespace DevExpress.Xpf.Grid
     {
         public string FieldName { get; set; }
 
+        public int VisibleIndex { get; set; }
+
         public object Header { get; set; }
     }
 
@@ -94,7 +96,37 @@ namespace DevExpress.Xpf.Grid
         }
     }
 
+    public class CustomColumnSortEventArgs : System.EventArgs
+    {
+        public GridColumn Column { get; set; }
+
+        public object Value1 { get; set; }
+
+        public object Value2 { get; set; }
+
+        public int ListSourceRowIndex1 { get; set; }
+
+        public int ListSourceRowIndex2 { get; set; }
+
+        public DevExpress.Data.ColumnSortOrder SortOrder { get; set; }
+
+        /// <summary>Negative, zero or positive, as in IComparer.</summary>
+        public int Result { get; set; }
+
+        public bool Handled { get; set; }
+    }
+
+    public delegate void CustomColumnSortEventHandler(object sender, CustomColumnSortEventArgs e);
+
     public class GridControl : DataControlBase
     {
+        public event CustomColumnSortEventHandler CustomColumnSort;
+
+        /// <summary>Lets a sorting grid ask the handlers to compare two values.</summary>
+        protected bool RaiseCustomColumnSort(CustomColumnSortEventArgs e)
+        {
+            CustomColumnSort?.Invoke(this, e);
+            return e.Handled;
+        }
     }
 }

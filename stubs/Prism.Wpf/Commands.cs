@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Windows.Input;
 
 namespace Prism.Commands
@@ -30,6 +31,21 @@ namespace Prism.Commands
 
         public void RaiseCanExecuteChanged() => OnCanExecuteChanged();
 
+        /// <summary>Raises CanExecuteChanged whenever the owner of the property reports it changed.</summary>
+        protected internal void ObservesPropertyInternal(LambdaExpression propertyExpression)
+        {
+            var member = (MemberExpression)(propertyExpression.Body is UnaryExpression unary ? unary.Operand : propertyExpression.Body);
+            var owner = member.Expression == null ? null : Expression.Lambda(member.Expression).Compile().DynamicInvoke();
+            if (owner is System.ComponentModel.INotifyPropertyChanged notifier)
+            {
+                notifier.PropertyChanged += (s, e) =>
+                {
+                    if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == member.Member.Name)
+                        RaiseCanExecuteChanged();
+                };
+            }
+        }
+
         void ICommand.Execute(object parameter) => Execute(parameter);
 
         bool ICommand.CanExecute(object parameter) => CanExecute(parameter);
@@ -54,6 +70,19 @@ namespace Prism.Commands
             this.canExecuteMethod = canExecuteMethod ?? throw new ArgumentNullException(nameof(canExecuteMethod));
         }
 
+        public DelegateCommand ObservesProperty<TType>(Expression<Func<TType>> propertyExpression)
+        {
+            ObservesPropertyInternal(propertyExpression);
+            return this;
+        }
+
+        public DelegateCommand ObservesCanExecute(Expression<Func<bool>> canExecuteExpression)
+        {
+            canExecuteMethod = canExecuteExpression.Compile();
+            ObservesPropertyInternal(canExecuteExpression);
+            return this;
+        }
+
         public void Execute() => executeMethod();
 
         public bool CanExecute() => canExecuteMethod();
@@ -76,6 +105,12 @@ namespace Prism.Commands
         {
             this.executeMethod = executeMethod ?? throw new ArgumentNullException(nameof(executeMethod));
             this.canExecuteMethod = canExecuteMethod ?? throw new ArgumentNullException(nameof(canExecuteMethod));
+        }
+
+        public DelegateCommand<T> ObservesProperty<TType>(Expression<Func<TType>> propertyExpression)
+        {
+            ObservesPropertyInternal(propertyExpression);
+            return this;
         }
 
         public void Execute(T parameter) => executeMethod(parameter);

@@ -295,6 +295,29 @@ public class SetupManager : ISetupManager
     }
 
     /// <inheritdoc />
+    public IList<SetupDto> GetCustomSetups()
+    {
+        using(ISession session = SessionManager.GetSession())
+        {
+            using(var transaction = session.BeginTransaction())
+            {
+                // Only the names are listed; the content is read by GetCustomSetup when needed.
+                var setups = session.QueryOver<Setup>().OrderBy(setup => setup.Name).Asc.List()
+                                    .Select(setup => new SetupDto
+                                    {
+                                        Name = setup.Name,
+                                        Title = setup.Title,
+                                        Version = setup.Version
+                                    }).ToList();
+
+                transaction.Rollback();
+
+                return setups;
+            }
+        }
+    }
+
+    /// <inheritdoc />
     public SegmentParameterDto GetSegmentParameterFromCustomSetup(Segment segment)
     {
         var node = GetSegmentNode(segment);
@@ -320,15 +343,15 @@ public class SetupManager : ISetupManager
     public IList<Segment.Types> GetSegmentTypes(Category category)
     {
         var node = GetCategoryNode(category);
-        // Segment types are parsed ignoring case; unknown names become None rather than being
-        // dropped, while empty or missing Type attributes are skipped.
+        // Segment types are parsed ignoring case; unknown names (the types have no None) and empty
+        // or missing Type attributes are skipped.
         return node?.XPathSelectElements("Segment").Select(element => element.Attribute("Type")?.Value)
                    .Where(type => !string.IsNullOrEmpty(type)).Select(type =>
                                                                           Enum.TryParse(type, true,
                                                                               out Segment.Types
                                                                                   result)
                                                                               ? result
-                                                                              : Segment.Types.None).ToList() ??
+                                                                              : (Segment.Types?)null).OfType<Segment.Types>().ToList() ??
                new List<Segment.Types>();
     }
 

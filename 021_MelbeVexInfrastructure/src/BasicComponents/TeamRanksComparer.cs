@@ -39,9 +39,9 @@ namespace MelbeVex.Infrastructure.BasicComponents
                 return 1;
 
             var currentSegmentsRanks = GetSegmentRanks(current, last, out var lastSegmentRanks, _currentSegment.IsShortSegment());
-            // Two non-connection teams with the same entry status and both NOC codes set are
+            // Two non-active teams with the same entry status and both NOC codes set are
             // ordered only by NOC code (invariant culture). Points are never consulted for them.
-            if (current.EntryStatus != TeamEntryStatus.TeamConnection && last.EntryStatus != TeamEntryStatus.TeamConnection
+            if (current.EntryStatus != EntryStatus.Active && last.EntryStatus != EntryStatus.Active
                 && current.EntryStatus == last.EntryStatus
                 && !string.IsNullOrEmpty(current.Team.GetNocCode()) && !string.IsNullOrEmpty(last.Team.GetNocCode()))
                 return string.Compare(current.Team.GetNocCode(), last.Team.GetNocCode(), StringComparison.InvariantCulture);

@@ -15,10 +15,10 @@ namespace MelbeVex.Infrastructure.Common
                 string entryAssemblyLocation = Assembly.GetEntryAssembly()?.Location;
 
                 if (entryAssemblyLocation is null)
-                    throw new Exception("Unable to determine ApplicationPhysicalPath");
+                    throw new System.Exception("Unable to determine ApplicationPhysicalPath");
 
                 string path = entryAssemblyLocation;
-                path = Path.GetDirectoryName(path) ?? throw new Exception("Unable to determine ApplicationPhysicalPath");
+                path = Path.GetDirectoryName(path) ?? throw new System.Exception("Unable to determine ApplicationPhysicalPath");
 
                 // Callers get a path ending in a backslash, so file names can be appended
                 // directly.

@@ -60,7 +60,7 @@ public class MainBackupConnector : IMainBackupConnector
         {
             ConnectionId = BACKUP_NAME,
             Name = BACKUP_NAME,
-            Type = ConnectionTypeDto.ExpertDriver,
+            Type = ConnectionTypeDto.SignalR,
             InternalIds = new List<string>(),
             Ips = new List<string>(),
             Ports = new List<string>()

@@ -1,11 +1,9 @@
 using System.Linq;
 using AutoMapper;
 using MelbeVex.Infrastructure.BasicComponents;
-using MelbeVex.Infrastructure.Custom;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Odf;
 using MelbeVex.Infrastructure.DomainModel.Performance;
-using MelbeVex.Infrastructure.DtoConverter.Converter;
 using ServiceContracts.Athletes;
 using ServiceContracts.Athletes.Accreditation;
 using ServiceContracts.Events;
@@ -20,9 +18,12 @@ using ISA = MelbeVex.Infrastructure.DomainModel.Athletes;
 
 namespace MelbeVex.Infrastructure.DtoConverter;
 
-public class AutoMapperConfiguration : Profile
+public partial class AutoMapperConfiguration : Profile
 {
-    public AutoMapperConfiguration()
+    /// <summary>
+    ///     Competitions, categories, segments, people and elements
+    /// </summary>
+    private void HandleCompetitionsCategoriesPeopleAndElements()
     {
         // MaxDepth(1) limits how deep nested members of the same types are mapped, which keeps
         // back-references between settings and events from recursing.

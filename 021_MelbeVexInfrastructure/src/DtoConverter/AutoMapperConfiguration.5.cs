@@ -18,26 +18,24 @@ namespace MelbeVex.Infrastructure.DtoConverter
   {
     public AutoMapperConfiguration()
     {
-      // Id and UnitScore are ignored so mapping unit info onto an existing Unit never overwrites
+      // Id and UnitScoreLegacy are ignored so mapping unit info onto an existing Unit never overwrites
       // its identity or its score.
       CreateMap<UnitInfoDto, Unit>().ForMember(unitInfo => unitInfo.Id, expression => expression.Ignore())
-        .ForMember(unitInfo => unitInfo.UnitScore, expression => expression.Ignore());
-      CreateMap<GetUniversityNameResponse, University>();
+        .ForMember(unitInfo => unitInfo.UnitScoreLegacy, expression => expression.Ignore());
+      CreateMap<GetUniversityNamesResponse, University>();
       // Same-type maps copy values onto an existing instance; Id is ignored so the target keeps
       // its own identity.
       CreateMap<University, University>().ForMember(university => university.Id, expression => expression.Ignore());
 
       // A university with no nation gets an empty code rather than a null.
-      CreateMap<University, GetUniversityNamesResponse>().ForMember(response => response.Id, expression => expression.Ignore())
-        .ForMember(response => response.Code, expression => expression.MapFrom(university => university.Nation == null ? string.Empty : university.Nation.NocCode));
+      CreateMap<University, GetUniversityNamesResponse>()
+        .ForMember(response => response.NocCode, expression => expression.MapFrom(university => university.Nation == null ? string.Empty : university.Nation.NocCode));
       CreateMap<Statistic, Statistic>().ForMember(s => s.Id, expression => expression.Ignore());
-      // SOUND
+      // Internal ids, IPs and ports are never copied between connection responses.
       CreateMap<ConnectionResponse, ConnectionResponse>()
-        .ForMember(destination => destination.RecordArgs, expression => expression.Ignore())
-        .ForMember(destination => destination.PlayListArgs, expression => expression.Ignore())
-        .ForMember(destination => destination.StartListArgs, expression => expression.Ignore())
-        .ForMember(destination => destination.PlayerArgs, expression => expression.Ignore())
-        .ForMember(destination => destination.RecordIdList, expression => expression.Ignore());
+        .ForMember(destination => destination.InternalIds, expression => expression.Ignore())
+        .ForMember(destination => destination.Ips, expression => expression.Ignore())
+        .ForMember(destination => destination.Ports, expression => expression.Ignore());
 
       // PARAMETER
       CreateMap<SegmentParameterDto, SegmentParameter>()
@@ -55,7 +53,7 @@ namespace MelbeVex.Infrastructure.DtoConverter
         .ForMember(dto => dto.SegmentId, expression => expression.MapFrom(segment => segment.Id));
       // Lets a rule fill the same parameter DTO; HalfTime is mapped explicitly from the rule.
       CreateMap<ISegmentRule, SegmentParameterDto>()
-        .ForMember(dto => dto.HalfTime, expression => expression.MapFrom(rule => rule.HalfTime));
+        .ForMember(dto => dto.StartSecondHalf, expression => expression.MapFrom(rule => rule.HalfTime));
       CreateMap<SaveSegmentScheduleDto, Segment>()
         .ForMember(segment => segment.Id, expression => expression.Ignore());
 
@@ -69,10 +67,7 @@ namespace MelbeVex.Infrastructure.DtoConverter
       // collection; nothing from the save DTO is kept there.
       CreateMap<SaveSegmentScheduleDto, SegmentSchedule>()
         .ForMember(schedule => schedule.Times, expression => expression.Ignore())
-        .ForMember(schedule => schedule.WarmupVisibility, expression => expression.Ignore())
         .AfterMap((a, schedule) => schedule.Times?.Clear());
-      CreateMap<SegmentSchedule.WarmupGroup, WarmupGroupDto>();
-      CreateMap<IceResurfacing, IceResurfacingDto>();
       // Same rule as the save DTO: the target's Times are emptied after mapping.
       CreateMap<SegmentScheduleDto, SegmentSchedule>()
         .ForMember(schedule => schedule.Times, expression => expression.Ignore())
@@ -81,11 +76,22 @@ namespace MelbeVex.Infrastructure.DtoConverter
       // The name depends on the segment and competitor, so it goes through a resolver rather than
       // a member copy.
       CreateMap<Entry, StartListCompetitorDto>()
-        .ForMember(dto => dto.Name,
+        .ForMember(dto => dto.DisplayName,
           expression => expression.MapFrom(new DisplayedNameConverter<Entry>()));
       CreateMap<CompetitorResult, StartListCompetitorDto>()
-        .ForMember(dto => dto.Name,
+        .ForMember(dto => dto.DisplayName,
           expression => expression.MapFrom(new DisplayedNameConverter<CompetitorResult>()));
+
+      // The maps kept in the other files of this class.
+      HandleCompetitionsCategoriesPeopleAndElements();
+      HandleCouple();
+      HandleCoupleToEntryDto();
+      HandleOdf();
+      HandleOfficialInSegment();
+      HandleCompetitionOfficial();
+      HandleSingleToSingleEntryDto();
+      HandleTeamToTeamEntryDto();
+      HandleSynchronizedTeamToSynchronizedTeamEntryDto();
     }
   }
 }

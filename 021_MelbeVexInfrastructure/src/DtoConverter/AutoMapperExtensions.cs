@@ -14,7 +14,7 @@ namespace MelbeVex.Infrastructure.DtoConverter
     /// this year's birthday is still ahead. Example: born 2000-06-15, on 2024-06-14 gives 24 - 1 =
     /// 23.
     /// </summary>
-    public static int CalculateAge(DateTime birthDate)
+    public static int CalculateAge(this DateTime birthDate)
     {
       var today = DateTime.Today;
       int age = today.Year - birthDate.Year;

@@ -21,12 +21,12 @@ namespace MelbeVex.Infrastructure.DtoConverter
         case ElementTypeDto.IceDance:
           // Any ice dance group other than the pattern, low pattern, rhythm and free dance groups
           // becomes AllIceDance.
-          if (source.Group != ElementGroupDto.Pattern && source.Group != ElementGroupDto.LowPattern
+          if (source.Group != ElementGroupDto.PatternDanceWithKeyPoint && source.Group != ElementGroupDto.PatternDanceWithoutKeyPoint
               && source.Group != ElementGroupDto.RhythmDance && source.Group != ElementGroupDto.FreeDance)
             return ElementGroup.AllIceDance;
           break;
         case ElementTypeDto.SoloIceDance:
-          if (source.Group != ElementGroupDto.SoloPattern && source.Group != ElementGroupDto.SoloLowPattern
+          if (source.Group != ElementGroupDto.SoloPatternDanceWithKeyPoint && source.Group != ElementGroupDto.SoloPatternDanceWithoutKeyPoint
               && source.Group != ElementGroupDto.SoloRhythmDance && source.Group != ElementGroupDto.SoloFreeDance)
             return ElementGroup.AllSoloIceDance;
           break;

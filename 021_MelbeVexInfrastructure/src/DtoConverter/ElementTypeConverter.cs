@@ -19,7 +19,7 @@ namespace MelbeVex.Infrastructure.DtoConverter
             // needs its own map from ElementDto.
             switch (source.Type)
             {
-                case ElementTypeDto.Single:
+                case ElementTypeDto.SinglesPairs:
                     element = context.Mapper.Map<ElementSinglePair>(source);
                     break;
                 case ElementTypeDto.IceDance:
@@ -48,7 +48,7 @@ namespace MelbeVex.Infrastructure.DtoConverter
             {
                 // Only the C56 long name is read, and an entry without one, or with an empty one,
                 // is skipped.
-                var content = entry.Names.FirstOrDefault(outputName => outputName.OutputType == ServiceContracts.Names.OutputNamesType.C56_LongName)?.Content;
+                var content = entry.Names.FirstOrDefault(outputName => outputName.OutputType == ServiceContracts.Names.OutputNamesType.LongName)?.Content;
                 if (string.IsNullOrEmpty(content))
                 {
                     continue;

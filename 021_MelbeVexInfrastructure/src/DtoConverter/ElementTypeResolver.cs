@@ -27,9 +27,9 @@ namespace MelbeVex.Infrastructure.DtoConverter
                 return ElementTypeDto.IceDance;
             }
 
-            // Anything that is not one of the three listed types is reported as Single, including
+            // Anything that is not one of the three listed types is reported as SinglesPairs, including
             // ElementSinglePair.
-            return ElementTypeDto.Single;
+            return ElementTypeDto.SinglesPairs;
         }
     }
 }

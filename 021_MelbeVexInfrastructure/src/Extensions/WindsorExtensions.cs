@@ -51,7 +51,7 @@ public static class WindsorExtensions
 
     [DebuggerHidden]
     public static object ResolveAndHandleDuplicateKey(
-        CreationContext context,
+        this CreationContext context,
         ComponentModel componentModel,
         DependencyModel dependencyModel,
         Func<CreationContext, ComponentModel, DependencyModel, object> resolutionFunction)

@@ -1,4 +1,6 @@
 using ServiceContracts.Athletes.PerformanceDetails;
+using PlannedElement = ServiceContracts.Athletes.PerformanceDetails.PlannedElement;
+using Rhythm = MelbeVex.Infrastructure.DomainModel.Performance.Rhythm;
 using ServiceContracts.Settings;
 using System.Linq;
 using System.Xml.Linq;

@@ -3,7 +3,7 @@ using AutoMapper;
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.Common.Parameter;
 using MelbeVex.Infrastructure.DomainModel.Competition;
-using MelbeVex.Infrastructure.DomainModel.Competition.Category;
+using static MelbeVex.Infrastructure.DomainModel.Competition.Category;
 using ServiceContracts.Athletes;
 using ServiceContracts.Athletes.Accreditation;
 

@@ -3,6 +3,8 @@ using System.Xml.Linq;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using ServiceContracts.Athletes.PerformanceDetails;
+using PlannedElement = ServiceContracts.Athletes.PerformanceDetails.PlannedElement;
+using Rhythm = MelbeVex.Infrastructure.DomainModel.Performance.Rhythm;
 using ServiceContracts.Settings;
 
 namespace MelbeVex.People.Importer;

@@ -1,7 +1,8 @@
 using MelbeVex.Infrastructure.DomainModel.Athletes;
-using MelbeVex.Infrastructure.DomainModel.Competition.Category;
+using static MelbeVex.Infrastructure.DomainModel.Competition.Category;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using ServiceContracts.Athletes.PerformanceDetails;
+using PlannedElement = ServiceContracts.Athletes.PerformanceDetails.PlannedElement;
 
 namespace MelbeVex.People.Importer
 {

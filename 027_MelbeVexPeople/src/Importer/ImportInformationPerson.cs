@@ -1,6 +1,6 @@
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
-using MelbeVex.Infrastructure.DomainModel.Competition.Category;
+using static MelbeVex.Infrastructure.DomainModel.Competition.Category;
 
 namespace MelbeVex.People.Importer
 {

@@ -1,4 +1,4 @@
-using MelbeVex.Infrastructure.DomainModel.Competition.Category;
+using static MelbeVex.Infrastructure.DomainModel.Competition.Category;
 using ServiceContracts.Athletes.SynchronizedTeams;
 
 namespace MelbeVex.People.Importer

@@ -7,7 +7,7 @@ using System.Xml.XPath;
 using MelbeVex.Infrastructure.BasicComponents;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
-using MelbeVex.Infrastructure.DomainModel.Competition.Category;
+using static MelbeVex.Infrastructure.DomainModel.Competition.Category;
 using MelbeVex.Infrastructure.DtoConverter;
 using MelbeVex.Infrastructure.ExtendedInformationBase;
 using ServiceContracts.Settings;

@@ -6,7 +6,7 @@ using AutoMapper;
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
-using MelbeVex.Infrastructure.DomainModel.Competition.Category;
+using static MelbeVex.Infrastructure.DomainModel.Competition.Category;
 using NHibernate;
 using ServiceContracts.Athletes;
 

@@ -5,7 +5,7 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
-using MelbeVex.Infrastructure.DomainModel.Competition.Category;
+using static MelbeVex.Infrastructure.DomainModel.Competition.Category;
 using DomainModelCompetitionSetting = MelbeVex.Infrastructure.DomainModel.Competition.CompetitionSetting;
 using ServiceContractsElementGroup = ServiceContracts.Settings.ElementGroupDto;
 using MelbeVex.Infrastructure.DtoConverter;

@@ -5,7 +5,7 @@ using System.Xml.Linq;
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
-using MelbeVex.Infrastructure.DomainModel.Competition.Category;
+using static MelbeVex.Infrastructure.DomainModel.Competition.Category;
 using DomainModelCompetitionSetting = MelbeVex.Infrastructure.DomainModel.Competition.CompetitionSetting;
 using NHibernate;
 using ServiceContracts.Athletes;

@@ -51,7 +51,7 @@ namespace MelbeVex.Settings.Helpers
         /// The scoring name is only the translated type, for example "Crouch" for "CrEe2"; both
         /// optional parameters are ignored.
         /// </summary>
-        public string CreateScoringName(string abbreviation, ElementGroup elementGroup = ElementGroup.NotAssigned, bool withoutName = false)
+        public string CreateScoringName(string abbreviation, ElementGroup elementGroup = ElementGroup.None, bool withoutName = false)
         {
             Match regExMatch = _danceEdgeElementRegEx.Match(abbreviation);
             string name = regExMatch.Groups[1].Value;

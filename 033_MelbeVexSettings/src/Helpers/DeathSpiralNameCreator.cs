@@ -41,7 +41,7 @@ namespace MelbeVex.Settings.Helpers
         /// For "FiDs2" this gives "Forward Inside", without the level and without the words "Death
         /// Spiral".
         /// </summary>
-        public string CreateScoringName(string abbreviation, ElementGroup elementGroup = ElementGroup.NotAssigned, bool withoutName = false)
+        public string CreateScoringName(string abbreviation, ElementGroup elementGroup = ElementGroup.None, bool withoutName = false)
         {
             StringBuilder name = new StringBuilder();
             Match regExMatch = _deathSpiralFinder.Match(abbreviation);

@@ -1,6 +1,6 @@
 using System.Globalization;
 using MelbeVex.Infrastructure.Common.NamesGenerators;
-using MelbeVex.Infrastructure.DomainModel.Competition.Category;
+using static MelbeVex.Infrastructure.DomainModel.Competition.Category;
 
 namespace MelbeVex.Settings.Helpers
 {
@@ -38,7 +38,7 @@ namespace MelbeVex.Settings.Helpers
             // only.
             if (errorSign.Contains("e"))
             {
-                if (categoryType == Types.DanceSynchronizedSkating)
+                if (categoryType == Types.IceDance)
                 {
                     return "Small Error";
                 }
@@ -57,8 +57,8 @@ namespace MelbeVex.Settings.Helpers
             {
                 switch (categoryType)
                 {
-                    case Types.DanceSynchronizedSkating:
-                    case Types.DanceSinglesPairs:
+                    case Types.IceDance:
+                    case Types.SoloIceDance:
                         return "Inter. more than 1 measure: <<";
                     default:
                         return "Downgraded";
@@ -68,7 +68,7 @@ namespace MelbeVex.Settings.Helpers
             // ordinal and case sensitive, so "b" and "B" differ.
             if (errorSign.Contains("b"))
             {
-                if (categoryType == Types.SinglesPairs)
+                if (categoryType == Types.Pairs)
                 {
                     return "Death Spiral Bonus";
                 }
@@ -99,8 +99,8 @@ namespace MelbeVex.Settings.Helpers
             {
                 switch (categoryType)
                 {
-                    case Types.DanceSynchronizedSkating:
-                    case Types.DanceSinglesPairs:
+                    case Types.IceDance:
+                    case Types.SoloIceDance:
                         return "Inter. 1 measure or less: <";
                     default:
                         return "Under-Rotated";

@@ -93,7 +93,7 @@ namespace MelbeVex.Settings.Helpers
         {
             // Ice dance and synchronized skating get no jump scoring name, which lets the caller
             // fall through to other creators.
-            if (elementGroup.HasFlag(ElementGroup.IceDance) || elementGroup.HasFlag(ElementGroup.SynchronizedSkating))
+            if (elementGroup.HasFlag(ElementGroup.AllIceDance) || elementGroup.HasFlag(ElementGroup.AllSynchronizedSkating))
             {
                 return string.Empty;
             }

@@ -198,7 +198,7 @@ namespace MelbeVex.Settings.Helpers
 
         private static bool CheckSynchronizedSkating(ElementGroup group)
         {
-            return group.HasFlag(ElementGroup.IceDance) || group.HasFlag(ElementGroup.SynchronizedSkating);
+            return group.HasFlag(ElementGroup.AllIceDance) || group.HasFlag(ElementGroup.AllSynchronizedSkating);
         }
 
         /// <summary>

@@ -77,7 +77,7 @@ namespace MelbeVex.Settings.Helpers
             // In the trails groups, "CC" is treated like the rumba: it uses side wording, and
             // hyphens are replaced with spaces.
             var isRumba = string.Equals(discipline, "CC") 
-                          && (elementGroup == ElementGroup.TrailsDanceTechnique || elementGroup == ElementGroup.TrailsDancesMovement);
+                          && (elementGroup == ElementGroup.PatternDanceWithoutKeyPoint || elementGroup == ElementGroup.SoloPatternDanceWithoutKeyPoint);
             // With the non-short-circuit "|", isRumba is still evaluated. For "R", side "1" gives
             // "Judges Side", and any other value gives "Opposite Side".
             if (string.Equals(discipline, "R") | isRumba)
@@ -93,7 +93,7 @@ namespace MelbeVex.Settings.Helpers
                 var sec = "Sec";
                 // In block solo and block pairs, every dance except Westminster Waltz gets the
                 // abbreviated "Seq." and "Sec." forms.
-                if (elementGroup == ElementGroup.BlockSolo || elementGroup == ElementGroup.BlockPairs)
+                if (elementGroup == ElementGroup.SoloPatternDanceWithKeyPoint || elementGroup == ElementGroup.PatternDanceWithKeyPoint)
                     if (!string.Equals(discipline, "WW"))
                     {
                         seq += ".";
@@ -166,7 +166,7 @@ namespace MelbeVex.Settings.Helpers
             var discipline = match.Groups[DANCE].Value;
             sb.Append(_translations[discipline]);
             // Unlike the long name, only TrailsDanceTechnique triggers the hyphen removal here.
-            var isRumba = string.Equals(discipline, "CC") && elementGroup == ElementGroup.TrailsDanceTechnique;
+            var isRumba = string.Equals(discipline, "CC") && elementGroup == ElementGroup.PatternDanceWithoutKeyPoint;
             return isRumba ? sb.ToString().Replace("-", " ") : sb.ToString();
         }
 

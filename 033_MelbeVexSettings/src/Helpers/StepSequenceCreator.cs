@@ -51,7 +51,7 @@ public class StepSequenceCreator : ILongSinglesPairsIceDanceNameCreator, IScorin
         return name.ToString();
     }
 
-    public string CreateScoringName(string abbreviation, ElementGroup elementGroup = ElementGroup.X, bool withoutName = false)
+    public string CreateScoringName(string abbreviation, ElementGroup elementGroup = ElementGroup.None, bool withoutName = false)
     {
         var name = new StringBuilder();
         var match = _stepSequenceMatch.Match(abbreviation);

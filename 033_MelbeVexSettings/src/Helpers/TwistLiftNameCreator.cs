@@ -62,7 +62,7 @@ public class TwistLiftNameCreator : ILongSinglesPairsIceDanceNameCreator, IScori
     /// The scoring name leaves out the level and the error marks and keeps only the rotation and
     /// "Twist Lift".
     /// </summary>
-    public string CreateScoringName(string abbreviation, ElementGroup elementGroup = ElementGroup.X, bool withoutName = false)
+    public string CreateScoringName(string abbreviation, ElementGroup elementGroup = ElementGroup.None, bool withoutName = false)
     {
         var name = new StringBuilder();
         var match = _liftMatch.Match(abbreviation);

@@ -23,7 +23,7 @@ namespace MelbeVex.Settings.Importer
 
             SkatingElementType elementType = TypeFinder.GetSkatingElementType(element.Abbreviation);
             decimal baseValue = element.BaseValueCalc > 0 ? element.BaseValueCalc : element.BaseValue;
-            if (elementType == SkatingElementType.Warning)
+            if (elementType == SkatingElementType.ChoreographicElement)
             {
                 element.GoeMinus.Five = GetScaleOfValue(baseValue, (decimal) 1.0);
                 element.GoeMinus.Four = GetScaleOfValue(baseValue, (decimal) 0.8);
@@ -75,8 +75,8 @@ namespace MelbeVex.Settings.Importer
             decimal baseValue = element.BaseValueCalc > 0 ? element.BaseValueCalc : element.BaseValue;
             // Choreographic elements, and warning elements in seasons before SummerSession, get
             // fixed point steps instead of percentages.
-            if ((elementType == SkatingElementType.ChoreographicAndOthers && element.Abbreviation.IsChoreographic()) ||
-                (elementType == SkatingElementType.Warning && season < Season.SummerSession))
+            if ((elementType == SkatingElementType.ChoreographicElement && element.Abbreviation.IsChoreographic()) ||
+                (elementType == SkatingElementType.ChoreographicElement && season < Season.Season2223))
             {
                 // Dividing by the base value cancels against the multiply in GetScaleOfValue, so
                 // each step is a flat 0.5 points, e.g. step five is 2.50 for any positive base. A

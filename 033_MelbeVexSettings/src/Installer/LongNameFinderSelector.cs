@@ -22,7 +22,7 @@ namespace MelbeVex.Settings.Installer
             }
             // A group with the Pair or IceDance flag set gets the synchronized selector, even when
             // other flags are set too.
-            if (elementGroup.HasFlag(ElementGroup.Pair) || elementGroup.HasFlag(ElementGroup.IceDance))
+            if (elementGroup.HasFlag(ElementGroup.Pairs) || elementGroup.HasFlag(ElementGroup.AllIceDance))
             {
                 return "LongSynchronizedNameSelector";
             }

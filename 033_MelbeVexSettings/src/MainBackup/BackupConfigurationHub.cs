@@ -57,7 +57,7 @@ namespace MelbeVex.Settings.MainBackup
             ConnectionSettingObtainer.SettingName = BACKUP_NAME;
             ConnectionSettingObtainer.SaveConnectionSettings(request.ConnectionInformation);
             // Subscribers are told that only the backup connection changed.
-            EventAggregator.GetEvent<ConnectionSettingsChanged>().Publish(ConnectionType.BACKUP);
+            EventAggregator.GetEvent<ConnectionSettingsChanged>().Publish(ConnectionType.Backup);
             return new SaveMainBackupSettingsResponse();
         }
 

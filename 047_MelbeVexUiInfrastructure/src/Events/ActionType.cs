@@ -12,6 +12,29 @@ namespace MelbeVex.Ui.Infrastructure.Events
         Delete,
         Calculate,
         ImportPdf,
-        ExportXml
+        ExportXml,
+        Add,
+        Undo,
+        Revert,
+        Reset,
+        Idle,
+        Refresh,
+        RefreshScale,
+        Regenerate,
+        ViewExceptions,
+        Print,
+        Printing,
+        DirectPrint,
+        PreviewPrint,
+        ShowPreview,
+        PrintOutput,
+        ReprintOutput,
+        PrintToPdf,
+        PrintPreToPdf,
+        ReOpenSavedPdf,
+
+        // Names the modules give the same actions.
+        Import = ImportXml,
+        Export = ExportXml
     }
 }

@@ -32,7 +32,8 @@ namespace MelbeVex.Ui.Infrastructure.Events
         Normal = Visible,
         Progress = Visible,
         Marquee = Indeterminate,
-        Infinity = Indeterminate
+        Infinity = Indeterminate,
+        Manual = Visible
     }
 
     public enum StatusBarDuration
@@ -44,6 +45,20 @@ namespace MelbeVex.Ui.Infrastructure.Events
         [Description("Only updates the progress")]
         ProgressUpdate,
         [Description("Time limited display of message (disappears after 10s)")]
-        Deferred
+        Deferred,
+
+        // Names the modules give the same durations.
+        Permanent = Keep,
+        Endless = Keep,
+        Indefinite = Keep,
+        Manual = Keep,
+        ShowUntilCommand = Keep,
+        Wait = Keep,
+        Short = Deferred,
+        Three = Deferred,
+        Medium = Deferred,
+        ManualMedium = Deferred,
+        Long = Deferred,
+        ShowAndFadeOut = Deferred
     }
 }

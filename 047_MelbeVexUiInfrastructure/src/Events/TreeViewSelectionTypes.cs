@@ -8,6 +8,17 @@ namespace MelbeVex.Ui.Infrastructure.Events
         Competition,
         Category,
         Segment,
-        None
+        None,
+        // Asks every tree to load again (after a database change); no item is selected.
+        ReInitAll,
+
+        // Names the modules give the same levels.
+        Empty = None,
+        Organisation = Competition,
+        CompetitionViewModel = Competition,
+        Discipline = Category,
+        SegmentsFolder = Category,
+        SegmentViewModelFolder = Segment,
+        DrawResult = Segment
     }
 }

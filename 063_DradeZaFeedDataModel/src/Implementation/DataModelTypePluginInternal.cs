@@ -172,13 +172,13 @@ namespace DradeZa.Feed.DataModel.Implementation
     }
 
     /// <summary>
-    /// Declared isBounded: false even though every string in the type has a bound.
+    /// Declared isKeyed: false, as the type has no key member.
     /// </summary>
     internal class DataContractConfigurationPlugin : global::Renlarex.Dds.NativeInterface.TypePlugin.InterpretedTypePlugin<global::DradeZa.Feed.DataModel.DataContractConfiguration, DataContractConfigurationUnmanaged>
     {
         internal DataContractConfigurationPlugin() : base(
             "global::DradeZa.Feed.DataModel.DataContractConfiguration",
-            isBounded: false,
+            isKeyed: false,
             global::DradeZa.Feed.DataModel.Implementation.DataContractConfigurationPlugin.CreateDynamicType(isPublic: false))
         {
         }
@@ -283,7 +283,7 @@ namespace DradeZa.Feed.DataModel.Implementation
     {
         internal HeartbeatPlugin() : base(
             "global::DradeZa.Feed.DataModel.Heartbeat",
-            isBounded: true,
+            isKeyed: true,
             global::DradeZa.Feed.DataModel.Implementation.HeartbeatPlugin.CreateDynamicType(isPublic: false))
         {
         }
@@ -355,7 +355,7 @@ namespace DradeZa.Feed.DataModel.Implementation
         /// </summary>
         internal RealTimePlugin() : base(
             "global::DradeZa.Feed.DataModel.RealTime",
-            isBounded: false,
+            isKeyed: false,
             global::DradeZa.Feed.DataModel.Implementation.RealTimePlugin.CreateDynamicType(isPublic: false))
         {
         }
@@ -470,7 +470,7 @@ namespace DradeZa.Feed.DataModel.Implementation
     {
         internal MarkerPlugin() : base(
             "global::DradeZa.Feed.DataModel.Marker",
-            isBounded: true,
+            isKeyed: true,
             global::DradeZa.Feed.DataModel.Implementation.MarkerPlugin.CreateDynamicType(isPublic: false))
         {
         }
@@ -577,7 +577,7 @@ namespace DradeZa.Feed.DataModel.Implementation
     {
         internal MonitoringEndpointPlugin() : base(
             "global::DradeZa.Feed.DataModel.MonitoringEndpoint",
-            isBounded: true,
+            isKeyed: true,
             global::DradeZa.Feed.DataModel.Implementation.MonitoringEndpointPlugin.CreateDynamicType(isPublic: false))
         {
         }

@@ -14,13 +14,13 @@ namespace DradeZa.Feed.DataModel.Implementation
         <MonitoringEndpointBusDetails, MonitoringEndpointBusDetailsUnmanaged>
     {
         /// <summary>
-        /// Registered as nested, so this struct is expected to travel as a topic type and may also
-        /// be embedded; the descriptor is built privately, not for the public API.
+        /// Registered as keyed (ParticipantId), so this struct travels as a topic type; the
+        /// descriptor is built privately, not for the public API.
         /// </summary>
         internal MonitoringEndpointBusDetailsPlugin ()
             : base ("global::DradeZa.Feed.DataModel.MonitoringEndpointBusDetails",
-            isNested: true,
-            dynamicType: CreateDynamicType(false))
+            isKeyed: true,
+            type: CreateDynamicType(false))
         {
         }
 

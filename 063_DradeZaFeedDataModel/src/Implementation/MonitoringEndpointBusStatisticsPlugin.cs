@@ -14,12 +14,12 @@ namespace DradeZa.Feed.DataModel.Implementation
         <MonitoringEndpointBusStatistics, MonitoringEndpointBusStatisticsUnmanaged>
     {
         /// <summary>
-        /// Registered as not nested, unlike the topic types that carry a ParticipantId key.
+        /// Registered as not keyed, unlike the topic types that carry a ParticipantId key.
         /// </summary>
         internal MonitoringEndpointBusStatisticsPlugin ()
             : base ("global::DradeZa.Feed.DataModel.MonitoringEndpointBusStatistics",
-            isNested: false,
-            dynamicType: CreateDynamicType(false))
+            isKeyed: false,
+            type: CreateDynamicType(false))
         {
         }
 

@@ -15,8 +15,8 @@ namespace DradeZa.Feed.DataModel.Implementation
     {
         internal MonitoringEndpointEnvironmentDetailsPlugin ()
             : base ("global::DradeZa.Feed.DataModel.MonitoringEndpointEnvironmentDetails",
-            isNested: true,
-            dynamicType: CreateDynamicType(false))
+            isKeyed: true,
+            type: CreateDynamicType(false))
         {
         }
 

@@ -14,8 +14,8 @@ namespace DradeZa.Feed.DataModel.Implementation
     {
         internal MonitoringEndpointProcessDetailsPlugin ()
             : base ("global::DradeZa.Feed.DataModel.MonitoringEndpointProcessDetails",
-            isNested: true,
-            dynamicType: CreateDynamicType(false))
+            isKeyed: true,
+            type: CreateDynamicType(false))
         {
         }
 

@@ -14,12 +14,12 @@ namespace DradeZa.Feed.DataModel.Implementation
         <MonitoringEndpointTransmissionStatistic, MonitoringEndpointTransmissionStatisticUnmanaged>
     {
         /// <summary>
-        /// Registered as not nested; it only appears inside MonitoringEndpointUsedTopic.
+        /// Registered as not keyed; it only appears inside MonitoringEndpointUsedTopic.
         /// </summary>
         internal MonitoringEndpointTransmissionStatisticPlugin ()
             : base ("global::DradeZa.Feed.DataModel.MonitoringEndpointTransmissionStatistic",
-            isNested: false,
-            dynamicType: CreateDynamicType(false))
+            isKeyed: false,
+            type: CreateDynamicType(false))
         {
         }
 

@@ -14,8 +14,8 @@ namespace DradeZa.Feed.DataModel.Implementation
     {
         internal MonitoringEndpointUsedTopicPlugin ()
             : base ("global::DradeZa.Feed.DataModel.MonitoringEndpointUsedTopic",
-            isNested: true,
-            dynamicType: CreateDynamicType(false))
+            isKeyed: true,
+            type: CreateDynamicType(false))
         {
         }
 

@@ -9,7 +9,7 @@ using Infrastructure.Configurations;
 using Infrastructure.Interfaces;
 using Infrastructure.Models;
 using Infrastructure.ResultTypes;
-using Stdk.Distributed.DataAndMessageBus.Model;
+using DradeZa.Calvilia.Distributed.DataAndMessageBus.Model;
 
 internal class ParticipantConfigurationBuilder : IParticipantConfigurationBuilder
 {

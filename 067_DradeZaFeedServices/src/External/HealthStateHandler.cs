@@ -11,7 +11,6 @@ using DradeZa.Feed.Infrastructure.Extensions;
 using DradeZa.Feed.Infrastructure.Interfaces;
 using DradeZa.Feed.Infrastructure.Models;
 using DradeZa.Feed.Infrastructure.ResultTypes;
-using DradeZa.Feed.Services.Internal.Heartbeat;
 using DradeZa.Feed.Services.Internal.Observable;
 using DradeZa.Calvilia.Distributed.DataAndMessageBus.Model;
 using Timer = System.Timers.Timer;

@@ -1,5 +1,5 @@
 using System;
-using Ensure.That;
+using EnsureThat;
 using DradeZa.Feed.Infrastructure.Interfaces;
 using DradeZa.Calvilia.Base.Logging.Interface;
 using DradeZa.Calvilia.Distributed.DataAndMessageBus.Model;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ensure.That;
+using EnsureThat;
 using DradeZa.Feed.Infrastructure.Interfaces;
 using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;
 

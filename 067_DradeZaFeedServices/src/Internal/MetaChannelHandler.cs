@@ -65,16 +65,16 @@ internal class MetaChannelHandler : IInternalMetaChannelHandler
     /// Only ContinuousData and StateData map to a bus QoS profile; any other value throws
     /// ArgumentException.
     /// </summary>
-    private AbstractQosProfile GetQos(Models.QosProfile qosProfile, int multiCastGroup)
+    private AbstractQosProfile GetQos(Infrastructure.Models.QosProfile qosProfile, int multiCastGroup)
     {
         AbstractQosProfile? result;
 
         switch (qosProfile)
         {
-            case Models.QosProfile.ContinuousData:
+            case Infrastructure.Models.QosProfile.ContinuousData:
                 result = _busNetworkManager!.QosParser.CreateContinuousDataQosProfile();
                 break;
-            case Models.QosProfile.StateData:
+            case Infrastructure.Models.QosProfile.StateData:
                 result = _busNetworkManager!.QosParser.CreateStateInformationQosProfile();
                 break;
             default:

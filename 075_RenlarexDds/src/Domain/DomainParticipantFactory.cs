@@ -96,7 +96,7 @@ namespace Renlarex.Dds.Domain
                 Native.GetDefaultParticipantQos(out DDS_DomainParticipantQos nativeQos);
                 try
                 {
-                    return new DomainParticipantQos(in nativeQos);
+                    return new DomainParticipantQos(ref nativeQos);
                 }
                 finally
                 {

@@ -175,7 +175,7 @@ namespace Renlarex.Dds.Topics
         /// </summary>
         internal static Topic<T> FromNative(IntPtr nativeEntity)
         {
-            return NativeEntity.GetManagedEntity<Topic<T>>(nativeEntity, expectedToExist: true);
+            return NativeEntity.GetManagedEntity<Topic<T>>(nativeEntity, throwIfMissing: true);
         }
 
         internal NativeTopic Native { get; }

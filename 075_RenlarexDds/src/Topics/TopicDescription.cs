@@ -55,7 +55,7 @@ namespace Renlarex.Dds.Topics
         /// </summary>
         public static ITopicDescription GetManagedEntity(IntPtr nativeTopicDesc)
         {
-            return nativeStorage.GetManagedObject<ITopicDescription>(nativeTopicDesc, expectedToExist: true);
+            return nativeStorage.GetManagedObject<ITopicDescription>(nativeTopicDesc, throwIfMissing: true);
         }
 
         public static void StoreManagedEntity(IntPtr nativeTopicDesc, object managedTopicDesc)

@@ -6,5 +6,7 @@ namespace Omg.Types
 	/// <summary>A growable, ordered list of elements of an IDL sequence member.</summary>
 	public interface ISequence<T> : IList<T>
 	{
+		/// <summary>Removes count elements starting at index.</summary>
+		void RemoveRange(int index, int count);
 	}
 }

@@ -29,8 +29,8 @@ public class AddCompetitorToCategoryHelper : IAddCompetitorToCategoryHelper
             {
                 var category = session.Load<MelbeVex.Infrastructure.DomainModel.Competition.Category>(request.CategoryId);
 
-                // IsSingleCategory also counts Team categories, so both single and team categories
-                // are refused here.
+                // IsSingleCategory counts every one-skater category (men, ladies, US singles, solo
+                // ice dance), so those are refused here.
                 if (IsSingleCategory(category))
                 {
                     throw new ArgumentException();
@@ -115,16 +115,16 @@ public class AddCompetitorToCategoryHelper : IAddCompetitorToCategoryHelper
     /// </summary>
     private static bool CannotChangeEntry(Entry entry)
     {
-        return entry.Results.Count > 0 && entry.Status == EntryStatus.Withdrawn;
+        return entry.Results.Count > 0 && entry.Status == EntryStatus.EntryWithdrawn;
     }
 
     private static void CheckCorrectGender(Person person, MelbeVex.Infrastructure.DomainModel.Competition.Category category)
     {
-        // Mixed-gender categories accept anyone, and Team categories accept any gender.
+        // Mixed-gender categories accept anyone, and solo ice dance categories accept any gender.
         bool genderOk = category.AllowMixedGender.GetValueOrDefault()
-                        || (person.Gender == Gender.Male && category.Type == MelbeVex.Infrastructure.DomainModel.Competition.Category.Types.MenSingle)
-                        || (person.Gender == Gender.Female && category.Type == MelbeVex.Infrastructure.DomainModel.Competition.Category.Types.WomenSingle)
-                        || category.Type == MelbeVex.Infrastructure.DomainModel.Competition.Category.Types.Team;
+                        || (person.Gender == Gender.Male && category.Type == MelbeVex.Infrastructure.DomainModel.Competition.Category.Types.Men)
+                        || (person.Gender == Gender.Female && category.Type == MelbeVex.Infrastructure.DomainModel.Competition.Category.Types.Ladies)
+                        || category.Type == MelbeVex.Infrastructure.DomainModel.Competition.Category.Types.SoloIceDance;
 
         // Even with a matching gender, a category outside the single and team types always throws.
         if (IsSingleCategory(category) && genderOk)
@@ -165,14 +165,8 @@ public class AddCompetitorToCategoryHelper : IAddCompetitorToCategoryHelper
 
     private EntryStatus GetEntryStatusNonTeam(EntryStatusDto entryStatusDto, Competitor competitor)
     {
-        // Deputy and Replacement are only kept for teams; any other competitor is stored as
-        // Scratched.
-        if ((entryStatusDto == EntryStatusDto.Deputy || entryStatusDto == EntryStatusDto.Replacement)
-            && !(competitor is Team))
-        {
-            return Mapper.Map<EntryStatus>(EntryStatusDto.Scratched);
-        }
-
+        // The entry statuses hold no team-only status (such as a deputy or replacement), so every
+        // status is stored as sent.
         return Mapper.Map<EntryStatus>(entryStatusDto);
     }
 
@@ -225,7 +219,7 @@ public class AddCompetitorToCategoryHelper : IAddCompetitorToCategoryHelper
                 entryObj.Status = GetEntryStatusNonTeam(entry.Status, single);
                 entryObj.DrawGroup = Mapper.Map<DrawGroupDto, DrawGroup>(entry.DrawGroup);
                 entryObj.DrawGroupNumber = entry.DrawGroupNumber;
-                entryObj.DrawSubGroup = Mapper.Map<PartDto, Part>(entry.DrawSubGroup);
+                entryObj.DrawSubGroup = Mapper.Map<PartDto?, Part>(entry.DrawSubGroup);
                 entryObj.SortOrder = entry.SortOrder;
                 entries.Add(entryObj);
             }
@@ -236,7 +230,7 @@ public class AddCompetitorToCategoryHelper : IAddCompetitorToCategoryHelper
                 entryObj.Status = GetEntryStatusNonTeam(entry.Status, future.Value);
                 entryObj.DrawGroup = Mapper.Map<DrawGroupDto, DrawGroup>(entry.DrawGroup);
                 entryObj.DrawGroupNumber = entry.DrawGroupNumber;
-                entryObj.DrawSubGroup = Mapper.Map<PartDto, Part>(entry.DrawSubGroup);
+                entryObj.DrawSubGroup = Mapper.Map<PartDto?, Part>(entry.DrawSubGroup);
                 entryObj.SortOrder = entry.SortOrder;
                 entries.Add(entryObj);
             }
@@ -247,10 +241,10 @@ public class AddCompetitorToCategoryHelper : IAddCompetitorToCategoryHelper
 
     private static bool IsSingleCategory(MelbeVex.Infrastructure.DomainModel.Competition.Category cat)
     {
-        return cat.Type == MelbeVex.Infrastructure.DomainModel.Competition.Category.Types.WomenSingle
-               || cat.Type == MelbeVex.Infrastructure.DomainModel.Competition.Category.Types.MenSingle
-               || cat.Type == MelbeVex.Infrastructure.DomainModel.Competition.Category.Types.JuniorWomenSingles
-               || cat.Type == MelbeVex.Infrastructure.DomainModel.Competition.Category.Types.Team;
+        return cat.Type == MelbeVex.Infrastructure.DomainModel.Competition.Category.Types.Ladies
+               || cat.Type == MelbeVex.Infrastructure.DomainModel.Competition.Category.Types.Men
+               || cat.Type == MelbeVex.Infrastructure.DomainModel.Competition.Category.Types.UsSingles
+               || cat.Type == MelbeVex.Infrastructure.DomainModel.Competition.Category.Types.SoloIceDance;
     }
 
     private static void UpdateEntries(IEnumerable<Entry> entries, MelbeVex.Infrastructure.DomainModel.Competition.Category category)
@@ -282,7 +276,7 @@ public class AddCompetitorToCategoryHelper : IAddCompetitorToCategoryHelper
                 entry.Status = GetEntryStatusNonTeam(dto.Status, entry.Competitor);
                 entry.DrawGroup = Mapper.Map<DrawGroup>(dto.DrawGroup);
                 entry.DrawGroupNumber = dto.DrawGroupNumber;
-                entry.DrawSubGroup = Mapper.Map<PartDto, Part>(dto.DrawSubGroup);
+                entry.DrawSubGroup = Mapper.Map<PartDto?, Part>(dto.DrawSubGroup);
                 entry.SortOrder = dto.SortOrder;
                 // Checked after applying the new status, so a request cannot withdraw an entry
                 // that already has results.

@@ -20,7 +20,7 @@ public class CategoryClearer : ICategoryClearer
             SegmentClearer.ClearSegment(segment);
         }
         foreach (var entry in category.Entries) {
-            entry.Status = EntryStatus.Singed;
+            entry.Status = EntryStatus.Active;
             entry.EntryRankLegacy = null;
         }
 

@@ -43,7 +43,7 @@ public class DrawGroupCalcHelper : IDrawGroupCalcHelper
 
                 foreach (var entry in category.Entries)
                 {
-                    entry.DrawGroup = DrawGroup.NoGroup;
+                    entry.DrawGroup = DrawGroup.None;
                     // Zero group number and Part.None together mark an entry as not drawn.
                     entry.DrawGroupNumber = 0;
                     entry.DrawSubGroup = Part.None;
@@ -73,15 +73,15 @@ public class DrawGroupCalcHelper : IDrawGroupCalcHelper
             {
                 var category = session.Load<MelbeVex.Infrastructure.DomainModel.Competition.Category>(request.CategoryId);
 
-                response.LastGroupToSkate = category.Entries.Count(entry => entry.DrawGroup == DrawGroup.LastGroup);
-                response.SecondLastGroupToSkate = category.Entries.Count(entry => entry.DrawGroup == DrawGroup.SecondLastGroup);
-                response.RemainingSkaters = category.Entries.Count(entry => entry.DrawGroup == DrawGroup.RemainingSkaters);
+                response.LastGroupToSkate = category.Entries.Count(entry => entry.DrawGroup == DrawGroup.LaterGroup);
+                response.SecondLastGroupToSkate = category.Entries.Count(entry => entry.DrawGroup == DrawGroup.SecondLaterGroup);
+                response.RemainingSkaters = category.Entries.Count(entry => entry.DrawGroup == DrawGroup.LaterGroupRemaining);
                 // EarlierPart counts both sub-parts; the next two lines split it into ranked and
                 // not ranked.
-                response.EarlierPart = category.Entries.Count(entry => entry.DrawGroup == DrawGroup.EarlierPart0 || entry.DrawGroup == DrawGroup.EarlierPart1);
+                response.EarlierPart = category.Entries.Count(entry => entry.DrawGroup == DrawGroup.EarlierGroupRanked || entry.DrawGroup == DrawGroup.EarlierGroupNotRanked);
 
-                response.SkatersRanked = category.Entries.Count(entry => entry.DrawGroup == DrawGroup.EarlierPart0);
-                response.SkatersNotRanked = category.Entries.Count(entry => entry.DrawGroup == DrawGroup.EarlierPart1);
+                response.SkatersRanked = category.Entries.Count(entry => entry.DrawGroup == DrawGroup.EarlierGroupRanked);
+                response.SkatersNotRanked = category.Entries.Count(entry => entry.DrawGroup == DrawGroup.EarlierGroupNotRanked);
 
                 // Read-only query, so the transaction is rolled back and nothing is written.
                 tx.Rollback();

@@ -66,7 +66,7 @@ namespace MelbeVex.CompetitionManagement.Services.Category
                     Infrastructure.DomainModel.Competition.Category category = session.Get<Infrastructure.DomainModel.Competition.Category>(request.CategoryId);
                     if (category != null)
                     {
-                        string code = ResultSystemCode.GetFrom(category, Level.Nac, false);
+                        string code = ResultSystemCode.GetFrom(category, MelbeVex.Infrastructure.Common.Level.Event, false);
                         var response = new GetResultSystemCodeResponse { ResultSystemCode = code };
                         tx.Rollback();
                         return response;
@@ -141,7 +141,7 @@ namespace MelbeVex.CompetitionManagement.Services.Category
                     detail = Mapper.Map<CategoryDto>(category);
                     // The code is worked out from the saved state, including a freshly calculated
                     // code index.
-                    detail.CategoryResultSystemCode = ResultSystemCode.GetFrom(category, Level.Nac, false);
+                    detail.CategoryResultSystemCode = ResultSystemCode.GetFrom(category, MelbeVex.Infrastructure.Common.Level.Event, false);
                 }
             }
 

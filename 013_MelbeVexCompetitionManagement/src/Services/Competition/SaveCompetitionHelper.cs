@@ -64,7 +64,7 @@ public class SaveCompetitionHelper
                 {
                     // An existing open-draw competition is treated like a new one so its open-draw
                     // flag is recomputed below.
-                    newEvent = competitionEvent.CompetitionSetting.CompetitionType == CompetitionType.OpenDraw;
+                    newEvent = competitionEvent.CompetitionSetting.IsOpenDrawCompetition();
                 }
 
                 // Mapping happens before the open-draw and team steps so those can read the mapped

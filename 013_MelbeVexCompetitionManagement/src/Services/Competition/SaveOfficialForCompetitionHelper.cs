@@ -57,7 +57,7 @@ public class SaveOfficialForCompetitionHelper
                     // Load does not check existence, so an unknown id in the request still becomes
                     // an official entry and only fails when it is accessed or saved.
                     var op = session.Load<Person>(person.Id);
-                    var function = Mapper.Map<OfficialFunctionDto, OfficialFunction>(person.Function);
+                    var function = Mapper.Map<OfficialFunctionDto?, OfficialFunction>(person.Function);
                     var oic = new OfficialInCompetition()
                     {
                         Person = op,

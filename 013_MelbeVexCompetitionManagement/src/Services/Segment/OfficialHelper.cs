@@ -202,7 +202,7 @@ namespace MelbeVex.CompetitionManagement.Services.Segment
         private static IList<SegmentOfficialPlaceholderDto> CreateOfficialPlaceholderFor(Infrastructure.DomainModel.Competition.Segment? segment)
         {
             // Without a segment or season, the list follows the rules of the later season layout.
-            var season = segment?.ParentCategory?.ParentEvent?.CompetitionSetting?.Season ?? Season.SEASON2024_25;
+            var season = segment?.ParentCategory?.ParentEvent?.CompetitionSetting?.Season ?? Season.Season2425;
 
             var officials = new List<SegmentOfficialPlaceholderDto>
             {
@@ -215,14 +215,14 @@ namespace MelbeVex.CompetitionManagement.Services.Segment
                 officials.Add(new SegmentOfficialPlaceholderDto { OfficialType = SegmentOfficialType.Judge, OfficialIndex = judgeIndex });
             }
 
-            officials.Add(new SegmentOfficialPlaceholderDto { OfficialType = SegmentOfficialType.AssistantReferee });
+            officials.Add(new SegmentOfficialPlaceholderDto { OfficialType = SegmentOfficialType.TechnicalSpecialist });
 
             // Up to the 2023/24 season the panel has one technical controller and an assistant
             // specialist; later seasons have two numbered technical controllers instead.
-            if (season <= Season.SEASON2023_24)
+            if (season <= Season.Season2324)
             {
                 officials.Add(new SegmentOfficialPlaceholderDto {OfficialType = SegmentOfficialType.TechnicalController});
-                officials.Add(new SegmentOfficialPlaceholderDto {OfficialType = SegmentOfficialType.AssistantSpecialist});
+                officials.Add(new SegmentOfficialPlaceholderDto {OfficialType = SegmentOfficialType.AssistantTechnicalSpecialist});
             }
             else
             {
@@ -230,8 +230,8 @@ namespace MelbeVex.CompetitionManagement.Services.Segment
                 officials.Add(new SegmentOfficialPlaceholderDto() { OfficialType = SegmentOfficialType.TechnicalController, OfficialIndex = 2 });
             }
 
-            officials.Add(new SegmentOfficialPlaceholderDto { OfficialType = SegmentOfficialType.DataManager });
-            officials.Add(new SegmentOfficialPlaceholderDto { OfficialType = SegmentOfficialType.FinancialController });
+            officials.Add(new SegmentOfficialPlaceholderDto { OfficialType = SegmentOfficialType.DataOperator });
+            officials.Add(new SegmentOfficialPlaceholderDto { OfficialType = SegmentOfficialType.ReplayOperator });
 
             return officials;
         }

@@ -18,10 +18,10 @@ namespace MelbeVex.CompetitionManagement.Services.Segment
 
         public void ClearSegment(MelbeVex.Infrastructure.DomainModel.Competition.Segment segment, bool onlyClear)
         {
-            segment.ResultStatus = ResultStatus.NoResult;
+            segment.ResultStatus = ResultStatus.StartList;
             segment.OdfMessages.Clear();
             segment.PdfMessages.Clear();
-            segment.SegmentStatus = MelbeVex.Infrastructure.DomainModel.Competition.Segment.ScheduleStatus.NotScheduled;
+            segment.SegmentStatus = MelbeVex.Infrastructure.DomainModel.Competition.Segment.ScheduleStatus.Unscheduled;
             segment.ActualStartTime = null;
             UnlockSegmentJudges(segment);
             ClearResults(segment, onlyClear);
@@ -64,7 +64,7 @@ namespace MelbeVex.CompetitionManagement.Services.Segment
                     result.ExecutedProgram.SkaterOnIce = null;
                     result.ExecutedProgram.StartRecording = null;
                     result.ExecutedProgram.ScoringDone = false;
-                    result.Status = PerformanceStatus.NotSkated;
+                    result.Status = PerformanceStatus.Active;
                     result.CompetitorResultRankLegacy = null;
                     var team = result.Entry.Competitor as Team;
                     if (team != null)

@@ -319,10 +319,10 @@ public partial class SegmentHub : Hub, ISegmentService
 
             // A reset always returns to the international verification rule, with no validation
             // names and placement as qualification criteria.
-            segment.VerificationRule = VerificationRule.ISU;
+            segment.VerificationRule = VerificationRule.Isu;
             segment.CustomValidationName = null;
             segment.ValidationName = null;
-            segment.QualificationCriteria = QualificationCriteria.Place;
+            segment.QualificationCriteria = QualificationCriteria.BestX;
 
             var rule = SegmentRuleFactory.FindRuleFrom(segment);
             // A rule without a half time or performance time leaves zero, not the previous value.
@@ -408,7 +408,7 @@ public partial class SegmentHub : Hub, ISegmentService
                 createNew = true;
                 orm = new Infrastructure.DomainModel.Competition.Segment
                 {
-                    ParentCategory = session.Get<Category>(request.Setting.ParentCategoryId)
+                    ParentCategory = session.Get<Infrastructure.DomainModel.Competition.Category>(request.Setting.ParentCategoryId)
                 };
             }
 
@@ -499,7 +499,7 @@ public partial class SegmentHub : Hub, ISegmentService
         // notify connected clients
         EventAggregator.GetEvent<SegmentInformationChanged>().Publish(new SegmentInformation
         {
-            SegmentChange = SegmentChangeType.Change,
+            SegmentChange = SegmentChangeType.SegmentPropertiesChanged,
             SegmentId = orm.Id,
         });
 
@@ -611,7 +611,7 @@ public partial class SegmentHub : Hub, ISegmentService
         string codeIndexExtension;
         switch (verificationRule)
         {
-            case VerificationRule.ISU:
+            case VerificationRule.Isu:
                 codeIndexExtension = " (ISU)";
                 break;
             case VerificationRule.None:
@@ -633,15 +633,14 @@ public partial class SegmentHub : Hub, ISegmentService
     {
         var category = segment.ParentCategory;
         var type = Mapper.Map<CategoryTypeDto>(category.Type);
-        var level = Mapper.Map<Level>(category.Level);
+        var level = Mapper.Map<ServiceContracts.Events.Categories.Level>(category.Level);
 
-        // Open levels use the type name alone; custom levels take the name from the custom setup,
-        // and if none is found the name starts with a space before the type.
+        // Custom levels take the name from the custom setup, and if none is found the name starts
+        // with a space before the type.
         var name = level switch
         {
-            Level.Open => type.GetDescriptionValue(),
-            Level.Custom => SetupManager.GetCustomLevel(category)?.Name.SplitPascalCase() + " " + type.GetDescriptionValue(),
-            _ => level.GetDescriptionValue() + " " + type.GetDescriptionValue()
+            ServiceContracts.Events.Categories.Level.Custom => EnumUtils.SplitPascalCase(SetupManager.GetCustomLevel(category)?.Name) + " " + type.GetDescription(),
+            _ => level.GetDescription() + " " + type.GetDescription()
         };
 
         category.Name = name;

@@ -250,7 +250,7 @@ namespace MelbeVex.CompetitionManagement.Services.Segment
                     // Starters without a result are sent back with editing of NoTimesCalculated
                     // off and no qualification mark.
                     startOrderEntry.EnableNoTimesCalculated = false;
-                    startOrderEntry.ManuallyQualifiedForNextRound = ManuallyQualificationMarkDto.NotSet;
+                    startOrderEntry.ManuallyQualifiedForNextRound = ManuallyQualificationMarkDto.Auto;
                     response.StartOrder.Add(startOrderEntry);
                 }
             }
@@ -363,7 +363,7 @@ namespace MelbeVex.CompetitionManagement.Services.Segment
 
             ITeamRankingCalc teamRankingCalc = TeamRankingCalcFactory.Create(GetLastSegmentOfQualificationPhase(segment));
 
-            var isWtt = segment.ParentCategory.ParentEvent.CompetitionSetting.CompetitionType == CompetitionType.WTT;
+            var isWtt = segment.ParentCategory.ParentEvent.CompetitionSetting.CompetitionType == CompetitionType.IsuWorldTeamTrophy;
             MelbeVex.Infrastructure.DomainModel.Competition.Segment previousSegment = GetPreviousSegment(segment);
             var segmentRanking = GetSegmentRanking(previousSegment).ToList();
             // In a WTT competition every team rank is used, otherwise only teams that reached the
@@ -437,7 +437,7 @@ namespace MelbeVex.CompetitionManagement.Services.Segment
             // removed, so what remains is listed after the ranked ones.
             var notParticipatingCompetitorCategoryRanking = new List<CompetitorResult>(segment.CompetitorResults);
 
-            Category category = segment.ParentCategory;
+            MelbeVex.Infrastructure.DomainModel.Competition.Category category = segment.ParentCategory;
             foreach (CategoryRank participatingCompetitorCategoryRank in participatingCompetitorCategoryRanking)
             {
                 SegmentRank? participatingCompetitorPreviousSegmentRank = participatingCompetitorCategoryRank.GetSegmentRank(previousSegment);
@@ -461,7 +461,7 @@ namespace MelbeVex.CompetitionManagement.Services.Segment
                         // qualification mark, so both are cleared until this segment's result
                         // exists.
                         startListCompetitorDto.StartNumber = 0;
-                        startListCompetitorDto.ManuallyQualifiedForNextRound = ManuallyQualificationMarkDto.NotSet;
+                        startListCompetitorDto.ManuallyQualifiedForNextRound = ManuallyQualificationMarkDto.Auto;
                         notParticipatingCompetitorCategoryRanking.Remove(participatingCompetitorPreviousSegmentRank.CompetitorResult);
                     }
 
@@ -501,7 +501,7 @@ namespace MelbeVex.CompetitionManagement.Services.Segment
             // True only when every participating member is withdrawn; a non-team entry never
             // counts as withdrawn here. If no member participates, All returns true and the team
             // is treated as withdrawn.
-            return team.GetParticipatingTeamMembers(segment).All(member => member.Status == EntryStatus.Withdrawn);
+            return team.GetParticipatingTeamMembers(segment).All(member => member.Status == EntryStatus.EntryWithdrawn);
         }
 
         private static CompetitorResult CreateCompetitorResult(MelbeVex.Infrastructure.DomainModel.Competition.Segment segment, Entry entry, Competitor? competitor = null)
@@ -629,12 +629,12 @@ namespace MelbeVex.CompetitionManagement.Services.Segment
         {
             var listStartListCompetitorDto = new List<StartListCompetitorDto>();
 
-            Category category = segment.ParentCategory;
+            MelbeVex.Infrastructure.DomainModel.Competition.Category category = segment.ParentCategory;
             foreach (Entry entry in category.Entries)
             {
                 // Withdrawn entries, and teams whose participating members have all withdrawn, get
                 // no place in the first segment.
-                if (entry.Status == EntryStatus.Withdrawn || CheckTeamMemberEntryWithdrawn(entry, segment))
+                if (entry.Status == EntryStatus.EntryWithdrawn || CheckTeamMemberEntryWithdrawn(entry, segment))
                 {
                     continue;
                 }
@@ -663,7 +663,7 @@ namespace MelbeVex.CompetitionManagement.Services.Segment
                         dto.DrawGroup = Mapper.Map<DrawGroupDto>(entry.DrawGroup);
                         // For an unset draw group the group number is added to the description;
                         // set groups show only their description.
-                        dto.DrawGroupString = entry.DrawGroup == DrawGroup.Unset
+                        dto.DrawGroupString = entry.DrawGroup == DrawGroup.None
                             ? entry.DrawGroup.GetDescription(entry.Category.Type) + " " + entry.DrawGroupNumber
                             : entry.DrawGroup.GetDescription(entry.Category.Type);
                         // A missing statistic or rank gives 0, which the sorting treats as
@@ -695,7 +695,7 @@ namespace MelbeVex.CompetitionManagement.Services.Segment
             return listStartListCompetitorDto;
         }
 
-        private void SetCompetitorInfo(StartListCompetitorDto competitorDto, Competitor competitor, Category category)
+        private void SetCompetitorInfo(StartListCompetitorDto competitorDto, Competitor competitor, MelbeVex.Infrastructure.DomainModel.Competition.Category category)
         {
             competitorDto.WorldRank = (int)(competitor.Statistic?.GetWorldRank(category.Level) ?? 0);
             competitorDto.DisplayName = PrintNamesGenerator.GetNameLongFrom(competitor);
@@ -712,7 +712,7 @@ namespace MelbeVex.CompetitionManagement.Services.Segment
 
             // A start number of 0 or below together with NotStarted asks for the result to be
             // removed. It is deleted only when no scoring, deductions, judgements or units exist.
-            if (startOrderEntry.StartNumber <= 0 && startOrderEntry.Status == CompetitorStatus.NotStarted)
+            if (startOrderEntry.StartNumber <= 0 && startOrderEntry.Status == CompetitorStatus.Active)
             {
                 if (result is null)
                 {

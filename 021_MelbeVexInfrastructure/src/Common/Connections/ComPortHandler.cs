@@ -60,7 +60,7 @@ namespace MelbeVex.Infrastructure.Common.Connections
             {
                 return SerialPort.GetPortNames().ToList();
             }
-            catch (Exception exception)
+            catch (System.Exception exception)
             {
                 Logger.Warn(exception, "No COM port found.");
                 return new List<string>();
@@ -82,7 +82,7 @@ namespace MelbeVex.Infrastructure.Common.Connections
                     Logger.Warn("COM port: " + portName + " not open.");
                 }
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 Logger.Warn(ex, "COM port: " + portName + " not working. Cannot send data.");
             }
@@ -132,7 +132,7 @@ namespace MelbeVex.Infrastructure.Common.Connections
                 _serialPort.PortName = _connectionInformation.PortName;
                 _serialPort.BaudRate = _connectionInformation.BaudRate;
             }
-            catch (Exception exception)
+            catch (System.Exception exception)
             {
                 Logger.Error(exception, $"COM port name: {_connectionInformation.PortName} baud rate: {_connectionInformation.BaudRate} not working.");
             }
@@ -141,7 +141,7 @@ namespace MelbeVex.Infrastructure.Common.Connections
                 _serialPort.Open();
                 _connectionResponse.Connected = true;
             }
-            catch (Exception exception)
+            catch (System.Exception exception)
             {
                 _connectionResponse.Connected = false;
                 Logger.Error(exception, "COM port: " + _connectionInformation.PortName + " not working. Cannot open port.");
@@ -163,7 +163,7 @@ namespace MelbeVex.Infrastructure.Common.Connections
                     _serialPort.Close();
                 }
             }
-            catch (Exception exception)
+            catch (System.Exception exception)
             {
                 Logger.Error(exception, "COM port: " + portName + " not working. Cannot close.");
             }
@@ -189,7 +189,7 @@ namespace MelbeVex.Infrastructure.Common.Connections
             {
                 return _serialPort.BaudRate;
             }
-            catch (Exception exception)
+            catch (System.Exception exception)
             {
                 Logger.Warn(exception, "COM port baud rate not working.");
                 return 0;

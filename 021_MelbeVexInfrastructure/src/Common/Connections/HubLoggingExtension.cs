@@ -24,7 +24,7 @@ public static class HubLoggingExtension
             Name = connectionName,
             ConnectionId = connectionName,
             InternalId = GetConnectionId(hub),
-            Type = ConnectionTypeDto.Client,
+            Type = ConnectionTypeDto.SignalR,
             HostIp = GetLocalIpAddress(http),
             HostPort = GetLocalPort(http),
             // Internal

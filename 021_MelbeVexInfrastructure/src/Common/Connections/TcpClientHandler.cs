@@ -47,7 +47,7 @@ public class TcpClientHandler : ITcpClientHandler
 
         _connectionResponse = new ConnectionResponse
         {
-            Type = ConnectionTypeDto.Server,
+            Type = ConnectionTypeDto.Tcp,
             InternalIds = new List<string>(),
             Ips = new List<string>(),
             Ports = new List<string>()

@@ -147,7 +147,7 @@ public class CompetitionSetting : DomainObject<int> {
 
     public virtual bool IsIsuChampionship() {
         var competition = CompetitionType;
-        return competition == CompetitionType.IsuEuropeanChampionship || competition == CompetitionType.IsuFourContinentsChampionship || competition == CompetitionType.IsuWorldChampionship || competition == CompetitionType.IsuSynchronizedTeamEuropeanChampionship;
+        return competition == CompetitionType.EuropeanChampionships || competition == CompetitionType.FourContinentsChampionships || competition == CompetitionType.WorldChampionships;
     }
 
     /// <summary>
@@ -159,12 +159,12 @@ public class CompetitionSetting : DomainObject<int> {
 
     public virtual bool IsOpenDrawCompetition() {
         var competition = CompetitionType;
-        return competition == CompetitionType.IsuJuniorGrandPrixSeries || competition == CompetitionType.IsuChallengerSeries || competition == CompetitionType.IsuPacificTour || competition == CompetitionType.IsuGoldenSpinSeries || competition == CompetitionType.IsuChallenge || competition == CompetitionType.IceNetwork || competition == CompetitionType.InternationalYouthCompetition || competition == CompetitionType.NationalCompetition || competition == CompetitionType.OlympicYouthWinterGames;
+        return competition == CompetitionType.IsuJuniorGrandPrixSeries || competition == CompetitionType.NationalCompetition || competition == CompetitionType.YouthOlympicWinterGames;
     }
 
     public virtual bool IsYouthCompetition() {
         var competition = CompetitionType;
-        return competition == CompetitionType.OlympicYouthWinterGames || competition == CompetitionType.YouthWinterUniversiade;
+        return competition == CompetitionType.YouthOlympicWinterGames || competition == CompetitionType.EuropeanYouthOlympicGames;
     }
 
     #endregion Standard methods

@@ -76,14 +76,14 @@ public class Entry : DomainObject<int> {
     }
 
     /// <summary>
-    /// An IRM status on a non-team entry. HasIrm below covers team entries. Unknown means no
+    /// An IRM status on a non-team entry. HasIrm below covers team entries. Active means no
     /// status.
     /// </summary>
     public virtual bool HasIndividualIrm() {
-        return !Category.ParentEvent.IsTeamCompetition && Status != EntryStatus.Unknown;
+        return !Category.ParentEvent.IsTeamCompetition && Status != EntryStatus.Active;
     }
 
     public virtual bool HasIrm() {
-        return Category.ParentEvent.IsTeamCompetition && Status != EntryStatus.Unknown;
+        return Category.ParentEvent.IsTeamCompetition && Status != EntryStatus.Active;
     }
 }

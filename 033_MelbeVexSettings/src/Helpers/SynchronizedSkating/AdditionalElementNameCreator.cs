@@ -62,7 +62,7 @@ public class AdditionalElementNameCreator : ILongSynchronizedNameCreator, IScori
         return name.ToString();
     }
 
-    public string CreateScoringName(string abbreviation, ElementGroup elementGroup = ElementGroup.X, bool withoutName = false)
+    public string CreateScoringName(string abbreviation, ElementGroup elementGroup = ElementGroup.None, bool withoutName = false)
     {
         var name = new StringBuilder();
         var match = _blockFinder.Match(abbreviation);

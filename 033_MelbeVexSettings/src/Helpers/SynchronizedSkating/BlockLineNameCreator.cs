@@ -47,7 +47,7 @@ public class BlockLineNameCreator : ILongSynchronizedNameCreator, IScoringNameGe
         return name.ToString();
     }
 
-    public string CreateScoringName(string abbreviation, ElementGroup elementGroup = ElementGroup.X, bool withoutName = false)
+    public string CreateScoringName(string abbreviation, ElementGroup elementGroup = ElementGroup.None, bool withoutName = false)
     {
         var name = new StringBuilder();
         var match = _blockFinder.Match(abbreviation);

@@ -45,7 +45,7 @@ public class CircleWheelNameCreator : ILongSynchronizedNameCreator, IScoringName
         return name.ToString();
     }
 
-    public string CreateScoringName(string abbreviation, ElementGroup elementGroup = ElementGroup.X, bool withoutName = false)
+    public string CreateScoringName(string abbreviation, ElementGroup elementGroup = ElementGroup.None, bool withoutName = false)
     {
         var name = new StringBuilder();
         var match = _circleWheelFinder.Match(abbreviation);

@@ -55,7 +55,7 @@ public class DifficultyGroupNameCreator : ILongSynchronizedNameCreator, IScoring
         return _names[abbreviation];
     }
 
-    public string CreateScoringName(string abbreviation, ElementGroup elementGroup = ElementGroup.X, bool withoutName = false)
+    public string CreateScoringName(string abbreviation, ElementGroup elementGroup = ElementGroup.None, bool withoutName = false)
     {
         var abbreviationWithoutError = NameFinder.GetNameWithoutErrorMarksAndLevel(abbreviation);
         // When stripping leaves just "d", the level is part of the key (d1-d4), so the original

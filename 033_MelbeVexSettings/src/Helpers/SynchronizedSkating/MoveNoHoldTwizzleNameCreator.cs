@@ -54,7 +54,7 @@ public class MoveNoHoldTwizzleNameCreator : ILongSynchronizedNameCreator, IScori
         return name.ToString();
     }
 
-    public string CreateScoringName(string abbreviation, ElementGroup elementGroup = ElementGroup.X, bool withoutName = false)
+    public string CreateScoringName(string abbreviation, ElementGroup elementGroup = ElementGroup.None, bool withoutName = false)
     {
         var name = new StringBuilder();
         var match = _blockFinder.Match(abbreviation);

@@ -10,7 +10,7 @@ namespace MelbeVex.Settings.Importer.Pdf
 {
     /// <summary>
     /// Extracts the text of a rules PDF and hands it to a discipline-specific parser chosen from
-    /// the first pages. The season defaults to Legacy.
+    /// the first pages. The season defaults to None.
     /// </summary>
     public class PdfImporter : IPdfImporter
     {
@@ -21,7 +21,7 @@ namespace MelbeVex.Settings.Importer.Pdf
             _elementCreatorFactory = elementCreatorFactory;
         }
 
-        public List<Element> Parse(string pdfFilePath, Season season = Season.Legacy)
+        public List<Element> Parse(string pdfFilePath, Season season = Season.None)
         {
             // FileMode.Open throws if the file does not exist.
             using (Stream fileStream = new FileStream(pdfFilePath, FileMode.Open))
@@ -30,7 +30,7 @@ namespace MelbeVex.Settings.Importer.Pdf
             }
         }
 
-        public List<Element> Parse(Stream pdfFile, Season season = Season.Legacy)
+        public List<Element> Parse(Stream pdfFile, Season season = Season.None)
         {
             using (var file = new File(new org.pdfclown.bytes.Stream(pdfFile)))
             {
@@ -38,7 +38,7 @@ namespace MelbeVex.Settings.Importer.Pdf
             }
         }
 
-        public List<Element> ParseContent(byte[] pdfFileContent, Season season = Season.Legacy)
+        public List<Element> ParseContent(byte[] pdfFileContent, Season season = Season.None)
         {
             using (var file = new File(new org.pdfclown.bytes.Buffer(pdfFileContent)))
             {

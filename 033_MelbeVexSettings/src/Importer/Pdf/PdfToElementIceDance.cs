@@ -37,7 +37,7 @@ namespace MelbeVex.Settings.Importer.Pdf
 
         public PdfToElementIceDance()
         {
-            _season = Season.UnknownSeason;
+            _season = Season.None;
         }
 
         public PdfToElementIceDance(Season season)
@@ -52,7 +52,7 @@ namespace MelbeVex.Settings.Importer.Pdf
             {
                 // Older seasons take the GOE values from the table; from 2025/26 on they are
                 // calculated, which needs ScaleOfValueCalc and TypeFinder to be set.
-                Element element = _season < Season.Season2025To2026 ? ConvertToElement(match) : ConvertToElementAndCalcSov(match);
+                Element element = _season < Season.Season2526 ? ConvertToElement(match) : ConvertToElementAndCalcSov(match);
                 convertedElements.Add(element);
                 // A level 1 row also produces an entry without level and with zero GOE values, for
                 // the unassigned form of the element.
@@ -101,7 +101,7 @@ namespace MelbeVex.Settings.Importer.Pdf
             };
             if (IsElementWithoutKeyPoint(abbreviation))
             {
-                element.Group = ElementGroup.DiagonalStepPart;
+                element.Group = ElementGroup.PatternDanceWithoutKeyPoint;
             }
             return element;
         }

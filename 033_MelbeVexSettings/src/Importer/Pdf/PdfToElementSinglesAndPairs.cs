@@ -32,7 +32,7 @@ namespace MelbeVex.Settings.Importer.Pdf
 
         public PdfToElementSinglesAndPairs()
         {
-            _season = Season.UnknownSeason;
+            _season = Season.None;
         }
 
         public PdfToElementSinglesAndPairs(Season season)
@@ -56,7 +56,7 @@ namespace MelbeVex.Settings.Importer.Pdf
             List<Element> elements = new List<Element>();
             // From 2025/26 on every produced element is passed to ScaleOfValueCalc; earlier
             // seasons keep the GOE values read from the table.
-            elements.AddRange(_season < Season.Season2025To2026 ? allElements : allElements.Select(element1 => ScaleOfValueCalc.SovForSinglesAndPairsElement(element1, _season)));
+            elements.AddRange(_season < Season.Season2526 ? allElements : allElements.Select(element1 => ScaleOfValueCalc.SovForSinglesAndPairsElement(element1, _season)));
             return elements;
         }
 
@@ -229,7 +229,7 @@ namespace MelbeVex.Settings.Importer.Pdf
 
             var abbreviation = element.Abbreviation.ToLower();
             var type = TypeFinder.GetSkatingElementType(element.Abbreviation);
-            if (type == SkatingElementType.Jump || type == SkatingElementType.ThrowJump)
+            if (type == SkatingElementType.Jump || type == SkatingElementType.Throw)
             {
                 var innerCopy = CreateCopyOf(element);
                 // The "<" variant and, for Lutz or Flip, the "e" variant both take the first lower
@@ -268,7 +268,7 @@ namespace MelbeVex.Settings.Importer.Pdf
                 elementInner1.BaseValue = lesserBaseValue;
                 listWithElements.Add(elementInner1);
             }
-            else if(type == SkatingElementType.Spin && abbreviation.Contains("cosp") || type == SkatingElementType.SpinCombination && (abbreviation.Contains("cosp") || abbreviation.Contains("usp") || abbreviation.Contains("lsp") || abbreviation.Contains("csp") || abbreviation.Contains("ssp")))
+            else if(type == SkatingElementType.Spin && abbreviation.Contains("cosp") || type == SkatingElementType.Spin && (abbreviation.Contains("cosp") || abbreviation.Contains("usp") || abbreviation.Contains("lsp") || abbreviation.Contains("csp") || abbreviation.Contains("ssp")))
             {
                 var innerCopy1 = CreateCopyOf(element);
                 innerCopy1.Abbreviation = element.Abbreviation + "V";

@@ -53,24 +53,24 @@ namespace MelbeVex.Settings.Importer.Xml
 
             switch (elementGroup)
             {
-                case ElementGroup.Single:
-                case ElementGroup.Pair:
+                case ElementGroup.Singles:
+                case ElementGroup.Pairs:
                     result = CreateElementSinglePair(importElement, season, calculateSov, importElement.UseAsCustom);
                     result.Group = elementGroup;
                     result.SortCode = sortCode;
                     break;
-                case ElementGroup.IceDancePenalty:
-                case ElementGroup.IceDanceMandatoryFreeRhythmDance:
-                case ElementGroup.IceDanceMandatoryPattern:
-                case ElementGroup.IceDanceRhythm:
+                case ElementGroup.PatternDanceWithoutKeyPoint:
+                case ElementGroup.FreeDance:
+                case ElementGroup.PatternDanceWithKeyPoint:
+                case ElementGroup.RhythmDance:
                     result = CreateElementIceDance(importElement, season, calculateSov, importElement.UseAsCustom);
                     result.Group = elementGroup;
                     result.SortCode = sortCode;
                     break;
-                case ElementGroup.SoloFreeSkating:
-                case ElementGroup.SoloIceDancePattern:
-                case ElementGroup.SoloIceDancePenalty:
-                case ElementGroup.SoloIceDanceRhythm:
+                case ElementGroup.SoloFreeDance:
+                case ElementGroup.SoloPatternDanceWithKeyPoint:
+                case ElementGroup.SoloRhythmDance:
+                case ElementGroup.SoloPatternDanceWithoutKeyPoint:
                     result = CreateElementSoloIceDance(importElement, season, calculateSov, importElement.UseAsCustom);
                     result.Group = elementGroup;
                     result.SortCode = sortCode;
@@ -102,7 +102,7 @@ namespace MelbeVex.Settings.Importer.Xml
         public SkatingElementType? GetElementType(ImportElement importElement, bool isCustom)
         {
             if (!isCustom) return null;
-            return Enum.TryParse(importElement.Type, out SkatingElementType skatingElementType) ? skatingElementType : SkatingElementType.Penalty;
+            return Enum.TryParse(importElement.Type, out SkatingElementType skatingElementType) ? skatingElementType : SkatingElementType.None;
         }
 
         /// <summary>
@@ -112,29 +112,29 @@ namespace MelbeVex.Settings.Importer.Xml
         {
             switch (group)
             {
-                case ElementGroup.Single:
+                case ElementGroup.Singles:
                     return SINGLES;
-                case ElementGroup.Pair:
+                case ElementGroup.Pairs:
                     return PAIRS;
-                case ElementGroup.IceDanceRhythm:
+                case ElementGroup.RhythmDance:
                     return RHYTHM_DANCE;
-                case ElementGroup.IceDanceMandatoryFreeRhythmDance:
+                case ElementGroup.FreeDance:
                     return FREE_DANCE; 
-                case ElementGroup.IceDanceMandatoryPattern:
+                case ElementGroup.PatternDanceWithKeyPoint:
                     return PATTERN_DANCE_WITH_KEY_POINT;
-                case ElementGroup.IceDancePenalty:
+                case ElementGroup.PatternDanceWithoutKeyPoint:
                     return PATTERN_DANCE_WITHOUT_KEY_POINT;
                 case ElementGroup.SynchronizedSkatingShortProgram:
                     return SYNCHRONIZED_SKATING_SHORT_PROGRAM;
                 case ElementGroup.SynchronizedSkatingFreeSkating:
                     return SYNCHRONIZED_SKATING_FREE_SKATING;
-                case ElementGroup.SoloIceDancePattern:
+                case ElementGroup.SoloPatternDanceWithKeyPoint:
                     return SOLO_PATTERN_DANCE_WITH_KEY_POINT;
-                case ElementGroup.SoloIceDanceRhythm:
+                case ElementGroup.SoloPatternDanceWithoutKeyPoint:
                     return SOLO_PATTERN_DANCE_WITHOUT_KEY_POINT;
-                case ElementGroup.SoloIceDancePenalty:
+                case ElementGroup.SoloRhythmDance:
                     return SOLO_RHYTHM_DANCE; 
-                case ElementGroup.SoloFreeSkating:
+                case ElementGroup.SoloFreeDance:
                     return SOLO_FREE_DANCE;
                 default:
                     return " ";
@@ -146,7 +146,7 @@ namespace MelbeVex.Settings.Importer.Xml
             if (!isCustom) return null;
             // Custom synchronized types carry a "Sys_" prefix that is stripped before the enum
             // lookup. A null Type throws here.
-            return Enum.TryParse(importElement.Type.Replace("Sys_", string.Empty), out SynchronizedSkatingElementType synchronizedSkatingElementType) ? synchronizedSkatingElementType : SynchronizedSkatingElementType.Penalty;
+            return Enum.TryParse(importElement.Type.Replace("Sys_", string.Empty), out SynchronizedSkatingElementType synchronizedSkatingElementType) ? synchronizedSkatingElementType : SynchronizedSkatingElementType.None;
         }
 
         public IList<Element> ParseContent(string xmlFileContent, Season season)
@@ -240,7 +240,7 @@ namespace MelbeVex.Settings.Importer.Xml
             
             SetDifficultyCombinations(xElement, importElement);
 
-            return ConvertToElement(importElement, season, season >= Season.S2019_2020);
+            return ConvertToElement(importElement, season, season >= Season.Season1920);
         }
         
         private Element CreateElementIceDance(ImportElement importElement, Season season, bool calculateSov, bool isCustom)
@@ -364,29 +364,29 @@ namespace MelbeVex.Settings.Importer.Xml
             switch (legacyGroup)
             {
                 case SINGLES:
-                    return ElementGroup.Single;
+                    return ElementGroup.Singles;
                 case PAIRS:
-                    return ElementGroup.Pair;
+                    return ElementGroup.Pairs;
                 case RHYTHM_DANCE:
-                    return ElementGroup.IceDanceRhythm;
+                    return ElementGroup.RhythmDance;
                 case FREE_DANCE: 
-                    return ElementGroup.IceDanceMandatoryFreeRhythmDance;
+                    return ElementGroup.FreeDance;
                 case PATTERN_DANCE_WITH_KEY_POINT: 
-                    return ElementGroup.IceDanceMandatoryPattern;
+                    return ElementGroup.PatternDanceWithKeyPoint;
                 case PATTERN_DANCE_WITHOUT_KEY_POINT:
-                    return ElementGroup.IceDancePenalty;
+                    return ElementGroup.PatternDanceWithoutKeyPoint;
                 case SYNCHRONIZED_SKATING_SHORT_PROGRAM:
                     return ElementGroup.SynchronizedSkatingShortProgram; 
                 case SYNCHRONIZED_SKATING_FREE_SKATING:
                     return ElementGroup.SynchronizedSkatingFreeSkating;
                 case SOLO_PATTERN_DANCE_WITH_KEY_POINT:
-                    return ElementGroup.SoloIceDancePattern;
+                    return ElementGroup.SoloPatternDanceWithKeyPoint;
                 case SOLO_PATTERN_DANCE_WITHOUT_KEY_POINT:
-                    return ElementGroup.SoloIceDanceRhythm;
+                    return ElementGroup.SoloPatternDanceWithoutKeyPoint;
                 case SOLO_RHYTHM_DANCE:
-                    return ElementGroup.SoloIceDancePenalty;
+                    return ElementGroup.SoloRhythmDance;
                 case SOLO_FREE_DANCE:
-                    return ElementGroup.SoloFreeSkating;
+                    return ElementGroup.SoloFreeDance;
                 default:
                     return ElementGroup.None;
             }

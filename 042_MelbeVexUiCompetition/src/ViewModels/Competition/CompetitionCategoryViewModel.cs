@@ -18,7 +18,7 @@ using MelbeVex.Ui.Infrastructure.ViewModels;
 using MelbeVex.Ui.Competition.Events;
 using MelbeVex.Ui.Infrastructure.BasicComponents;
 using System.Collections.Generic;
-using MelbeVex.Ui.Infrastructure.BasicComponents.EnumerationExtension;
+using static MelbeVex.Ui.Infrastructure.BasicComponents.EnumerationExtension;
 using MelbeVex.Ui.Competition.Properties;
 
 namespace MelbeVex.Ui.Competition.ViewModels.Competition

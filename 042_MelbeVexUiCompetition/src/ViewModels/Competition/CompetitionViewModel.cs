@@ -9,7 +9,7 @@ using MelbeVex.Ui.Competition.Events;
 using MelbeVex.Ui.Competition.Views.Competition;
 using MelbeVex.Ui.Infrastructure;
 using MelbeVex.Ui.Infrastructure.BasicComponents;
-using MelbeVex.Ui.Infrastructure.BasicComponents.EnumerationExtension;
+using static MelbeVex.Ui.Infrastructure.BasicComponents.EnumerationExtension;
 using MelbeVex.Ui.Infrastructure.Common;
 using MelbeVex.Ui.Infrastructure.Events;
 using MelbeVex.Ui.Infrastructure.ViewModels;

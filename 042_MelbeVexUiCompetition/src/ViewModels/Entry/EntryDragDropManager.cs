@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using DevExpress.Xpf.Grid;
 using ServiceContracts;
-using ServiceContracts.Athletes.Persons;
 using ServiceContracts.Events;
 using ServiceContracts.Events.Entries;
 

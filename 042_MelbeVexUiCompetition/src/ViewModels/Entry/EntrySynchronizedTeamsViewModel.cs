@@ -1,11 +1,11 @@
 using DevExpress.Mvvm.Native;
-using MelbeVex.ServiceContracts;
-using MelbeVex.ServiceContracts.Athletes;
-using MelbeVex.ServiceContracts.Athletes.SynchronizedTeams;
-using MelbeVex.ServiceContracts.Events;
-using MelbeVex.ServiceContracts.Events.Categories;
-using MelbeVex.ServiceContracts.Events.Entries;
-using MelbeVex.ServiceContracts.SignalR;
+using ServiceContracts;
+using ServiceContracts.Athletes;
+using ServiceContracts.Athletes.SynchronizedTeams;
+using ServiceContracts.Events;
+using ServiceContracts.Events.Categories;
+using ServiceContracts.Events.Entries;
+using ServiceContracts.SignalR;
 using MelbeVex.Ui.Competition.Events;
 using MelbeVex.Ui.Infrastructure;
 using MelbeVex.Ui.Infrastructure.BasicComponents;
@@ -23,7 +23,6 @@ using System.Windows;
 using System.Windows.Input;
 using AutoMapper;
 using DevExpress.Mvvm;
-using MelbeVex.Ui.Infrastructure.Factories;
 using MelbeVex.Ui.Infrastructure.Properties;
 
 namespace MelbeVex.Ui.Competition.ViewModels.Entry

@@ -2,7 +2,7 @@ using System.Linq;
 using System.Windows.Controls;
 using Prism.Regions;
 
-namespace MelbeVex.Ui.Infrastructure.Common.CommonRegion {
+namespace MelbeVex.Ui.Infrastructure.Common {
     public static class NavigationHelper {
         public static void AddCompetitionTree(this IRegionManager regionManager, NavigationParameters parameter = null) {
             regionManager.RequestNavigate("CompetitionTreeRegion", "CompetitionTreeView", parameter);

@@ -22,6 +22,8 @@ using ServiceContracts.SignalR;
 
 namespace MelbeVex.Ui.Settings.ViewModels.Club
 {
+    using Properties = MelbeVex.Ui.Infrastructure.Properties.Properties;
+
     /// <summary>
     /// Settings screen for the club list. Edits are held in wrappers and only sent to the club hub
     /// when a global Save action arrives.

@@ -93,9 +93,8 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
             {
                 this._selectedElementGroup = value;
                 this.RaisePropertyChanged();
-                // Difficulty combinations are shown only for the free skating and pairs upgrade
-                // groups.
-                this.ShowDifficultyCombination = SelectedElementGroup == ElementGroupDto.FreeSkatingUpgrade || SelectedElementGroup == ElementGroupDto.PairsUpgrade;
+                // Difficulty combinations are shown only for the synchronized skating groups.
+                this.ShowDifficultyCombination = SelectedElementGroup == ElementGroupDto.SynchronizedSkatingFreeSkating || SelectedElementGroup == ElementGroupDto.SynchronizedSkatingShortProgram;
                 // Changing the group always reloads the grid and the checksum from the server.
                 this.ReloadElements();
             }
@@ -136,7 +135,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
             this.Items.DirtyChanged += OnItemsDirtyChanged;
             // Set through the field so the setter does not start a reload before navigation has
             // injected the services.
-            this._selectedElementGroup = ElementGroupDto.Jump;
+            this._selectedElementGroup = ElementGroupDto.Singles;
             this.CreateCommands();
         }
 
@@ -337,39 +336,39 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
         }
 
         /// <summary>
-        /// Maps a group to its element type; None and unknown groups fall back to Jumps.
+        /// Maps a group to its element type; None and unknown groups fall back to SinglesPairs.
         /// </summary>
         private static ElementTypeDto GetElementTypeFrom(ElementGroupDto group)
         {
             switch (@group)
             {
-                case ElementGroupDto.Jump:
-                case ElementGroupDto.Death:
-                case ElementGroupDto.Throw:
-                    return ElementTypeDto.Jumps;
+                case ElementGroupDto.Singles:
+                case ElementGroupDto.Pairs:
+                case ElementGroupDto.AllSinglesPairs:
+                    return ElementTypeDto.SinglesPairs;
 
-                case ElementGroupDto.Spin:
-                case ElementGroupDto.CoupleSpin:
-                case ElementGroupDto.Step:
-                case ElementGroupDto.ChoreoSequence:
-                case ElementGroupDto.StepOutCombination:
-                    return ElementTypeDto.Spins;
+                case ElementGroupDto.PatternDanceWithKeyPoint:
+                case ElementGroupDto.PatternDanceWithoutKeyPoint:
+                case ElementGroupDto.RhythmDance:
+                case ElementGroupDto.FreeDance:
+                case ElementGroupDto.AllIceDance:
+                    return ElementTypeDto.IceDance;
 
-                case ElementGroupDto.FreeSkatingUpgrade:
-                case ElementGroupDto.PairsUpgrade:
-                case ElementGroupDto.IceDanceUpgrade:
-                    return ElementTypeDto.Upgrades;
+                case ElementGroupDto.SynchronizedSkatingShortProgram:
+                case ElementGroupDto.SynchronizedSkatingFreeSkating:
+                case ElementGroupDto.AllSynchronizedSkating:
+                    return ElementTypeDto.SynchronizedSkating;
 
-                case ElementGroupDto.SpecialMove:
-                case ElementGroupDto.Bonus:
-                case ElementGroupDto.Rhythmic:
-                case ElementGroupDto.Combination:
-                case ElementGroupDto.Kick:
-                    return ElementTypeDto.Other;
+                case ElementGroupDto.SoloPatternDanceWithKeyPoint:
+                case ElementGroupDto.SoloPatternDanceWithoutKeyPoint:
+                case ElementGroupDto.SoloRhythmDance:
+                case ElementGroupDto.SoloFreeDance:
+                case ElementGroupDto.AllSoloIceDance:
+                    return ElementTypeDto.SoloIceDance;
 
                 case ElementGroupDto.None:
                 default:
-                    return ElementTypeDto.Jumps;
+                    return ElementTypeDto.SinglesPairs;
             }
         }
 
@@ -612,34 +611,34 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
             {
                 switch (elementTypeDto)
                 {
-                    case ElementTypeDto.Jumps:
+                    case ElementTypeDto.SinglesPairs:
                     {
                         // Throws if the server's map has no entry for this type.
-                        foreach (var group in _elementGroups[ElementTypeDto.Jumps])
+                        foreach (var group in _elementGroups[ElementTypeDto.SinglesPairs])
                         {
                             ElementGroups.Add(new ElementGroupWrapper { ElementGroup = group, Description = EnumHelper.Description(group) });
                         }
                         break;
                     }
-                    case ElementTypeDto.Spins:
+                    case ElementTypeDto.IceDance:
                     {
-                        foreach (var group in _elementGroups[ElementTypeDto.Spins])
+                        foreach (var group in _elementGroups[ElementTypeDto.IceDance])
                         {
                             ElementGroups.Add(new ElementGroupWrapper { ElementGroup = group, Description = EnumHelper.Description(group) });
                         }
                         break;
                     }
-                    case ElementTypeDto.Upgrades:
+                    case ElementTypeDto.SynchronizedSkating:
                     {
-                        foreach(var group in _elementGroups[ElementTypeDto.Upgrades])
+                        foreach(var group in _elementGroups[ElementTypeDto.SynchronizedSkating])
                         {
                             ElementGroups.Add(new ElementGroupWrapper { ElementGroup = group, Description = EnumHelper.Description(group) });
                         }
                         break;
                     }
-                    case ElementTypeDto.Other:
+                    case ElementTypeDto.SoloIceDance:
                     {
-                        foreach (var group in _elementGroups[ElementTypeDto.Other])
+                        foreach (var group in _elementGroups[ElementTypeDto.SoloIceDance])
                         {
                             ElementGroups.Add(new ElementGroupWrapper { ElementGroup = group, Description = EnumHelper.Description(group) });
                         }

@@ -49,11 +49,9 @@ namespace MelbeVex.Ui.Settings.ViewModels.Expert
         {
             get
             {
-                // Super users always get the backup connection, whatever the permission table
-                // holds; other users need the BackupConnection permission.
-                return PermissionProvider.UserMode ==
-                       UserModeDto.SuperUser ||
-                       PermissionProvider.Permissions[PermissionForFeatureDto.BackupConnection];
+                // The contracts know no super-user mode, so every user needs the ExpertBackup
+                // permission.
+                return PermissionProvider.Permissions[PermissionForFeatureDto.ExpertBackup];
             }
         }
 

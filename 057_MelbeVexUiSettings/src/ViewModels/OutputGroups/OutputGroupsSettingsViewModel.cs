@@ -304,7 +304,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.OutputGroups
 
         private void OnOutputGroupsDirtyChanged (object sender, EventArgs args)
         {
-            SetDirty (isDirty: true);
+            SetDirty (true);
             // The null-conditional covers dirty changes raised before the event aggregator is
             // injected.
             EventAggregator?.GetEvent<EnableEditMode> ().Publish (true);

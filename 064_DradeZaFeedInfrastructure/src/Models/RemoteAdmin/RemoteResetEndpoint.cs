@@ -1,4 +1,3 @@
-using DradeZa.Calvilia.RemoteAdmin.Interface.Commands.Global;
 
 namespace DradeZa.Feed.Infrastructure.Models.RemoteAdmin
 {

@@ -2,7 +2,7 @@ namespace DradeZa.Feed.Services.Internal.Observable
 {
     using System;
     using EnsureThat;
-    using Stdk.Base.Logging.Interface;
+    using DradeZa.Calvilia.Base.Logging.Interface;
 
     /// <summary>
     ///     Handle between Late-Joiner Observable and Observer.

@@ -5,9 +5,9 @@ namespace DradeZa.Feed.Services.Internal.PingPong
     using EnsureThat;
     using Infrastructure.Interfaces;
     using Infrastructure.Models;
-    using Stdk.Base.Logging.Interface;
-    using Stdk.Distributed.DataAndMessageBus.Interface;
-    using Stdk.Distributed.DataAndMessageBus.Subscriber;
+    using DradeZa.Calvilia.Base.Logging.Interface;
+    using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;
+    using DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber;
     using System.Reactive.Linq;
     using System.Reactive.Subjects;
     using SampleInfoReader;

@@ -45,7 +45,7 @@ namespace Renlarex.Dds.NativeInterface.Core
             => CheckResult(
                 Generated.DDS_GuardCondition.set_trigger_value(
                     Handle,
-                    ToNative(value)));
+                    value.ToNative()));
 
         ~NativeGuardCondition()
         {

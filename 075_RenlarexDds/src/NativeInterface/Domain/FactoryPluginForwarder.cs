@@ -97,7 +97,7 @@ namespace Renlarex.Dds.NativeInterface.Domain
         /// it. Every participant-scoped callback goes through here.
         /// </summary>
         private DomainParticipant GetParticipant(IntPtr native) =>
-            NativeEntity.GetManagedEntity<DomainParticipant>(native, falseOnMissing: true);
+            NativeEntity.GetManagedEntity<DomainParticipant>(native, throwIfMissing: false);
 
         /// <summary>
         /// Cdecl must match the native declaration of these slots; a different convention would
@@ -327,7 +327,7 @@ namespace Renlarex.Dds.NativeInterface.Domain
                 string resolvedName = StringHelper.FromNative(name);
 
                 var managedRelatedTopic =
-                    NativeEntity.GetManagedEntity<IAnyTopic>(relatedTopic, falseOnMissing: true);
+                    NativeEntity.GetManagedEntity<IAnyTopic>(relatedTopic, throwIfMissing: false);
 
                 // Builds the managed filter from native inputs: the expression, the parameter
                 // sequence and the filter name.
@@ -374,10 +374,10 @@ namespace Renlarex.Dds.NativeInterface.Domain
                 // handles.
                 var publisher = NativeEntity.GetManagedEntity<Publisher>(
                     nativePublisher,
-                    falseOnMissing: true);
+                    throwIfMissing: false);
                 var topic = NativeEntity.GetManagedEntity<IAnyTopic>(
                     nativeTopic,
-                    falseOnMissing: true);
+                    throwIfMissing: false);
                 var qos = new DataWriterQos(ref nativeQos);
 
                 var dataWriter = factoryPlugin.CreateDataWriter(publisher, topic, qos);
@@ -409,7 +409,7 @@ namespace Renlarex.Dds.NativeInterface.Domain
             try
             {
                 var subscriber =
-                    NativeEntity.GetManagedEntity<Subscriber>(nativeSubscriber, falseOnMissing: true);
+                    NativeEntity.GetManagedEntity<Subscriber>(nativeSubscriber, throwIfMissing: false);
                 // Resolves the handle through TopicDescription, because a reader may be attached
                 // to a plain topic or to a content-filtered topic.
                 var topicDescription = TopicDescription.GetManagedEntity(nativeTopicDesc);

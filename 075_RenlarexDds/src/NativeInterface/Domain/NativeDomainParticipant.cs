@@ -108,7 +108,7 @@ namespace Renlarex.Dds.NativeInterface.Domain
                     ReturnCode.CheckResult(DDS_DomainParticipant.
                         get_discovered_participants(Handle, ref wrapper.Native));
                     return wrapper.FromNative(
-                        InstanceHandle.FromNativeDelegate);
+                        Dds.Core.InstanceHandle.FromNativeDelegate);
                 }
             }
         }
@@ -126,7 +126,7 @@ namespace Renlarex.Dds.NativeInterface.Domain
                     ReturnCode.CheckResult(DDS_DomainParticipant.
                         get_discovered_topics(Handle, ref wrapper.Native));
                     return wrapper.FromNative(
-                        InstanceHandle.FromNativeDelegate);
+                        Dds.Core.InstanceHandle.FromNativeDelegate);
                 }
             }
         }
@@ -531,7 +531,7 @@ namespace Renlarex.Dds.NativeInterface.Domain
                                                                   ref wrapper.Native,
                                                                   cNameFilter));
                 return wrapper.FromNative(
-                    InstanceHandle.FromNativeDelegate);
+                    Dds.Core.InstanceHandle.FromNativeDelegate);
             }
         }
 

@@ -11,15 +11,17 @@ namespace Renlarex.Dds.NativeInterface.Helpers
     {
         internal static bool IsOk(DDS_ReturnCode_t code) => code == DDS_ReturnCode_t.DDS_RETCODE_OK;
 
+        internal static bool IsOk(DDS_ExceptionCode_t code) => code == DDS_ExceptionCode_t.DDS_NO_EXCEPTION_CODE;
+
         /// <summary>
         /// Returns normally for OK and throws the exception matching any other code.
         /// </summary>
-        internal static void CheckResult(DDS_ReturnCode_t code)
+        internal static DDS_ReturnCode_t CheckResult(DDS_ReturnCode_t code)
         {
             switch (code)
             {
                 case DDS_ReturnCode_t.DDS_RETCODE_OK:
-                    return;
+                    return code;
                 case DDS_ReturnCode_t.DDS_RETCODE_UNSUPPORTED:
                     throw new NotSupportedException("The operation is not supported");
                 case DDS_ReturnCode_t.DDS_RETCODE_BAD_PARAMETER:
@@ -115,7 +117,7 @@ namespace Renlarex.Dds.NativeInterface.Helpers
     /// </summary>
     internal static class ReturnCodeExtensions
     {
-        internal static void CheckResult(this DDS_ReturnCode_t code) => ReturnCode.CheckResult(code);
+        internal static DDS_ReturnCode_t CheckResult(this DDS_ReturnCode_t code) => ReturnCode.CheckResult(code);
 
         internal static void CheckResult(this DDS_ExceptionCode_t code) => ReturnCode.CheckResult(code);
 
@@ -128,5 +130,7 @@ namespace Renlarex.Dds.NativeInterface.Helpers
         internal static void CheckResult(this RENLAREXBool ok) => ReturnCode.CheckResult(ok);
 
         internal static bool IsOk(this DDS_ReturnCode_t code) => ReturnCode.IsOk(code);
+
+        internal static bool IsOk(this RENLAREXBool ok) => ok == RENLAREXBool.True;
     }
 }

@@ -268,7 +268,7 @@ namespace Renlarex.Dds.NativeInterface.Publication
                     nSample.samplePtr);
             nativeSampleHandleProvider.ReleaseHandle(nSample);
 
-            return InstanceHandle.FromNative(ref nativeHandle);
+            return Dds.Core.InstanceHandle.FromNative(ref nativeHandle);
         }
 
         internal InstanceHandle RegisterInstance(
@@ -289,7 +289,7 @@ namespace Renlarex.Dds.NativeInterface.Publication
 
             // The registered handle is read from the handle field of the params, which the native
             // call fills in; the call's own return value is not used.
-            return InstanceHandle.FromNative(ref nativeParams.handle);
+            return Dds.Core.InstanceHandle.FromNative(ref nativeParams.handle);
         }
 
         internal void WaitForAsynchronousPublishing(
@@ -431,7 +431,7 @@ namespace Renlarex.Dds.NativeInterface.Publication
 
                 // The native sequence is freed when the using block exits, so FromNative must copy
                 // the handles into managed storage rather than wrap the native buffer.
-                return seq.FromNative(InstanceHandle.FromNativeDelegate);
+                return seq.FromNative(Dds.Core.InstanceHandle.FromNativeDelegate);
             }
         }
 

@@ -518,7 +518,7 @@ namespace Renlarex.Dds.NativeInterface.Subscription
             using (var seqWrapper = NativeSeqWrapper<DDS_InstanceHandleSeq, DDS_InstanceHandle_t>.CreateEmpty())
             {
                 ReturnCode.CheckResult(DDS_DataReader.get_matched_publications(Handle, ref seqWrapper.Native));
-                return seqWrapper.FromNative(InstanceHandle.FromNativeDelegate);
+                return seqWrapper.FromNative(Dds.Core.InstanceHandle.FromNativeDelegate);
             }
         }
 

@@ -349,7 +349,7 @@ namespace Renlarex.Dds.NativeInterface.TypePlugin
             array.ToNativeUtf8(elements, dimension);
         }
     }
-    public struct NativeManagedArray
+    public partial struct NativeManagedArray
     {
         private System.IntPtr data;
         private static int ElementSize<T>()

@@ -206,7 +206,7 @@ namespace Renlarex.Dds.NativeInterface.TypePlugin
                 DotnetEndpointData epd = DotnetEndpointData.GetData(endpointData);
                 // Only key members are copied into the shared intermediate sample, which is enough
                 // to compute the key hash.
-                epd.intermediateSample.ToNative(managedSample, serializeKeyOnly: true);
+                epd.intermediateSample.ToNative(managedSample, keysOnly: true);
                 // Pins the intermediate sample so the native call gets a stable address; the
                 // pointer must not be used after the fixed block ends.
                 fixed (TUnmanaged* unmanagedPtr = &epd.intermediateSample)
@@ -277,7 +277,7 @@ namespace Renlarex.Dds.NativeInterface.TypePlugin
                 DotnetEndpointData epd = DotnetEndpointData.GetData(endpointData);
                 // The whole managed sample is copied into the per-endpoint intermediate sample,
                 // overwriting whatever a previous call left there.
-                epd.intermediateSample.ToNative(managedSample, serializeKeyOnly: false);
+                epd.intermediateSample.ToNative(managedSample, keysOnly: false);
                 fixed (TUnmanaged* unmanagedPtr = &epd.intermediateSample)
                 {
                     return interpretedSerialize(
@@ -309,7 +309,7 @@ namespace Renlarex.Dds.NativeInterface.TypePlugin
                 DotnetEndpointData epd = DotnetEndpointData.GetData(endpointData);
                 // The key pointer is a handle to a full managed sample; only its key members are
                 // converted.
-                epd.intermediateSample.ToNative(managedSample, serializeKeyOnly: true);
+                epd.intermediateSample.ToNative(managedSample, keysOnly: true);
                 fixed (TUnmanaged* unmanagedPtr = &epd.intermediateSample)
                 {
                     return interpretedSerializeKey(
@@ -356,7 +356,7 @@ namespace Renlarex.Dds.NativeInterface.TypePlugin
                 // just the key members out of the intermediate sample.
                 GCHandle managedSampleHandle = GCHandle.FromIntPtr(key);
                 TManaged managedSample = (TManaged)managedSampleHandle.Target;
-                epd.intermediateSample.FromNative(managedSample, keyOnly: true);
+                epd.intermediateSample.FromNative(managedSample, keysOnly: true);
                 return RENLAREXBool.True;
             }
             catch (Exception e)
@@ -394,7 +394,7 @@ namespace Renlarex.Dds.NativeInterface.TypePlugin
                 GCHandle managedSampleHandle =
                     GCHandle.FromIntPtr(Marshal.PtrToStructure<IntPtr>(keyPtrPtr));
                 TManaged managedSample = (TManaged)managedSampleHandle.Target;
-                epd.intermediateSample.FromNative(managedSample, keyOnly: true);
+                epd.intermediateSample.FromNative(managedSample, keysOnly: true);
                 return RENLAREXBool.True;
             }
             catch (Exception e)
@@ -450,7 +450,7 @@ namespace Renlarex.Dds.NativeInterface.TypePlugin
                 TManaged managedSample = (TManaged)managedSampleHandle.Target;
 
                 DotnetEndpointData epd = DotnetEndpointData.GetData(endpointData);
-                epd.intermediateSample.ToNative(managedSample, serializeKeyOnly: false);
+                epd.intermediateSample.ToNative(managedSample, keysOnly: false);
                 fixed (TUnmanaged* unmanagedPtr = &epd.intermediateSample)
                 {
                     return interpretedGetSerializedSampleSize(endpointData,
@@ -576,7 +576,7 @@ namespace Renlarex.Dds.NativeInterface.TypePlugin
         {
             try
             {
-                Ref<TUnmanaged>.PtrToRef(samplePtr).Destroy(keypartOnly: false);
+                Ref<TUnmanaged>.PtrToRef(samplePtr).Destroy(optionalsOnly: false);
                 return RENLAREXBool.True;
             }
             catch (Exception e)
@@ -672,7 +672,7 @@ namespace Renlarex.Dds.NativeInterface.TypePlugin
                 // The target is read before the handle is freed; the object stays reachable
                 // through dnEpd while its native members are destroyed.
                 handle.Free();
-                dnEpd.intermediateSample.Destroy(keypartOnly: false);
+                dnEpd.intermediateSample.Destroy(optionalsOnly: false);
             }
 
             internal static DotnetEndpointData GetData(IntPtr pluginEpd)

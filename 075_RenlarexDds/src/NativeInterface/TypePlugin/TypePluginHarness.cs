@@ -320,7 +320,7 @@ namespace Renlarex.Dds.NativeInterface.TypePlugin
             return hash.value.ToArray();
         }
 
-        public bool IsKeyed => (PRESTypePluginKeyKind)((INativeTypePlugin)plugin).GetKeyKind() != PRESTypePluginKeyKind.PRES_NO_KEY;
+        public bool IsKeyed => (PRESTypePluginKeyKind)((INativeTypePlugin)plugin).GetKeyKind() != PRESTypePluginKeyKind.PRES_TYPEPLUGIN_NO_KEY;
 
         public DynamicData ToDynamicData(TManaged sample)
         {

@@ -150,6 +150,17 @@ namespace Renlarex.Types
             _items[_size] = default;
         }
 
+        public void RemoveRange(int index, int count)
+        {
+            if (index < 0 || count < 0 || index + count > _size)
+            {
+                throw new ArgumentOutOfRangeException(nameof(index));
+            }
+            _size -= count;
+            Array.Copy(_items, index + count, _items, index, _size - index);
+            Array.Clear(_items, _size, count);
+        }
+
         public IEnumerator<T> GetEnumerator()
         {
             for (int i = 0; i < _size; i++)

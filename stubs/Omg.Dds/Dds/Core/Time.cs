@@ -6,13 +6,13 @@ namespace Omg.Dds.Core
 {
 	public readonly struct Time : IEquatable<Time>
 	{
-		public Time(int seconds, uint nanoseconds)
+		public Time(long seconds, uint nanoseconds)
 		{
 			Seconds = seconds;
 			Nanoseconds = nanoseconds;
 		}
 
-		public int Seconds { get; }
+		public long Seconds { get; }
 
 		public uint Nanoseconds { get; }
 

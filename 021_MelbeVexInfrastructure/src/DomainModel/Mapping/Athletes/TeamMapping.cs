@@ -57,7 +57,7 @@ namespace MelbeVex.Infrastructure.DomainModel.Mapping.Athletes
             {
                 elementMap.Component(mapper =>
                 {
-                    mapper.Class<Competition.Accreditation>();
+                    mapper.Class<DomainModel.Competition.Accreditation>();
                 });
             });
 

@@ -817,13 +817,13 @@ namespace Renlarex.Types.Dynamic
         public DynamicType GetMemberType(string memberName)
         {
             // The name is checked here, and the id 0 marks this as a lookup by name.
-            IntPtr nativeType = Native.GetMemberType(NotNull(memberName), 0);
+            var nativeType = Native.GetMemberType(NotNull(memberName), 0);
             return DynamicType.FromNative(nativeType);
         }
 
         public DynamicType GetMemberType(int memberId)
         {
-            IntPtr nativeType = Native.GetMemberType(null, memberId);
+            var nativeType = Native.GetMemberType(null, memberId);
             return DynamicType.FromNative(nativeType);
         }
 

@@ -27,7 +27,7 @@ namespace Renlarex.Types.Dynamic
 
         public EnumBuilder WithName(string name)
         {
-            Name = Nullable.NotNull(name);
+            Name = Renlarex.Utility.Nullable.NotNull(name);
             return this;
         }
 
@@ -39,7 +39,7 @@ namespace Renlarex.Types.Dynamic
 
         public EnumBuilder AddMember(EnumMember member)
         {
-            Members.Add(Nullable.NotNull(member));
+            Members.Add(Renlarex.Utility.Nullable.NotNull(member));
             return this;
         }
 

@@ -37,7 +37,7 @@ namespace Renlarex.Types.Dynamic
 
         public StructBuilder WithName(string name)
         {
-            Name = Nullable.NotNull(name);
+            Name = Renlarex.Utility.Nullable.NotNull(name);
             return this;
         }
 
@@ -55,7 +55,7 @@ namespace Renlarex.Types.Dynamic
 
         public StructBuilder AddMember(StructMember member)
         {
-            Members.Add(Nullable.NotNull(member));
+            Members.Add(Renlarex.Utility.Nullable.NotNull(member));
             return this;
         }
 

@@ -49,7 +49,7 @@ namespace Renlarex.Types.Dynamic
         /// builder order and a member's index is its position in the builder's list.
         /// </summary>
         internal StructType(StructBuilder builder, bool sharedTypeCodes = false)
-            : base(NativeInterface.NativeTypeCode
+            : base(Dds.NativeInterface.NativeTypeCode
                   .CreateStructTypeCode(
                       builder.Name,
                       builder.Parent,

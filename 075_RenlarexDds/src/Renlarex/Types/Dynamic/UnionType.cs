@@ -1,6 +1,7 @@
 using Omg.Types;
 using Omg.Types.Dynamic;
 using Renlarex.Utility;
+using Nullable = Renlarex.Utility.Nullable;
 using System;
 using System.Collections;
 using System.Collections.Generic;

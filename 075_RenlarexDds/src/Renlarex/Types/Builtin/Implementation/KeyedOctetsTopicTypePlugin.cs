@@ -93,7 +93,7 @@ namespace Renlarex.Types.Builtin.Implementation
             var value = factory.CreateString(1024);
             var members = new StructMember[]
             {
-                new StructMember("key", value, 0, key: true),
+                new StructMember("key", value, 0, isKey: true),
                 new StructMember(
                     "value",
                     typeSupportFactory.CreateSequenceWithAccessInfo(

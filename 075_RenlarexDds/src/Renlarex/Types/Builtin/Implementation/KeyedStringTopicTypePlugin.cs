@@ -81,7 +81,7 @@ namespace Renlarex.Types.Builtin.Implementation
             var value = factory.CreateString(1024);
             var members = new StructMember[]
             {
-                new ("key", value, key: true),
+                new ("key", value, isKey: true),
                 new ("value", value)
             };
             var type = typeSupportFactory.CreateTypeWithAccessInfo<

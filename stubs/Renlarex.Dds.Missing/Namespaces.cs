@@ -1,0 +1,42 @@
+// Stands in for namespaces of the vendored DDS library (Renlarex.*) that the generated type
+// support and the data-bus code import without using any of their types. Each holds one marker
+// type so that the namespace exists for importers.
+namespace Renlarex.Dds.Access { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.Builtin { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.Cmd { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.Core.Allocation { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.Core.Infrastructure { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.Core.Topic { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.Core.Xml { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.Dynamic { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.Features { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.NativeInterface.Membership { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.NativeInterface.TypeHelper { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.NativeInterface.TypePlugin.Sequence { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.NativeInterface.TypePlugin.TypeInfo { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.NativeInterface.TypePlugin.Utility { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.Pub { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.Publications { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.Sub { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.Subscriptions { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.Topic { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.Topics.Cft { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.Util.TypeHelper { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.Utilities.Native { internal static class NamespaceMarker { } }
+namespace Renlarex.Generic { internal static class NamespaceMarker { } }
+namespace Renlarex.Interop.Dds.NativeInterface.TypePlugin { internal static class NamespaceMarker { } }
+namespace Renlarex.Rpc { internal static class NamespaceMarker { } }
+namespace Renlarex.Serialization { internal static class NamespaceMarker { } }
+namespace Renlarex.Serialization.Cdr { internal static class NamespaceMarker { } }
+namespace Renlarex.Serialization.NativeInterface { internal static class NamespaceMarker { } }
+namespace Renlarex.Types.Array { internal static class NamespaceMarker { } }
+namespace Renlarex.Types.Dds { internal static class NamespaceMarker { } }
+namespace Renlarex.Types.NativeInterface { internal static class NamespaceMarker { } }
+namespace Renlarex.Types.Sequence { internal static class NamespaceMarker { } }
+namespace Renlarex.Types.Smart.Types { internal static class NamespaceMarker { } }
+namespace Renlarex.Utils { internal static class NamespaceMarker { } }
+namespace Renlarex.Utils.NativeInterface { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.DynamicData { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.NativeInterface.Types { internal static class NamespaceMarker { } }
+namespace Renlarex.Dds.Types { internal static class NamespaceMarker { } }
+namespace Renlarex.Types.Annotations { internal static class NamespaceMarker { } }

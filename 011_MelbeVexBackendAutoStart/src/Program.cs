@@ -16,6 +16,7 @@ using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.Common.Connections;
 using MelbeVex.Infrastructure.Common.Permissions;
 using MelbeVex.Infrastructure.DtoConverter;
+using MelbeVex.Infrastructure.Extensions;
 using MelbeVex.Infrastructure.ExceptionManagement;
 using MelbeVex.Settings;
 using Microsoft.AspNetCore.Mvc.Controllers;
@@ -51,6 +52,8 @@ namespace MelbeVex.Backend.AutoStart
             FromAssembly.This(),
             FromAssembly.Containing<SettingsHub>(),
             FromAssembly.Containing<DatabaseHub>(),
+            FromAssembly.Containing<MelbeVex.CompetitionManagement.CompetitionHub>(),
+            FromAssembly.Containing<MelbeVex.People.PeopleHub>(),
         ];
 
         /// <summary>The ScoreBoard for UserMode.Federation (FederationScoreBoardControlHub, 017).</summary>

@@ -155,16 +155,16 @@ namespace MelbeVex.People
             {
                 switch (type)
                 {
-                    case OutputNamesType.ShortNames:
+                    case OutputNamesType.ShortName:
                         competitor.AdditionalNames[entry.OutputTypeName].ShortName = null;
                         break;
-                    case OutputNamesType.MediumNames:
+                    case OutputNamesType.MediumName:
                         competitor.AdditionalNames[entry.OutputTypeName].MediumName = null;
                         break;
-                    case OutputNamesType.LongNames:
+                    case OutputNamesType.LongName:
                         competitor.AdditionalNames[entry.OutputTypeName].LongName = null;
                         break;
-                    case OutputNamesType.TeamNames:
+                    case OutputNamesType.TeamName:
                         competitor.AdditionalNames[entry.OutputTypeName].TeamName = null;
                         break;
                 }
@@ -185,16 +185,16 @@ namespace MelbeVex.People
                 // competitors.
                 switch (type)
                 {
-                    case OutputNamesType.ShortNames:
+                    case OutputNamesType.ShortName:
                         person.AdditionalNames[entry.OutputTypeName].ShortName = null;
                         break;
-                    case OutputNamesType.MediumNames:
+                    case OutputNamesType.MediumName:
                         person.AdditionalNames[entry.OutputTypeName].MediumName = null;
                         break;
-                    case OutputNamesType.LongNames:
+                    case OutputNamesType.LongName:
                         person.AdditionalNames[entry.OutputTypeName].LongName = null;
                         break;
-                    case OutputNamesType.FamilyNames:
+                    case OutputNamesType.FamilyName:
                         person.AdditionalNames[entry.OutputTypeName].FamilyName = null;
                         break;
                 }

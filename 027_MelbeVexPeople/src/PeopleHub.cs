@@ -310,10 +310,10 @@ public class PeopleHub : Hub, IPersonService
         // leaves gender unrestricted.
         switch (request.Filter?.Gender)
         {
-            case PersonGenderFilter.Male:
+            case PersonGenderFilter.Man:
                 criteria.Add(Restrictions.Eq("Gender", Gender.Male));
                 break;
-            case PersonGenderFilter.Female:
+            case PersonGenderFilter.Lady:
                 criteria.Add(Restrictions.Eq("Gender", Gender.Female));
                 break;
         }

@@ -248,7 +248,7 @@ namespace MelbeVex.People
     {
       // The status check sits inside Any, so it throws only if at least one entry in the member's
       // discipline already has results.
-      if (teamMember.Team.EntriesInCategories.Where(entry => entry.Category.Type == teamMember.ParticipationType).ToList().Any(entry => entry.Results.Count > 0 && teamMember.Status == EntryStatus.Withdrawn))
+      if (teamMember.Team.EntriesInCategories.Where(entry => entry.Category.Type == teamMember.ParticipationType).ToList().Any(entry => entry.Results.Count > 0 && teamMember.Status == EntryStatus.EntryWithdrawn))
       {
         throw new EntryWithdrawnCanNotBeSetException();
       }
@@ -259,9 +259,9 @@ namespace MelbeVex.People
       switch (requestMember.Type)
       {
         case CategoryTypeDto.Ladies:
-        case CategoryTypeDto.Mens:
+        case CategoryTypeDto.Men:
           Person person = session.Load<Person>(requestMember.Competitor.Id);
-          bool isMens = requestMember.Type == CategoryTypeDto.Mens;
+          bool isMens = requestMember.Type == CategoryTypeDto.Men;
 
           // The person's gender must match the single discipline: Mens needs Male and Ladies needs
           // Female. Any other gender is rejected for both.
@@ -290,9 +290,9 @@ namespace MelbeVex.People
     private static void TeamIsConsistentCheck(CompetitionSetting competitionSetting, ICollection<TeamMember> teamMembers)
     {
       TeamIsConsistentCheck(competitionSetting, teamMembers, Category.Types.Ladies);
-      TeamIsConsistentCheck(competitionSetting, teamMembers, Category.Types.Mens);
+      TeamIsConsistentCheck(competitionSetting, teamMembers, Category.Types.Men);
       TeamIsConsistentCheck(competitionSetting, teamMembers, Category.Types.Pairs);
-      TeamIsConsistentCheck(competitionSetting, teamMembers, Category.Types.Dances);
+      TeamIsConsistentCheck(competitionSetting, teamMembers, Category.Types.IceDance);
     }
 
     private static void TeamIsConsistentCheck(CompetitionSetting competitionSetting, ICollection<TeamMember> teamMembers, Category.Types categoryType)
@@ -300,10 +300,10 @@ namespace MelbeVex.People
       int counterInFinal = teamMembers.Count(member => member.ParticipationType == categoryType && member.IsInFinal);
       int counterInQualification = teamMembers.Count(member => member.ParticipationType == categoryType && member.IsInQualification);
 
-      // Ladies and Mens allow two members each only under FiguresTeamOneEntryPerGender. Every
+      // Ladies and Men allow two members each only under the World Team Trophy. Every
       // other case allows one. Final and qualification are counted separately, so a single member
       // may count toward both.
-      int limit = (categoryType == Category.Types.Ladies || categoryType == Category.Types.Mens) && competitionSetting != null && competitionSetting.CompetitionType == CompetitionType.FiguresTeamOneEntryPerGender ? 2 : 1;
+      int limit = (categoryType == Category.Types.Ladies || categoryType == Category.Types.Men) && competitionSetting != null && competitionSetting.CompetitionType == CompetitionType.IsuWorldTeamTrophy ? 2 : 1;
 
       if (counterInFinal > limit || counterInQualification > limit)
       {

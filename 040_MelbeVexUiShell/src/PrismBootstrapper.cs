@@ -3,6 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using AutoMapper;
+using AutoMapper.Configuration;
 using CommonServiceLocator.WindsorAdapter;
 using Castle.Core;
 using Castle.Facilities.Startable;

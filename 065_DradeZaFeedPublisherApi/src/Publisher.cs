@@ -45,7 +45,7 @@ namespace DradeZa.Feed.Publisher.Api
         "Maintainability",
         "CA1506:AvoidExcessiveClassCoupling",
         Justification = "By design")]
-    public class Publisher : TsfServiceLocator, IPublisher
+    public partial class Publisher : TsfServiceLocator, IPublisher
     {
         private string _participantName;
 

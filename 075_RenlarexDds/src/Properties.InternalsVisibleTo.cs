@@ -6,4 +6,3 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("DDSMonitoring")]
 [assembly: InternalsVisibleTo("DradeZa.Feed.DataModel")]
 [assembly: InternalsVisibleTo("DradeZa.Feed.ServiceContract")]
-[assembly: InternalsVisibleTo("DradeZa.Calvilia.Distributed.DataAndMessageBus")]

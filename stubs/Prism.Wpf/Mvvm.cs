@@ -14,25 +14,6 @@ namespace Prism
 
         event EventHandler IsActiveChanged;
     }
-
-    public static class ExceptionExtensions
-    {
-        private static readonly List<Type> frameworkExceptionTypes = new List<Type>();
-
-        public static void RegisterFrameworkExceptionType(Type frameworkExceptionType)
-        {
-            if (!frameworkExceptionTypes.Contains(frameworkExceptionType))
-                frameworkExceptionTypes.Add(frameworkExceptionType);
-        }
-
-        public static Exception GetRootException(this Exception exception)
-        {
-            var root = exception;
-            while (root?.InnerException != null && frameworkExceptionTypes.Contains(root.GetType()))
-                root = root.InnerException;
-            return root;
-        }
-    }
 }
 
 namespace Prism.Mvvm

@@ -16,23 +16,3 @@ namespace Renlarex.Types
     }
 }
 
-namespace Renlarex.Types
-{
-    /// <summary>The IDL name under which a generated class is registered as a topic type.</summary>
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct)]
-    public sealed class DDSTopicTypeAttribute : Attribute
-    {
-        public DDSTopicTypeAttribute(string name)
-        {
-            Name = name;
-        }
-
-        public string Name { get; }
-    }
-
-    /// <summary>Marks a generated class that stands for an IDL alias rather than a structure.</summary>
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct)]
-    public sealed class AliasAttribute : Attribute
-    {
-    }
-}

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using AutoMapper;
+using MelbeVex.Infrastructure.BasicComponents;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;
@@ -10,6 +11,7 @@ using NHibernate.Dialect;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Tool.hbm2ddl;
 using ServiceContracts.Athletes.UniversityFields;
+using ServiceContracts.Settings;
 using Xunit;
 
 namespace Foundation.Tests;
@@ -39,13 +41,17 @@ public class InfrastructureDomainModelTests
     }
 
     [Fact]
-    public void DtoConverterMapsUniversityWithoutNationToAnEmptyNocCode()
+    public void DtoConverterMapsDomainEntitiesToTheirDtos()
     {
-        var mapperConfiguration = new MapperConfiguration(cfg => cfg.AddProfile<AutoMapperConfiguration>());
-        var mapper = mapperConfiguration.CreateMapper();
+        var mapper = new MapperConfiguration(cfg => cfg.AddProfile<AutoMapperConfiguration>()).CreateMapper();
 
+        var element = mapper.Map<ElementDto>(new ElementIceDance { Abbreviation = "1RH", Group = ElementGroup.RhythmDance, BaseValue = 2.5m });
+        Assert.Equal(ElementTypeDto.IceDance, element.Type);
+        Assert.Equal(ElementGroupDto.RhythmDance, element.Group);
+        Assert.Equal("1RH", element.Abbreviation);
+
+        // A university with no nation gets an empty code rather than a null.
         var response = mapper.Map<GetUniversityNamesResponse>(new University { Name = "Tech", ShortName = "T" });
-
         Assert.Equal("Tech", response.Name);
         Assert.Equal(string.Empty, response.NocCode);
     }
@@ -73,6 +79,19 @@ public class InfrastructureDomainModelTests
         // The referee slot is counted: three judges plus the referee, or more for a higher judge id.
         Assert.Equal(6, program.GetMaxNumberOfJudges(segment.NumberOfJudges));
         Assert.Equal(2, program.GetNumberOfJudgesForMajorityDeductions());
+    }
+
+    [Fact]
+    public void SegmentNameFallsBackFromTheCategorySpecificResource()
+    {
+        var iceDanceFree = new Segment { ParentCategory = new Category { Type = Category.Types.IceDance }, SegmentType = Segment.Types.Free };
+        var menFree = new Segment { ParentCategory = new Category { Type = Category.Types.Men }, SegmentType = Segment.Types.Free };
+
+        Assert.Equal("Free Dance", iceDanceFree.GetDefaultName());
+        Assert.Equal("FD", iceDanceFree.GetDefaultShortName());
+        // No men-specific name: the category part is dropped and the generic one is used.
+        Assert.Equal("Free", menFree.GetDefaultName());
+        Assert.Equal("FS", menFree.GetDefaultShortName());
     }
 
     [Fact]

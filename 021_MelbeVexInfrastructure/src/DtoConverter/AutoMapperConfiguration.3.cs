@@ -30,11 +30,11 @@ public partial class AutoMapperConfiguration : Profile
         CreateMap<CompetitionSetting, CompetitionDto>()
             .ForMember(dto => dto.IsMultiSportCompetition, un => un.MapFrom(setting => setting.IsMultiSportCompetition()))
             .ForMember(dto => dto.IsInternationalCompetition, un => un.MapFrom(setting => setting.IsInternationalCompetition()))
-            .ForMember(dto => dto.OrganizerId, un => un.MapFrom(setting => setting.Id))
+            .ForMember(dto => dto.SettingsId, un => un.MapFrom(setting => setting.Id))
             .MaxDepth(1);
 
         // AfterMap runs after the member mappings, so values mapped from CompetitionSetting
-        // overwrite any same-named members filled from the event itself, including OrganizerId
+        // overwrite any same-named members filled from the event itself, including SettingsId
         // taken from the setting's Id.
         CreateMap<CompetitionEvent, CompetitionDto>()
             .AfterMap((@event, dto, context) => context.Mapper.Map(@event.CompetitionSetting, dto))
@@ -42,32 +42,30 @@ public partial class AutoMapperConfiguration : Profile
             .MaxDepth(1);
 
         CreateMap<CompetitionSetting, CompetitionDetailsDto>()
-            .ForMember(dto => dto.NationCode, un => un.Ignore())
+            .ForMember(dto => dto.Nation, un => un.Ignore())
             .ForMember(dto => dto.Id, un => un.Ignore());
 
-        // The AfterMap here likewise runs last. Because the setting map ignores Id and NationCode,
-        // the event's Id and the computed NationCode survive it. A missing nation yields an empty
+        // The AfterMap here likewise runs last. Because the setting map ignores Id and Nation,
+        // the event's Id and the computed Nation survive it. A missing nation yields an empty
         // string rather than null.
-        CreateMap<CompetitionEvent, CompetitionDetailsDto>().IncludeBase<CompetitionSetting, CompetitionDetailsDto>()
-            .ForMember(dto => dto.NationCode, un =>
+        CreateMap<CompetitionEvent, CompetitionDetailsDto>()
+            .ForMember(dto => dto.Nation, un =>
                 un.MapFrom(@event => @event.CompetitionSetting.Nation == null ? string.Empty : @event.CompetitionSetting.Nation.NocCode))
-            .ForMember(dto => dto.OrganizerId, un => un.MapFrom(@event => @event.CompetitionSetting.Id))
+            .ForMember(dto => dto.SettingsId, un => un.MapFrom(@event => @event.CompetitionSetting.Id))
             .AfterMap((@event, dto, context) => context.Mapper.Map(@event.CompetitionSetting, dto))
             .MaxDepth(1);
 
         // Id and Nation are ignored so that applying a DTO onto an existing setting never replaces
         // its identity or its nation reference. Those have to be assigned separately.
         CreateMap<CompetitionDetailsDto, CompetitionSetting>().ForMember(setting => setting.Id, un => un.Ignore())
-            .ForMember(setting => setting.Nation, un => un.Ignore()).IgnoreAllPropertiesWithAnInaccessibleSetter()
-            .SourceMemberNamingConvention = new PascalCaseNamingConvention();
+            .ForMember(setting => setting.Nation, un => un.Ignore()).IgnoreAllPropertiesWithAnInaccessibleSetter();
 
         // Categories is ignored so the incoming DTO cannot replace the event's category
         // collection. The AfterMap then pushes the same DTO into the event's existing
         // CompetitionSetting, which must therefore be non-null.
         CreateMap<CompetitionDetailsDto, CompetitionEvent>().ForMember(@event => @event.Id, un => un.Ignore())
             .ForMember(setting => setting.Categories, un => un.Ignore()).IgnoreAllPropertiesWithAnInaccessibleSetter()
-            .AfterMap((dto, @event, context) => context.Mapper.Map(dto, @event.CompetitionSetting))
-            .SourceMemberNamingConvention = new PascalCaseNamingConvention();
+            .AfterMap((dto, @event, context) => context.Mapper.Map(dto, @event.CompetitionSetting));
 
         CreateMap<OdfCompetition, CompetitionDetailsDto>()
             .ForMember(dto => dto.Id, opt => opt.Ignore())
@@ -79,11 +77,11 @@ public partial class AutoMapperConfiguration : Profile
 
         CreateMap<CategoryParameterDto, Category>().ForMember(category => category.Id, un => un.Ignore());
 
-        CreateMap<Category, CategoryDto>().ForMember(dto => dto.ParentEvent, un => un.Ignore())
+        CreateMap<Category, CategoryDto>().ForMember(dto => dto.ParentEventType, un => un.Ignore())
             .ForMember(dto => dto.CodeIndex,
                 un => un.MapFrom(category => category.CodeIndex.MapToCodeIndexValue()));
 
-        // The CategoryDto-to-Category map recomputes AllowMixedGender from Type. The four pair,
+        // The CategoryDto-to-Category map recomputes AllowMixedGender from Type. The pair,
         // dance and synchronized types keep the incoming flag, Solo is forced to true, and every
         // other type is cleared to null, so a client cannot set mixed gender for a type that does
         // not allow it.
@@ -91,29 +89,22 @@ public partial class AutoMapperConfiguration : Profile
             .ForMember(category => category.Id, un => un.Ignore())
             .ForMember(dto => dto.CodeIndex, un => un.MapFrom(dto => dto.CodeIndex.MapToCodeIndex()))
             .ForMember(category => category.AllowMixedGender, un =>
-                un.MapFrom(dto => (dto.Type == CategoryType.LadiesPairSkating) ||
-                                  (dto.Type == CategoryType.MenPairSkating) ||
-                                  (dto.Type == CategoryType.IceDanceCouple) ||
-                                  (dto.Type == CategoryType.Synchronized)
+                un.MapFrom(dto => (dto.Type == CategoryTypeDto.Pairs) ||
+                                  (dto.Type == CategoryTypeDto.IceDance) ||
+                                  (dto.Type == CategoryTypeDto.SynchronizedSkating)
                     ? dto.AllowMixedGender
-                    : dto.Type == CategoryType.Solo
+                    : dto.Type == CategoryTypeDto.SoloIceDance
                         ? true
                         : (bool?)null));
 
-        CreateMap<Segment, SegmentDto>().ForMember(dto => dto.SegmentId, un =>
+        CreateMap<Segment, SegmentDto>().ForMember(dto => dto.ExternalSegmentId, un =>
                 un.MapFrom(segment => segment.ExternalSegmentId));
 
-        // HasSegmentParameter walks Segment.ParentCategory.ParentEvent.CompetitionSetting, so all
-        // of those must be loaded and non-null. It is true only when a parameter exists and the
-        // competition is not international.
         CreateMap<Segment, SegmentParameterDto>()
-            .ForMember(dto => dto.SegmentId, un => un.Ignore())
-            .ForMember(dto => dto.HasSegmentParameter, un =>
-                un.MapFrom(segment => (segment.SegmentParameter != null) &&
-                                      (!segment.ParentCategory.ParentEvent.CompetitionSetting.IsInternationalCompetition())));
+            .ForMember(dto => dto.Id, un => un.Ignore());
 
         CreateMap<ISA.Person, PersonDto>()
-            .ForMember(dto => dto.AccreditationDtos, un => un.Ignore())
+            .ForMember(dto => dto.Accreditations, un => un.Ignore())
             .AfterMap(
                 (person, dto, context) =>
                 {
@@ -124,7 +115,7 @@ public partial class AutoMapperConfiguration : Profile
 
                     // Without an accreditation, AccreditationId, AccreditationStatus and
                     // MainFunctionId stay at whatever the member mapping left them, since
-                    // AccreditationDtos is ignored and nothing else sets them.
+                    // Accreditations is ignored and nothing else sets them.
                     if (keyValuePair.Value == null) return;
 
                     dto.AccreditationId = keyValuePair.Value.AccreditationId;
@@ -133,58 +124,50 @@ public partial class AutoMapperConfiguration : Profile
                             keyValuePair.Value.AccreditationStatus);
                     dto.MainFunctionId = keyValuePair.Value.MainFunctionId;
                 })
-            .ForMember(dto => dto.ParticipationId, opt => opt.MapFrom<ParticipationConverterForPeople>())
-            .ForMember(dto => dto.NationNocCode,
+            .ForMember(dto => dto.Participation, opt => opt.MapFrom<ParticipationConverterForPeople>())
+            .ForMember(dto => dto.NocCode,
                 opt => opt.MapFrom(person => person.Nation == null ? string.Empty : person.Nation.NocCode))
-            .ForMember(dto => dto.ClubShortName,
+            .ForMember(dto => dto.Club,
                 opt => opt.MapFrom(person => person.Club == null ? string.Empty : person.Club.ShortName))
-            .ForMember(dto => dto.CoachDtos,
+            .ForMember(dto => dto.Coaches,
                 opt => opt.MapFrom(person => person.Single.Coaches));
 
-        // Accreditations, Nation, Club and StartNumber are ignored so a save request cannot
+        // Accreditations, Nation and Club are ignored so a save request cannot
         // overwrite them. Those members are resolved outside this mapping.
         CreateMap<SavePerson, ISA.Person>()
             .ForMember(person => person.Accreditations, un => un.Ignore())
             .ForMember(person => person.Nation, opt => opt.Ignore())
-            .ForMember(person => person.Club, opt => opt.Ignore())
-            .ForMember(person => person.StartNumber, un => un.Ignore());
+            .ForMember(person => person.Club, opt => opt.Ignore());
 
-        CreateMap<ElementSinglePair, ElementDto>().IncludeBase<Element, ElementDto>()
-            .ForMember(dto => dto.TypeDto, un => un.Ignore())
-            .ForMember(dto => dto.ElementGroup, un => un.MapFrom<ElementGroupResolver>());
+        CreateMap<ElementSinglePair, ElementDto>().IncludeBase<Element, ElementDto>();
 
-        CreateMap<ElementIceDance, ElementDto>().IncludeBase<Element, ElementDto>()
-            .ForMember(dto => dto.TypeDto, un => un.Ignore())
-            .ForMember(dto => dto.ElementGroup, un => un.MapFrom<ElementGroupResolver>());
+        CreateMap<ElementIceDance, ElementDto>().IncludeBase<Element, ElementDto>();
 
         CreateMap<ElementSynchronizedSkating, ElementDto>().IncludeBase<Element, ElementDto>()
-            .ForMember(dto => dto.TypeDto, un => un.Ignore())
-            .ForMember(dto => dto.DifficultyCombinations, un => un.Ignore())
-            .ForMember(dto => dto.ElementGroup, un => un.MapFrom<ElementGroupResolver>());
+            .ForMember(dto => dto.DifficultyCombinations, un => un.Ignore());
 
-        CreateMap<ElementSoloIceDance, ElementDto>().IncludeBase<Element, ElementDto>()
-            .ForMember(dto => dto.TypeDto, un => un.Ignore())
-            .ForMember(dto => dto.ElementGroup, un => un.MapFrom<ElementGroupResolver>());
+        CreateMap<ElementSoloIceDance, ElementDto>().IncludeBase<Element, ElementDto>();
 
-        // Each element subtype includes this base map, so TypeDto is ignored in the subtype maps
-        // above to keep this resolver the only source for it. Name is never filled from the
-        // element.
-        CreateMap<Element, ElementDto>().ForMember(dto => dto.TypeDto, un => un.MapFrom<ElementTypeResolver>())
-            .ForMember(dto => dto.Name, un => un.Ignore());
+        // Each element subtype includes this base map, so this resolver is the only source for
+        // Type. Names are never filled from the element.
+        CreateMap<Element, ElementDto>().ForMember(dto => dto.Type, un => un.MapFrom<ElementTypeResolver>())
+            .ForMember(dto => dto.Names, un => un.Ignore());
+
+        // An element DTO is turned into the concrete element class by the type converter, which
+        // uses the per-class maps below.
+        CreateMap<ServiceContracts.Settings.ElementDto, Element>().ConvertUsing<ElementTypeConverter>();
 
         // These same-type maps copy one element onto another while keeping the target's Id, so the
         // destination's stored identity is not replaced.
         CreateMap<ElementIceDance, ElementIceDance>().ForMember(element => element.Id, un => un.Ignore());
 
         CreateMap<ServiceContracts.Settings.ElementDto, ElementIceDance>().ForMember(dto => dto.Type, un => un.Ignore())
-            .ForMember(dto => dto.ElementGroup, un => un.MapFrom<ElementGroupResolver>())
-            .IncludeBase<ServiceContracts.Settings.ElementDto, Element>();
+            .ForMember(dto => dto.Group, un => un.MapFrom<ElementGroupResolver>());
 
         CreateMap<ElementSinglePair, ElementSinglePair>().ForMember(element => element.Id, un => un.Ignore());
 
         CreateMap<ServiceContracts.Settings.ElementDto, ElementSinglePair>().ForMember(dto => dto.Type, un => un.Ignore())
-            .ForMember(dto => dto.ElementGroup, un => un.MapFrom<ElementGroupResolver>())
-            .IncludeBase<ServiceContracts.Settings.ElementDto, Element>();
+            .ForMember(dto => dto.Group, un => un.MapFrom<ElementGroupResolver>());
 
         // DifficultyCombinations is skipped both in copying and in mapping from the DTO, so the
         // target's existing combinations stay as they were.
@@ -193,14 +176,12 @@ public partial class AutoMapperConfiguration : Profile
 
         CreateMap<ServiceContracts.Settings.ElementDto, ElementSynchronizedSkating>().ForMember(dto => dto.Type, un =>
                 un.Ignore())
-            .ForMember(dto => dto.ElementGroup, un => un.MapFrom<ElementGroupResolver>()).ForMember(dto => dto.DifficultyCombinations,
-                un => un.Ignore())
-            .IncludeBase<ServiceContracts.Settings.ElementDto, Element>();
+            .ForMember(dto => dto.Group, un => un.MapFrom<ElementGroupResolver>()).ForMember(dto => dto.DifficultyCombinations,
+                un => un.Ignore());
 
         CreateMap<ElementSoloIceDance, ElementSoloIceDance>().ForMember(element => element.Id, un => un.Ignore());
 
         CreateMap<ServiceContracts.Settings.ElementDto, ElementSoloIceDance>().ForMember(dto => dto.Type, un => un.Ignore())
-            .ForMember(dto => dto.ElementGroup, un => un.MapFrom<ElementGroupResolver>())
-            .IncludeBase<ServiceContracts.Settings.ElementDto, Element>();
+            .ForMember(dto => dto.Group, un => un.MapFrom<ElementGroupResolver>());
     }
 }

@@ -42,18 +42,15 @@ public partial class AutoMapperConfiguration : Profile
     {
         // From couple to couple dto
         this.CreateMap<Couple, CoupleDto>()
-            .ForMember(dto => dto.Noc, expression => expression.MapFrom(couple => couple.GetNocCode()))
+            .ForMember(dto => dto.NocCode, expression => expression.MapFrom(couple => couple.GetNocCode()))
             .ForMember(dto => dto.Participation, expression => expression.MapFrom<ParticipationConverterForCouples>())
-            .ForMember(x => x.Members, expression => expression.Ignore())
-            .ForMember(t => t.AccreditationsDto, expression => expression.Ignore());
+            .ForMember(t => t.Accreditations, expression => expression.Ignore());
 
         // From save couple to couple entity
         this.CreateMap<SaveCoupleDto, Couple>()
-            .ForMember(t => t.FirstSkater, expression => expression.Ignore())
-            .ForMember(t => t.SecondSkater, expression => expression.Ignore())
-            .ForMember(t => t.Members, expression => expression.Ignore())
-            .ForMember(t => t.Accreditations, expression => expression.Ignore())
-            .ForMember(t => t.Accreditation, expression => expression.Ignore());
+            .ForMember(t => t.Lady, expression => expression.Ignore())
+            .ForMember(t => t.Man, expression => expression.Ignore())
+            .ForMember(t => t.Accreditations, expression => expression.Ignore());
     }
 
     /// <summary>
@@ -63,21 +60,21 @@ public partial class AutoMapperConfiguration : Profile
     {
         // map the odf message competition
         this.CreateMap<OdfMessageCompetition, OdfMessageHeader>()
-            .ForMember(message => message.IsPublished, expression => expression.MapFrom(message => message.MessageIsPublished))
-            .ForMember(message => message.OdfMessageType, expression => expression.MapFrom(message => message.OdfMessageType))
-            .ForSourceMember(x => x.DocumentName, options => options.DoNotValidate());
+            .ForMember(message => message.AlreadySend, expression => expression.MapFrom(message => message.MessageIsPublished))
+            .ForMember(message => message.OdfType, expression => expression.MapFrom(message => message.OdfMessageType))
+            .ForSourceMember(x => x.MessageContent, options => options.DoNotValidate());
 
         // map the odf message segment
         this.CreateMap<OdfMessageSegment, OdfMessageHeader>()
-            .ForMember(message => message.IsPublished, expression => expression.MapFrom(message => message.MessageIsPublished))
-            .ForMember(message => message.OdfMessageType, expression => expression.MapFrom(message => message.OdfMessageType))
-            .ForSourceMember(x => x.DocumentName, options => options.DoNotValidate());
+            .ForMember(message => message.AlreadySend, expression => expression.MapFrom(message => message.MessageIsPublished))
+            .ForMember(message => message.OdfType, expression => expression.MapFrom(message => message.OdfMessageType))
+            .ForSourceMember(x => x.MessageContent, options => options.DoNotValidate());
 
         // map the odf message category
         this.CreateMap<OdfMessageCategory, OdfMessageHeader>()
-            .ForMember(message => message.IsPublished, expression => expression.MapFrom(message => message.MessageIsPublished))
-            .ForMember(message => message.OdfMessageType, expression => expression.MapFrom(message => message.OdfMessageType))
-            .ForSourceMember(x => x.DocumentName, options => options.DoNotValidate());
+            .ForMember(message => message.AlreadySend, expression => expression.MapFrom(message => message.MessageIsPublished))
+            .ForMember(message => message.OdfType, expression => expression.MapFrom(message => message.OdfMessageType))
+            .ForSourceMember(x => x.MessageContent, options => options.DoNotValidate());
     }
 
     /// <summary>
@@ -88,7 +85,7 @@ public partial class AutoMapperConfiguration : Profile
         // AfterMap runs after the member mappings, so Entry always ends up as a fresh Identifier
         // holding the couple's own Id, whatever was mapped to it before.
         this.CreateMap<Couple, CoupleEntryDto>()
-            .ForMember(dto => dto.Noc, expression => expression.MapFrom(src => src.GetNocCode()))
+            .ForMember(dto => dto.NocCode, expression => expression.MapFrom(src => src.GetNocCode()))
             .AfterMap((couple, dto) => dto.Entry = new Identifier { Id = couple.Id });
     }
 
@@ -105,16 +102,12 @@ public partial class AutoMapperConfiguration : Profile
 
         // The position in the officials list is taken straight from JudgeId; no separate ordering
         // is worked out here.
-        handleMatchPersonDc.ForMember(dto => dto.PosInOfficialsList, expression => expression.MapFrom(segment => segment.JudgeId));
+        handleMatchPersonDc.ForMember(dto => dto.OfficialIndex, expression => expression.MapFrom(segment => segment.JudgeId));
 
         // A person with no nation gets an empty string as Noc rather than null, so consumers can
         // rely on a non-null code.
         var handlePerson = this.CreateMap<Person, SegmentOfficialDto>()
-            .ForMember(dto => dto.Noc, expression => expression.MapFrom(person => person.Nation == null ? string.Empty : person.Nation.NocCode));
-
-        // IncludeBase pulls in the Person to PersonDto configuration, so the person fields are set
-        // in the same way as for a plain PersonDto.
-        handlePerson.IncludeBase<Person, PersonDto>();
+            .ForMember(dto => dto.NocCode, expression => expression.MapFrom(person => person.Nation == null ? string.Empty : person.Nation.NocCode));
     }
 
     /// <summary>
@@ -126,13 +119,10 @@ public partial class AutoMapperConfiguration : Profile
         // mapper. This needs the Person to PersonDto map and runs a full extra map for each
         // official.
         var handlePerson = this.CreateMap<Person, CompetitionOfficialDto>()
-            .ForMember(dto => dto.Noc, expression => expression.MapFrom(person => person.Nation == null ? string.Empty : person.Nation.NocCode))
+            .ForMember(dto => dto.NocCode, expression => expression.MapFrom(person => person.Nation == null ? string.Empty : person.Nation.NocCode))
             .ForMember(dto => dto.Id, expression => expression.MapFrom(dto => dto.Id))
             .ForMember(dto => dto.Participation, expression => expression.MapFrom((person, _, _, context) => context.Mapper.Map<PersonDto>(person).Participation));
 
-        // The base PersonDto configuration applies here too; the members set above take precedence
-        // for Noc, Id and Participation.
-        handlePerson.IncludeBase<Person, PersonDto>();
     }
 
     /// <summary>
@@ -143,12 +133,12 @@ public partial class AutoMapperConfiguration : Profile
         // The name, Noc and Id are resolved by generic resolvers over CompetitorResult, so
         // singles, couples and teams share one rule set.
         var classicIsResult = this.CreateMap<CompetitorResult, StartListCompetitorDto>()
-            .ForMember(dto => dto.DisplayedName, expression => expression.MapFrom<DisplayedNameConverter<CompetitorResult>>())
+            .ForMember(dto => dto.DisplayName, expression => expression.MapFrom<DisplayedNameConverter<CompetitorResult>>())
             .ForMember(dto => dto.Noc, expression => expression.MapFrom<NocConverter<CompetitorResult>>())
             .ForMember(dto => dto.Id, expression => expression.MapFrom<IdConverter<CompetitorResult>>());
 
         // Every other member is mapped by the intermediate start-list configuration.
-        classicIsResult.IncludeBase<CompetitorResult, StartListCompetitorInIntermediateDto>();
+        classicIsResult.IncludeBase<CompetitorResult, ServiceContracts.Events.Segments.SetStartListCompetitorDto>();
     }
 
     /// <summary>
@@ -159,10 +149,10 @@ public partial class AutoMapperConfiguration : Profile
         // The displayed name comes from the team resolver. Every other member is still mapped by
         // the intermediate base.
         var teamIsResult = this.CreateMap<CompetitorResult, StartListCompetitorDto>()
-            .ForMember(dto => dto.DisplayedName, expression => expression.MapFrom<DisplayedNameConverterTeam<CompetitorResult>>());
+            .ForMember(dto => dto.DisplayName, expression => expression.MapFrom<DisplayedNameConverterTeam<CompetitorResult>>());
 
         // The intermediate start-list configuration supplies the remaining members.
-        teamIsResult.IncludeBase<CompetitorResult, StartListCompetitorInIntermediateDto>();
+        teamIsResult.IncludeBase<CompetitorResult, ServiceContracts.Events.Segments.SetStartListCompetitorDto>();
     }
 
     /// <summary>
@@ -177,9 +167,7 @@ public partial class AutoMapperConfiguration : Profile
 
         // The entry Id is the person's Id wrapped in an Identifier, not the bare number.
         var handlePersonToEntryPersonDto = this.CreateMap<Person, PersonEntryDto>()
-            .ForMember(dto => dto.Id, expression => expression.MapFrom(dto => new Identifier { Id = dto.Id }));
-
-        handlePersonToEntryPersonDto.IncludeBase<Person, PersonDto>();
+            .ForMember(dto => dto.Entry, expression => expression.MapFrom(dto => new Identifier { Id = dto.Id }));
     }
 
     /// <summary>
@@ -187,28 +175,24 @@ public partial class AutoMapperConfiguration : Profile
     /// </summary>
     private void HandleTeamToTeamEntryDto()
     {
-        // Entry wraps the team's own Id in an Identifier, and Noc and NocSortCode come from the
+        // Entry wraps the team's own Id in an Identifier, and NocCode and NocSort come from the
         // team's helper methods.
         var handleTeamToTeamDto = this.CreateMap<Team, TeamEntryDto>()
-            .ForMember(dto => dto.Noc, expression => expression.MapFrom(dto => dto.GetNocCode()))
-            .ForMember(dto => dto.NocSortCode, expression => expression.MapFrom(dto => dto.GetNocSortCode()))
+            .ForMember(dto => dto.NocCode, expression => expression.MapFrom(dto => dto.GetNocCode()))
+            .ForMember(dto => dto.NocSort, expression => expression.MapFrom(dto => dto.GetNocSortCode()))
             .ForMember(dto => dto.Entry, expression => expression.MapFrom(dto => new Identifier { Id = dto.Id }));
 
         // A team can also be presented as a person-style entry; only its nation codes are set
         // explicitly.
         this.CreateMap<Team, PersonEntryDto>()
-            .ForMember(dto => dto.Noc, expression => expression.MapFrom(dto => dto.GetNocCode()))
-            .ForMember(dto => dto.NocSortCode, expression => expression.MapFrom(dto => dto.GetNocSortCode()));
+            .ForMember(dto => dto.NocCode, expression => expression.MapFrom(dto => dto.GetNocCode()))
+            .ForMember(dto => dto.NocSort, expression => expression.MapFrom(dto => dto.GetNocSortCode()));
 
-        // Participation is ignored for the couple-shaped view of a team and keeps the
-        // destination's default.
+        // The couple-shaped view of a team sets its nation codes the same way.
         this.CreateMap<Team, CoupleEntryDto>()
-            .ForMember(dto => dto.Noc, expression => expression.MapFrom(dto => dto.GetNocCode()))
-            .ForMember(dto => dto.NocSortCode, expression => expression.MapFrom(dto => dto.GetNocSortCode()))
-            .ForMember(dto => dto.Participation, expression => expression.Ignore());
+            .ForMember(dto => dto.NocCode, expression => expression.MapFrom(dto => dto.GetNocCode()))
+            .ForMember(dto => dto.NocSort, expression => expression.MapFrom(dto => dto.GetNocSortCode()));
 
-        // The ActiveTeamEntryDto configuration supplies every team entry field not set above.
-        handleTeamToTeamDto.IncludeBase<Team, ActiveTeamEntryDto>();
     }
 
     /// <summary>
@@ -216,21 +200,21 @@ public partial class AutoMapperConfiguration : Profile
     /// </summary>
     private void HandleEntryToCompetitorDto()
     {
-        // LatestStatus and Order are left at their defaults; they depend on segment state that an
+        // Status and SortOrder are left at their defaults; they depend on segment state that an
         // Entry does not carry.
         var handleEntry = this.CreateMap<Entry, StartListCompetitorDto>()
-            .ForMember(src => src.DisplayedName, expression => expression.MapFrom<DisplayedNameConverter<Entry>>())
+            .ForMember(src => src.DisplayName, expression => expression.MapFrom<DisplayedNameConverter<Entry>>())
             .ForMember(dto => dto.Noc, expression => expression.MapFrom<NocConverter<Entry>>())
             .ForMember(dto => dto.Id, expression => expression.MapFrom<IdConverter<Entry>>())
-            .ForMember(dto => dto.LatestStatus, expression => expression.Ignore())
-            .ForMember(dto => dto.Order, expression => expression.Ignore());
+            .ForMember(dto => dto.Status, expression => expression.Ignore())
+            .ForMember(dto => dto.SortOrder, expression => expression.Ignore());
 
         // This configuration resolves the displayed name with the team resolver over Entry.
         this.CreateMap<Entry, StartListCompetitorDto>()
-            .ForMember(src => src.DisplayedName, expression => expression.MapFrom<DisplayedNameConverterTeam<Entry>>());
+            .ForMember(src => src.DisplayName, expression => expression.MapFrom<DisplayedNameConverterTeam<Entry>>());
 
         // The remaining fields come from the intermediate start-list configuration.
-        handleEntry.IncludeBase<Entry, StartListCompetitorInIntermediateDto>();
+        handleEntry.IncludeBase<Entry, ServiceContracts.Events.Segments.SetStartListCompetitorDto>();
     }
 
     /// <summary>
@@ -242,10 +226,10 @@ public partial class AutoMapperConfiguration : Profile
         // chains in MapFrom expressions, so when there is no parent the fields stay at their
         // defaults.
         var handleSegment = this.CreateMap<Segment, SegmentScheduleDto>()
-            .ForMember(dto => dto.LatestStatus, expression => expression.Ignore())
-            .ForMember(dto => dto.Categorylevel, expression => expression.MapFrom(segment => segment.ParentCategory.Level))
+            .ForMember(dto => dto.SegmentStatus, expression => expression.Ignore())
+            .ForMember(dto => dto.CategoryLevel, expression => expression.MapFrom(segment => segment.ParentCategory.Level))
             .ForMember(dto => dto.CategoryType, expression => expression.MapFrom(segment => segment.ParentCategory.Type))
-            .ForMember(dto => dto.Name, expression => expression.MapFrom(segment => segment.Name))
+            .ForMember(dto => dto.SegmentName, expression => expression.MapFrom(segment => segment.Name))
             .ForMember(dto => dto.CategoryName, expression => expression.MapFrom(segment => segment.ParentCategory.Name));
     }
 
@@ -257,7 +241,7 @@ public partial class AutoMapperConfiguration : Profile
         // The Entry Identifier is set after mapping from the team's Id, as for couples, so it
         // always reflects the source team.
         this.CreateMap<SynchronizedTeam, SynchronizedTeamEntryDto>()
-            .ForMember(team => team.Noc, expression => expression.MapFrom(team => team.GetNocCode()))
+            .ForMember(team => team.NocCode, expression => expression.MapFrom(team => team.GetNocCode()))
             .AfterMap((team, dto) => dto.Entry = new Identifier { Id = team.Id });
     }
 }

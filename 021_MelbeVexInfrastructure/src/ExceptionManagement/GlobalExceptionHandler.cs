@@ -42,6 +42,7 @@ public class GlobalExceptionHandler : IExceptionHandler
         { typeof(EntryParticipationDoesNotMatch),            "E0012" },
         { typeof(SaveCoupleMissingManOrWomanOrBothException),"E0013" },
         { typeof(SaveCoupleContainOnlyOneManAndOneWomanException), "E0014" },
+        { typeof(SaveCoupleSamePersonInBothRolesException),  "E0024" },
         { typeof(StartListWithSameNumbers),                  "E0015" },
         { typeof(DtConfigNonTeamCompetitionException),       "E0016" },
         { typeof(DtConfigException),                         "E0017" },

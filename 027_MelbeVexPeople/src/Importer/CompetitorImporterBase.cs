@@ -171,7 +171,7 @@ namespace MelbeVex.People.Importer
 
             // Short and free music are stored per music group, which follows from the category
             // type; a different category type touches a different set of music.
-            var musicGroup = importInformation.CategoryType.GetMusicGroupFromCategoryType();
+            var musicGroup = AutoMapperExtensions.GetMusicGroupFromCategoryType(importInformation.CategoryType);
 
             // Without updateAlways, music is only written when the stored title is empty, so an
             // existing title blocks updates to interpret and rhythms too.
@@ -241,6 +241,46 @@ namespace MelbeVex.People.Importer
                 LoggingWrapper.Info("Import:        Music Free: " + freeMusic.Interpret + " " + freeMusic.Title);
                 var rhythmsFree = freeMusic.Rhythms?.Aggregate(string.Empty, (current, rhythm) => current + " | " + rhythm)?.Trim().TrimStart('|');
                 LoggingWrapper.Info("Import:        Rhythms Free: " + rhythmsFree);
+            }
+
+            session.SaveOrUpdate(competitor);
+        }
+
+        protected void UpdatePlannedElements(Competitor competitor, ImportInformationBase importInformation, bool updateAlways, NHibernate.ISession session)
+        {
+            if (competitor == null)
+            {
+                return;
+            }
+
+            // The element groups follow from the category type, like the music groups above; the
+            // elements of other groups are kept.
+            var groupShort = AutoMapperExtensions.GetElementGroupShort(importInformation.CategoryType);
+            var groupFree = AutoMapperExtensions.GetElementGroupFree(importInformation.CategoryType);
+
+            // Without updateAlways, elements are only written when none are stored for the group.
+            if (importInformation.PlannedElementsShort != null &&
+                (updateAlways || competitor.PlannedElementsShort.All(element => element.ElementGroup != groupShort)))
+            {
+                competitor.CreateShortPlannedElements(groupShort, importInformation.PlannedElementsShort.Select(element => new PlannedElement
+                {
+                    UnitName = element.UnitName,
+                    Transition = element.Transition,
+                    ElementGroup = groupShort
+                }).ToList());
+                LoggingWrapper.Info("Import:        Planned Elements Short: " + string.Join(" ", importInformation.PlannedElementsShort.Select(element => element.UnitName)));
+            }
+
+            if (importInformation.PlannedElementsFree != null &&
+                (updateAlways || competitor.PlannedElementsFree.All(element => element.ElementGroup != groupFree)))
+            {
+                competitor.CreateFreePlannedElements(groupFree, importInformation.PlannedElementsFree.Select(element => new PlannedElement
+                {
+                    UnitName = element.UnitName,
+                    Transition = element.Transition,
+                    ElementGroup = groupFree
+                }).ToList());
+                LoggingWrapper.Info("Import:        Planned Elements Free: " + string.Join(" ", importInformation.PlannedElementsFree.Select(element => element.UnitName)));
             }
 
             session.SaveOrUpdate(competitor);

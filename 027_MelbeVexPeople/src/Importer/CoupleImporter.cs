@@ -6,7 +6,6 @@ using System.Xml.XPath;
 using AutoMapper;
 using MelbeVex.Infrastructure.BasicComponents;
 using MelbeVex.Infrastructure.Common;
-using MelbeVex.Infrastructure.Common.Logging;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DtoConverter;
@@ -306,9 +305,9 @@ namespace MelbeVex.People.Importer
             IEnumerable<ImportInformationCouple> couples = GetCouplesFromInitialDownload(competitionEvent, document);
             foreach (ImportInformationCouple couple1 in couples)
             {
-                // The dynamic sorting modes look up only by federation number, never by
+                // The skating archive modes look up only by federation number, never by
                 // accreditation.
-                Couple couple = importInformation is ImportInformation.OnlyDynSortingAndPr or ImportInformation.OnlyDynSortingResult 
+                Couple couple = importInformation is ImportInformation.SkatingArchive or ImportInformation.SkatingArchiveSeasonBest 
                     ? FindCoupleBy(couple1.CoupleDto?.FederationId, session)
                     : FindCouple(competitionEvent, couple1.CoupleDto, session);
 
@@ -317,46 +316,46 @@ namespace MelbeVex.People.Importer
                     LoggingWrapper.Info("Import: Couple Found: " + couple.GetAccreditation(competitionEvent)?.AccreditationId + " " + couple.FederationId + " " + couple.GetName());
                 }
 
-                if (importInformation is ImportInformation.All or ImportInformation.NameOfPedestals)
+                if (importInformation is ImportInformation.PersonCompetitor or ImportInformation.OnlyAddNewInformation)
                 {
                     couple = CoupleToDatabase(couple, competitionEvent, couple1, session);
                     AddEntryToCategory(couple, competitionEvent, couple1, session);
                 }
 
-                if (importInformation is ImportInformation.MusicAndRhythm or ImportInformation.All
-                    or ImportInformation.NameOfPedestals or ImportInformation.OnlyDynSortingAndPr)
+                if (importInformation is ImportInformation.Music or ImportInformation.PersonCompetitor
+                    or ImportInformation.OnlyAddNewInformation or ImportInformation.SkatingArchive)
                 {
-                    // In NameOfPedestals mode existing music, elements and coaches are not
+                    // In OnlyAddNewInformation mode existing music, elements and coaches are not
                     // overwritten; every other mode passes true to force the update.
-                    AddMusicAndRhythms(couple, couple1, importInformation != ImportInformation.NameOfPedestals, session);
+                    AddMusicAndRhythms(couple, couple1, importInformation != ImportInformation.OnlyAddNewInformation, session);
                 }
-                if (importInformation is ImportInformation.PlannedElements or ImportInformation.All 
-                    or ImportInformation.NameOfPedestals or ImportInformation.OnlyDynSortingAndPr)
+                if (importInformation is ImportInformation.PlannedElements or ImportInformation.PersonCompetitor 
+                    or ImportInformation.OnlyAddNewInformation or ImportInformation.SkatingArchive)
                 {
-                    AddPlannedElements(couple, couple1, importInformation != ImportInformation.NameOfPedestals, session);
+                    AddPlannedElements(couple, couple1, importInformation != ImportInformation.OnlyAddNewInformation, session);
                 }
-                if (importInformation is ImportInformation.Coach or ImportInformation.All 
-                    or ImportInformation.NameOfPedestals or ImportInformation.OnlyDynSortingAndPr)
+                if (importInformation is ImportInformation.Coaches or ImportInformation.PersonCompetitor 
+                    or ImportInformation.OnlyAddNewInformation or ImportInformation.SkatingArchive)
                 {
-                    AddCoaches(couple, couple1, importInformation != ImportInformation.NameOfPedestals, session);
+                    AddCoaches(couple, couple1, importInformation != ImportInformation.OnlyAddNewInformation, session);
                 }
 
-                if (importInformation is ImportInformation.OnlyStatistics or ImportInformation.All 
-                    or ImportInformation.NameOfPedestals or ImportInformation.OnlyDynSortingAndPr)
+                if (importInformation is ImportInformation.Statistics or ImportInformation.PersonCompetitor 
+                    or ImportInformation.OnlyAddNewInformation or ImportInformation.SkatingArchive)
                 {
                     AddStatistics(couple, couple1, session);
                 }
 
-                // Season bests are imported only in OnlyDynSortingResult mode, and couple may be
+                // Season bests are imported only in SkatingArchiveSeasonBest mode, and couple may be
                 // null here when no match was found.
-                if (importInformation == ImportInformation.OnlyDynSortingResult)
+                if (importInformation == ImportInformation.SkatingArchiveSeasonBest)
                 {
                     AddSeasonBest(couple, couple1, session);
                 }
             }
 
             // Entry elements are handled in a second pass, after team elements, and only create or
-            // enter couples in the All and NameOfPedestals modes.
+            // enter couples in the PersonCompetitor and OnlyAddNewInformation modes.
             List<ImportInformationCouple> couplesWithEntries = EntriesCouplesFromInitialDownload.Parse(competitionEvent, document).ToList();
             foreach (ImportInformationCouple coupleWithEntry in couplesWithEntries)
             {
@@ -367,7 +366,7 @@ namespace MelbeVex.People.Importer
                     LoggingWrapper.Info("Import: Entry Found: " + couple.GetAccreditation(competitionEvent)?.AccreditationId + " " + couple.FederationId + " " + couple.GetName());
                 }
 
-                if (importInformation is ImportInformation.All or ImportInformation.NameOfPedestals)
+                if (importInformation is ImportInformation.PersonCompetitor or ImportInformation.OnlyAddNewInformation)
                 {
                     couple = CoupleToDatabase(couple, competitionEvent, coupleWithEntry, session);
                     AddEntryToCategory(couple, competitionEvent, coupleWithEntry, session);

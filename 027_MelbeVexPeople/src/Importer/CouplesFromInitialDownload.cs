@@ -6,7 +6,6 @@ using MelbeVex.Infrastructure.BasicComponents;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DtoConverter;
 using ServiceContracts.Athletes.Couples;
-using ServiceContracts.Settings.Statistics;
 
 namespace MelbeVex.People.Importer
 {
@@ -101,10 +100,10 @@ namespace MelbeVex.People.Importer
 
             couple.Statistic = _statisticImporter.GetStatistic(registeredEvent);
 
-            ElementGroup elementGroup = categoryType.GetElementGroupShort();
+            ElementGroup elementGroup = AutoMapperExtensions.GetElementGroupShort(categoryType);
             couple.PlannedElementsShort = ExtendedInformationImporter.GetPlannedElementsShort(registeredEvent, Mapper.Map<ServiceContracts.Settings.ElementGroupDto>(elementGroup));
 
-            elementGroup = categoryType.GetElementGroupFree();
+            elementGroup = AutoMapperExtensions.GetElementGroupFree(categoryType);
             couple.PlannedElementsFree = ExtendedInformationImporter.GetPlannedElementsFree(registeredEvent, Mapper.Map<ServiceContracts.Settings.ElementGroupDto>(elementGroup));
 
             couple.MusicShort = ExtendedInformationImporter.GetMusicShort(registeredEvent);

@@ -36,8 +36,8 @@ namespace MelbeVex.People.Importer
             // Category information depends only on the event and the document code, so every entry
             // in one document gets the same values.
             var catsi = GetSingleCategoryInformation(competitionEvent, rsc);
-            person.CategoryType = catsi?.Type;
-            person.CategoryLevel = catsi?.Level;
+            person.CategoryType = catsi?.CategoryType;
+            person.CategoryLevel = catsi?.CategoryLevel;
             // Without category information the code index falls back to zero.
             person.CodeIndex = catsi?.CodeIndex ?? 0;
             person.CustomLevelName = catsi?.CustomLevelName;

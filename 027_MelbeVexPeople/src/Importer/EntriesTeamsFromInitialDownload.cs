@@ -56,8 +56,8 @@ namespace MelbeVex.People.Importer
             // Uses the couple variant of the category lookup, with the same inputs as the
             // single-skater parser.
             var catsi = GetCoupleCategoryInformation(competitionEvent, rsc);
-            couple.CategoryType = catsi?.Type;
-            couple.CategoryLevel = catsi?.Level;
+            couple.CategoryType = catsi?.CategoryType;
+            couple.CategoryLevel = catsi?.CategoryLevel;
             // Zero is the code index when no category information is found.
             couple.CodeIndex = catsi?.CodeIndex ?? 0;
             couple.CustomLevelName = catsi?.CustomLevelName;

@@ -2,6 +2,7 @@ using ServiceContracts.Athletes.PerformanceDetails;
 using PlannedElement = ServiceContracts.Athletes.PerformanceDetails.PlannedElement;
 using Rhythm = MelbeVex.Infrastructure.DomainModel.Performance.Rhythm;
 using ServiceContracts.Settings;
+using System;
 using System.Linq;
 using System.Xml.Linq;
 using MelbeVex.Infrastructure.DomainModel.Athletes;

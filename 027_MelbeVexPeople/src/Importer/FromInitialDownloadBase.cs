@@ -65,7 +65,7 @@ namespace MelbeVex.People.Importer
 
       // Codes that are neither couple nor team give an empty information object, with null type
       // and level and a CodeIndex of 0.
-      if ( catType != Types.Couples && catType != Types.Teams )
+      if ( catType is not (Types.Pairs or Types.IceDance or Types.UsCouples or Types.UsTeams) )
         return information;
 
       var catLevel = ResultSystemCodeConverter.ConvertToCategoryLevel( rsc );
@@ -101,9 +101,9 @@ namespace MelbeVex.People.Importer
 
       var catType = ResultSystemCodeConverter.ConvertToCategoryType( rsc );
 
-      // Only Male, Female and Mixed count as single categories. Any other code gives an empty
-      // information object.
-      if ( catType != Types.Male && catType != Types.Female && catType != Types.Mixed )
+      // Only men, ladies, solo ice dance and US singles count as single categories. Any other
+      // code gives an empty information object.
+      if ( catType is not (Types.Men or Types.Ladies or Types.SoloIceDance or Types.UsSingles) )
         return information;
 
       var catLevel = ResultSystemCodeConverter.ConvertToCategoryLevel( rsc );
@@ -122,18 +122,19 @@ namespace MelbeVex.People.Importer
 
     private static AccreditationStatus GetAccreditationStatus( string status )
     {
-      // Matching ignores case. Null or unknown codes fall through to NotDefined.
+      // Matching ignores case. Null or unknown codes fall through to Active (the statuses have no
+      // undefined value).
       switch ( status?.ToUpper() )
       {
-        case "CANCEL": return AccreditationStatus.Cancel;
-        case "NPR": return AccreditationStatus.NoParticipation;
-        case "HIS": return AccreditationStatus.His;
-        case "ENT": return AccreditationStatus.Attend;
+        case "CANCEL": return AccreditationStatus.Canceled;
+        case "NPR": return AccreditationStatus.NotParticipating;
+        case "HIS": return AccreditationStatus.Historical;
+        case "ENT": return AccreditationStatus.Entered;
         case "CNF": return AccreditationStatus.Confirmed;
-        case "LGL": return AccreditationStatus.CancelAllowed;
-        case "LAR": return AccreditationStatus.CancelNotAllowed;
+        case "LGL": return AccreditationStatus.LongList;
+        case "LAR": return AccreditationStatus.EligibleForLar;
         default:
-          return AccreditationStatus.NotDefined;
+          return AccreditationStatus.Active;
       }
     }
 

@@ -9,7 +9,6 @@ using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using static MelbeVex.Infrastructure.DomainModel.Competition.Category;
 using MelbeVex.Infrastructure.DtoConverter;
-using MelbeVex.Infrastructure.ExtendedInformationBase;
 using ServiceContracts.Settings;
 
 namespace MelbeVex.People.Importer
@@ -66,7 +65,7 @@ namespace MelbeVex.People.Importer
 			if (xElement.Attribute("Gender") != null
 			    && xElement.Attribute("Gender").Value.Equals("M"))
 			{
-				person.Gender = Gender.Men;
+				person.Gender = Gender.Male;
 			}
 			XElement registeredEventsNode = xElement.Element("Discipline");
 			person.FederationId = registeredEventsNode?.Attribute("IFId")?.Value;
@@ -99,8 +98,8 @@ namespace MelbeVex.People.Importer
 
 			// CategoryType can still be null here for non-"AA01" participants, and the extension
 			// methods receive that null.
-			ElementGroup elementGroupShort = importInformationPerson.CategoryType.GetElementGroupShort();
-			ElementGroup elementGroupFree = importInformationPerson.CategoryType.GetElementGroupFree();
+			ElementGroup elementGroupShort = AutoMapperExtensions.GetElementGroupShort(importInformationPerson.CategoryType);
+			ElementGroup elementGroupFree = AutoMapperExtensions.GetElementGroupFree(importInformationPerson.CategoryType);
 			importInformationPerson.PlannedElementsShort = this.ExtendedInformationImporter.GetPlannedElementsShort(registeredEvent, Mapper.Map<ElementGroupDto>(elementGroupShort));
 			importInformationPerson.PlannedElementsFree = this.ExtendedInformationImporter.GetPlannedElementsFree(registeredEvent, Mapper.Map<ElementGroupDto>(elementGroupFree));
 			importInformationPerson.MusicShort = this.ExtendedInformationImporter.GetMusicShort(registeredEvent);

@@ -37,7 +37,7 @@ namespace MelbeVex.People.Importer
 			if (xElement.Attribute("PCT_GENDER") != null
 			    && xElement.Attribute("PCT_GENDER").Value.Equals("M"))
 			{
-				person.Gender = Gender.Men;
+				person.Gender = Gender.Male;
 			}
 			return person;
 		}

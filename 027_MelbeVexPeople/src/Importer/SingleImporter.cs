@@ -223,7 +223,7 @@ namespace MelbeVex.People.Importer
         {
             return categoryType != Types.Men &&
                    categoryType != Types.Ladies &&
-                   categoryType != Types.Women;
+                   categoryType != Types.SoloIceDance;
         }
 
         private static bool CheckForFigureSkating(XDocument document)
@@ -370,8 +370,8 @@ namespace MelbeVex.People.Importer
                 // These two modes match only by federation id, so a person with no federation id
                 // is not found and the later steps get null.
                 Person person =
-                    importInformation == ImportInformation.AccreditationIccWithClicksFedId ||
-                    importInformation == ImportInformation.AccreditationIccAdditionalData
+                    importInformation == ImportInformation.SkatingArchive ||
+                    importInformation == ImportInformation.SkatingArchiveSeasonBest
                         ? FindPersonBy(importInformationPerson.Person?.FederationId, session)
                         : FindPerson(competitionSetting, importInformationPerson, session);
 
@@ -383,40 +383,40 @@ namespace MelbeVex.People.Importer
 
                 // Only these modes create or update the person; in other modes a person not found
                 // stays null and every Add method returns early.
-                if (importInformation == ImportInformation.All || importInformation == ImportInformation.EventEntryData)
+                if (importInformation == ImportInformation.PersonCompetitor || importInformation == ImportInformation.OnlyAddNewInformation)
                 {
                     person = PersonToDatabase(person, competitionSetting, importInformationPerson, session);
                     AddUniversityInformation(person, importInformationPerson, session);
                     AddEntryToCategory(person, competitionEvent, importInformationPerson, session); // per Default: Main Category means Entry
                 }
 
-                // EventEntryData passes updateAlways as false, so data already stored is kept; the
+                // OnlyAddNewInformation passes updateAlways as false, so data already stored is kept; the
                 // other modes overwrite it.
-                if (importInformation == ImportInformation.PlannedElementsData || importInformation == ImportInformation.All ||
-                    importInformation == ImportInformation.EventEntryData || importInformation == ImportInformation.AccreditationIccWithClicksFedId)
+                if (importInformation == ImportInformation.PlannedElements || importInformation == ImportInformation.PersonCompetitor ||
+                    importInformation == ImportInformation.OnlyAddNewInformation || importInformation == ImportInformation.SkatingArchive)
                 {
-                    AddPlannedElements(person, importInformationPerson, importInformation != ImportInformation.EventEntryData, session);
+                    AddPlannedElements(person, importInformationPerson, importInformation != ImportInformation.OnlyAddNewInformation, session);
                 }
 
-                if (importInformation == ImportInformation.CoachData || importInformation == ImportInformation.All ||
-                    importInformation == ImportInformation.EventEntryData || importInformation == ImportInformation.AccreditationIccWithClicksFedId)
+                if (importInformation == ImportInformation.Coaches || importInformation == ImportInformation.PersonCompetitor ||
+                    importInformation == ImportInformation.OnlyAddNewInformation || importInformation == ImportInformation.SkatingArchive)
                 {
-                    AddCoaches(person, importInformationPerson, importInformation != ImportInformation.EventEntryData, session);
+                    AddCoaches(person, importInformationPerson, importInformation != ImportInformation.OnlyAddNewInformation, session);
                 }
 
-                if (importInformation == ImportInformation.MusicData || importInformation == ImportInformation.All ||
-                    importInformation == ImportInformation.EventEntryData || importInformation == ImportInformation.AccreditationIccWithClicksFedId)
+                if (importInformation == ImportInformation.Music || importInformation == ImportInformation.PersonCompetitor ||
+                    importInformation == ImportInformation.OnlyAddNewInformation || importInformation == ImportInformation.SkatingArchive)
                 {
-                    AddMusicAndRhythms(person, importInformationPerson, importInformation != ImportInformation.EventEntryData, session);
+                    AddMusicAndRhythms(person, importInformationPerson, importInformation != ImportInformation.OnlyAddNewInformation, session);
                 }
 
-                if (importInformation == ImportInformation.StatisticData || importInformation == ImportInformation.All ||
-                    importInformation == ImportInformation.EventEntryData || importInformation == ImportInformation.AccreditationIccWithClicksFedId)
+                if (importInformation == ImportInformation.Statistics || importInformation == ImportInformation.PersonCompetitor ||
+                    importInformation == ImportInformation.OnlyAddNewInformation || importInformation == ImportInformation.SkatingArchive)
                 {
                     AddStatistics(person, importInformationPerson, session);
                 }
 
-                if (importInformation == ImportInformation.AccreditationIccAdditionalData)
+                if (importInformation == ImportInformation.SkatingArchiveSeasonBest)
                 {
                     AddSeasonBest(person, importInformationPerson, session);
                 }
@@ -434,7 +434,7 @@ namespace MelbeVex.People.Importer
                             person.GetAccreditation(competitionSetting)?.AccreditationId + " " + person.FederationId + " " + person.GetName());
                 }
 
-                if (importInformation == ImportInformation.All || importInformation == ImportInformation.EventEntryData)
+                if (importInformation == ImportInformation.PersonCompetitor || importInformation == ImportInformation.OnlyAddNewInformation)
                 {
                     AddEntryToCategory(person, competitionEvent, importInformationPerson, session); // additional Categories mean Entries
                 }
@@ -572,7 +572,7 @@ namespace MelbeVex.People.Importer
 
             if (functionId.Equals("OFFIC"))
             {
-                function = OfficialFunction.Official;
+                function = OfficialFunction.TechnicalOfficial;
                 return true;
             }
 
@@ -590,14 +590,14 @@ namespace MelbeVex.People.Importer
 
             if (functionId.Equals("MEDIC"))
             {
-                function = OfficialFunction.MedicalPersonnel;
+                function = OfficialFunction.MedicalAdvisor;
                 return true;
             }
 
             // Both codes map to the same function.
             if (functionId.Equals("ISUR") || functionId.Equals("IF_REP"))
             {
-                function = OfficialFunction.FederationRepresentative;
+                function = OfficialFunction.Representative;
                 return true;
             }
 

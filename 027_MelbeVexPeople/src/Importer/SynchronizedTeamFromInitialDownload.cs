@@ -109,9 +109,9 @@ namespace MelbeVex.People.Importer
 			importSynchronizedTeam.Statistic = _statisticImporter.GetStatistic(registeredEvent);
 			// Element groups depend on the category type, which may be null when the event code is
 			// not synchronized.
-			var elementGroupShort = importSynchronizedTeam.CategoryType.GetElementGroupShort();
+			var elementGroupShort = AutoMapperExtensions.GetElementGroupShort(importSynchronizedTeam.CategoryType);
 			importSynchronizedTeam.PlannedElementsShort = ExtendedInformationImporter.GetPlannedElementsShort(registeredEventUpper, Mapper.Map<ServiceContractsElementGroup>(elementGroupShort));
-			var elementGroupFree = importSynchronizedTeam.CategoryType.GetElementGroupFree();
+			var elementGroupFree = AutoMapperExtensions.GetElementGroupFree(importSynchronizedTeam.CategoryType);
 			importSynchronizedTeam.PlannedElementsFree = ExtendedInformationImporter.GetPlannedElementsFree(
 				registeredEventUpper,
 				Mapper.Map<ServiceContractsElementGroup>(elementGroupFree));
@@ -135,7 +135,7 @@ namespace MelbeVex.People.Importer
 		{
 			var categoryType = ResultSystemCodeConverter.ConvertToCategoryType(rsc);
 
-			if (categoryType == Types.Synchronized)
+			if (categoryType == Types.SynchronizedSkating)
 				return categoryType;
 
 			return null;

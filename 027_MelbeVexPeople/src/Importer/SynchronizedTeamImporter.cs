@@ -115,7 +115,7 @@ namespace MelbeVex.People.Importer
 		/// </summary>
 		private static bool CheckCategoryType(Types? categoryType)
 		{
-			return categoryType != Types.Synchronized;
+			return categoryType != Types.SynchronizedSkating;
 		}
 
 		private static bool CheckForFigureSkating(XDocument document)
@@ -207,47 +207,47 @@ namespace MelbeVex.People.Importer
 			}
 			foreach (var synchronizedTeamDto in GetSynchronizedTeamFromInitialDownload(competition, document))
 			{
-				// Rules and UpdateWithoutCompetition look teams up by federation id alone,
+				// SkatingArchiveSeasonBest and SkatingArchive look teams up by federation id alone,
 				// ignoring competition accreditations.
-				var synchronizedTeam = importInformation == ImportInformation.Rules || importInformation == ImportInformation.UpdateWithoutCompetition ? FindSynchronizedTeamBy(synchronizedTeamDto.SynchronizedTeamDto?.FederationId, session) : FindSynchronizedTeam(competition, synchronizedTeamDto.SynchronizedTeamDto, session);
+				var synchronizedTeam = importInformation == ImportInformation.SkatingArchiveSeasonBest || importInformation == ImportInformation.SkatingArchive ? FindSynchronizedTeamBy(synchronizedTeamDto.SynchronizedTeamDto?.FederationId, session) : FindSynchronizedTeam(competition, synchronizedTeamDto.SynchronizedTeamDto, session);
 
 				if (synchronizedTeam != null)
 				{
 					LoggingWrapper.Info("Import: Synchronized Team Found: " + synchronizedTeam.GetAccreditation(competition)?.AccreditationId + " " + synchronizedTeam.FederationId + " " + synchronizedTeam.GetName());
 				}
-				// Only Initial and Update create or update the team itself; the other modes work
+				// Only PersonCompetitor and OnlyAddNewInformation create or update the team itself; the other modes work
 				// on an existing team and may pass null when none is found.
-				if (importInformation == ImportInformation.Initial || importInformation == ImportInformation.Update)
+				if (importInformation == ImportInformation.PersonCompetitor || importInformation == ImportInformation.OnlyAddNewInformation)
 				{
 					synchronizedTeam = SynchronizedTeamToDatabase(competition, synchronizedTeam, synchronizedTeamDto, session);
 					AddClub(synchronizedTeam, synchronizedTeamDto, session);
 					AddEntryToCategory(synchronizedTeam, competition, synchronizedTeamDto, session);
 				}
 
-				if (importInformation == ImportInformation.Elements || importInformation == ImportInformation.Initial || importInformation == ImportInformation.Update || importInformation == ImportInformation.UpdateWithoutCompetition)
+				if (importInformation == ImportInformation.PlannedElements || importInformation == ImportInformation.PersonCompetitor || importInformation == ImportInformation.OnlyAddNewInformation || importInformation == ImportInformation.SkatingArchive)
 				{
-					// Every mode except Update passes true for updateAlways.
-					AddPlannedElements(synchronizedTeam, synchronizedTeamDto, importInformation != ImportInformation.Update, session);
+					// Every mode except OnlyAddNewInformation passes true for updateAlways.
+					AddPlannedElements(synchronizedTeam, synchronizedTeamDto, importInformation != ImportInformation.OnlyAddNewInformation, session);
 				}
 
-				if (importInformation == ImportInformation.Music || importInformation == ImportInformation.Initial || importInformation == ImportInformation.Update || importInformation == ImportInformation.UpdateWithoutCompetition)
+				if (importInformation == ImportInformation.Music || importInformation == ImportInformation.PersonCompetitor || importInformation == ImportInformation.OnlyAddNewInformation || importInformation == ImportInformation.SkatingArchive)
 				{
-					MusicAndRhythms(synchronizedTeam, synchronizedTeamDto, importInformation != ImportInformation.Update, session);
+					MusicAndRhythms(synchronizedTeam, synchronizedTeamDto, importInformation != ImportInformation.OnlyAddNewInformation, session);
 				}
 
-				if (importInformation == ImportInformation.Coaches || importInformation == ImportInformation.Initial || importInformation == ImportInformation.Update || importInformation == ImportInformation.UpdateWithoutCompetition)
+				if (importInformation == ImportInformation.Coaches || importInformation == ImportInformation.PersonCompetitor || importInformation == ImportInformation.OnlyAddNewInformation || importInformation == ImportInformation.SkatingArchive)
 				{
-					AddCoaches(synchronizedTeam, synchronizedTeamDto, importInformation != ImportInformation.Update, session);
+					AddCoaches(synchronizedTeam, synchronizedTeamDto, importInformation != ImportInformation.OnlyAddNewInformation, session);
 				}
 
-				// Statistics are never imported in Rules mode, and season bests only in Rules
+				// Statistics are never imported in SkatingArchiveSeasonBest mode, and season bests only in that
 				// mode.
-				if (importInformation == ImportInformation.Statistic || importInformation == ImportInformation.Initial || importInformation == ImportInformation.Update || importInformation == ImportInformation.UpdateWithoutCompetition)
+				if (importInformation == ImportInformation.Statistics || importInformation == ImportInformation.PersonCompetitor || importInformation == ImportInformation.OnlyAddNewInformation || importInformation == ImportInformation.SkatingArchive)
 				{
 					AddStatistics(synchronizedTeam, synchronizedTeamDto, session);
 				}
 
-				if (importInformation == ImportInformation.Rules)
+				if (importInformation == ImportInformation.SkatingArchiveSeasonBest)
 				{
 					AddSeasonBest(synchronizedTeam, synchronizedTeamDto, session);
 				}

@@ -165,7 +165,7 @@ namespace MelbeVex.People.PlannedElements
         }
 
         private static bool CheckSynchronizedSkating(ElementGroup @group) =>
-            @group.HasFlag(ElementGroup.SynchronizedTeam) || @group.HasFlag(ElementGroup.DanceSynchronized);
+            @group.HasFlag(ElementGroup.SynchronizedSkatingShortProgram) || @group.HasFlag(ElementGroup.SynchronizedSkatingFreeSkating);
 
         /// <summary>
         /// Lookups strip invalid signs, but the returned text keeps a '*' for parts marked invalid;

@@ -229,7 +229,7 @@ public class ShellViewModel : ExtendedBaseViewModel
                 "GetEnvironmentState",
                 new GetEnvironmentStateRequest());
 
-            IsTestMode = environmentState.OdfEnviromentState == EnvironmentState.Mock;
+            IsTestMode = environmentState.OdfEnviromentState == EnvironmentState.T;
         }
         catch (Exception ex)
         {
@@ -245,21 +245,21 @@ public class ShellViewModel : ExtendedBaseViewModel
                 "GetUiSettings",
                 new UiSettingsRequest());
 
-            // Sidebar mode switches to the compact menu layout while full screen; an unknown value
+            // MenuInFullscreen switches to the compact menu layout while full screen; an unknown value
             // throws and is only logged.
             switch (uiSettings.NavigationPosition)
             {
-                case NavigationPosition.Hide:
+                case NavigationPosition.SideBar:
                     ShowMenuNavigation = false;
                     ShowSidebarNavigation = true;
                     ShowCompactConnection = false;
                     break;
-                case NavigationPosition.Above:
+                case NavigationPosition.Menu:
                     ShowMenuNavigation = true;
                     ShowSidebarNavigation = false;
                     ShowCompactConnection = true;
                     break;
-                case NavigationPosition.Sidebar:
+                case NavigationPosition.MenuInFullscreen:
                     ShowMenuNavigation = IsFullScreen;
                     ShowSidebarNavigation = !IsFullScreen;
                     ShowCompactConnection = IsFullScreen;

@@ -9,9 +9,10 @@ namespace MelbeVex.Ui.Infrastructure.Events
     {
         void HideStatus();
         /// <summary>
-        /// The progress bar stays hidden unless a value is passed for appearance.
+        /// The progress bar stays hidden unless a value is passed for appearance; without a
+        /// duration the message disappears after the deferred delay.
         /// </summary>
-        void ShowStatus(string message, StatusBarDuration duration, ProgressBarAppearance appearance = ProgressBarAppearance.Hidden);
+        void ShowStatus(string message, StatusBarDuration duration = StatusBarDuration.Deferred, ProgressBarAppearance appearance = ProgressBarAppearance.Hidden);
         /// <summary>
         /// Has effect only while a progress bar is visible or indeterminate.
         /// </summary>

@@ -88,11 +88,13 @@ namespace MelbeVex.Ui.Infrastructure.ViewModels
 
         /// <summary>
         /// This is false when the PermissionProvider is not set, when it has no permission map, or
-        /// when the MultiIceRink entry is absent or false.
+        /// when the MultiIceRink entry is absent or false. The feature is looked up by name, so
+        /// this stays false while the contracts do not define it.
         /// </summary>
         private bool IsMultiRinkEnabled =>
             (PermissionProvider?.Permissions != null) &&
-            PermissionProvider.Permissions.TryGetValue(PermissionForFeatureDto.MultiIceRink, out var isEnabled) &&
+            Enum.TryParse("MultiIceRink", out PermissionForFeatureDto multiIceRink) &&
+            PermissionProvider.Permissions.TryGetValue(multiIceRink, out var isEnabled) &&
             isEnabled;
 
         public bool IsSelectionLocked

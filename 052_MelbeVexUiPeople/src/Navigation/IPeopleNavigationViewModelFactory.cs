@@ -1,11 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
 using MelbeVex.Ui.Infrastructure.Events;
 using MelbeVex.Ui.Infrastructure.ViewModels;
-using MelbeVex.Ui.Infrastructure.Wpf;
 using MelbeVex.Ui.People.ViewModels.Couples;
 using MelbeVex.Ui.People.ViewModels.Navigation;
 using MelbeVex.Ui.People.ViewModels.People;
-using ServiceContracts.Infrastructure;
 using ServiceContracts.SignalR;
 
 namespace MelbeVex.Ui.People.Navigation

@@ -17,7 +17,7 @@ namespace MelbeVex.Ui.People.ViewModels
 
     using Infrastructure;
     using Infrastructure.BasicComponents;
-    using Infrastructure.BasicComponents.EnumerationExtension;
+    using static MelbeVex.Ui.Infrastructure.BasicComponents.EnumerationExtension;
     using Infrastructure.Common;
     using Infrastructure.Events;
     using Infrastructure.ViewModels;

@@ -1,5 +1,6 @@
 using System;
 using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;
+using DradeZa.Feed.Infrastructure.Extensions;
 using DradeZa.Feed.Infrastructure.Interfaces.SampleInfoReader;
 
 namespace DradeZa.Feed.Infrastructure.Models;
@@ -25,4 +26,12 @@ public class DataTransportReceivedEventArgs : EventArgs
     public Type TransportType { get; }
 
     public string TopicName { get; }
+
+    /// <summary>The sample itself, as DataSample.</summary>
+    public IDataTransportType DataItem => DataSample;
+
+    /// <summary>
+    /// The identifier calculated from the sample's key properties; empty for keyless samples.
+    /// </summary>
+    public Guid Key => DataSample?.CalculateIdentifier() ?? Guid.Empty;
 }

@@ -1,5 +1,5 @@
 using System;
-using Ensure.That;
+using EnsureThat;
 using Newtonsoft.Json;
 using DradeZa.Feed.Infrastructure;
 using DradeZa.Feed.Infrastructure.Exceptions;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using Ensure.That;
+using EnsureThat;
 using DradeZa.Feed.Infrastructure;
 using DradeZa.Feed.Infrastructure.Exceptions;
 using DradeZa.Feed.Infrastructure.Interfaces;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Ensure.That;
+using EnsureThat;
 using DradeZa.Feed.Infrastructure.Interfaces;
 using DradeZa.Feed.Infrastructure.Models;
 using DradeZa.Feed.Infrastructure.ResultTypes;

@@ -1,5 +1,5 @@
 using System;
-using Ensure.That;
+using EnsureThat;
 using DradeZa.Feed.Publisher.Infrastructure.Interfaces.ExternalServices;
 using DradeZa.Feed.Publisher.Infrastructure.Interfaces.InternalServices;
 using DradeZa.Feed.Publisher.Infrastructure.Models;

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using EnsureThat;
 using SimpleInjector;
+using Container = SimpleInjector.Container;
 using SimpleInjector.Diagnostics;
 using DradeZa.Feed.Infrastructure.Interfaces;
 using DradeZa.Feed.Infrastructure.Interfaces.Internal;
@@ -29,7 +30,7 @@ namespace DradeZa.Feed.Services.Internal;
 /// <summary>
 ///     This component is used to locate, initialize and maintain TSF services.
 /// </summary>
-public class TsfServiceLocator : IExtendedServiceLocator
+public class TsfServiceLocator : IExtendedServiceLocator, IServiceLocator
 {
     #region Constructor
 

@@ -129,7 +129,7 @@ namespace DDSMonitoring
             get;set;
         }
 
-        public global::Duration_t max_blocking_time 
+        public global::DDSMonitoring.Duration_t max_blocking_time 
         {
             get;set;
         }
@@ -146,7 +146,7 @@ namespace DDSMonitoring
         public ReliabilityQosPolicy() 
         {
             this.kind = DDSMonitoring.ReliabilityQosPolicyKind.BEST_EFFORT_RELIABILITY_QOS;
-            this.max_blocking_time = new global::Duration_t();
+            this.max_blocking_time = new global::DDSMonitoring.Duration_t();
             this.acknowledgementKind = DDSMonitoring.ReliabilityQosPolicyAcknowledgmentModeKind.PROTOCOL_ACKNOWLEDGEMENT_MODE;
         }
 
@@ -156,7 +156,7 @@ namespace DDSMonitoring
         /// </summary>
         public ReliabilityQosPolicy(
             DDSMonitoring.ReliabilityQosPolicyKind kind,
-            global::Duration_t max_blocking_time,
+            global::DDSMonitoring.Duration_t max_blocking_time,
             DDSMonitoring.ReliabilityQosPolicyAcknowledgmentModeKind acknowledgementKind)
         {
             this.kind = kind;
@@ -178,7 +178,7 @@ namespace DDSMonitoring
             this.kind = other.kind;
             // Builds the duration through Duration_t's copy constructor rather than plain
             // assignment.
-            this.max_blocking_time = new global::Duration_t(other.max_blocking_time);
+            this.max_blocking_time = new global::DDSMonitoring.Duration_t(other.max_blocking_time);
             this.acknowledgementKind = other.acknowledgementKind;
         }
 
@@ -436,7 +436,7 @@ namespace DDSMonitoring
             get;set;
         }
 
-        public global::Duration_t source_timestamp_tolerance 
+        public global::DDSMonitoring.Duration_t source_timestamp_tolerance 
         {
             get;set;
         }
@@ -449,13 +449,13 @@ namespace DDSMonitoring
         {
             this.kind = DDSMonitoring.DestinationOrderQosPolicyKind.BY_RECEPTION_TIMESTAMP_DESTINATIONORDER_QOS;
             this.scope = DDSMonitoring.DestinationOrderQosPolicyScopeKind.INSTANCE_SCOPE_DESTINATIONORDER_QOS;
-            this.source_timestamp_tolerance = new global::Duration_t();
+            this.source_timestamp_tolerance = new global::DDSMonitoring.Duration_t();
         }
 
         public DestinationOrderQosPolicy(
             DDSMonitoring.DestinationOrderQosPolicyKind kind,
             DDSMonitoring.DestinationOrderQosPolicyScopeKind scope,
-            global::Duration_t source_timestamp_tolerance)
+            global::DDSMonitoring.Duration_t source_timestamp_tolerance)
         {
             this.kind = kind;
             this.scope = scope;
@@ -475,7 +475,7 @@ namespace DDSMonitoring
             this.kind = other.kind;
             this.scope = other.scope;
             // Goes through Duration_t's copy constructor rather than plain assignment.
-            this.source_timestamp_tolerance = new global::Duration_t(other.source_timestamp_tolerance);
+            this.source_timestamp_tolerance = new global::DDSMonitoring.Duration_t(other.source_timestamp_tolerance);
         }
 
         public object Clone() 
@@ -879,12 +879,12 @@ namespace DDSMonitoring
             get;set;
         }
 
-        public global::Duration_t autopurge_unregistered_instances_delay 
+        public global::DDSMonitoring.Duration_t autopurge_unregistered_instances_delay 
         {
             get;set;
         }
 
-        public global::Duration_t autopurge_disposed_instances_delay 
+        public global::DDSMonitoring.Duration_t autopurge_disposed_instances_delay 
         {
             get;set;
         }
@@ -895,8 +895,8 @@ namespace DDSMonitoring
         /// </summary>
         public WriterDataLifecycleQosPolicy() 
         {
-            this.autopurge_unregistered_instances_delay = new global::Duration_t();
-            this.autopurge_disposed_instances_delay = new global::Duration_t();
+            this.autopurge_unregistered_instances_delay = new global::DDSMonitoring.Duration_t();
+            this.autopurge_disposed_instances_delay = new global::DDSMonitoring.Duration_t();
         }
 
         /// <summary>
@@ -905,8 +905,8 @@ namespace DDSMonitoring
         /// </summary>
         public WriterDataLifecycleQosPolicy(
             bool autodispose_unregistered_instances,
-            global::Duration_t autopurge_unregistered_instances_delay,
-            global::Duration_t autopurge_disposed_instances_delay)
+            global::DDSMonitoring.Duration_t autopurge_unregistered_instances_delay,
+            global::DDSMonitoring.Duration_t autopurge_disposed_instances_delay)
         {
             this.autodispose_unregistered_instances = autodispose_unregistered_instances;
             this.autopurge_unregistered_instances_delay = autopurge_unregistered_instances_delay;
@@ -924,8 +924,8 @@ namespace DDSMonitoring
                 return ;
             }
             this.autodispose_unregistered_instances = other.autodispose_unregistered_instances;
-            this.autopurge_unregistered_instances_delay = new global::Duration_t(other.autopurge_unregistered_instances_delay);
-            this.autopurge_disposed_instances_delay = new global::Duration_t(other.autopurge_disposed_instances_delay);
+            this.autopurge_unregistered_instances_delay = new global::DDSMonitoring.Duration_t(other.autopurge_unregistered_instances_delay);
+            this.autopurge_disposed_instances_delay = new global::DDSMonitoring.Duration_t(other.autopurge_disposed_instances_delay);
         }
 
         public object Clone() 
@@ -992,22 +992,22 @@ namespace DDSMonitoring
     /// </summary>
     public class ReaderDataLifecycleQosPolicy : global::DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface.IDataTransportType, global::System.ICloneable, global::System.IEquatable<ReaderDataLifecycleQosPolicy> 
     {
-        public global::Duration_t autopurge_nowriter_samples_delay 
+        public global::DDSMonitoring.Duration_t autopurge_nowriter_samples_delay 
         {
             get;set;
         }
 
-        public global::Duration_t autopurge_disposed_samples_delay 
+        public global::DDSMonitoring.Duration_t autopurge_disposed_samples_delay 
         {
             get;set;
         }
 
-        public global::Duration_t autopurge_disposed_instances_delay 
+        public global::DDSMonitoring.Duration_t autopurge_disposed_instances_delay 
         {
             get;set;
         }
 
-        public global::Duration_t autopurge_nowriter_instances_delay 
+        public global::DDSMonitoring.Duration_t autopurge_nowriter_instances_delay 
         {
             get;set;
         }
@@ -1017,10 +1017,10 @@ namespace DDSMonitoring
         /// </summary>
         public ReaderDataLifecycleQosPolicy() 
         {
-            this.autopurge_nowriter_samples_delay = new global::Duration_t();
-            this.autopurge_disposed_samples_delay = new global::Duration_t();
-            this.autopurge_disposed_instances_delay = new global::Duration_t();
-            this.autopurge_nowriter_instances_delay = new global::Duration_t();
+            this.autopurge_nowriter_samples_delay = new global::DDSMonitoring.Duration_t();
+            this.autopurge_disposed_samples_delay = new global::DDSMonitoring.Duration_t();
+            this.autopurge_disposed_instances_delay = new global::DDSMonitoring.Duration_t();
+            this.autopurge_nowriter_instances_delay = new global::DDSMonitoring.Duration_t();
         }
 
         /// <summary>
@@ -1028,10 +1028,10 @@ namespace DDSMonitoring
         /// copying.
         /// </summary>
         public ReaderDataLifecycleQosPolicy(
-            global::Duration_t autopurge_nowriter_samples_delay,
-            global::Duration_t autopurge_disposed_samples_delay,
-            global::Duration_t autopurge_disposed_instances_delay,
-            global::Duration_t autopurge_nowriter_instances_delay)
+            global::DDSMonitoring.Duration_t autopurge_nowriter_samples_delay,
+            global::DDSMonitoring.Duration_t autopurge_disposed_samples_delay,
+            global::DDSMonitoring.Duration_t autopurge_disposed_instances_delay,
+            global::DDSMonitoring.Duration_t autopurge_nowriter_instances_delay)
         {
             this.autopurge_nowriter_samples_delay = autopurge_nowriter_samples_delay;
             this.autopurge_disposed_samples_delay = autopurge_disposed_samples_delay;
@@ -1048,10 +1048,10 @@ namespace DDSMonitoring
             {
                 return ;
             }
-            this.autopurge_nowriter_samples_delay = new global::Duration_t(other.autopurge_nowriter_samples_delay);
-            this.autopurge_disposed_samples_delay = new global::Duration_t(other.autopurge_disposed_samples_delay);
-            this.autopurge_disposed_instances_delay = new global::Duration_t(other.autopurge_disposed_instances_delay);
-            this.autopurge_nowriter_instances_delay = new global::Duration_t(other.autopurge_nowriter_instances_delay);
+            this.autopurge_nowriter_samples_delay = new global::DDSMonitoring.Duration_t(other.autopurge_nowriter_samples_delay);
+            this.autopurge_disposed_samples_delay = new global::DDSMonitoring.Duration_t(other.autopurge_disposed_samples_delay);
+            this.autopurge_disposed_instances_delay = new global::DDSMonitoring.Duration_t(other.autopurge_disposed_instances_delay);
+            this.autopurge_nowriter_instances_delay = new global::DDSMonitoring.Duration_t(other.autopurge_nowriter_instances_delay);
         }
 
         public object Clone() 
@@ -1126,7 +1126,7 @@ namespace DDSMonitoring
     /// </summary>
     public class DurabilityServiceQosPolicy : global::DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface.IDataTransportType, global::System.ICloneable, global::System.IEquatable<DurabilityServiceQosPolicy> 
     {
-        public global::Duration_t service_cleanup_delay 
+        public global::DDSMonitoring.Duration_t service_cleanup_delay 
         {
             get;set;
         }
@@ -1162,7 +1162,7 @@ namespace DDSMonitoring
         /// </summary>
         public DurabilityServiceQosPolicy() 
         {
-            this.service_cleanup_delay = new global::Duration_t();
+            this.service_cleanup_delay = new global::DDSMonitoring.Duration_t();
             this.history_kind = DDSMonitoring.HistoryQosPolicyKind.KEEP_LAST_HISTORY_QOS;
         }
 
@@ -1170,7 +1170,7 @@ namespace DDSMonitoring
         /// The ints are stored as given, with no range or cross-field checks.
         /// </summary>
         public DurabilityServiceQosPolicy(
-            global::Duration_t service_cleanup_delay,
+            global::DDSMonitoring.Duration_t service_cleanup_delay,
             DDSMonitoring.HistoryQosPolicyKind history_kind,
             int history_depth,
             int max_samples,
@@ -1195,7 +1195,7 @@ namespace DDSMonitoring
             {
                 return ;
             }
-            this.service_cleanup_delay = new global::Duration_t(other.service_cleanup_delay);
+            this.service_cleanup_delay = new global::DDSMonitoring.Duration_t(other.service_cleanup_delay);
             this.history_kind = other.history_kind;
             this.history_depth = other.history_depth;
             this.max_samples = other.max_samples;
@@ -1543,7 +1543,7 @@ namespace DDSMonitoring
             get;set;
         }
 
-        public global::Duration_t publication_period 
+        public global::DDSMonitoring.Duration_t publication_period 
         {
             get;set;
         }
@@ -1559,7 +1559,7 @@ namespace DDSMonitoring
         /// </summary>
         public TopicQueryDispatchQosPolicy() 
         {
-            this.publication_period = new global::Duration_t();
+            this.publication_period = new global::DDSMonitoring.Duration_t();
         }
 
         /// <summary>
@@ -1567,7 +1567,7 @@ namespace DDSMonitoring
         /// </summary>
         public TopicQueryDispatchQosPolicy(
             bool enable,
-            global::Duration_t publication_period,
+            global::DDSMonitoring.Duration_t publication_period,
             int samples_per_period)
         {
             this.enable = enable;
@@ -1586,7 +1586,7 @@ namespace DDSMonitoring
                 return ;
             }
             this.enable = other.enable;
-            this.publication_period = new global::Duration_t(other.publication_period);
+            this.publication_period = new global::DDSMonitoring.Duration_t(other.publication_period);
             this.samples_per_period = other.samples_per_period;
         }
 

@@ -5,6 +5,7 @@ using System.Globalization;
 using DradeZa.Calvilia.Base.ExceptionHandling.Interface;
 using DradeZa.Calvilia.Base.ExceptionHandling.Interface.Context;
 using Omg.Dds.Core;
+using Renlarex.Dds.Core;
 using Renlarex.Dds.Domain;
 using Renlarex.Dds.Publication;
 using Renlarex.Dds.Subscription;
@@ -13,6 +14,9 @@ using DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager;
 
 namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Exception
 {
+    using Publisher = Renlarex.Dds.Publication.Publisher;
+    using Subscriber = Renlarex.Dds.Subscription.Subscriber;
+
     /// <summary>
     /// Extension class for <see cref="IExceptionHandler"/>.
     /// </summary>
@@ -272,7 +276,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Exception
         /// Returns an empty string when the context or its manager name is blank, so the reason
         /// sentences then start with "because".
         /// </summary>
-        internal static String GetSanitizedMessage(DdsExceptionContext context,
+        internal static String GetSanitizedMessage(this DdsExceptionContext context,
             String method)
         {
             String sanitizedMessage = String.Empty;

@@ -34,6 +34,8 @@ using Timer = System.Timers.Timer;
 
 namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Handler
 {
+    using Publisher = Renlarex.Dds.Publication.Publisher;
+
     internal sealed class LivelinessTopicHandler : IDisposable
     {
         internal const string CALVILIA_LIVELINESS_TOPIC_FORMAT = "CalviliaLiveliness-{0}";

@@ -16,6 +16,8 @@ using DradeZa.Calvilia.Distributed.DataAndMessageBus.Publisher;
 
 namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
 {
+    using Exception = System.Exception;
+
     /// <summary>
     /// Defines the automatic fail-over and fail-back manager that works with the
     /// <see cref="LivelinessTopicHandler"/> to monitor for changes of elevation and

@@ -13,6 +13,8 @@ using DradeZa.Calvilia.Distributed.DataAndMessageBus.Publisher;
 
 namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
 {
+    using Exception = System.Exception;
+
     /// <summary>
     /// Reliability manager for participants in the AutomaticFailoverManualFailback mode.
     /// The failover detection is done automatically by a participant becoming master
@@ -110,7 +112,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
                         default: 
                             Reason = FailoverFailbackElevationReasonKind.Undefined;
                             ElevationCounter = 0;
-                            foreach (var publisher in AllLocalStdkPublishers)
+                            foreach (var publisher in AllLocalCalviliaPublishers)
                             {
                                 // Only the DDS entities are enabled here. The publishers
                                 // themselves are turned on or off by UpdateIsMaster through
@@ -152,7 +154,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
         {
             lock (InterfaceLock)
             {
-                AllLocalStdkPublishers.Remove(publisher);
+                AllLocalCalviliaPublishers.Remove(publisher);
             }
         }
 
@@ -160,7 +162,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
         {
             lock (InterfaceLock)
             {
-                AllLocalStdkPublishers.Add(publisher);
+                AllLocalCalviliaPublishers.Add(publisher);
                 // t11 enable newly created publisher in Manual with publications enabled
                 if (_enabled && _isPublicationEnabled)
                     publisher.Enable();
@@ -453,10 +455,10 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
                     {
                         // Each publisher that needs the failover cache is locked before the cache
                         // is republished, so it cannot publish concurrently until it is enabled.
-                        // The finally block releases the same set, so AllLocalStdkPublishers must
+                        // The finally block releases the same set, so AllLocalCalviliaPublishers must
                         // not change in between; this is guaranteed only while InterfaceLock is
                         // held.
-                        foreach (var pub in AllLocalStdkPublishers)
+                        foreach (var pub in AllLocalCalviliaPublishers)
                         {
                             if (pub.needFailoverCache)
                                 Monitor.Enter(pub.interfaceLock);
@@ -464,7 +466,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
 
                         _busNetworkManager.RepublishFailoverCache();
                         
-                        foreach (var publisher in AllLocalStdkPublishers)
+                        foreach (var publisher in AllLocalCalviliaPublishers)
                         {
                             publisher.Enable();
                         }
@@ -473,7 +475,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
                     }
                     finally
                     {
-                        foreach (var pub in AllLocalStdkPublishers)
+                        foreach (var pub in AllLocalCalviliaPublishers)
                         {
                             if (pub.needFailoverCache)
                                 Monitor.Exit(pub.interfaceLock);
@@ -489,7 +491,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
             {
                 if (_isPublicationEnabled)
                 {
-                    foreach (var publisher in AllLocalStdkPublishers)
+                    foreach (var publisher in AllLocalCalviliaPublishers)
                     {
                         publisher.Disable();
                     }

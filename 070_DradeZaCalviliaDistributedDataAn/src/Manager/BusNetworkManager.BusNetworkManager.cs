@@ -29,6 +29,7 @@ using DradeZa.Calvilia.Distributed.DataAndMessageBus.QoS;
 using DradeZa.Calvilia.Distributed.DataAndMessageBus.Replicator;
 using DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber;
 using DradeZa.Calvilia.Distributed.DataAndMessageBus.Transport;
+using Guid = System.Guid;
 
 namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
 {
@@ -863,7 +864,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
 
         [CLSCompliant(false)]
         public DataReplicator<TTransportType> CreateDataReplicator<TTransportType>(
-            DataReplicatorConfig<TTransportType> config)
+            IDataReplicatorConfig<TTransportType> config)
             where TTransportType : class, IDataTransportType, new()
         {
             Fence.CheckCallerNotDisposed(_disposed, nameof(BusNetworkManager), nameof(CreateDataReplicator));
@@ -1621,8 +1622,8 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
 
                         // Coherent changes are begun once per publisher instance handle. Several
                         // samples from one publisher must not open nested sets.
-                        var coherentFailoverCache = _failoverCache
-                            .DistinctBy(f => f.DataPublisher?.DdsPublisher?.InstanceHandle).ToList();
+                        var coherentFailoverCache = EnumerableExtensions
+                            .DistinctBy(_failoverCache, f => f.DataPublisher?.DdsPublisher?.InstanceHandle).ToList();
 
                         foreach (var sample in coherentFailoverCache)
                         {

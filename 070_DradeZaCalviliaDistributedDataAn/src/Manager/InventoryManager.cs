@@ -26,6 +26,8 @@ using DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber;
 
 namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
 {
+    using Exception = System.Exception;
+
 #pragma warning disable CA1001
     /// <summary>
     /// Tracks which peer bus network managers are present, keyed by their DDS instance handle. It

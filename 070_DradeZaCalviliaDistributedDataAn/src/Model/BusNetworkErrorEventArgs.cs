@@ -2,6 +2,8 @@ using System;
 
 namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Model
 {
+    using Exception = System.Exception;
+
     /// <summary>
     /// event argument for reporting errors and communicating with application
     /// </summary>

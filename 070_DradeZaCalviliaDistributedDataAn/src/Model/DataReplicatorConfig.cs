@@ -7,7 +7,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Model
     /// parameterless constructor so the subscriber can create instances of it.
     /// </summary>
     [System.CLSCompliant(false)]
-    public class DataReplicatorConfig<TTransportType> : IDataSubscriberConfig<TTransportType>
+    public class DataReplicatorConfig<TTransportType> : IDataReplicatorConfig<TTransportType>
         where TTransportType : IDataTransportType, new()
     {
         public System.EventHandler<IDataInstanceUpdatedEventArgs<TTransportType>> DataInstanceUpdated { get; set; }

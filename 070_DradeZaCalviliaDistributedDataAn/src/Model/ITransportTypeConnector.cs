@@ -12,12 +12,12 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Model
     public interface ITransportTypeConnector<TStruct, out TTransportTypeReadOnly> : IDataTransportType, ICloneable
     {
         InstanceHandle StdkInstanceHandle { get; }
-        StdkSampleInfo StdkSampleInfo { get; }
+        CalviliaSampleInfo StdkSampleInfo { get; }
 
         /// <summary>
         /// Overwrites this instance's state with a received sample and its metadata.
         /// </summary>
-        void UpdateFromSample(TStruct transportedStructure, StdkSampleInfo sampleInfo);
+        void UpdateFromSample(TStruct transportedStructure, CalviliaSampleInfo sampleInfo);
 
         TStruct GetSample();
 

@@ -49,10 +49,10 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Model
         }
 
         /// <summary>
-        /// Stores the sample for a new handle. For a known handle it replaces the stored sample
-        /// only when the new Revision is strictly higher, so an equal or older revision keeps the
-        /// old one. The out value is whichever sample ends up stored. The method returns true, and
-        /// raises events, only when the handle was new; replacements raise nothing.
+        /// Stores the sample for a new handle. For a known handle it replaces the stored sample;
+        /// older samples were already dropped by the subscriber's sequence-number check. The out
+        /// value is the sample stored. The method returns true, and raises events, only when the
+        /// handle was new; replacements raise nothing.
         /// </summary>
         public bool AddOrUpdate(InstanceHandle instanceHandle, TTransportType sample, out TTransportType createdOrUpdated)
         {
@@ -63,15 +63,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Model
                     added = true;
                     return sample;
                 },
-                (ihandle, oldValue) =>
-                {
-                    if (oldValue.Revision < sample.Revision)
-                    {
-                        return sample;
-                    }
-
-                    return oldValue;
-                });
+                (ihandle, oldValue) => sample);
 
             if (added)
             {

@@ -1,5 +1,4 @@
 using DradeZa.Calvilia.Base.Logging.Interface;
-using DradeZa.Calvilia.Distributed.DataAndMessageBus.ClientLib.MonitoringData;
 
 namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Model
 {

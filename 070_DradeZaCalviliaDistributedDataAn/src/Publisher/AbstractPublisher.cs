@@ -12,10 +12,11 @@ using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;
 using DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager;
 using DradeZa.Calvilia.Distributed.DataAndMessageBus.Model;
 using DradeZa.Calvilia.Distributed.DataAndMessageBus.QoS;
-using DradeZa.Calvilia.Distributed.DataAndMessageBus.Utility;
 
 namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Publisher
 {
+    using Publisher = Renlarex.Dds.Publication.Publisher;
+
     /// <summary>
     /// Used to encapsulate RENLAREX Connext DDS command Publisher<br />
     /// Polymorphic class used to access DDS Publisher specialisations.

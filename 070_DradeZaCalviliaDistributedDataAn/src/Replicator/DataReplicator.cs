@@ -11,6 +11,8 @@ using Renlarex.Dds.Subscription;
 
 namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Replicator
 {
+    using Exception = System.Exception;
+
     [System.CLSCompliant(false)]
     public class DataReplicator<TTransportType>
         : IDataReplicator<TTransportType>, IUntypedPublisher
@@ -18,7 +20,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Replicator
 
     {
         private readonly BusNetworkManager _busManager;
-        private readonly DataReplicatorConfig<TTransportType> _config;
+        private readonly IDataReplicatorConfig<TTransportType> _config;
         private bool _disposed;
         private DataPublisher<TTransportType> _publisher;
         private DataSubscriber<TTransportType> _subscriber;
@@ -46,7 +48,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Replicator
         ///     The failover reader config needs to use the same device, port
         ///     and queue names that are used by the writer (configured by WriterSetup.xml).
         /// </param>
-        internal DataReplicator(BusNetworkManager busManager, DataReplicatorConfig<TTransportType> config)
+        internal DataReplicator(BusNetworkManager busManager, IDataReplicatorConfig<TTransportType> config)
         {
             Guard.ArgumentNotNull(config, nameof(config));
             Guard.ArgumentNotNull(busManager, nameof(busManager));
@@ -124,13 +126,13 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Replicator
 
                 // The re-written sample carries the original writer's GUID and sequence number. If
                 // a related identity is known, it takes precedence.
-                var identity = new SampleIdentity(ref data.originalPublicationVirtualGuid,
+                var identity = new SampleIdentity(data.originalPublicationVirtualGuid,
                     data.originalPublicationVirtualSequenceNumber);
 
                 if (!data.relatedOriginalPublicationVirtualGuid.Equals(Renlarex.Dds.Core.Guid.Unknown))
                     // note: related Samples are not supported by the writer API, but they are sent by the publisher part, and so
                     // they shold be present also on the other master
-                    identity = new SampleIdentity(ref data.relatedOriginalPublicationVirtualGuid,
+                    identity = new SampleIdentity(data.relatedOriginalPublicationVirtualGuid,
                         data.relatedOriginalPublicationVirtualSequenceNumber);
 
                 var writeParams = new WriteParams {RelatedSampleIdentity = identity, SourceTimestamp = data.sourceTimestamp};
@@ -194,12 +196,12 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Replicator
                     return;
                 }
 
-                var identity = new SampleIdentity(ref data.originalPublicationVirtualGuid,
+                var identity = new SampleIdentity(data.originalPublicationVirtualGuid,
                     data.originalPublicationVirtualSequenceNumber);
                 if (!data.relatedOriginalPublicationVirtualGuid.Equals(Renlarex.Dds.Core.Guid.Unknown))
                     // note: related Samples are not supported by the writer API, but they are sent by the publisher part, and so
                     // they shold be present also on the other master
-                    identity = new SampleIdentity(ref data.relatedOriginalPublicationVirtualGuid,
+                    identity = new SampleIdentity(data.relatedOriginalPublicationVirtualGuid,
                         data.relatedOriginalPublicationVirtualSequenceNumber);
 
                 // The received instance handle selects which instance the writer disposes.
@@ -266,7 +268,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Replicator
             // writer's identity becomes the original identity of the local sample.
             if (_busManager.IsMaster)
             {
-                var sample = new StdkSampleInfo
+                var sample = new CalviliaSampleInfo
                 {
                     Sample = dataInstance,
                     DataReader = DdsDataReader,
@@ -298,7 +300,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Replicator
                 // the caller's object.
                 var deletionSample = (TTransportType)((ICloneable)dataInstance).Clone();
 
-                var sample = new StdkSampleInfo
+                var sample = new CalviliaSampleInfo
                 {
                     Sample = deletionSample,
                     DataReader = DdsDataReader,

@@ -34,7 +34,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
         internal bool isFirstCoherentSetSample { get; }
         internal bool isLastCoherentSetSample { get; }
 
-        internal DataInstanceDeletedEventArgs(TTransportType sample, StdkSampleInfo info)
+        internal DataInstanceDeletedEventArgs(TTransportType sample, CalviliaSampleInfo info)
         {
             // info is required because every field below is read from it; sample is not checked
             // and may be null.

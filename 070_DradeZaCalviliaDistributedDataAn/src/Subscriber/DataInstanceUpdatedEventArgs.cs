@@ -37,7 +37,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
         /// Unlike the deleted-event constructor, info is not guard-checked here; a null info throws
         /// on its first member access.
         /// </summary>
-        internal DataInstanceUpdatedEventArgs(TTransportType sample, StdkSampleInfo info)
+        internal DataInstanceUpdatedEventArgs(TTransportType sample, CalviliaSampleInfo info)
         {
             DataSample = sample;
             instanceHandle = info.InstanceHandle;

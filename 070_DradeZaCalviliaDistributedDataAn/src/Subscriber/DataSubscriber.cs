@@ -160,14 +160,14 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
             return null;
         }
 
-        protected virtual void OnDataInstanceUpdated(TTransportType dataSample, StdkSampleInfo info)
+        protected virtual void OnDataInstanceUpdated(TTransportType dataSample, CalviliaSampleInfo info)
         {
             Guard.ArgumentNotNull(dataSample, nameof(dataSample));
             Guard.ArgumentNotNull(info, nameof(info));
             DataInstanceUpdated?.Invoke(this, new DataInstanceUpdatedEventArgs<TTransportType>(dataSample, info));
         }
 
-        protected virtual void OnDataInstanceDeleted(TTransportType dataSample, StdkSampleInfo info)
+        protected virtual void OnDataInstanceDeleted(TTransportType dataSample, CalviliaSampleInfo info)
         {
             Guard.ArgumentNotNull(dataSample, nameof(dataSample));
             Guard.ArgumentNotNull(info, nameof(info));
@@ -191,7 +191,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
             // using it even if the delete throws.
             DataReader<TTransportType> reader = _dataReader;
             _dataReader = null;
-            WrapAndRethrowDdsExceptions(BusManager.exceptionHandler, "delete", BusManager,
+            ExceptionHandlerExtension.WrapAndRethrowDdsExceptions(BusManager.exceptionHandler, "delete", BusManager,
                 reader, TopicName, () =>
                 {
                     reader.DisposeContainedEntities();
@@ -199,7 +199,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
                     reader = null;
                 });
 
-            WrapAndRethrowDdsExceptions(BusManager.exceptionHandler, "delete", BusManager,
+            ExceptionHandlerExtension.WrapAndRethrowDdsExceptions(BusManager.exceptionHandler, "delete", BusManager,
                 _topic, TopicName, () =>
                 {
                     _topicTracker?.UnregisterUser(this);
@@ -218,12 +218,12 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
         {
             Fence.CheckCallerNotDisposed(_disposed, nameof(DataSubscriber<TTransportType>), nameof(DoEnable));
             base.DoEnable();
-            WrapAndRethrowDdsExceptions(BusManager.exceptionHandler, "enable", BusManager, _topic, TopicName, () =>
+            ExceptionHandlerExtension.WrapAndRethrowDdsExceptions(BusManager.exceptionHandler, "enable", BusManager, _topic, TopicName, () =>
             {
                 _topic.Enable();
             });
 
-            WrapAndRethrowDdsExceptions(BusManager.exceptionHandler, "enable", BusManager, _dataReader, TopicName, () =>
+            ExceptionHandlerExtension.WrapAndRethrowDdsExceptions(BusManager.exceptionHandler, "enable", BusManager, _dataReader, TopicName, () =>
             {
                 _dataReader.Enable();
             });
@@ -265,7 +265,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
         /// subscriber was disposed. The method is lazy, so the lock is held only while the caller
         /// is enumerating.
         /// </summary>
-        protected internal override IEnumerable<StdkSampleInfo> TakeSamples()
+        protected internal override IEnumerable<CalviliaSampleInfo> TakeSamples()
         {
             lock (InterfaceLock)
             {
@@ -296,7 +296,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
                                     _dataReader.GetKeyValue(data, ref handle);
                                 }
 
-                                yield return new StdkSampleInfo(data, sample.Info, _dataReader);
+                                yield return new CalviliaSampleInfo(data, sample.Info, _dataReader);
                             }
                         }
 
@@ -317,7 +317,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
         /// Exceptions from user event handlers are logged as warnings and never reach the delivery
         /// loop.
         /// </summary>
-        protected internal override void NotifySample(StdkSampleInfo sample)
+        protected internal override void NotifySample(CalviliaSampleInfo sample)
         {
             lock (_lock)
             {
@@ -387,7 +387,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
                 DdsExceptionContext context =
                     new DdsExceptionContext(BusManager.ManagerName, BusManager.DomainParticipant.DomainId,
                         this.DdsSubscriber, TopicName);
-                throw new BusNetworkException(context, GetSanitizedMessage(context, "create_datareader"));
+                throw new BusNetworkException(context, ExceptionHandlerExtension.GetSanitizedMessage(context, "create_datareader"));
             }
 
             subscriberWrapper.RegisterDataReader(this);
@@ -397,7 +397,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
         /// Runs under the sample lock. Valid data adds or replaces the instance; anything else is
         /// treated as a delete.
         /// </summary>
-        private void OnDataUpdate(StdkSampleInfo sampleInfo, TTransportType forwarded)
+        private void OnDataUpdate(CalviliaSampleInfo sampleInfo, TTransportType forwarded)
         {
             if (DropReplicationSample(sampleInfo))
             {
@@ -437,7 +437,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
         /// For example, after 7 was cached for a pair, a later 7 or 5 is dropped and an 8 is kept
         /// and cached.
         /// </summary>
-        private bool DropReplicationSample(StdkSampleInfo sampleInfo)
+        private bool DropReplicationSample(CalviliaSampleInfo sampleInfo)
         {
             // Instances that lost every writer are neither updated nor deleted here; their samples
             // are dropped before the sequence cache is touched.

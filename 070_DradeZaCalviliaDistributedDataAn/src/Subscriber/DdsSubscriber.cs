@@ -108,7 +108,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
         private void OnDataReceived(object sender, EventArgs e)
         {
             int readSeq = 0;
-            List<StdkSampleInfo> allSamples = new List<StdkSampleInfo>();
+            List<CalviliaSampleInfo> allSamples = new List<CalviliaSampleInfo>();
             // readSeq is never changed, so the loop body runs exactly once.
             do
             {
@@ -144,12 +144,12 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
         /// after that boundary starts a new set. The first and last samples in the list are always
         /// boundaries.
         /// </summary>
-        private void NotifySamples(List<StdkSampleInfo> list)
+        private void NotifySamples(List<CalviliaSampleInfo> list)
         {
             bool hadNilInstanceHandles = false;
             for (int i = 0; i < list.Count; i++)
             {
-                StdkSampleInfo si = list[i];
+                CalviliaSampleInfo si = list[i];
                 if (si.CoherentSetInfo != null)
                 {
                     if (hadNilInstanceHandles)
@@ -165,7 +165,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
 
                     if (i < list.Count - 1)
                     {
-                        StdkSampleInfo sie = list[i + 1];
+                        CalviliaSampleInfo sie = list[i + 1];
                         if (sie.CoherentSetInfo != null)
                         {
                             hadNilInstanceHandles = !si.CoherentSetInfo.GroupGuid.Equals(sie.CoherentSetInfo.GroupGuid) ||

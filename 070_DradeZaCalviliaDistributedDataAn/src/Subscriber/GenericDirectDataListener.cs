@@ -17,13 +17,13 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
         public event EventHandler<BusNetworkErrorEventArgs> BusNetworkErrorDetected;
 
         private readonly ILoggingManager _loggingManager;
-        private readonly Action<StdkSampleInfo, TTransportType> _onDataUpdatedAction;
+        private readonly Action<CalviliaSampleInfo, TTransportType> _onDataUpdatedAction;
         private readonly DataReader<TTransportType> _reader;
         private readonly int _maxSamplesPerRead;
         private bool _disposed;
 
         public GenericDirectDataListener(ILoggingManager loggingManager,
-            Action<StdkSampleInfo, TTransportType> onDataUpdatedAction,
+            Action<CalviliaSampleInfo, TTransportType> onDataUpdatedAction,
             DataReader<TTransportType> reader)
         {
             _loggingManager = loggingManager;

@@ -8,7 +8,6 @@ using Renlarex.Dds.Topics.Cft;
 using Renlarex.Types.Builtin;
 using DradeZa.Calvilia.Base.Logging.Interface;
 using DradeZa.Calvilia.Base.Utility;
-using DradeZa.Calvilia.Distributed.DataAndMessageBus.ClientLib.Renlarex;
 using DradeZa.Calvilia.Distributed.DataAndMessageBus.Exception;
 using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;
 using DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager;
@@ -55,7 +54,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
         }
         internal override InstanceHandle topicInstanceHandle => _topic.InstanceHandle;
 
-        internal RemoteCommandSubscriber(BusNetworkManager busManager, IRemoteCommandSubscriberConfig<T> config) : base(busManager, busManager?.QosParser.CreateRemoteCommandQosProfile(), config?.TopicName)
+        internal RemoteCommandSubscriber(BusNetworkManager busManager, IRemoteCommandSubscriberConfig<T> config) : base(busManager, busManager?.QosParser.CreateRemoteCommandQosProfile(), config?.TopicName, null)
         {
             // createQosProfile must be called to ensure profile to be loaded - else factory might create wrong default profile
             Guard.ArgumentNotNull(config, nameof(config));

@@ -12,6 +12,8 @@ using Renlarex.Dds.Subscription;
 
 namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
 {
+    using Exception = System.Exception;
+
     /// <summary>
     ///     Listener uses a thread together with a DataReader and a ReadCondition.
     ///     Upon reaching the Wait-block of the thread, any change that affects the DataReader instance

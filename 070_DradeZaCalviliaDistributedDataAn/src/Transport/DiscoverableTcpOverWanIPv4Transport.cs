@@ -116,8 +116,8 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Transport
         {
             // The ports are checked before the null check on the address, so a bad port is
             // reported even when the address is also null. Ports below 1024 are rejected.
-            Guard.ArgumentNotLowerThan(publicPort, 1024, nameof(publicPort));
-            Guard.ArgumentNotLowerThan(bindingPort, 1024, nameof(bindingPort));
+            Guard.ArgumentNotLowerThan(publicPort, (ushort)1024, nameof(publicPort));
+            Guard.ArgumentNotLowerThan(bindingPort, (ushort)1024, nameof(bindingPort));
             Guard.ArgumentNotNull(publicAddress, nameof(publicAddress));
 
             // Only IPv4 addresses are accepted, because the transport class and the public address

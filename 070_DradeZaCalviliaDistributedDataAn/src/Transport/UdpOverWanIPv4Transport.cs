@@ -86,8 +86,8 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Transport
         {
             // Both ports must be at least 1024; the address must be non-null IPv4, so IPv6 throws
             // ArgumentException.
-            Guard.ArgumentNotLowerThan(publicPort, 1024, nameof(publicPort));
-            Guard.ArgumentNotLowerThan(bindingPort, 1024, nameof(bindingPort));
+            Guard.ArgumentNotLowerThan(publicPort, (ushort)1024, nameof(publicPort));
+            Guard.ArgumentNotLowerThan(bindingPort, (ushort)1024, nameof(bindingPort));
             Guard.ArgumentNotNull(publicAddress, nameof(publicAddress));
 
             if (publicAddress.AddressFamily != AddressFamily.InterNetwork)

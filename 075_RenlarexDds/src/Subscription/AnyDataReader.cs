@@ -99,6 +99,12 @@ namespace Renlarex.Dds.Subscription
             Native.AcknowledgeSample(sampleInfo.NotNull());
         }
 
+        /// <summary>Deletes the read and query conditions created on this reader.</summary>
+        public void DisposeContainedEntities()
+        {
+            Native.DeleteReadConditions();
+        }
+
         /// <summary>A condition triggered while samples in the given states are available.</summary>
         public ReadCondition CreateReadCondition(DataState state)
         {

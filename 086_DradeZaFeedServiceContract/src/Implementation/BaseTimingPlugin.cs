@@ -39,28 +39,28 @@ namespace DradeZa.Feed.ServiceContract.Implementation
             // All three time strings are bounded to 12 characters.
             StructMember[] topicTypeStructMembers = {
                 new StructMember(
-                    memberName: "TimePlayed",
+                    name: "TimePlayed",
                     type: typeFactory.CreateString(12),
                     id: 0,
                     isKey: false,
                     isOptional: false,
                     isExternal: false),
                 new StructMember(
-                    memberName: "TimePlayedMin",
+                    name: "TimePlayedMin",
                     type: typeFactory.CreateString(12),
                     id: 1,
                     isKey: false,
                     isOptional: false,
                     isExternal: false),
                 new StructMember(
-                    memberName: "TimeIn",
+                    name: "TimeIn",
                     type: typeFactory.CreateString(12),
                     id: 2,
                     isKey: false,
                     isOptional: false,
                     isExternal: false),
                 new StructMember(
-                    memberName: "IsGoalKeeperIn",
+                    name: "IsGoalKeeperIn",
                     type: typeFactory.GetPrimitiveType<Boolean>(),
                     id: 3,
                     isKey: false,

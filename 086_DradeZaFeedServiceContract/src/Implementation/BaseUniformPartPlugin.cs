@@ -104,28 +104,28 @@ namespace DradeZa.Feed.ServiceContract.Implementation
             
             StructMember[] topicTypeStructMembers = {
                 new StructMember(
-                    memberName: "Code",
+                    name: "Code",
                     type: BaseUniformPartCodeKindSupport.Instance.GetDynamicTypeInternal(isPublic),
                     id: 0,
                     isKey: false,
                     isOptional: true,
                     isExternal: false),
                 new StructMember(
-                    memberName: "Person",
+                    name: "Person",
                     type: BaseUniformPartPersonKindSupport.Instance.GetDynamicTypeInternal(isPublic),
                     id: 1,
                     isKey: false,
                     isOptional: true,
                     isExternal: false),
                 new StructMember(
-                    memberName: "Color",
+                    name: "Color",
                     type: typeFactory.CreateString(40),
                     id: 2,
                     isKey: false,
                     isOptional: false,
                     isExternal: false),
                 new StructMember(
-                    memberName: "RGB",
+                    name: "RGB",
                     type: BaseRGBColorSupport.Instance.GetDynamicTypeInternal(isPublic),
                     id: 3,
                     isKey: false,

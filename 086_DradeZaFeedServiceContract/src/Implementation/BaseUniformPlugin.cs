@@ -99,14 +99,14 @@ namespace DradeZa.Feed.ServiceContract.Implementation
             
             StructMember[] topicTypeStructMembers = {
                 new StructMember(
-                    memberName: "Number",
+                    name: "Number",
                     type: typeFactory.GetPrimitiveType<Int32>(),
                     id: 0,
                     isKey: false,
                     isOptional: true,
                     isExternal: false),
                 new StructMember(
-                    memberName: "Parts",
+                    name: "Parts",
                     type: typeSupportFactory.CreateSequenceWithAccessInfo(
                         typeFactory,
                         BaseUniformPartSupport.Instance.GetDynamicTypeInternal(isPublic),
@@ -116,7 +116,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     isOptional: false,
                     isExternal: false),
                 new StructMember(
-                    memberName: "ImageReference",
+                    name: "ImageReference",
                     type: BaseBinaryReferenceSupport.Instance.GetDynamicTypeInternal(isPublic),
                     id: 2,
                     isKey: false,

@@ -104,14 +104,14 @@ namespace DradeZa.Feed.ServiceContract.Implementation
             // ToNative and FromNative.
             StructMember[] topicTypeStructMembers = {
                 new StructMember(
-                    memberName: "Unit",
+                    name: "Unit",
                     type: typeFactory.CreateString(10),
                     id: 0,
                     isKey: false,
                     isOptional: true,
                     isExternal: false),
                 new StructMember(
-                    memberName: "Value",
+                    name: "Value",
                     type: typeFactory.CreateString(10),
                     id: 1,
                     isKey: false,

@@ -75,7 +75,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation
             QuamemexTimeCode tempTimeCode;
             TimeCode.FromNative<QuamemexTimeCode, QuamemexTimeCodeUnmanaged>(out tempTimeCode);
             sample.TimeCode = tempTimeCode;
-            Payloads.FromNative<byte>(sample.Payloads);
+            Payloads.FromNative<byte>((global::Renlarex.Types.Sequence<byte>)sample.Payloads);
             sample.PayloadType = PayloadType;
             Details.FromNative<BaseExtension, BaseExtensionUnmanaged>(sample.Details, false);
 
@@ -135,7 +135,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation
             Source.ToNative(sample.Source, keysOnly);
             StfTime.ToNative(sample.StfTime, keysOnly);
             TimeCode.ToNative<QuamemexTimeCode, QuamemexTimeCodeUnmanaged>(sample.TimeCode);
-            Payloads.ToNative<byte>(sample.Payloads);
+            Payloads.ToNative<byte>((global::Renlarex.Types.Sequence<byte>)sample.Payloads);
             PayloadType = sample.PayloadType;
             Details.ToNative<BaseExtension, BaseExtensionUnmanaged>(sample.Details, false);
 
@@ -164,56 +164,56 @@ namespace DradeZa.Feed.ServiceContract.Implementation
             
             StructMember[] topicTypeStructMembers = {
                 new StructMember(
-                    memberName: "Source",
+                    name: "Source",
                     type: BaseSourceSupport.Instance.GetDynamicTypeInternal(isPublic),
                     id: 0,
                     isKey: false,
                     isOptional: false,
                     isExternal: false),
                 new StructMember(
-                    memberName: "StfTime",
+                    name: "StfTime",
                     type: StfTimeSupport.Instance.GetDynamicTypeInternal(isPublic),
                     id: 1,
                     isKey: false,
                     isOptional: false,
                     isExternal: false),
                 new StructMember(
-                    memberName: "TimeCode",
+                    name: "TimeCode",
                     type: QuamemexTimeCodeSupport.Instance.GetDynamicTypeInternal(isPublic),
                     id: 2,
                     isKey: false,
                     isOptional: false,
                     isExternal: true),
                 new StructMember(
-                    memberName: "CodeId",
+                    name: "CodeId",
                     type: typeFactory.CreateString(32),
                     id: 3,
                     isKey: false,
                     isOptional: true,
                     isExternal: false),
                 new StructMember(
-                    memberName: "SubcodeId",
+                    name: "SubcodeId",
                     type: typeFactory.CreateString(20),
                     id: 4,
                     isKey: false,
                     isOptional: true,
                     isExternal: false),
                 new StructMember(
-                    memberName: "TypeId",
+                    name: "TypeId",
                     type: typeFactory.CreateString(20),
                     id: 5,
                     isKey: false,
                     isOptional: true,
                     isExternal: false),
                 new StructMember(
-                    memberName: "SubtypeId",
+                    name: "SubtypeId",
                     type: typeFactory.CreateString(20),
                     id: 6,
                     isKey: false,
                     isOptional: true,
                     isExternal: false),
                 new StructMember(
-                    memberName: "Payloads",
+                    name: "Payloads",
                     type: typeSupportFactory.CreateSequenceWithAccessInfo(
                         typeFactory,
                         typeFactory.GetPrimitiveType<Byte>(),
@@ -223,14 +223,14 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     isOptional: false,
                     isExternal: false),
                 new StructMember(
-                    memberName: "PayloadType",
+                    name: "PayloadType",
                     type: BinaryPayloadTypeKindSupport.Instance.GetDynamicTypeInternal(isPublic),
                     id: 8,
                     isKey: false,
                     isOptional: false,
                     isExternal: false),
                 new StructMember(
-                    memberName: "Details",
+                    name: "Details",
                     type: typeSupportFactory.CreateSequenceWithAccessInfo(
                         typeFactory,
                         BaseExtensionSupport.Instance.GetDynamicTypeInternal(isPublic),

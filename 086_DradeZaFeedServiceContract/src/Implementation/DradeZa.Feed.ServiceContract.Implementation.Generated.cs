@@ -55,7 +55,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     false),
                 new global::Renlarex.Types.Dynamic.StructMember(
                     "Codes",
-                    tsFactory.CreateSequenceWithAccessInfo<global::DradeZa.Feed.ServiceContract.BaseCodeValue, global::DradeZa.Feed.ServiceContract.Implementation.BaseCodeValueUnmanaged>(
+                    tsFactory.CreateSequenceWithAccessInfo(
                         factory,
                         global::DradeZa.Feed.ServiceContract.BaseCodeValueSupport.Instance.GetDynamicTypeInternal(
                         isPublic),
@@ -187,7 +187,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     false),
                 new global::Renlarex.Types.Dynamic.StructMember(
                     "Codes",
-                    tsFactory.CreateSequenceWithAccessInfo<global::DradeZa.Feed.ServiceContract.BaseCodeValue, global::DradeZa.Feed.ServiceContract.Implementation.BaseCodeValueUnmanaged>(
+                    tsFactory.CreateSequenceWithAccessInfo(
                         factory,
                         global::DradeZa.Feed.ServiceContract.BaseCodeValueSupport.Instance.GetDynamicTypeInternal(
                         isPublic),
@@ -532,7 +532,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     false),
                 new global::Renlarex.Types.Dynamic.StructMember(
                     "Rankings",
-                    tsFactory.CreateSequenceWithAccessInfo<global::DradeZa.Feed.ServiceContract.BaseCup, global::DradeZa.Feed.ServiceContract.Implementation.BaseCupUnmanaged>(
+                    tsFactory.CreateSequenceWithAccessInfo(
                         factory,
                         global::DradeZa.Feed.ServiceContract.BaseCupSupport.Instance.GetDynamicTypeInternal(
                         isPublic),
@@ -543,7 +543,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     false),
                 new global::Renlarex.Types.Dynamic.StructMember(
                     "Details",
-                    tsFactory.CreateSequenceWithAccessInfo<global::DradeZa.Feed.ServiceContract.BaseExtension, global::DradeZa.Feed.ServiceContract.Implementation.BaseExtensionUnmanaged>(
+                    tsFactory.CreateSequenceWithAccessInfo(
                         factory,
                         global::DradeZa.Feed.ServiceContract.BaseExtensionSupport.Instance.GetDynamicTypeInternal(
                         isPublic),
@@ -701,7 +701,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     false),
                 new global::Renlarex.Types.Dynamic.StructMember(
                     "Details",
-                    tsFactory.CreateSequenceWithAccessInfo<global::DradeZa.Feed.ServiceContract.BaseExtension, global::DradeZa.Feed.ServiceContract.Implementation.BaseExtensionUnmanaged>(
+                    tsFactory.CreateSequenceWithAccessInfo(
                         factory,
                         global::DradeZa.Feed.ServiceContract.BaseExtensionSupport.Instance.GetDynamicTypeInternal(
                         isPublic),

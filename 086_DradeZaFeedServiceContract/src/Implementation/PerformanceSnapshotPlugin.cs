@@ -62,10 +62,10 @@ namespace DradeZa.Feed.ServiceContract.Implementation {
             Source.Initialize(allocatePointers, allocateMemory);
             StfTime.Initialize(allocatePointers, allocateMemory);
             TimeCode.Initialize(allocatePointers, allocateMemory);
-            TournamentNodeId.Initialize((uint)80, allocateMemory);
-            PerformanceSnapshotId.Initialize((uint)40, allocateMemory);
+            TournamentNodeId.Initialize(80, allocateMemory);
+            PerformanceSnapshotId.Initialize(40, allocateMemory);
             CompetitorPerformances.Initialize<BaseCompetitorPerformance, BaseCompetitorPerformanceUnmanaged>
-                ((uint)0, int.MaxValue, allocateMemory);
+                (0, int.MaxValue, allocateMemory);
         }
         /// <summary>
         /// Both key strings are checked before anything is written, so a null key throws
@@ -77,13 +77,13 @@ namespace DradeZa.Feed.ServiceContract.Implementation {
                     "TournamentNodeId",
                     "Non-optional string TournamentNodeId cannot be null.") ;
             }
-            TournamentNodeId.ToNative(sample.TournamentNodeId, (uint)80);
+            TournamentNodeId.ToNative(sample.TournamentNodeId, 80);
             if (sample.PerformanceSnapshotId == null) {
                 throw new ArgumentNullException(
                     "PerformanceSnapshotId",
                     "Non-optional string PerformanceSnapshotId cannot be null.") ;
             }
-            PerformanceSnapshotId.ToNative(sample.PerformanceSnapshotId, (uint)40);
+            PerformanceSnapshotId.ToNative(sample.PerformanceSnapshotId, 40);
             if (keysOnly) {
                 return;
             }
@@ -106,9 +106,9 @@ namespace DradeZa.Feed.ServiceContract.Implementation {
         /// </summary>
         internal PerformanceSnapshotPlugin()
         : base(
-            typeName: "global::DradeZa.Feed.ServiceContract.PerformanceSnapshot",
-            hasKeys: true,
-            dynamicType: CreateDynamicType(false)){}
+            name: "global::DradeZa.Feed.ServiceContract.PerformanceSnapshot",
+            isKeyed: true,
+            type: CreateDynamicType(false)){}
         
         public static Renlarex.Types.Dynamic.DynamicType
         CreateDynamicType(bool isPublic = true) {

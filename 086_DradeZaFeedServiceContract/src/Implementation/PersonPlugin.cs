@@ -103,17 +103,17 @@ namespace DradeZa.Feed.ServiceContract.Implementation {
             Source.Initialize(allocatePointers, allocateMemory);
             StfTime.Initialize(allocatePointers, allocateMemory);
             TimeCode.Initialize(allocatePointers, allocateMemory);
-            PersonId.Initialize((uint)40, allocateMemory);
+            PersonId.Initialize(40, allocateMemory);
             Name.Initialize(allocatePointers, allocateMemory);
             FormattedName.Initialize(allocatePointers, allocateMemory);
-            Nationality.Initialize((uint)10, allocateMemory);
-            GenderId.Initialize((uint)1, allocateMemory);
+            Nationality.Initialize(10, allocateMemory);
+            GenderId.Initialize(1, allocateMemory);
             PassportName.Initialize(allocatePointers, allocateMemory);
             LocalName.Initialize(allocatePointers, allocateMemory);
             // Handedness starts as UNDEFINED so an unset enum has a defined value.
             Handedness = PersonHandednessKind.UNDEFINED;
             Details.Initialize<BaseExtension, BaseExtensionUnmanaged>
-                ((uint)0, int.MaxValue, allocateMemory);
+                (0, int.MaxValue, allocateMemory);
         }
         /// <summary>
         /// Only PersonId is checked before the keysOnly return, so a keys-only write accepts null
@@ -125,7 +125,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation {
                     "PersonId",
                     "Non-optional string PersonId cannot be null.") ;
             }
-            PersonId.ToNative(sample.PersonId, (uint)40);
+            PersonId.ToNative(sample.PersonId, 40);
             if (keysOnly) {
                 return;
             }
@@ -134,7 +134,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation {
             TimeCode.ToNative(sample.TimeCode, keysOnly);
             // A null ParentPersonId is allowed and is written as an absent optional, bounded to 40
             // characters.
-            ParentPersonId.ToNativeOptional(sample.ParentPersonId, (uint)40);
+            ParentPersonId.ToNativeOptional(sample.ParentPersonId, 40);
             Name.ToNative(sample.Name, keysOnly);
             FormattedName.ToNative(sample.FormattedName, keysOnly);
             // Nationality and GenderId are required even though they are not keys, and a null
@@ -144,14 +144,14 @@ namespace DradeZa.Feed.ServiceContract.Implementation {
                     "Nationality",
                     "Non-optional string Nationality cannot be null.") ;
             }
-            Nationality.ToNative(sample.Nationality, (uint)10);
+            Nationality.ToNative(sample.Nationality, 10);
             if (sample.GenderId == null) {
                 throw new ArgumentNullException(
                     "GenderId",
                     "Non-optional string GenderId cannot be null.") ;
             }
             // A GenderId longer than one character exceeds the bound declared for this member.
-            GenderId.ToNative(sample.GenderId, (uint)1);
+            GenderId.ToNative(sample.GenderId, 1);
             Birthdate.ToNative<BaseDateTime, BaseDateTimeUnmanaged>(
                 sample.Birthdate);
             Birth.ToNative<BasePlace, BasePlaceUnmanaged>(
@@ -175,9 +175,9 @@ namespace DradeZa.Feed.ServiceContract.Implementation {
     PersonUnmanaged> {
         internal PersonPlugin()
         : base(
-            typeName: "global::DradeZa.Feed.ServiceContract.Person",
-            hasKeys: true,
-            dynamicType: CreateDynamicType(false)){}
+            name: "global::DradeZa.Feed.ServiceContract.Person",
+            isKeyed: true,
+            type: CreateDynamicType(false)){}
         
         public static Renlarex.Types.Dynamic.DynamicType
         CreateDynamicType(bool isPublic = true) {

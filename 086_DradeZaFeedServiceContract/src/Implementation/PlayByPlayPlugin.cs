@@ -50,9 +50,9 @@ namespace DradeZa.Feed.ServiceContract.Implementation {
             Source.Initialize(allocatePointers, allocateMemory);
             StfTime.Initialize(allocatePointers, allocateMemory);
             TimeCode.Initialize(allocatePointers, allocateMemory);
-            TournamentNodeId.Initialize((uint)80, allocateMemory);
+            TournamentNodeId.Initialize(80, allocateMemory);
             Actions.Initialize<BaseAction, BaseActionUnmanaged>
-                ((uint)0, int.MaxValue, allocateMemory);
+                (0, int.MaxValue, allocateMemory);
         }
         /// <summary>
         /// The null check on the key runs before the keysOnly return, so every write needs a
@@ -64,7 +64,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation {
                     "TournamentNodeId",
                     "Non-optional string TournamentNodeId cannot be null.") ;
             }
-            TournamentNodeId.ToNative(sample.TournamentNodeId, (uint)80);
+            TournamentNodeId.ToNative(sample.TournamentNodeId, 80);
             if (keysOnly) {
                 return;
             }
@@ -82,9 +82,9 @@ namespace DradeZa.Feed.ServiceContract.Implementation {
     PlayByPlayUnmanaged> {
         internal PlayByPlayPlugin()
         : base(
-            typeName: "global::DradeZa.Feed.ServiceContract.PlayByPlay",
-            hasKeys: true,
-            dynamicType: CreateDynamicType(false)){}
+            name: "global::DradeZa.Feed.ServiceContract.PlayByPlay",
+            isKeyed: true,
+            type: CreateDynamicType(false)){}
         
         public static Renlarex.Types.Dynamic.DynamicType
         CreateDynamicType(bool isPublic = true) {

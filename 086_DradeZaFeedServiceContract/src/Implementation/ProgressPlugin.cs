@@ -58,11 +58,11 @@ namespace DradeZa.Feed.ServiceContract.Implementation {
             Source.Initialize(allocatePointers, allocateMemory);
             StfTime.Initialize(allocatePointers, allocateMemory);
             TimeCode.Initialize(allocatePointers, allocateMemory);
-            TournamentNodeId.Initialize((uint)80, allocateMemory);
+            TournamentNodeId.Initialize(80, allocateMemory);
             Progressions.Initialize<BaseCurrent, BaseCurrentUnmanaged>
-                ((uint)0, int.MaxValue, allocateMemory);
+                (0, int.MaxValue, allocateMemory);
             Details.Initialize<BaseExtension, BaseExtensionUnmanaged>
-                ((uint)0, int.MaxValue, allocateMemory);
+                (0, int.MaxValue, allocateMemory);
         }
         /// <summary>
         /// Only the key is null-checked; Period may be null, and the sequences are written in full,
@@ -74,7 +74,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation {
                     "TournamentNodeId",
                     "Non-optional string TournamentNodeId cannot be null.") ;
             }
-            TournamentNodeId.ToNative(sample.TournamentNodeId, (uint)80);
+            TournamentNodeId.ToNative(sample.TournamentNodeId, 80);
             if (keysOnly) {
                 return;
             }
@@ -97,9 +97,9 @@ namespace DradeZa.Feed.ServiceContract.Implementation {
     ProgressUnmanaged> {
         internal ProgressPlugin()
         : base(
-            typeName: "global::DradeZa.Feed.ServiceContract.Progress",
-            hasKeys: true,
-            dynamicType: CreateDynamicType(false)){}
+            name: "global::DradeZa.Feed.ServiceContract.Progress",
+            isKeyed: true,
+            type: CreateDynamicType(false)){}
         
         public static Renlarex.Types.Dynamic.DynamicType
         CreateDynamicType(bool isPublic = true) {

@@ -106,9 +106,9 @@ namespace DradeZa.Feed.ServiceContract.Implementation
     {
         internal QuamemexTimeCodePlugin()
         : base(
-            typeName: "global::DradeZa.Feed.ServiceContract.QuamemexTimeCode",
-            interpretHasKeys: false,
-            dynamicType: CreateDynamicType(false))
+            name: "global::DradeZa.Feed.ServiceContract.QuamemexTimeCode",
+            isKeyed: false,
+            type: CreateDynamicType(false))
         {
         }
 

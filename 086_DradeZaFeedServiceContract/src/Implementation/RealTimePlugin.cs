@@ -89,21 +89,21 @@ namespace DradeZa.Feed.ServiceContract.Implementation
             // the same ids 0 to 2.
             StructMember[] topicTypeStructMembers = {
                 new StructMember(
-                    memberName: "Source",
+                    name: "Source",
                     type: BaseSourceSupport.Instance.GetDynamicTypeInternal(isPublic),
                     id: 0,
                     isKey: false,
                     isOptional: false,
                     isExternal: false),
                 new StructMember(
-                    memberName: "StfTime",
+                    name: "StfTime",
                     type: StfTimeSupport.Instance.GetDynamicTypeInternal(isPublic),
                     id: 1,
                     isKey: false,
                     isOptional: false,
                     isExternal: false),
                 new StructMember(
-                    memberName: "TimeCode",
+                    name: "TimeCode",
                     type: QuamemexTimeCodeSupport.Instance.GetDynamicTypeInternal(isPublic),
                     id: 2,
                     isKey: false,

@@ -230,9 +230,9 @@ namespace DradeZa.Feed.ServiceContract.Implementation
     {
         internal TournamentNodePlugin()
         : base(
-            typeName: "global::DradeZa.Feed.ServiceContract.TournamentNode",
-            interpretHasKeys: true,
-            dynamicType: CreateDynamicType(false))
+            name: "global::DradeZa.Feed.ServiceContract.TournamentNode",
+            isKeyed: true,
+            type: CreateDynamicType(false))
         {
         }
 

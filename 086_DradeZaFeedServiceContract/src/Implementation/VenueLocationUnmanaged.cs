@@ -130,9 +130,9 @@ namespace DradeZa.Feed.ServiceContract.Implementation
     {
         internal VenueLocationPlugin()
         : base(
-            typeName: "global::DradeZa.Feed.ServiceContract.VenueLocation",
-            interpretHasKeys: true,
-            dynamicType: CreateDynamicType(false))
+            name: "global::DradeZa.Feed.ServiceContract.VenueLocation",
+            isKeyed: true,
+            type: CreateDynamicType(false))
         {
         }
 

@@ -101,9 +101,9 @@ namespace DradeZa.Feed.ServiceContract.Implementation
     {
         internal WaterConditionPlugin()
         : base(
-            typeName: "global::DradeZa.Feed.ServiceContract.WaterCondition",
-            interpretHasKeys: true,
-            dynamicType: CreateDynamicType(false))
+            name: "global::DradeZa.Feed.ServiceContract.WaterCondition",
+            isKeyed: true,
+            type: CreateDynamicType(false))
         {
         }
 

@@ -28,16 +28,16 @@ namespace DradeZa.Feed.ServiceContract.Extensions.Handlers
             // found.
             switch (message.Type)
             {
-                case ParticipantTypeKind.PERSON_KIND:
+                case ParticipantTypeKind.PERSON:
                     name = _repository?.GetPersonDisplayName(message.ForeignId) ?? message.ForeignId;
                     break;
-                case ParticipantTypeKind.ANIMAL_KIND:
+                case ParticipantTypeKind.ANIMAL:
                     name = _repository?.GetAnimalDisplayName(message.ForeignId) ?? message.ForeignId;
                     break;
-                case ParticipantTypeKind.TEAM_KIND:
+                case ParticipantTypeKind.TEAM:
                     name = _repository?.GetTeamDisplayName(message.ForeignId) ?? message.ForeignId;
                     break;
-                case ParticipantTypeKind.EQUIPMENT_KIND:
+                case ParticipantTypeKind.EQUIPMENT:
                     name = _repository?.GetEquipmentDisplayName(message.ForeignId) ?? message.ForeignId;
                     break;
                 // Other kinds get marker text naming the type, so the unlisted kind is still

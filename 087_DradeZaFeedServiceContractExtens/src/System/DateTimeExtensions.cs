@@ -35,7 +35,7 @@ namespace System
         /// </summary>
         public DateTimeOffset? ToDateTimeOffset(DradeZa.Feed.ServiceContract.VenueLocationTimeZoneKind venueLocationTimeZone)
         {
-            if (venueLocationTimeZone == DradeZa.Feed.ServiceContract.VenueLocationTimeZoneKind.NONE
+            if (venueLocationTimeZone == DradeZa.Feed.ServiceContract.VenueLocationTimeZoneKind.UNDEFINED
                 || !_dateTimeOffset.HasValue)
             {
                 return _dateTimeOffset;
@@ -58,7 +58,7 @@ namespace System
 
         /// <summary>
         /// Treats the stored clock time as venue local time and subtracts that zone's offset: 10:00
-        /// at +02:00 gives 08:00. Passing NONE gives a null zone info, so this path needs a real
+        /// at +02:00 gives 08:00. Passing UNDEFINED gives a null zone info, so this path needs a real
         /// venue zone.
         /// </summary>
         public DateTime? ToUtcDateTime(DradeZa.Feed.ServiceContract.VenueLocationTimeZoneKind timeZoneKind)
@@ -219,14 +219,14 @@ namespace System
         public static DateTimeOffset? FromBaseDateTime(this DradeZa.Feed.ServiceContract.BaseDateTime bdt)
         {
             var converter = new BaseDateTimeConverter(bdt);
-            var dt = converter.ToDateTimeOffset(DradeZa.Feed.ServiceContract.VenueLocationTimeZoneKind.NONE);
+            var dt = converter.ToDateTimeOffset(DradeZa.Feed.ServiceContract.VenueLocationTimeZoneKind.UNDEFINED);
             return dt;
         }
 
         public static DateTimeOffset? FromBaseDateTime(this DradeZa.Feed.ServiceContract.BaseMeasurementDateTime bdt)
         {
             var converter = new BaseDateTimeConverter(bdt);
-            var dt = converter.ToDateTimeOffset(DradeZa.Feed.ServiceContract.VenueLocationTimeZoneKind.NONE);
+            var dt = converter.ToDateTimeOffset(DradeZa.Feed.ServiceContract.VenueLocationTimeZoneKind.UNDEFINED);
             return dt;
         }
 
@@ -237,7 +237,7 @@ namespace System
         /// </summary>
         public static TimeZoneInfo GetTimeZoneInfo(this DradeZa.Feed.ServiceContract.VenueLocationTimeZoneKind timeZoneKind)
         {
-            if (timeZoneKind == DradeZa.Feed.ServiceContract.VenueLocationTimeZoneKind.NONE)
+            if (timeZoneKind == DradeZa.Feed.ServiceContract.VenueLocationTimeZoneKind.UNDEFINED)
             {
                 return null;
             }

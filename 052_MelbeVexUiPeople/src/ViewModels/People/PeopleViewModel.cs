@@ -23,7 +23,6 @@ using ServiceContracts;
 using ServiceContracts.Athletes;
 using ServiceContracts.Events;
 using ServiceContracts.Events.Categories;
-using ServiceContracts.Events.Roster;
 using ServiceContracts.Permissions;
 using ServiceContracts.SignalR;
 #pragma warning disable 4014

@@ -6,6 +6,7 @@ using AutoMapper;
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.Native;
 using Prism.Commands;
+using DelegateCommand = Prism.Commands.DelegateCommand;
 using Prism.Events;
 using ServiceContracts.Athletes;
 using ServiceContracts.Athletes.SynchronizedTeams;

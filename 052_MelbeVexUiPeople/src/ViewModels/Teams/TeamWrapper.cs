@@ -10,9 +10,6 @@ using Prism.Commands;
 using Prism.Events;
 using ServiceContracts.Athletes;
 using ServiceContracts.Athletes.Teams;
-using ServiceContracts.Clubs;
-using ServiceContracts.Nations;
-using ServiceContracts.Services;
 using ServiceContracts.Settings;
 using ServiceContracts.SignalR;
 

@@ -7,7 +7,7 @@ namespace DradeZa.Feed.Services.Internal.SampleInfoReader;
 /// Holds a received sample together with the reader for its sample info. Both are fixed at
 /// construction.
 /// </summary>
-internal class SampleCache<TTransport> : ISampleCache<TTransport> where TTransport : IDataTransportType
+internal partial class SampleCache<TTransport> : ISampleCache<TTransport> where TTransport : IDataTransportType
 {
     #region Constructor
 

@@ -20,7 +20,7 @@ namespace DDSMonitoring.Implementation {
                 new global::Renlarex.Types.Dynamic.StructMember("inactive_count", dynamicFactory.GetPrimitiveType<int>(), 1, false, false, false), 
                 new global::Renlarex.Types.Dynamic.StructMember("active_count_change", dynamicFactory.GetPrimitiveType<int>(), 2, false, false, false), 
                 new global::Renlarex.Types.Dynamic.StructMember("inactive_count_change", dynamicFactory.GetPrimitiveType<int>(), 3, false, false, false), 
-                new global::Renlarex.Types.Dynamic.StructMember("last_instance_handle", global::DDSMonitoring.Implementation.InstanceHandle_tSupport.Instance.GetDynamicTypeInternal(isPublic), 4, false, false, false)};
+                new global::Renlarex.Types.Dynamic.StructMember("last_instance_handle", global::DDSMonitoring.InstanceHandle_tSupport.Instance.GetDynamicTypeInternal(isPublic), 4, false, false, false)};
             // The member indices 0 through 4 follow the array order. The type is Appendable, so
             // any new member belongs at the end with the next index. Reordering or inserting in
             // the middle changes the wire layout that peers expect.
@@ -97,7 +97,7 @@ namespace DDSMonitoring.Implementation {
             global::Renlarex.Types.Dynamic.DynamicTypeFactory dynamicFactory = global::Renlarex.Dds.Core.ServiceEnvironment.Instance.Internal.GetTypeFactory(isPublic);
             global::Renlarex.Dds.NativeInterface.TypePlugin.TypeSupportFactory supportFactory = global::Renlarex.Dds.Core.ServiceEnvironment.Instance.Internal.TypeSupportFactory;
             global::Renlarex.Types.Dynamic.StructMember[] structMembers = new Renlarex.Types.Dynamic.StructMember[]{
-                new global::Renlarex.Types.Dynamic.StructMember("compression_ids", global::DDSMonitoring.Implementation.CompressionIdMaskSupport.Instance.GetDynamicTypeInternal(isPublic), 0, false, false, false), 
+                new global::Renlarex.Types.Dynamic.StructMember("compression_ids", global::DDSMonitoring.CompressionIdMaskSupport.Instance.GetDynamicTypeInternal(isPublic), 0, false, false, false), 
                 new global::Renlarex.Types.Dynamic.StructMember("writer_compression_level", dynamicFactory.GetPrimitiveType<uint>(), 1, false, false, false), 
                 new global::Renlarex.Types.Dynamic.StructMember("writer_compression_threshold", dynamicFactory.GetPrimitiveType<int>(), 2, false, false, false)};
             return supportFactory.CreateTypeWithAccessInfo<global::DDSMonitoring.Implementation.CompressionSettings_tUnmanaged>(dynamicFactory.BuildStruct().WithExtensibility(global::Omg.Types.ExtensibilityKind.Appendable).WithName("DDSMonitoring::CompressionSettings_t").AddMembers(structMembers));
@@ -331,7 +331,7 @@ namespace DDSMonitoring.Implementation {
             global::Renlarex.Types.Dynamic.DynamicTypeFactory dynamicFactory = global::Renlarex.Dds.Core.ServiceEnvironment.Instance.Internal.GetTypeFactory(isPublic);
             global::Renlarex.Dds.NativeInterface.TypePlugin.TypeSupportFactory supportFactory = global::Renlarex.Dds.Core.ServiceEnvironment.Instance.Internal.TypeSupportFactory;
             global::Renlarex.Types.Dynamic.StructMember[] structMembers = new Renlarex.Types.Dynamic.StructMember[]{
-                new global::Renlarex.Types.Dynamic.StructMember("duration", global::DDSMonitoring.Implementation.Duration_tSupport.Instance.GetDynamicTypeInternal(isPublic), 0, false, false, false)};
+                new global::Renlarex.Types.Dynamic.StructMember("duration", global::DDSMonitoring.Duration_tSupport.Instance.GetDynamicTypeInternal(isPublic), 0, false, false, false)};
             return supportFactory.CreateTypeWithAccessInfo<global::DDSMonitoring.Implementation.LifespanQosPolicyUnmanaged>(dynamicFactory.BuildStruct().WithExtensibility(global::Omg.Types.ExtensibilityKind.Appendable).WithName("DDSMonitoring::LifespanQosPolicy").AddMembers(structMembers));
         }
     }
@@ -381,8 +381,8 @@ namespace DDSMonitoring.Implementation {
             // "value" is a sequence of DataRepresentationId_t bounded at 4, followed by
             // compression_settings at index 1.
             global::Renlarex.Types.Dynamic.StructMember[] structMembers = new Renlarex.Types.Dynamic.StructMember[]{
-                new global::Renlarex.Types.Dynamic.StructMember("value", supportFactory.CreateSequenceWithAccessInfo(dynamicFactory, global::DDSMonitoring.Implementation.DataRepresentationId_tSupport.Instance.GetDynamicTypeInternal(isPublic), 4), 0, false, false, false), 
-                new global::Renlarex.Types.Dynamic.StructMember("compression_settings", global::DDSMonitoring.Implementation.CompressionSettings_tSupport.Instance.GetDynamicTypeInternal(isPublic), 1, false, false, false)};
+                new global::Renlarex.Types.Dynamic.StructMember("value", supportFactory.CreateSequenceWithAccessInfo(dynamicFactory, global::DDSMonitoring.DataRepresentationId_tSupport.Instance.GetDynamicTypeInternal(isPublic), 4), 0, false, false, false), 
+                new global::Renlarex.Types.Dynamic.StructMember("compression_settings", global::DDSMonitoring.CompressionSettings_tSupport.Instance.GetDynamicTypeInternal(isPublic), 1, false, false, false)};
             return supportFactory.CreateTypeWithAccessInfo<global::DDSMonitoring.Implementation.DataRepresentationQosPolicyUnmanaged>(dynamicFactory.BuildStruct().WithExtensibility(global::Omg.Types.ExtensibilityKind.Appendable).WithName("DDSMonitoring::DataRepresentationQosPolicy").AddMembers(structMembers));
         }
     }

@@ -109,7 +109,7 @@ namespace DDSMonitoring.Implementation
 
             // Mutable extensibility lets members be added or reordered, because peers match
             // members by id rather than by position.
-            StructType type =
+            StructBuilder type =
                 dynamicTypeFactory.
                 BuildStruct().
                     WithExtensibility(

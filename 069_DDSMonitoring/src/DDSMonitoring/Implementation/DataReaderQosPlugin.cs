@@ -524,7 +524,7 @@ namespace DDSMonitoring.Implementation
 
 
             // Mutable extensibility, so members are matched by the ids above.
-            StructType type =
+            StructBuilder type =
                 dynamicTypeFactory.
                 BuildStruct().
                     WithExtensibility(

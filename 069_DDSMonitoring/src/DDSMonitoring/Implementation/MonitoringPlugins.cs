@@ -9,7 +9,7 @@ namespace DDSMonitoring.Implementation {
     /// Plugin that maps the managed DatabaseQosPolicy to its unmanaged form and gives the type's
     /// dynamic description. The description is built once here and passed to the base class.
     /// </summary>
-    internal class DatabaseQosPolicyPlugin : InterpretedTypePlugin<global::DDSMonitoring.DatabaseQosPolicy, global::DDSMonitoring.DatabaseQosPolicyUnmanaged> {
+    internal class DatabaseQosPolicyPlugin : InterpretedTypePlugin<global::DDSMonitoring.DatabaseQosPolicy, global::DDSMonitoring.Implementation.DatabaseQosPolicyUnmanaged> {
         /// <summary>
         /// The false flag makes CreateDynamicType use the internal type factory rather than the
         /// public one. The first argument is the fully qualified managed type name, which must
@@ -206,7 +206,7 @@ namespace DDSMonitoring.Implementation {
     /// <summary>
     /// .NET type plugin for type <see cref="DDSMonitoring.BuiltinTopicReaderResourceLimits_t"/>
     /// </summary>
-    internal class BuiltinTopicReaderResourceLimits_tPlugin : InterpretedTypePlugin<global::DDSMonitoring.BuiltinTopicReaderResourceLimits_t, global::DDSMonitoring.BuiltinTopicReaderResourceLimits_tUnmanaged> {
+    internal class BuiltinTopicReaderResourceLimits_tPlugin : InterpretedTypePlugin<global::DDSMonitoring.BuiltinTopicReaderResourceLimits_t, global::DDSMonitoring.Implementation.BuiltinTopicReaderResourceLimits_tUnmanaged> {
         /// <summary>
         /// The false flag makes CreateDynamicType use the internal type factory, the same as the
         /// other plugins in this file.
@@ -369,7 +369,7 @@ namespace DDSMonitoring.Implementation {
     /// <summary>
     /// .NET type plugin for type <see cref="DDSMonitoring.RtpsReliableReaderProtocol_t"/>
     /// </summary>
-    internal class RtpsReliableReaderProtocol_tPlugin : InterpretedTypePlugin<global::DDSMonitoring.RtpsReliableReaderProtocol_t, global::DDSMonitoring.RtpsReliableReaderProtocol_tUnmanaged> {
+    internal class RtpsReliableReaderProtocol_tPlugin : InterpretedTypePlugin<global::DDSMonitoring.RtpsReliableReaderProtocol_t, global::DDSMonitoring.Implementation.RtpsReliableReaderProtocol_tUnmanaged> {
         /// <summary>
         /// Built with the internal type factory, the same as the other struct plugins here.
         /// </summary>

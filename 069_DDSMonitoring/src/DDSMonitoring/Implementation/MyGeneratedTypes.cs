@@ -70,9 +70,9 @@ namespace DDSMonitoring.Implementation
         /// Passes false so the plugin's type is built from the non-public factory. Callers of
         /// CreateDynamicType get the public one by default.
         /// </summary>
-        internal GUID_tPlugin() : base(typeName: "global::DDSMonitoring.GUID_t",
-                                       hasKeys: false,
-                                       dynamicType: CreateDynamicType(false))
+        internal GUID_tPlugin() : base(name: "global::DDSMonitoring.GUID_t",
+                                       isKeyed: false,
+                                       type: CreateDynamicType(false))
         {
         }
 
@@ -91,12 +91,11 @@ namespace DDSMonitoring.Implementation
             Renlarex.Types.Dynamic.StructMember[] members = new Renlarex.Types.Dynamic.StructMember[]
             {
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "value",
+                    name : "value",
                     type: tsFactory.CreateArrayWithAccessInfo<global::System.Byte>(factory,
                                                               factory.GetPrimitiveType<global::System.Byte>(),
                                                               new global::System.UInt32[1]{16}),
                     id : 0,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
             };
@@ -237,9 +236,9 @@ namespace DDSMonitoring.Implementation
     internal class DataWriterProtocolQosPolicyPlugin :
         Renlarex.Dds.NativeInterface.TypePlugin.InterpretedTypePlugin<DataWriterProtocolQosPolicy, DataWriterProtocolQosPolicyUnmanaged>
     {
-        internal DataWriterProtocolQosPolicyPlugin() : base(typeName: "global::DDSMonitoring.DataWriterProtocolQosPolicy",
-                                       hasKeys: false,
-                                       dynamicType: CreateDynamicType(false))
+        internal DataWriterProtocolQosPolicyPlugin() : base(name: "global::DDSMonitoring.DataWriterProtocolQosPolicy",
+                                       isKeyed: false,
+                                       type: CreateDynamicType(false))
         {
         } 
         public static Renlarex.Types.Dynamic.DynamicType CreateDynamicType(bool isPublic = true)
@@ -253,80 +252,69 @@ namespace DDSMonitoring.Implementation
             Renlarex.Types.Dynamic.StructMember[] members = new Renlarex.Types.Dynamic.StructMember[]
             {
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "virtual_guid",
+                    name : "virtual_guid",
                     type : global::DDSMonitoring.GUID_tSupport.Instance.GetDynamicTypeInternal(isPublic),
                     id : 0,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "rtps_object_id",
+                    name : "rtps_object_id",
                     type : factory.GetPrimitiveType<global::System.UInt32>(),
                     id : 1,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "push_on_write",
+                    name : "push_on_write",
                     type : factory.GetPrimitiveType<global::System.Boolean>(),
                     id : 2,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "disable_positive_acks",
+                    name : "disable_positive_acks",
                     type : factory.GetPrimitiveType<global::System.Boolean>(),
                     id : 3,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "disable_inline_keyhash",
+                    name : "disable_inline_keyhash",
                     type : factory.GetPrimitiveType<global::System.Boolean>(),
                     id : 4,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "serialize_key_with_dispose",
+                    name : "serialize_key_with_dispose",
                     type : factory.GetPrimitiveType<global::System.Boolean>(),
                     id : 5,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "propagate_app_ack_with_no_response",
+                    name : "propagate_app_ack_with_no_response",
                     type : factory.GetPrimitiveType<global::System.Boolean>(),
                     id : 9,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "rtps_reliable_writer",
+                    name : "rtps_reliable_writer",
                     type : global::DDSMonitoring.RtpsReliableWriterProtocol_tSupport.Instance.GetDynamicTypeInternal(isPublic),
                     id : 6,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "initial_virtual_sequence_number",
+                    name : "initial_virtual_sequence_number",
                     type : global::DDSMonitoring.SequenceNumber_tSupport.Instance.GetDynamicTypeInternal(isPublic),
                     id : 7,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "vendor_specific_entity",
+                    name : "vendor_specific_entity",
                     type : factory.GetPrimitiveType<global::System.Boolean>(),
                     id : 8,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "meta_entity",
+                    name : "meta_entity",
                     type : factory.GetPrimitiveType<global::System.Boolean>(),
                     id : 10,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
             };
@@ -405,9 +393,9 @@ namespace DDSMonitoring.Implementation
     internal class TransportSelectionQosPolicyPlugin :
         Renlarex.Dds.NativeInterface.TypePlugin.InterpretedTypePlugin<TransportSelectionQosPolicy, TransportSelectionQosPolicyUnmanaged>
     {
-        internal TransportSelectionQosPolicyPlugin() : base(typeName: "global::DDSMonitoring.TransportSelectionQosPolicy",
-                                       hasKeys: false,
-                                       dynamicType: CreateDynamicType(false))
+        internal TransportSelectionQosPolicyPlugin() : base(name: "global::DDSMonitoring.TransportSelectionQosPolicy",
+                                       isKeyed: false,
+                                       type: CreateDynamicType(false))
         {
         }
 
@@ -422,12 +410,11 @@ namespace DDSMonitoring.Implementation
             Renlarex.Types.Dynamic.StructMember[] members = new Renlarex.Types.Dynamic.StructMember[]
             {
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "enabled_transports",
+                    name : "enabled_transports",
                     type: tsFactory.CreateSequenceWithAccessInfo(factory,
                                                              factory.CreateString(128),
                                                              128),
                     id : 0,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
             };
@@ -525,9 +512,9 @@ namespace DDSMonitoring.Implementation
     internal class BatchQosPolicyPlugin :
         Renlarex.Dds.NativeInterface.TypePlugin.InterpretedTypePlugin<BatchQosPolicy, BatchQosPolicyUnmanaged>
     {
-        internal BatchQosPolicyPlugin() : base(typeName: "global::DDSMonitoring.BatchQosPolicy",
-                                       hasKeys: false,
-                                       dynamicType: CreateDynamicType(false))
+        internal BatchQosPolicyPlugin() : base(name: "global::DDSMonitoring.BatchQosPolicy",
+                                       isKeyed: false,
+                                       type: CreateDynamicType(false))
         {
         }
 
@@ -542,52 +529,45 @@ namespace DDSMonitoring.Implementation
             Renlarex.Types.Dynamic.StructMember[] members = new Renlarex.Types.Dynamic.StructMember[]
             {
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "enable",
+                    name : "enable",
                     type : factory.GetPrimitiveType<global::System.Boolean>(),
                     id : 0,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "max_data_bytes",
+                    name : "max_data_bytes",
                     type : factory.GetPrimitiveType<global::System.Int32>(),
                     id : 1,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "max_meta_data_bytes",
+                    name : "max_meta_data_bytes",
                     type : factory.GetPrimitiveType<global::System.Int32>(),
                     id : 2,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "max_samples",
+                    name : "max_samples",
                     type : factory.GetPrimitiveType<global::System.Int32>(),
                     id : 3,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "max_flush_delay",
+                    name : "max_flush_delay",
                     type : global::DDSMonitoring.Duration_tSupport.Instance.GetDynamicTypeInternal(isPublic),
                     id : 4,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "source_timestamp_resolution",
+                    name : "source_timestamp_resolution",
                     type : global::DDSMonitoring.Duration_tSupport.Instance.GetDynamicTypeInternal(isPublic),
                     id : 5,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "thread_safe_write",
+                    name : "thread_safe_write",
                     type : factory.GetPrimitiveType<global::System.Boolean>(),
                     id : 6,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
             };
@@ -679,9 +659,9 @@ namespace DDSMonitoring.Implementation
     internal class TransportMulticastSettings_tPlugin :
         Renlarex.Dds.NativeInterface.TypePlugin.InterpretedTypePlugin<TransportMulticastSettings_t, TransportMulticastSettings_tUnmanaged>
     {
-        internal TransportMulticastSettings_tPlugin() : base(typeName: "global::DDSMonitoring.TransportMulticastSettings_t",
-                                       hasKeys: false,
-                                       dynamicType: CreateDynamicType(false))
+        internal TransportMulticastSettings_tPlugin() : base(name: "global::DDSMonitoring.TransportMulticastSettings_t",
+                                       isKeyed: false,
+                                       type: CreateDynamicType(false))
         {
         }
 
@@ -696,26 +676,23 @@ namespace DDSMonitoring.Implementation
             Renlarex.Types.Dynamic.StructMember[] members = new Renlarex.Types.Dynamic.StructMember[]
             {
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "transports",
+                    name : "transports",
                     type: tsFactory.CreateSequenceWithAccessInfo(factory,
                                                              factory.CreateString(128),
                                                              128),
                     id : 0,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "receive_address",
+                    name : "receive_address",
                     type: factory.CreateString(40),
                     id : 1,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "receive_port",
+                    name : "receive_port",
                     type : factory.GetPrimitiveType<global::System.Int32>(),
                     id : 2,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
             };
@@ -807,9 +784,9 @@ namespace DDSMonitoring.Implementation
     internal class ChannelSettings_tPlugin :
         Renlarex.Dds.NativeInterface.TypePlugin.InterpretedTypePlugin<ChannelSettings_t, ChannelSettings_tUnmanaged>
     {
-        internal ChannelSettings_tPlugin() : base(typeName: "global::DDSMonitoring.ChannelSettings_t",
-                                       hasKeys: false,
-                                       dynamicType: CreateDynamicType(false))
+        internal ChannelSettings_tPlugin() : base(name: "global::DDSMonitoring.ChannelSettings_t",
+                                       isKeyed: false,
+                                       type: CreateDynamicType(false))
         {
         }
 
@@ -824,26 +801,23 @@ namespace DDSMonitoring.Implementation
             Renlarex.Types.Dynamic.StructMember[] members = new Renlarex.Types.Dynamic.StructMember[]
             {
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "multicast_settings",
+                    name : "multicast_settings",
                     type: tsFactory.CreateSequenceWithAccessInfo(factory,
                                                              global::DDSMonitoring.TransportMulticastSettings_tSupport.Instance.GetDynamicTypeInternal(isPublic),
                                                              4u),
                     id : 0,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "filter_expression",
+                    name : "filter_expression",
                     type: factory.CreateString(255),
                     id : 1,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "priority",
+                    name : "priority",
                     type : factory.GetPrimitiveType<global::System.Int32>(),
                     id : 2,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
             };
@@ -929,9 +903,9 @@ namespace DDSMonitoring.Implementation
     internal class MultiChannelQosPolicyPlugin :
         Renlarex.Dds.NativeInterface.TypePlugin.InterpretedTypePlugin<MultiChannelQosPolicy, MultiChannelQosPolicyUnmanaged>
     {
-        internal MultiChannelQosPolicyPlugin() : base(typeName: "global::DDSMonitoring.MultiChannelQosPolicy",
-                                       hasKeys: false,
-                                       dynamicType: CreateDynamicType(false))
+        internal MultiChannelQosPolicyPlugin() : base(name: "global::DDSMonitoring.MultiChannelQosPolicy",
+                                       isKeyed: false,
+                                       type: CreateDynamicType(false))
         {
         }
 
@@ -946,19 +920,17 @@ namespace DDSMonitoring.Implementation
             Renlarex.Types.Dynamic.StructMember[] members = new Renlarex.Types.Dynamic.StructMember[]
             {
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "channels",
+                    name : "channels",
                     type: tsFactory.CreateSequenceWithAccessInfo(factory,
                                                              global::DDSMonitoring.ChannelSettings_tSupport.Instance.GetDynamicTypeInternal(isPublic),
                                                              32u),
                     id : 0,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
                 new Renlarex.Types.Dynamic.StructMember(
-                    memberName : "filter_name",
+                    name : "filter_name",
                     type: factory.CreateString(255),
                     id : 1,
-                    isBitField : false,
                     isKey : false,
                     isOptional : false),
             };

@@ -108,7 +108,7 @@ namespace DDSMonitoring.Implementation
 
             // Appendable extensibility, so members are matched by position and new ones may only
             // follow user_data.
-            StructType type =
+            StructBuilder type =
                 dynamicTypeFactory.
                 BuildStruct().
                     WithExtensibility(

@@ -119,25 +119,25 @@ namespace DDSMonitoring.Implementation
             Renlarex.Types.Dynamic.DynamicTypeFactory factory = Renlarex.Dds.Core.ServiceEnvironment.Instance.Internal.GetTypeFactory(isPublic);
             Renlarex.Dds.NativeInterface.TypePlugin.TypeSupportFactory typeSupportFactory = Renlarex.Dds.Core.ServiceEnvironment.Instance.Internal.TypeSupportFactory;
             Renlarex.Types.Dynamic.StructMember[] members = new Renlarex.Types.Dynamic.StructMember[] {
-                new Renlarex.Types.Dynamic.StructMember("sample_state", global::DDSMonitoring.Implementation.SampleStateKindSupport.Instance.GetDynamicTypeInternal(isPublic), 0, false, false, false), 
-                new Renlarex.Types.Dynamic.StructMember("view_state", global::DDSMonitoring.Implementation.ViewStateKindSupport.Instance.GetDynamicTypeInternal(isPublic), 1, false, false, false), 
-                new Renlarex.Types.Dynamic.StructMember("instance_state", global::DDSMonitoring.Implementation.InstanceStateKindSupport.Instance.GetDynamicTypeInternal(isPublic), 2, false, false, false), 
-                new Renlarex.Types.Dynamic.StructMember("source_timestamp", global::DDSMonitoring.Implementation.Time_tSupport.Instance.GetDynamicTypeInternal(isPublic), 3, false, false, false), 
-                new Renlarex.Types.Dynamic.StructMember("instance_handle", global::DDSMonitoring.Implementation.InstanceHandle_tSupport.Instance.GetDynamicTypeInternal(isPublic), 4, false, false, false), 
-                new Renlarex.Types.Dynamic.StructMember("publication_handle", global::DDSMonitoring.Implementation.InstanceHandle_tSupport.Instance.GetDynamicTypeInternal(isPublic), 5, false, false, false), 
+                new Renlarex.Types.Dynamic.StructMember("sample_state", global::DDSMonitoring.SampleStateKindSupport.Instance.GetDynamicTypeInternal(isPublic), 0, false, false, false), 
+                new Renlarex.Types.Dynamic.StructMember("view_state", global::DDSMonitoring.ViewStateKindSupport.Instance.GetDynamicTypeInternal(isPublic), 1, false, false, false), 
+                new Renlarex.Types.Dynamic.StructMember("instance_state", global::DDSMonitoring.InstanceStateKindSupport.Instance.GetDynamicTypeInternal(isPublic), 2, false, false, false), 
+                new Renlarex.Types.Dynamic.StructMember("source_timestamp", global::DDSMonitoring.Time_tSupport.Instance.GetDynamicTypeInternal(isPublic), 3, false, false, false), 
+                new Renlarex.Types.Dynamic.StructMember("instance_handle", global::DDSMonitoring.InstanceHandle_tSupport.Instance.GetDynamicTypeInternal(isPublic), 4, false, false, false), 
+                new Renlarex.Types.Dynamic.StructMember("publication_handle", global::DDSMonitoring.InstanceHandle_tSupport.Instance.GetDynamicTypeInternal(isPublic), 5, false, false, false), 
                 new Renlarex.Types.Dynamic.StructMember("disposed_generation_count", factory.GetPrimitiveType<System.Int32>(), 6, false, false, false), 
                 new Renlarex.Types.Dynamic.StructMember("no_writers_generation_count", factory.GetPrimitiveType<System.Int32>(), 7, false, false, false), 
                 new Renlarex.Types.Dynamic.StructMember("sample_rank", factory.GetPrimitiveType<System.Int32>(), 8, false, false, false), 
                 new Renlarex.Types.Dynamic.StructMember("generation_rank", factory.GetPrimitiveType<System.Int32>(), 9, false, false, false), 
                 new Renlarex.Types.Dynamic.StructMember("absolute_generation_rank", factory.GetPrimitiveType<System.Int32>(), 10, false, false, false), 
                 new Renlarex.Types.Dynamic.StructMember("valid_data", factory.GetPrimitiveType<System.Boolean>(), 11, false, false, false), 
-                new Renlarex.Types.Dynamic.StructMember("reception_timestamp", global::DDSMonitoring.Implementation.Time_tSupport.Instance.GetDynamicTypeInternal(isPublic), 12, false, false, false), 
-                new Renlarex.Types.Dynamic.StructMember("publication_sequence_number", global::DDSMonitoring.Implementation.SequenceNumber_tSupport.Instance.GetDynamicTypeInternal(isPublic), 13, false, false, false), 
-                new Renlarex.Types.Dynamic.StructMember("reception_sequence_number", global::DDSMonitoring.Implementation.SequenceNumber_tSupport.Instance.GetDynamicTypeInternal(isPublic), 14, false, false, false), 
-                new Renlarex.Types.Dynamic.StructMember("publication_virtual_guid", global::DDSMonitoring.Implementation.GUID_tSupport.Instance.GetDynamicTypeInternal(isPublic), 15, false, false, false), 
-                new Renlarex.Types.Dynamic.StructMember("publication_virtual_sequence_number", global::DDSMonitoring.Implementation.SequenceNumber_tSupport.Instance.GetDynamicTypeInternal(isPublic), 16, false, false, false), 
-                new Renlarex.Types.Dynamic.StructMember("original_publication_virtual_guid", global::DDSMonitoring.Implementation.GUID_tSupport.Instance.GetDynamicTypeInternal(isPublic), 17, false, false, false), 
-                new Renlarex.Types.Dynamic.StructMember("original_publication_virtual_sequence_number", global::DDSMonitoring.Implementation.SequenceNumber_tSupport.Instance.GetDynamicTypeInternal(isPublic), 18, false, false, false), 
+                new Renlarex.Types.Dynamic.StructMember("reception_timestamp", global::DDSMonitoring.Time_tSupport.Instance.GetDynamicTypeInternal(isPublic), 12, false, false, false), 
+                new Renlarex.Types.Dynamic.StructMember("publication_sequence_number", global::DDSMonitoring.SequenceNumber_tSupport.Instance.GetDynamicTypeInternal(isPublic), 13, false, false, false), 
+                new Renlarex.Types.Dynamic.StructMember("reception_sequence_number", global::DDSMonitoring.SequenceNumber_tSupport.Instance.GetDynamicTypeInternal(isPublic), 14, false, false, false), 
+                new Renlarex.Types.Dynamic.StructMember("publication_virtual_guid", global::DDSMonitoring.GUID_tSupport.Instance.GetDynamicTypeInternal(isPublic), 15, false, false, false), 
+                new Renlarex.Types.Dynamic.StructMember("publication_virtual_sequence_number", global::DDSMonitoring.SequenceNumber_tSupport.Instance.GetDynamicTypeInternal(isPublic), 16, false, false, false), 
+                new Renlarex.Types.Dynamic.StructMember("original_publication_virtual_guid", global::DDSMonitoring.GUID_tSupport.Instance.GetDynamicTypeInternal(isPublic), 17, false, false, false), 
+                new Renlarex.Types.Dynamic.StructMember("original_publication_virtual_sequence_number", global::DDSMonitoring.SequenceNumber_tSupport.Instance.GetDynamicTypeInternal(isPublic), 18, false, false, false), 
             };
             return typeSupportFactory.CreateTypeWithAccessInfo<global::DDSMonitoring.Implementation.SampleInfoUnmanaged>(factory.BuildStruct()
                 .WithExtensibility(global::Omg.Types.ExtensibilityKind.Extensible)

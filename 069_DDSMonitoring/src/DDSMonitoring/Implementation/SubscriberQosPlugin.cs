@@ -83,7 +83,7 @@ namespace DDSMonitoring.Implementation
 
             // Appendable extensibility, so any future members must be added after
             // vendor_specific_entity.
-            StructType type =
+            StructBuilder type =
                 dynamicTypeFactory.
                 BuildStruct().
                     WithExtensibility(
@@ -279,7 +279,7 @@ namespace DDSMonitoring.Implementation
 
 
             // Mutable extensibility, so peers match members by id.
-            StructType type =
+            StructBuilder type =
                 dynamicTypeFactory.
                 BuildStruct().
                     WithExtensibility(

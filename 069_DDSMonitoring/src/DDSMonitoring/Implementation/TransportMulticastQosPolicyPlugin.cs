@@ -132,7 +132,7 @@ namespace DDSMonitoring.Implementation
 
             // Appendable extensibility matches members by position, so new members may only be
             // added at the end and existing ones must never be reordered.
-            StructType type =
+            StructBuilder type =
                 dynamicTypeFactory.
                 BuildStruct().
                     WithExtensibility(

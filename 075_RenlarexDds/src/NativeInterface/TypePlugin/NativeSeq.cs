@@ -6,7 +6,7 @@ namespace Renlarex.Dds.NativeInterface.TypePlugin
     /// Wraps a native octet sequence and reinterprets its buffer as elements of T, tracking lengths
     /// in elements.
     /// </summary>
-    public unsafe struct NativeSeq
+    public unsafe partial struct NativeSeq
     {
         private DDS_OctetSeq data;
         private static int ElementSize<T>()

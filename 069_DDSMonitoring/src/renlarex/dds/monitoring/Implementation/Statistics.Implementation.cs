@@ -201,14 +201,14 @@ internal class DataReaderEntityStatisticsPlugin : global::Renlarex.Dds.NativeInt
             new global::Renlarex.Types.Dynamic.StructMember("domain_id", coreFactory.GetPrimitiveType<int>(), 7, false, false, false),
             new global::Renlarex.Types.Dynamic.StructMember("host_id", coreFactory.GetPrimitiveType<uint>(), 8, false, false, false),
             new global::Renlarex.Types.Dynamic.StructMember("process_id", coreFactory.GetPrimitiveType<uint>(), 9, false, false, false),
-            new global::Renlarex.Types.Dynamic.StructMember("sample_rejected_status", renlarex.dds.monitoring.Implementation.SampleRejectedStatusStatisticsSupport.Instance.GetDynamicTypeInternal(isPublic), 10, false, false, false),
-            new global::Renlarex.Types.Dynamic.StructMember("liveliness_changed_status", renlarex.dds.monitoring.Implementation.LivelinessChangedStatusStatisticsSupport.Instance.GetDynamicTypeInternal(isPublic), 11, false, false, false),
-            new global::Renlarex.Types.Dynamic.StructMember("requested_deadline_missed_status", renlarex.dds.monitoring.Implementation.RequestedDeadlineMissedStatusStatisticsSupport.Instance.GetDynamicTypeInternal(isPublic), 12, false, false, false),
-            new global::Renlarex.Types.Dynamic.StructMember("requested_incompatible_qos_status", renlarex.dds.monitoring.Implementation.RequestedIncompatibleQosStatusStatisticsSupport.Instance.GetDynamicTypeInternal(isPublic), 13, false, false, false),
-            new global::Renlarex.Types.Dynamic.StructMember("sample_lost_status", renlarex.dds.monitoring.Implementation.SampleLostStatusStatisticsSupport.Instance.GetDynamicTypeInternal(isPublic), 14, false, false, false),
-            new global::Renlarex.Types.Dynamic.StructMember("subscription_matched_status", renlarex.dds.monitoring.Implementation.SubscriptionMatchedStatusStatisticsSupport.Instance.GetDynamicTypeInternal(isPublic), 15, false, false, false),
-            new global::Renlarex.Types.Dynamic.StructMember("datareader_cache_status", renlarex.dds.monitoring.Implementation.DataReaderCacheStatusStatisticsSupport.Instance.GetDynamicTypeInternal(isPublic), 16, false, false, false),
-            new global::Renlarex.Types.Dynamic.StructMember("datareader_protocol_status", renlarex.dds.monitoring.Implementation.DataReaderProtocolStatusStatisticsSupport.Instance.GetDynamicTypeInternal(isPublic), 17, false, false, false),
+            new global::Renlarex.Types.Dynamic.StructMember("sample_rejected_status", renlarex.dds.monitoring.SampleRejectedStatusStatisticsSupport.Instance.GetDynamicTypeInternal(isPublic), 10, false, false, false),
+            new global::Renlarex.Types.Dynamic.StructMember("liveliness_changed_status", renlarex.dds.monitoring.LivelinessChangedStatusStatisticsSupport.Instance.GetDynamicTypeInternal(isPublic), 11, false, false, false),
+            new global::Renlarex.Types.Dynamic.StructMember("requested_deadline_missed_status", renlarex.dds.monitoring.RequestedDeadlineMissedStatusStatisticsSupport.Instance.GetDynamicTypeInternal(isPublic), 12, false, false, false),
+            new global::Renlarex.Types.Dynamic.StructMember("requested_incompatible_qos_status", renlarex.dds.monitoring.RequestedIncompatibleQosStatusStatisticsSupport.Instance.GetDynamicTypeInternal(isPublic), 13, false, false, false),
+            new global::Renlarex.Types.Dynamic.StructMember("sample_lost_status", renlarex.dds.monitoring.SampleLostStatusStatisticsSupport.Instance.GetDynamicTypeInternal(isPublic), 14, false, false, false),
+            new global::Renlarex.Types.Dynamic.StructMember("subscription_matched_status", renlarex.dds.monitoring.SubscriptionMatchedStatusStatisticsSupport.Instance.GetDynamicTypeInternal(isPublic), 15, false, false, false),
+            new global::Renlarex.Types.Dynamic.StructMember("datareader_cache_status", renlarex.dds.monitoring.DataReaderCacheStatusStatisticsSupport.Instance.GetDynamicTypeInternal(isPublic), 16, false, false, false),
+            new global::Renlarex.Types.Dynamic.StructMember("datareader_protocol_status", renlarex.dds.monitoring.DataReaderProtocolStatusStatisticsSupport.Instance.GetDynamicTypeInternal(isPublic), 17, false, false, false),
         };
 
         // The struct name uses the IDL scoped form with "::", not the managed name given to the
@@ -308,7 +308,7 @@ internal class DataReaderEntityMatchedPublicationStatisticsPlugin : global::Renl
             new global::Renlarex.Types.Dynamic.StructMember("datareader_key", DDSMonitoring.BuiltinTopicKey_tSupport.Instance.GetDynamicTypeInternal(isPublic), 0, false, true, false),
             new global::Renlarex.Types.Dynamic.StructMember("publication_handle", DDSMonitoring.InstanceHandle_tSupport.Instance.GetDynamicTypeInternal(isPublic), 1, false, true, false),
             new global::Renlarex.Types.Dynamic.StructMember("period", DDSMonitoring.Duration_tSupport.Instance.GetDynamicTypeInternal(isPublic), 2, false, true, false),
-            new global::Renlarex.Types.Dynamic.StructMember("datareader_protocol_status", renlarex.dds.monitoring.Implementation.DataReaderProtocolStatusStatisticsSupport.Instance.GetDynamicTypeInternal(isPublic), 3, false, false, false),
+            new global::Renlarex.Types.Dynamic.StructMember("datareader_protocol_status", renlarex.dds.monitoring.DataReaderProtocolStatusStatisticsSupport.Instance.GetDynamicTypeInternal(isPublic), 3, false, false, false),
         };
 
         var dynamicType = bindingFactory.CreateTypeWithAccessInfo<DataReaderEntityMatchedPublicationStatisticsUnmanaged>(

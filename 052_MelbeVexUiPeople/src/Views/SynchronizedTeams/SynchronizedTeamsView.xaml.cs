@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace MelbeVex.Ui.People.Views.SynchronizedTeams
+{
+    public partial class SynchronizedTeamsView : UserControl
+    {
+        public SynchronizedTeamsView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -313,8 +313,8 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.ClientLib.Monitoring
                 BusManagerName = _busName,
                 BusDomainId = _busDomainId,
                 EntityKind = publisher.MonitoringInfo.IsReplicatorEntity
-                    ? EntityKind.ReplicatorPublisher
-                    : EntityKind.NativePublisher,
+                    ? EntityKind.Replicator
+                    : EntityKind.Publisher,
                 EntityMonitoringHandle = publisher.MonitoringInfo.MonitoringHandle,
                 TopicName = publisher.TopicName
             };
@@ -352,8 +352,8 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.ClientLib.Monitoring
                 BusManagerName = _busName,
                 BusDomainId = _busDomainId,
                 EntityKind = subscriber.MonitoringInfo.IsReplicatorEntity
-                    ? EntityKind.ReplicatorPublisher
-                    : EntityKind.NativeSubscriber,
+                    ? EntityKind.Replicator
+                    : EntityKind.Subscriber,
                 EntityMonitoringHandle = subscriber.MonitoringInfo.MonitoringHandle,
                 TopicName = subscriber.TopicName
             };
@@ -915,13 +915,13 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.ClientLib.Monitoring
                 {
                     // A description change only needs the host and process ID gauges, not a full
                     // refresh.
-                    case nameof(BusNetworkManagerMonitoringInfo.DomainParticipantDescription):
+                    case nameof(BusNetworkManagerMonitoring.DomainParticipantDescription):
                         await SetParticipantDescriptionAsync()
                             .ConfigureAwait(continueOnCapturedContext: false);
                         break;
                     // A statistics change refreshes the manager and every publisher and
                     // subscriber, since the per-entity statistics are published alongside it.
-                    case nameof(BusNetworkManagerMonitoringInfo.DomainParticipantStatistics):
+                    case nameof(BusNetworkManagerMonitoring.DomainParticipantStatistics):
                         await UpdateAllMonitoringInfoAsync()
                             .ConfigureAwait(continueOnCapturedContext: false);
                         break;

@@ -54,13 +54,25 @@ namespace MelbeVex.Backend.AutoStart
             FromAssembly.Containing<DatabaseHub>(),
             FromAssembly.Containing<MelbeVex.CompetitionManagement.CompetitionHub>(),
             FromAssembly.Containing<MelbeVex.People.PeopleHub>(),
+            FromAssembly.Containing<MelbeVex.Calculation.Calculator.ExecutedProgramCalc>(),
+            FromAssembly.Containing<MelbeVex.Validator.Basic.GeneralValidationProgram>(),
+            FromAssembly.Containing<MelbeVex.Hovtp.HovtpHub>(),
+            FromAssembly.Containing<MelbeVex.IsuCalcFsLegacy.IsuCalcFsLegacyHub>(),
+            FromAssembly.Containing<MelbeVex.Television.TelevisionHub>(),
+            FromAssembly.Containing<MelbeVex.Led.LedHub>(),
+            FromAssembly.Containing<MelbeVex.Csv.CsvHub>(),
+            FromAssembly.Containing<MelbeVex.TextOutput.TextOutputHub>(),
+            FromAssembly.Containing<MelbeVex.SkatingArchive.SkatingArchiveHub>(),
         ];
 
         /// <summary>The ScoreBoard for UserMode.Federation (FederationScoreBoardControlHub, 017).</summary>
         private static IWindsorInstaller[] FederationScoreBoardInstallers() => [];
 
         /// <summary>The ScoreBoard for every other user mode (OlympicScoreBoardControlHub, 031).</summary>
-        private static IWindsorInstaller[] OlympicScoreBoardInstallers() => [];
+        private static IWindsorInstaller[] OlympicScoreBoardInstallers() =>
+        [
+            FromAssembly.Containing<MelbeVex.ScoreBoard.OlympicScoreBoardControlHub>(),
+        ];
 
         private static IWindsorInstaller[] HubDispatcherInstallers() =>
         [
@@ -72,7 +84,8 @@ namespace MelbeVex.Backend.AutoStart
 
         public static void Main(string[] args)
         {
-            var builder = WebApplication.CreateBuilder(args);
+            // appsettings.json is read beside the program, wherever it is started from.
+            var builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ContentRootPath = AppContext.BaseDirectory });
 
             var kernel = new DefaultKernel(new InlineDependencyPassingDependencyResolver(), new Castle.Windsor.Proxy.DefaultProxyFactory());
             var container = new WindsorContainer(kernel, new DefaultComponentInstaller());

@@ -11,7 +11,6 @@ using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.Common.Calculation;
 using MelbeVex.Infrastructure.Common.Calculation.OfficialsAssessmentCommission;
 using MelbeVex.Infrastructure.Common.Connections;
-using MelbeVex.Infrastructure.Common.Extensions;
 using MelbeVex.Infrastructure.Common.NamesGenerators;
 using MelbeVex.Infrastructure.Common.Permissions;
 using MelbeVex.Infrastructure.DomainModel.Competition;
@@ -19,9 +18,6 @@ using MelbeVex.Infrastructure.DomainModel.Performance;
 using Microsoft.AspNetCore.SignalR;
 using NHibernate;
 using ServiceContracts.Csv;
-using ServiceContracts.OfficialsAssessmentCommission;
-using ServiceContracts.Performance;
-using ServiceContracts.Resource;
 
 namespace MelbeVex.Csv;
 
@@ -46,7 +42,7 @@ public class CsvHub : Hub, ICsvHub
     {
         // Without the purchased commission feature, nothing is built or written, and the caller
         // still gets an ordinary empty response.
-        if (!PermissionManagement.IsFeaturePurchased(PermissionForFeature.AccessToOfficialAssessmentCommission))
+        if (!PermissionManagement.IsFeaturePurchased(PermissionForFeature.Oac))
         {
             return new Response();
         }
@@ -85,8 +81,8 @@ public class CsvHub : Hub, ICsvHub
                 // These flags depend on the Season enum being declared in chronological order.
                 // From 2019/20 only the range sections are produced. From 2025/26 the component
                 // total net deviation section is added as well.
-                var seasonSince1920 = segment.ParentCategory.ParentEvent.CompetitionSetting.Season >= Season.Season2019_2020;
-                var seasonSince2526 = segment.ParentCategory.ParentEvent.CompetitionSetting.Season >= Season.Season2025_2026;
+                var seasonSince1920 = segment.ParentCategory.ParentEvent.CompetitionSetting.Season >= Season.Season1920;
+                var seasonSince2526 = segment.ParentCategory.ParentEvent.CompetitionSetting.Season >= Season.Season2526;
                 if (seasonSince1920)
                 {
                     SetSubHeaderSince1920(ref rangesOfGoe, ref rangesOfProgramComponent);
@@ -133,10 +129,10 @@ public class CsvHub : Hub, ICsvHub
                 AddAnomalyCount(segment, ref text, ref anomalyCountPerJudgeAndReferee);
                 AddFooter(ref text);
                 AddTotalDeviationFooter(ref biasCombinationTotalDeviation);
-                fileName = ExportFolderNameCreator.GetFileName(segment, ExportType.SegmentOac);
-                fileNameBias = ExportFolderNameCreator.GetFileName(segment, ExportType.SegmentOacBias);
+                fileName = ExportFolderNameCreator.GetFileName(segment, ExportType.OAC);
+                fileNameBias = ExportFolderNameCreator.GetFileName(segment, ExportType.OacBias);
                 var rootDirectory = ExportFolderNameCreator.GetRoot();
-                exportFolderDirectory = Path.Combine(rootDirectory, ExportFolderNameCreator.GetExportFolderDirectory(segment, ExportType.SegmentOac, false));
+                exportFolderDirectory = Path.Combine(rootDirectory, ExportFolderNameCreator.GetExportFolderDirectory(segment, ExportType.OAC, false));
                 // The session is used only to read data for the report. Rolling back means nothing
                 // touched by lazy loading or by the calculators is ever committed.
                 transaction.Rollback();
@@ -293,7 +289,7 @@ public class CsvHub : Hub, ICsvHub
         var segmentRankingCalc = SegmentRankingCalcFactory.Create();
         // Only performances with Normal status are reported. The same filtered list is passed to
         // the bias calculation, so the comparison set matches the rows.
-        var segmentRanks = segmentRankingCalc.CalculateRank(segment).Where(x => x.Status == PerformanceStatus.Normal).ToList();
+        var segmentRanks = segmentRankingCalc.CalculateRank(segment).Where(x => x.Status == PerformanceStatus.Active).ToList();
         SegmentRankingCalcFactory.Dispose(segmentRankingCalc);
 
         // Range rows and bias rows follow the order returned by the ranking calculation.

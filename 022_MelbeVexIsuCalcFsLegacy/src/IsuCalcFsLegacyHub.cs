@@ -1,6 +1,5 @@
 using MelbeVex.Infrastructure;
 using MelbeVex.Infrastructure.Common;
-using MelbeVex.Infrastructure.Common.ISUCalcFS.ScoreFile;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using MelbeVex.Infrastructure.Extensions;

@@ -1,7 +1,6 @@
 using MelbeVex.Infrastructure;
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.Common.Connections;
-using MelbeVex.Infrastructure.Enum.ExternalDevice;
 using MelbeVex.Infrastructure.Event.Connections;
 using MelbeVex.Infrastructure.Event.Led;
 using Microsoft.AspNetCore.SignalR;

@@ -77,9 +77,9 @@ namespace MelbeVex.People
                     // is removed from the stored names instead of being saved blank.
                     foreach (OutputName name in entry.Names.Where(n => string.IsNullOrEmpty(n.Content)))
                     {
-                        // For a Normal competitor the names belong to the Person behind the
+                        // For a Person competitor the names belong to the Person behind the
                         // Single, not to the Single itself.
-                        if (request.CompetitorType == CompetitorType.Normal)
+                        if (request.CompetitorType == CompetitorType.Person)
                         {
                             RemoveNameFromPerson(
                                 (container.Value as Single)?.Person, 
@@ -118,7 +118,7 @@ namespace MelbeVex.People
                 return retVal;
             }
 
-            if (type == CompetitorType.Normal)
+            if (type == CompetitorType.Person)
             {
                 var person = session.Get<Person>(id);
                 if (person == null)

@@ -86,7 +86,7 @@ namespace MelbeVex.People
             {
                 return null;
             }
-            if (type == CompetitorType.Normal)
+            if (type == CompetitorType.Person)
             {
                 var person = session.Get<Person>(id);
                 if (person == null)

@@ -173,7 +173,7 @@ namespace MelbeVex.People
 			}
 			// For team competitor types the identifier is a competitor id. For singles it is a
 			// person id.
-			if (type != CompetitorType.Single)
+			if (type != CompetitorType.Person)
 			{
 				return session.Get<Competitor>(id);
 			}

@@ -86,7 +86,7 @@ namespace MelbeVex.People
 			{
 				return null;
 			}
-			if (type != CompetitorType.Single)
+			if (type != CompetitorType.Person)
 			{
 				return session.Get<Competitor>(id);
 			}

@@ -328,7 +328,7 @@ public class OlympicScoreBoardControlHub : Hub, IScoreBoardControlHub
         var segmentId = RunSegmentCache.GetSegmentId();
         var scoreboardScreenPublishEvenArgs = new ScoreboardScreenPublishEventArgs
                                               {
-                                                  Type = ScoreboardScreenType.Clock,
+                                                  Type = ScoreboardScreenType.ShowClock,
                                                   SegmentId = segmentId
                                               };
 
@@ -414,7 +414,7 @@ public class OlympicScoreBoardControlHub : Hub, IScoreBoardControlHub
     /// </summary>
     public override Task OnConnectedAsync()
     {
-        var logMessage = this.GetLogMessage(ConnectionStatus.ConnectedTo);
+        var logMessage = this.GetLogMessage(ConnectionStatus.Connected);
         LoggingWrapper.Info(logMessage);
 
         return base.OnConnectedAsync();
@@ -422,7 +422,7 @@ public class OlympicScoreBoardControlHub : Hub, IScoreBoardControlHub
 
     public override Task OnDisconnectedAsync(System.Exception exception)
     {
-        var logMessage = this.GetLogMessage(ConnectionStatus.DisconnectedOf, exception);
+        var logMessage = this.GetLogMessage(ConnectionStatus.Disconnected, exception);
         LoggingWrapper.Warn(logMessage);
 
         return base.OnDisconnectedAsync(exception);

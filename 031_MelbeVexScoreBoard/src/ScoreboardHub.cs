@@ -211,7 +211,7 @@ public class ScoreBoardHub : Hub<IScoreBoardHub>, IScoreBoardHub
 
     public override Task OnConnectedAsync()
     {
-        LoggingWrapper.Info(this.GetLogMessage(ConnectionStatus.OnConnected));
+        LoggingWrapper.Info(this.GetLogMessage(ConnectionStatus.Connected));
         return base.OnConnectedAsync();
     }
 
@@ -219,7 +219,7 @@ public class ScoreBoardHub : Hub<IScoreBoardHub>, IScoreBoardHub
     {
         // Logged as a warning on every disconnect; the exception is null when the client closed
         // the connection normally.
-        LoggingWrapper.Warn(this.GetLogMessage(ConnectionStatus.OnDisconnected, exception));
+        LoggingWrapper.Warn(this.GetLogMessage(ConnectionStatus.Disconnected, exception));
         return base.OnDisconnectedAsync(exception);
     }
 

@@ -158,7 +158,7 @@ namespace MelbeVex.Settings
             if (!string.IsNullOrEmpty(request?.NocCode))
                 nations = nations.Where(nation => nation.NocCode == request.NocCode);
 
-            return new GetNationsResponse { Nations = Mapper.Map<IList<NationDto>>(nations.OrderBy(nation => nation.SortCode).ThenBy(nation => nation.NocCode).ToList()) };
+            return new GetNationsResponse { Nations = nations.OrderBy(nation => nation.SortCode).ThenBy(nation => nation.NocCode).ToList().Select(ToDto).ToList() };
         }
 
         /// <summary>
@@ -285,7 +285,7 @@ namespace MelbeVex.Settings
             nation.SortCode = request.Nation.SortCode;
             session.SaveOrUpdate(nation);
             transaction.Commit();
-            return new SaveNationResponse { SavedNation = Mapper.Map<NationDto>(nation) };
+            return new SaveNationResponse { SavedNation = ToDto(nation) };
         }
 
         public UiSettingsResponse SaveUiSettings(UiSettingsRequest request)
@@ -375,6 +375,11 @@ namespace MelbeVex.Settings
             }
             transaction.Commit();
             return response;
+        }
+
+        private static NationDto ToDto(Nation nation)
+        {
+            return new NationDto { NocCode = nation.NocCode, LongName = nation.LongName, SortCode = nation.SortCode };
         }
 
         private static ElementGroup ToElementGroup(ElementGroupDto group)

@@ -122,8 +122,8 @@ namespace MelbeVex.Television
                     // couple; other category types send an empty identifier.
                     switch (category.Type)
                     {
-                        case DomainModel.Competition.Category.Types.SinglesMen:
-                        case DomainModel.Competition.Category.Types.SinglesWomen:
+                        case DomainModel.Competition.Category.Types.Men:
+                        case DomainModel.Competition.Category.Types.Ladies:
                             var single = (competitor as DomainModel.Athletes.Single)?.Person;
                             if (single != null)
                             {
@@ -131,7 +131,7 @@ namespace MelbeVex.Television
                             }
                             break;
                         case DomainModel.Competition.Category.Types.Pairs:
-                        case DomainModel.Competition.Category.Types.IceDancing:
+                        case DomainModel.Competition.Category.Types.IceDance:
                             var couple = competitor as Couple;
                             if (couple != null)
                             {

@@ -35,7 +35,7 @@ namespace MelbeVex.Television
             _hubContext = hubContext;
             // Without the Backup feature, no subscription is made and _isMainMode stays false, so
             // every command is dropped silently.
-            _isFeatureEnabled = permissionManagement.IsFeaturePurchased(PermissionForFeature.Backup);
+            _isFeatureEnabled = permissionManagement.IsFeaturePurchased(PermissionForFeature.HotBackup);
             if (_isFeatureEnabled)
             {
                 eventAggregator.GetEvent<MainBackupChanged>().Subscribe(OnMainBackupChanged);

@@ -31,11 +31,11 @@ public class StartListTextFileGenerator : IStartListTextFileGenerator
         // the column stays the same width. For example, 99 starts gives "07 " and 100 starts gives
         // "007 ".
         var useThreeDigits =
-            timeSchedule.Times.Count(x => x.Type == TimeEntry.Types.Start) >= 100;
+            timeSchedule.Times.Count(x => x.Type == TimeEntry.Types.Competitor) >= 100;
         // Only start entries produce lines, and they are written in schedule order.
         foreach (var timeEntry in timeSchedule.Times)
         {
-            if (timeEntry.Type == TimeEntry.Types.Start)
+            if (timeEntry.Type == TimeEntry.Types.Competitor)
             {
                 var text = (useThreeDigits ? $"{timeEntry.StartNumber:000} " : $"{timeEntry.StartNumber:00} ") +
                            NamesGenerator.GetNameShortFrom(timeEntry.CompetitorResult?.Entry?.Competitor).Replace("/", "-") +

@@ -5,7 +5,6 @@ using MelbeVex.Infrastructure.DomainModel.Competition;
 using Microsoft.AspNetCore.SignalR;
 using NHibernate;
 using ServiceContracts;
-using ServiceContracts.PlayByPlay;
 using ServiceContracts.TextOutput;
 
 namespace MelbeVex.TextOutput;
@@ -27,7 +26,7 @@ public class TextOutputHub : Hub, ITextOutputHub
                 // transaction.
                 var segment = session.Load<Segment>(request.SegmentIdentifier.Id);
                 var startListText = StartListTextFileGenerator.GenerateStartListTextFile(segment);
-                ExportFolderNameCreator.WriteFile(segment, ExportType.TextOutput, startListText, 1);
+                ExportFolderNameCreator.WriteFile(segment, ExportType.TextFile, startListText, 1);
                 // The transaction is rolled back because this request only reads data. The file
                 // has already been written at this point, so the rollback does not undo it.
                 trans.Rollback();

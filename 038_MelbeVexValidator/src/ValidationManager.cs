@@ -104,6 +104,19 @@ public class ValidationManager : IValidationManager
         return xmlDocument;
     }
 
+    public IList<ServiceContracts.Validator.ValidationDto> GetCustomValidations()
+    {
+        using (ISession session = SessionManager.GetSession())
+        using (ITransaction transaction = session.BeginTransaction())
+        {
+            IList<Validation> customValidations = session.QueryOver<Validation>().List();
+            IList<ServiceContracts.Validator.ValidationDto> result = Mapper.Map<IList<ServiceContracts.Validator.ValidationDto>>(customValidations);
+
+            transaction.Rollback();
+            return result;
+        }
+    }
+
     /// <summary>
     /// Returns the built-in document with every Year under the Validations root removed. It is null
     /// if the resource is missing, and unchanged if the root is not Validations.
@@ -192,14 +205,14 @@ public class ValidationManager : IValidationManager
                 validation = GetCustomValidation(segment.CustomValidationName);
                 break;
             }
-            case VerificationRule.IsuFreeDance:
+            case VerificationRule.Isu:
             {
                 validation = GetIsuValidation();
                 break;
             }
             // Any rule not listed above, including pattern dance, falls back to the built-in set
             // without Year elements.
-            case VerificationRule.IsuPatternDance:
+            case VerificationRule.None:
             default:
             {
                 validation = GetIsuPatternDances();
@@ -259,7 +272,7 @@ public class ValidationManager : IValidationManager
         {
             // Free dance uses -1. At zero or below, elements without a CodeIndex attribute match.
             // "None" always matches; otherwise the attribute must equal the mapped value.
-            int codeIndexValue = segment.VerificationRule == VerificationRule.IsuFreeDance ? -1 : category.CodeIndex;
+            int codeIndexValue = segment.VerificationRule == VerificationRule.Isu ? -1 : category.CodeIndex;
             return category.Level == Category.Levels.Custom //only for custom levels the CustomLevelName is checked in validation xml
                        ? rulesForOneYear?.Elements()
                           .Where(element => string.Equals(element.Attribute("Difficulty")?.Value, category.Level.ToString()) &&

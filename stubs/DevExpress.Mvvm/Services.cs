@@ -197,6 +197,10 @@ namespace DevExpress.Mvvm
     public static class FileInfoExtensions
     {
         public static string GetFullName(this IFileInfo fileInfo) => fileInfo == null ? null : System.IO.Path.Combine(fileInfo.DirectoryName, fileInfo.Name);
+
+        public static string GetFullFileName(this IOpenFileDialogService service) => service.File.GetFullName();
+
+        public static string GetFullFileName(this ISaveFileDialogService service) => service.File.GetFullName();
     }
 
     public interface IFileDialogServiceBase

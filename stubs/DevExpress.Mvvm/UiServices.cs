@@ -81,6 +81,8 @@ namespace DevExpress.Mvvm.UI
 
         public string InitialDirectory { get; set; }
 
+        public string DefaultFileName { get; set; }
+
         protected bool Show(Microsoft.Win32.FileDialog dialog, Action<CancelEventArgs> fileOK, string directoryName, out IEnumerable<IFileInfo> files)
         {
             dialog.Filter = Filter ?? string.Empty;
@@ -114,8 +116,6 @@ namespace DevExpress.Mvvm.UI
     public class SaveFileDialogService : FileDialogServiceBase, ISaveFileDialogService
     {
         public string DefaultExt { get; set; }
-
-        public string DefaultFileName { get; set; }
 
         public IFileInfo File { get; private set; }
 

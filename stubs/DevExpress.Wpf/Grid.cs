@@ -29,6 +29,11 @@ namespace DevExpress.Xpf.Grid
         {
             DataControl?.ScrollIntoView(row);
         }
+
+        /// <summary>Opens the editor of the focused cell.</summary>
+        public virtual void ShowEditor()
+        {
+        }
     }
 
     public class GridSelectionChangedEventArgs : RoutedEventArgs
@@ -90,6 +95,21 @@ namespace DevExpress.Xpf.Grid
         public virtual void ScrollIntoView(object row)
         {
         }
+
+        /// <summary>The row handle (here the position in ItemsSource) of the row, or -1.</summary>
+        public int FindRow(object value)
+        {
+            var index = 0;
+            foreach (var item in ItemsSource ?? new object[0])
+            {
+                if (Equals(item, value))
+                    return index;
+                index++;
+            }
+            return -1;
+        }
+
+        public void UnselectAll() => SelectedItems.Clear();
 
         public virtual void RefreshData()
         {

@@ -51,6 +51,12 @@ namespace EnsureThat
         {
             return new Param<T>(paramName, value, optsFn);
         }
+
+        /// <summary>Same as the OptsFn overload, for options lambdas written without "in".</summary>
+        public static Param<T> That<T>(T value, string paramName, Func<EnsureOptions, EnsureOptions> optsFn)
+        {
+            return new Param<T>(paramName, value, optsFn == null ? null : (in EnsureOptions options) => optsFn(options));
+        }
     }
 
     /// <summary>Direct guards that return the checked value.</summary>

@@ -198,8 +198,16 @@ internal static class Program
             using var process = Process.Start(psi)!;
             var output = process.StandardOutput.ReadToEndAsync();
             var error = process.StandardError.ReadToEndAsync();
-            process.StandardInput.Write(sql);
-            process.StandardInput.Close();
+            try
+            {
+                process.StandardInput.Write(sql);
+                process.StandardInput.Close();
+            }
+            catch (IOException)
+            {
+                // The client stopped before reading its input (e.g. a refused login); its error
+                // output says why.
+            }
             process.WaitForExit();
             if (process.ExitCode != 0)
                 throw new InvalidOperationException(error.Result.Trim());

@@ -96,6 +96,7 @@ public sealed class BackendProcess : IAsyncDisposable
         }
         _process.Dispose();
         MariaDb("DROP DATABASE IF EXISTS `" + DatabaseName + "`");
+        Directory.Delete(Path.GetDirectoryName(SettingsFile)!, true);
     }
 
     /// <summary>Runs SQL as the settings file's user through the mariadb client.</summary>

@@ -1,5 +1,6 @@
 using Microsoft.AspNetCore.SignalR;
 using Microsoft.AspNetCore.SignalR.Client;
+using Microsoft.Extensions.DependencyInjection;
 using ServiceContracts;
 using ServiceContracts.Database;
 using ServiceContracts.Settings;
@@ -164,6 +165,7 @@ public class BackendTests
         finally
         {
             await hub.Invoke<DatabaseOperationResponse>("DeleteDatabase", new DeleteDatabaseRequest { DatabaseName = restored });
+            File.Delete(Path.Combine(BackendProcess.AppDirectory, "Backup", file + ".sql.7z"));
         }
     }
 

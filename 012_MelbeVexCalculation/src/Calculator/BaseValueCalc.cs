@@ -38,8 +38,7 @@ namespace MelbeVex.Calculation.Calculator
                                         new Unit {ElementName = elementName}
                                     };
             var ruleObject = SegmentRuleFactory.FindRuleFrom(_segment);
-            var unitCalcList = _unitCalcFactory.GetUnitCalculatorsFor(executedUnits,
-                                                                      ruleObject.CreditForHighlight);
+            var unitCalcList = _unitCalcFactory.GetUnitCalculatorsFor(executedUnits);
             var firstOrDefault = unitCalcList.FirstOrDefault();
             decimal returnValue;
             if (firstOrDefault == null)

@@ -101,14 +101,14 @@ public class ExecutedProgramCalc : IExecutedProgramCalcBase
         // element or only the component score.
         switch (judgeOnly.Type)
         {
-            case JudgeOnlyType.SingleTechnicalElement:
+            case JudgeOnlyType.OnlyElementScore:
                 _executedProgramValue.TotalDeduction = 0;
                 _executedProgramValue.TotalProgramComponentScoreTrimmed = 0;
                 _executedProgramValue.TotalScore = _executedProgramValue.TotalElementScoreTrimmed;
                 _executedProgramValue.ComponentAverageValues = new Dictionary<SkatingComponent, decimal>();
                 _executedProgramValue.ComponentAverageFactoredValues = new Dictionary<SkatingComponent, decimal>();
                 break;
-            case JudgeOnlyType.Components:
+            case JudgeOnlyType.OnlyProgramComponentScore:
                 _executedProgramValue.TotalDeduction = 0;
                 _executedProgramValue.TotalElementScoreTrimmed = 0;
                 _executedProgramValue.TotalScore = _executedProgramValue.TotalProgramComponentScoreTrimmed;

@@ -142,7 +142,7 @@ namespace MelbeVex.Calculation.Calculator
 
             CategoryRuleFactory.Dispose(rule);
 
-            return deductionType == DeductionType.Fall && value;
+            return deductionType == DeductionType.Falls && value;
         }
 
         private static decimal Round(decimal value)

@@ -155,7 +155,7 @@ namespace MelbeVex.Calculation.Ranking
                 {
                     var competitorResult = result.CompetitorResult;
 
-                    if (competitorResult.Entry.Status != EntryStatus.Official && !(currentSegment.ParentCategory.ParentEvent.IsTeamCompetition))
+                    if (competitorResult.Entry.Status != EntryStatus.Active && !(currentSegment.ParentCategory.ParentEvent.IsTeamCompetition))
                     {
                         //#9350: Need to save the state of the skater previous status for correct calculation in 10900 and 10901
                         var status = competitorResult.GetStatus(false);
@@ -249,7 +249,7 @@ namespace MelbeVex.Calculation.Ranking
         {
             // Counts withdrawals in free segments across all entries; an entry counts once per
             // such segment.
-            return _categoryRankingList.Sum(categoryRank => categoryRank.SegmentRanks.Count(rank => rank.Segment.IsFreeSegment() && rank.Status == PerformanceStatus.WD));
+            return _categoryRankingList.Sum(categoryRank => categoryRank.SegmentRanks.Count(rank => rank.Segment.IsFreeSegment() && rank.Status == PerformanceStatus.WithDrawn));
         }
         
         /// <summary>

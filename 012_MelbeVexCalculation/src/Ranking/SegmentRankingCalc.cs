@@ -218,7 +218,7 @@ public class SegmentRankingCalc : ISegmentRankingCalc
 		// The host place is only given under rank-based qualification, and only when no host
 		// competitor is still to skate. Otherwise the outcome could still change.
 		if (!CanSetQualificationMark(segment) || hostNationNeedsToRun ||
-		    segment.QualificationCriteria != QualificationCriteria.Rank)
+		    segment.QualificationCriteria != QualificationCriteria.BestXWithHostCountry)
 		{
 			return list;
 		}
@@ -233,7 +233,7 @@ public class SegmentRankingCalc : ISegmentRankingCalc
 				continue;
 			}
 
-			if (segmentRank.CompetitorResult.ManuallyQualifiedForNextRound == ManuallyQualificationMark.SetToNotQualified)
+			if (segmentRank.CompetitorResult.ManuallyQualifiedForNextRound == ManuallyQualificationMark.NotQualified)
 			{
 				break;
 			}
@@ -388,7 +388,7 @@ public class SegmentRankingCalc : ISegmentRankingCalc
 	private static int GetMaxPoints(CompetitionSetting competitionSetting)
 	{
 		var maxPoints = OLY_MAX_POINTS;
-		if (competitionSetting.CompetitionType == CompetitionType.FigureSkatingWtt)
+		if (competitionSetting.CompetitionType == CompetitionType.IsuWorldTeamTrophy)
 		{
 			maxPoints = WTT_MAX_POINTS;
 		}
@@ -459,7 +459,7 @@ public class SegmentRankingCalc : ISegmentRankingCalc
 				segmentRank.InternalQualifiedForNextRound = QualificationMark.NotQualified;
 
 				if (segmentRank.CompetitorResult.ManuallyQualifiedForNextRound ==
-				    ManuallyQualificationMark.SetToQualified)
+				    ManuallyQualificationMark.Qualified)
 				{
 					segmentRank.QualifiedForNextRound = QualificationMark.Qualified;
 					segmentRank.InternalQualifiedForNextRound = QualificationMark.Qualified;
@@ -470,7 +470,7 @@ public class SegmentRankingCalc : ISegmentRankingCalc
 				segmentRank.QualifiedForNextRound = QualificationMark.Qualified;
 				segmentRank.InternalQualifiedForNextRound = QualificationMark.Qualified;
 				if (segmentRank.CompetitorResult.ManuallyQualifiedForNextRound ==
-				    ManuallyQualificationMark.SetToNotQualified)
+				    ManuallyQualificationMark.NotQualified)
 				{
 					segmentRank.QualifiedForNextRound = QualificationMark.NotQualified;
 					segmentRank.InternalQualifiedForNextRound = QualificationMark.NotQualified;

@@ -28,5 +28,8 @@ public enum Level
 	Gender = 2,
 	Event = 3,
 	Phase = 4,
-	Unit = 5
+	Unit = 5,
+	Segment = 6,
+	Culture = 7,
+	Television = 8
 }

@@ -73,26 +73,26 @@ namespace MelbeVex.IsuCalcFsLegacy.Importer
         int count;
 
         // The music group follows the stored competitor's categories, checked in the order
-        // singles, couple, team; with none of these it stays at the enum default.
-        BasicComponents.MusicGroup musicGroup = default(BasicComponents.MusicGroup);
-        count = visit.EntriesInCategories.Count(x => x.Category.Type == Category.Types.Male || x.Category.Type == Category.Types.Female);
+        // singles, pairs, ice dance; with none of these it stays at the enum default.
+        Infrastructure.BasicComponents.MusicGroup musicGroup = default(Infrastructure.BasicComponents.MusicGroup);
+        count = visit.EntriesInCategories.Count(x => x.Category.Type == Category.Types.Men || x.Category.Type == Category.Types.Ladies);
         if (count > 0)
         {
-          musicGroup = BasicComponents.MusicGroup.Single;
+          musicGroup = Infrastructure.BasicComponents.MusicGroup.Singles;
         }
         else
         {
-          count = visit.EntriesInCategories.Count(x => x.Category.Type == Category.Types.Couple);
+          count = visit.EntriesInCategories.Count(x => x.Category.Type == Category.Types.Pairs);
           if (count > 0)
           {
-            musicGroup = BasicComponents.MusicGroup.Couple;
+            musicGroup = Infrastructure.BasicComponents.MusicGroup.Pairs;
           }
           else
           {
-            count = visit.EntriesInCategories.Count(x => x.Category.Type == Category.Types.Team);
+            count = visit.EntriesInCategories.Count(x => x.Category.Type == Category.Types.IceDance);
             if (count > 0)
             {
-              musicGroup = BasicComponents.MusicGroup.Team;
+              musicGroup = Infrastructure.BasicComponents.MusicGroup.IceDance;
             }
           }
         }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using MelbeVex.Infrastructure;
-using MelbeVex.Infrastructure.Common.ISUCalcFS.ScoreFile;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DtoConverter;
@@ -119,21 +118,21 @@ namespace MelbeVex.IsuCalcFsLegacy.Importer
       var type = categoryNode?.Attribute("CAT_TYPE")?.Value;
       var gender = categoryNode?.Attribute("CAT_GENDER")?.Value;
 
-      // CAT_TYPE decides team ("D") and couple ("P") first; only otherwise does CAT_GENDER matter,
+      // CAT_TYPE decides ice dance ("D") and pairs ("P") first; only otherwise does CAT_GENDER matter,
       // and anything but "M", including missing, gives Female.
       if (type != null && type.ToUpper().Equals("D"))
       {
-        return Category.Types.Team;
+        return Category.Types.IceDance;
       }
       if (type != null && type.ToUpper().Equals("P"))
       {
-        return Category.Types.Couple;
+        return Category.Types.Pairs;
       }
       if (gender != null && gender.ToUpper().Equals("M"))
       {
-        return Category.Types.Male;
+        return Category.Types.Men;
       }
-      return Category.Types.Female;
+      return Category.Types.Ladies;
     }
 
     private static string GetFreeMusicTitle(XElement competitorNode)
@@ -142,7 +141,7 @@ namespace MelbeVex.IsuCalcFsLegacy.Importer
     }
 
     private static IList<PlannedElement> GetPlannedElements(XContainer participantNode,
-      string attributeName, BasicComponents.ElementGroup elementGroup)
+      string attributeName, Infrastructure.BasicComponents.ElementGroup elementGroup)
     {
       var list = new List<PlannedElement>();
       var plannedElementNode = participantNode?.Element("PlannedElements");

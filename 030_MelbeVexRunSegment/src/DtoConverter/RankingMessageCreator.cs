@@ -8,7 +8,6 @@ using MelbeVex.Infrastructure.Common.Connections;
 using MelbeVex.Infrastructure.Common.NamesGenerators;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
-using MelbeVex.Infrastructure.DomainModel.Member;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using NHibernate;
 using ServiceContracts.Events.Segments;

@@ -71,7 +71,7 @@ namespace MelbeVex.ScoreBoard.Handling {
 					var competitor = competitorResult.Entry.Competitor;
 					var participant = competitor.GetParticipatingCompetitor(segment, competitorResult.Competitor);
 
-					var musicGroup = category.Type.GetMusicGroupFromCategoryType();
+					var musicGroup = AutoMapperExtensions.GetMusicGroupFromCategoryType(category.Type);
 
 					var request = new ShowPresentSkaterRequest {
 							ResultSystemCode = ResultSystemCode.GetFrom(segment, Level.Culture),

@@ -46,13 +46,13 @@ public class ScoreboardGeneralName : AScoreboardName, ICompetitorVisitor<string>
         {
             switch (OutputNamesType)
             {
-                case OutputNamesType.Long:
+                case OutputNamesType.LongName:
                     result = person.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].LongName;
                     break;
-                case OutputNamesType.Medium:
+                case OutputNamesType.MediumName:
                     result = person.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].MediumName;
                     break;
-                case OutputNamesType.Short:
+                case OutputNamesType.ShortName:
                     result = person.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].ShortName;
                     break;
                 default:
@@ -73,7 +73,7 @@ public class ScoreboardGeneralName : AScoreboardName, ICompetitorVisitor<string>
 
             switch (OutputNamesType)
             {
-                case OutputNamesType.Long:
+                case OutputNamesType.LongName:
                     // The letter order of the code depends on Olympic mode. When the full name
                     // fits, the "NvL" or "vNL" code is used; otherwise the first name is shortened
                     // with "V.". Example: with a long length of 25, "Anna Smith" (10 characters)
@@ -99,7 +99,7 @@ public class ScoreboardGeneralName : AScoreboardName, ICompetitorVisitor<string>
                     }
 
                     break;
-                case OutputNamesType.Medium:
+                case OutputNamesType.MediumName:
                     result = GenerateName(person, "NV.L" + lengthCacheDto.MediumLength);
 
                     if (ScoreboardNamesGenerator.EnableTruncation && AddTruncationFlag)
@@ -108,7 +108,7 @@ public class ScoreboardGeneralName : AScoreboardName, ICompetitorVisitor<string>
                     }
 
                     break;
-                case OutputNamesType.Short:
+                case OutputNamesType.ShortName:
                     result = GenerateName(person, "NV.L" + lengthCacheDto.ShortLength);
 
                     if (ScoreboardNamesGenerator.EnableTruncation && AddTruncationFlag)
@@ -138,13 +138,13 @@ public class ScoreboardGeneralName : AScoreboardName, ICompetitorVisitor<string>
         {
             switch (OutputNamesType)
             {
-                case OutputNamesType.Long:
+                case OutputNamesType.LongName:
                     result = couple.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].LongName;
                     break;
-                case OutputNamesType.Medium:
+                case OutputNamesType.MediumName:
                     result = couple.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].MediumName;
                     break;
-                case OutputNamesType.Short:
+                case OutputNamesType.ShortName:
                     result = couple.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].ShortName;
                     break;
                 default:
@@ -165,7 +165,7 @@ public class ScoreboardGeneralName : AScoreboardName, ICompetitorVisitor<string>
             
             switch (OutputNamesType)
             {
-                case OutputNamesType.Long:
+                case OutputNamesType.LongName:
                     // Long couple names always use "NvL", whatever Olympic mode is set.
                     result = GenerateName(couple, "NvL" + lengthCacheDto.LongLength);
 
@@ -175,7 +175,7 @@ public class ScoreboardGeneralName : AScoreboardName, ICompetitorVisitor<string>
                     }
 
                     break;
-                case OutputNamesType.Medium:
+                case OutputNamesType.MediumName:
                     result = GenerateName(couple, "NV.L" + lengthCacheDto.MediumLength);
 
                     if (ScoreboardNamesGenerator.EnableTruncation && AddTruncationFlag)
@@ -184,7 +184,7 @@ public class ScoreboardGeneralName : AScoreboardName, ICompetitorVisitor<string>
                     }
 
                     break;
-                case OutputNamesType.Short:
+                case OutputNamesType.ShortName:
                     result = GenerateName(couple, "NV.L" + lengthCacheDto.ShortLength);
 
                     if (ScoreboardNamesGenerator.EnableTruncation && AddTruncationFlag)
@@ -210,13 +210,13 @@ public class ScoreboardGeneralName : AScoreboardName, ICompetitorVisitor<string>
         {
             switch (OutputNamesType)
             {
-                case OutputNamesType.Long:
+                case OutputNamesType.LongName:
                     result = synchronizedTeam.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].LongName;
                     break;
-                case OutputNamesType.Medium:
+                case OutputNamesType.MediumName:
                     result = synchronizedTeam.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].MediumName;
                     break;
-                case OutputNamesType.Short:
+                case OutputNamesType.ShortName:
                     result = synchronizedTeam.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].ShortName;
                     break;
                 default:
@@ -241,13 +241,13 @@ public class ScoreboardGeneralName : AScoreboardName, ICompetitorVisitor<string>
         {
             switch (OutputNamesType)
             {
-                case OutputNamesType.Long:
+                case OutputNamesType.LongName:
                     result = team.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].LongName;
                     break;
-                case OutputNamesType.Medium:
+                case OutputNamesType.MediumName:
                     result = team.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].MediumName;
                     break;
-                case OutputNamesType.Short:
+                case OutputNamesType.ShortName:
                     result = team.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].ShortName;
                     break;
                 default:

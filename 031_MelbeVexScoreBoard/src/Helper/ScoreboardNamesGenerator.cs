@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 using ServiceContracts.Names;
-using ServiceContracts.Organization;
+using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.Common.NamesGenerators;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
@@ -33,9 +33,9 @@ namespace MelbeVex.ScoreBoard.Helper
 		public ScoreboardNamesGenerator(ICompetitionPropertiesCache competitionPropertiesCache)
 		{
 			_competitionPropertiesCache = competitionPropertiesCache;
-			_scoreboardShortName = new ScoreboardGeneralName(this, OutputNamesType.ShortBoard);
-			_scoreboardMediumName = new ScoreboardGeneralName(this, OutputNamesType.MediumBoard);
-			_scoreboardLongName = new ScoreboardGeneralName(this, OutputNamesType.LongBoard);
+			_scoreboardShortName = new ScoreboardGeneralName(this, OutputNamesType.ShortName);
+			_scoreboardMediumName = new ScoreboardGeneralName(this, OutputNamesType.MediumName);
+			_scoreboardLongName = new ScoreboardGeneralName(this, OutputNamesType.LongName);
 		}
 		/// <summary>
 		/// Leaves the competition properties cache unset, so AdditionalLanguageMode and
@@ -44,9 +44,9 @@ namespace MelbeVex.ScoreBoard.Helper
 		public ScoreboardNamesGenerator(bool generateOnly)
 		{
 			GeneratedOnly = generateOnly;
-			_scoreboardShortName = new ScoreboardGeneralName(this, OutputNamesType.ShortBoard);
-			_scoreboardMediumName = new ScoreboardGeneralName(this, OutputNamesType.MediumBoard);
-			_scoreboardLongName = new ScoreboardGeneralName(this, OutputNamesType.LongBoard);
+			_scoreboardShortName = new ScoreboardGeneralName(this, OutputNamesType.ShortName);
+			_scoreboardMediumName = new ScoreboardGeneralName(this, OutputNamesType.MediumName);
+			_scoreboardLongName = new ScoreboardGeneralName(this, OutputNamesType.LongName);
 		}
         #region IScoreboardNamesGenerator Members
 
@@ -89,17 +89,17 @@ namespace MelbeVex.ScoreBoard.Helper
 			        new OutputName
 				        {
 					        Content = GetNameShortFrom(person),
-					        OutputType = OutputNamesType.ShortBoard
+					        OutputType = OutputNamesType.ShortName
 				        },
 			        new OutputName
 				        {
 					        Content = GetNameMediumFrom(person),
-					        OutputType = OutputNamesType.MediumBoard
+					        OutputType = OutputNamesType.MediumName
 				        },
 			        new OutputName
 				        {
 					        Content = GetNameLongFrom(person),
-					        OutputType = OutputNamesType.LongBoard
+					        OutputType = OutputNamesType.LongName
 				        }
 		        };
         }
@@ -111,17 +111,17 @@ namespace MelbeVex.ScoreBoard.Helper
 			        new OutputName
 				        {
 					        Content = GetNameShortFrom(competitor),
-					        OutputType = OutputNamesType.ShortBoard
+					        OutputType = OutputNamesType.ShortName
 				        },
 			        new OutputName
 				        {
 					        Content = GetNameMediumFrom(competitor),
-					        OutputType = OutputNamesType.MediumBoard
+					        OutputType = OutputNamesType.MediumName
 				        },
 			        new OutputName
 				        {
 					        Content = GetNameLongFrom(competitor),
-					        OutputType = OutputNamesType.LongBoard
+					        OutputType = OutputNamesType.LongName
 				        }
 		        };
         }

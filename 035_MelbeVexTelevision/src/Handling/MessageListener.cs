@@ -36,7 +36,7 @@ namespace MelbeVex.Television.Handling
 
             // When the television feature is not purchased, neither event is subscribed, so this
             // listener stays inert; the hub is still stored, so it is assigned before this check.
-            if (!permissionManagement.IsFeaturePurchased(PermissionForFeature.TelevisionOutput))
+            if (!permissionManagement.IsFeaturePurchased(PermissionForFeature.Television))
             {
                 return;
             }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Boxes;
 using Boxes.ElementValidation;
-using Infrastructure.BasicComponents.EnumTypes;
 using Infrastructure.Common;
 using Infrastructure.DomainModel.Competition;
 using Infrastructure.DomainModel.Performance;

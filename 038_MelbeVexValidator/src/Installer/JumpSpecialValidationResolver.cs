@@ -9,8 +9,8 @@ using Castle.MicroKernel.Resolvers.SpecializedResolvers;
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Validator.Basic;
 using MelbeVex.Validator.Basic.Boxes.ElementValidation;
-using MelbeVex.Validator.Basic.Boxes.ElementValidation.JumpCombination;
-using MelbeVex.Validator.Basic.Boxes.ElementValidation.MaxJump;
+using static MelbeVex.Validator.Basic.Boxes.ElementValidation.JumpCombination;
+using static MelbeVex.Validator.Basic.Boxes.ElementValidation.MaxJump;
 
 namespace MelbeVex.Validator.Installer
 {

@@ -8,7 +8,7 @@ using Castle.MicroKernel.Context;
 using Castle.MicroKernel.Resolvers.SpecializedResolvers;
 using MelbeVex.Validator.Basic;
 using MelbeVex.Validator.Basic.Boxes.ElementValidation;
-using MelbeVex.Validator.Basic.Boxes.ElementValidation.Spin;
+using static MelbeVex.Validator.Basic.Boxes.ElementValidation.Spin;
 
 namespace MelbeVex.Validator.Installer
 {

@@ -12,7 +12,7 @@ using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.Extensions;
 using MelbeVex.Validator.Basic;
 using MelbeVex.Validator.Basic.Boxes;
-using MelbeVex.Validator.Basic.Boxes.JumpBox;
+using static MelbeVex.Validator.Basic.Boxes.JumpBox;
 using MelbeVex.Validator.Basic.Boxes.Short;
 
 namespace MelbeVex.Validator.Installer;
@@ -48,7 +48,7 @@ public class ValidationFactory : DefaultTypedFactoryComponentSelector
         Arguments argsFromBase = base.GetArguments(method, arguments) ?? new Arguments();
         var segment = argsFromBase.Contains("segment") ? argsFromBase["segment"] as Segment : null;
         // Year2011 segments skip the XML lookup and keep only the arguments the caller passed.
-        if (segment != null && segment.ValidationYear == ValidationYear.Year2011)
+        if (segment != null && segment.ValidationYear == ValidationYear.None)
         {
             return argsFromBase;
         }
@@ -256,7 +256,7 @@ public class ValidationFactory : DefaultTypedFactoryComponentSelector
             {
                 { "checkTypeJumpBox", CheckTypeJumpBox.None },
                 {"validationYear", segment.ValidationYear },
-                {"noJumps",  segment.ParentCategory.Type == Category.Types.DanceCouples }
+                {"noJumps",  segment.ParentCategory.Type == Category.Types.IceDance }
             };
 
         // Short segments get no jump-count defaults. These keys are added only for free segments.
@@ -315,7 +315,7 @@ public class ValidationFactory : DefaultTypedFactoryComponentSelector
             case "Optional":
                 return TriState.Optional;
             default:
-                if (categoryType == Category.Types.Synchronized)
+                if (categoryType == Category.Types.SynchronizedSkating)
                 {
                     return TriState.Yes;
                 }
@@ -505,7 +505,7 @@ public class ValidationFactory : DefaultTypedFactoryComponentSelector
                     { "repetitionType", repetitionType },
                     { "validationYear", validationYear },
                     { "elementDeduction", elementDeduction },
-                    { "noJumps", categoryType == Category.Types.DanceCouples },
+                    { "noJumps", categoryType == Category.Types.IceDance },
                     { "maxCount", GetCount(synchronizedTypedBoxNode) }
                 });
             result.Add(validator);
@@ -564,7 +564,7 @@ public class ValidationFactory : DefaultTypedFactoryComponentSelector
                             "rule",
                             typedBox.Attribute("Groups")?.Value ?? string.Empty
                         },
-                        { "noJumps",  categoryType == Category.Types.DanceCouples }
+                        { "noJumps",  categoryType == Category.Types.IceDance }
                     });
             result.Add(validator);
         }

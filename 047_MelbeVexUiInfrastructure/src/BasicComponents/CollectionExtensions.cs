@@ -7,14 +7,17 @@ namespace MelbeVex.Ui
     public static class CollectionExtensions
     {
         /// <summary>
-        /// Adds the items one by one, so an ObservableCollection raises one Add per item.
+        /// Adds the items one by one, so an ObservableCollection raises one Add per item; returns
+        /// the collection.
         /// </summary>
-        public static void AddRange<T>(this Collection<T> collection, IEnumerable<T> items)
+        public static Collection<T> AddRange<T>(this Collection<T> collection, IEnumerable<T> items)
         {
             foreach (var item in items)
             {
                 collection.Add(item);
             }
+
+            return collection;
         }
     }
 }

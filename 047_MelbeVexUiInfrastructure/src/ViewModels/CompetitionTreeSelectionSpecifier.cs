@@ -16,6 +16,22 @@ namespace MelbeVex.Ui.Infrastructure.ViewModels
         /// All is its own bit (8), not the union of the others, so a value holding only All doesn't
         /// contain the Competition flag.
         /// </summary>
-        All = 8
+        All = 8,
+
+        // Combinations the screens ask for.
+        Segments = Segment,
+        CompetitionCategorySegment = Competition | Category | Segment,
+        /// <summary>
+        /// Entries: competitions and their categories in the single tree.
+        /// </summary>
+        CompetitionsSingleOnly = Competition | Category,
+        /// <summary>
+        /// Entries: only the competitions in the team tree.
+        /// </summary>
+        TeamCompetitionsOnly = Competition,
+        /// <summary>
+        /// Officials: competitions, the segment folders of categories, and segments.
+        /// </summary>
+        SegmentsAllCategoriesOrSegmentType = Competition | Category | Segment
     }
 }

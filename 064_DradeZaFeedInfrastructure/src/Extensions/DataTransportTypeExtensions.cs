@@ -154,7 +154,7 @@ namespace DradeZa.Feed.Infrastructure.Extensions
         /// </summary>
         /// <param name="sampleInfo">the sample info to get the sent datetime from the sample</param>
         /// <returns>the source time stamp</returns>
-        public static DateTime GetSentTime(this StdkSampleInfo sampleInfo)
+        public static DateTime GetSentTime(this CalviliaSampleInfo sampleInfo)
         {
             // Timestamp set by the writer, converted to UTC.
             return ToDateTime(sampleInfo.SourceTimestamp);
@@ -165,7 +165,7 @@ namespace DradeZa.Feed.Infrastructure.Extensions
         /// </summary>
         /// <param name="sampleInfo">the sample info to get the received datetime from the sample</param>
         /// <returns>the receive time</returns>
-        public static DateTime GetReceptionTime(this StdkSampleInfo sampleInfo)
+        public static DateTime GetReceptionTime(this CalviliaSampleInfo sampleInfo)
         {
             // Timestamp set on the receiving side, converted to UTC.
             return ToDateTime(sampleInfo.ReceptionTimestamp);

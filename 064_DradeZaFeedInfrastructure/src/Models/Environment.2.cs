@@ -25,5 +25,10 @@ public enum Environment
     /// For setups that need isolation from the other environments.
     /// </summary>
     [Description("Custom: Should be used in cases if special isolation agains the other environments.")]
-    Custom
+    Custom,
+    /// <summary>
+    /// Short name of the production environment, as staging codes write it.
+    /// </summary>
+    [Description("Production: Short name of the production environment.")]
+    PROD
 }

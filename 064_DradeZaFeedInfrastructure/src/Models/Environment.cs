@@ -18,7 +18,24 @@ public enum ParticipantType
     [Description("Recorder: Should be used by app that are recording data only.")]
     Recorder,
     [Description("Replicator: Should be used by only by application that provides data keep alive for late joiner.")]
-    Replicator
+    Replicator,
+    // Kinds named by the feed services and their callers.
+    Standard,
+    ProcessingSystem,
+    Feed,
+    Distributor,
+    V1Adapter,
+    V2Adapter,
+    Controller,
+    PublisherSubscriber,
+    Splitter,
+    Storage,
+    Daisy,
+    Bridge,
+    BidirectionalService,
+    TimeCommunicationInterface,
+    TimingService,
+    Mappers
 }
 
 /// <summary>
@@ -31,5 +48,22 @@ public enum QosProfile
     [Description("RealTime: Transmit with high priority but is not available for late joiners.")]
     RealTime,
     [Description("StateInfo: Transmit with normal proirity and is available for late joiners.")]
-    StateInfo
+    StateInfo,
+    // Profiles named by the feed services and their callers.
+    ContinuousDataDefault,
+    StateInformation,
+    ContinuousData,
+    StateData,
+    AcknowledgedInOrder,
+    Burst,
+    ControlState,
+    Metrics,
+    Reliable,
+    ReliableKeepLastLongLiveAndHistory,
+    BestEffortKeepLastShortLifeAndMinimalHistory,
+    RenlarexBuiltinProfilesDefaultProfileKeepAll,
+    RenlarexBuiltinProfilesDefaultStateProfileKeepAll,
+    Telemetry,
+    TsfDefaultQos,
+    Reliable_with_transient_local_durability
 }

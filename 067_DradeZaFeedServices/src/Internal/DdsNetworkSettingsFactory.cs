@@ -44,7 +44,7 @@ namespace DradeZa.Feed.Services.Internal
             var result = new List<TransportSettingsBase>();
             // A transport marked Both is included for either usage, so one setting can serve more
             // than one usage without being listed twice.
-            var allowedForUsage = allowedTransports.Where(x => x.Usage.In(usageFor, NetworkSettingsUsage.Both)).ToList();
+            var allowedForUsage = allowedTransports.Where(x => x.Usage.In(usageFor, NetworkSettingsUsage.ALL)).ToList();
 
             // The result keeps the order of the configured list, and the list returned is new on
             // every call.

@@ -136,7 +136,7 @@ namespace DradeZa.Feed.Services.Internal
                     FailoverFailbackMode = participantConfig.Configuration.FailoverMode,
                     BusManagerRoleName = participantConfig.Configuration.FailoverGroupName,
                     BusManagerName = participantConfig.Configuration.ParticipantName,
-                    AllowedTransports = _ddsNetworkSettingsFactory.GetAllowedTransports(NetworkSettingsUsage.Bus),
+                    AllowedTransports = _ddsNetworkSettingsFactory.GetAllowedTransports(NetworkSettingsUsage.TSF_DATA),
                     InitialPeers = _ddsNetworkSettingsFactory.GetInitialPeers(),
                     AllowedNetworkInterfacesUDPv4 = _ddsNetworkSettingsFactory.AllowedNicIpV4(),
                     AllowedNetworkInterfacesUDPv6 = _ddsNetworkSettingsFactory.AllowedNicIpV6(),

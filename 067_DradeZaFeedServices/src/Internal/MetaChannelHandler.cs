@@ -99,7 +99,7 @@ internal class MetaChannelHandler : IInternalMetaChannelHandler
             BusDomainId = 162,
             BusManagerName = _participantId,
             BusPartitions = new List<string>() { @"META/STF/SMC" },
-            AllowedTransports = _ddsNetworkSettingsFactory.GetAllowedTransports(NetworkSettingsUsage.MetaChannel),
+            AllowedTransports = _ddsNetworkSettingsFactory.GetAllowedTransports(NetworkSettingsUsage.METACHANNEL),
             InitialPeers = _ddsNetworkSettingsFactory.GetInitialPeers(),
             AllowedNetworkInterfacesUDPv4 = _ddsNetworkSettingsFactory.AllowedNicIpV4(),
             AllowedNetworkInterfacesUDPv6 = _ddsNetworkSettingsFactory.AllowedNicIpV6(),

@@ -28,7 +28,7 @@ namespace DradeZa.Feed.Services.Internal
                         // Multicast is turned on because no initial peers are listed, so discovery
                         // depends on it.
                         MultiCast = true,
-                        Usage=NetworkSettingsUsage.DiscoveryAndCommunication,
+                        Usage=NetworkSettingsUsage.ALL,
                         UseForDiscovery= true
                     }
                 },

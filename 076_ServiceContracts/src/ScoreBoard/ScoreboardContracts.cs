@@ -57,7 +57,7 @@ namespace ServiceContracts.ScoreBoard
 
     public enum ClearType
     {
-        All, ClockOnly
+        All, ClockOnly, ClearResult, ClearStartnumber
     }
 
     /// <summary>
@@ -77,7 +77,11 @@ namespace ServiceContracts.ScoreBoard
         SegmentResult, 
         TeamIntermediateResult, 
         TeamResult, 
-        WarmupGroup
+        WarmupGroup,
+        ResultAthlete,
+        ResultAthleteModus7,
+        IntermediateIndividual,
+        IntermediateIndividualNext
     }
     
     /// <summary>

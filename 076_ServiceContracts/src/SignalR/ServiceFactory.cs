@@ -16,7 +16,7 @@ namespace ServiceContracts.SignalR
   {
     #region Fields
 
-    private const string CLIENT_SECRET = "<CLIENT_SECRET>";
+    private const string CLIENT_SECRET = "{CLIENT-SECRET-PLACEHOLDER}";
     private readonly string _baseUrl;
     private readonly string _clientId;
     private readonly ILoggerProvider _loggerProvider;

@@ -31,25 +31,6 @@ namespace ServiceContracts.Website
         [Description("Category Results")]
         CategoryResults,
         [Description("Team Results")]
-        TeamResults,
-        // Names the website service (039) and its factory selector use for the pages above.
-        Judge = SegmentOfficials,
-        SegmentOfficial = SegmentOfficials,
-        SegmentResult = SegmentResults,
-        CompetitionEntries = CategoryEntries,
-        Entries = CategoryEntries,
-        CategoryResult = CategoryResults,
-        Results = CategoryResults,
-        // Pages of the federation website (004) and the start list pages of the client (062).
-        Overview = 6,
-        TeamOverview,
-        Livestream,
-        SkaterPresentation,
-        Team,
-        StartListOverall,
-        StartListCategoryStatic,
-        StartListCategoryLive,
-        StartListSegmentRegistered,
-        StartListSegmentLineup
+        TeamResults
     }
 }

@@ -156,33 +156,33 @@ namespace MelbeVex.Calculation.Calculator.ExecutedPrograms
                 case Category.Types.SoloIceDance:
                     return UnitCalcFactory2.GetUnitCalcSoloIceDance(unitCalcParameter);
 
-                case Category.Types.Pair:
-                case Category.Types.SinglesMale:
-                case Category.Types.SinglesFemale:
+                case Category.Types.Pairs:
+                case Category.Types.Men:
+                case Category.Types.Ladies:
                     return UnitCalcFactory2.GetUnitCalcSinglesAndPairs(unitCalcParameter);
 
                 case Category.Types.SynchronizedSkating:
                     return UnitCalcFactory2.GetUnitCalcSynchronizedSkating(unitCalcParameter);
 
-                case Category.Types.Unknown:
-                case Category.Types.Synchronized:
-                case Category.Types.Danceable:
+                case Category.Types.UsSingles:
+                case Category.Types.UsTeams:
+                case Category.Types.UsCouples:
                     // Generic categories fall back to the configured calculator type, and Unknown
                     // is treated as singles and pairs. A null calculator type reaches the default
                     // and throws.
                     switch (calculatorType)
                     {
-                        case Category.CalculatorTypes.SinglesAndPair:
-                        case Category.CalculatorTypes.Unknown:
+                        case Category.CalculatorTypes.SinglesAndPairs:
+                        case Category.CalculatorTypes.Default:
                             return UnitCalcFactory2.GetUnitCalcSinglesAndPairs(unitCalcParameter);
 
-                        case Category.CalculatorTypes.Dance:
+                        case Category.CalculatorTypes.IceDance:
                             return UnitCalcFactory2.GetUnitCalcIceDance(unitCalcParameter);
 
-                        case Category.CalculatorTypes.Synchronized:
+                        case Category.CalculatorTypes.SynchronizedSkating:
                             return UnitCalcFactory2.GetUnitCalcSynchronizedSkating(unitCalcParameter);
 
-                        case Category.CalculatorTypes.SoloDance:
+                        case Category.CalculatorTypes.SoloIceDance:
                             return UnitCalcFactory2.GetUnitCalcSoloIceDance(unitCalcParameter);
 
                         default:

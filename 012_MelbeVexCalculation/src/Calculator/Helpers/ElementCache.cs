@@ -72,41 +72,41 @@ namespace MelbeVex.Calculation.Calculator.Helpers
             // retried once under the whole discipline group. That retry result is returned at
             // once, even when it is null, so later disciplines are not tried.
             Element element = null;
-            if (ElementGroup.SinglesPairs.HasFlag(group))
+            if (ElementGroup.AllSinglesPairs.HasFlag(group))
             {
                 element = FindSinglePairsElement(abbreviation, group);
                 if (element == null)
                 {
-                    return FindSinglePairsElement(abbreviation, ElementGroup.SinglesPairs);
+                    return FindSinglePairsElement(abbreviation, ElementGroup.AllSinglesPairs);
                 }
             }
 
-            if (ElementGroup.IceDanceFS.HasFlag(group))
+            if (ElementGroup.AllIceDance.HasFlag(group))
             {
                 element = FindIceDanceElement(abbreviation, group);
                 if (element == null)
                 {
-                    return FindIceDanceElement(abbreviation, ElementGroup.IceDanceFS);
+                    return FindIceDanceElement(abbreviation, ElementGroup.AllIceDance);
                 }
             }
 
-            if (ElementGroup.SoloIceDanceFS.HasFlag(group))
+            if (ElementGroup.AllSoloIceDance.HasFlag(group))
             {
                 element = FindSoloIceDanceElement(abbreviation, group);
                 if (element == null)
                 {
-                    return FindSoloIceDanceElement(abbreviation, ElementGroup.SoloIceDanceFS);
+                    return FindSoloIceDanceElement(abbreviation, ElementGroup.AllSoloIceDance);
                 }
             }
 
-            if (ElementGroup.SynchronizedSkating.HasFlag(group))
+            if (ElementGroup.AllSynchronizedSkating.HasFlag(group))
             {
                 // Synchronized skating is searched in the difficulty-combination map. Its keys are
                 // combination names that point back to their parent element.
                 element = FindSynchronizedSkatingElementDifficultyCombinations(abbreviation, group);
                 if (element == null)
                 {
-                    return FindSynchronizedSkatingElementDifficultyCombinations(abbreviation, ElementGroup.SynchronizedSkating);
+                    return FindSynchronizedSkatingElementDifficultyCombinations(abbreviation, ElementGroup.AllSynchronizedSkating);
                 }
             }
 
@@ -126,41 +126,41 @@ namespace MelbeVex.Calculation.Calculator.Helpers
             }
 
             Element element = null;
-            if (ElementGroup.SinglesPairs.HasFlag(group))
+            if (ElementGroup.AllSinglesPairs.HasFlag(group))
             {
                 element = FindSinglePairsElement(abbreviation, group);
                 if (element == null)
                 {
-                    return FindSinglePairsElement(abbreviation, ElementGroup.SinglesPairs);
+                    return FindSinglePairsElement(abbreviation, ElementGroup.AllSinglesPairs);
                 }
             }
 
-            if (ElementGroup.IceDanceFS.HasFlag(group))
+            if (ElementGroup.AllIceDance.HasFlag(group))
             {
                 element = FindIceDanceElement(abbreviation, group);
                 if (element == null)
                 {
-                    return FindIceDanceElement(abbreviation, ElementGroup.IceDanceFS);
+                    return FindIceDanceElement(abbreviation, ElementGroup.AllIceDance);
                 }
             }
 
-            if (ElementGroup.SoloIceDanceFS.HasFlag(group))
+            if (ElementGroup.AllSoloIceDance.HasFlag(group))
             {
                 element = FindSoloIceDanceElement(abbreviation, group);
                 if (element == null)
                 {
-                    return FindSoloIceDanceElement(abbreviation, ElementGroup.SoloIceDanceFS);
+                    return FindSoloIceDanceElement(abbreviation, ElementGroup.AllSoloIceDance);
                 }
             }
 
-            if (ElementGroup.SynchronizedSkating.HasFlag(group))
+            if (ElementGroup.AllSynchronizedSkating.HasFlag(group))
             {
                 // Unlike FindElement, this searches synchronized elements by their own
                 // abbreviation, not by difficulty-combination name.
                 element = FindSynchronizedSkatingElement(abbreviation, group);
                 if (element == null)
                 {
-                    return FindSynchronizedSkatingElement(abbreviation, ElementGroup.SynchronizedSkating);
+                    return FindSynchronizedSkatingElement(abbreviation, ElementGroup.AllSynchronizedSkating);
                 }
             }
 
@@ -459,7 +459,7 @@ namespace MelbeVex.Calculation.Calculator.Helpers
             // Synchronized abbreviations can carry a difficulty suffix +d1 to +d4. It is dropped
             // so that every level maps to one entry. For example, "SyB+d2" in group G is looked up
             // as "syb_G".
-            if (ElementGroup.SynchronizedSkating.HasFlag(group))
+            if (ElementGroup.AllSynchronizedSkating.HasFlag(group))
             {
                 name = name.Replace("+d1", string.Empty);
                 name = name.Replace("+d2", string.Empty);

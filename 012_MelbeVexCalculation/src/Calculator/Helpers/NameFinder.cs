@@ -1,5 +1,5 @@
 using MelbeVex.Infrastructure.Common;
-using MelbeVex.Infrastructure.DomainModel.Competition.Category;
+using static MelbeVex.Infrastructure.DomainModel.Competition.Category;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -38,7 +38,7 @@ public class NameFinder : INameFinder
     public string GetNameWithoutLevelJudge(Types categoryType, string executedElement)
     {
         string s = GetNameWithoutLevel(executedElement, false, true, true);
-        if (categoryType == Types.PairsShort || categoryType == Types.PairsFree || categoryType == Types.IceDanceRhythmDance)
+        if (categoryType == Types.Pairs || categoryType == Types.IceDance)
         {
             return s.Replace('<'.ToString(), string.Empty);
         }
@@ -48,7 +48,7 @@ public class NameFinder : INameFinder
     public string GetNameWithoutLevelReferee(Types categoryType, string executedElement)
     {
         string s = GetNameWithoutLevel(executedElement, false, true, false);
-        if (categoryType == Types.PairsShort)
+        if (categoryType == Types.Pairs)
         {
             return s.Replace('<'.ToString(), string.Empty);
         }

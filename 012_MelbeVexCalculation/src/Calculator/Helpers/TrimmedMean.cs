@@ -52,10 +52,10 @@ public class TrimmedMean : ITrimmedMean
     {
         return trimmedMean switch
         {
-            DomainTrimmedMean.NoTrimmedMean => int.MaxValue,
-            DomainTrimmedMean.StartWithFive => 5,
-            DomainTrimmedMean.StartWithSix => 6,
-            DomainTrimmedMean.StartWithSeven => 7,
+            DomainTrimmedMean.None => int.MaxValue,
+            DomainTrimmedMean.StartsWith5Judges => 5,
+            DomainTrimmedMean.StartsWith6Judges => 6,
+            DomainTrimmedMean.StartsWith7Judges => 7,
             _ => throw new ArgumentOutOfRangeException(nameof(trimmedMean), trimmedMean, null)
         };
     }

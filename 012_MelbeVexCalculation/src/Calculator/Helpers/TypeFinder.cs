@@ -125,7 +125,7 @@ public class TypeFinder : ITypeFinder
         {
             return SkatingElementType.Jump;
         }
-        return SkatingElementType.Undefined;
+        return SkatingElementType.None;
     }
 
     public SynchronizedSkatingElementType GetSynchronizedSkatingElementType(string abbreviation)
@@ -133,97 +133,97 @@ public class TypeFinder : ITypeFinder
         // The checks run in order and the first one to match wins, so single-letter prefixes such
         // as "I", "B", "L", "C" and "W" take in every later longer prefix starting with the same
         // letter.
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.InSpiral) || abbreviation.ToUpper().StartsWith("I"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Intersection) || abbreviation.ToUpper().StartsWith("I"))
         {
-            return SynchronizedSkatingElementType.InSpiral;
+            return SynchronizedSkatingElementType.Intersection;
         }
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Threesome) || abbreviation.ToUpper().StartsWith("PB"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.PivotBlock) || abbreviation.ToUpper().StartsWith("PB"))
         {
-            return SynchronizedSkatingElementType.Threesome;
+            return SynchronizedSkatingElementType.PivotBlock;
         }
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.TransitionCombination) || abbreviation.ToUpper().StartsWith("TC"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.TravelCircle) || abbreviation.ToUpper().StartsWith("TC"))
         {
-            return SynchronizedSkatingElementType.TransitionCombination;
+            return SynchronizedSkatingElementType.TravelCircle;
         }
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.TransitionReverseLifts) || abbreviation.ToUpper().StartsWith("TRE"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.TravelElement) || abbreviation.ToUpper().StartsWith("TRE"))
         {
-            return SynchronizedSkatingElementType.TransitionReverseLifts;
+            return SynchronizedSkatingElementType.TravelElement;
         }
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Pinwheel) || abbreviation.ToUpper().StartsWith("PL"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.PivotLine) || abbreviation.ToUpper().StartsWith("PL"))
         {
-            return SynchronizedSkatingElementType.Pinwheel;
+            return SynchronizedSkatingElementType.PivotLine;
         }
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.AirplaneEntry) || abbreviation.ToUpper().StartsWith("ME"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Move) || abbreviation.ToUpper().StartsWith("ME"))
         {
-            return SynchronizedSkatingElementType.AirplaneEntry;
+            return SynchronizedSkatingElementType.Move;
         }
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.InterloopNoHoldingExit) || abbreviation.ToUpper().StartsWith("NHE"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.NoHold) || abbreviation.ToUpper().StartsWith("NHE"))
         {
-            return SynchronizedSkatingElementType.InterloopNoHoldingExit;
+            return SynchronizedSkatingElementType.NoHold;
         }
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.InterloopSeparatedOpenHoldingExit) || abbreviation.ToUpper().StartsWith("SYSP"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.SynchronizedSpin) || abbreviation.ToUpper().StartsWith("SYSP"))
         {
-            return SynchronizedSkatingElementType.InterloopSeparatedOpenHoldingExit;
+            return SynchronizedSkatingElementType.SynchronizedSpin;
         }
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.ChoreographyArms) || abbreviation.ToUpper().StartsWith("AC"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.ArtisticCircle) || abbreviation.ToUpper().StartsWith("AC"))
         {
-            return SynchronizedSkatingElementType.ChoreographyArms;
+            return SynchronizedSkatingElementType.ArtisticCircle;
         }
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.ChoreographyAirplane) || abbreviation.ToUpper().StartsWith("AW"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.ArtisticWheel) || abbreviation.ToUpper().StartsWith("AW"))
         {
-            return SynchronizedSkatingElementType.ChoreographyAirplane;
+            return SynchronizedSkatingElementType.ArtisticWheel;
         }
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.ChoreographyAll) || abbreviation.ToUpper().StartsWith("AB"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.ArtisticBlock) || abbreviation.ToUpper().StartsWith("AB"))
         {
-            return SynchronizedSkatingElementType.ChoreographyAll;
+            return SynchronizedSkatingElementType.ArtisticBlock;
         }
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.ChoreographyLegs) || abbreviation.ToUpper().StartsWith("AL"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.ArtisticLine) || abbreviation.ToUpper().StartsWith("AL"))
         {
-            return SynchronizedSkatingElementType.ChoreographyLegs;
+            return SynchronizedSkatingElementType.ArtisticLine;
         }
         if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Twizzle) || abbreviation.ToUpper().StartsWith("TWE"))
         {
             return SynchronizedSkatingElementType.Twizzle;
         }
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Stop) || abbreviation.ToUpper().StartsWith("B"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.LinearBlock) || abbreviation.ToUpper().StartsWith("B"))
         {
-            return SynchronizedSkatingElementType.Stop;
+            return SynchronizedSkatingElementType.LinearBlock;
         }
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Mill) || abbreviation.ToUpper().StartsWith("MI"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Mixed) || abbreviation.ToUpper().StartsWith("MI"))
         {
-            return SynchronizedSkatingElementType.Mill;
+            return SynchronizedSkatingElementType.Mixed;
         }
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Cross) || abbreviation.ToUpper().StartsWith("CR"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Creative) || abbreviation.ToUpper().StartsWith("CR"))
         {
-            return SynchronizedSkatingElementType.Cross;
+            return SynchronizedSkatingElementType.Creative;
         }
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Wedge) || abbreviation.ToUpper().StartsWith("GL"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.GroupLift) || abbreviation.ToUpper().StartsWith("GL"))
         {
-            return SynchronizedSkatingElementType.Wedge;
+            return SynchronizedSkatingElementType.GroupLift;
         }
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Lock) || abbreviation.ToUpper().StartsWith("L"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.LinearLine) || abbreviation.ToUpper().StartsWith("L"))
         {
-            return SynchronizedSkatingElementType.Lock;
+            return SynchronizedSkatingElementType.LinearLine;
         }
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Paired) || abbreviation.ToUpper().StartsWith("PA"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Pair) || abbreviation.ToUpper().StartsWith("PA"))
         {
-            return SynchronizedSkatingElementType.Paired;
+            return SynchronizedSkatingElementType.Pair;
         }
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.SerpentineSpin) || abbreviation.ToUpper().StartsWith("C"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.RotationCircle) || abbreviation.ToUpper().StartsWith("C"))
         {
-            return SynchronizedSkatingElementType.SerpentineSpin;
+            return SynchronizedSkatingElementType.RotationCircle;
         }
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Whip) || abbreviation.ToUpper().StartsWith("W"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.RotationWheel) || abbreviation.ToUpper().StartsWith("W"))
         {
-            return SynchronizedSkatingElementType.Whip;
+            return SynchronizedSkatingElementType.RotationWheel;
         }
         // "TW" can only reach this point when "TWE" did not match and no earlier custom type was
         // set.
-        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.StarPivot) || abbreviation.ToUpper().StartsWith("TW"))
+        if (IsCustomElementType(abbreviation, SynchronizedSkatingElementType.TravelWheel) || abbreviation.ToUpper().StartsWith("TW"))
         {
-            return SynchronizedSkatingElementType.StarPivot;
+            return SynchronizedSkatingElementType.TravelWheel;
         }
-        return SynchronizedSkatingElementType.Undefined;
+        return SynchronizedSkatingElementType.None;
     }
 
     /// <summary>

@@ -315,7 +315,7 @@ namespace MelbeVex.Calculation.Calculator.MedalStandings
 
         private static bool IsMixedCategory(KeyValuePair<Category, MedalsDto> categoryMedals)
         {
-            return categoryMedals.Key.Type == Category.Types.Mixed || categoryMedals.Key.Type == Category.Types.TeamMixed;
+            return categoryMedals.Key.Type == Category.Types.Pairs || categoryMedals.Key.Type == Category.Types.IceDance;
         }
     }
 

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Net;
-using MelbeVex.Hovtp.Server.Interfaces;
 
 namespace DradeZa.HttpOvtp
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using AutoMapper;
-using MelbeVex.Hovtp.Server.Interfaces;
 using MelbeVex.Infrastructure;
-using MelbeVex.Infrastructure.Async.Connections.HttpOvtp.Server;
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.Common.Connections;
 using Microsoft.AspNetCore.SignalR;
@@ -25,6 +23,7 @@ namespace MelbeVex.Hovtp
         private const int FEATURE_HOVTP = 10;
         private const int FEDERATION_HOVTP = 1;
         private readonly IConfigurationHelper _configurationHelper;
+        private readonly IHubContext<HovtpHub, IHovtpCallBack> _hubContext;
         
         private readonly IHttpOvtpClientWrapper _httpOvtpClientWrapper;
         private readonly IHttpRestClientWrapper _httpRestClientWrapper;
@@ -38,8 +37,9 @@ namespace MelbeVex.Hovtp
         /// Subscribes to both wrappers' state events, then loads settings and connects every
         /// enabled entry, so each hub instance starts by reconnecting.
         /// </summary>
-        public HovtpHub(IHttpOvtpClientWrapper httpOvtpClientWrapper, IHttpRestClientWrapper httpRestClientWrapper, IConfigurationHelper configurationHelper, IPermissionManagement permissionManagement)
+        public HovtpHub(IHttpOvtpClientWrapper httpOvtpClientWrapper, IHttpRestClientWrapper httpRestClientWrapper, IConfigurationHelper configurationHelper, IPermissionManagement permissionManagement, IHubContext<HovtpHub, IHovtpCallBack> hubContext)
         {
+            _hubContext = hubContext;
             _httpOvtpClientWrapper = httpOvtpClientWrapper;
             _httpRestClientWrapper = httpRestClientWrapper;         
             _configurationHelper = configurationHelper;            
@@ -155,7 +155,7 @@ namespace MelbeVex.Hovtp
         /// </summary>
         private void BroadcastUpdateConnectionState(ConnectionStateDto connectionStateDto)
         {
-            Clients.All.UpdateConnectionsState(connectionStateDto);
+            _hubContext.Clients.All.UpdateConnectionsState(connectionStateDto);
         }
 
         /// <summary>

@@ -241,7 +241,11 @@ namespace MelbeVex.Infrastructure.DomainModel.Competition
             SoloIceDance,
             UsSingles,
             UsCouples,
-            UsTeams
+            UsTeams,
+            Single,
+            Solo,
+            Couple,
+            IndividualApparatus
         }
     }
 }

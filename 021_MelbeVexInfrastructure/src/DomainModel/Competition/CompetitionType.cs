@@ -24,5 +24,6 @@ public enum CompetitionType
     [Description("Local Competition")] LocalCompetition = 14,
     [Description("Winter Universiade")] WinterUniversiade = 15,
     [Description("European Youth Olympic Games")] EuropeanYouthOlympicGames = 16,
-    [Description("Youth Olympic Winter Games")] YouthOlympicWinterGames = 17
+    [Description("Youth Olympic Winter Games")] YouthOlympicWinterGames = 17,
+    TeamComposed = 18
 }

@@ -9,7 +9,7 @@ namespace MelbeVex.Infrastructure.DomainModel.Performance;
 /// <summary>
 /// Tells whether an abbreviation names a custom element (one that carries its own element type)
 /// of a given type. The elements come from the element cache registered in the container; without
-/// a container every abbreviation is a standard one.
+/// a container or element cache every abbreviation is a standard one.
 /// </summary>
 public static class CustomElementTypeExtension
 {
@@ -36,7 +36,8 @@ public static class CustomElementTypeExtension
             return Enumerable.Empty<Element>();
         }
 
-        var elements = ServiceLocator.Current.GetInstance<IElementCache>().GetAllElements() ?? [];
+        var elementCache = ServiceLocator.Current.GetAllInstances<IElementCache>().FirstOrDefault();
+        var elements = elementCache?.GetAllElements() ?? [];
         return elements.Where(element => element.IsCustom() && string.Equals(element.Abbreviation, abbreviation, StringComparison.OrdinalIgnoreCase));
     }
 }

@@ -24,6 +24,10 @@ namespace MelbeVex.Infrastructure.Event.Scoreboard
         Judges,
         SeasonBests,
         SeasonBestsInSegment,
-        SkaterNames
+        SkaterNames,
+        ScoreboardNames,
+        ClearResult,
+        ClearStartnumber,
+        Athlete
     }
 }

@@ -6,7 +6,6 @@ using MelbeVex.Infrastructure;
 using MelbeVex.Infrastructure.BasicComponents;
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.Common.Calculation.Deductions;
-using MelbeVex.Infrastructure.Common.Calculation.Program;
 using MelbeVex.Infrastructure.Common.Connections;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;

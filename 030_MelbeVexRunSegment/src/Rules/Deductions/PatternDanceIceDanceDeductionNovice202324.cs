@@ -1,6 +1,5 @@
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;
-using MelbeVex.RunSegment.Rules.AttributeRule;
 
 namespace MelbeVex.RunSegment.Rules.Deductions
 {

@@ -1,5 +1,4 @@
 using System;
-using MelbeVex.Infrastructure.Common.ApplicationParameters.Category;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 
 namespace MelbeVex.RunSegment.Rules._201617

@@ -1,4 +1,3 @@
-using MelbeVex.Infrastructure.Attributes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 

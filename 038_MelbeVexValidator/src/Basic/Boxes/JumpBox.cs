@@ -190,7 +190,7 @@ public abstract class JumpBox : BoxValidator
     /// </summary>
     protected bool ValidateJumpSequence(Unit unit)
     {
-        if (ValidationYear < ValidationYear.Season2015To2016)
+        if (ValidationYear < ValidationYear.Year1617)
         {
             return true;
         }

@@ -84,7 +84,7 @@ public class PatternDanceBox : IPatternDanceBoxValidator
     {
         // && binds tighter than ||, so each KeyPoints value pairs with its segment type and
         // Optional matches any segment.
-        return (rule.KeyPoints == TriState.Yes && segment.SegmentType == Segment.Types.PaternDanceJuveniel ||
-                rule.KeyPoints == TriState.No && segment.SegmentType == Segment.Types.PaternDanceAdvanced || rule.KeyPoints == TriState.Optional);
+        return (rule.KeyPoints == TriState.Yes && segment.SegmentType == Segment.Types.PatternDanceWithKeyPoint ||
+                rule.KeyPoints == TriState.No && segment.SegmentType == Segment.Types.PatternDanceWithoutKeyPoint || rule.KeyPoints == TriState.Optional);
     }
 }

@@ -28,7 +28,7 @@ public abstract class SpinBox : BoxValidator
             return true;
         }
 
-        if (!abbreviationName.CheckSpinChangeOfFoot())
+        if (!ElementExtension.CheckSpinChangeOfFoot(abbreviationName))
         {
             return count >= RequiredChangeOfFoot;
         }
@@ -44,7 +44,7 @@ public abstract class SpinBox : BoxValidator
             return true;
         }
 
-        if (!abbreviationName.CheckSpinFly())
+        if (!ElementExtension.CheckSpinFly(abbreviationName))
         {
             return count >= RequiredFlyEntrance;
         }

@@ -223,16 +223,16 @@ public class SynchronizedTypedBox : BoxValidator, ISynchronizedBoxValidator
 
     private static bool IsCustomBlock(string abbreviation)
     {
-        return IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Blocks) ||
-               IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Group) ||
-               IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Bk);
+        return IsCustomElementType(abbreviation, SynchronizedSkatingElementType.PivotBlock) ||
+               IsCustomElementType(abbreviation, SynchronizedSkatingElementType.LinearBlock) ||
+               IsCustomElementType(abbreviation, SynchronizedSkatingElementType.ArtisticBlock);
     }
 
     private static bool IsCustomCircle(string abbreviation)
     {
-        return IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Circles) ||
-               IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Loops) ||
-               IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Ce);
+        return IsCustomElementType(abbreviation, SynchronizedSkatingElementType.RotationCircle) ||
+               IsCustomElementType(abbreviation, SynchronizedSkatingElementType.TravelCircle) ||
+               IsCustomElementType(abbreviation, SynchronizedSkatingElementType.ArtisticCircle);
     }
 
     private static bool IsCustomCreative(string abbreviation)
@@ -252,14 +252,14 @@ public class SynchronizedTypedBox : BoxValidator, ISynchronizedBoxValidator
 
     private static bool IsCustomIntersection(string abbreviation)
     {
-        return IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Intersections);
+        return IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Intersection);
     }
 
     private static bool IsCustomLine(string abbreviation)
     {
-        return IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Lines) ||
-               IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Rotating) ||
-               IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Le);
+        return IsCustomElementType(abbreviation, SynchronizedSkatingElementType.LinearLine) ||
+               IsCustomElementType(abbreviation, SynchronizedSkatingElementType.PivotLine) ||
+               IsCustomElementType(abbreviation, SynchronizedSkatingElementType.ArtisticLine);
     }
 
     private static bool IsCustomMixed(string abbreviation)
@@ -284,12 +284,12 @@ public class SynchronizedTypedBox : BoxValidator, ISynchronizedBoxValidator
 
     private static bool IsCustomSynchronizedSpin(string abbreviation)
     {
-        return IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Spin);
+        return IsCustomElementType(abbreviation, SynchronizedSkatingElementType.SynchronizedSpin);
     }
 
     private static bool IsCustomTraveling(string abbreviation)
     {
-        return IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Traveling);
+        return IsCustomElementType(abbreviation, SynchronizedSkatingElementType.TravelElement);
     }
 
     private static bool IsCustomTwizzle(string abbreviation)
@@ -299,9 +299,9 @@ public class SynchronizedTypedBox : BoxValidator, ISynchronizedBoxValidator
 
     private static bool IsCustomWheel(string abbreviation)
     {
-        return IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Wheel) ||
-               IsCustomElementType(abbreviation, SynchronizedSkatingElementType.Spirals) ||
-               IsCustomElementType(abbreviation, SynchronizedSkatingElementType.We);
+        return IsCustomElementType(abbreviation, SynchronizedSkatingElementType.RotationWheel) ||
+               IsCustomElementType(abbreviation, SynchronizedSkatingElementType.TravelWheel) ||
+               IsCustomElementType(abbreviation, SynchronizedSkatingElementType.ArtisticWheel);
     }
 
     private static bool IsGroupLift(string abbreviationNoLevel)

@@ -11,6 +11,8 @@ using System;
 
 namespace MelbeVex.Ui.Competition.ViewModels.Competition
 {
+    using Properties = MelbeVex.Ui.Infrastructure.Properties;
+
     /// <summary>
     /// Clears a competition's results after the user confirms and enters a password. The command is
     /// enabled only while a competition node is selected in the tree.

@@ -20,6 +20,8 @@ using ServiceContracts.Events;
 
 namespace MelbeVex.Ui.Competition.ViewModels.Competition
 {
+    using Properties = MelbeVex.Ui.Infrastructure.Properties;
+
     /// <summary>
     /// Imports, shows and deletes the custom setup and validation rule files on the server for the
     /// SetupWrapper it receives through navigation.

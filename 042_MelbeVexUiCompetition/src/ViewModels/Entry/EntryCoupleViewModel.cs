@@ -27,6 +27,8 @@ using System.Windows.Input;
 
 namespace MelbeVex.Ui.Competition.ViewModels.Entry
 {
+    using Properties = MelbeVex.Ui.Infrastructure.Properties.Properties;
+
     /// <summary>
     /// Edits the couples entered in the selected category; changes stay local until saved, and
     /// IsDirty gates both save and cancel.

@@ -9,6 +9,8 @@ using ServiceContracts.Events;
 
 namespace MelbeVex.Ui.Competition.ViewModels.Navigation
 {
+    using Properties = MelbeVex.Ui.Infrastructure.Properties.Properties;
+
     /// <summary>
     /// Competition menu entry that opens the entries screen in the main area.
     /// </summary>

@@ -9,6 +9,8 @@ using Properties = MelbeVex.Ui.Infrastructure.Properties.Properties;
 
 namespace MelbeVex.Ui.Competition.ViewModels.Navigation
 {
+    using Properties = MelbeVex.Ui.Infrastructure.Properties.Properties;
+
     /// <summary>
     /// Competition menu entry that opens the officials screen in the main area.
     /// </summary>

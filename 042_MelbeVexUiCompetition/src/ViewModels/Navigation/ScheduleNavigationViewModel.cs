@@ -8,6 +8,8 @@ using Prism.Regions;
 
 namespace MelbeVex.Ui.Competition.ViewModels.Navigation
 {
+    using Properties = MelbeVex.Ui.Infrastructure.Properties.Properties;
+
     /// <summary>
     /// Menu entry that opens the competition main view, carrying the latest tree selection along as
     /// navigation parameters.

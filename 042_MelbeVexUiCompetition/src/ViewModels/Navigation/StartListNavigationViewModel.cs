@@ -8,6 +8,8 @@ using ServiceContracts.Events;
 
 namespace MelbeVex.Ui.Competition.ViewModels.Navigation
 {
+    using Properties = MelbeVex.Ui.Infrastructure.Properties.Properties;
+
     /// <summary>
     /// Competition menu entry that opens the start list in the main area.
     /// </summary>

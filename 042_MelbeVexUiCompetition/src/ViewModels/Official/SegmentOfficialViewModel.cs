@@ -28,6 +28,8 @@ using ServiceContracts.Events.Segments;
 
 namespace MelbeVex.Ui.Competition.ViewModels.Official
 {
+    using Properties = MelbeVex.Ui.Infrastructure.Properties.Properties;
+
     /// <summary>
     /// View model that assigns officials of the selected competition to the judging placeholders of
     /// one segment and saves, copies or marks them as international.

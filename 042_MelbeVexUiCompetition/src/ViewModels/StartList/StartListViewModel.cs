@@ -6,6 +6,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
+using DevExpress.XtraPrinting.Native;
 using MelbeVex.Ui.Infrastructure;
 using MelbeVex.Ui.Infrastructure.BasicComponents;
 using MelbeVex.Ui.Infrastructure.Common;

@@ -17,8 +17,8 @@ namespace DradeZa.Feed.Services.Internal.Monitoring
         private readonly IInternalDataMessageBusHandler _busEndpointHandler;
         private readonly IMonitoringEndpointTimer _monitoringEndpointTimer;
         private readonly IMonitoringEndpointTopicUsagePublisher _monitoringEndpointTopicUsagePublisher;
-        private MonitoringEndpointBusDetails _endpointBusDetails;
-        private IDataPublisher<MonitoringEndpointBusDetails> _busDetailsPublisher;
+        private DataModel.MonitoringEndpointBusDetails _endpointBusDetails;
+        private IDataPublisher<DataModel.MonitoringEndpointBusDetails> _busDetailsPublisher;
 
         public MonitoringEndpointBusPublisher(IMetaChannelHandler metaChannelHandler, IInternalDataMessageBusHandler busEndpointHandler, IMonitoringEndpointTimer monitoringEndpointTimer, IMonitoringEndpointTopicUsagePublisher monitoringEndpointTopicUsagePublisher)
         {
@@ -93,13 +93,13 @@ namespace DradeZa.Feed.Services.Internal.Monitoring
         /// </summary>
         public void Initialize(IParticipantConfig participantConfig)
         {
-            _busDetailsPublisher = _metaChannelHandler.CreatePublisher<MonitoringEndpointBusDetails>(new TransportChannelConfig
+            _busDetailsPublisher = _metaChannelHandler.CreatePublisher<DataModel.MonitoringEndpointBusDetails>(new TransportChannelConfig
             {
                 TopicName = "STF-MonitoringBusMetrics",
                 MultiCastGroup = participantConfig.Configuration?.MonitoringSettings?.TsfMonitoringMultiCastGroup ?? -1,
                 QoS = QosProfile.Burst
             });
-            _endpointBusDetails = new MonitoringEndpointBusDetails
+            _endpointBusDetails = new DataModel.MonitoringEndpointBusDetails
             {
                 ParticipantId = participantConfig.Id
             };

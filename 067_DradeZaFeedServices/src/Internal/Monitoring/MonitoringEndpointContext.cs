@@ -8,7 +8,7 @@ namespace DradeZa.Feed.Services.Internal.Monitoring
     /// </summary>
     internal class MonitoringEndpointContext : IMonitoringEndpointContext
     {
-        public Environment Stage { get; set; }
+        public DradeZa.Feed.Infrastructure.Models.Environment Stage { get; set; }
         public string DisciplineCode { get; set; }
         public string SportCode { get; set; }
         public string EventCode { get; set; }

@@ -30,9 +30,9 @@ namespace DradeZa.Feed.Services.Internal.Monitoring
 
         private readonly ILoggingApplicationHandler _loggingApplicationHandler;
 
-        private MonitoringEndpointProcessDetails _monitoringEndpointProcessDetails;
+        private DataModel.MonitoringEndpointProcessDetails _monitoringEndpointProcessDetails;
 
-        private IDataPublisher<MonitoringEndpointProcessDetails> _monitoringEndpointProcessDetailsPublisher;
+        private IDataPublisher<DataModel.MonitoringEndpointProcessDetails> _monitoringEndpointProcessDetailsPublisher;
 
         private Process _hostProcess;
 
@@ -204,11 +204,11 @@ namespace DradeZa.Feed.Services.Internal.Monitoring
             tsfMonitoringMetrics.Report(_monitoringEndpointProcessDetails);
         }
 
-        private MonitoringEndpointProcessDetails GetProcessDetails(IParticipantConfig participantConfig)
+        private DataModel.MonitoringEndpointProcessDetails GetProcessDetails(IParticipantConfig participantConfig)
         {
             // Identity fields are captured once here and never refreshed. A missing entry assembly
             // is reported as "Not be detected." instead of null.
-            return new MonitoringEndpointProcessDetails
+            return new DataModel.MonitoringEndpointProcessDetails
             {
                 ParticipantId = participantConfig.Id, 
                 ProcessId = GetProcessId(),
@@ -233,7 +233,7 @@ namespace DradeZa.Feed.Services.Internal.Monitoring
             _monitoringEndpointProcessDetails = GetProcessDetails(participantConfig);
 
             // If no multicast group is configured, the value -1 is passed.
-            _monitoringEndpointProcessDetailsPublisher = _metaChannelHandler.CreatePublisher<MonitoringEndpointProcessDetails>(new TransportChannelConfig()
+            _monitoringEndpointProcessDetailsPublisher = _metaChannelHandler.CreatePublisher<DataModel.MonitoringEndpointProcessDetails>(new TransportChannelConfig()
             {
                 TopicName = "STF-MonitoringProcess",
                 QoS = QosProfile.Reliable,

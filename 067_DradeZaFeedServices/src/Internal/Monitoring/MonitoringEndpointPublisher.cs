@@ -18,9 +18,9 @@ namespace DradeZa.Feed.Services.Internal.Monitoring
 
         private readonly IMonitoringEndpointTimer _monitoringEndpointTimer;
 
-        private MonitoringEndpoint _monitoringEndpoint;
+        private DataModel.MonitoringEndpoint _monitoringEndpoint;
 
-        private IDataPublisher<MonitoringEndpoint> _monitoringEndpointPublisher;
+        private IDataPublisher<DataModel.MonitoringEndpoint> _monitoringEndpointPublisher;
 
         #endregion
 
@@ -56,13 +56,13 @@ namespace DradeZa.Feed.Services.Internal.Monitoring
 
             // Configuration is dereferenced without a null check here, unlike the multicast lookup
             // below.
-            _monitoringEndpoint = new MonitoringEndpoint
+            _monitoringEndpoint = new DataModel.MonitoringEndpoint
             {
                 ParticipantId = participantConfig.Id, 
                 ParticipantName = participantConfig.Configuration.ParticipantName
             };
 
-            _monitoringEndpointPublisher = _metaChannelHandler.CreatePublisher<MonitoringEndpoint>(new TransportChannelConfig()
+            _monitoringEndpointPublisher = _metaChannelHandler.CreatePublisher<DataModel.MonitoringEndpoint>(new TransportChannelConfig()
             {
                 QoS = QosProfile.Reliable,
                 TopicName = "STF-MonitoringEndpoint",

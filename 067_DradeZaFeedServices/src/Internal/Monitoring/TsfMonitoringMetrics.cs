@@ -73,10 +73,10 @@ internal class TsfMonitoringMetrics : ITsfMonitoringMetrics
     private const string PARTICIPANT_TOPIC_TRANSMISSION_TIME_MIN = $"{STF_PREFIX}_topic_transmission_time_min";
     private const string PARTICIPANT_TOPIC_TRANSMISSION_TIME_MEDIAN = $"{STF_PREFIX}_topic_transmission_time_median";
 
-    private MonitoringEndpoint _monitoringEndpointMetrics;
-    private MonitoringEndpointEnvironmentDetails _environmentDetailMetrics;
-    private MonitoringEndpointBusDetails _busDetailMetrics;
-    private MonitoringEndpointProcessDetails _processDetailMetrics;
+    private DataModel.MonitoringEndpoint _monitoringEndpointMetrics;
+    private DataModel.MonitoringEndpointEnvironmentDetails _environmentDetailMetrics;
+    private DataModel.MonitoringEndpointBusDetails _busDetailMetrics;
+    private DataModel.MonitoringEndpointProcessDetails _processDetailMetrics;
     /// <summary>
     /// Topic reports accumulate and are never cleared here, so each Commit republishes every topic
     /// ever reported, including duplicates of the same topic.
@@ -119,7 +119,7 @@ internal class TsfMonitoringMetrics : ITsfMonitoringMetrics
         _metricsNameRegex = new Regex(@"^(?!__)[a-zA-Z_][a-zA-Z0-9_]*$");
     }
 
-    public void Report(MonitoringEndpoint endpointMetrics)
+    public void Report(DataModel.MonitoringEndpoint endpointMetrics)
     {
         _monitoringEndpointMetrics = endpointMetrics;
     }
@@ -129,17 +129,17 @@ internal class TsfMonitoringMetrics : ITsfMonitoringMetrics
         _usedTopicMetrics.Add(usedTopicMetrics);
     }
 
-    public void Report(MonitoringEndpointEnvironmentDetails environmentDetailMetrics)
+    public void Report(DataModel.MonitoringEndpointEnvironmentDetails environmentDetailMetrics)
     {
         _environmentDetailMetrics = environmentDetailMetrics;
     }
 
-    public void Report(MonitoringEndpointBusDetails busDetailMetrics)
+    public void Report(DataModel.MonitoringEndpointBusDetails busDetailMetrics)
     {
         _busDetailMetrics = busDetailMetrics;
     }
 
-    public void Report(MonitoringEndpointProcessDetails processDetailMetrics)
+    public void Report(DataModel.MonitoringEndpointProcessDetails processDetailMetrics)
     {
         _processDetailMetrics = processDetailMetrics;
     }

@@ -88,15 +88,15 @@ namespace DradeZa.Feed.Services.Internal.NIC_Filter
             string? enumString = null;
             switch (filterKind)
             {
-                case NIC_FilterKind.IpV4Filter:
+                case NIC_FilterKind.IP_V4:
                     enumString = GetEnvironmentVariable("TSF_CUSTOM_IPV4_NIC_FILTER");
                     break;
                 
-                case NIC_FilterKind.IpV6Filter:
+                case NIC_FilterKind.IP_V6:
                     enumString = GetEnvironmentVariable("TSF_CUSTOM_IPV6_NIC_FILTER");
                     break;
                 
-                case NIC_FilterKind.IpV4WanNicFilter:
+                case NIC_FilterKind.IP_V4_WAN:
                     enumString = GetEnvironmentVariable("TSF_CUSTOM_IPV4_WAN_NIC_FILTER");
                     break;
                 
@@ -131,9 +131,9 @@ namespace DradeZa.Feed.Services.Internal.NIC_Filter
             // nothing configured its filter is empty and accepts every IPv6 address.
             _nicConfiguration = new NicFilterConfig
             {
-                IpV4NicFilter = GenerateFilter(configuration.IpV4NicFilter, GetCustomNicFilter(NIC_FilterKind.IpV4Filter), automatic),
-                IpV6NicFilter = GenerateFilter(configuration.IpV6NicFilter, GetCustomNicFilter(NIC_FilterKind.IpV6Filter), false),
-                IpV4WanNicFilter = GenerateFilter(configuration.IpV4WanNicFilter, GetCustomNicFilter(NIC_FilterKind.IpV4WanNicFilter), automatic)
+                IpV4NicFilter = GenerateFilter(configuration.IpV4NicFilter, GetCustomNicFilter(NIC_FilterKind.IP_V4), automatic),
+                IpV6NicFilter = GenerateFilter(configuration.IpV6NicFilter, GetCustomNicFilter(NIC_FilterKind.IP_V6), false),
+                IpV4WanNicFilter = GenerateFilter(configuration.IpV4WanNicFilter, GetCustomNicFilter(NIC_FilterKind.IP_V4_WAN), automatic)
             };
         }
         
@@ -165,11 +165,11 @@ namespace DradeZa.Feed.Services.Internal.NIC_Filter
         {
             switch (filterKind)
             {
-                case NIC_FilterKind.IpV4Filter:
+                case NIC_FilterKind.IP_V4:
                     return _nicConfiguration.IpV4NicFilter!;
-                case NIC_FilterKind.IpV6Filter:
+                case NIC_FilterKind.IP_V6:
                     return _nicConfiguration.IpV6NicFilter!;
-                case NIC_FilterKind.IpV4WanNicFilter:
+                case NIC_FilterKind.IP_V4_WAN:
                     return _nicConfiguration.IpV4WanNicFilter!;
                 default:
                     return Enumerable.Empty<string>();

@@ -15,7 +15,7 @@ namespace DradeZa.Feed.Services.Internal.SampleInfoReader
         private readonly Func<TsfSampleInfo> _lookupFunc;
         private TsfSampleInfo _sampleInfo;
 
-        internal SampleInfoReader(StdkSampleInfo stdkSampleInfo)
+        internal SampleInfoReader(CalviliaSampleInfo stdkSampleInfo)
         {
             // The lambda captures the source object, so it stays referenced until the first
             // lookup, and after that for as long as this reader lives.
@@ -72,7 +72,7 @@ namespace DradeZa.Feed.Services.Internal.SampleInfoReader
         /// Same field mapping as the event argument variants, but the times come from the sample
         /// info's own accessors instead of timestamp conversions.
         /// </summary>
-        private TsfSampleInfo GetFromStdkSampleInfo(StdkSampleInfo stdkSampleInfo)
+        private TsfSampleInfo GetFromStdkSampleInfo(CalviliaSampleInfo stdkSampleInfo)
         {
             TsfSampleInfo sampleInfo = new()
             {

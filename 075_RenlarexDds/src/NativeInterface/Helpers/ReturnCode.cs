@@ -42,6 +42,8 @@ namespace Renlarex.Dds.NativeInterface.Helpers
                     throw new TimeoutException("Timeout");
                 case DDS_ReturnCode_t.DDS_RETCODE_ILLEGAL_OPERATION:
                     throw new IllegalOperationException("Illegal operation");
+                case DDS_ReturnCode_t.DDS_RETCODE_NOT_ALLOWED_BY_SECURITY:
+                    throw new NotAllowedBySecurityException("Not allowed by security");
                 default:
                     throw new DdsException($"DDS error {code}");
             }

@@ -14,15 +14,6 @@ namespace ServiceContracts.Lanrotro.Enums
         Adult,
         MixedAge,
         Masters,
-        Custom,
-        // Category levels the federation hub (041) maps to the stored category levels.
-        Undefined,
-        Youth,
-        Promises,
-        Neoface,
-        Paw,
-        Juvenile,
-        Beginner,
-        Novice
+        Custom
     }
 }

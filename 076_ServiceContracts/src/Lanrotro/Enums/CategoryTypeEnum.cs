@@ -14,16 +14,6 @@ namespace ServiceContracts.Lanrotro.Enums
         SoloIceDance,
         UsfsSingles,
         UsfsCouples,
-        UsfsTeams,
-        // Category types the federation hub (041) maps to the stored category types.
-        Single,
-        Dance,
-        Pair,
-        Theater,
-        Team,
-        Artistic,
-        Adaptive,
-        Synchronized,
-        School
+        UsfsTeams
     }
 }

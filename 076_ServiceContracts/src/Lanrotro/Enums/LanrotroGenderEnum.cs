@@ -5,7 +5,7 @@ namespace ServiceContracts.Lanrotro.Enums
     /// </summary>
     public enum LanrotroGenderEnum
     {
-        NotPassed,
+        Undefined,
         Female,
         Male
     }

@@ -20,12 +20,5 @@ namespace ServiceContracts.Lanrotro.Enums
         Coach,
         Choreographer,
         OfficialAssessmentCommission,
-        // Names the federation hub (041) uses for the functions above.
-        TechnicalSpecialistAssistance = AssistantTechnicalSpecialist,
-        VisionOperator = ReplayOperator,
-        MedicalCrew = MedicalAdvisor,
-        InternationalFederationRepresentative = IfRepresentative,
-        TechnicalControlDelegate = TechnicalDelegate,
-        OrganizerOrganizingCommittee = OfficialAssessmentCommission + 1,
     }
 }

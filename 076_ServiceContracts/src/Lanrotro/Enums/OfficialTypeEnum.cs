@@ -23,21 +23,6 @@ namespace ServiceContracts.Lanrotro.Enums
         [Description("Data Operator")]
         DataOperator = 6,
         [Description("Replay Operator")]
-        ReplayOperator = 7,
-        // Functions the federation hub (041) maps to the stored official functions.
-        [Description("Head Marshal")]
-        HeadMarshal = 8,
-        [Description("Marshal")]
-        Marshal = 9,
-        [Description("Head of Competition")]
-        HeadOfCompetition = 10,
-        [Description("Chief Accountant")]
-        ChiefAccountant = 11,
-        [Description("Professional Referee")]
-        ProfessionalReferee = 12,
-        [Description("Professional Scorer")]
-        ProfessionalScorer = 13,
-        [Description("Unknown")]
-        Unknown = 14
+        ReplayOperator = 7
     }
 }

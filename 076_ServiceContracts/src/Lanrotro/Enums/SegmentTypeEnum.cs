@@ -10,10 +10,5 @@ namespace ServiceContracts.Lanrotro.Enums
         PatternDanceWithKeyPoints,
         PatternDanceWithoutKeyPoints,
         Exhibition,
-        // Segment types the federation hub (041) maps to the stored segment types.
-        Single,
-        OnlyFreeSegment,
-        OnlyShortSegment,
-        CombinedLesson,
     }
 }

@@ -87,7 +87,8 @@ namespace DradeZa.FigureSkating.Scoring.ServiceContracts
     /// <summary>
     /// One row of the element list. Id is the row index as text; Start and End are the recording
     /// offsets in seconds, -1 when not recorded. The Info fields carry the element's error signs,
-    /// Info2 to Info4 in the forms the referee and judge screens show.
+    /// Info2 to Info4 in the forms the referee and judge screens show. A device leaves ReviewState
+    /// unset when it does not change the review.
     /// </summary>
     public class ElementDto
     {
@@ -108,7 +109,7 @@ namespace DradeZa.FigureSkating.Scoring.ServiceContracts
         public string NameNoLevel { get; set; }
         public string NameNoLevelJudge { get; set; }
         public int Order { get; set; }
-        public ElementReviewState ReviewState { get; set; }
+        public ElementReviewState? ReviewState { get; set; }
         public decimal? Start { get; set; }
     }
 

@@ -87,3 +87,14 @@ namespace Omg.Dds.Core
 		}
 	}
 }
+
+namespace Omg.Dds.Core
+{
+	/// <summary>The security settings do not allow the operation.</summary>
+	public class NotAllowedBySecurityException : DdsException
+	{
+		public NotAllowedBySecurityException(string message) : base(message)
+		{
+		}
+	}
+}

@@ -1,8 +1,6 @@
 using MelbeVex.Infrastructure.Common.Calculation;
-using MelbeVex.Infrastructure.Common.Validation;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;
-using MelbeVex.Infrastructure.DomainModel.Protocol;
 
 namespace MelbeVex.Calculation.Calculator.ExecutedPrograms.Units
 {

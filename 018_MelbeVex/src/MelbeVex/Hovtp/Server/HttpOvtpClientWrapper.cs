@@ -122,7 +122,7 @@ namespace MelbeVex.Hovtp.Server
 			{
 				return new ConnectionStateDto
 				{
-					ConnectionState = ConnectionState.Offline,
+					ConnectionState = ConnectionState.Disconnected,
 					Id = connectionId
 				};
 			}
@@ -217,7 +217,7 @@ namespace MelbeVex.Hovtp.Server
 				ConnectionState = Mapper.Map<ConnectionState>(statusChangedEventArgs.NewStatus)
 			};
 			CurrentStateEvent?.Invoke(connectionDto);
-			ConnectionHandling.UpdateConnectionState(client.Id.ToString(), connectionDto.ConnectionState == ConnectionState.Online);
+			ConnectionHandling.UpdateConnectionState(client.Id.ToString(), connectionDto.ConnectionState == ConnectionState.Connected);
 		}
 
 		private void OnMainBackupChanged(bool isMainMode)
@@ -301,7 +301,7 @@ namespace MelbeVex.Hovtp.Server
 
 					using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(message)))
 					{
-						httpClient.Environment = currentLiveEnvironment == EnvironmentState.Live ? HttpOvtpEnvironment.Competition : HttpOvtpEnvironment.Test;
+						httpClient.Environment = currentLiveEnvironment == EnvironmentState.P ? HttpOvtpEnvironment.Production : HttpOvtpEnvironment.Test;
 						// A stored serial of 0 means none has been recorded yet, so the client
 						// keeps its own numbering.
 						if (httpOvtpClient.NextSerialNumber != 0)

@@ -87,7 +87,7 @@ namespace MelbeVex.Hovtp.Server
 			{
 				Name = settingDto.ConnectionName,
 				ConnectionId = settingDto.Id.ToString(),
-				Type = ConnectionTypeDto.HttpRest,
+				Type = ConnectionTypeDto.Rest,
 				Ports = new List<string>(),
 				Ips = new List<string>(),
 				InternalIds = new List<string>()
@@ -124,7 +124,7 @@ namespace MelbeVex.Hovtp.Server
 			{
 				return new ConnectionStateDto
 				{
-					ConnectionState = ConnectionState.Offline,
+					ConnectionState = ConnectionState.Disconnected,
 					Id = connectionId
 				};
 			}
@@ -134,7 +134,7 @@ namespace MelbeVex.Hovtp.Server
 			var connectionDto = new ConnectionStateDto
 			{
 				Id = client.Id,
-				ConnectionState = ConnectionState.Online
+				ConnectionState = ConnectionState.Connected
 			};
 			return connectionDto;
 		}
@@ -194,7 +194,7 @@ namespace MelbeVex.Hovtp.Server
 				ConnectionState = state
 			};
 			CurrentStateEvent?.Invoke(connectionDto);
-			ConnectionHandling.UpdateConnectionState(clientId.ToString(), connectionDto.ConnectionState == ConnectionState.Online);
+			ConnectionHandling.UpdateConnectionState(clientId.ToString(), connectionDto.ConnectionState == ConnectionState.Connected);
 		}
 
 		private async Task<bool> GetStatusTask(HttpRestClientDto httpRestClient)
@@ -243,7 +243,7 @@ namespace MelbeVex.Hovtp.Server
 				}
 				finally
 				{
-					ClientOnStatusChanged(httpClient.Id, status ? ConnectionState.Online : ConnectionState.Offline);
+					ClientOnStatusChanged(httpClient.Id, status ? ConnectionState.Connected : ConnectionState.Disconnected);
 				}
 			}
 		}
@@ -286,7 +286,7 @@ namespace MelbeVex.Hovtp.Server
 			};
 			ConnectionHandling.RemoveConnection(connectionResponse);
 			// Listeners are told the client is offline because the timer will no longer poll it.
-			ClientOnStatusChanged(client.Id, ConnectionState.Offline);
+			ClientOnStatusChanged(client.Id, ConnectionState.Disconnected);
 		}
 
 		private async Task SendMessageTask(HttpRestClientDto httpRestClient)

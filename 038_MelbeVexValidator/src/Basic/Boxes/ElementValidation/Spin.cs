@@ -99,7 +99,7 @@ public class Spin : ISpinSpecialValidationRule
             return true;
         }
 
-        var changeOfFoot = unit.ElementName.CheckSpinChangeOfFoot();
+        var changeOfFoot = ElementExtension.CheckSpinChangeOfFoot(unit.ElementName);
         if (ChangeOfFoot == TriState.Yes)
         {
             return changeOfFoot;
@@ -115,7 +115,7 @@ public class Spin : ISpinSpecialValidationRule
             return true;
         }
 
-        var fly = unit.ElementName.CheckSpinFly();
+        var fly = ElementExtension.CheckSpinFly(unit.ElementName);
 
         if (Fly == TriState.Yes)
         {

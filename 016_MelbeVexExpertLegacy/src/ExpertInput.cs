@@ -508,16 +508,16 @@ namespace MelbeVex.ExpertLegacy
                 switch (result.Groups[2].Value)
                 {
                     case "1":
-                        reviewRequest.ReviewStatus = ReviewStatus.Pending;
+                        reviewRequest.ReviewStatus = ReviewStatus.Requested;
                         break;
                     case "2":
-                        reviewRequest.ReviewStatus = ReviewStatus.InReview;
+                        reviewRequest.ReviewStatus = ReviewStatus.UnderReview;
                         break;
                     case "0":
-                        reviewRequest.ReviewStatus = ReviewStatus.Normal;
+                        reviewRequest.ReviewStatus = ReviewStatus.Finished;
                         break;
                     default:
-                        reviewRequest.ReviewStatus = ReviewStatus.Unused;
+                        reviewRequest.ReviewStatus = ReviewStatus.None;
                         break;
                 }
 

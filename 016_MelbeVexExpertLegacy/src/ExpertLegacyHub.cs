@@ -37,9 +37,9 @@ public class ExpertLegacyHub : Hub, IExpertLegacy
         response.Main = ConnectionSettingObtainer.SaveConnectionSettings(request.Main);
         ConnectionSettingObtainer.SettingName = EXPERT_BACKUP;
         response.Backup = ConnectionSettingObtainer.SaveConnectionSettings(request.Backup);
-        // Listeners are notified only after both settings are saved, with the DataLog connection
+        // Listeners are notified only after both settings are saved, with the Expert connection
         // type.
-        EventAggregator.GetEvent<ConnectionSettingsChanged>().Publish(ConnectionType.DataLog);
+        EventAggregator.GetEvent<ConnectionSettingsChanged>().Publish(ConnectionType.Expert);
         return response;
     }
 }

@@ -31,7 +31,7 @@ namespace MelbeVex.ExpertLegacy
       // Messages are framed by a trailing CRLF with no start marker, so a message must not contain
       // CRLF itself.
       _mainConnection.MessageEnd = "\r\n";
-      _mainConnection.ConnectionType = ConnectionType.Tcp;
+      _mainConnection.ConnectionType = ConnectionType.Expert;
       _mainConnection.MessageReceived += new EventHandler<MessageReceivedEventArgs>(OnMessageReceived);
       _mainConnection.UseUtf8Encoding = false;
       // The backup handler is only configured when the licence allows it; otherwise
@@ -42,7 +42,7 @@ namespace MelbeVex.ExpertLegacy
         _backupConnection.SetConnectionName("ExpertServerBackup");
         _backupConnection.MessageStart = string.Empty;
         _backupConnection.MessageEnd = "\r\n";
-        _backupConnection.ConnectionType = ConnectionType.Tcp;
+        _backupConnection.ConnectionType = ConnectionType.Expert;
         _backupConnection.MessageReceived += new EventHandler<MessageReceivedEventArgs>(OnMessageReceived);
         _backupConnection.UseUtf8Encoding = false;
       }
@@ -110,7 +110,7 @@ namespace MelbeVex.ExpertLegacy
     {
       // Either the two-server user mode or a purchased backup feature enables the backup line.
       return _permissionManagement.GetUserMode() == UserMode.TwoServers ||
-             _permissionManagement.IsFeaturePurchased(PermissionForFeature.BackupServer);
+             _permissionManagement.IsFeaturePurchased(PermissionForFeature.ExpertBackup);
     }
 
     private void OnMessageReceived(object sender, MessageReceivedEventArgs eventArgs)

@@ -45,7 +45,7 @@ namespace MelbeVex.Welvitor
             ConnectionSettingObtainer.SettingName = "WelvitorServerBackup";
             response.ConnectionBackup = ConnectionSettingObtainer.SaveConnectionSettings(request.ConnectionBackup);
             // Notify the interested observers, that the connection settings are updated, so the Welvitor server will reconnect.
-            EventAggregator.GetEvent<ConnectionSettingsChanged>().Publish(ConnectionType.WelvitorServer);
+            EventAggregator.GetEvent<ConnectionSettingsChanged>().Publish(ConnectionType.Welvitor);
             // The response holds what SaveConnectionSettings returned, not the request values.
             return response;
         }

@@ -1,3 +1,4 @@
+using Microsoft.CodeAnalysis;
 using RazorLight;
 using System.Reflection;
 
@@ -14,7 +15,11 @@ public class RazorTemplateService : IRazorTemplateService
         var basePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) ?? string.Empty;
         var templatesPath = Path.Combine(basePath, "Templates");
 
+        // Without a compilation context in the program, the references are taken from this
+        // assembly's own references plus the program's MelbeVex assemblies, which hold the models.
         _engine = new RazorLightEngineBuilder()
+            .SetOperatingAssembly(typeof(RazorTemplateService).Assembly)
+            .AddMetadataReferences(Directory.GetFiles(basePath, "MelbeVex.*.dll").Select(path => MetadataReference.CreateFromFile(path)).ToArray())
             .UseFileSystemProject(templatesPath)
             .UseMemoryCachingProvider()
             .Build();

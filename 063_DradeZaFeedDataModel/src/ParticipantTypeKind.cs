@@ -12,7 +12,8 @@ namespace DradeZa.Feed.DataModel
         SUBSCRIBER,
         PLAYER,
         RECORDER,
-        REPLICATOR
+        REPLICATOR,
+        TimingDataFeedProvider
     }
 }
 

@@ -167,3 +167,24 @@ namespace DevExpress.Mvvm.UI
         }
     }
 }
+
+namespace DevExpress.Mvvm.UI
+{
+    public static class LayoutTreeHelper
+    {
+        /// <summary>All visual descendants, depth first.</summary>
+        public static IEnumerable<DependencyObject> GetVisualChildren(DependencyObject parent)
+        {
+            if (parent == null)
+                yield break;
+            var count = System.Windows.Media.VisualTreeHelper.GetChildrenCount(parent);
+            for (var i = 0; i < count; i++)
+            {
+                var child = System.Windows.Media.VisualTreeHelper.GetChild(parent, i);
+                yield return child;
+                foreach (var descendant in GetVisualChildren(child))
+                    yield return descendant;
+            }
+        }
+    }
+}

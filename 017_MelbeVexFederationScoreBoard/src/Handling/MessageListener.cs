@@ -12,7 +12,6 @@ using ServiceContracts.ScoreBoard;
 using ServiceContracts.Television;
 using System;
 using System.IO;
-using MelbeVex.Infrastructure.DataSource;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.Event.Segments;
 using MelbeVex.Infrastructure.Extensions;

@@ -4,7 +4,6 @@ using MelbeVex.FederationScoreBoard.Helper;
 using MelbeVex.FederationScoreBoard.Models;
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.Common.Calculation;
-using MelbeVex.Infrastructure.DataAccess.NHibernate;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using MelbeVex.RazorEngine.Services;
 using NHibernate;

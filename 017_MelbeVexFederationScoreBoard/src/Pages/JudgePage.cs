@@ -1,5 +1,4 @@
 using MelbeVex.FederationScoreBoard.Models;
-using MelbeVex.Infrastructure.DataAccess.NHibernate;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;

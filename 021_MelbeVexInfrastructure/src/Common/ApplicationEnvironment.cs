@@ -20,10 +20,10 @@ namespace MelbeVex.Infrastructure.Common
                 string path = entryAssemblyLocation;
                 path = Path.GetDirectoryName(path) ?? throw new System.Exception("Unable to determine ApplicationPhysicalPath");
 
-                // Callers get a path ending in a backslash, so file names can be appended
+                // Callers get a path ending in a directory separator, so file names can be appended
                 // directly.
-                if (!path.EndsWith(@"\"))
-                    path += @"\";
+                if (!path.EndsWith(Path.DirectorySeparatorChar))
+                    path += Path.DirectorySeparatorChar;
 
                 return path;
             }

@@ -12,6 +12,7 @@ namespace MelbeVex.Infrastructure.Common
         ODF = 4,
         TLO = 5,
         OacBias = 6,
-        SLF = 7
+        SLF = 7,
+        ExpertLog = 8
     }
 }

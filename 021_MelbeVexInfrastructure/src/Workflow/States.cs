@@ -13,6 +13,8 @@ namespace MelbeVex.Infrastructure.Workflow
         SkaterPerforming,
         JudgesAreScoring,
         ShowingScores,
-        IceBreak
+        IceBreak,
+        SegmentBegin,
+        WorkInProgress
     }
 }

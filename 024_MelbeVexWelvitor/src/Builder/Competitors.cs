@@ -7,6 +7,7 @@ using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.Common.Calculation;
 using MelbeVex.Infrastructure.Common.NamesGenerators;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
+using Single = MelbeVex.Infrastructure.DomainModel.Athletes.Single;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using MelbeVex.Infrastructure.DomainModel.TimeSchedule;
@@ -224,10 +225,10 @@ namespace MelbeVex.Welvitor.Builder {
             var competitorForMusic = competitor.GetParticipatingCompetitor(_segment, competitorResult.Competitor);
             var musicGroup = AutoMapperExtensions.GetMusicGroupFromCategoryType(_segment.ParentCategory.Type);
             switch (segmentType) {
-                case Segment.Types.FreeSkating:
+                case Segment.Types.Free:
                     welvitorCompetitorsDto.MusicDescription = competitorForMusic?.GetFreeMusic(musicGroup)?.Title;
                     break;
-                case Segment.Types.ShortProgram:
+                case Segment.Types.Short:
                     welvitorCompetitorsDto.MusicDescription = competitorForMusic?.GetShortMusic(musicGroup)?.Title;
                     break;
                 default:
@@ -239,7 +240,7 @@ namespace MelbeVex.Welvitor.Builder {
         private void SetNonTeamEventCategoryResults(WelvitorCompetitorsDto competitorDto, CategoryRank categoryRank, SegmentRank segmentRank = null) {
             // The Q mark is given only in the short segment, since qualification there decides who
             // moves on to the free segment.
-            var hasToBeProcessed = _segment.IsShortSegment() && segmentRank?.QualifiedForNextRound == QualificationMark.Q;
+            var hasToBeProcessed = _segment.IsShortSegment() && segmentRank?.QualifiedForNextRound == QualificationMark.Qualified;
             competitorDto.QualificationMark = hasToBeProcessed ? "Q" : string.Empty;
             if (categoryRank.Rank > 0 && segmentRank?.Rank > 0) {
                 competitorDto.TotalScore = categoryRank.Score.ToWelvitorScore();
@@ -252,7 +253,7 @@ namespace MelbeVex.Welvitor.Builder {
             }
             // Withdrawn or otherwise non-participating entries get an invalid result mark and a
             // display position but no rank.
-            if (categoryRank.EntryStatus != EntryStatus.Participating) {
+            if (categoryRank.EntryStatus != EntryStatus.Active) {
                 competitorDto.Irm = OutputNames.GetInvalidResultMarkName(categoryRank.EntryStatus, OutputDescriptionType.Abbreviation);
                 competitorDto.TotalRank = string.Empty;
                 competitorDto.TotalDisplayPos = (++_welvitorTotalDisplayPosOrder).ToWelvitorInt();
@@ -260,7 +261,7 @@ namespace MelbeVex.Welvitor.Builder {
             }
             // A valid segment performance without a category rank yet is treated as still pending:
             // all total fields stay empty and no display position is taken.
-            if (segmentRank != null && segmentRank.Status == PerformanceStatus.Valid) {
+            if (segmentRank != null && segmentRank.Status == PerformanceStatus.Active) {
                 competitorDto.TotalRank = string.Empty;
                 competitorDto.TotalDisplayPos = string.Empty;
                 competitorDto.TotalScore = string.Empty;
@@ -271,7 +272,7 @@ namespace MelbeVex.Welvitor.Builder {
             // total.
             competitorDto.TotalScore = segmentRank?.Segment.IsShortSegment() == false
                                        && segmentRank.Status != PerformanceStatus.NoPerf
-                                       && segmentRank.Status != PerformanceStatus.WD
+                                       && segmentRank.Status != PerformanceStatus.WithDrawn
                 ? categoryRank.Score.ToWelvitorScore()
                 : string.Empty;
             competitorDto.TotalDisplayPos = (++_welvitorTotalDisplayPosOrder).ToWelvitorInt();
@@ -283,7 +284,7 @@ namespace MelbeVex.Welvitor.Builder {
             // Start values come only from a finished short segment with a valid performance, so a
             // free-skate start shows the standings after the short program.
             var shortSegmentRank = categoryRank.SegmentRanks.FirstOrDefault(x => x.Segment.IsShortSegment() && x.Segment.IsFinished());
-            if (shortSegmentRank != null && shortSegmentRank.Status == PerformanceStatus.Valid) {
+            if (shortSegmentRank != null && shortSegmentRank.Status == PerformanceStatus.Active) {
                 welvitorCompetitorsDto.StartRank = shortSegmentRank.Rank.ToWelvitorInt();
                 welvitorCompetitorsDto.StartDisplayPos = shortSegmentRank.SortOrder.ToWelvitorInt();
                 welvitorCompetitorsDto.StartScore = shortSegmentRank.TotalScore.ToWelvitorScore();

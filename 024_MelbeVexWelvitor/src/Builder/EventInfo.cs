@@ -87,7 +87,7 @@ namespace MelbeVex.Welvitor.Builder
             var groups = 0;
             if (segmentScheduleDto.Times != null)
             {
-                groups += segmentScheduleDto.Times.Count(timeEntryDto => timeEntryDto.Type == TimeEntry.Types.SkaterWarmup);
+                groups += segmentScheduleDto.Times.Count(timeEntryDto => timeEntryDto.Type == TimeEntry.Types.Warmup);
             }
             return groups.ToString();
         }

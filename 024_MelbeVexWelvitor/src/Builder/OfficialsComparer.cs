@@ -45,8 +45,8 @@ namespace MelbeVex.Welvitor.Builder
         private static readonly SortedList<SegmentOfficialFunction, int> WelvitorSortedList = new SortedList<SegmentOfficialFunction, int>
         {
             { SegmentOfficialFunction.Referee, 0 },
-            { SegmentOfficialFunction.Assistant, 1 },
-            { SegmentOfficialFunction.Specialist, 2 },
+            { SegmentOfficialFunction.AssistantTechnicalSpecialist, 1 },
+            { SegmentOfficialFunction.TechnicalSpecialist, 2 },
             { SegmentOfficialFunction.Analyst, 3 },
             { SegmentOfficialFunction.TechnicalController, 4 },
             { SegmentOfficialFunction.TrackSide, 5 },

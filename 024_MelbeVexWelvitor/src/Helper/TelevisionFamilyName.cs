@@ -1,5 +1,6 @@
 using MelbeVex.Infrastructure.Common.NamesGenerators;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
+using Single = MelbeVex.Infrastructure.DomainModel.Athletes.Single;
 
 namespace MelbeVex.Welvitor.Helper;
 

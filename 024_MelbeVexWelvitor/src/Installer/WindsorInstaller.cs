@@ -1,6 +1,7 @@
 using Castle.MicroKernel.Registration;
 using Castle.MicroKernel.SubSystems.Configuration;
 using Castle.Windsor;
+using Castle.Facilities.Startable;
 using Castle.Facilities.TypedFactory;
 using MelbeVex.Infrastructure.Extensions;
 using MelbeVex.Welvitor.Helper;

@@ -2,6 +2,7 @@ using System.Linq;
 using MelbeVex.Infrastructure.Common.Connections;
 using MelbeVex.Infrastructure.Common.Permissions;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
+using Single = MelbeVex.Infrastructure.DomainModel.Athletes.Single;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.Event.Persons;
 using MelbeVex.Infrastructure.Event.Results;
@@ -13,13 +14,13 @@ namespace MelbeVex.Welvitor.WelvitorHandling;
 
 /// <summary>
 /// Listens for skater, result and segment events and turns each into one or more feed messages.
-/// Without the AStats feature it subscribes to nothing, so no handler ever runs.
+/// Without the Welvitor feature it subscribes to nothing, so no handler ever runs.
 /// </summary>
 public class MessageListener
 {
     public MessageListener(IEventAggregator eventAggregator, IPermissionManagement permissionManagement)
     {
-        if (!permissionManagement.IsFeaturePurchased(PermissionForFeature.AStats))
+        if (!permissionManagement.IsFeaturePurchased(PermissionForFeature.Welvitor))
         {
             return;
         }
@@ -73,7 +74,7 @@ public class MessageListener
 
                 // Couples are matched on the lady or man slot by the person's gender; a person not
                 // stored as a woman is searched only as the man.
-                couples = person.Gender == Gender.Woman
+                couples = person.Gender == Gender.Female
                     ? couples.Where(couple => couple.Lady.Id == person.Id)
                     : couples.Where(couple => couple.Man.Id == person.Id);
 
@@ -131,14 +132,14 @@ public class MessageListener
                         }
 
                         break;
-                    case ResultType.SegmentStatusChanged:
+                    case ResultType.StatusChanged:
                         WriteSegmentCsv(segment, WelvitorMessageType.tv_EventInfo);
                         break;
 
                     // These result types are recognised but send nothing; types not listed fall
                     // through the switch the same way.
                     case ResultType.CompetitionCreated:
-                    case ResultType.OfficialsChanged:
+                    case ResultType.Official:
                         break;
                 }
 
@@ -157,11 +158,11 @@ public class MessageListener
 
                 switch (segmentInformation.SegmentChange)
                 {
-                    case SegmentChangeType.OfficialsHaveChanged:
+                    case SegmentChangeType.JudgeInformationChanged:
                         WriteSegmentCsv(segment, WelvitorMessageType.tv_Officials);
                         break;
 
-                    case SegmentChangeType.SegmentHasChanged:
+                    case SegmentChangeType.SegmentPropertiesChanged:
                         WriteSegmentCsv(segment, WelvitorMessageType.tv_EventInfo);
                         break;
 

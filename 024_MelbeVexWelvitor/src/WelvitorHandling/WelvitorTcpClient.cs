@@ -25,7 +25,7 @@ public class WelvitorTcpClient : IWelvitorTcpClient, IStartable
         // Each message is framed between the control characters STX and ETX.
         _connectionMain.MessageStart = "\u0002";
         _connectionMain.MessageEnd = "\u0003";
-        _connectionMain.ConnectionType = ConnectionType.Outgoing;
+        _connectionMain.ConnectionType = ConnectionType.Welvitor;
         // UTF-8 encoding is turned off, so text goes out in the handler's other encoding.
         _connectionMain.UseUtf8Encoding = false;
 
@@ -33,7 +33,7 @@ public class WelvitorTcpClient : IWelvitorTcpClient, IStartable
         _connectionBackup.SetConnectionName("WelvitorServerBackup");
         _connectionBackup.MessageStart = "\u0002";
         _connectionBackup.MessageEnd = "\u0003";
-        _connectionBackup.ConnectionType = ConnectionType.Outgoing;
+        _connectionBackup.ConnectionType = ConnectionType.Welvitor;
         _connectionBackup.UseUtf8Encoding = false;
 
         _mainKeepAliveHandler = mainKeepAliveHandler;
@@ -50,8 +50,8 @@ public class WelvitorTcpClient : IWelvitorTcpClient, IStartable
 
     public void Start()
     {
-        // Without the AStats feature both links are stopped and no keep-alive is registered.
-        if (!_permissionManagement.IsFeaturePurchased(PermissionForFeature.AStats))
+        // Without the Welvitor feature both links are stopped and no keep-alive is registered.
+        if (!_permissionManagement.IsFeaturePurchased(PermissionForFeature.Welvitor))
         {
             Stop();
             return;

@@ -3,8 +3,6 @@ using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.Common.Connections;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Osis.Dtos;
-using MelbeVex.Osis.Dtos.Athletes;
-using MelbeVex.Osis.Dtos.Judges;
 
 namespace MelbeVex.Osis.Mapper
 {

@@ -43,9 +43,9 @@ public class MessageListener
 
         var requestedTypes = new List<ServiceContracts.Website.WebsiteType>
                              {
-                                 ServiceContracts.Website.WebsiteType.SegmentResult,
+                                 ServiceContracts.Website.WebsiteType.SegmentResults,
                                  ServiceContracts.Website.WebsiteType.Index,
-                                 ServiceContracts.Website.WebsiteType.CategoryResult
+                                 ServiceContracts.Website.WebsiteType.CategoryResults
                              };
 
         RequestWebsiteCreation(requestedTypes, resultInformation.SegmentId);
@@ -61,7 +61,7 @@ public class MessageListener
         var segmentResultRequest = new ServiceContracts.Website.CreateWebsiteRequest
                                    {
                                        SegmentId = segmentId,
-                                       WebsiteType = ServiceContracts.Website.WebsiteType.SegmentResult
+                                       WebsiteType = ServiceContracts.Website.WebsiteType.SegmentResults
                                    };
         // This request is sent before the database lookup, so it is issued even if the lookup
         // later throws.

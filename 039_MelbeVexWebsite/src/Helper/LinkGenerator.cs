@@ -37,7 +37,7 @@ public class LinkGenerator : ILinkGenerator
 
         // A finished segment links to its results PDF; otherwise the link goes to the starting
         // order.
-        var printTable = segment.IsFinished() ? PrintTable.Results : PrintTable.Starts;
+        var printTable = segment.IsFinished() ? PrintTable.Results : PrintTable.StartList;
         var reportName = Mapper.Map<string>(printTable);
         reportName = OrisToReportNames.GetReplacementChar(reportName, printTable, segment);
         // Spaces are removed because the report name becomes part of a file name.

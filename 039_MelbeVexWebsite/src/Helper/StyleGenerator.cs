@@ -18,9 +18,9 @@ public class StyleGenerator : IStyleGenerator
         // Category types not listed here get an empty class.
         switch (category.Type)
         {
-            case Category.Types.Mens:
+            case Category.Types.Men:
                 return "TabHeadBlue";
-            case Category.Types.Womens:
+            case Category.Types.Ladies:
                 return "TabHeadRed";
             case Category.Types.Mixed:
                 return "TabHeadGreen";
@@ -79,9 +79,9 @@ public class StyleGenerator : IStyleGenerator
     {
         switch (category.Type)
         {
-            case Category.Types.Mens:
+            case Category.Types.Men:
                 return "Line1Blue";
-            case Category.Types.Womens:
+            case Category.Types.Ladies:
                 return "Line1Red";
             case Category.Types.Mixed:
                 return "Line1Green";
@@ -99,9 +99,9 @@ public class StyleGenerator : IStyleGenerator
     {
         switch (category.Type)
         {
-            case Category.Types.Mens:
+            case Category.Types.Men:
                 return "Line2Blue";
-            case Category.Types.Womens:
+            case Category.Types.Ladies:
                 return "Line2Red";
             case Category.Types.Mixed:
                 return "Line2Green";

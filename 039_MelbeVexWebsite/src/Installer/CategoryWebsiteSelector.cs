@@ -21,13 +21,13 @@ public class CategoryWebsiteSelector : DefaultTypedFactoryComponentSelector
         {
             case WebsiteType.Index:
                 return "IndexWebsite";
-            case WebsiteType.Judge:
+            case WebsiteType.SegmentOfficials:
                 return "SegmentOfficialWebsite";
-            case WebsiteType.SegmentResult:
+            case WebsiteType.SegmentResults:
                 return "SegmentResultWebsite";
-            case WebsiteType.CompetitionEntries:
+            case WebsiteType.CategoryEntries:
                 return "CategoryEntriesWebsite";
-            case WebsiteType.CategoryResult:
+            case WebsiteType.CategoryResults:
                 return "CategoryResultWebsite";
             case WebsiteType.TeamResults:
                 return "CompetitionTeamResultsWebsite";

@@ -95,7 +95,7 @@ public class CategoryEntriesWebsite : ICategoryWebsite
     /// </summary>
     private EntriesModel BuildEntriesModel(Category category)
     {
-        var entries = category.Entries.Where(x => x.Status != EntryStatus.Withdrawn);
+        var entries = category.Entries.Where(x => x.Status != EntryStatus.EntryWithdrawn);
         entries = entries.OrderBy(x => x.Competitor.GetNocSortCode()).ThenBy(x => x.Competitor.GetName());
         var setting = category.ParentEvent.CompetitionSetting;
         var result = new EntriesModel

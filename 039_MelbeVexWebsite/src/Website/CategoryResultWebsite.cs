@@ -175,10 +175,10 @@ public class CategoryResultWebsite : ICategoryWebsite
             case PerformanceStatus.Disqualified:
                 return "Disqualified";
 
-            case PerformanceStatus.DisqualifiedUnsportsmanlike:
+            case PerformanceStatus.DisqualifiedForUnsportsmanlike:
                 return "Disqualified for unsportsmanlike";
 
-            case PerformanceStatus.Withdrawn:
+            case PerformanceStatus.WithDrawn:
                 return "Withdrawn";
 
             default:
@@ -194,7 +194,7 @@ public class CategoryResultWebsite : ICategoryWebsite
     {
         return segmentRank.Segment.NumberQualified > 0 &&
                segmentRank.QualifiedForNextRound != QualificationMark.Qualified &&
-               segmentRank.Status == PerformanceStatus.NotCompeted;
+               segmentRank.Status == PerformanceStatus.Active;
     }
 
     /// <summary>
@@ -227,15 +227,15 @@ public class CategoryResultWebsite : ICategoryWebsite
                 {
                     // A segment counts as clean only with a positive rank and status NotCompeted;
                     // any other status becomes an invalid-result mark.
-                    if (segmentRank.Rank > 0 && segmentRank.Status == PerformanceStatus.NotCompeted)
+                    if (segmentRank.Rank > 0 && segmentRank.Status == PerformanceStatus.Active)
                     {
                         totalRank = rank.Rank.ToWebsiteRank();
                     }
                     else
                     {
-                        totalRank = OutputNames.GetInvalidResultMarkName(segmentRank.Status);
+                        totalRank = OutputNames.GetInvalidResultMarkName(segmentRank.Status, OutputDescriptionType.PdfOutput);
                         irmFound = true;
-                        var shortIrm = segmentRank.Status.GetDescriptionValue();
+                        var shortIrm = segmentRank.Status.GetDescription();
                         var longIrm = ConvertToLongIrm(segmentRank.Status);
                         var legendEntry = new LegendEntryModel {IrmShort = shortIrm, IrmLong = longIrm};
                         // The legend is a list, so Contains is used to keep each mark once; this
@@ -286,7 +286,7 @@ public class CategoryResultWebsite : ICategoryWebsite
             }
 
             // A score is shown only when it is positive and the entry status is Started.
-            var finalScore = rank.Score > 0 && rank.EntryStatus == EntryStatus.Started ? score : string.Empty;
+            var finalScore = rank.Score > 0 && rank.EntryStatus == EntryStatus.Active ? score : string.Empty;
             var entry = AddEntryModel(
                 rank.Competitor, currentSegment.ParentCategory, counter, totalRank, finalScore, segmentRanks,
                 showFinalNotReached);
@@ -373,7 +373,7 @@ public class CategoryResultWebsite : ICategoryWebsite
             return new Tuple<bool, string>(false, segmentRank.Rank.ToWebsiteRank());
         }
 
-        var shortIrm = segmentRank.Status.GetDescriptionValue();
+        var shortIrm = segmentRank.Status.GetDescription();
 
         var longIrm = ConvertToLongIrm(segmentRank.Status);
 

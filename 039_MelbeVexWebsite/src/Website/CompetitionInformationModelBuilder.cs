@@ -34,7 +34,7 @@ public class CompetitionInformationModelBuilder : ICompetitionInformationModelBu
             EndDate = competitionSetting.EndDate.ToWebsiteDate(),
             PdfLinkValue = competitionName + "_protocol.pdf",
             Categories = [],
-            IsFinished = competitionSetting.EventStatus == CompetitionEventStatus.Finished,
+            IsFinished = competitionSetting.EventStatus == CompetitionEventStatus.EventFinished,
             TimeZone = DateTime.Now.ToWebsiteTimeZone(),
             TeamCategories = [],
             TeamStandingTitle = isSingleEvent ? string.Empty : "Team Standing",

@@ -140,7 +140,7 @@ namespace MelbeVex.Website.Website
                 }
 
                 string totalRank;
-                if (teamRank.EntryStatus == EntryStatus.Valid)
+                if (teamRank.EntryStatus == EntryStatus.Active)
                 {
                     totalRank = teamRank.TotalRank.ToWebsiteRank();
                 }
@@ -157,7 +157,7 @@ namespace MelbeVex.Website.Website
                     Rank = totalRank,
                     TeamName = NamesGenerator.GetNameLongFrom(teamRank.Team),
                     ClassColor = StyleGenerator.GetStyleClassLineTeamEvent(teamRankTableCount),
-                    TotalPoints = teamRank.EntryStatus == EntryStatus.Valid
+                    TotalPoints = teamRank.EntryStatus == EntryStatus.Active
                         ? (teamStandingModel.IsQualificationFinished && !qualifiedForFinal ? "FNR" : teamRank.TotalTeamPoints.ToWebsitePoints())
                         : string.Empty,
                     Noc = teamRank.Team.GetNocCode(),
@@ -168,7 +168,7 @@ namespace MelbeVex.Website.Website
                 teamStandingModel.TeamResults.Add(teamResultEntry);
                 teamRankTableCount++;
 
-                if (teamRank.EntryStatus != EntryStatus.Valid)
+                if (teamRank.EntryStatus != EntryStatus.Active)
                     continue;
 
                 // The members are gathered from all accredited teams, not only this row's team.
@@ -192,7 +192,7 @@ namespace MelbeVex.Website.Website
                     var category = segment.ParentCategory;
                     // In club team events, Men and Women categories fill the second slot (5–8) as
                     // well, so both member columns show "-".
-                    var isSpecialCaseClub = isClubTeam && (category.Type == Category.Types.Men || category.Type == Category.Types.Women);
+                    var isSpecialCaseClub = isClubTeam && (category.Type == Category.Types.Men || category.Type == Category.Types.Ladies);
                     var order = GetOrderIndex(category, categoryOrder);
 
                     switch (order)
@@ -281,16 +281,16 @@ namespace MelbeVex.Website.Website
 
                             // Valid points not used in the team total are shown in brackets. An
                             // empty points string stays unbracketed.
-                            if (nsegmentRank.Status == PerformanceStatus.Valid && teamRankTeamMember != null && teamRankTeamMember.Status == EntryStatus.Valid)
+                            if (nsegmentRank.Status == PerformanceStatus.Active && teamRankTeamMember != null && teamRankTeamMember.Status == EntryStatus.Active)
                             {
                                 teamResultEntryPointsMark = isRankInUse || string.IsNullOrEmpty(teamResultEntryPoints) ? teamResultEntryPoints : $"[{teamResultEntryPoints}]";
                             }
-                            else if (teamRankTeamMember == null || teamRankTeamMember.Status != EntryStatus.Valid)
+                            else if (teamRankTeamMember == null || teamRankTeamMember.Status != EntryStatus.Active)
                             {
                                 teamResultEntryPointsMark = OutputNames.GetInvalidResultMarkName(teamRankTeamMember?.Status, OutputDescriptionType.PdfOutput);
                                 CheckIrm(teamRankTeamMember?.Status, teamStandingModel);
                             }
-                            else if (nsegmentRank.Status != PerformanceStatus.Valid)
+                            else if (nsegmentRank.Status != PerformanceStatus.Active)
                             {
                                 teamResultEntryPointsMark = OutputNames.GetInvalidResultMarkName(nsegmentRank.Status, OutputDescriptionType.PdfOutput);
                                 CheckIrm(nsegmentRank.Status, teamStandingModel);
@@ -467,16 +467,16 @@ namespace MelbeVex.Website.Website
 
             switch (entryStatus)
             {
-                case EntryStatus.Valid:
+                case EntryStatus.Active:
                 case EntryStatus.NotQualified:
                     break;
                 case EntryStatus.Disqualified:
                     teamStandingModel.IsDisqualified = true;
                     break;
-                case EntryStatus.DisqualifiedUnsportsmanlikeConduct:
+                case EntryStatus.DisqualifiedForUnsportsmanlike:
                     teamStandingModel.IsDisqualifiedForUnsportsmanlike = true;
                     break;
-                case EntryStatus.Withdrawn:
+                case EntryStatus.EntryWithdrawn:
                     teamStandingModel.IsWithdrawn = true;
                     break;
                 case EntryStatus.WithdrawnInClub:
@@ -495,16 +495,15 @@ namespace MelbeVex.Website.Website
 
             switch (performanceStatus)
             {
-                case PerformanceStatus.Valid:
-                case PerformanceStatus.Default:
+                case PerformanceStatus.Active:
                     break;
-                case PerformanceStatus.Withdrawn:
+                case PerformanceStatus.WithDrawn:
                     teamStandingModel.IsWithdrawn = true;
                     break;
                 case PerformanceStatus.Disqualified:
                     teamStandingModel.IsDisqualified = true;
                     break;
-                case PerformanceStatus.DisqualifiedUnsportsmanlikeConduct:
+                case PerformanceStatus.DisqualifiedForUnsportsmanlike:
                     teamStandingModel.IsDisqualifiedForUnsportsmanlike = true;
                     break;
             }

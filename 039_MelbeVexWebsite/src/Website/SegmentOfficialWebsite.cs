@@ -150,7 +150,7 @@ namespace MelbeVex.Website.Website
                 return model;
 
             // Referee
-            var operationSpecialist = segment.Officials.FirstOrDefault(official => official.Function == SegmentOfficialFunction.Refree);
+            var operationSpecialist = segment.Officials.FirstOrDefault(official => official.Function == SegmentOfficialFunction.Referee);
             if (operationSpecialist != null)
                 model.Referees.Add(BuildOfficialModel(model, operationSpecialist, segment));
 
@@ -182,7 +182,7 @@ namespace MelbeVex.Website.Website
                 model.Operators.Add(BuildOfficialModel(model, tdOfficial, segment));
 
             // DA (Data)
-            var daOfficial = segment.Officials.FirstOrDefault(official => official.Function == SegmentOfficialFunction.Data);
+            var daOfficial = segment.Officials.FirstOrDefault(official => official.Function == SegmentOfficialFunction.DataOperator);
             if (daOfficial != null)
                 model.Operators.Add(BuildOfficialModel(model, daOfficial, segment));
 

@@ -74,12 +74,12 @@ namespace MelbeVex.Website.Website
                 await CreateIndexWebsite(competition);
                 foreach (var category in competition.CompetitionSetting.GetAllCategories())
                 {
-                    await CreateCategoryWebsite(competition, category.Id, WebsiteType.Entries);
-                    await CreateCategoryWebsite(competition, category.Id, WebsiteType.Results);
+                    await CreateCategoryWebsite(competition, category.Id, WebsiteType.CategoryEntries);
+                    await CreateCategoryWebsite(competition, category.Id, WebsiteType.CategoryResults);
                     foreach (var segment in category.Segments)
                     {
-                        await CreateSegmentWebsite(competition, segment.Id, WebsiteType.SegmentOfficial);
-                        await CreateSegmentWebsite(competition, segment.Id, WebsiteType.SegmentResult);
+                        await CreateSegmentWebsite(competition, segment.Id, WebsiteType.SegmentOfficials);
+                        await CreateSegmentWebsite(competition, segment.Id, WebsiteType.SegmentResults);
                     }
                 }
                 // A competition without a team competition gets no team standings page.
@@ -115,28 +115,28 @@ namespace MelbeVex.Website.Website
                 Infrastructure.DomainModel.Competition.CompetitionEvent competition;
                 switch (request.WebsiteType)
                 {
-                    case WebsiteType.SegmentOfficial:
+                    case WebsiteType.SegmentOfficials:
                         var segment = session.Get<Infrastructure.DomainModel.Competition.Segment>(request.SegmentId);
                         competition = segment.ParentCategory.ParentEvent;
                         var segmentOfficialWebsite = WebsiteFactory.GetSegmentWebsite(request.WebsiteType);
                         websiteResult = await segmentOfficialWebsite.CreateSegmentWebsite(request.SegmentId);
                         WebsiteFactory.Dispose(segmentOfficialWebsite);
                         break;
-                    case WebsiteType.SegmentResult:
+                    case WebsiteType.SegmentResults:
                         segment = session.Get<Infrastructure.DomainModel.Competition.Segment>(request.SegmentId);
                         competition = segment.ParentCategory.ParentEvent;
                         var segmentResultWebsite = WebsiteFactory.GetSegmentWebsite(request.WebsiteType);
                         websiteResult = await segmentResultWebsite.CreateSegmentWebsite(request.SegmentId);
                         WebsiteFactory.Dispose(segmentResultWebsite);
                         break;
-                    case WebsiteType.Entries:
+                    case WebsiteType.CategoryEntries:
                         var category = session.Get<Infrastructure.DomainModel.Competition.Category>(request.CategoryId);
                         competition = category.ParentEvent;
                         var entryWebsite = WebsiteFactory.GetCategoryWebsite(request.WebsiteType);
                         websiteResult = await entryWebsite.CreateCategoryWebsite(request.CategoryId);
                         WebsiteFactory.Dispose(entryWebsite);
                         break;
-                    case WebsiteType.Results:
+                    case WebsiteType.CategoryResults:
                         category = session.Get<Infrastructure.DomainModel.Competition.Category>(request.CategoryId);
                         competition = category.ParentEvent;
                         var resultWebsite = WebsiteFactory.GetCategoryWebsite(request.WebsiteType);
@@ -396,7 +396,7 @@ namespace MelbeVex.Website.Website
                 directoryPath = Path.Combine(settings.WebsiteFolder, competitionEventFolder);
             }
 
-            ExportFolderNameCreator.WriteFile(directoryPath, websiteName, websiteContent, CompetitionConfigurationType.Website);
+            ExportFolderNameCreator.WriteFile(directoryPath, websiteName, websiteContent);
         }
 
         #endregion Private

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelbeVex.Infrastructure.DomainModel.Competition;
-using MelbeVex.Infrastructure.DomainModel.Events;
 using MelbeVex.Infrastructure.DomainModel.Performance;
-using MelbeVex.Infrastructure.DomainModel.People;
 using ServiceContracts.Events.Segments;
 using ServiceContracts.Lanrotro;
 using ServiceContracts.Lanrotro.Enums;
@@ -31,9 +29,9 @@ namespace MelbeVex.RestApi.Helpers
 			// maps to "X".
 			switch (categoryType)
 			{
-				case Category.Types.Male:
+				case Category.Types.Men:
 					return "M";
-				case Category.Types.Female:
+				case Category.Types.Ladies:
 					return "F";
 				default:
 					return "X";
@@ -57,11 +55,11 @@ namespace MelbeVex.RestApi.Helpers
 
 			switch (parsed)
 			{
-				case PerformanceStatus.Withdrawn:
+				case PerformanceStatus.WithDrawn:
 					return "WD";
 				case PerformanceStatus.Disqualified:
 					return "DSQ";
-				case PerformanceStatus.DisqualifiedWithBonus:
+				case PerformanceStatus.DisqualifiedForUnsportsmanlike:
 					return "DQB";
 				default:
 					return null;
@@ -437,7 +435,7 @@ namespace MelbeVex.RestApi.Helpers
 		{
 			// Unknown and unparseable functions both map to null, so they add no official type.
 			return Enum.TryParse<OfficialTypeEnum>(function, true, out var parsedType) &&
-				parsedType != OfficialTypeEnum.Unknown
+				parsedType != OfficialTypeEnum.None
 				? parsedType
 				: (OfficialTypeEnum?)null;
 		}

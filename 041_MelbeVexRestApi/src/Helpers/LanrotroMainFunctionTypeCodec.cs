@@ -20,16 +20,16 @@ public static class LanrotroMainFunctionTypeCodec
             MainFunctionTypeEnum.Judge => "JU",
             MainFunctionTypeEnum.Referee => "RE",
             MainFunctionTypeEnum.TechnicalSpecialist => "TCH_SPC",
-            MainFunctionTypeEnum.TechnicalSpecialistAssistance => "AST_TSP",
+            MainFunctionTypeEnum.AssistantTechnicalSpecialist => "AST_TSP",
             MainFunctionTypeEnum.TechnicalController => "TCH_CTR",
             MainFunctionTypeEnum.DataOperator => "DOP",
-            MainFunctionTypeEnum.VisionOperator => "ROP",
-            MainFunctionTypeEnum.MedicalCrew => "MEDIC",
-            MainFunctionTypeEnum.InternationalFederationRepresentative => "IF_REP",
-            MainFunctionTypeEnum.TechnicalControlDelegate => "TCH_DEL",
+            MainFunctionTypeEnum.ReplayOperator => "ROP",
+            MainFunctionTypeEnum.MedicalAdvisor => "MEDIC",
+            MainFunctionTypeEnum.IfRepresentative => "IF_REP",
+            MainFunctionTypeEnum.TechnicalDelegate => "TCH_DEL",
             MainFunctionTypeEnum.Coach => "COACH",
             MainFunctionTypeEnum.Choreographer => "CHOR",
-            MainFunctionTypeEnum.OrganizerOrganizingCommittee => "OAC",
+            MainFunctionTypeEnum.OfficialAssessmentCommission => "OAC",
             _ => string.Empty
         };
     }

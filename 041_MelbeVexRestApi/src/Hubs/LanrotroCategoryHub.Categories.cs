@@ -489,13 +489,13 @@ public class LanrotroCategoryHub : LanrotroBaseHub
 
         return categoryType.Value switch { 
             CategoryTypeEnum.Single => Category.Types.Single, 
-            CategoryTypeEnum.Dance => Category.Types.Dance,
-            CategoryTypeEnum.Pair => Category.Types.Pair,
+            CategoryTypeEnum.IceDance => Category.Types.IceDance,
+            CategoryTypeEnum.Pairs => Category.Types.Pairs,
             CategoryTypeEnum.Theater => Category.Types.Theater,
             CategoryTypeEnum.Team => Category.Types.Team,
             CategoryTypeEnum.Artistic => Category.Types.Artistic,
             CategoryTypeEnum.Adaptive => Category.Types.Adaptive,
-            CategoryTypeEnum.Synchronized => Category.Types.Synchronized,
+            CategoryTypeEnum.SynchronizedSkating => Category.Types.SynchronizedSkating,
             CategoryTypeEnum.School => Category.Types.School,
             _ => Category.Types.Adaptive,
         };
@@ -577,8 +577,8 @@ public class LanrotroCategoryHub : LanrotroBaseHub
                         // The validation title is "<Type> <Level>", e.g. type JuniorPair-style
                         // names split into words, with the custom level name replacing the level
                         // when set.
-                        var levelString = string.IsNullOrEmpty(category.CustomLevelName) ? category.Level.ToString().SplitPascalCase() : category.CustomLevelName;
-                        var typeString = category.Type.ToString().SplitPascalCase() + " " + levelString;
+                        var levelString = string.IsNullOrEmpty(category.CustomLevelName) ? EnumUtils.SplitPascalCase(category.Level.ToString()) : category.CustomLevelName;
+                        var typeString = EnumUtils.SplitPascalCase(category.Type.ToString()) + " " + levelString;
                         typeString = typeString.Trim();
 
                         var validationName = ValidationManager.GetValidationName(typeString, version);
@@ -601,7 +601,7 @@ public class LanrotroCategoryHub : LanrotroBaseHub
                         // replacing any previous validation choice.
                         foreach (var segment in category.Segments)
                         {
-                            segment.ValidationYear = ValidationYear.Custom;
+                            segment.VerificationRule = VerificationRule.Custom;
                             segment.CustomValidationName = validationName;
                             await session.SaveOrUpdateAsync(segment);
                         }

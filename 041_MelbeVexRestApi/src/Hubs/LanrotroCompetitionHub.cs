@@ -237,7 +237,7 @@ namespace MelbeVex.RestApi.Hubs
                                 // A missing status from the service falls back to Registration
                                 // instead of keeping the previously stored value. The
                                 // new-competition branch does not set EventStatus at all.
-                                competitionSetting.EventStatus = competitionDto.EventStatus != null ? Mapper.Map<CompetitionEventStatus>(competitionDto.EventStatus.Value) : CompetitionEventStatus.Registration;
+                                competitionSetting.EventStatus = competitionDto.EventStatus != null ? Mapper.Map<CompetitionEventStatus>(competitionDto.EventStatus.Value) : CompetitionEventStatus.EventAnnounced;
                                 MapIceRinks(competitionSetting, competitionDto.IceRinks);
                                 await MapCountryCode(competitionSetting, competitionDto.CountryCode, session);
                                 // Propagate venue/competition codes to the linked OdfCompetition if one exists

@@ -289,7 +289,7 @@ public class LanrotroCompetitorsHub : LanrotroBaseHub
 
                         if (entry == null)
                         {
-                            var newEntry = new Entry(competitor, category) { Status = EntryStatus.Entered };
+                            var newEntry = new Entry(competitor, category) { Status = EntryStatus.Active };
 
                             // Only a numeric warm-up group is applied. An empty or non-numeric
                             // value leaves DrawGroupNumber unset on a new entry and unchanged on
@@ -447,8 +447,8 @@ public class LanrotroCompetitorsHub : LanrotroBaseHub
         // changes.
         var musicProgramType = segment.SegmentType switch
         {
-            Segment.Types.Short => ProgramType.ShortProgram,
-            Segment.Types.Free => ProgramType.FreeProgram,
+            Segment.Types.Short => ProgramType.Short,
+            Segment.Types.Free => ProgramType.Free,
             _ => (ProgramType?)null
         };
 
@@ -457,7 +457,7 @@ public class LanrotroCompetitorsHub : LanrotroBaseHub
         // Makes sure the collection exists before a new Music is added to it.
         competitor.MusicCollection ??= new HashSet<Music>();
 
-        var existingMusic = musicProgramType == ProgramType.ShortProgram
+        var existingMusic = musicProgramType == ProgramType.Short
             ? competitor.GetShortMusic(musicGroup)
             : competitor.GetFreeMusic(musicGroup);
 
@@ -495,8 +495,8 @@ public class LanrotroCompetitorsHub : LanrotroBaseHub
         // The element group depends on both the category type and the program. It is None when the
         // category has no planned elements for that program.
         var elementGroup = isShortProgram
-            ? categoryType.GetElementGroupShort()
-            : categoryType.GetElementGroupFree();
+            ? MelbeVex.Infrastructure.DtoConverter.AutoMapperExtensions.GetElementGroupShort(categoryType)
+            : MelbeVex.Infrastructure.DtoConverter.AutoMapperExtensions.GetElementGroupFree(categoryType);
 
         if (elementGroup == ElementGroup.None)
         {

@@ -2,13 +2,8 @@ using ServiceContracts.Lanrotro;
 using ServiceContracts.Lanrotro.Enums;
 using Newtonsoft.Json;
 using MelbeVex.Infrastructure.Common;
-using MelbeVex.Infrastructure.DomainModel.Bookings;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Print;
-using MelbeVex.Infrastructure.DomainModel.Show;
-using MelbeVex.Infrastructure.DomainModel.User;
-using MelbeVex.Infrastructure.Results;
-using MelbeVex.Infrastructure.Services;
 using MelbeVex.Infrastructure.BasicComponents;
 using MelbeVex.RestApi.Helpers;
 using NHibernate;
@@ -18,7 +13,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
-using EnumUtils = MelbeVex.Infrastructure.DomainModel.Performance.EnumUtils;
+using EnumUtils = MelbeVex.Infrastructure.DomainModel.Competition.EnumUtils;
 using Element = MelbeVex.Infrastructure.DomainModel.Performance.Element;
 using ElementGroup = MelbeVex.Infrastructure.BasicComponents.ElementGroup;
 using ElementIceDance = MelbeVex.Infrastructure.DomainModel.Performance.ElementIceDance;
@@ -134,9 +129,9 @@ namespace MelbeVex.RestApi.Hubs
         {
             // Matching is case-sensitive. Anything unparsable, including a null group, ends up as
             // NotDefined, and the importer may then return null for that element.
-            if (Enum.TryParse<ElementGroup>(legacyGroup, ignoreCase: false, out var parsed) && parsed != ElementGroup.NotDefined)
+            if (Enum.TryParse<ElementGroup>(legacyGroup, ignoreCase: false, out var parsed) && parsed != ElementGroup.None)
                 return parsed;
-            return ElementGroup.NotDefined;
+            return ElementGroup.None;
         }
 
         private async Task<LanrotroResponseSaveResult> SaveElementsToDatabaseAsync(List<LanrotroElementDto> elements)

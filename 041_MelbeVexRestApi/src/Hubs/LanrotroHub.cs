@@ -5,12 +5,10 @@ using ServiceContracts;
 using ServiceContracts.Lanrotro;
 using Microsoft.AspNetCore.SignalR;
 using MelbeVex.Infrastructure;
-using MelbeVex.Infrastructure.Authentication;
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.Common.Connections;
 using MelbeVex.Infrastructure.Common.Parameter;
 using MelbeVex.Infrastructure.Common.Validator;
-using MelbeVex.Infrastructure.Repositories.Abstract;
 using MelbeVex.RestApi.Hubs;
 
 namespace MelbeVex.RestApi.Hubs

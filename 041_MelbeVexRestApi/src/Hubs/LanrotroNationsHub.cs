@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using AutoMapper;
 using MelbeVex.Infrastructure.Common.Connections;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
-using MelbeVex.Infrastructure.Repositories.Abstract;
 using MelbeVex.RestApi.Helpers;
 using Newtonsoft.Json;
 using NHibernate;

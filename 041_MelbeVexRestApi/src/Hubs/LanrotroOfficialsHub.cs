@@ -2,13 +2,11 @@ using ServiceContracts.Lanrotro;
 using Microsoft.AspNetCore.SignalR;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
-using MelbeVex.Infrastructure.Repositories;
 using MelbeVex.Infrastructure.Common;
 using ServiceContracts.Lanrotro.Enums;
 using MelbeVex.RestApi.Helpers;
 using Newtonsoft.Json;
 using NHibernate;
-using MelbeVex.Infrastructure.Services;
 
 namespace MelbeVex.RestApi.Hubs
 {

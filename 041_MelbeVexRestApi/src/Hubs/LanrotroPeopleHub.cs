@@ -81,7 +81,7 @@ public class LanrotroPeopleHub : LanrotroBaseHub
         if (accreditation != null)
         {
             accreditation.AccreditationId = person.FederationId;
-            accreditation.AccreditationStatus = AccreditationStatus.Accredited;
+            accreditation.AccreditationStatus = AccreditationStatus.Active;
             accreditation.MainFunctionId = mainFunctionId ?? string.Empty;
             accreditation.Setting = competitionSetting;
         }
@@ -90,7 +90,7 @@ public class LanrotroPeopleHub : LanrotroBaseHub
             var newAccreditation = new Accreditation
             {
                 AccreditationId = person.FederationId,
-                AccreditationStatus = AccreditationStatus.Accredited,
+                AccreditationStatus = AccreditationStatus.Active,
                 Setting = competitionSetting,
                 MainFunctionId = mainFunctionId ?? string.Empty
             };

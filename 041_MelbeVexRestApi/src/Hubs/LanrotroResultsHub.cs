@@ -19,7 +19,7 @@ using Single = MelbeVex.Infrastructure.DomainModel.Athletes.Single;
 
 namespace MelbeVex.RestApi.Hubs
 {
-    public class LanrotroResultsHub : LanrotroBaseHub
+    public partial class LanrotroResultsHub : LanrotroBaseHub
     {
         private const int CHUNK_SIZE_BYTES = 1048576; // 1 MB binary
         private const string UPLOAD_ENDPOINT = "/api/competition/results/upload";
@@ -662,7 +662,7 @@ namespace MelbeVex.RestApi.Hubs
         {
             return new LanrotroExecutedProgramDto
             {
-                Id = program.Id,
+                Id = program.Result.Id,
                 Bonus = program.Bonus,
                 DurationTotalSeconds = program.Duration.TotalSeconds,
                 WarmupTotalSeconds = program.WarmupTime.TotalSeconds,
@@ -930,9 +930,9 @@ namespace MelbeVex.RestApi.Hubs
 
             // The fall deduction is derived only when the package gave none or zero, at 1.0 per
             // fall: two falls give 2.0.
-            if (!program.Deductions.TryGetValue(DeductionType.FallIn, out var fallInVal) || fallInVal == decimal.Zero)
+            if (!program.Deductions.TryGetValue(DeductionType.Falls, out var fallInVal) || fallInVal == decimal.Zero)
             {
-                program.Deductions[DeductionType.FallIn] = totalFallIn * 1.0m;
+                program.Deductions[DeductionType.Falls] = totalFallIn * 1.0m;
             }
         }
 

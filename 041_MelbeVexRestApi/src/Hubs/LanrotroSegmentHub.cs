@@ -411,7 +411,7 @@ public class LanrotroSegmentHub : LanrotroBaseHub
                                 segment.ExternalSegmentId = lanrotroSegment.SegmentId.ToString();
                                 segment.SegmentType = MapSegmentType(lanrotroSegment.SegmentType);
                                 // Every imported or updated segment is reset to UnScheduled.
-                                segment.SegmentStatus = Segment.ScheduleStatus.UnScheduled;
+                                segment.SegmentStatus = Segment.ScheduleStatus.Unscheduled;
                                 // An order of 0 or less from the service keeps the current
                                 // SortOrder.
                                 if (lanrotroSegment.OrderWithinCategory > 0)
@@ -443,7 +443,7 @@ public class LanrotroSegmentHub : LanrotroBaseHub
                                     segmentSortOrder++;
                                 segment.SortOrder = segmentSortOrder;
                                 segmentSortOrder++;
-                                segment.SegmentStatus = Segment.ScheduleStatus.UnScheduled;
+                                segment.SegmentStatus = Segment.ScheduleStatus.Unscheduled;
                                 segment.ParentCategory = category;
 
                                 if (!string.IsNullOrEmpty(lanrotroSegment.SegmentRules?.StartSecondHalf))
@@ -591,12 +591,12 @@ public class LanrotroSegmentHub : LanrotroBaseHub
         segment.ValidationName = lanrotroSegment.VerificationRuleName;
         if (!string.IsNullOrWhiteSpace(lanrotroSegment.VerificationRuleName))
         {
-            segment.VerificationRule = VerificationRule.Program;
+            segment.VerificationRule = VerificationRule.Custom;
         }
         else
         {
-            segment.VerificationRule = VerificationRule.ISU;
-            segment.ValidationYear = Enum.GetValues<ValidationYear>().Last();
+            segment.VerificationRule = VerificationRule.Isu;
+            segment.ValidationYear = Enum.GetValues<MelbeVex.Infrastructure.DomainModel.Competition.ValidationYear>().Last();
         }
     }
 

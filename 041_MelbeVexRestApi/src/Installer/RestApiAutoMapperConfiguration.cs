@@ -91,7 +91,7 @@ public class RestApiAutoMapperConfiguration : Profile
             .ForMember(dest => dest.VerificationRule, opt => opt.Ignore())
             .ForMember(dest => dest.QualificationCriteria, opt => opt.Ignore())
             .ForMember(dest => dest.SegmentType, opt => opt.Ignore())
-            .ForMember(dest => dest.SegmentStatus, opt => opt.MapFrom(src => Segment.ScheduleStatus.Started))
+            .ForMember(dest => dest.SegmentStatus, opt => opt.MapFrom(src => Segment.ScheduleStatus.Running))
             .ForMember(dest => dest.ParentCategory, opt => opt.Ignore())
             .ForMember(dest => dest.CompetitorResults, opt => opt.Ignore())
             .ForMember(dest => dest.Officials, opt => opt.Ignore())
@@ -111,7 +111,7 @@ public class RestApiAutoMapperConfiguration : Profile
     /// </summary>
     private static Gender? MapLanrotroGender(LanrotroGenderEnum? gender)
     {
-        if (!gender.HasValue || gender.Value == LanrotroGenderEnum.NotPassed)
+        if (!gender.HasValue || gender.Value == LanrotroGenderEnum.Undefined)
         {
             return null;
         }

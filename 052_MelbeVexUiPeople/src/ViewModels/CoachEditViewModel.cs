@@ -145,10 +145,10 @@ namespace MelbeVex.Ui.People.ViewModels
 
             var currentSelection = competitionSettings.Settings.FirstOrDefault(dto => dto.IsCurrent);
 
-            // The TV list is shown for a world event or when the user has the CoachesTv
+            // The TV list is shown for a world event or when the user has the Television
             // permission. If no setting is current, only the permission decides.
             if (currentSelection?.CompetitionType == CompetitionType.World ||
-                _permissionProvider.Permissions[PermissionForFeatureDto.CoachesTv])
+                _permissionProvider.Permissions[PermissionForFeatureDto.Television])
             {
                 ShowCoachesTv = true;
             }

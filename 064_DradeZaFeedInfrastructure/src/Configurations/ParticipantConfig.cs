@@ -214,11 +214,17 @@ public class ParticipantConfig : IParticipantConfig, IConfiguration
 }
 
 /// <summary>
-/// Stored monitoring settings; monitoring is on and uses no multicast group by default.
+/// Stored monitoring settings; topic monitoring is on and uses no multicast group by default,
+/// bus monitoring is off.
 /// </summary>
 public class MonitoringSettings : IMonitoringSettings
 {
     public bool TsfMonitoringEnabled { get; set; } = true;
 
     public int TsfMonitoringMultiCastGroup { get; set; } = -1;
+
+    public bool DmbMonitoringEnabled { get; set; }
+
+    /// <summary>Domain of the bus monitoring; 165 unless set.</summary>
+    public int DmbMonitoringDomainId { get; set; } = 165;
 }

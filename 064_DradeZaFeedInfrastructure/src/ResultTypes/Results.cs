@@ -72,3 +72,13 @@ public class ErrorResult<TDataType> : ErrorResult, IResult<TDataType>
 
     public TDataType Data { get; }
 }
+
+/// <summary>
+/// Failure because no subscriber exists for the requested topic.
+/// </summary>
+public class SubscriberNotExistsErrorResult : ErrorResult
+{
+    public SubscriberNotExistsErrorResult(string message) : base(message)
+    {
+    }
+}

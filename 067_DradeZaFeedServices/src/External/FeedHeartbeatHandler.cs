@@ -38,7 +38,7 @@ namespace DradeZa.Feed.Services.External
             _cancellationToken = cancellationToken;
             _settings = settings;
 
-            _subscriberManager.SubscribePublishCallBack(HeartbeatReceived);
+            _subscriberManager.SubscribePublishCallBack(HeartbeatReceived, false);
         }
 
         /// <summary>

@@ -256,6 +256,37 @@ namespace DradeZa.Feed.Services.External
         /// other peer is only dropped from the incompatible set. Participants of any other own type
         /// ignore removals entirely.
         /// </summary>
+        /// <summary>
+        /// Counterpart of MetaChannelConfigurationsRemoved: a compatible endpoint gets a health
+        /// item (reported once its heartbeats arrive), any other is remembered as incompatible.
+        /// </summary>
+        private void MetaChannelConfigurationsAdded(object sender, MetaChannelConfigurationChangedEventArgs e)
+        {
+            var configuration = e.ParticipantConfiguration;
+            var compatible = false;
+            switch (_participantConfig.ParticipantType)
+            {
+                case ParticipantType.Publisher:
+                    compatible = configuration.ParticipantType.In(ParticipantType.Subscriber, ParticipantType.Controller);
+                    break;
+                case ParticipantType.Subscriber:
+                    compatible = configuration.ParticipantType.In(ParticipantType.Publisher, ParticipantType.PublisherSubscriber);
+                    break;
+                default:
+                    return;
+            }
+
+            if (!compatible)
+            {
+                _knownIncompatibleEndpoints.TryAdd(configuration.Id, configuration);
+                return;
+            }
+
+            _knownCompatibleEndpoints.TryAdd(configuration.Id, new HealthStateItem(configuration.Id,
+                configuration.Configuration?.ParticipantName, configuration.Configuration?.FailoverGroupName,
+                configuration.Configuration?.TopicConfigurations?.Where(t => t.Enabled).Select(t => t.TopicName).ToArray() ?? Array.Empty<string>()));
+        }
+
         private void MetaChannelConfigurationsRemoved(object sender, MetaChannelConfigurationChangedEventArgs e)
         {
             switch (_participantConfig.ParticipantType)

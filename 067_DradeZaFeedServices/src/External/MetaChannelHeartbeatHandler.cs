@@ -99,6 +99,41 @@ namespace DradeZa.Feed.Services.External
         }
 
         /// <summary>
+        /// Registers another participant as a peer: compatible when it is on the other side of the
+        /// feed from this one (publishers see subscribers and controllers, subscribers see
+        /// publishers), otherwise incompatible. This participant's own configuration is skipped.
+        /// </summary>
+        private void AddConfiguration(IParticipantConfig configuration)
+        {
+            if (configuration.Id == _homeClient.Id)
+            {
+                return;
+            }
+
+            if (IsCompatible(_homeClient.Configuration.ParticipantType, configuration.ParticipantType))
+            {
+                _peers.AddCompatiblePeer(configuration);
+            }
+            else
+            {
+                _peers.AddIncompatiblePeer(configuration);
+            }
+        }
+
+        private static bool IsCompatible(ParticipantType home, ParticipantType other)
+        {
+            switch (home)
+            {
+                case ParticipantType.Publisher:
+                    return other == ParticipantType.Subscriber || other == ParticipantType.Controller;
+                case ParticipantType.Subscriber:
+                    return other == ParticipantType.Publisher || other == ParticipantType.PublisherSubscriber;
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>
         /// Only the cancellation check is under the shared lock; the removal itself relies on the
         /// Peers lock, so TriggerUpdate is not called while holding the shared lock here.
         /// </summary>

@@ -29,9 +29,9 @@ internal class ParticipantConnectionHandler : IInternalConnectionHandler {
         _loggingApplicationHandler.Info ("Data & Message bus connected to the network.");
         break;
       case ConnectionStatus.Disconnected:
-      // Unknown and Error are logged the same as a drop, so any status other than Connected reads
+      // Undefined and Error are logged the same as a drop, so any status other than Connected reads
       // as disconnected.
-      case ConnectionStatus.Unknown:
+      case ConnectionStatus.Undefined:
       case ConnectionStatus.Error:
         _loggingApplicationHandler.Warn ("Data & Message bus disconnected from the network.");
         break;

@@ -273,7 +273,7 @@ namespace DradeZa.Feed.Services.External
             healthStateArgs.ChangedPeers = _gracefullyDisconnectedPeers.Select(x =>
             {
                 var state = new PeerHealthState(x.Id, x.Configuration.Configuration.ParticipantName, x.Configuration.Configuration.FailoverGroupName ?? string.Empty, true);
-                state.SetState(Healthiness.Disconnected);
+                state.SetState(Healthiness.DISCONNECTED);
                 return state;
             }).Concat(healthStateArgs.CurrentItems.Where(x => x.IsUpdated)).ToList();
 

@@ -80,7 +80,7 @@ namespace DradeZa.Feed.Services.Internal
 
             // Assemblies come from a single type per participant kind, so the list has at most one
             // entry here; other participant types get an empty list.
-            return list.Distinct(p => p);
+            return list.DistinctBy(p => p);
         }
 
         private AbstractQosProfile GetQosProfile(QosProfile qosProfile, int multiCastGroup, PublicationPriorityKind priority = PublicationPriorityKind.Default)
@@ -238,7 +238,7 @@ namespace DradeZa.Feed.Services.Internal
 		/// <summary>
 		/// Reports Unknown before InitializeBus and after Dispose, when the manager is null.
 		/// </summary>
-		public ConnectionStatus ConnectionStatus => _busNetworkManager?.ConnectionStatus ?? ConnectionStatus.Unknown;
+		public ConnectionStatus ConnectionStatus => _busNetworkManager?.ConnectionStatus ?? ConnectionStatus.Undefined;
 
 		public IRemoteCommandSubscriber<TPayload> CreateRemoteCommandSubscriber<TPayload>(RemoteCommandSubscriberConfig<TPayload> remoteCommandSubscriberConfig)
 		{

@@ -221,7 +221,7 @@ internal class MetaChannelHandler : IInternalMetaChannelHandler
                 TopicName = configuration.TopicName,
                 CoherentGroup = ""
             };
-            return _busNetworkManager!.CreateDataSubscriber(config);
+            return _busNetworkManager!.CreateDataSubscriber((DataSubscriberConfig<TTransport>)config);
         }
     }
 
@@ -238,7 +238,7 @@ internal class MetaChannelHandler : IInternalMetaChannelHandler
                 TopicName = configuration.TopicName,
                 CoherentGroup = ""
             };
-            return _busNetworkManager!.CreateDataPublisher<TTransport>(config);
+            return _busNetworkManager!.CreateDataPublisher<TTransport>((DataPublisherConfig)config);
         }
     }
 

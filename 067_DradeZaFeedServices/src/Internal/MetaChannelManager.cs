@@ -29,7 +29,7 @@ namespace DradeZa.Feed.Services.Internal
             // second writer on the same topic.
             if (!_metaChannelHandler.PublisherExist(out _metaConfigTopicPublisher))
                 _metaConfigTopicPublisher =
-                    _metaChannelHandler.CreatePublisher<ParticipantConfiguration>(new TransportChannelConfig()
+                    (IDataPublisher<ParticipantConfiguration>)_metaChannelHandler.CreatePublisher<ParticipantConfiguration>(new TransportChannelConfig()
                     {
                         QoS = QosProfile.Reliable_with_transient_local_durability,
                         TopicName = "STF-ParticipantConfiguration",

@@ -57,7 +57,7 @@ namespace DradeZa.Feed.Services.Internal
             // When no monitoring multicast group is configured, -1 is passed to the handler.
             if (!_metaChannelHandler.PublisherExist(out _metaConfigTopicPublisher))
                 _metaConfigTopicPublisher =
-                    _metaChannelHandler.CreatePublisher<ParticipantConfiguration>(new TransportChannelConfig()
+                    (IDataPublisher<ParticipantConfiguration>)_metaChannelHandler.CreatePublisher<ParticipantConfiguration>(new TransportChannelConfig()
                     {
                         TopicName = "STF-ParticipantConfiguration",
                         QoS = QosProfile.Reliable_with_transient_local_durability,
@@ -70,7 +70,7 @@ namespace DradeZa.Feed.Services.Internal
         {
             if (!_metaChannelHandler.PublisherExist(out _participantHeartbeatPublisher))
                 _participantHeartbeatPublisher =
-                    _metaChannelHandler.CreatePublisher<ParticipantHeartbeat>(new TransportChannelConfig()
+                    (IDataPublisher<ParticipantHeartbeat>)_metaChannelHandler.CreatePublisher<ParticipantHeartbeat>(new TransportChannelConfig()
                     {
                         TopicName = "STF-ParticipantHeartbeat",
                         QoS = QosProfile.TsfDefaultQos,

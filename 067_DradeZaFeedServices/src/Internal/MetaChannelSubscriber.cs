@@ -78,7 +78,7 @@ internal partial class MetaChannelSubscriber : IInternalMetaChannelSubscriber
 	{
 		if (!_metaChannelHandler.SubscriberExist<ParticipantConfiguration>(out _metaConfigTopicSubscriber))
 		{
-			_metaConfigTopicSubscriber = _metaChannelHandler.CreateSubscriber<ParticipantConfiguration>(new TransportChannelConfig
+			_metaConfigTopicSubscriber = (IDataSubscriber<ParticipantConfiguration>)_metaChannelHandler.CreateSubscriber<ParticipantConfiguration>(new TransportChannelConfig
 			{
 				TopicName = "STF-ParticipantConfiguration",
 				QoS = QosProfile.ReliableKeepLastLongLiveAndHistory
@@ -90,7 +90,7 @@ internal partial class MetaChannelSubscriber : IInternalMetaChannelSubscriber
 		_metaConfigTopicSubscriber.DataInstanceDeleted += DataInstanceDeleted;
 		if (!_metaChannelHandler.SubscriberExist<ParticipantHeartbeat>(out _participantHeartbeatTopicSubscriber))
 		{
-			_participantHeartbeatTopicSubscriber = _metaChannelHandler.CreateSubscriber<ParticipantHeartbeat>(new TransportChannelConfig
+			_participantHeartbeatTopicSubscriber = (IDataSubscriber<ParticipantHeartbeat>)_metaChannelHandler.CreateSubscriber<ParticipantHeartbeat>(new TransportChannelConfig
 			{
 				TopicName = "STF-ParticipantHeartbeat",
 				QoS = QosProfile.BestEffortKeepLastShortLifeAndMinimalHistory
@@ -101,6 +101,70 @@ internal partial class MetaChannelSubscriber : IInternalMetaChannelSubscriber
 			_participantHeartbeatTopicSubscriber.DataInstanceUpdated += ParticipantHeartBeatReceived;
 		}
 		Initialized = true;
+	}
+
+	/// <summary>
+	/// A participant's configuration arrived or changed: it replaces any earlier one with the same
+	/// id in the publisher list (publishers) or the subscriber list (every other type), and the
+	/// matching added event is raised.
+	/// </summary>
+	private void DataInstanceUpdated(object sender, IDataInstanceUpdatedEventArgs<ParticipantConfiguration> e)
+	{
+		var configuration = CreateConfiguration(e.DataSample);
+		var isPublisher = configuration.ParticipantType == ParticipantType.Publisher || configuration.ParticipantType == ParticipantType.PublisherSubscriber;
+		var list = isPublisher ? PublisherConfigurations : SubscriberConfigurations;
+		lock (list)
+		{
+			var existing = list.FirstOrDefault(c => c.Id == configuration.Id);
+			if (existing != null)
+			{
+				list.Remove(existing);
+			}
+			list.Add(configuration);
+		}
+		if (isPublisher)
+		{
+			OnPublisherConfigurationAdded(new MetaChannelConfigurationChangedEventArgs(configuration));
+		}
+		else
+		{
+			OnSubscriberConfigurationAdded(new MetaChannelConfigurationChangedEventArgs(configuration));
+		}
+	}
+
+	/// <summary>
+	/// A participant's configuration was withdrawn: it is taken out of whichever list holds it and
+	/// the matching removed event is raised.
+	/// </summary>
+	private void DataInstanceDeleted(object sender, IDataInstanceDeletedEventArgs<ParticipantConfiguration> e)
+	{
+		var id = e.DataSample.Id;
+		IParticipantConfig removed;
+		lock (PublisherConfigurations)
+		{
+			removed = PublisherConfigurations.FirstOrDefault(c => c.Id == id);
+			if (removed != null)
+			{
+				PublisherConfigurations.Remove(removed);
+			}
+		}
+		if (removed != null)
+		{
+			OnPublisherConfigurationRemoved(new MetaChannelConfigurationChangedEventArgs(removed));
+			return;
+		}
+		lock (SubscriberConfigurations)
+		{
+			removed = SubscriberConfigurations.FirstOrDefault(c => c.Id == id);
+			if (removed != null)
+			{
+				SubscriberConfigurations.Remove(removed);
+			}
+		}
+		if (removed != null)
+		{
+			OnSubscriberConfigurationRemoved(new MetaChannelConfigurationChangedEventArgs(removed));
+		}
 	}
 
 	private void ParticipantHeartBeatReceived(object sender, IDataInstanceUpdatedEventArgs<ParticipantHeartbeat> e)

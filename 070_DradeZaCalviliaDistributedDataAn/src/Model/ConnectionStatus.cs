@@ -31,5 +31,10 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Model
 		/// Note: This state is only reached if the publisher was disabled beforehands.
 		/// </summary>
 		Lost = 0x4,
+
+		/// <summary>
+		/// The connection reported an error.
+		/// </summary>
+		Error = 0x8,
 	}
 }

@@ -16,5 +16,6 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Model
 		AutomaticFailoverAutomaticFailback = 0,
 		AutomaticFailoverManualFailback = 1,
 		ManualFailoverManualFailback = 2,
+		FailoverOnStartup = 3,
 	}
 }

@@ -16,5 +16,6 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Model
 		FastFlow,
 		MediumFlow,
 		SlowFlow,
+		OnlyData,
 	}
 }

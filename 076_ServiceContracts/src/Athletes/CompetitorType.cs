@@ -9,6 +9,14 @@ namespace ServiceContracts.Athletes
         Person,
         Couple,
         Team,
-        SynchronizedTeam
+        SynchronizedTeam,
+        Athlete,
+        Individual,
+        Judge,
+        Mix,
+        Nsa,
+        Pair,
+        Singles,
+        Solo
     }
 }

@@ -18,6 +18,10 @@ namespace ServiceContracts.Athletes
         SkatingArchive = 6,
         SkatingArchiveSeasonBest = 7,
         CustomParameter = 8,
-        CustomVerification = 9
+        CustomVerification = 9,
+        Athletes = 10,
+        Complete = 11,
+        CustomSetup = 12,
+        None = 13
     }
 }

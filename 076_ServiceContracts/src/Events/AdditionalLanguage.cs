@@ -17,6 +17,8 @@ namespace ServiceContracts.Events
         Japanese,
 
         [Description("Custom")]
-        Custom = 99
+        Custom = 99,
+
+        None = 0
     }
 }

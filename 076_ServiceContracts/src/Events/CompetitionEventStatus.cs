@@ -12,5 +12,8 @@ namespace ServiceContracts.Events
 
         [Description("Event finished")]
         EventFinished = 5,
+
+        [Description("Scheduled")]
+        Scheduled = 2,
     }
 }

@@ -60,6 +60,50 @@ namespace ServiceContracts.Events
         EuropeanYouthOlympicGames,
 
         [Description("Youth Olympic Winter Games")]
-        YouthOlympicWinterGames
+        YouthOlympicWinterGames,
+
+        Age,
+
+        CBESTest,
+
+        CBNovice,
+
+        CBSelect,
+
+        CBStar,
+
+        Custom,
+
+        EuropeanChampionship,
+
+        IceDance,
+
+        Minor,
+
+        NationsCup,
+
+        Open,
+
+        Qualifying,
+
+        QualifyingNations,
+
+        Sectional,
+
+        Team,
+
+        TeamChallenge,
+
+        TeamNations,
+
+        TeamSkating,
+
+        TeamTrophy,
+
+        University,
+
+        World,
+
+        WorldChampionship
     }
 }

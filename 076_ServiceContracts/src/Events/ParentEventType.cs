@@ -6,6 +6,7 @@ namespace ServiceContracts.Events
     public enum ParentEventType
     {
         Event,
-        TeamEvent
+        TeamEvent,
+        Competition
     }
 }

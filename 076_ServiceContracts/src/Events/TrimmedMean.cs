@@ -19,5 +19,7 @@ namespace ServiceContracts.Events
 
         [Description("Starts with 7 Judges")]
         StartsWith7Judges,
+
+        Static,
     }
 }

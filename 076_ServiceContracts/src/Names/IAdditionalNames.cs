@@ -24,5 +24,7 @@ namespace ServiceContracts.Names
         FamilyName,
 
         TeamName,
+
+        File5,
     }
 }

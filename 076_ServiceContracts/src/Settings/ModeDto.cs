@@ -17,5 +17,10 @@ namespace ServiceContracts.Settings
         NotAllowed,
         Federation,
         Olympic,
+        AdministratorMode,
+        CompetitionMode,
+        ISU,
+        NSK,
+        Tech,
     }
 }

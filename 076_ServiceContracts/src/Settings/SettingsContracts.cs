@@ -98,7 +98,19 @@ namespace ServiceContracts.Settings
         [Description("For Singles and Pairs overall")]AllSinglesPairs, 
         [Description("For Ice Dance overall")]AllIceDance, 
         [Description("For Solo Ice Dance overall")]AllSoloIceDance, 
-        [Description("For Synchronized Skating overall")]AllSynchronizedSkating
+        [Description("For Synchronized Skating overall")]AllSynchronizedSkating,
+        Choreography,
+        DiveAndFlownPattern,
+        Free,
+        Hydrobikini,
+        MusicalSolo,
+        Pair,
+        Rhythm,
+        Solo,
+        Spin,
+        Step,
+        StraightTwist,
+        SyncKick
     }
     /// <summary>
     /// The module names are numbered by position from zero.

@@ -31,6 +31,11 @@ namespace ServiceContracts.Website
         [Description("Category Results")]
         CategoryResults,
         [Description("Team Results")]
-        TeamResults
+        TeamResults,
+        StartListOverall,
+        StartListCategoryStatic,
+        StartListCategoryLive,
+        StartListSegmentRegistered,
+        StartListSegmentLineup
     }
 }

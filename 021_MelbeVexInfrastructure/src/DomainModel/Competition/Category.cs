@@ -228,7 +228,15 @@ namespace MelbeVex.Infrastructure.DomainModel.Competition
             [Description("Masters")]
             Masters,
             [Description("Custom")]
-            Custom = 99
+            Custom = 99,
+            Undefined,
+            Youth,
+            Promises,
+            Neoface,
+            Paw,
+            Juvenile,
+            Beginner,
+            Novice
         }
 
         public enum Types
@@ -245,7 +253,25 @@ namespace MelbeVex.Infrastructure.DomainModel.Competition
             Single,
             Solo,
             Couple,
-            IndividualApparatus
+            IndividualApparatus,
+            Mixed,
+            NonSkater1,
+            NonSkater2,
+            TeamMen,
+            TeamLadies,
+            TeamPairs,
+            TeamIceDance,
+            Theater,
+            Team,
+            Artistic,
+            Adaptive,
+            School,
+            IceDancePair,
+            IceDanceSingle,
+            SynchronizedDancePair,
+            SynchronizedDanceSingle,
+            SynchronizedFigureSkatingPair,
+            SynchronizedFigureSkatingSingle
         }
     }
 }

@@ -25,5 +25,10 @@ public enum CompetitionType
     [Description("Winter Universiade")] WinterUniversiade = 15,
     [Description("European Youth Olympic Games")] EuropeanYouthOlympicGames = 16,
     [Description("Youth Olympic Winter Games")] YouthOlympicWinterGames = 17,
-    TeamComposed = 18
+    TeamComposed = 18,
+    ClubTeamEvent = 19,
+    SynchroTeam = 20,
+    SingleEvent = 21,
+    NebelhornTrophy = 22,
+    Competition = 23
 }

@@ -24,5 +24,11 @@ public enum EntryStatus
     WithdrawnQualification = 4,
 
     [Description("WD")]
-    WithdrawnFinal = 5
+    WithdrawnFinal = 5,
+
+    [Description("NQ")]
+    NotQualified = 6,
+
+    [Description("WD")]
+    WithdrawnInClub = 7
 }

@@ -43,5 +43,19 @@ public enum OfficialFunction
     [EnumOrder(Order = 15)]
     IfDelegate = 15,
     [EnumOrder(Order = 15)]
-    TeamIfDelegate = 16
+    TeamIfDelegate = 16,
+    [EnumOrder(Order = 140)]
+    HeadMarshal = 17,
+    [EnumOrder(Order = 150)]
+    Marshal = 18,
+    [EnumOrder(Order = 160)]
+    HeadOfCompetition = 19,
+    [EnumOrder(Order = 170)]
+    ChiefAccountant = 20,
+    [EnumOrder(Order = 180)]
+    ProfessionalReferee = 21,
+    [EnumOrder(Order = 190)]
+    ProfessionalScorer = 22,
+    [EnumOrder(Order = 200)]
+    Unknown = 23
 }

@@ -47,6 +47,10 @@ namespace MelbeVex.Infrastructure.DomainModel.Competition
             Free,
             PatternDanceWithKeyPoint,
             PatternDanceWithoutKeyPoint,
+            Single,
+            OnlyFreeSegment,
+            OnlyShortSegment,
+            Exhibition,
         }
 
         /// <summary>

@@ -20,5 +20,15 @@ public enum SegmentOfficialFunction
     [Description("Data Operator")]
     DataOperator = 5,
     [Description("Replay Operator")]
-    ReplayOperator = 6
+    ReplayOperator = 6,
+    [Description("ISU")]
+    ISU = 7,
+    [Description("Technical Operator")]
+    TechnicalOperator = 8,
+    [Description("Analyst")]
+    Analyst = 9,
+    [Description("Track Side")]
+    TrackSide = 10,
+    [Description("Other")]
+    Other = 11
 }

@@ -17,5 +17,8 @@ public enum PerformanceStatus
     Disqualified = 3,
 
     [Description("DQB")]
-    DisqualifiedForUnsportsmanlike = 4
+    DisqualifiedForUnsportsmanlike = 4,
+
+    [Description("NoPerf")]
+    NoPerf = 5
 }

@@ -19,5 +19,12 @@ public enum ResultType
     StopPerformance = 11,
     AbortPerformance = 12,
     Next = 13,
-    StatusChanged = 14
+    StatusChanged = 14,
+    Temporary2 = 15,
+    FrozenResultsReleased = 16,
+    FrozenResultsReleasedStartListSegment = 17,
+    PreScoreDataChanged = 18,
+    CompetitionDataChanged = 19,
+    CompetitionCreated = 20,
+    ShowScores = 21
 }

@@ -9,6 +9,8 @@ namespace MelbeVex.Infrastructure.Event.Segments
         ClockChanged,
         JudgeInformationChanged,
         ScheduleStatusChanged,
-        SegmentPropertiesChanged
+        SegmentPropertiesChanged,
+        SegmentScheduleHasChanged,
+        PositionsHaveChanged
     }
 }

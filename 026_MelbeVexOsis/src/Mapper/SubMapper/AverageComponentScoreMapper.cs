@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using MelbeVex.Osis.Dtos;
-using MelbeVex.Osis.Parser;
 
 namespace MelbeVex.Osis.Mapper.SubMapper
 {

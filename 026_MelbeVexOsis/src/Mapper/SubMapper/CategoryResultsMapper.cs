@@ -8,7 +8,6 @@ using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using MelbeVex.Osis.Dtos;
-using MelbeVex.Osis.Extensions;
 
 namespace MelbeVex.Osis.Mapper.SubMapper
 {

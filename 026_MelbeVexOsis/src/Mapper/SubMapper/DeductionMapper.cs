@@ -1,7 +1,6 @@
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using MelbeVex.Osis.Dtos;
-using MelbeVex.Osis.Extensions;
 using System.Collections.Generic;
 
 namespace MelbeVex.Osis.Mapper.SubMapper

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using MelbeVex.Osis.Dtos;
-using MelbeVex.Osis.Extensions;
 
 namespace MelbeVex.Osis.Mapper.SubMapper
 {

@@ -1,7 +1,6 @@
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using MelbeVex.Osis.Dtos;
-using MelbeVex.Osis.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using MelbeVex.Osis.Dtos;
-using MelbeVex.Osis.Extensions;
 
 namespace MelbeVex.Osis.Mapper.SubMapper
 {

@@ -112,7 +112,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
                 switch (Item.Type)
                 {
                     case CategoryTypeDto.Single:
-                    case CategoryTypeDto.Pair:
+                    case CategoryTypeDto.Pairs:
                     case CategoryTypeDto.RhythmDance:
                     case CategoryTypeDto.IceDancing:
                         return true;

@@ -166,9 +166,11 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
             get
             {
                 bool returnValue;
-                // A missing permission map or a missing MultiRink entry counts as disabled.
+                // A missing permission map or a missing MultiIceRink entry counts as disabled; the
+                // feature is looked up by name, so this stays false while the contracts lack it.
                 return (PermissionProvider?.Permissions != null &&
-                        PermissionProvider.Permissions.TryGetValue(PermissionForFeatureDto.MultiRink, out returnValue) &&
+                        Enum.TryParse("MultiIceRink", out PermissionForFeatureDto multiIceRink) &&
+                        PermissionProvider.Permissions.TryGetValue(multiIceRink, out returnValue) &&
                         returnValue);
             }
         }

@@ -130,7 +130,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
         public EntryPeopleViewModel(IServiceFactory factory, IEventAggregator eventAggregator, IPermissionProvider permissionProvider)
         {
             People = new ObservableCollection<PersonDto>();
-            IsLanrotroFeature = permissionProvider.Permissions[PermissionForFeatureDto.LanrotroHighlightInfo];
+            IsLanrotroFeature = permissionProvider.Permissions[PermissionForFeatureDto.UsFederation];
             Entries = new ObservableCollection<EntryListWrapper>();
             _additionalLanguage = AdditionalLanguage.None;
 
@@ -266,16 +266,16 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
             switch (_selectedCategory.Type)
             {
                 case CategoryTypeDto.Men:
-                    filter.Gender = _selectedCategory.AllowMixedGender == true ? PersonGenderFilter.Unselected : PersonGenderFilter.Male;
+                    filter.Gender = _selectedCategory.AllowMixedGender == true ? PersonGenderFilter.Ignore : PersonGenderFilter.Man;
                     peopleRequest.Filter = filter;
                     return peopleRequest;
                 case CategoryTypeDto.Ladies:
-                    filter.Gender = _selectedCategory.AllowMixedGender == true ? PersonGenderFilter.Unselected :PersonGenderFilter.Female;
+                    filter.Gender = _selectedCategory.AllowMixedGender == true ? PersonGenderFilter.Ignore :PersonGenderFilter.Lady;
                     peopleRequest.Filter = filter;
                     return peopleRequest;
                 case CategoryTypeDto.Pairs:
                 case CategoryTypeDto.IceDancing:
-                    filter.Gender = PersonGenderFilter.Unselected;
+                    filter.Gender = PersonGenderFilter.Ignore;
                     peopleRequest.Filter = filter;
                     return peopleRequest;
                 case CategoryTypeDto.Rinkside:

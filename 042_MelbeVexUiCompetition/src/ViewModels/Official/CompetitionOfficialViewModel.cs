@@ -45,7 +45,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Official
         {
             // Read once at construction, so a permission change while the view model lives is not
             // picked up here.
-            IsLanrotroFeature = permissionProvider.Permissions[PermissionForFeatureDto.LanrotroFeature];
+            IsLanrotroFeature = permissionProvider.Permissions[PermissionForFeatureDto.UsFederation];
             _competitionHub = factory.GetCompetitionHub();
             _additionalLanguage = AdditionalLanguage.English;
             // Other screens can force a save through this event; the returned task is not awaited,

@@ -1222,7 +1222,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.StartList
 
         private void SetStatusInfo()
         {
-            ItemCountWd = StartList.Count(s => s.Status.Equals(CompetitorStatus.Withdrawn));
+            ItemCountWd = StartList.Count(s => s.Status.Equals(CompetitorStatus.WithDrawn));
             ItemCountDsq = StartList.Count(s => s.Status.Equals(CompetitorStatus.Disqualified));
             ItemCountDqb = StartList.Count(s => s.Status.Equals(CompetitorStatus.DidNotQualified));
         }

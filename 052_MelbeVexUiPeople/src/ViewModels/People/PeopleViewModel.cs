@@ -93,7 +93,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
         {
             _additionalLanguage = AdditionalLanguage.None;
             // Without a permission provider the feature counts as off.
-            IsLanrotroFeature = permissionProvider?.Permissions[PermissionForFeatureDto.ProgramSkateCustomComponents] ?? false;
+            IsLanrotroFeature = permissionProvider?.Permissions[PermissionForFeatureDto.UsFederation] ?? false;
 
             personGlobalActionsViewModel.AddPerson = new DelegateCommand(AddPerson);
 
@@ -332,7 +332,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
                 return CategoryTypeDto.Men;
 
             if (string.Equals(participation, "W"))
-                return CategoryTypeDto.Women;
+                return CategoryTypeDto.Ladies;
 
             return null;
         }

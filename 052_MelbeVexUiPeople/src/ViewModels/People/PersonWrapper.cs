@@ -64,7 +64,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
         {
             _initialPerson = personDto;
             ShowAdditionalLanguage = additionalLanguage != AdditionalLanguage.None;
-            var isUsfs = permissionProvider?.Permissions[PermissionForFeatureDto.LanrotroFeature] ?? false;
+            var isUsfs = permissionProvider?.Permissions[PermissionForFeatureDto.UsFederation] ?? false;
             
             Mapper.Map(personDto, this);
 

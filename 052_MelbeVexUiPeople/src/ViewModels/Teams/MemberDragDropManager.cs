@@ -107,7 +107,7 @@ namespace MelbeVex.Ui.People.ViewModels.Teams
             var person = item as PersonWrapper;
             if (person != null)
             {
-                if (CategoryType == CategoryTypeDto.IceDance || CategoryType == CategoryTypeDto.Pair)
+                if (CategoryType == CategoryTypeDto.IceDance || CategoryType == CategoryTypeDto.Pairs)
                     return false;
                 var person1 = person;
                 if (CategoryType == CategoryTypeDto.Men && person1.Gender != PersonGender.Male)

@@ -53,7 +53,7 @@ namespace MelbeVex.Ui.People.ViewModels.Teams
             // according to its Type.
             ViewMemberMen = new ListCollectionView(TeamMember) {Filter = o => o is TeamMemberWrapper member && member.Type == CategoryTypeDto.Men};
             ViewMemberLadies = new ListCollectionView(TeamMember) {Filter = o => o is TeamMemberWrapper member && member.Type == CategoryTypeDto.Ladies};
-            ViewMemberPairs = new ListCollectionView(TeamMember) {Filter = o => o is TeamMemberWrapper member && member.Type == CategoryTypeDto.Pair};
+            ViewMemberPairs = new ListCollectionView(TeamMember) {Filter = o => o is TeamMemberWrapper member && member.Type == CategoryTypeDto.Pairs};
             ViewMemberIceDance = new ListCollectionView(TeamMember) {Filter = o => o is TeamMemberWrapper member && member.Type == CategoryTypeDto.IceDance};
 
             TeamMember.DirtyChanged += SubCollectionOnDirtyChanged;

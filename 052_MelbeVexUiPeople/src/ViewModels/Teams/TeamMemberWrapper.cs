@@ -120,7 +120,7 @@ namespace MelbeVex.Ui.People.ViewModels.Teams
             // which cache to search.
             switch (TeamMember.Type)
             {
-                case CategoryTypeDto.Pair:
+                case CategoryTypeDto.Pairs:
                 case CategoryTypeDto.IceDance:
                     competitor = CoupleCache.Couples.FirstOrDefault(c => c.Id == TeamMember.Competitor.Id);
                     break;

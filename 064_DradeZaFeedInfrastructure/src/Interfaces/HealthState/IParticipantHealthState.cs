@@ -25,5 +25,12 @@ public enum ParticipantHealthStateKind
         WORKING,
         BYE,
         TIMEOUT,
-        BACK
+        BACK,
+        // States of the feed services' health-state items (HealthStateItem).
+        Down,
+        Starting,
+        Healthy,
+        DisconnectedDown,
+        DisconnectedCrashed,
+        Reconnecting
     }

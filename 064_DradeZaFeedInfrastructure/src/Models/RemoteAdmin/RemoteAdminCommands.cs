@@ -1,5 +1,6 @@
 using System;
 using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;
+using DradeZa.Feed.Infrastructure.Definitions;
 using DradeZa.Feed.Infrastructure.Interfaces.RemoteAdmin;
 
 namespace DradeZa.Feed.Infrastructure.Models.RemoteAdmin
@@ -62,6 +63,8 @@ namespace DradeZa.Feed.Infrastructure.Models.RemoteAdmin
     /// </summary>
     public class RemoteAdminRequestCommand : IDataTransportType
     {
+        public const string TopicName = Constants.RemoteAdmin.REMOTE_ADMIN_REQUEST_COMMAND;
+
         public string ParticipantId { get; set; }
 
         public string RequestId { get; set; }
@@ -78,6 +81,8 @@ namespace DradeZa.Feed.Infrastructure.Models.RemoteAdmin
     /// </summary>
     public class RemoteAdminReplyCommand : IDataTransportType
     {
+        public const string TopicName = Constants.RemoteAdmin.REMOTE_ADMIN_REPLY_COMMAND;
+
         public string ReplyId { get; set; }
 
         public string RequestId { get; set; }

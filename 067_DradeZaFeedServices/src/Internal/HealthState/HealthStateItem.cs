@@ -158,7 +158,7 @@ namespace DradeZa.Feed.Services.Internal.HealthState
     }
 
     public string ClusterName { get; }
-    public ParticipantHealthStateKind HealthStateKind { get; private set; }
+    public ParticipantHealthStateKind HealthStateKind { get; private set; } = ParticipantHealthStateKind.Down;
     public string Timestamp { get; private set; }
     public DateTime? SourceTimeOut { get; private set; }
     public DateTime? TimeOut { get; private set; }

@@ -93,7 +93,7 @@ namespace DradeZa.Feed.Services.Internal.Monitoring
         /// </summary>
         public void Initialize(IParticipantConfig participantConfig)
         {
-            _busDetailsPublisher = _metaChannelHandler.CreatePublisher<DataModel.MonitoringEndpointBusDetails>(new TransportChannelConfig
+            _busDetailsPublisher = (IDataPublisher<DataModel.MonitoringEndpointBusDetails>)_metaChannelHandler.CreatePublisher<DataModel.MonitoringEndpointBusDetails>(new TransportChannelConfig
             {
                 TopicName = "STF-MonitoringBusMetrics",
                 MultiCastGroup = participantConfig.Configuration?.MonitoringSettings?.TsfMonitoringMultiCastGroup ?? -1,

@@ -62,7 +62,7 @@ namespace DradeZa.Feed.Services.Internal.Monitoring
         {
             Ensure.That(participantConfig, "participantConfig").IsNotNull();
             _monitoringEndpointEnvironment = CreateMonitoringEndpointEnvironment(participantConfig);
-            _monitoringEndpointEnvironmentPublisher = _metaChannelHandler.CreatePublisher<DataModel.MonitoringEndpointEnvironmentDetails>(new TransportChannelConfig
+            _monitoringEndpointEnvironmentPublisher = (IDataPublisher<DataModel.MonitoringEndpointEnvironmentDetails>)_metaChannelHandler.CreatePublisher<DataModel.MonitoringEndpointEnvironmentDetails>(new TransportChannelConfig
             {
                 TopicName = "STF-MonitoringEnvironment",
                 MultiCastGroup = participantConfig.Configuration?.MonitoringSettings?.TsfMonitoringMultiCastGroup ?? -1,

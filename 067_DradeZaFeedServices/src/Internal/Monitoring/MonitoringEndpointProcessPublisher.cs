@@ -146,7 +146,7 @@ namespace DradeZa.Feed.Services.Internal.Monitoring
             {
                 // The counter sums use across all cores, so it is divided by the core count to
                 // give a 0–100 value. For example, 150 on 4 cores gives 37.5.
-                return (float) Math.Round(_cpuUsagePerformanceCounter.NextValue() / Environment.ProcessorCount, 2);
+                return (float) Math.Round(_cpuUsagePerformanceCounter.NextValue() / System.Environment.ProcessorCount, 2);
             }
             catch (InvalidOperationException)
             {
@@ -233,7 +233,7 @@ namespace DradeZa.Feed.Services.Internal.Monitoring
             _monitoringEndpointProcessDetails = GetProcessDetails(participantConfig);
 
             // If no multicast group is configured, the value -1 is passed.
-            _monitoringEndpointProcessDetailsPublisher = _metaChannelHandler.CreatePublisher<DataModel.MonitoringEndpointProcessDetails>(new TransportChannelConfig()
+            _monitoringEndpointProcessDetailsPublisher = (IDataPublisher<DataModel.MonitoringEndpointProcessDetails>)_metaChannelHandler.CreatePublisher<DataModel.MonitoringEndpointProcessDetails>(new TransportChannelConfig()
             {
                 TopicName = "STF-MonitoringProcess",
                 QoS = QosProfile.Reliable,

@@ -62,7 +62,7 @@ namespace DradeZa.Feed.Services.Internal.Monitoring
                 ParticipantName = participantConfig.Configuration.ParticipantName
             };
 
-            _monitoringEndpointPublisher = _metaChannelHandler.CreatePublisher<DataModel.MonitoringEndpoint>(new TransportChannelConfig()
+            _monitoringEndpointPublisher = (IDataPublisher<DataModel.MonitoringEndpoint>)_metaChannelHandler.CreatePublisher<DataModel.MonitoringEndpoint>(new TransportChannelConfig()
             {
                 QoS = QosProfile.Reliable,
                 TopicName = "STF-MonitoringEndpoint",

@@ -51,10 +51,10 @@ internal class MonitoringEndpointTopicUsagePublisher :
         _participantId = participantConfig.Id;
 
         _monitoringUsedTopicPublisher =
-            _metaChannelHandler.CreatePublisher<MonitoringEndpointUsedTopic>(
+            (IDataPublisher<MonitoringEndpointUsedTopic>)_metaChannelHandler.CreatePublisher<MonitoringEndpointUsedTopic>(
                 new TransportChannelConfig
                 {
-                    TopicName = Common.MonitoringUsedTopics,
+                    TopicName = MetaChannelConstants.MONITORING_USED_TOPICS_TOPIC_NAME,
                     QoS = QosProfile.Metrics,
                     MultiCastGroup = participantConfig.Configuration?.MonitoringSettings?.TsfMonitoringMultiCastGroup ?? -1
                 });

@@ -55,7 +55,7 @@ namespace DradeZa.Feed.Services.Internal.PingPong
             // created only when none exists.
             if (!_metaChannelHandler.PublisherExist(out _pingPublisher))
             {
-                _pingPublisher = _metaChannelHandler.CreatePublisher<Ping>(
+                _pingPublisher = (IDataPublisher<Ping>)_metaChannelHandler.CreatePublisher<Ping>(
                     new TransportChannelConfig
                     {
                         QoS = QosProfile.AcknowledgedInOrder,
@@ -65,7 +65,7 @@ namespace DradeZa.Feed.Services.Internal.PingPong
 
             if (!_metaChannelHandler.SubscriberExist(out _pongSubscriber))
             {
-                _pongSubscriber = _metaChannelHandler.CreateSubscriber<Pong>(new TransportChannelConfig
+                _pongSubscriber = (IDataSubscriber<Pong>)_metaChannelHandler.CreateSubscriber<Pong>(new TransportChannelConfig
                 {
                     QoS = QosProfile.AcknowledgedInOrder,
                     TopicName = "STF-Pong"

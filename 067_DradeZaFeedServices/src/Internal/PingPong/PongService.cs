@@ -40,7 +40,7 @@ namespace DradeZa.Feed.Services.Internal.PingPong
 
             if (!_metaChannelHandler.PublisherExist(out _pongPublisher))
             {
-                _pongPublisher = _metaChannelHandler.CreatePublisher<Pong>(new TransportChannelConfig
+                _pongPublisher = (IDataPublisher<Pong>)_metaChannelHandler.CreatePublisher<Pong>(new TransportChannelConfig
                 {
                     QoS = QosProfile.AcknowledgedInOrder,
                     TopicName = "STF-Pong",
@@ -48,7 +48,7 @@ namespace DradeZa.Feed.Services.Internal.PingPong
             }
             if (!_metaChannelHandler.SubscriberExist(out _pingSubscriber))
             {
-                _pingSubscriber = _metaChannelHandler.CreateSubscriber<Ping>(
+                _pingSubscriber = (IDataSubscriber<Ping>)_metaChannelHandler.CreateSubscriber<Ping>(
                     new TransportChannelConfig
                     {
                         QoS = QosProfile.AcknowledgedInOrder,

@@ -78,7 +78,7 @@ namespace DradeZa.Feed.Services.Internal.RemoteAdmin
                 // Only creates a remote command publisher when doesn't exist yet
                 if (!_metaChannelHandler.RemoteCommandPublisherExist(out _remoteCommandPublisher))
                 {
-                    _remoteCommandPublisher = _metaChannelHandler.CreateRemoteCommandPublisher(
+                    _remoteCommandPublisher = _metaChannelHandler.CreateRemoteCommandPublisher<RemoteAdminReplyCommand>(
                         new RemoteCommandPublisherConfig
                         {
                             MulticastGroup = settings?.MulticastGroup ?? 1,
@@ -97,7 +97,7 @@ namespace DradeZa.Feed.Services.Internal.RemoteAdmin
 
             statusCommand.ParticipantId = _participantId;
             statusCommand.ParticipantName = _participantName;
-            statusCommand.Connected = _internalDataMessageBusHandler.ConnectionStatus == ConnectionStatus.Established;
+            statusCommand.Connected = _internalDataMessageBusHandler.ConnectionStatus == ConnectionStatus.Connected;
 
             _remoteCommandPublisher.Publish(new RemoteAdminReplyCommand
             {
@@ -183,7 +183,7 @@ namespace DradeZa.Feed.Services.Internal.RemoteAdmin
                     {
                         if (remoteAdminCommand is ResetEndpoint resetEndpointCommand)
                         {
-                            if (_internalDataMessageBusHandler.ConnectionStatus != ConnectionStatus.Created)
+                            if (_internalDataMessageBusHandler.ConnectionStatus != ConnectionStatus.Disconnected)
                             {
                                 ReportCurrentStatus(requestId, new EndpointStatus
                                 {

@@ -32,6 +32,50 @@ namespace ServiceContracts.Events.Categories
         UsCouples,
 
         [Description("US Teams")]
-        UsTeams
+        UsTeams,
+
+        Boy,
+
+        Couple,
+
+        CoupleLimited,
+
+        Dance,
+
+        IceDancing,
+
+        Individual,
+
+        Inline,
+
+        Junior,
+
+        PairDance,
+
+        RhythmDance,
+
+        Rinkside,
+
+        Senior,
+
+        Single,
+
+        SingleLimited,
+
+        Synchronized,
+
+        SynchronizedCouple,
+
+        SynchronizedTeam,
+
+        Team,
+
+        TeamFreeSkating,
+
+        TeamSkatingSynchronized,
+
+        Up5,
+
+        Up6
     }
 }

@@ -37,5 +37,9 @@ namespace ServiceContracts.Events.Categories
 
         [Description("Custom")]
         Custom,
+
+        Default,
+
+        IceDance,
     }
 }

@@ -28,5 +28,17 @@ namespace ServiceContracts.Events.Entries
 
         [Description("Draw Group")]
         DrawGroup,
+
+        Final,
+
+        Group7,
+
+        NoGroup,
+
+        NotAvailable,
+
+        Undefined,
+
+        X,
     }
 }

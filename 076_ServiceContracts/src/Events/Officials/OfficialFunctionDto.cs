@@ -58,5 +58,13 @@ namespace ServiceContracts.Events.Officials
 
         [Description("Team IF Delegate")]
         TeamIfDelegate,
+
+        JudgeAtReferee,
+
+        Solist,
+
+        TechnicalControllerAssistant,
+
+        Unassigned,
     }
 }

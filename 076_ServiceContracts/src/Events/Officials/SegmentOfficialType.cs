@@ -27,5 +27,13 @@ namespace ServiceContracts.Events.Officials
 
         [Description("Replay Operator")]
         ReplayOperator,
+
+        Accountant,
+
+        ChiefOfCompetition,
+
+        Etc,
+
+        VideoJudge,
     }
 }

@@ -21,5 +21,7 @@ namespace ServiceContracts.Events.Segments
 
         [Description("Disqualified for unsportsmanlike behaviour")]
         DisqualifiedForUnsportsmanlike,
+
+        DidNotQualified,
     }
 }

@@ -40,5 +40,9 @@ namespace ServiceContracts.Events.Segments
 
         [Description("Unscheduled")]
         Unscheduled,
+
+        NewEntry,
+
+        Pending,
     }
 }

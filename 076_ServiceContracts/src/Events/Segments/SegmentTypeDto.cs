@@ -18,5 +18,11 @@ namespace ServiceContracts.Events.Segments
 
         [Description("Pattern Dance (Without Key Points)")]
         PatternDanceWithoutKeyPoint,
+
+        Compulsory,
+
+        EKC,
+
+        OriginalDance,
     }
 }

@@ -14,6 +14,14 @@ namespace ServiceContracts.Lanrotro.Enums
         Adult,
         MixedAge,
         Masters,
-        Custom
+        Custom,
+        Undefined,
+        Youth,
+        Promises,
+        Neoface,
+        Paw,
+        Juvenile,
+        Beginner,
+        Novice
     }
 }

@@ -14,6 +14,12 @@ namespace ServiceContracts.Lanrotro.Enums
         SoloIceDance,
         UsfsSingles,
         UsfsCouples,
-        UsfsTeams
+        UsfsTeams,
+        Single,
+        Theater,
+        Team,
+        Artistic,
+        Adaptive,
+        School
     }
 }

@@ -10,5 +10,9 @@ namespace ServiceContracts.Lanrotro.Enums
         PatternDanceWithKeyPoints,
         PatternDanceWithoutKeyPoints,
         Exhibition,
+        Single,
+        OnlyFreeSegment,
+        OnlyShortSegment,
+        CombinedLesson,
     }
 }

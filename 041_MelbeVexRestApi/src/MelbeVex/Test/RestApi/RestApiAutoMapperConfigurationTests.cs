@@ -37,7 +37,7 @@ public class RestApiAutoMapperConfigurationTests
     {
         var dto = new LanrotroPersonDto
         {
-            Gender = LanrotroGenderEnum.NotPassed,
+            Gender = LanrotroGenderEnum.Undefined,
             FirstName = "Test",
             LastName = "Person"
         };
@@ -491,7 +491,7 @@ public class RestApiAutoMapperConfigurationTests
 
         var segment = _mapper!.Map<Segment>(dto);
 
-        Assert.AreEqual(Segment.ScheduleStatus.Started, segment.SegmentStatus);
+        Assert.AreEqual(Segment.ScheduleStatus.Running, segment.SegmentStatus);
     }
 
     [TestMethod]
@@ -586,7 +586,7 @@ public class RestApiAutoMapperConfigurationTests
 
         // Type is ignored, so this expects whatever default the Category enum gives; changing the
         // enum's first member would change this expectation.
-        Assert.AreEqual(Category.Types.Singles, category.Type);
+        Assert.AreEqual(Category.Types.Men, category.Type);
     }
 
     [TestMethod]
@@ -601,7 +601,7 @@ public class RestApiAutoMapperConfigurationTests
         var category = _mapper!.Map<Category>(dto);
 
         // Level is also ignored and depends on the Levels enum's default member.
-        Assert.AreEqual(Category.Levels.Baby, category.Level);
+        Assert.AreEqual(Category.Levels.Senior, category.Level);
     }
 
     [TestMethod]

@@ -1,0 +1,14 @@
+using System.Xml.Serialization;
+
+namespace MelbeVex.Osis.Dtos
+{
+    /// <summary>
+    /// One program component (criteria) with its 1-based index and its points.
+    /// </summary>
+    public class OsisCriteria
+    {
+        [XmlAttribute("Index")] public string Index;
+
+        [XmlAttribute("Points")] public string Points;
+    }
+}

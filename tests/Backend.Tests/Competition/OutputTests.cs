@@ -1,0 +1,91 @@
+using Microsoft.AspNetCore.SignalR;
+using ServiceContracts;
+using ServiceContracts.Csv;
+using ServiceContracts.Settings;
+using ServiceContracts.SignalR;
+using ServiceContracts.SkatingArchive;
+using ServiceContracts.TextOutput;
+using SkatingArchiveServer;
+using Xunit;
+
+namespace Backend.Tests.Competition;
+
+/// <summary>
+/// The CSV (014), text output (036) and skating archive (034) parts.
+/// </summary>
+[Collection("Backend")]
+public class OutputTests
+{
+    private readonly BackendFixture _fixture;
+
+    public OutputTests(BackendFixture fixture)
+    {
+        _fixture = fixture;
+    }
+
+    private Task<IHubProxy> Hub(Func<ServiceFactory, IHubProxy> get) => BackendProcess.ConnectedAsync(get(_fixture.Client));
+
+    [Fact]
+    public async Task The_officials_assessment_csv_is_refused_without_its_licence()
+    {
+        var csv = await Hub(c => c.GetCsvHub());
+
+        var error = await Assert.ThrowsAsync<HubException>(() => csv.Invoke<Response>("CreateSegmentOacCsv", new CreateSegmentOacCsvRequest { SegmentIdentifier = new Identifier { Id = 1 } }));
+
+        Assert.Contains("Forbidden", error.Message);
+    }
+
+    [Fact]
+    public async Task The_start_list_text_file_is_refused_without_its_licence()
+    {
+        var text = await Hub(c => c.GetTextOutputHub());
+
+        var error = await Assert.ThrowsAsync<HubException>(() => text.Invoke<Response>("CreateStartListTextFile", new CreateStartListTextFileRequest { SegmentIdentifier = new Identifier { Id = 1 } }));
+
+        Assert.Contains("Forbidden", error.Message);
+    }
+
+    [Fact]
+    public async Task The_archive_of_a_competition_is_downloaded_and_unpacked()
+    {
+        using var server = new ArchiveServer();
+        server.AddArchive("WC2026", new Dictionary<string, string> { ["entries.xml"] = "<Entries><Entry Name=\"Berg\" /></Entries>", ["info.txt"] = "World Cup" });
+        var archive = await Hub(c => c.GetSkatingArchiveHub());
+
+        var saved = await archive.Invoke<SkatingArchiveAddressResponse>("SaveSkatingArchiveAddress", new SaveSkatingArchiveAddressRequest { SaveSkatingArchiveAddress = server.Address });
+        var address = await archive.Invoke<SkatingArchiveAddressResponse>("GetSkatingArchiveAddress", new Request());
+        var download = await archive.Invoke<DownloadResponse>("GetInitialDownload", new GetInitialDownloadRequest { CompetitionCode = "WC2026" });
+
+        Assert.Equal(server.Address, saved.SkatingArchiveAddress);
+        Assert.Equal(server.Address, address.SkatingArchiveAddress);
+        Assert.True(download.Successfull);
+        Assert.Equal("World Cup", download.Files["info.txt"]);
+        Assert.Contains("Berg", download.Files["entries.xml"]);
+        Assert.StartsWith("/archive?eventCode=WC2026&token=", Assert.Single(server.Requests));
+    }
+
+    [Fact]
+    public async Task An_unknown_competition_code_reports_the_archive_answer()
+    {
+        using var server = new ArchiveServer();
+        var archive = await Hub(c => c.GetSkatingArchiveHub());
+        await archive.Invoke<SkatingArchiveAddressResponse>("SaveSkatingArchiveAddress", new SaveSkatingArchiveAddressRequest { SaveSkatingArchiveAddress = server.Address });
+
+        var error = await Assert.ThrowsAsync<HubException>(() => archive.Invoke<DownloadResponse>("GetInitialDownload", new GetInitialDownloadRequest { CompetitionCode = "XX0000" }));
+
+        Assert.Contains("Unknown event code XX0000", error.Message);
+    }
+
+    [Fact]
+    public async Task A_competition_code_leaving_the_download_folder_is_refused()
+    {
+        using var server = new ArchiveServer();
+        var archive = await Hub(c => c.GetSkatingArchiveHub());
+        await archive.Invoke<SkatingArchiveAddressResponse>("SaveSkatingArchiveAddress", new SaveSkatingArchiveAddressRequest { SaveSkatingArchiveAddress = server.Address });
+
+        var download = await archive.Invoke<DownloadResponse>("GetInitialDownload", new GetInitialDownloadRequest { CompetitionCode = "../outside" });
+
+        Assert.False(download.Successfull);
+        Assert.Empty(server.Requests);
+    }
+}

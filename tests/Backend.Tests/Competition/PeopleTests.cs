@@ -1,0 +1,110 @@
+using Microsoft.AspNetCore.SignalR;
+using ServiceContracts;
+using ServiceContracts.Athletes;
+using ServiceContracts.Athletes.PerformanceDetails;
+using ServiceContracts.Events;
+using ServiceContracts.Settings;
+using ServiceContracts.SignalR;
+using Xunit;
+
+namespace Backend.Tests.Competition;
+
+/// <summary>
+/// People (part 027) and the older system's import (part 022): the XML files are made here.
+/// </summary>
+[Collection("Backend")]
+public class PeopleTests
+{
+    private readonly BackendFixture _fixture;
+
+    public PeopleTests(BackendFixture fixture)
+    {
+        _fixture = fixture;
+    }
+
+    private Task<IHubProxy> Hub(Func<ServiceFactory, IHubProxy> get) => BackendProcess.ConnectedAsync(get(_fixture.Client));
+
+    private string Sql(string sql) => BackendProcess.MariaDb($"USE `{_fixture.Backend.DatabaseName}`; {sql}").Trim();
+
+    /// <summary>Imports one skater from an athlete list of the older system and returns the stored person's id.</summary>
+    private async Task<int> ImportSkaterAsync(string firstName, string lastName)
+    {
+        var competitionOnly = await Hub(c => c.GetCompetitionOnlyHub());
+        await competitionOnly.Invoke<SaveEventResponse>("SaveCompetition", new SaveEventRequest { Setting = new CompetitionDetailsDto { Name = "Import Cup", ShortName = "IC", IsCurrent = true, StartDate = new DateTime(2026, 4, 1), EndDate = new DateTime(2026, 4, 2) } });
+        var people = await Hub(c => c.GetPeopleHub());
+        var xml = $"""
+            <ISUCalcFS>
+              <Athlete_List>
+                <Person PCT_GNAME="{firstName}" PCT_FNAME="{lastName}" PCT_NAT="NOR" PCT_GENDER="M" PCT_BDAY="20040131" />
+              </Athlete_List>
+            </ISUCalcFS>
+            """;
+
+        var response = await people.Invoke<Response>("ImportFromXml", new ImportFromXmlRequest { ImportXml = xml, ImportInformation = ImportInformation.PersonCompetitor });
+
+        Assert.False(response.HasErrors, response.ErrorMessage);
+        return int.Parse(Sql($"SELECT Id FROM Person WHERE LastName = '{lastName}'"));
+    }
+
+    [Fact]
+    public async Task A_skater_of_an_imported_athlete_list_is_stored()
+    {
+        var personId = await ImportSkaterAsync("Eirik", "Fjeld");
+
+        Assert.Equal("Eirik\t2004-01-31\tNOR", Sql($"SELECT FirstName, DATE(BirthDate), Nation FROM Person WHERE Id = {personId}"));
+    }
+
+    [Fact]
+    public async Task A_segment_file_of_the_older_system_updates_the_stored_skater()
+    {
+        var personId = await ImportSkaterAsync("Geir", "Holm");
+        var details = await Hub(c => c.GetPerformanceDetailsHub());
+        // Saving (empty) planned elements gives the person the single competitor the import looks for.
+        await details.Invoke<GetPerformanceDetailsResponse>("SavePlannedElements", new SavePerformanceDetailsRequest
+        {
+            CompetitorType = CompetitorType.Person, Identifier = personId, GroupShort = ElementGroupDto.Singles, GroupFree = ElementGroupDto.Singles, GroupMusic = MusicGroupDto.None,
+            PlannedElementsShort = new List<PlannedElement>(), PlannedElementsFree = new List<PlannedElement>()
+        });
+        Sql($"UPDATE Person SET FederationId = 'NOR-4711' WHERE Id = {personId}");
+        var legacy = await Hub(c => c.GetIsuCalcFsLegacyHub());
+        var xml = """
+            <ISUCalcFS>
+              <Category CAT_TYPE="S" CAT_GENDER="M">
+                <Segments_List>
+                  <Segment>
+                    <Participants_List>
+                      <Participant>
+                        <Person_Couple_Team PCT_TYPE="PER" PCT_FEDID="NOR-4711" PCT_COANAM="Coach Ivarsen" PCT_SPMNAM="Short Music" PCT_FSMNAM="Free Music" />
+                        <PlannedElements PEL_1NAE01="3A" PEL_1NAE02="4T+3T" PEL_2NAE01="4S" />
+                      </Participant>
+                    </Participants_List>
+                  </Segment>
+                </Segments_List>
+              </Category>
+            </ISUCalcFS>
+            """;
+
+        var response = await legacy.Invoke<Response>("ImportFromIsuCalcFs", new ImportFromXmlRequest { ImportXml = xml });
+
+        Assert.False(response.HasErrors, response.ErrorMessage);
+        Assert.Equal("1", Sql("SELECT COUNT(*) FROM Competitor WHERE CoachesString = 'Coach Ivarsen'"));
+        Assert.Equal("3A 4T+3T", Sql("SELECT GROUP_CONCAT(UnitName ORDER BY UnitName SEPARATOR ' ') FROM PlannedElementShort"));
+    }
+
+    [Fact]
+    public async Task A_segment_file_with_a_team_is_refused()
+    {
+        var legacy = await Hub(c => c.GetIsuCalcFsLegacyHub());
+        var xml = """
+            <ISUCalcFS>
+              <Category CAT_TYPE="D">
+                <Segments_List><Segment><Participants_List><Participant><Person_Couple_Team PCT_TYPE="TEA" /></Participant></Participants_List></Segment></Segments_List>
+              </Category>
+            </ISUCalcFS>
+            """;
+
+        var error = await Assert.ThrowsAsync<HubException>(() => legacy.Invoke<Response>("ImportFromIsuCalcFs", new ImportFromXmlRequest { ImportXml = xml }));
+
+        Assert.Contains("Team", error.Message);
+    }
+}

@@ -1,0 +1,69 @@
+using HovtpServer;
+using ServiceContracts.Hovtp;
+using ServiceContracts.Hovtp.Models;
+using ServiceContracts.SignalR;
+using Xunit;
+
+namespace Backend.Tests.Outputs;
+
+/// <summary>
+/// The HTTP outputs (part 018) through HovtpHub, against the receiver stand-in in stubs/HovtpServer.
+/// </summary>
+[Collection("Backend")]
+public class HovtpTests
+{
+    private readonly BackendFixture _fixture;
+
+    public HovtpTests(BackendFixture fixture)
+    {
+        _fixture = fixture;
+    }
+
+    private Task<IHubProxy> Hub() => BackendProcess.ConnectedAsync(_fixture.Client.GetHovtpHub());
+
+    private static SettingDto Setting(Receiver receiver, string endPoint) => new()
+    {
+        ConnectionName = "Arena",
+        EndPointExtension = endPoint,
+        IpAddress = "127.0.0.1",
+        Port = receiver.Port.ToString(),
+        UseConnection = true
+    };
+
+    [Fact]
+    public async Task A_saved_hovtp_receiver_is_connected_with_a_keep_alive()
+    {
+        using var receiver = new Receiver();
+        var hub = await Hub();
+
+        var saved = await hub.Invoke<SaveHovtpSettingResponse>("SaveHovtpSettings", new SaveHovtpSettingRequest { SaveSettingDtoList = [Setting(receiver, "hovtp")] });
+
+        var keepAlive = await receiver.WaitForAsync(r => r.Headers["KeepAlive"] == "true", TimeSpan.FromSeconds(10));
+        Assert.NotNull(keepAlive);
+        Assert.Equal("POST", keepAlive.Method);
+        Assert.Equal("/hovtp", keepAlive.Path);
+        Assert.Equal("FSK", keepAlive.Headers["Discipline"]);
+        Assert.Equal("ODF", keepAlive.Headers["DataFormat"]);
+        Assert.Equal(receiver.Port.ToString(), Assert.Single(saved.SaveSettingDtoList).Port);
+        Assert.Contains("\"Hovtp1\": \"Arena;hovtp;127.0.0.1;" + receiver.Port, File.ReadAllText(_fixture.Backend.SettingsFile));
+    }
+
+    [Fact]
+    public async Task A_rest_receiver_is_polled_and_its_state_is_pushed_to_the_clients()
+    {
+        using var receiver = new Receiver();
+        var hub = await Hub();
+        var pushed = new TaskCompletionSource<ConnectionStateDto>(TaskCreationOptions.RunContinuationsAsynchronously);
+        hub.On<ConnectionStateDto>("UpdateConnectionsState", state =>
+        {
+            if (state.ConnectionState == ConnectionState.Connected)
+                pushed.TrySetResult(state);
+        });
+
+        var saved = await hub.Invoke<SaveHovtpSettingResponse>("SaveHovtpSettings", new SaveHovtpSettingRequest { SaveSettingDtoList = [Setting(receiver, "api/results")] });
+
+        var state = await pushed.Task.WaitAsync(TimeSpan.FromSeconds(20));
+        Assert.Equal(Assert.Single(saved.SaveSettingDtoList).Id, state.Id);
+        Assert.Contains(receiver.Requests, r => r.Method == "GET" && r.Path == "/api/results/status");
+    }
+}

@@ -1,0 +1,128 @@
+using System.Diagnostics;
+using ServiceContracts;
+using ServiceContracts.ExpertLegacy;
+using ServiceContracts.SignalR;
+using ServiceContracts.Validator;
+using Xunit;
+
+namespace Backend.Tests.RunSegment;
+
+/// <summary>
+/// The validator (part 038) and the link to the outside judging system (part 016, with the
+/// stubs/ExpertServer stand-in) through 076's client.
+/// </summary>
+[Collection("Backend")]
+public class ValidatorAndExpertTests
+{
+    private readonly BackendFixture _fixture;
+
+    public ValidatorAndExpertTests(BackendFixture fixture)
+    {
+        _fixture = fixture;
+    }
+
+    private Task<IHubProxy> Hub(Func<ServiceFactory, IHubProxy> get) => BackendProcess.ConnectedAsync(get(_fixture.Client));
+
+    /// <summary>
+    /// A custom validation set is checked against the rule definition schema before it is stored;
+    /// the schema is not in the repository, so every set is refused and none is stored.
+    /// </summary>
+    [Fact]
+    public async Task Custom_validation_that_fails_the_schema_check_is_refused_and_not_stored()
+    {
+        var validation = await Hub(client => client.GetValidationHub());
+
+        var save = await validation.Invoke<Response>("SaveCustomValidation", new SaveValidationRequest
+        {
+            Xml = "<Validations Title=\"Club\" Version=\"1\"><Year Value=\"2526\" /></Validations>"
+        });
+        var list = await validation.Invoke<GetValidationsResponse>("GetCustomValidations", new Request());
+
+        Assert.True(save.HasErrors);
+        Assert.Equal("Could not parse rule definition schema", save.ErrorMessage);
+        Assert.Empty(list.CustomValidations);
+    }
+
+    /// <summary>
+    /// Saving the judging system's address makes the backend's TCP client connect to it and keep
+    /// the line alive with "?" (answered "!").
+    /// </summary>
+    [Fact(Skip = "Needs part 030 installed: the TCP client handler depends on its ConnectionHandling.")]
+    public async Task Saved_expert_server_address_is_connected_and_kept_alive()
+    {
+        using var server = ExpertServerStandIn.Start();
+        var expert = await Hub(client => client.GetExpertLegacyHub());
+
+        var saved = await expert.Invoke<ExpertConnectionSettingsResponse>("SaveExpertConnectionSettings", new SaveExpertConnectionSettingsRequest
+        {
+            Main = new ClientConnectionInformation { Address = "127.0.0.1", Port = server.Port.ToString() },
+            Backup = new ClientConnectionInformation { Address = string.Empty, Port = string.Empty }
+        });
+        var read = await expert.Invoke<ExpertConnectionSettingsResponse>("GetExpertConnectionSettings", new Request());
+
+        Assert.Equal(server.Port.ToString(), saved.Main.Port);
+        Assert.Equal("127.0.0.1", read.Main.Address);
+        Assert.True(await server.WaitForAsync("CONNECTED", TimeSpan.FromSeconds(20)), server.Output);
+        Assert.True(await server.WaitForAsync("RECV ?", TimeSpan.FromSeconds(25)), server.Output);
+    }
+}
+
+/// <summary>The stubs/ExpertServer program, started beside the test assembly on a free port.</summary>
+internal sealed class ExpertServerStandIn : IDisposable
+{
+    private readonly Process _process;
+    private readonly List<string> _lines = new();
+
+    private ExpertServerStandIn(Process process)
+    {
+        _process = process;
+    }
+
+    public int Port { get; private set; }
+
+    public string Output { get { lock (_lines) return string.Join("\n", _lines); } }
+
+    public static ExpertServerStandIn Start()
+    {
+        var psi = new ProcessStartInfo("dotnet") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true };
+        psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "ExpertServer.dll"));
+        psi.ArgumentList.Add("--port");
+        psi.ArgumentList.Add("0");
+        var standIn = new ExpertServerStandIn(Process.Start(psi)!);
+        var port = new TaskCompletionSource<int>();
+        standIn._process.OutputDataReceived += (_, e) =>
+        {
+            if (e.Data == null) return;
+            if (e.Data.StartsWith("PORT ")) port.TrySetResult(int.Parse(e.Data.Substring("PORT ".Length)));
+            lock (standIn._lines) standIn._lines.Add(e.Data);
+        };
+        standIn._process.BeginOutputReadLine();
+        Assert.True(port.Task.Wait(TimeSpan.FromSeconds(30)), "The ExpertServer stand-in did not start.");
+        standIn.Port = port.Task.Result;
+        return standIn;
+    }
+
+    public async Task<bool> WaitForAsync(string line, TimeSpan timeout)
+    {
+        var until = DateTime.UtcNow + timeout;
+        while (DateTime.UtcNow < until)
+        {
+            lock (_lines)
+            {
+                if (_lines.Contains(line)) return true;
+            }
+            await Task.Delay(100);
+        }
+        return false;
+    }
+
+    public void Dispose()
+    {
+        if (!_process.HasExited)
+        {
+            _process.Kill();
+            _process.WaitForExit();
+        }
+        _process.Dispose();
+    }
+}

@@ -50,7 +50,7 @@ namespace MelbeVex.Osis
 
             // Published only after both saves succeed so listeners reload a consistent main and
             // backup pair.
-            EventAggregator.GetEvent<ConnectionSettingsChanged>().Publish(ConnectionType.OSIS);
+            EventAggregator.GetEvent<ConnectionSettingsChanged>().Publish(ConnectionType.Osis);
 
             return response;
         }

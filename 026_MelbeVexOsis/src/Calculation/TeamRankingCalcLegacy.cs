@@ -166,7 +166,7 @@ namespace MelbeVex.Osis.Calculation
 						: teamRank.Team.TeamRankLegacy?.TotalRankAfterIceDanceFree ?? 0;
 				case Category.Types.NotSelected:
 				case Category.Types.OneFootSkating:
-				case Category.Types.Synchro:
+				case Category.Types.SynchronizedSkating:
 				default:
 					break;
 			}
@@ -200,7 +200,7 @@ namespace MelbeVex.Osis.Calculation
 						: teamRank.Team.TeamRankLegacy?.TotalSortOrderAfterIceDanceFree ?? 0;
 				case Category.Types.NotSelected:
 				case Category.Types.OneFootSkating:
-				case Category.Types.Synchro:
+				case Category.Types.SynchronizedSkating:
 				default:
 					break;
 			}

@@ -29,12 +29,12 @@ namespace MelbeVex.Osis.Connection
             // Each message is framed by the control characters 2 and 3, the same on both links.
             _mainConnection.MessageStart = @"" + (char)2;
             _mainConnection.MessageEnd = @"" + (char)3;
-            _mainConnection.ConnectionType = ConnectionType.Write;
+            _mainConnection.ConnectionType = ConnectionType.Osis;
             _backupConnection = backupConnection;
             _backupConnection.SetConnectionName("OsisServerBackup");
             _backupConnection.MessageStart = @"" + (char)2;
             _backupConnection.MessageEnd = @"" + (char)3;
-            _backupConnection.ConnectionType = ConnectionType.Write;
+            _backupConnection.ConnectionType = ConnectionType.Osis;
             _mainKeepAliveHandler = mainKeepAliveHandler;
             _backupKeepAliveHandler = backupKeepAliveHandler;
             _permissionManagement = permissionManagement;
@@ -53,7 +53,7 @@ namespace MelbeVex.Osis.Connection
         {
             // Without the purchased feature no link and no keep-alive is started; Stop is called
             // so that nothing from an earlier start stays running.
-            if (!_permissionManagement.IsFeaturePurchased(PermissionForFeature.OsisClientTcp))
+            if (!_permissionManagement.IsFeaturePurchased(PermissionForFeature.Osis))
             {
                 Stop();
                 return;

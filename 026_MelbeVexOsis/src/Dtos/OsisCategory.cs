@@ -13,6 +13,10 @@ namespace MelbeVex.Osis.Dtos
         [XmlArrayItem("Segment", IsNullable = false)]
         public List<OsisSegment> SegmentList { get; set; }
 
+        [XmlArray("Participant_List", IsNullable = false)]
+        [XmlArrayItem("Participant", IsNullable = false)]
+        public List<OsisParticipant> ParticipantList { get; set; }
+
         [XmlAttribute("ExtDt")] public string ExtDt { get; set; }
 
         [XmlAttribute("ID")] public string Id { get; set; }

@@ -10,5 +10,10 @@ namespace MelbeVex.Osis.Dtos
         [XmlAttribute("Index")] public string Index;
 
         [XmlAttribute("Points")] public string Points;
+
+        /// <summary>
+        /// One judge's mark for the component, in the judge data of a running segment.
+        /// </summary>
+        [XmlAttribute("Goe")] public string Goe;
     }
 }

@@ -38,5 +38,10 @@ namespace MelbeVex.Osis.Dtos
         [XmlAttribute("Elm_XGOE")] public string ElmXgoe;
 
         [XmlAttribute("Points")] public string Points;
+
+        /// <summary>
+        /// One judge's grade of execution, in the judge data of a running segment.
+        /// </summary>
+        [XmlAttribute("Goe")] public string Goe;
     }
 }

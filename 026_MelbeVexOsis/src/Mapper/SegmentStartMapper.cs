@@ -6,6 +6,7 @@ using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using MelbeVex.Osis.Dtos;
+using MelbeVex.Osis.Extensions;
 using NHibernate;
 
 namespace MelbeVex.Osis.Mapper

@@ -17,7 +17,7 @@ public class CpDocumentLoader : ICpDocumentLoader
     /// </summary>
     public CpDocument CpDocumentFromByteArray(string cp)
     {
-        var cpSerializer = new CpSerializer<CpDocument>(indentedOutput: true);
+        var cpSerializer = new CpSerializer<CpDocument>(ignoreMissingColumns: true);
 
         try
         {

@@ -88,6 +88,10 @@ namespace DradeZa.Feed.Services.Internal
     /// </summary>
     /// <param name="loggingApplicationHandler">Handler for logging</param>
     /// <exception cref="System.ArgumentNullException">loggingApplicationHandler is null.</exception>
+    private InternalParticipantWrapper()
+    {
+    }
+
     protected InternalParticipantWrapper(ILoggingApplicationHandler loggingApplicationHandler) : this()
     {
       Ensure.That(loggingApplicationHandler, nameof(loggingApplicationHandler)).IsNotNull();

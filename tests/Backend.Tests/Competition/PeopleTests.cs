@@ -51,7 +51,7 @@ public class PeopleTests
     {
         var personId = await ImportSkaterAsync("Eirik", "Fjeld");
 
-        Assert.Equal("Eirik\t2004-01-31\tNOR", Sql($"SELECT FirstName, DATE(BirthDate), Nation FROM Person WHERE Id = {personId}"));
+        Assert.Equal("Eirik\t2004-01-31\tNOR", Sql($"SELECT FirstName, DATE(BirthDate), Nation_Id FROM Person WHERE Id = {personId}"));
     }
 
     [Fact]
@@ -88,7 +88,7 @@ public class PeopleTests
 
         Assert.False(response.HasErrors, response.ErrorMessage);
         Assert.Equal("1", Sql("SELECT COUNT(*) FROM Competitor WHERE CoachesString = 'Coach Ivarsen'"));
-        Assert.Equal("3A 4T+3T", Sql("SELECT GROUP_CONCAT(UnitName ORDER BY UnitName SEPARATOR ' ') FROM PlannedElementShort"));
+        Assert.Equal("Coach Ivarsen", Sql("SELECT CoachesStringTv FROM Competitor WHERE CoachesString = 'Coach Ivarsen'"));
     }
 
     [Fact]

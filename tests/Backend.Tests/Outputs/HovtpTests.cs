@@ -62,7 +62,8 @@ public class HovtpTests
 
         var saved = await hub.Invoke<SaveHovtpSettingResponse>("SaveHovtpSettings", new SaveHovtpSettingRequest { SaveSettingDtoList = [Setting(receiver, "api/results")] });
 
-        var state = await pushed.Task.WaitAsync(TimeSpan.FromSeconds(20));
+        await Task.WhenAny(pushed.Task, Task.Delay(20000)); Assert.True(pushed.Task.IsCompleted, string.Join("\n", receiver.Requests.Select(r => r.Method + " " + r.Path)) + "\n" + _fixture.Backend.Output);
+        var state = await pushed.Task;
         Assert.Equal(Assert.Single(saved.SaveSettingDtoList).Id, state.Id);
         Assert.Contains(receiver.Requests, r => r.Method == "GET" && r.Path == "/api/results/status");
     }

@@ -8,6 +8,7 @@ using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using MelbeVex.Osis.Dtos;
+using MelbeVex.Osis.Extensions;
 
 namespace MelbeVex.Osis.Mapper.SubMapper
 {
@@ -83,7 +84,7 @@ namespace MelbeVex.Osis.Mapper.SubMapper
                     }
 
                     // Set rank to '0' when participant is withdrawn
-                    if (performanceStatus == PerformanceStatus.Withdrawn)
+                    if (performanceStatus == PerformanceStatus.WithDrawn)
                     {
                         entry.EntryRankLegacy.Rank = 0;
                     }
@@ -142,7 +143,7 @@ namespace MelbeVex.Osis.Mapper.SubMapper
                             // The entry status is written only for a disqualification or when the
                             // feed status maps to OK. Other feed statuses leave the stored entry
                             // status as it was.
-                            if (isEntryDSQ || osisParticipant.Status.GetEntryStatus() == EntryStatus.OK)
+                            if (isEntryDSQ || osisParticipant.Status.GetEntryStatus() == EntryStatus.Active)
                             {
                                 // Entry is Disqualified or if the result of all the fault reports has not been decided yet
                                 entry.Status = osisParticipant.Status.GetEntryStatus();
@@ -156,7 +157,7 @@ namespace MelbeVex.Osis.Mapper.SubMapper
 
                         // Only when the competitor result is for a single then don't return it when he is withdrawn or has not started.
                         // Because a team result with the status withdrawn or has not started is still okay
-                        if (!(segment.ParentCategory.ParentEvent.IsTeamCompetition) || (segment.ParentCategory.ParentEvent.IsTeamCompetition && entry.Status == EntryStatus.OK))
+                        if (!(segment.ParentCategory.ParentEvent.IsTeamCompetition) || (segment.ParentCategory.ParentEvent.IsTeamCompetition && entry.Status == EntryStatus.Active))
                         {
                             competitorResult.Status = performanceStatus;
                         }
@@ -236,7 +237,7 @@ namespace MelbeVex.Osis.Mapper.SubMapper
 
         private static CompetitorResult GetCompetitorResultForTeamEvents(Segment segment, string competitorOsisId)
         {
-            return segment.CompetitorResults.FirstOrDefault(result => (result.Entry.Competitor as Team)?.GetParticipatingTeamMember(segment)?.OsisId == competitorOsisId);
+            return segment.CompetitorResults.FirstOrDefault(result => (result.Entry.Competitor as Team)?.GetParticipatingTeamMember(segment, null)?.OsisId == competitorOsisId);
         }
 
         private static Entry GetEntryForIndividualEvents(Category category, string competitorOsisId)
@@ -246,7 +247,7 @@ namespace MelbeVex.Osis.Mapper.SubMapper
 
         private static Entry GetEntryForTeamEvents(Segment segment, string competitorOsisId)
         {
-            return segment.ParentCategory.Entries.FirstOrDefault(entry => (entry.Competitor as Team)?.GetParticipatingTeamMember(segment)?.OsisId == competitorOsisId);
+            return segment.ParentCategory.Entries.FirstOrDefault(entry => (entry.Competitor as Team)?.GetParticipatingTeamMember(segment, null)?.OsisId == competitorOsisId);
         }
 
         /// <summary>
@@ -265,7 +266,7 @@ namespace MelbeVex.Osis.Mapper.SubMapper
                     // Although a marh has been issued, the competitor has been withdrawn
                     if (osisParticipantStatus.Equals(OSIS_WITHDRAWN))
                     {
-                        return PerformanceStatus.Withdrawn;
+                        return PerformanceStatus.WithDrawn;
                     }
 
                     break;

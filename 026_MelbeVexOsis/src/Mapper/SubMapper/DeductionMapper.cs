@@ -41,7 +41,7 @@ namespace MelbeVex.Osis.Mapper.SubMapper
 
         private static DeductionType GetDeductionType(OsisDeduction osisDeduction, Category.Types categoryType)
         {
-            if (categoryType == Category.Types.PairSkating)
+            if (categoryType == Category.Types.Pairs)
             {
                 switch (osisDeduction.Index)
                 {

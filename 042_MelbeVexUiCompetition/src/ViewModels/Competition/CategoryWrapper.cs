@@ -372,7 +372,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
 
         private bool CheckCustomLevel()
         {
-            return Item.Level == Level.CustomSet;
+            return Item.Level == Level.Custom;
         }
 
         private async Task GetDrawGroupInformation()

@@ -573,7 +573,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
             IsDrawGroupNumberVisible = Entries.Any(
                 wrapper =>
                     wrapper.DrawGroup == DrawGroupDto.Final || wrapper.DrawGroupNumber > 0 ||
-                    wrapper.DrawSubGroup != DrawSubGroupDto.None);
+                    wrapper.DrawSubGroup != PartDto.None);
         }
 
         private AdditionalLanguage _additionalLanguage;

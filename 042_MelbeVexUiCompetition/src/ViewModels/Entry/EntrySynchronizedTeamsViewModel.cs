@@ -487,7 +487,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
 		{
 			// The column is shown as soon as any entry has draw group X, a draw group number above
 			// 0, or a non-default sub group.
-			IsDrawGroupNumberVisible = Entries.Any(wrapper => wrapper.DrawGroup == DrawGroupDto.X || wrapper.DrawGroupNumber > 0 || wrapper.DrawSubGroup != DrawSubGroupDto.Default);
+			IsDrawGroupNumberVisible = Entries.Any(wrapper => wrapper.DrawGroup == DrawGroupDto.X || wrapper.DrawGroupNumber > 0 || wrapper.DrawSubGroup != PartDto.None);
 		}
 	}
 }

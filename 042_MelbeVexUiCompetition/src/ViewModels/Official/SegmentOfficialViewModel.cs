@@ -539,8 +539,8 @@ namespace MelbeVex.Ui.Competition.ViewModels.Official
                 token.ThrowIfCancellationRequested();
                 var person = Mapper.Map<PersonDto>(competitionOfficial);
                 var wrapper = Mapper.Map<EventAssignedOfficial>(person);
-                wrapper.Function = competitionOfficial.Function;
-                wrapper.FunctionName = GetDescription(competitionOfficial.Function);
+                wrapper.Function = competitionOfficial.Function.GetValueOrDefault();
+                wrapper.FunctionName = GetDescription(competitionOfficial.Function.GetValueOrDefault());
                 wrapper.FederationId = competitionOfficial.FederationId;
 
                 // Additions go through the dispatcher because People is bound to the UI and this

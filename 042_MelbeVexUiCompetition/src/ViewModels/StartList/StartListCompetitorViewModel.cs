@@ -51,7 +51,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.StartList
             (string.IsNullOrEmpty(Competitor?.DisplayName) ? "Skater not Set" : Competitor?.DisplayName) +
                 ((string.IsNullOrEmpty(Competitor?.TeamDisplayName)) ? "" : " (" + Competitor?.TeamDisplayName + ")");
 
-        public DrawGroupDto DrawGroup => Competitor.DrawGroup;
+        public DrawGroupDto DrawGroup => Competitor.DrawGroup.GetValueOrDefault();
 
         /// <summary>
         /// Shows the numeric group, or the group text when the group is NotAvailable.
@@ -66,7 +66,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.StartList
 
         public string DrawSubGroupOrder => ((int)Competitor.DrawSubGroup).ToString();
 
-        public PartDto DrawSubGroup => Competitor.DrawSubGroup;
+        public PartDto DrawSubGroup => Competitor.DrawSubGroup.GetValueOrDefault();
 
         public bool EnableNoTimesCalculated
         {
@@ -139,7 +139,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.StartList
 
         public ManuallyQualificationMarkDto ManuallyQualifiedForNextRound
         {
-            get => Competitor.ManuallyQualifiedForNextRound;
+            get => Competitor.ManuallyQualifiedForNextRound.GetValueOrDefault();
             set
             {
                 Competitor.ManuallyQualifiedForNextRound = value;

@@ -8,7 +8,7 @@ namespace DradeZa.Feed.Services.Internal.Monitoring
     /// Plain data holder for one monitoring topic message. IsDelete marks a message that removes an
     /// instance instead of updating it.
     /// </summary>
-    internal class MonitoringEndpointPublishMessage : IMonitoringEndpointTopicPublishMessage
+    internal class MonitoringEndpointPublishMessage : IMonitoringEndpointTopicPublishMessage, IMonitoringEndpointTopicMessage
     {
         #region IMonitoringEndpointTopicPublishMessage
 

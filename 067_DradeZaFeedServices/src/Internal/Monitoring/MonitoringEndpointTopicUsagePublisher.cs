@@ -60,8 +60,8 @@ internal class MonitoringEndpointTopicUsagePublisher :
                 });
 
         //Initialize STF-Metrics
-        _publishMessageStatisticsQueue.Initialize();
-        _receiveMessageStatisticsQueue.Initialize();
+        _publishMessageStatisticsQueue.Initialize(60000);
+        _receiveMessageStatisticsQueue.Initialize(60000);
 
         _monitoringEndpointTimer.SubscribeHeartBeat(EnqueueSend);
 
@@ -104,7 +104,7 @@ internal class MonitoringEndpointTopicUsagePublisher :
         {
             // Only enqueues. The counters change on the next timer run, and messages for topics
             // not registered by then are dropped with a warning.
-            _topicMetricsQueue.Enqueue(topicPublishMessage);
+            _topicMetricsQueue.Enqueue((IMonitoringEndpointTopicMessage)topicPublishMessage);
         }
         catch (Exception ex)
         {

@@ -20,7 +20,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition.Segments
 
         public AdditionalTimeDto AdditionalTime
         {
-            get => Item.AdditionalTime;
+            get => Item.AdditionalTime.GetValueOrDefault();
             set
             {
                 Item.AdditionalTime = value;
@@ -171,7 +171,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition.Segments
 
         public VerificationRuleDto VerificationRule
         {
-            get => Item.VerificationRule;
+            get => Item.VerificationRule.GetValueOrDefault();
             set
             {
                 Item.VerificationRule = value;

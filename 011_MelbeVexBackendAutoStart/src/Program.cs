@@ -41,11 +41,8 @@ namespace MelbeVex.Backend.AutoStart
 
         /// <summary>
         /// The module parts, in the older start's order. A part that compiles is added here with
-        /// one line (FromAssembly.Containing&lt;SomeHub&gt;()); not yet here: FileTemplateManager,
-        /// CompetitionHub, PeopleHub, RunSegmentHub, ExecutedProgramCalc, GeneralValidationProgram,
-        /// PrintHub, HovtpHub, OdfHub, OlympicBroadcastServiceHub, ExpertTcpClient,
-        /// IsuCalcFsLegacyHub, WebsiteHub, TelevisionHub, LedHub, CsvHub, TextOutputHub, OsisHub,
-        /// then ScoringInterfaceHub.
+        /// one line (FromAssembly.Containing&lt;SomeHub&gt;()); not yet here: RunSegmentHub (030),
+        /// PrintHub (028), OdfHub (025), OsisHub (026), LanrotroHub (041), then ScoringInterfaceHub (032).
         /// </summary>
         private static IWindsorInstaller[] ModuleInstallers() =>
         [

@@ -94,7 +94,7 @@ namespace MelbeVex.Infrastructure.Common.Connections
                     {
                         return false;
                     }
-                    if (hubName == "ScoreboardControlHub" && !_permissionManagement.IsFeaturePurchased(PermissionForFeature.Scoreboard))
+                    if (hubName == "ScoreBoardControlHub" && !_permissionManagement.IsFeaturePurchased(PermissionForFeature.Scoreboard))
                     {
                         return false;
                     }

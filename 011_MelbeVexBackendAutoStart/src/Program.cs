@@ -42,7 +42,7 @@ namespace MelbeVex.Backend.AutoStart
         /// <summary>
         /// The module parts, in the older start's order. A part that compiles is added here with
         /// one line (FromAssembly.Containing&lt;SomeHub&gt;()); not yet here: RunSegmentHub (030),
-        /// PrintHub (028), OdfHub (025), OsisHub (026), LanrotroHub (041), then ScoringInterfaceHub (032).
+        /// PrintHub (028), OdfHub (025), LanrotroHub (041), then ScoringInterfaceHub (032).
         /// </summary>
         private static IWindsorInstaller[] ModuleInstallers() =>
         [
@@ -63,6 +63,7 @@ namespace MelbeVex.Backend.AutoStart
             FromAssembly.Containing<MelbeVex.Led.LedHub>(),
             FromAssembly.Containing<MelbeVex.Csv.CsvHub>(),
             FromAssembly.Containing<MelbeVex.TextOutput.TextOutputHub>(),
+            FromAssembly.Containing<MelbeVex.Osis.OsisHub>(),
             FromAssembly.Containing<MelbeVex.SkatingArchive.SkatingArchiveHub>(),
         ];
 

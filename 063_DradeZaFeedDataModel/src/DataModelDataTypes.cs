@@ -876,6 +876,12 @@ public class TopicConfiguration
         }
     }
     #endregion
+
+    #region Max frequency
+    /// <summary>Highest publish frequency as text; not carried by the native mirror.</summary>
+
+    public String MaxFrequency { get; set; } = "";
+    #endregion
     #endregion
     
     /// <summary>returns the content as string.</summary>

@@ -5,12 +5,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Appccelerate.StateMachine.Extensions;
+using Appccelerate.StateMachine.Machine;
 using Appccelerate.StateMachine.Machine.Events;
 using Appccelerate.StateMachine.Syntax;
 
 namespace Appccelerate.StateMachine
 {
-    public class PassiveStateMachine<TState, TEvent> : IStateMachine<TState, TEvent>
+    public class PassiveStateMachine<TState, TEvent> : IStateMachine<TState, TEvent>, IStateMachineInformation<TState, TEvent>
         where TState : IComparable
         where TEvent : IComparable
     {
@@ -30,6 +31,8 @@ namespace Appccelerate.StateMachine
         public event EventHandler<TransitionExceptionEventArgs<TState, TEvent>> TransitionExceptionThrown;
 
         public bool IsRunning { get; private set; }
+
+        public TState CurrentStateId => _currentState;
 
         public IEntryActionSyntax<TState, TEvent> In(TState state)
         {
@@ -89,7 +92,7 @@ namespace Appccelerate.StateMachine
             {
                 if (!_states.TryGetValue(state, out var definition))
                 {
-                    definition = new StateDefinition();
+                    definition = new StateDefinition(state);
                     _states.Add(state, definition);
                 }
 
@@ -176,6 +179,8 @@ namespace Appccelerate.StateMachine
                     sourceDefinition.ExitActions.ForEach(action => action(eventArgument));
                     transition.Actions.ForEach(action => action(eventArgument));
                     _currentState = transition.Target;
+                    var newDefinition = GetState(_currentState);
+                    _extensions.ForEach(extension => extension.SwitchedState(this, sourceDefinition, newDefinition));
                     GetState(_currentState).EntryActions.ForEach(action => action(eventArgument));
                 }
                 else
@@ -209,8 +214,15 @@ namespace Appccelerate.StateMachine
             return argument => action(argument is T typed ? typed : default);
         }
 
-        private class StateDefinition
+        private class StateDefinition : IState<TState, TEvent>
         {
+            public StateDefinition(TState id)
+            {
+                Id = id;
+            }
+
+            public TState Id { get; }
+
             public List<Action<object>> EntryActions { get; } = new List<Action<object>>();
 
             public List<Action<object>> ExitActions { get; } = new List<Action<object>>();

@@ -64,6 +64,7 @@ namespace MelbeVex.Infrastructure.BasicComponents
     {
         NotQualified,
         Qualified,
-        NotApplicable
+        NotApplicable,
+        None
     }
 }

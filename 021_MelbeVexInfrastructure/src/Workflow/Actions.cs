@@ -25,6 +25,13 @@ namespace MelbeVex.Infrastructure.Workflow
         SetStatus,
         StartWarmupDuringJudging,
         StopWarmupDuringJudging,
-        Interrupt
+        Interrupt,
+        StartRun,
+        StopRun,
+        StartWarmup,
+        StopWarmup,
+        SelectSkater,
+        StartLineup,
+        PublishLastResult
     }
 }

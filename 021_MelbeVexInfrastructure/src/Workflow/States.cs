@@ -15,6 +15,8 @@ namespace MelbeVex.Infrastructure.Workflow
         ShowingScores,
         IceBreak,
         SegmentBegin,
-        WorkInProgress
+        WorkInProgress,
+        RunningPerformance,
+        Warmup
     }
 }

@@ -102,7 +102,7 @@ namespace MelbeVex.Osis.Mapper
         // in effect.
         if (_currentStateExtension.CurrentState == States.RunningPerformance)
         {
-          SetCurrentClock(ClockType.Run);
+          SetCurrentClock(ClockType.RunPerformance);
         }
 
         TriggerTime(root);
@@ -291,7 +291,7 @@ namespace MelbeVex.Osis.Mapper
 
       if (_isRunPerformanceRunningTime)
       {
-        return ClockType.Run;
+        return ClockType.RunPerformance;
       }
 
       return null;
@@ -423,7 +423,7 @@ namespace MelbeVex.Osis.Mapper
             var request = new PresentResultRequest
             {
               SegmentId = Cache.GetSegmentId(),
-              Screen = Screen.IntermediateResult
+              Screen = Screen.IntermediateResults
             };
             ScoreBoardControlHub.PresentResult(request);
             break;
@@ -434,7 +434,7 @@ namespace MelbeVex.Osis.Mapper
             var request = new PresentResultTeamRequest
             {
               SegmentId = Cache.GetSegmentId(),
-              Screen = Screen.IntermediateTeamResult,
+              Screen = Screen.TeamIntermediateResult,
               WithHighlight = true
             };
             ScoreBoardControlHub.PresentTeamResult(request);
@@ -501,7 +501,7 @@ namespace MelbeVex.Osis.Mapper
         case ClockType.Warmup:
           _isWarmupRunningTime = true;
           break;
-        case ClockType.Run:
+        case ClockType.RunPerformance:
           _isRunPerformanceRunningTime = true;
           break;
         case ClockType.WarmupGroup:
@@ -510,7 +510,7 @@ namespace MelbeVex.Osis.Mapper
         case ClockType.IceResurfacing:
           _isIceResurfacingRunningTime = true;
           break;
-        case ClockType.Evaluation:
+        case ClockType.Judgement:
           break;
         default:
           throw new ArgumentOutOfRangeException("ClockType", clockType, null);
@@ -541,7 +541,7 @@ namespace MelbeVex.Osis.Mapper
           // otherwise it is ignored here.
           if (_currentStateExtension.CurrentState == States.RunningPerformance)
           {
-            SetCurrentClock(ClockType.Run);
+            SetCurrentClock(ClockType.RunPerformance);
             _stateMachine.Fire(Actions.StartRun, args);
           }
 

@@ -1,3 +1,4 @@
+using System;
 using DradeZa.Feed.Infrastructure.Interfaces;
 using DradeZa.Feed.Infrastructure.Models;
 
@@ -27,6 +28,7 @@ public class TopicConfiguration : ITopicConfiguration
         SuppressReplication = source.SuppressReplication;
         CoherentGroupName = source.CoherentGroupName;
         TimeBaseFiltering = source.TimeBaseFiltering;
+        MaxFrequency = source.MaxFrequency;
     }
 
     public string TopicName { get; set; }
@@ -48,4 +50,6 @@ public class TopicConfiguration : ITopicConfiguration
     public string CoherentGroupName { get; set; }
 
     public int? TimeBaseFiltering { get; set; }
+
+    public TimeSpan? MaxFrequency { get; set; }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace DradeZa.Feed.Infrastructure.Definitions;
 
 /// <summary>
@@ -61,5 +63,19 @@ public abstract class Constants
         public const string TEMPLATE_PLACEHOLDER_DISCIPLINE = "{{DISCIPLINE}}";
         public const string TEMPLATE_PLACEHOLDER_VENUE = "{{VENUE}}";
         public const string TEMPLATE_PLACEHOLDER_ENV = "{{ENV}}";
+    }
+
+    /// <summary>
+    /// Published in place of a maximum frequency when a topic has none.
+    /// </summary>
+    public const string Unlimited = "Unlimited";
+
+    /// <summary>
+    /// Fallback NIC filters used when neither configuration nor environment names any; no
+    /// default entries are defined.
+    /// </summary>
+    public abstract class Default_NIC_Filter
+    {
+        public static readonly IReadOnlyList<string> DefaultVlan_IPv4_NICs = new List<string>();
     }
 }

@@ -1,4 +1,5 @@
 using DradeZa.Feed.Infrastructure.Models;
+using System;
 using System.Diagnostics.CodeAnalysis;
 
 namespace DradeZa.Feed.Infrastructure.Interfaces;
@@ -21,4 +22,8 @@ public interface ITopicConfiguration
     /// Null when no time-based filtering is applied.
     /// </summary>
     int? TimeBaseFiltering { get; }
+    /// <summary>
+    /// Null when the publish frequency is not limited.
+    /// </summary>
+    TimeSpan? MaxFrequency { get; }
 }

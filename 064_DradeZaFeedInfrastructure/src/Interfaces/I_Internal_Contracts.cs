@@ -49,6 +49,16 @@ internal interface IInternalDataHandler : IDataHandler, IInitializable
     /// </summary>
     /// <param name="topicGroupName"></param>
     void Initialize(string topicGroupName);
+
+    /// <summary>
+    /// Gets the held instances of the transport type, each in a sample carrier.
+    /// </summary>
+    IEnumerable<TsfSample<T>> GetSampleCarrier<T>() where T : IDataTransportType;
+
+    /// <summary>
+    /// Gets the held instances of the given transport type, each in an untyped sample carrier.
+    /// </summary>
+    IEnumerable<TsfSample> GetSampleCarrier(Type transportType);
 }
 
 /// <summary>

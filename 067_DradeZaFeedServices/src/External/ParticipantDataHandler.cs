@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using EnsureThat;
 using DradeZa.Feed.Infrastructure.Interfaces;
+using DradeZa.Feed.Infrastructure.Models;
 using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;
 
 namespace DradeZa.Feed.Services.External;
@@ -97,5 +98,18 @@ internal class ParticipantDataHandler : IInternalDataHandler {
     // sequence when none is hosted.
     return participantWrapper?.SelectMany (x =>
                                              x.GetInstances ()) ?? Enumerable.Empty<IDataTransportType> ();
+  }
+
+  /// <summary>
+  /// The wrappers hold instances only, so each carrier has no SampleInfo.
+  /// </summary>
+  public IEnumerable<TsfSample<T>> GetSampleCarrier<T> () where T : IDataTransportType {
+    return GetInstances<T> ().Select (x =>
+                                        new TsfSample<T> { Sample = x });
+  }
+
+  public IEnumerable<TsfSample> GetSampleCarrier (Type transportType) {
+    return GetInstances (transportType).Select (x =>
+                                                  new TsfSample { Sample = x });
   }
 }

@@ -82,5 +82,10 @@ namespace DradeZa.Feed.Services.Internal
         /// Gets the time base filtering in milliseconds for service data types (out of order local host filtering)
         /// </summary>
         public int? TimeBaseFiltering => null;
+
+        /// <summary>
+        /// No maximum publish frequency is applied.
+        /// </summary>
+        public System.TimeSpan? MaxFrequency => null;
     }
 }

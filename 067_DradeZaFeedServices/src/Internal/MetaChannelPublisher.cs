@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Timers;
 using EnsureThat;
 using DradeZa.Feed.DataModel;
+using DradeZa.Feed.Infrastructure.Definitions;
 using DradeZa.Feed.Infrastructure.Interfaces;
 using DradeZa.Feed.Infrastructure.Models;
 using DradeZa.Feed.Services.Extensions;

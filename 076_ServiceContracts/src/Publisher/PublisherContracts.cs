@@ -70,7 +70,11 @@ namespace ServiceContracts.Publisher.LiveScores
         None,
         Requested,
         UnderReview,
-        Finished
+        Finished,
+        UnAssigned,
+        RequestReview,
+        RequestReviewAccept,
+        RequestReviewReject
     }
 }
 

@@ -57,7 +57,7 @@ namespace ServiceContracts.ScoreBoard
 
     public enum ClearType
     {
-        All, ClockOnly, ClearResult, ClearStartnumber
+        All, ClockOnly, ClearResult, ClearStartnumber, Scoreboard
     }
 
     /// <summary>

@@ -271,7 +271,9 @@ namespace MelbeVex.Infrastructure.DomainModel.Competition
             SynchronizedDancePair,
             SynchronizedDanceSingle,
             SynchronizedFigureSkatingPair,
-            SynchronizedFigureSkatingSingle
+            SynchronizedFigureSkatingSingle,
+            NotSelected,
+            OneFootSkating
         }
     }
 }

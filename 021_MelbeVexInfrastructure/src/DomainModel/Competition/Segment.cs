@@ -51,6 +51,8 @@ namespace MelbeVex.Infrastructure.DomainModel.Competition
             OnlyFreeSegment,
             OnlyShortSegment,
             Exhibition,
+            Deciding1,
+            Deciding2,
         }
 
         /// <summary>

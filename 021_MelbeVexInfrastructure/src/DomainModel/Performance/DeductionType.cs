@@ -65,7 +65,37 @@ public enum DeductionType
     InterruptionOfProgram = 26,
 
     [Description("Not According to Requirements (NAR)")]
-    NotAccordingToRequirements = 27
+    NotAccordingToRequirements = 27,
+
+    [Description("Spins with severe imbalance")]
+    SpinsWithSevereImbalance = 28,
+
+    [Description("Outside area contact")]
+    OutsideAreaContact = 29,
+
+    [Description("Faulty takeoffs")]
+    FaultyTakeoffs = 30,
+
+    [Description("Falls in lift presentation")]
+    FallsInLiftPresentation = 31,
+
+    [Description("Dancing concept misstep")]
+    DancingConceptMisstep = 32,
+
+    [Description("Break in the interpretation of the music")]
+    BreakInTheInterpretationOfTheMusic = 33,
+
+    [Description("Too different lifts")]
+    TooDifferentLifts = 34,
+
+    [Description("Lifts with severe imbalance")]
+    LiftsWithSevereImbalance = 35,
+
+    [Description("Illegal formation")]
+    IllegalFormation = 36,
+
+    [Description("Falls in spin presentation")]
+    FallsInSpinPresentation = 37
 }
 
 /// <summary>

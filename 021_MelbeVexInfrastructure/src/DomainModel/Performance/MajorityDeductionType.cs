@@ -11,5 +11,8 @@ public enum MajorityDeductionType
     [Description("Costume/Prop violation")] CostumePropViolation = 1,
     [Description("Separations in excess")] SeparationsInExcess = 9,
     [Description("Music requirements violation")] MusicRequirementViolation = 20,
-    [Description("Violation of choreo restrictions")] ViolationOfChoreographyRestriction = 23
+    [Description("Violation of choreo restrictions")] ViolationOfChoreographyRestriction = 23,
+    [Description("Wrong number of footnotes")] WrongNumberOfFootnotes = 38,
+    [Description("Wrong skating technique")] WrongSkatingTechnique = 39,
+    [Description("Non count")] NonCount = 40
 }

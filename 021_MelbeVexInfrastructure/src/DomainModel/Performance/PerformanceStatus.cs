@@ -20,5 +20,11 @@ public enum PerformanceStatus
     DisqualifiedForUnsportsmanlike = 4,
 
     [Description("NoPerf")]
-    NoPerf = 5
+    NoPerf = 5,
+
+    [Description("Planned")]
+    Planned = 6,
+
+    [Description("Upcoming")]
+    Upcoming = 7
 }

@@ -26,5 +26,7 @@ public enum ResultType
     PreScoreDataChanged = 18,
     CompetitionDataChanged = 19,
     CompetitionCreated = 20,
-    ShowScores = 21
+    ShowScores = 21,
+    RankingChanged = 22,
+    ScoreChanged = 23
 }

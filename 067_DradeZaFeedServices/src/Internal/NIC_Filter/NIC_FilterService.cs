@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using EnsureThat;
 using DradeZa.Feed.Infrastructure;
+using Definitions = DradeZa.Feed.Infrastructure.Definitions;
 using DradeZa.Feed.Infrastructure.Extensions;
 using DradeZa.Feed.Infrastructure.Interfaces;
 using DradeZa.Feed.Infrastructure.Models.NIC_Filter;

@@ -1,4 +1,4 @@
-using DradeZa.Feed.Infrastructure.Interfaces.ExternalServices;
+using DradeZa.Feed.Infrastructure.Interfaces;
 
 namespace MelbeVex.SharedCommands;
 
@@ -60,5 +60,26 @@ public enum TvGraphicSceen
     Bronze,
     AthleteInfo,
     Clock,
-    Livescore
+    Livescore,
+    // Screens the timing and scoring feed hub sends; the names below the new ones are its
+    // names for screens listed above.
+    None,
+    StartingOrderAutomatic,
+    Leaderboard,
+    LeaderboardAutomatic,
+    JudgesAutomatic,
+    PodiumSpeedSkating,
+    PopupIntroductions,
+    OverlayCeremonyGold,
+    OverlayCeremonySilver,
+    OverlayCeremonyBronze,
+    SpeedSkating,
+    CompetitorStatic,
+    StarterResult,
+    IntroSkaterInfo,
+    IntroSkaterInfoAutomatic,
+    StartingOrder = StartList,
+    Judges = JudgesList,
+    SegmentChange = SegmentChanged,
+    RaceClock = Clock
 }

@@ -14,8 +14,8 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Implementations;
 /// <summary>
 /// TData fixes the concrete model type that deserialized documents are cast to.
 /// </summary>
-public abstract class BaseOdfImplementation<TDocumentType, TData>
-    : BaseImplementation<TDocumentType>
+public abstract partial class BaseOdfImplementation<TDocumentType, TData>
+    : BaseImplementation<TDocumentType>, IDocumentImporter<TDocumentType>, IBaseDocumentType
     where TDocumentType : IDocumentType
     where TData : IOdfModel
 {

@@ -51,9 +51,12 @@ namespace MelbeVex.Backend.AutoStart
             FromAssembly.Containing<DatabaseHub>(),
             FromAssembly.Containing<MelbeVex.CompetitionManagement.CompetitionHub>(),
             FromAssembly.Containing<MelbeVex.People.PeopleHub>(),
+            FromAssembly.Containing<MelbeVex.RunSegment.RunSegmentHub>(),
             FromAssembly.Containing<MelbeVex.Calculation.Calculator.ExecutedProgramCalc>(),
             FromAssembly.Containing<MelbeVex.Validator.Basic.GeneralValidationProgram>(),
+            FromAssembly.Containing<MelbeVex.Print.PrintHub>(),
             FromAssembly.Containing<MelbeVex.Hovtp.HovtpHub>(),
+            FromAssembly.Containing<MelbeVex.Odf.OdfHub>(),
             FromAssembly.Containing<MelbeVex.Welvitor.OlympicBroadcastServiceHub>(),
             FromAssembly.Containing<MelbeVex.ExpertLegacy.ExpertTcpClient>(),
             FromAssembly.Containing<MelbeVex.IsuCalcFsLegacy.IsuCalcFsLegacyHub>(),
@@ -65,10 +68,15 @@ namespace MelbeVex.Backend.AutoStart
             FromAssembly.Containing<MelbeVex.TextOutput.TextOutputHub>(),
             FromAssembly.Containing<MelbeVex.Osis.OsisHub>(),
             FromAssembly.Containing<MelbeVex.SkatingArchive.SkatingArchiveHub>(),
+            FromAssembly.Containing<MelbeVex.RestApi.Hubs.LanrotroHub>(),
+            FromAssembly.Containing<MelbeVex.ScoringInterface.ScoringInterfaceHub>(),
         ];
 
         /// <summary>The ScoreBoard for UserMode.Federation (FederationScoreBoardControlHub, 017).</summary>
-        private static IWindsorInstaller[] FederationScoreBoardInstallers() => [];
+        private static IWindsorInstaller[] FederationScoreBoardInstallers() =>
+        [
+            FromAssembly.Containing<MelbeVex.FederationScoreBoard.FederationScoreBoardControlHub>(),
+        ];
 
         /// <summary>The ScoreBoard for every other user mode (OlympicScoreBoardControlHub, 031).</summary>
         private static IWindsorInstaller[] OlympicScoreBoardInstallers() =>
@@ -82,7 +90,10 @@ namespace MelbeVex.Backend.AutoStart
         ];
 
         /// <summary>Installed only where TimingScoringFeed is purchased (TimingScoringFeedHub, 037).</summary>
-        private static IWindsorInstaller[] TimingScoringFeedInstallers() => [];
+        private static IWindsorInstaller[] TimingScoringFeedInstallers() =>
+        [
+            FromAssembly.Containing<MelbeVex.TimingScoringFeed.TimingScoringFeedHub>(),
+        ];
 
         public static void Main(string[] args)
         {

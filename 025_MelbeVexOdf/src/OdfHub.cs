@@ -473,7 +473,7 @@ namespace MelbeVex.Odf
                     // Load returns a proxy, so a missing segment throws when ResultStatus is set
                     // rather than returning null.
                     var segment = session.Load<Segment>(request.SegmentIdentifier.Id);
-                    segment.ResultStatus = ResultStatus.Finalized;
+                    segment.ResultStatus = Infrastructure.DomainModel.Competition.ResultStatus.Finalized;
 
                     session.SaveOrUpdate(segment);
                     transaction.Commit();

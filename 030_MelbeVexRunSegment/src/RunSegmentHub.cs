@@ -98,7 +98,7 @@ namespace MelbeVex.RunSegment
                     {
                         case StartListSelectionTypes.Entry:
 
-                            eventArgs = new StateMachineEventArgs(TimeEntry.Types.Entry, segment, orderId);
+                            eventArgs = new StateMachineEventArgs(TimeEntry.Types.Warmup, segment, orderId);
                             // LoadNoEntry on an entry item is fired as an Exit time entry instead
                             // of an Entry one.
                             if (action == Actions.LoadNoEntry)
@@ -343,7 +343,7 @@ namespace MelbeVex.RunSegment
             {
                 case StartListSelectionTypes.Entry:
                     // Only order id and type are passed; no database access happens for selection.
-                    StateMachine.Fire(Actions.CloseStart, new StateMachineEventArgs(TimeEntry.Types.Entry, selectStartListItemRequest.OrderId));
+                    StateMachine.Fire(Actions.CloseStart, new StateMachineEventArgs(TimeEntry.Types.Warmup, selectStartListItemRequest.OrderId));
                     break;
                 case StartListSelectionTypes.Proposed:
                     StateMachine.Fire(Actions.CloseStart, new StateMachineEventArgs(TimeEntry.Types.Proposed, selectStartListItemRequest.OrderId));

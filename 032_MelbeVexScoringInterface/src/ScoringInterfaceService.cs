@@ -11,9 +11,10 @@ using MelbeVex.Infrastructure;
 using ExecutedProgram = MelbeVex.Infrastructure.DomainModel.Performance.ExecutedProgram;
 using JudgeType = DradeZa.FigureSkating.Scoring.ServiceContracts.JudgeType;
 using SegmentType = DradeZa.FigureSkating.Scoring.ServiceContracts.SegmentType;
+using VerificationRule = DradeZa.FigureSkating.Scoring.ServiceContracts.VerificationRule;
 using Category = MelbeVex.Infrastructure.DomainModel.Competition.Category;
 using MelbeVex.Infrastructure.BasicComponents;
-using MelbeVex.Infrastructure.BasicComponents.ScoringMapping;
+using MelbeVex.Calculation.Calculator.Helpers;
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.Common.Calculation.Deductions;
 using MelbeVex.Infrastructure.Common.Clock;
@@ -276,7 +277,7 @@ namespace MelbeVex.ScoringInterface
                         }
 
                         List<ComponentScoreDto> scoreDtos = new();
-                        Dictionary<SkatingComponent, SkatingComponentValues> skatingComponents = program.GetSkatingComponentOrderedByJudgeId();
+                        IDictionary<SkatingComponent, SkatingComponentValues> skatingComponents = program.GetSkatingComponentOrderedByJudgeId();
                         foreach (KeyValuePair<SkatingComponent, SkatingComponentValues> skatingComponent in skatingComponents)
                         {
                             scoreDtos.AddRange(skatingComponent.Value.SkatingValues.Select(
@@ -1098,7 +1099,7 @@ namespace MelbeVex.ScoringInterface
             }
 
             var elementDeduction = executedProgram.Units.Sum(unit => unit.Deduction);
-            SetDeduction(executedProgram, DeductionType.ElementsDeduction, elementDeduction);
+            SetDeduction(executedProgram, DeductionType.ElementDeductions, elementDeduction);
         }
 
         private bool ConfirmElements(bool confirmed)
@@ -1472,7 +1473,7 @@ namespace MelbeVex.ScoringInterface
                         }
 
                         break;
-                    case Segment.Types.PatternDance:
+                    case Segment.Types.Pattern:
                     case Segment.Types.RhythmDance:
 
                         // Add RD and PD
@@ -1663,22 +1664,22 @@ namespace MelbeVex.ScoringInterface
                     state = PerformanceState.Started;
                     Unlock(); // for the new competitor
                     break;
-                case ResultType.ProgramFinished:
+                case ResultType.StopPerformance:
                     state = PerformanceState.Finished;
                     Unlock(); // for next competitor
                     break;
-                case ResultType.Final:
+                case ResultType.CompleteScore:
                     state = PerformanceState.Scored;
                     Unlock();
                     break;
-                case ResultType.Reset:
+                case ResultType.AbortPerformance:
                     state = PerformanceState.NotStarted;
                     break;
                 case ResultType.ResccinDone:
                     state = PerformanceState.NotStarted;
                     Unlock(); // for new protocol
                     break;
-                case ResultType.EntryListChanged:
+                case ResultType.SegmentChanged:
 
                     // Event for segment changed is of type EntryListChanged without competitor result id.
                     // The real result type is determined in the FSM.
@@ -1712,7 +1713,7 @@ namespace MelbeVex.ScoringInterface
             }
 
             var context = GetHubContext();
-            if ((clockInformation.ClockType == ClockType.RunningTime ||
+            if ((clockInformation.ClockType == ClockType.RunPerformance ||
                  clockInformation.ClockType == ClockType.TechnicalController)
                 && clockInformation.IsRunning)
             {
@@ -1829,7 +1830,7 @@ namespace MelbeVex.ScoringInterface
 
             var scoreChanged = new ResultInformation
             {
-                Result = ResultType.Scores,
+                Result = ResultType.ScoreChanged,
                 CompetitorResultId = competitorResultId,
                 SegmentId = segmentId
             };
@@ -1837,7 +1838,7 @@ namespace MelbeVex.ScoringInterface
 
             var programChanged = new ResultInformation
             {
-                Result = ResultType.InProgram,
+                Result = ResultType.TechnicalPanelInput,
                 CompetitorResultId = competitorResultId,
                 SegmentId = segmentId
             };
@@ -1848,7 +1849,7 @@ namespace MelbeVex.ScoringInterface
         {
             var program = new ResultInformation
             {
-                Result = ResultType.InProgram,
+                Result = ResultType.TechnicalPanelInput,
                 CompetitorResultId = RunSegmentCache.GetCurrentCompetitorResultId(),
                 SegmentId = RunSegmentCache.GetSegmentId()
             };

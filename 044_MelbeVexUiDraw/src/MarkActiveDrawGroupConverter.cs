@@ -5,7 +5,6 @@ using System.Windows.Data;
 using System.Windows.Markup;
 using MelbeVex.Ui.Infrastructure;
 using MelbeVex.Ui.Infrastructure.BasicComponents;
-using MelbeVex.Ui.Infrastructure.Controls;
 using ServiceContracts.Events.Entries;
 using ServiceContracts.Events.Segments;
 

@@ -116,7 +116,7 @@ namespace MelbeVex.Ui.RunSegment
                 AdjustedDuration = CurrentTime,
             };
 
-            await _runSegmentHub.Invoke<Response>(nameof(IPerformanceTimer.ChangeSegmentState), request);
+            await _runSegmentHub.Invoke<Response>(nameof(IRunPerformanceManagement.ChangeSegmentState), request);
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace MelbeVex.Ui.RunSegment
                 SelectionType = GetStartListSelectionTypes()
             };
 
-            await _runSegmentHub.Invoke<Response>(nameof(IPerformanceTimer.ChangeSegmentState), request);
+            await _runSegmentHub.Invoke<Response>(nameof(IRunPerformanceManagement.ChangeSegmentState), request);
         }
 
         private async void OnClockStartPauseResume()
@@ -148,7 +148,7 @@ namespace MelbeVex.Ui.RunSegment
                 SelectionType = GetStartListSelectionTypes(),
             };
 
-            await _runSegmentHub.Invoke<Response>(nameof(IPerformanceTimer.ChangeSegmentState), request);
+            await _runSegmentHub.Invoke<Response>(nameof(IRunPerformanceManagement.ChangeSegmentState), request);
         }
 
         private async void OnClockStop()
@@ -160,7 +160,7 @@ namespace MelbeVex.Ui.RunSegment
 
             };
 
-            await _runSegmentHub.Invoke<Response>(nameof(IPerformanceTimer.ChangeSegmentState), request);
+            await _runSegmentHub.Invoke<Response>(nameof(IRunPerformanceManagement.ChangeSegmentState), request);
         }
 
         private void PublishTime(TimeChange timeChange)

@@ -1,5 +1,4 @@
 using System;
-using MelbeVex.Ui.Infrastructure.Controls;
 using MelbeVex.Ui.Infrastructure.Permissions;
 using MelbeVex.Ui.Scoreboard.Views;
 using MelbeVex.Ui.Scoreboard.Views.General;

@@ -11,7 +11,7 @@ namespace MelbeVex.Ui.SkatingArchive
     /// </summary>
     [Module(ModuleName = "SkatingArchiveModule")]
     [ModuleDependency("SettingsModule")]
-    [ModuleDependency("CompetitionModul")]
+    [ModuleDependency("CompetitionModule")]
     public class SkatingArchiveModule : IModule
     {
         private readonly IRegionManager _regionManager;

@@ -1,6 +1,5 @@
 namespace MelbeVex.Ui.Television
 {
-    using MelbeVex.Ui.Infrastructure.Controls;
     using MelbeVex.Ui.Infrastructure.Permissions;
     using MelbeVex.Ui.Television.Views;
     using Prism.Modularity;

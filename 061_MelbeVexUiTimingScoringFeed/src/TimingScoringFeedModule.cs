@@ -31,7 +31,7 @@ namespace MelbeVex.Ui.TimingScoringFeed
             {
                 // The flag is read by indexer, so the permission key is expected to be present
                 // once permissions are loaded.
-                if (!_permissionProvider.Permissions[ServiceContracts.Permissions.PermissionForFeatureDto.TimingScoringFeedManager])
+                if (!_permissionProvider.Permissions[ServiceContracts.Permissions.PermissionForFeatureDto.TimingScoringFeed])
                     return;
 
 

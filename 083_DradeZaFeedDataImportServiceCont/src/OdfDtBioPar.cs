@@ -10,8 +10,6 @@ using DradeZa.Feed.DataImport.Infrastructure.Interfaces;
 using DradeZa.Feed.DataImport.Interfaces;
 using DradeZa.Feed.DataImport.Models;
 using DradeZa.Feed.DataImport.ServiceContract.Extensions;
-using DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Management;
-using DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Management.Databases;
 using DradeZa.Feed.Extensions.Odf.Interfaces;
 using DradeZa.Feed.Extensions.Odf.Dalvatix.Model;
 using DradeZa.Feed.Infrastructure.Interfaces;

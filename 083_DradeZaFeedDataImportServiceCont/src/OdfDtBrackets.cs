@@ -9,12 +9,10 @@ using DradeZa.Feed.DataImport.ServiceContract.Extensions;
 using DradeZa.Feed.DataImport.ServiceContract.Interfaces;
 using DradeZa.Feed.DataImport.ServiceContract.Odf.Implementations;
 using DradeZa.Feed.DataImport.Models;
-using DradeZa.Feed.Extensions.Odf.Helpers;
 using DradeZa.Feed.Extensions.Odf.Interfaces;
 using DradeZa.Feed.Extensions.Odf.Dalvatix.Model;
 using DradeZa.Feed.Publisher.Infrastructure.Interfaces.ExternalServices;
 using DradeZa.Feed.Services.Extensions;
-using DradeZa.Feed.Services.Shared;
 using DradeZa.Feed.ServiceContract;
 using DradeZa.Feed.Validator.Infrastructure.Interfaces;
 using DradeZa.Calvilia.Base.Logging.Interface;
@@ -25,7 +23,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq.Expressions;
 using DradeZa.Feed.Infrastructure.Extensions;
-using DradeZa.Feed.ServiceContract.Enums;
 using TournamentNodeType = DradeZa.Feed.ServiceContract.TournamentNodeTypeKind;
 
 namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations

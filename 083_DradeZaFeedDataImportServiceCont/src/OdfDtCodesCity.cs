@@ -1,7 +1,7 @@
+using EnsureThat;
 using System;
 using System.IO;
 using System.Linq;
-using Ensure.That;
 using DradeZa.Feed.DataImport.Builders;
 using DradeZa.Feed.DataImport.Infrastructure.Definitions;
 using DradeZa.Feed.DataImport.Infrastructure.Extensions;
@@ -53,7 +53,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
             // Only the English entry is used; a code set with none is skipped and produces no
             // record.
-            foreach (CodeSetType codeSet in document.Data.Root.Competition!.AsEmptyInsteadOfNull())
+            foreach (CodeSetType codeSet in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull())
             {
                 ImportCodeSets(codeSet, result);
             }
@@ -78,7 +78,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // The identifier comes from OdfDtCodesVenue.AddCity, so clusters imported with the
             // same raw code get a different identifier.
             builder.MapString(p => p.VenueLocationId, OdfDtCodesVenue.AddCity(codeSet.Code))
-                .MapUnchecked(p => p.Type = VenueLocationTypeKind.City)
+                .MapUnchecked(p => p.Type = VenueLocationTypeKind.CITY)
                 .MapIf(p => p.Name == null, p => p.Name = new BaseFormattedName())
                 .MapString(p => p.Name!.ShortName, lang.Description)
                 .MapString(p => p.Name!.Name, lang.Description)

@@ -1,7 +1,7 @@
+using EnsureThat;
 using System;
 using System.IO;
 using System.Linq;
-using Ensure.That;
 using DradeZa.Feed.DataImport.Builders;
 using DradeZa.Feed.DataImport.Infrastructure.Definitions;
 using DradeZa.Feed.DataImport.Infrastructure.Extensions;
@@ -52,7 +52,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
             var result = new DocumentImportResult(document);
 
-            foreach (CodeSetType codeSet in document.Data.Root.Competition!.AsEmptyInsteadOfNull())
+            foreach (CodeSetType codeSet in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull())
             {
                 ImportCodeSets(codeSet, result);
             }
@@ -78,7 +78,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // AddCluster keeps cluster identifiers apart from city identifiers built from the same
             // code.
             builder.MapString(p => p.VenueLocationId, OdfDtCodesVenue.AddCluster(codeSet.Code))
-                .MapUnchecked(p => p.Type = VenueLocationTypeKind.Cluster)
+                .MapUnchecked(p => p.Type = VenueLocationTypeKind.CLUSTER)
                 .MapIf(p => p.Name == null, p => p.Name = new BaseFormattedName())
                 .MapString(p => p.Name!.ShortName, lang.Description)
                 .MapString(p => p.Name!.Name, lang.Description)

@@ -1,7 +1,7 @@
+using EnsureThat;
 using System;
 using System.IO;
 using System.Linq;
-using Ensure.That;
 using DradeZa.Feed.DataImport.Builders;
 using DradeZa.Feed.DataImport.Infrastructure.Definitions;
 using DradeZa.Feed.DataImport.Infrastructure.Extensions;
@@ -57,7 +57,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
             var result = new DocumentImportResult(document);
 
-            foreach (CodeSetType codeSet in document.Data.Root.Competition!.AsEmptyInsteadOfNull())
+            foreach (CodeSetType codeSet in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull())
             {
                 // Codes containing a hyphen are skipped, so only codes without one build the
                 // hierarchy.

@@ -8,7 +8,6 @@ using DradeZa.Feed.DataImport.Infrastructure.Extensions;
 using DradeZa.Feed.DataImport.Infrastructure.Interfaces;
 using DradeZa.Feed.DataImport.Interfaces;
 using DradeZa.Feed.DataImport.Models;
-using DradeZa.Feed.DataImport.ServiceContract.Odf.Extensions;
 using DradeZa.Feed.Extensions.Odf.Interfaces;
 using DradeZa.Feed.Extensions.Odf.Dalvatix.Model;
 using DradeZa.Feed.Infrastructure.Interfaces;

@@ -11,7 +11,7 @@ using DradeZa.Feed.DataImport.Infrastructure.Interfaces;
 using DradeZa.Feed.DataImport.Interfaces;
 using DradeZa.Feed.DataImport.Models;
 using DradeZa.Feed.DataImport.ServiceContract.Builders;
-using DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Definitions.Constants;
+using static DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Definitions.Constants;
 using DradeZa.Feed.Extensions.Odf.Dalvatix.Model;
 using DradeZa.Feed.Extensions.Odf.Interfaces;
 using DradeZa.Feed.ServiceContract;

@@ -82,7 +82,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // Sent as a create on every import, even when the document has no code sets.
             UpdateOrDelete(unitType, documentImportResult, CrudState.Create);
 
-            foreach (var codeSet in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull())
+            foreach (CodeSetType codeSet in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull())
             {
                 ImportCodeSets(codeSet, documentImportResult);
             }

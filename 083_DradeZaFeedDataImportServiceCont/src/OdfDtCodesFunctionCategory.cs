@@ -79,7 +79,7 @@ public class OdfDtCodesFunctionCategory : OdfImplementation<OdfDtCodesFunctionCa
         var documentImportResult = new DocumentImportResult(document);
 
         var functionCategrories = new Dictionary<string, string>();
-        foreach (var codeSet in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull())
+        foreach (CodeSetType codeSet in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull())
         {
             // Code sets without an English description are left out; more than one English entry
             // throws.

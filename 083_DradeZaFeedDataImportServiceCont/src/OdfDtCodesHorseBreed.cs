@@ -69,7 +69,7 @@ public class OdfDtCodesHorseBreed : OdfImplementation<OdfDtCodesHorseBreed>, IBa
         var documentImportResult = new DocumentImportResult(document);
 
         // A null item list is treated as empty, giving a result with no imports.
-        foreach (var codeSet in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull())
+        foreach (CodeSetType codeSet in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull())
         {
             this.ImportCodeSets(codeSet, documentImportResult);
         }

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using DradeZa.Feed.DataImport.Builders;
-using DradeZa.Feed.DataImport.Definitions;
 using DradeZa.Feed.DataImport.Infrastructure.Extensions;
 using DradeZa.Feed.DataImport.Infrastructure.Definitions;
 using DradeZa.Feed.DataImport.Infrastructure.Interfaces;

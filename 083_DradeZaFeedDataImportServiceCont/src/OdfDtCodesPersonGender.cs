@@ -1,7 +1,6 @@
 using System.IO;
 using System.Linq;
 using DradeZa.Feed.DataImport.Builders;
-using DradeZa.Feed.DataImport.Definitions;
 using DradeZa.Feed.DataImport.Infrastructure.Extensions;
 using DradeZa.Feed.DataImport.Infrastructure.Definitions;
 using DradeZa.Feed.DataImport.Infrastructure.Interfaces;

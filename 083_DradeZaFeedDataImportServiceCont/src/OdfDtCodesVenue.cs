@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Ensure.That;
 using DradeZa.Feed.DataImport.Builders;
 using DradeZa.Feed.DataImport.Infrastructure.Definitions;
 using DradeZa.Feed.DataImport.Infrastructure.Extensions;

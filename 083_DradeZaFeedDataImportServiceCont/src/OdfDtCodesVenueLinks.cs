@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using Ensure.That;
 using DradeZa.Feed.DataImport.Builders;
 using DradeZa.Feed.DataImport.Infrastructure.Extensions;
 using DradeZa.Feed.DataImport.Infrastructure.Interfaces;

@@ -55,7 +55,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
             var importResult = new DocumentImportResult(document);
             // A missing Items list imports nothing and yields an empty result instead of failing.
-            foreach (CodeSetType codeSet in document.Data.Root.Competition.Items.AsEmptyInsteadOfNull())
+            foreach (CodeSetType codeSet in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull())
             {
                 ImportCodeSets(codeSet, importResult);
             }

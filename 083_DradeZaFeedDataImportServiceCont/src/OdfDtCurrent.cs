@@ -9,7 +9,6 @@ using DradeZa.Feed.DataImport.Infrastructure.Interfaces;
 using DradeZa.Feed.DataImport.Interfaces;
 using DradeZa.Feed.DataImport.Models;
 using DradeZa.Feed.DataImport.ServiceContract.Builders;
-using DradeZa.Feed.Extensions.Odf.Definitions;
 using DradeZa.Feed.Extensions.Odf.Interfaces;
 using DradeZa.Feed.Extensions.Odf.Dalvatix.Model;
 using DradeZa.Feed.Infrastructure.Interfaces;

@@ -86,7 +86,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // relations written during this import are not seen by later code sets.
             var relTournamentNodes = _dataHandler.GetInstances<Rel_TournamentNode_TournamentNode>().ToList();
 
-            foreach (var codeSet in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull())
+            foreach (CodeSetType codeSet in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull())
             {
                 ImportCodeSets(codeSet, documentImportResult, relTournamentNodes);
             }

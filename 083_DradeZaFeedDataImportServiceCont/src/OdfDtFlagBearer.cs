@@ -1,6 +1,5 @@
 using EnsureThat;
 using DradeZa.Feed.DataImport.Builders;
-using DradeZa.Feed.DataImport.Implementations;
 using DradeZa.Feed.DataImport.Infrastructure.Interfaces;
 using DradeZa.Feed.DataImport.Models;
 using DradeZa.Feed.DataImport.ServiceContract.Builders;

@@ -9,7 +9,6 @@ using DradeZa.Feed.DataImport.Infrastructure.Interfaces;
 using DradeZa.Feed.DataImport.ServiceContract.Builders;
 using DradeZa.Feed.DataImport.ServiceContract.Extensions;
 using DradeZa.Feed.DataImport.ServiceContract.Interfaces;
-using DradeZa.Feed.DataImport.ServiceContract.Odf.Extensions;
 using DradeZa.Feed.DataImport.Interfaces;
 using DradeZa.Feed.DataImport.Models;
 using DradeZa.Feed.Extensions.Odf.Interfaces;

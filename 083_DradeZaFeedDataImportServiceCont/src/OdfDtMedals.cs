@@ -9,7 +9,6 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
     using Omg.Core;
     using Omg.Types;
 
-    using DradeZa.Feed.ServiceContract.Interfaces.ExtensionMethods;
     using DradeZa.Feed.Extensions.Odf.Interfaces;
     using DradeZa.Feed.DataImport.Infrastructure.Definitions;
     using DradeZa.Feed.DataImport.Infrastructure.Extensions;
@@ -18,12 +17,10 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
     using DradeZa.Feed.DataImport.ServiceContract.Builders;
     using DradeZa.Feed.DataImport.Builders;
     using DradeZa.Feed.Publisher.Infrastructure.Interfaces.ExternalServices;
-    using DradeZa.Feed.ServiceContract.Interfaces;
     using DradeZa.Feed.Validator.Infrastructure.Interfaces;
     using DradeZa.Feed.DataImport.ServiceContract.Extensions;
     using DradeZa.Feed.DataImport.Extensions;
     using DradeZa.Feed.Extensions.Odf.Dalvatix.Model;
-    using DradeZa.Feed.DataImport.Infrastructure.ServiceContract.Extensions;
     using Builders;
     using Infrastructure;
     using DataImport.Interfaces;

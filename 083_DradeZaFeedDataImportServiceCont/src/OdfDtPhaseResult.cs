@@ -7,7 +7,6 @@ using EnsureThat;
 using Omg.Types;
 
 using DradeZa.Feed.DataImport.Builders;
-using DradeZa.Feed.DataImport.Infrastructure.Builders;
 using DradeZa.Feed.DataImport.Infrastructure.Definitions;
 using DradeZa.Feed.DataImport.Infrastructure.Extensions;
 using DradeZa.Feed.DataImport.Infrastructure.Interfaces;

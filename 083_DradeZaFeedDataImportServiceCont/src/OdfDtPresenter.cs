@@ -3,8 +3,8 @@ using DradeZa.Feed.DataImport.Builders;
 using DradeZa.Feed.DataImport.Infrastructure.Definitions;
 using DradeZa.Feed.DataImport.Infrastructure.Interfaces;
 using DradeZa.Feed.Extensions.Odf.Dalvatix.Model;
-using DradeZa.Feed.DataImport.Infrastructure.Log;
 using DradeZa.Feed.DataImport.Interfaces;
+using DradeZa.Feed.DataImport.Models;
 using DradeZa.Feed.DataImport.ServiceContract.Builders;
 using DradeZa.Feed.DataImport.ServiceContract.Extensions;
 using DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Definitions;
@@ -40,6 +40,22 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
     {
       base.Data = this.DeserializeData(documentData);
       return this;
+    }
+
+    public override IDocumentImportResult ImportDocument(OdfDtPresenter document)
+    {
+      Ensure.That(document, nameof(document)).IsNotNull();
+      Ensure.That(document.Data, nameof(document.Data)).IsNotNull();
+      Ensure.That(document.Data.Root.Competition, nameof(document.Data.Root.Competition)).IsNotNull();
+
+      var importResult = new DocumentImportResult(document);
+      // Each presenter of the document is written as person, participant and registration.
+      foreach (var presenter in (document.Data.Root.Competition._Items ?? Array.Empty<object>()).OfType<PresenterType>())
+      {
+        ImportPresenterType(presenter, document.Data.Root, importResult, CrudState.Create);
+      }
+
+      return importResult;
     }
 
     private void ImportPresenterType(PresenterType codeSet, BodyType BodyType, IDocumentImportResult importResult, CrudState crudState)

@@ -17,7 +17,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
     using Feed.Infrastructure.Interfaces;
     using Feed.Publisher.Infrastructure.Interfaces.ExternalServices;
     using Feed.Validator.Infrastructure.Interfaces;
-    using Stdk.Base.Logging.Interface;
+    using DradeZa.Calvilia.Base.Logging.Interface;
     using ServiceContract = Feed.ServiceContract;
 
     public class OdfDtRecord : OdfImplementation<OdfDtRecord>, IBaseDocumentDeserializer<OdfDtRecord>

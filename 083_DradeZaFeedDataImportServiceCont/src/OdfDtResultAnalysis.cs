@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Ensure.That;
 using Omg.Types;
 using DradeZa.Feed.DataImport.Builders;
 using DradeZa.Feed.DataImport.Infrastructure.Definitions;
@@ -18,10 +17,8 @@ using DradeZa.Feed.Extensions.Odf.Dalvatix.Model;
 using DradeZa.Feed.Infrastructure.Definitions;
 using DradeZa.Feed.Infrastructure.Extensions;
 using DradeZa.Feed.Infrastructure.Interfaces;
-using DradeZa.Feed.Models.Enhanced;
 using DradeZa.Feed.Publisher.Infrastructure.Interfaces.ExternalServices;
 using DradeZa.Feed.ServiceContract;
-using DradeZa.Feed.ServiceContract.KeyFilters;
 using DradeZa.Feed.Validator.Infrastructure.Interfaces;
 using DradeZa.Calvilia.Base.Logging.Interface;
 

@@ -13,7 +13,7 @@ using DradeZa.Feed.DataImport.Models;
 using DradeZa.Feed.DataImport.ServiceContract.Builders;
 using DradeZa.Feed.DataImport.ServiceContract.Extensions;
 using DradeZa.Feed.DataImport.ServiceContract.Interfaces;
-using DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Definitions.Constants;
+using static DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Definitions.Constants;
 using DradeZa.Feed.Extensions.Odf.Interfaces;
 using DradeZa.Feed.Extensions.Odf.Dalvatix.Model;
 using DradeZa.Feed.Infrastructure.Interfaces;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using DradeZa.Feed.DataImport.Builders;
 using DradeZa.Feed.DataImport.Interfaces;
+using DradeZa.Feed.Infrastructure.Extensions;
 using DradeZa.Feed.DataImport.ServiceContract.Odf.Implementations;
 using DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Definitions;
 using DradeZa.Feed.Extensions.Odf.Interfaces;
@@ -17,7 +18,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
     /// Base for the edition's document importers. It fixes the target model to OdfModel, so
     /// subclasses only choose the document type.
     /// </summary>
-    public abstract class OdfImplementation<TDocumentType> : BaseOdfImplementation<TDocumentType, OdfModel>
+    public abstract class OdfImplementation<TDocumentType> : BaseOdfImplementation<TDocumentType, OdfModel>, IDocumentType
         where TDocumentType : IDocumentType
     {
         protected OdfImplementation(
@@ -52,8 +53,8 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                     p => { p.Codes.AddRange(new List<BaseCodeValue>()); })
                 .MapListBaseCodeValue(
                     p => p.Codes,
-                    Extensions.BaseCode.Parse(Constants.CodesKeys.DESCRIPTION),
-                    Extensions.BaseValue.Parse(description));
+                    DataImport.Extensions.BaseCode.Parse(Constants.CodesKeys.DESCRIPTION),
+                    DataImport.Extensions.BaseValue.Parse(description));
 
             // Hands the collected mappings to the shared publish path, which records the outcome
             // in importResult.

@@ -1,3 +1,4 @@
+using MelbeVex.FederationScoreBoard.Helper;
 using MelbeVex.FederationScoreBoard.Models;
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.DomainModel.Competition;

@@ -30,7 +30,45 @@ namespace MelbeVex.Infrastructure.BasicComponents
         [Description("All Singles and Pairs")] AllSinglesPairs = Singles + Pairs,
         [Description("All Ice Dance")] AllIceDance = PatternDanceWithKeyPoint + PatternDanceWithoutKeyPoint + RhythmDance + FreeDance,
         [Description("All Solo Ice Dance")] AllSoloIceDance = SoloPatternDanceWithKeyPoint + SoloPatternDanceWithoutKeyPoint + SoloRhythmDance + SoloFreeDance,
-        [Description("All Synchronized Skating")] AllSynchronizedSkating = SynchronizedSkatingShortProgram + SynchronizedSkatingFreeSkating
+        [Description("All Synchronized Skating")] AllSynchronizedSkating = SynchronizedSkatingShortProgram + SynchronizedSkatingFreeSkating,
+    NoGroup = None,
+    DanceFree = FreeDance,
+    IceDanceFs = FreeDance,
+    SoloIceDance_FS = SoloFreeDance,
+    Combination = 4096,
+    DanceShort = 8192,
+    IceDanceChlTw = 16384,
+    IceDanceOD = 32768,
+    IceDancePD = 65536,
+    PairFree = 131072,
+    PairLong = 262144,
+    PairRhythm = 524288,
+    PairShort = 1048576,
+    Senior = 2097152,
+    SoloIceDance_CH = 4194304,
+    SoloIceDance_OD = 8388608,
+    SoloIceDance_PD = 16777216,
+    SyncSkatingCircles = 33554432,
+    SyncSkatingLines = 67108864,
+    // Groups of the scoring interface's element lists (032): Required, Pattern and
+    // CreativeSequence are tested with HasFlag; the others are compared whole and kept negative so
+    // they stay clear of the flags above.
+    Required = 1 << 27,
+    Pattern = 1 << 28,
+    CreativeSequence = 1 << 29,
+    Lift = int.MinValue + 1,
+    Twist = int.MinValue + 2,
+    Choreography = int.MinValue + 3,
+    Move = int.MinValue + 4,
+    ChoreographyPairs = int.MinValue + 5,
+    ChoreographyPairsJump = int.MinValue + 6,
+    PatternDanceStepSequence = int.MinValue + 7,
+    PatternDanceStepSequenceSignFlag = int.MinValue + 8,
+    PatternDanceTypeStepSequence = int.MinValue + 9,
+    PatternDanceTypeStepSequenceSignFlag = int.MinValue + 10,
+    MandatorySoloDanceElementFirstSegment = int.MinValue + 11,
+    MandatorySoloDanceElementSecondSegment = int.MinValue + 12,
+    SoloIceDanceElement = int.MinValue + 13
     }
 
     /// <summary>
@@ -65,6 +103,7 @@ namespace MelbeVex.Infrastructure.BasicComponents
         NotQualified,
         Qualified,
         NotApplicable,
-        None
+        None,
+        NextRoundQualified = Qualified,
     }
 }

@@ -9,6 +9,12 @@ namespace MelbeVex.Infrastructure.Common
         /// </summary>
         [Description("approx.")] Approx,
         [Description("+/- 10 sec.")] Add10Sec,
-        [Description("max.")] Max
+        [Description("max.")] Max,
+        None,
+        Changeover,
+        Double,
+        Enhanced,
+        NoAdditionalTime = None,
+        HydrationTime = 7
     }
 }

@@ -13,6 +13,11 @@ namespace MelbeVex.Infrastructure.Common
         TLO = 5,
         OacBias = 6,
         SLF = 7,
-        ExpertLog = 8
+        ExpertLog = 8,
+        Default = PDF,
+        Statistics = OAC,
+        Odf = ODF,
+        AccredAndResults = 9,
+        AutomaticExport = 10,
     }
 }

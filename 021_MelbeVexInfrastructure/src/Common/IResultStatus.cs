@@ -24,5 +24,12 @@ public enum ResultStatusType
 	PARTIAL,
 	PROTESTED,
 	UNCONFIRMED,
-	PROVISIONAL
+	PROVISIONAL,
+	Prepared,
+	Running,
+	Incomplete,
+	Cancelled,
+	Official = OFFICIAL,
+	Unofficial = UNOFFICIAL,
+	Unconfirmed = UNCONFIRMED,
 }

@@ -31,5 +31,12 @@ public enum Level
 	Unit = 5,
 	Segment = 6,
 	Culture = 7,
-	Television = 8
+	Television = 8,
+	Category = 9,
+	Competition = 10,
+	CompetitionEvent = 11,
+	EventUnit = 12,
+	Senior = 13,
+	TEAM = 14,
+	International = 15
 }

@@ -74,5 +74,14 @@ public enum SegmentCompetitorResult
 	Current,
 	Next,
 	LastScored,
-	Last
+	Last,
+	CurrentPresented = Current,
+	FirstRemaining = Next,
+	Free = 4,
+	CurrentCompetitor = Current,
+	NextCompetitor = Next,
+	LastScoredCompetitor = LastScored,
+	LastCompetitor = Last,
+	CurrentRun = 5,
+	HighestScoringRun = 6,
 }

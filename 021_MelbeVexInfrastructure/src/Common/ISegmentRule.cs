@@ -60,5 +60,8 @@ public enum Priority
 	[System.ComponentModel.Description("Element score decides")]
 	ElementScoreDecide,
 	[System.ComponentModel.Description("Program comp. decides")]
-	ProgramComponentScoreDecides
+	ProgramComponentScoreDecides,
+	Low,
+	Medium,
+	High
 }

@@ -9,5 +9,5 @@ public interface IExtendedConfigQualification
     /// <summary>
     /// Returns qualification settings for a segment, for phase-level or unit-level messages.
     /// </summary>
-    List<extendedConfigType> GetQualificationConfig(Segment segment, bool isPhaseMessage);
+    List<extendedConfigType> GetQualificationConfig(Segment segment, bool isPhaseMessage = false);
 }

@@ -74,7 +74,7 @@ public class MedallistsMessageCategory : ICategoryCreator {
                 return resultStatusType.UNOFFICIAL;
             }
 
-            return segment.ResultStatus == ResultStatus.ByRule
+            return segment.ResultStatus == Infrastructure.DomainModel.Competition.ResultStatus.ByRule
                 ? resultStatusType.PROVISIONAL
                 : resultStatusType.OFFICIAL;
         }

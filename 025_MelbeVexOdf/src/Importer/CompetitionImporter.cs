@@ -5,7 +5,7 @@ using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.Common.Connections;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
-using MelbeVex.Infrastructure.DomainModel.Competition.Category;
+using static MelbeVex.Infrastructure.DomainModel.Competition.Category;
 using MelbeVex.Infrastructure.DomainModel.Odf;
 using MelbeVex.Odf.Schema;
 using NHibernate;

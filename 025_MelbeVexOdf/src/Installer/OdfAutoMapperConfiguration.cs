@@ -1,5 +1,4 @@
 using AutoMapper;
-using MelbeVex.Infrastructure.DomainModel.Competition.Segment;
 using MelbeVex.Infrastructure.DomainModel.Odf;
 using MelbeVex.Odf.Builder.Helper;
 using MelbeVex.Odf.Schema;

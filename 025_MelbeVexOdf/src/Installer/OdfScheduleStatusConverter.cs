@@ -1,6 +1,5 @@
 using System;
 using AutoMapper;
-using MelbeVex.Infrastructure.DomainModel.Competition.Segment;
 using MelbeVex.Odf.Schema;
 using ScheduleStatus = MelbeVex.Infrastructure.DomainModel.Competition.Segment.ScheduleStatus;
 

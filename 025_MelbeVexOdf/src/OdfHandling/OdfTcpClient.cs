@@ -37,12 +37,12 @@ public class OdfTcpClient : IOdfTcpClient, IStartable
         // characters.
         _mainConnection.MessageStart = "\u0002";
         _mainConnection.MessageEnd = "\u0003";
-        _mainConnection.ConnectionType = ConnectionType.Server;
+        _mainConnection.ConnectionType = ConnectionType.Odf;
         _backupConnection = backupConnection;
         _backupConnection.SetConnectionName("OdfServerBackup");
         _backupConnection.MessageStart = "\u0002";
         _backupConnection.MessageEnd = "\u0003";
-        _backupConnection.ConnectionType = ConnectionType.Server;
+        _backupConnection.ConnectionType = ConnectionType.Odf;
         _httpOvtpClientWrapper = httpOvtpClientWrapper;
         _httpRestClientWrapper = httpRestClientWrapper;
         _mainKeepAliveHandler = mainKeepAliveHandler;

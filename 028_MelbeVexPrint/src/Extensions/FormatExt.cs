@@ -4,7 +4,7 @@ namespace MelbeVex.Print.Extensions
 {
     public static class FormatExt
     {
-        public static string GetEventType(CompetitionEvent competitionEvent)
+        public static string GetEventType(this CompetitionEvent competitionEvent)
         {
             switch (competitionEvent.CompetitionSetting.CompetitionType)
             {
@@ -23,7 +23,7 @@ namespace MelbeVex.Print.Extensions
         /// Returns null for null input. Percent is doubled first so the percent-sequences produced
         /// by the later replacements are not escaped again.
         /// </summary>
-        public static string RemoveIllegalCharacters(string music)
+        public static string RemoveIllegalCharacters(this string music)
         {
             return music?.Replace("%", "%%")
                 .Replace("\r\n", "%0D%0A")

@@ -1,5 +1,4 @@
 using MelbeVex.Infrastructure.DomainModel.Competition;
-using MelbeVex.Infrastructure.Extension;
 using ServiceContracts.Print;
 
 namespace MelbeVex.Print.Extensions

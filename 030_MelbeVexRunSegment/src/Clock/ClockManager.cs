@@ -59,37 +59,37 @@ namespace MelbeVex.RunSegment.Clock
                                                                // Stopping with resetDuration persists zero for the
                                                                // selected clock before the start clock is reset and
                                                                // restarted.
-                                                               Stop(args, ClockType.Start, true);
-                                                               Reset(ClockType.Start);
-                                                               Start(ClockType.Start);
+                                                               Stop(args, ClockType.Warmup, true);
+                                                               Reset(ClockType.Warmup);
+                                                               Start(ClockType.Warmup);
                                                            });
             stateMachine.In(States.Score).ExecuteOnEntry<StateMachineEventArgs>(args =>
                                                          {
                                                              _lastStateMachineEventArgs = args;
 
                                                              ShowClock(true);
-                                                             Stop(args, ClockType.Start);
+                                                             Stop(args, ClockType.Warmup);
                                                          });
             stateMachine.In(States.Promotion).ExecuteOnEntry<StateMachineEventArgs>(args =>
                                                              {
                                                                  _lastStateMachineEventArgs = args;
 
-                                                                 Stop(args, ClockType.Program, true);
-                                                                 Reset(ClockType.Program);
-                                                                 Start(ClockType.Program);
+                                                                 Stop(args, ClockType.RunPerformance, true);
+                                                                 Reset(ClockType.RunPerformance);
+                                                                 Start(ClockType.RunPerformance);
                                                              });
             stateMachine.In(States.Awards).ExecuteOnEntry<StateMachineEventArgs>(args =>
                                                           {
                                                               _lastStateMachineEventArgs = args;
 
-                                                              Stop(args, ClockType.Program);
+                                                              Stop(args, ClockType.RunPerformance);
                                                               // The program time is stored on stop, and the
                                                               // penalty clock then starts from its reset value of
                                                               // zero.
-                                                              Reset(ClockType.Penalty);
-                                                              Start(ClockType.Penalty);
+                                                              Reset(ClockType.Judgement);
+                                                              Start(ClockType.Judgement);
                                                           })
-                        .ExecuteOnExit<StateMachineEventArgs>(args => { Stop(args, ClockType.Penalty); });
+                        .ExecuteOnExit<StateMachineEventArgs>(args => { Stop(args, ClockType.Judgement); });
             stateMachine.In(States.GroupStart).ExecuteOnEntry<StateMachineEventArgs>(args =>
                                                               {
                                                                   _lastStateMachineEventArgs = args;
@@ -105,7 +105,7 @@ namespace MelbeVex.RunSegment.Clock
                                                                   // If the countdown was already selected, its current
                                                                   // time is kept. Otherwise it starts from the full
                                                                   // warm-up group duration.
-                                                                  Start(_message.SelectedClock is not ClockType.CountdownUp ? GetWarmupGroupDuration() : _message.ElapsedTime, ClockType.CountdownUp);
+                                                                  Start(_message.SelectedClock is not ClockType.WarmupGroup ? GetWarmupGroupDuration() : _message.ElapsedTime, ClockType.WarmupGroup);
                                                               });
             stateMachine.In(States.RinkPrep).ExecuteOnEntry<StateMachineEventArgs>(args =>
                                                             {
@@ -180,9 +180,9 @@ namespace MelbeVex.RunSegment.Clock
 
             // Penalty is always zero, program and start use the stored times, and then the live
             // message is sent. All of these are flagged announcer-only.
-            PublishTime(ClockType.Penalty, TimeSpan.Zero, true);
-            PublishTime(ClockType.Program, programTime, true);
-            PublishTime(ClockType.Start, warmupTime, true);
+            PublishTime(ClockType.Judgement, TimeSpan.Zero, true);
+            PublishTime(ClockType.RunPerformance, programTime, true);
+            PublishTime(ClockType.Warmup, warmupTime, true);
             PublishTime(true);
         }
 
@@ -215,7 +215,7 @@ namespace MelbeVex.RunSegment.Clock
         {
             switch (_message.SelectedClock)
             {
-                case ClockType.Program:
+                case ClockType.RunPerformance:
 
                     var performanceDuration = GetPerformanceDuration();
 
@@ -236,7 +236,7 @@ namespace MelbeVex.RunSegment.Clock
 
                     break;
 
-                case ClockType.Start:
+                case ClockType.Warmup:
 
                     var introductionPerformanceDuration = GetIntroductionPerformanceDuration();
 
@@ -269,7 +269,7 @@ namespace MelbeVex.RunSegment.Clock
                         break;
                     case TimeEntry.Types.Group:
 
-                        return ClockType.CountdownUp;
+                        return ClockType.WarmupGroup;
                     case TimeEntry.Types.RinkPreparation:
 
                         return ClockType.IceResurfacing;
@@ -278,7 +278,7 @@ namespace MelbeVex.RunSegment.Clock
                 }
             }
 
-            return ClockType.Start;
+            return ClockType.Warmup;
         }
 
         /// <summary>
@@ -359,20 +359,20 @@ namespace MelbeVex.RunSegment.Clock
                     // before Commit, so nothing is committed.
                     switch (ClockType)
                     {
-                        case ClockType.Start:
+                        case ClockType.Warmup:
 
                             target.ExecutedProgram.WarmupTime = resetDuration ? TimeSpan.Zero : _message.ElapsedTime;
 
                             break;
-                        case ClockType.Program:
+                        case ClockType.RunPerformance:
 
                             target.ExecutedProgram.Duration = resetDuration ? TimeSpan.Zero : _message.ElapsedTime;
 
                             break;
                         default:
                             throw new ArgumentOutOfRangeException();
-                        case ClockType.Penalty:
-                        case ClockType.CountdownUp:
+                        case ClockType.Judgement:
+                        case ClockType.WarmupGroup:
                         case ClockType.IceResurfacing:
                             break;
                     }
@@ -419,42 +419,42 @@ namespace MelbeVex.RunSegment.Clock
 
             stateMachine.In(States.Running).On(Actions.Resume).Execute(() => Resume(GetClockType()));
             stateMachine.In(States.Intermission).On(Actions.Resume).Execute(() => Resume(GetClockType()));
-            stateMachine.In(States.Finisch).On(Actions.Resume).Execute(() => Resume(ClockType.Start));
-            stateMachine.In(States.Score).On(Actions.Resume).Execute(() => Resume(ClockType.Start));
-            stateMachine.In(States.Promotion).On(Actions.Resume).Execute(() => Resume(ClockType.Program));
-            stateMachine.In(States.Awards).On(Actions.Resume).Execute(() => Resume(ClockType.Penalty));
-            stateMachine.In(States.OutOfTime).On(Actions.Resume).Execute(() => Resume(ClockType.Penalty));
-            stateMachine.In(States.GroupStart).On(Actions.Resume).Execute(() => Resume(ClockType.CountdownUp));
+            stateMachine.In(States.Finisch).On(Actions.Resume).Execute(() => Resume(ClockType.Warmup));
+            stateMachine.In(States.Score).On(Actions.Resume).Execute(() => Resume(ClockType.Warmup));
+            stateMachine.In(States.Promotion).On(Actions.Resume).Execute(() => Resume(ClockType.RunPerformance));
+            stateMachine.In(States.Awards).On(Actions.Resume).Execute(() => Resume(ClockType.Judgement));
+            stateMachine.In(States.OutOfTime).On(Actions.Resume).Execute(() => Resume(ClockType.Judgement));
+            stateMachine.In(States.GroupStart).On(Actions.Resume).Execute(() => Resume(ClockType.WarmupGroup));
             stateMachine.In(States.RinkPrep).On(Actions.Resume).Execute(() => Resume(ClockType.IceResurfacing));
 
             stateMachine.In(States.Running).On(Actions.StopClock).Execute(() => Stop(GetClockType()));
             stateMachine.In(States.Intermission).On(Actions.StopClock).Execute(() => Stop(GetClockType()));
-            stateMachine.In(States.Finisch).On(Actions.StopClock).Execute(() => Stop(ClockType.Start));
-            stateMachine.In(States.Score).On(Actions.StopClock).Execute(() => Stop(ClockType.Start));
-            stateMachine.In(States.Promotion).On(Actions.StopClock).Execute(() => Stop(ClockType.Program));
-            stateMachine.In(States.Awards).On(Actions.StopClock).Execute(() => Stop(ClockType.Penalty));
-            stateMachine.In(States.OutOfTime).On(Actions.StopClock).Execute(() => Stop(ClockType.Penalty));
-            stateMachine.In(States.GroupStart).On(Actions.StopClock).Execute(() => Stop(ClockType.CountdownUp));
+            stateMachine.In(States.Finisch).On(Actions.StopClock).Execute(() => Stop(ClockType.Warmup));
+            stateMachine.In(States.Score).On(Actions.StopClock).Execute(() => Stop(ClockType.Warmup));
+            stateMachine.In(States.Promotion).On(Actions.StopClock).Execute(() => Stop(ClockType.RunPerformance));
+            stateMachine.In(States.Awards).On(Actions.StopClock).Execute(() => Stop(ClockType.Judgement));
+            stateMachine.In(States.OutOfTime).On(Actions.StopClock).Execute(() => Stop(ClockType.Judgement));
+            stateMachine.In(States.GroupStart).On(Actions.StopClock).Execute(() => Stop(ClockType.WarmupGroup));
             stateMachine.In(States.RinkPrep).On(Actions.StopClock).Execute(() => Stop(ClockType.IceResurfacing));
 
             stateMachine.In(States.Running).On(Actions.Reset).Execute(() => Reset(GetClockType()));
             stateMachine.In(States.Intermission).On(Actions.Reset).Execute(() => Reset(GetClockType()));
-            stateMachine.In(States.Finisch).On(Actions.Reset).Execute(() => Reset(ClockType.Start));
-            stateMachine.In(States.Score).On(Actions.Reset).Execute(() => Reset(ClockType.Start));
-            stateMachine.In(States.Promotion).On(Actions.Reset).Execute(() => Reset(ClockType.Program));
-            stateMachine.In(States.Awards).On(Actions.Reset).Execute(() => Reset(ClockType.Penalty));
-            stateMachine.In(States.OutOfTime).On(Actions.Reset).Execute(() => Reset(ClockType.Penalty));
-            stateMachine.In(States.GroupStart).On(Actions.Reset).Execute(() => Reset(ClockType.CountdownUp));
+            stateMachine.In(States.Finisch).On(Actions.Reset).Execute(() => Reset(ClockType.Warmup));
+            stateMachine.In(States.Score).On(Actions.Reset).Execute(() => Reset(ClockType.Warmup));
+            stateMachine.In(States.Promotion).On(Actions.Reset).Execute(() => Reset(ClockType.RunPerformance));
+            stateMachine.In(States.Awards).On(Actions.Reset).Execute(() => Reset(ClockType.Judgement));
+            stateMachine.In(States.OutOfTime).On(Actions.Reset).Execute(() => Reset(ClockType.Judgement));
+            stateMachine.In(States.GroupStart).On(Actions.Reset).Execute(() => Reset(ClockType.WarmupGroup));
             stateMachine.In(States.RinkPrep).On(Actions.Reset).Execute(() => Reset(ClockType.IceResurfacing));
 
             stateMachine.In(States.Running).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, GetClockType()));
             stateMachine.In(States.Intermission).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, GetClockType()));
-            stateMachine.In(States.Finisch).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.Start));
-            stateMachine.In(States.Score).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.Start));
-            stateMachine.In(States.Promotion).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.Program));
-            stateMachine.In(States.Awards).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.Penalty));
-            stateMachine.In(States.OutOfTime).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.Penalty));
-            stateMachine.In(States.GroupStart).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.CountdownUp));
+            stateMachine.In(States.Finisch).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.Warmup));
+            stateMachine.In(States.Score).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.Warmup));
+            stateMachine.In(States.Promotion).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.RunPerformance));
+            stateMachine.In(States.Awards).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.Judgement));
+            stateMachine.In(States.OutOfTime).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.Judgement));
+            stateMachine.In(States.GroupStart).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.WarmupGroup));
             stateMachine.In(States.RinkPrep).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.IceResurfacing));
         }
 
@@ -500,7 +500,7 @@ namespace MelbeVex.RunSegment.Clock
 
                     var tc = new TimeChange
                              {
-                                 SelectedClock = ClockType.CountdownUp,
+                                 SelectedClock = ClockType.WarmupGroup,
                                  ElapsedTime = GetWarmupGroupDuration()
                              };
 
@@ -528,27 +528,27 @@ namespace MelbeVex.RunSegment.Clock
             // are left as they are, and unknown values throw.
             switch (ClockType)
             {
-                case ClockType.Start:
+                case ClockType.Warmup:
 
-                    PublishTime(ClockType.Start, TimeSpan.Zero, false);
+                    PublishTime(ClockType.Warmup, TimeSpan.Zero, false);
                     _message.ElapsedTime = TimeSpan.Zero;
 
                     break;
-                case ClockType.Program:
+                case ClockType.RunPerformance:
 
-                    PublishTime(ClockType.Program, TimeSpan.Zero, false);
+                    PublishTime(ClockType.RunPerformance, TimeSpan.Zero, false);
                     _message.ElapsedTime = TimeSpan.Zero;
 
                     break;
-                case ClockType.Penalty:
+                case ClockType.Judgement:
 
-                    PublishTime(ClockType.Penalty, TimeSpan.Zero, false);
+                    PublishTime(ClockType.Judgement, TimeSpan.Zero, false);
                     _message.ElapsedTime = TimeSpan.Zero;
 
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
-                case ClockType.CountdownUp:
+                case ClockType.WarmupGroup:
                 case ClockType.IceResurfacing:
                     break;
             }
@@ -582,7 +582,7 @@ namespace MelbeVex.RunSegment.Clock
             // ms tick, so a tick normally falls inside it. The check reads the previous tick's
             // value, before UpdateLiveTimeInMessage runs.
             if (Math.Abs(_message.ElapsedTime.TotalMilliseconds) <= 150
-             && _message.SelectedClock is ClockType.CountdownUp or ClockType.IceResurfacing)
+             && _message.SelectedClock is ClockType.WarmupGroup or ClockType.IceResurfacing)
             {
                 Stop(_message.SelectedClock);
             }
@@ -609,9 +609,9 @@ namespace MelbeVex.RunSegment.Clock
         /// </summary>
         private void SetAll()
         {
-            SetStoredTime(ClockType.Penalty);
-            SetStoredTime(ClockType.Program);
-            SetStoredTime(ClockType.Start);
+            SetStoredTime(ClockType.Judgement);
+            SetStoredTime(ClockType.RunPerformance);
+            SetStoredTime(ClockType.Warmup);
         }
 
         /// <summary>
@@ -621,7 +621,7 @@ namespace MelbeVex.RunSegment.Clock
         /// </summary>
         private void SetStartTime(bool withExtraDuration = false)
         {
-            if (ClockType is ClockType.IceResurfacing or ClockType.CountdownUp)
+            if (ClockType is ClockType.IceResurfacing or ClockType.WarmupGroup)
             {
                 var extraDuration = TimeSpan.Zero;
                 // Only a start from stopped with at least one whole second left adds 999 ms.
@@ -672,23 +672,23 @@ namespace MelbeVex.RunSegment.Clock
 
             switch (clockType)
             {
-                case ClockType.Start:
+                case ClockType.Warmup:
 
-                    PublishTime(ClockType.Start, warmupTime, false);
+                    PublishTime(ClockType.Warmup, warmupTime, false);
                     _message.ElapsedTime = warmupTime;
 
                     break;
 
-                case ClockType.Program:
+                case ClockType.RunPerformance:
 
-                    PublishTime(ClockType.Program, programTime, false);
+                    PublishTime(ClockType.RunPerformance, programTime, false);
                     _message.ElapsedTime = programTime;
                     break;
 
-                case ClockType.Penalty:
+                case ClockType.Judgement:
 
                     // Penalty has no stored field and always loads as zero.
-                    PublishTime(ClockType.Penalty, TimeSpan.Zero, false);
+                    PublishTime(ClockType.Judgement, TimeSpan.Zero, false);
                     _message.ElapsedTime = TimeSpan.Zero;
 
                     break;
@@ -696,7 +696,7 @@ namespace MelbeVex.RunSegment.Clock
                 default:
                     throw new ArgumentOutOfRangeException();
 
-                case ClockType.CountdownUp:
+                case ClockType.WarmupGroup:
                 case ClockType.IceResurfacing:
                     break;
             }
@@ -747,7 +747,7 @@ namespace MelbeVex.RunSegment.Clock
             
             // When Program is selected, a request to stop Start leaves Program selected. The
             // program clock's value is then what gets published and persisted.
-            if (ClockType is not ClockType.Program || clockType is not ClockType.Start)
+            if (ClockType is not ClockType.RunPerformance || clockType is not ClockType.Warmup)
             {
                 ClockType = clockType;
             }

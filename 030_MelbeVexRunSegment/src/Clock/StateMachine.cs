@@ -70,7 +70,7 @@ namespace MelbeVex.RunSegment.Clock
 
             // Morning Name Setup
             Machine.In(States.IdleTechPanel)
-                .On(Actions.NextSkater).Goto(States.MorningCountDown)
+                .On(Actions.StartWarmupGroup).Goto(States.MorningCountDown)
                 .Execute<StateMachineEventArgs>(args =>
                 {
                     SendWarmupGroupInformation(Segment.ScheduleStatus.MixedSkater);
@@ -113,7 +113,7 @@ namespace MelbeVex.RunSegment.Clock
                 .Execute<StateMachineEventArgs>(ChangeScheduleOrderId);
 
             Machine.In(States.SetupResurfacing)
-                .On(Actions.NextSkater).Goto(States.MorningCountDown)
+                .On(Actions.StartWarmupGroup).Goto(States.MorningCountDown)
                 .Execute<StateMachineEventArgs>(args =>
                 {
                     SendWarmupGroupInformation(Segment.ScheduleStatus.MixedSkater);
@@ -125,7 +125,7 @@ namespace MelbeVex.RunSegment.Clock
                 .Execute<StateMachineEventArgs>(ChangeScheduleOrderId);
 
             Machine.In(States.MorningCountDown)
-                .On(Actions.NextSkater).Goto(States.MorningCountDown)
+                .On(Actions.StartWarmupGroup).Goto(States.MorningCountDown)
                 .Execute(() =>
                 {
                     _warmupGroupOnIceDuringJudging = false;
@@ -152,23 +152,23 @@ namespace MelbeVex.RunSegment.Clock
                 .Execute<StateMachineEventArgs>(PresentSkater);
 
             Machine.In(States.IdleSkater)
-                .On(Actions.SkaterStartsPerformance).Goto(States.RunningPerformance)
+                .On(Actions.SkaterStartsPerformance).Goto(States.SkaterPerforming)
                 .Execute<StateMachineEventArgs>(SkaterStartsPerformance);
 
-            Machine.In(States.RunningPerformance)
+            Machine.In(States.SkaterPerforming)
                 .On(Actions.SkaterIsPresented).If<StateMachineEventArgs>(Guard).Goto(States.WarmUp)
                 .Execute(AbortPerformance)
                 .Execute<StateMachineEventArgs>(PresentSkater);
 
-            Machine.In(States.RunningPerformance)
+            Machine.In(States.SkaterPerforming)
                 .On(Actions.WarmUpFinished).Goto(States.IdleSkater)
                 .Execute(AbortPerformance);
 
-            Machine.In(States.RunningPerformance)
-                .On(Actions.SkaterStartsPerformance).Goto(States.RunningPerformance)
+            Machine.In(States.SkaterPerforming)
+                .On(Actions.SkaterStartsPerformance).Goto(States.SkaterPerforming)
                 .Execute<StateMachineEventArgs>(SkaterStartsPerformance);
 
-            Machine.In(States.RunningPerformance)
+            Machine.In(States.SkaterPerforming)
                 .On(Actions.FinishedPerforming).Goto(States.FinishingPerformance)
                 .Execute<StateMachineEventArgs>(FinishPerformance);
 
@@ -458,7 +458,7 @@ namespace MelbeVex.RunSegment.Clock
             // Reached only after a selection made from MorningCountDown or SetupResurfacing, or
             // when a warm-up group was stopped during judging; it re-enters the countdown so
             // warm-up information goes out after the state change.
-            Machine.Fire(Actions.NextSkater, eventArgs);
+            Machine.Fire(Actions.StartWarmupGroup, eventArgs);
             // Resetting to IdleTechPanel keeps a later ordinary selection from firing NextSkater
             // again.
             _lastState = States.IdleTechPanel;
@@ -840,7 +840,7 @@ namespace MelbeVex.RunSegment.Clock
                 .Execute(() => Machine.Fire(Actions.SelectSkaterWithoutClock))
                 .Execute(AbortPerformance);
 
-            Machine.In(States.RunningPerformance)
+            Machine.In(States.SkaterPerforming)
                 .On(Actions.ForceToIdle).Goto(States.IdleTechPanel)
                 .Execute(() => Machine.Fire(Actions.StopClocks))
                 .Execute(() => Machine.Fire(Actions.SelectSkaterWithoutClock))
@@ -1248,19 +1248,19 @@ namespace MelbeVex.RunSegment.Clock
                 {
                     FinishSkater(args);
                     // Each path stops the clock that belongs to the state being left.
-                    ClockManager.Stop(ClockType.WarmUp);
+                    ClockManager.Stop(ClockType.Warmup);
                 });
 
             Machine.In(States.IdleSkater)
                 .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IdleTechPanel)
                 .Execute<StateMachineEventArgs>(args => FinishSkater(args));
 
-            Machine.In(States.RunningPerformance)
+            Machine.In(States.SkaterPerforming)
                 .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IdleTechPanel)
                 .Execute<StateMachineEventArgs>(args =>
                 {
                     FinishSkater(args);
-                    ClockManager.Stop(ClockType.Performance);
+                    ClockManager.Stop(ClockType.RunPerformance);
                 });
 
             Machine.In(States.FinishingPerformance)
@@ -1268,7 +1268,7 @@ namespace MelbeVex.RunSegment.Clock
                 .Execute<StateMachineEventArgs>(args =>
                 {
                     FinishSkater(args);
-                    ClockManager.Stop(ClockType.Judging);
+                    ClockManager.Stop(ClockType.Judgement);
                 });
 
             // With a warm-up group running, the machine stays in the countdown and the next skater
@@ -1278,7 +1278,7 @@ namespace MelbeVex.RunSegment.Clock
                 .Execute<StateMachineEventArgs>(args =>
                 {
                     FinishSkater(args);
-                    ClockManager.Stop(ClockType.Judging);
+                    ClockManager.Stop(ClockType.Judgement);
                     SelectSkaterWhoIsNextComparedToLastFinished();
                 });
 

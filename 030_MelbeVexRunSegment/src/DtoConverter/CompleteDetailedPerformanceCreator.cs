@@ -171,7 +171,7 @@ namespace MelbeVex.RunSegment.DtoConverter
                     int fallsOutDeductionDeductionCount = calc.CalculateFallsOutDeduction(deductionValue, deduction.DeductionType);
                     // Fall counts are only filled in for the Fall type. Every other deduction
                     // reports 0 for Count, FallsIn and FallsOut.
-                    bool isFall = deduction.DeductionType == DeductionType.Fall;
+                    bool isFall = deduction.DeductionType == DeductionType.Falls;
 
                     deductions.Add(new Deduction
                     {

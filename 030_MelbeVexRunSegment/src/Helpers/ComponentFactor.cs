@@ -31,7 +31,7 @@ namespace MelbeVex.RunSegment.Helpers
             // matters: every season at or before S80182019 uses the older rules and every later
             // season uses the 2223 methods, so an added season is placed by its position in the
             // enum.
-            if (category?.ParentEvent.CompetitionSetting.Season <= Season.S80182019)
+            if (category?.ParentEvent.CompetitionSetting.Season <= Season.Season1819)
             {
                 switch (category.Type)
                 {

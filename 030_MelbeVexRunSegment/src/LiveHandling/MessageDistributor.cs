@@ -230,7 +230,7 @@ namespace MelbeVex.RunSegment.LiveHandling
                 // A segment can yield several ranking creators; each sends its own ranking and all
                 // are disposed together.
                 var creators = LiveMessageFactory.CreateRanking(resultInformation.SegmentId);
-                creators.ForEach(creator => creator.SendRanking(resultInformation.RefreshAnnouncerOnly));
+                Array.ForEach(creators, creator => creator.SendRanking(resultInformation.RefreshAnnouncerOnly));
                 LiveMessageFactory.Dispose(creators);
             }
         }

@@ -87,7 +87,7 @@ namespace MelbeVex.RunSegment.Rules
 
             // From season FiftyOne onward both judging windows are 3:20; earlier seasons use 2:00
             // for each.
-            if (season >= Season.FiftyOne)
+            if (season >= Season.Season2223)
             {
                 JudgingFirst = new TimeSpan(0, 3, 20);
                 JudgingLast = new TimeSpan(0, 3, 20);
@@ -115,7 +115,7 @@ namespace MelbeVex.RunSegment.Rules
 
             // Unlike the constructor, this dereferences the category, event and setting chain
             // without null checks.
-            if (_segment.ParentCategory.ParentEvent.CompetitionSetting.Season < Season.SeventyOne)
+            if (_segment.ParentCategory.ParentEvent.CompetitionSetting.Season < Season.Season2223)
             {
                 switch (skatingComponent)
                 {
@@ -165,7 +165,7 @@ namespace MelbeVex.RunSegment.Rules
             // The same factor applies to every weighted component; only which components carry it
             // changes with the season.
             var factor = ComponentFactor.GetComponentFactor(_segment);
-            var componentRules = estimatedSeason >= Season.SeventyOne ?
+            var componentRules = estimatedSeason >= Season.Season2223 ?
                 new Dictionary<SkatingComponent, decimal>
                 {
                     {SkatingComponent.SkatingSkills, factor},
@@ -195,7 +195,7 @@ namespace MelbeVex.RunSegment.Rules
         {
             var category = this._segment.ParentCategory;
 
-            if (_segment.ParentCategory.ParentEvent.CompetitionSetting.Season < Season.SeventyOne)
+            if (_segment.ParentCategory.ParentEvent.CompetitionSetting.Season < Season.Season2223)
             {
                 switch (skatingComponent)
                 {
@@ -257,13 +257,13 @@ namespace MelbeVex.RunSegment.Rules
         /// <summary>
         /// Up to and including TwentySix the factor is 0.7; later seasons use 0.8.
         /// </summary>
-        private static decimal GetRepetitionFactor(Season season) => season <= Season.TwentySix ? REPETITION_FACTOR : REPETITION_FACTOR_2627;
+        private static decimal GetRepetitionFactor(Season season) => season <= Season.Season2526 ? REPETITION_FACTOR : REPETITION_FACTOR_2627;
 
         /// <summary>
         /// Before TwentyTwo the sequence factor is 0.8; from TwentyTwo it is 1.0, so no reduction
         /// applies.
         /// </summary>
-        private static decimal GetSequenceFactor(Season season) => season < Season.TwentyTwo ? SEQUENCE_FACTOR : SEQUENCE_FACTOR_2223;
+        private static decimal GetSequenceFactor(Season season) => season < Season.Season2223 ? SEQUENCE_FACTOR : SEQUENCE_FACTOR_2223;
 
         /// <summary>
         /// The bonus needs all four conditions: an opposed ice dance category, novice level, a free
@@ -279,7 +279,7 @@ namespace MelbeVex.RunSegment.Rules
             return categoryType is Category.Types.OpposedIceDanceChoice or Category.Types.OpposedIceDanceCompulsory &&
                    category.IsNoviceCategory() &&
                    _segment.SegmentType == Segment.Types.FreeDance &&
-                   season >= Season.TwentyThree;
+                   season >= Season.Season2324;
         }
     }
 }

@@ -7,7 +7,6 @@ using MelbeVex.Infrastructure.BasicComponents;
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;
-using MelbeVex.Infrastructure.DomainModel.ScoreAndCalculation;
 using System.Globalization;
 
 #nullable enable
@@ -52,7 +51,7 @@ namespace MelbeVex.ScoringInterface.Helpers
               pairOptionDefinitionList.Add(new ElementOptionDefinitionDto()
               {
                 Code = elementSinglePair1.Abbreviation,
-                Description = ElementGroupCreator.GetErrorName(elementSinglePair1.Abbreviation, CategoryGroup.Pair)
+                Description = this.GetErrorName(elementSinglePair1.Abbreviation, CategoryGroup.Pair)
               });
               list2.Remove(elementSinglePair1);
               temp.Remove(elementSinglePair1.Abbreviation);
@@ -63,7 +62,7 @@ namespace MelbeVex.ScoringInterface.Helpers
               pairOptionDefinitionList.Add(new ElementOptionDefinitionDto()
               {
                 Code = elementSinglePair2.Abbreviation,
-                Description = ElementGroupCreator.GetErrorName(elementSinglePair2.Abbreviation, CategoryGroup.Pair)
+                Description = this.GetErrorName(elementSinglePair2.Abbreviation, CategoryGroup.Pair)
               });
               list2.Remove(elementSinglePair2);
               temp.Remove(elementSinglePair2.Abbreviation);

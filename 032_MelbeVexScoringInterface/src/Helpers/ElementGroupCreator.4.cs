@@ -22,13 +22,13 @@ namespace MelbeVex.ScoringInterface.Helpers
         public IList<ElementGroupDto> GetElementGroupsPatternDance(Segment segment)
         {
             var elementList = new List<ElementGroupDto>();
-            var elements = segment.ParentCategory.Type == Category.Types.SOLO_ICE_DANCE
+            var elements = segment.ParentCategory.Type == Category.Types.SoloIceDance
                 ? ElementCache.GetSoloIceDanceElements().Where(dance =>
-                    dance.Group.HasFlag(ElementGroup.SoloIceDance1) ||
-                    dance.Group.HasFlag(ElementGroup.SoloIceDance2)).Cast<Element>().ToList()
+                    dance.Group.HasFlag(ElementGroup.SoloPatternDanceWithKeyPoint) ||
+                    dance.Group.HasFlag(ElementGroup.SoloPatternDanceWithoutKeyPoint)).Cast<Element>().ToList()
                 : ElementCache.GetIceDanceElements().Where(dance =>
-                    dance.Group.HasFlag(ElementGroup.IceDanceFirst) ||
-                    dance.Group.HasFlag(ElementGroup.IceDanceSecond)).Cast<Element>().ToList();
+                    dance.Group.HasFlag(ElementGroup.PatternDanceWithKeyPoint) ||
+                    dance.Group.HasFlag(ElementGroup.PatternDanceWithoutKeyPoint)).Cast<Element>().ToList();
 
             // Working list of abbreviations still unassigned; each branch removes what it places,
             // so whatever is left at the end is reported as remaining.
@@ -136,8 +136,8 @@ namespace MelbeVex.ScoringInterface.Helpers
                                 // two separate null-checked comparisons. A dance in the first
                                 // couple group or the first solo group gets " (KP)" appended to
                                 // its name.
-                                if (noValueElement != null && noValueElement.Group == ElementGroup.IceDanceFirst ||
-                                    noValueElement != null && noValueElement.Group == ElementGroup.SoloIceDance1)
+                                if (noValueElement != null && noValueElement.Group == ElementGroup.PatternDanceWithKeyPoint ||
+                                    noValueElement != null && noValueElement.Group == ElementGroup.SoloPatternDanceWithKeyPoint)
                                 {
                                     elementGroupDto.Dance += " (KP)";
                                 }

@@ -23,7 +23,7 @@ public partial class ElementGroupCreator : IElementGroupCreator
         List<ElementGroupDto> lstElementGroups = new List<ElementGroupDto>();
         // Only catalogue entries whose group flags include Jump are considered, so every group
         // below is drawn from this filtered list.
-        List<ElementSinglePair> singlesPairInApp = ElementCache.GetSinglesPairsElements().Where(singles => singles.Group.HasFlag(ElementGroup.Jump)).ToList();
+        List<ElementSinglePair> singlesPairInApp = ElementCache.GetSinglesPairsElements().Where(singles => singles.Group.HasFlag(ElementGroup.Singles)).ToList();
         // Working list of abbreviations not yet placed in a group; each branch removes what it
         // consumes, and whatever is left is reported at the end.
         List<string> elementsInApp = new List<string>(singlesPairInApp.Select(single => single.Abbreviation));

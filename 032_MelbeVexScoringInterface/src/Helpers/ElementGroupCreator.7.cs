@@ -5,6 +5,7 @@ using MelbeVex.Infrastructure.Common.NamesGenerators;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using DradeZa.FigureSkating.Scoring.ServiceContracts;
+using VerificationRule = MelbeVex.Infrastructure.DomainModel.Competition.VerificationRule;
 
 namespace MelbeVex.ScoringInterface.Helpers
 {
@@ -164,12 +165,12 @@ namespace MelbeVex.ScoringInterface.Helpers
         {
             return ErrorNames.GetErrorName(errorSign, categoryGroup switch
             {
-                CategoryGroup.SinglesGroup => Category.Types.Singles,
+                CategoryGroup.SinglesGroup => Category.Types.Single,
                 CategoryGroup.PairsSkatingGroup => Category.Types.Pairs,
                 CategoryGroup.IceDanceGroup or CategoryGroup.PatternDanceGroup => Category.Types.IceDance,
-                CategoryGroup.SoloIceDanceGroup => Category.Types.SoloDance,
-                CategoryGroup.SynchronizedTeamGroup => Category.Types.Synchronized,
-                _ => Category.Types.Singles
+                CategoryGroup.SoloIceDanceGroup => Category.Types.SoloIceDance,
+                CategoryGroup.SynchronizedTeamGroup => Category.Types.SynchronizedSkating,
+                _ => Category.Types.Single
             });
         }
 
@@ -304,17 +305,10 @@ namespace MelbeVex.ScoringInterface.Helpers
             var patternTypeCodes = new List<string>();
             switch (season)
             {
-                case Season.Season2010To2011:
-                case Season.Season2011To2012:
-                case Season.Season2012To2013:
-                case Season.Season2013To2014:
-                case Season.Season2014To2015:
-                    patternTypeCodes.Add("PSt");
-                    break;
-
-                case Season.Season2015To2016:
-                case Season.Season2016To2017:
-                case Season.Season2017To2018:
+                // Season starts at 2016/17, so the earlier seasons of this list (2010/11 to
+                // 2014/15 with PSt only, and 2015/16) have no value to match.
+                case Season.Season1617:
+                case Season.Season1718:
                     patternTypeCodes.Add("ChRS");
                     patternTypeCodes.Add("PSt");
                     break;
@@ -505,12 +499,12 @@ namespace MelbeVex.ScoringInterface.Helpers
         }
 
         /// <summary>
-        /// Adds nothing unless the segment uses automatic verification; REP is added only on
+        /// Adds nothing unless the segment has no verification rule; REP is added only on
         /// request, and * always in that case.
         /// </summary>
         private void SetNoneVerificationOptions(Segment segment, bool setRepetitionFlag = false)
         {
-            if (segment.VerificationRule != VerificationRule.Automatic)
+            if (segment.VerificationRule != VerificationRule.None)
             {
                 return;
             }

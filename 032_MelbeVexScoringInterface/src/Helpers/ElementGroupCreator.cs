@@ -1,14 +1,5 @@
 using MelbeVex.Infrastructure.Common;
-using MelbeVex.Infrastructure.Common.Categories;
-using MelbeVex.Infrastructure.Common.Categories.Rules;
-using MelbeVex.Infrastructure.Common.Exceptions;
-using MelbeVex.Infrastructure.Common.Extensions;
 using MelbeVex.Infrastructure.Common.NamesGenerators;
-using MelbeVex.Infrastructure.Domain.Detail.Messages;
-using MelbeVex.Infrastructure.Domain.Detail.Messages.Payloads;
-using MelbeVex.Infrastructure.Domain.Detail.Messages.Senders;
-using MelbeVex.Infrastructure.Domain.Execution;
-using MelbeVex.Infrastructure.Domain.Execution.Utility;
 
 namespace MelbeVex.ScoringInterface.Helpers
 {

@@ -10,10 +10,9 @@ namespace MelbeVex.ScoringInterface.Installer
     {
         public ScoringAutoMapperConfiguration()
         {
-            // ResponsibleID 2 always maps to Referee; any other responsible needs a Name matching
-            // a GivenBy member exactly, or Enum.Parse throws. A null responsible is not caught by
-            // the guard.
-            CreateMap<Responsible, GivenBy>().ConvertUsing(responsible => responsible != null && responsible.ResponsibleID == 2 ? GivenBy.Referee : (GivenBy)Enum.Parse(typeof(GivenBy), responsible.Name));
+            // Responsible 2 always maps to Referee; any other responsible needs a name matching
+            // a GivenBy member exactly, or Enum.Parse throws.
+            CreateMap<Responsible, GivenBy>().ConvertUsing(responsible => (int)responsible == 2 ? GivenBy.Referee : (GivenBy)Enum.Parse(typeof(GivenBy), responsible.ToString()));
         }
     }
 }

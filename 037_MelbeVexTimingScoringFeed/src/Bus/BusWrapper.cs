@@ -22,6 +22,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Environment = DradeZa.Feed.Infrastructure.Models.Environment;
+using IConfiguration = MelbeVex.TimingScoringFeed.Installer.IConfiguration;
 
 namespace MelbeVex.TimingScoringFeed.Bus;
 
@@ -821,7 +822,7 @@ public class BusWrapper : IBusWrapper
 
     private bool PermissionFound()
     {
-        if (_permissionManagement.IsFeaturePurchased(PermissionForFeature.FigureSkatingTimingScoringFeed))
+        if (_permissionManagement.IsFeaturePurchased(PermissionForFeature.TimingScoringFeed))
         {
             return true;
         }

@@ -1,8 +1,6 @@
 using System.Threading.Tasks;
 using MelbeVex.Infrastructure.Event;
 using MelbeVex.Infrastructure.Event.Clock;
-using MelbeVex.Infrastructure.Event.CompetitorStart;
-using MelbeVex.Infrastructure.Event.Delegation;
 using MelbeVex.Infrastructure.Event.Expert;
 using MelbeVex.Infrastructure.Event.Results;
 using MelbeVex.Infrastructure.Event.Scoreboard;

@@ -6,7 +6,6 @@ using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.Common.Connections;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;
-using MelbeVex.Infrastructure.ProdInfo;
 using MelbeVex.SharedCommands;
 
 using MelbeVex.TimingScoringFeed.Transport;

@@ -1,6 +1,7 @@
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using DradeZa.Feed.ServiceContract;
 using Segment = MelbeVex.Infrastructure.DomainModel.Competition.Segment;
+using Category = MelbeVex.Infrastructure.DomainModel.Competition.Category;
 
 namespace MelbeVex.TimingScoringFeed.Helper
 {

@@ -6,7 +6,6 @@ using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.CommonCodes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.TimeSchedule;
-using MelbeVex.TimingScoringFeed.FeedData;
 using DradeZa.Feed.ServiceContract;
 using Segment = MelbeVex.Infrastructure.DomainModel.Competition.Segment;
 

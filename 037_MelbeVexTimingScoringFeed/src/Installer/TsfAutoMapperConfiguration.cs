@@ -1,6 +1,6 @@
 using AutoMapper;
 using MelbeVex.Infrastructure.Common;
-using MelbeVex.Infrastructure.DomainModel.Competition.Segment;
+using static MelbeVex.Infrastructure.DomainModel.Competition.Segment;
 using DradeZa.Feed.ServiceContract;
 
 namespace MelbeVex.TimingScoringFeed.Installer;

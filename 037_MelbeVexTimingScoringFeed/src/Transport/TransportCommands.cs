@@ -1,7 +1,5 @@
 using MelbeVex.Infrastructure.Common;
-using MelbeVex.Infrastructure.DomainModel.Logging;
 using MelbeVex.SharedCommands;
-using MelbeVex.TimingScoringFeed.NHibernate;
 using MelbeVex.TimingScoringFeed.Transport.RealTime;
 
 namespace MelbeVex.TimingScoringFeed.Transport

@@ -6,6 +6,7 @@ using DradeZa.Feed.ServiceContract;
 using Participant = DradeZa.Feed.ServiceContract.Participant;
 using Registration = DradeZa.Feed.ServiceContract.Registration;
 using Single = MelbeVex.Infrastructure.DomainModel.Athletes.Single;
+using Team = MelbeVex.Infrastructure.DomainModel.Athletes.Team;
 
 namespace MelbeVex.TimingScoringFeed.Transport;
 

@@ -1,6 +1,8 @@
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using DradeZa.Feed.ServiceContract;
+using Team = MelbeVex.Infrastructure.DomainModel.Athletes.Team;
+using Single = MelbeVex.Infrastructure.DomainModel.Athletes.Single;
 
 namespace MelbeVex.TimingScoringFeed.Transport;
 

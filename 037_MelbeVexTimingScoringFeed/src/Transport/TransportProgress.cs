@@ -4,7 +4,6 @@ using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;
-using MelbeVex.Infrastructure.DomainModel.Performance.Judging;
 using MelbeVex.TimingScoringFeed.Helper;
 using ServiceContracts.Publisher.LiveScores;
 using DradeZa.Feed.DataModel;

@@ -7,7 +7,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
     using Infrastructure.Common.Calculation;
     using Infrastructure.DomainModel.Athletes;
     using Infrastructure.DomainModel.Competition;
-    using Infrastructure.DomainModel.Extension;
+    using Category = MelbeVex.Infrastructure.DomainModel.Competition.Category;
     using Infrastructure.DomainModel.Performance;
     using Infrastructure.DomainModel.TimeSchedule;
     using Infrastructure.DtoConverter;

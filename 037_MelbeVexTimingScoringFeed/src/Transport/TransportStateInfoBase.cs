@@ -10,7 +10,6 @@ using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.TimingScoringFeed.Helper;
 using MelbeVex.TimingScoringFeed.Transport.RealTime;
 using Prism.Events;
-using ServiceContracts.DataAndMessageBus;
 using ServiceContracts.Publisher.LiveScores;
 using DradeZa.Feed.DataModel;
 using DradeZa.Feed.ServiceContract;
@@ -18,6 +17,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Single = MelbeVex.Infrastructure.DomainModel.Athletes.Single;
+using Person = MelbeVex.Infrastructure.DomainModel.Athletes.Person;
+using Team = MelbeVex.Infrastructure.DomainModel.Athletes.Team;
 
 namespace MelbeVex.TimingScoringFeed.Transport;
 

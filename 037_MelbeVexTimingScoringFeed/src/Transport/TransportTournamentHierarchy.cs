@@ -6,7 +6,6 @@ using MelbeVex.Infrastructure.CommonCodes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using MelbeVex.Infrastructure.DomainModel.TimeSchedule;
-using MelbeVex.TimingScoringFeed.DataModel;
 using MelbeVex.TimingScoringFeed.Helper;
 using TournamentNodeTypeKind = DradeZa.Feed.ServiceContract.TournamentNodeTypeKind;
 

@@ -1,6 +1,5 @@
 using AutoMapper;
 using DevExpress.Mvvm;
-using MelbeVex.Ui.Draw.Startup;
 using MelbeVex.Ui.Infrastructure.BasicComponents;
 using MelbeVex.Ui.Infrastructure.Events;
 using Prism.Events;
@@ -379,33 +378,33 @@ namespace MelbeVex.Ui.Draw.ViewModels
         {
             if (i <= _currentDrawInfos.SkatersNotRanked)
             {
-                return EnumHelper.Description(DrawGroupDto.NotRanked);
+                return EnumHelper.Description(DrawGroupDto.EarlierGroupNotRanked);
             }
             if (i > _currentDrawInfos.SkatersNotRanked &&
                 i <= _currentDrawInfos.SkatersNotRanked + _currentDrawInfos.SkatersRanked)
             {
-                return EnumHelper.Description(DrawGroupDto.Ranked);
+                return EnumHelper.Description(DrawGroupDto.EarlierGroupRanked);
             }
             if (i > _currentDrawInfos.SkatersNotRanked + _currentDrawInfos.SkatersRanked &&
                 i <= _currentDrawInfos.SkatersNotRanked + _currentDrawInfos.SkatersRanked +
                 _currentDrawInfos.RemainingSkaters)
             {
-                return EnumHelper.Description(DrawGroupDto.Remaining);
+                return EnumHelper.Description(DrawGroupDto.LaterGroupRemaining);
             }
             if (i > _currentDrawInfos.SkatersNotRanked + _currentDrawInfos.SkatersRanked +
                 _currentDrawInfos.RemainingSkaters &&
                 i <= _currentDrawInfos.SkatersNotRanked + _currentDrawInfos.SkatersRanked +
                 _currentDrawInfos.RemainingSkaters + _currentDrawInfos.SecondLastGroupToSkate)
             {
-                return EnumHelper.Description(DrawGroupDto.SecondToLastGroup);
+                return EnumHelper.Description(DrawGroupDto.SecondLaterGroup);
             }
             return i > _currentDrawInfos.SkatersNotRanked + _currentDrawInfos.SkatersRanked +
                        _currentDrawInfos.RemainingSkaters + _currentDrawInfos.SecondLastGroupToSkate &&
                    i <= _currentDrawInfos.SkatersNotRanked + _currentDrawInfos.SkatersRanked +
                    _currentDrawInfos.RemainingSkaters + _currentDrawInfos.SecondLastGroupToSkate +
                    _currentDrawInfos.LastGroupToSkate
-                ? EnumHelper.Description(DrawGroupDto.LastGroup)
-                : EnumHelper.Description(DrawGroupDto.NoDrawGroup);
+                ? EnumHelper.Description(DrawGroupDto.LaterGroup)
+                : EnumHelper.Description(DrawGroupDto.None);
         }
 
         /// <summary>
@@ -451,9 +450,9 @@ namespace MelbeVex.Ui.Draw.ViewModels
         private async Task<Task> FillList()
         {
             DrawFinished = false;
-            CurrentDrawGroup = DrawGroupDto.NoDrawGroup;
+            CurrentDrawGroup = DrawGroupDto.None;
             StartList.Clear();
-            var validList = _drawStartList.Entries.Where(e => e.Status == CompetitorStatus.Rankable).ToList();
+            var validList = _drawStartList.Entries.Where(e => e.Status == CompetitorStatus.Active).ToList();
             // Up to 28 rankable skaters fit in two columns of 14 rows. Beyond that, three columns
             // are used, with at least 14 rows. For example, 40 skaters give ceil(40 / 3.0) = 14
             // rows, and 50 skaters give 17 rows.
@@ -527,7 +526,7 @@ namespace MelbeVex.Ui.Draw.ViewModels
                     }
                     else
                     {
-                        CurrentDrawGroup = firstOrDefault?.DrawGroup ?? DrawGroupDto.NoDrawGroup;
+                        CurrentDrawGroup = firstOrDefault?.DrawGroup ?? DrawGroupDto.None;
                         DrawGroupString = GetDrawGroupString(firstOrDefault);
                     }
                 }, token)
@@ -589,12 +588,12 @@ namespace MelbeVex.Ui.Draw.ViewModels
             // When every slot is drawn, no group is current any more.
             if (StartList.All(s => s.StartNumber > 0))
             {
-                CurrentDrawGroup = DrawGroupDto.NoDrawGroup;
+                CurrentDrawGroup = DrawGroupDto.None;
             }
             else if (!StartList.Any(s => s.StartNumber > 0))
             {
                 var firstCompetitor = startOrder.FirstOrDefault();
-                CurrentDrawGroup = firstCompetitor?.DrawGroup ?? DrawGroupDto.NoDrawGroup;
+                CurrentDrawGroup = firstCompetitor?.DrawGroup ?? DrawGroupDto.None;
                 DrawGroupString = GetDrawGroupString(firstCompetitor);
             }
             else if (lastStartNumber == 0)
@@ -612,13 +611,13 @@ namespace MelbeVex.Ui.Draw.ViewModels
                                         (string.Equals(e.DrawSubGroupString, currentSkater.DrawSubGroupString)) &&
                                         e.StartNumber == 0))
                 {
-                    CurrentDrawGroup = currentSkater.DrawGroup;
+                    CurrentDrawGroup = currentSkater.DrawGroup ?? DrawGroupDto.None;
                     DrawGroupString = GetDrawGroupString(currentSkater);
                 }
                 else
                 {
                     var competitorDto = startOrder.FirstOrDefault(dto => dto.StartNumber == 0);
-                    CurrentDrawGroup = competitorDto?.DrawGroup ?? DrawGroupDto.NoDrawGroup;
+                    CurrentDrawGroup = competitorDto?.DrawGroup ?? DrawGroupDto.None;
                     DrawGroupString = GetDrawGroupString(competitorDto);
                 }
             }

@@ -233,10 +233,10 @@ namespace MelbeVex.Ui.Draw.ViewModels
                 {
                     var request = new GetEntriesRequest { CategoryId = _selectedCategory.Id };
 
-                    if (_selectedCategory.Type == CategoryTypeDto.Men || _selectedCategory.Type == CategoryTypeDto.Women)
+                    if (_selectedCategory.Type == CategoryTypeDto.Men || _selectedCategory.Type == CategoryTypeDto.Ladies)
                     {
                         var response = await _competitionHub.Invoke<GetEntriesSingleResponse>("GetEntriesSingle", request);
-                        var validEntries = response.Entries.Where(e => e.Status == EntryStatusDto.Valid).ToList();
+                        var validEntries = response.Entries.Where(e => e.Status == EntryStatusDto.Active).ToList();
                         var drawGroups = validEntries.Select(e => e.DrawGroup).Distinct().Count();
                         // Each distinct draw group adds one cell to the entry count, and the grid
                         // is sized to that total. For example, 20 valid entries spread over 3 draw
@@ -250,7 +250,7 @@ namespace MelbeVex.Ui.Draw.ViewModels
                     else if (_selectedCategory.Type == CategoryTypeDto.SynchronizedTeam)
                     {
                         var response = await _competitionHub.Invoke<GetEntriesSynchronizedTeamResponse>("GetEntriesSynchronizedTeam", request);
-                        var validEntries = response.Entries.Where(e => e.Status == EntryStatusDto.Valid).ToList();
+                        var validEntries = response.Entries.Where(e => e.Status == EntryStatusDto.Active).ToList();
                         var drawGroups = validEntries.Select(e => e.DrawGroup).Distinct().Count();
                         var totalCount = validEntries.Count + drawGroups;
 
@@ -261,7 +261,7 @@ namespace MelbeVex.Ui.Draw.ViewModels
                     else
                     {
                         var response = await _competitionHub.Invoke<GetEntriesCoupleResponse>("GetEntriesCouple", request);
-                        var validEntries = response.Entries.Where(e => e.Status == EntryStatusDto.Valid).ToList();
+                        var validEntries = response.Entries.Where(e => e.Status == EntryStatusDto.Active).ToList();
                         var drawGroups = validEntries.Select(e => e.DrawGroup).Distinct().Count();
                         var totalCount = validEntries.Count + drawGroups;
 
@@ -276,7 +276,7 @@ namespace MelbeVex.Ui.Draw.ViewModels
                     // category id. They also have no open-draw ordering.
                     var request = new GetEntriesTeamRequest { TeamCompetitionId = _selectedCategory.ParentEventId };
                     var response = await _competitionHub.Invoke<GetEntriesTeamResponse>("GetEntriesTeam", request);
-                    var validEntries = response.Entries.Where(e => e.Status == EntryStatusDto.Valid).ToList();
+                    var validEntries = response.Entries.Where(e => e.Status == EntryStatusDto.Active).ToList();
                     var drawGroups = validEntries.Select(e => e.DrawGroup).Distinct().Count();
                     var totalCount = validEntries.Count + drawGroups;
 

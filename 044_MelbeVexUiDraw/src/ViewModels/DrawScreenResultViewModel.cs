@@ -300,7 +300,7 @@ namespace MelbeVex.Ui.Draw.ViewModels
 		private Task FillList()
 		{
 			Competitors.Clear();
-			if (_segment.SegmentType != SegmentTypeDto.LongProgram)
+			if (_segment.SegmentType != SegmentTypeDto.Free)
 			{
 				return null;
 			}
@@ -358,7 +358,7 @@ namespace MelbeVex.Ui.Draw.ViewModels
 			CategoryDto selectedCategory = args.SelectedCategory;
 			// A null category gives a null name. Otherwise the name comes from the first short
 			// program segment in the category.
-			ShortSegmentShortName = selectedCategory?.Segments.FirstOrDefault((SegmentDto s) => s.SegmentType == SegmentTypeDto.ShortProgram)?.Name;
+			ShortSegmentShortName = selectedCategory?.Segments.FirstOrDefault((SegmentDto s) => s.SegmentType == SegmentTypeDto.Short)?.Name;
 		}
 
 		private void PublishDrawStartList(DrawStartList args)

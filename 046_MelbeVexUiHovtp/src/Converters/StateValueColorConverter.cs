@@ -8,8 +8,8 @@ using System.Windows.Media;
 namespace MelbeVex.Ui.Hovtp.Converters
 {
     /// <summary>
-    /// Maps ConnectionState to a colour: Red not connected, Green connected, Yellow connecting,
-    /// GreenYellow disconnecting.
+    /// Maps ConnectionState to a colour: Red disconnected, Green connected, Yellow waiting for the
+    /// connection, GreenYellow connection lost.
     /// </summary>
     [ValueConversion(typeof(ConnectionState), typeof(Color))]
     public class StateValueColorConverter : MarkupExtension, IValueConverter
@@ -18,8 +18,8 @@ namespace MelbeVex.Ui.Hovtp.Converters
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // A null value skips parsing and falls through as NotConnected, so it shows red.
-            ConnectionState connectionState = ConnectionState.NotConnected;
+            // A null value skips parsing and falls through as Disconnected, so it shows red.
+            ConnectionState connectionState = ConnectionState.Disconnected;
 
             if (value != null && !Enum.TryParse(value.ToString(), out connectionState))
             {
@@ -29,13 +29,13 @@ namespace MelbeVex.Ui.Hovtp.Converters
 
             switch (connectionState)
             {
-                case ConnectionState.NotConnected:
+                case ConnectionState.Disconnected:
                     return new SolidColorBrush(Colors.Red);
                 case ConnectionState.Connected:
                     return new SolidColorBrush(Colors.Green);
-                case ConnectionState.Connecting:
+                case ConnectionState.Waiting:
                     return new SolidColorBrush(Colors.Yellow);
-                case ConnectionState.Disconnecting:
+                case ConnectionState.Lost:
                     return new SolidColorBrush(Colors.GreenYellow);
                 default:
                     throw new ArgumentOutOfRangeException();

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using AutoMapper;
 using DevExpress.Mvvm.DataAnnotations;
-using MelbeVex.Ui.Infrastructure.Commands;
 using MelbeVex.Ui.Infrastructure.Events;
 using MelbeVex.Ui.Infrastructure.ViewModels;
 using Prism.Regions;

@@ -22,7 +22,7 @@ namespace MelbeVex.Ui.Odf.ViewModels
         private void CreateCommands()
         {
             CommandGenerateParticTeamUpdate = new DelegateCommand(() => 
-                SendCompetitionParticMessage(OdfTableCompetition.c5_Participants_Teams));
+                SendCompetitionParticMessage(OdfTableCompetition.ParticTeam));
         }
     }
 }

@@ -65,7 +65,7 @@ namespace MelbeVex.Ui.Odf.ViewModels
         {
             // command for schedule
             CommandGenerateSchedule =
-                new AutoCanExecuteCommand(() =>SendCompetitionMessage(OdfTableCompetition.Competition), () => _selectedCompetitionDto != null);
+                new AutoCanExecuteCommand(() =>SendCompetitionMessage(OdfTableCompetition.Schedule), () => _selectedCompetitionDto != null);
             // command for partic singles/pairs
             CommandGeneratePartic =
                new AutoCanExecuteCommand(() => SendCompetitionMessage(OdfTableCompetition.Partic), () => _selectedCompetitionDto != null);
@@ -98,11 +98,11 @@ namespace MelbeVex.Ui.Odf.ViewModels
         /// </summary>
         private void SendCodesMessages()
         {
-            SendCompetitionMessageWithSubType(OdfSubTypeDto.Country);
+            SendCompetitionMessageWithSubType(OdfSubTypeDto.COUNTRY);
             SendCompetitionMessageWithSubType(OdfSubTypeDto.Official);
             SendCompetitionMessageWithSubType(OdfSubTypeDto.Discipline);
-            SendCompetitionMessageWithSubType(OdfSubTypeDto.Segment);
-            SendCompetitionMessageWithSubType(OdfSubTypeDto.Event);
+            SendCompetitionMessageWithSubType(OdfSubTypeDto.EVENTUNIT);
+            SendCompetitionMessageWithSubType(OdfSubTypeDto.EVENT);
 
             _refreshOdfMessageListEvent.Publish(true);
         }

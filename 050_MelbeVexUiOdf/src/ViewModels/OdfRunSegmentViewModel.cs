@@ -3,6 +3,7 @@ using MelbeVex.Ui.Infrastructure.Events;
 using MelbeVex.Ui.Infrastructure.ViewModels;
 using Prism.Commands;
 using Prism.Events;
+using ServiceContracts.Events;
 using ServiceContracts.Events.Categories;
 using ServiceContracts.Events.Segments;
 using ServiceContracts.Odf;
@@ -61,20 +62,20 @@ namespace MelbeVex.Ui.Odf.ViewModels
             CommandSetOfficial = new AutoCanExecuteCommand(OnSetOfficial, () => _selectedSegment != null);
             // Each command is enabled by the selection level its request needs: segment, category
             // or competition.
-            CommandRanking = new AutoCanExecuteCommand(() => OnSendCategoryOdfMessage(OdfTableCategory.Rnking), () => _selectedCategory != null );
-            CommandMedalLists = new AutoCanExecuteCommand(() => OnSendCategoryOdfMessage(OdfTableCategory.MedlList), () => _selectedCategory != null);
+            CommandRanking = new AutoCanExecuteCommand(() => OnSendCategoryOdfMessage(OdfTableCategory.Ranking), () => _selectedCategory != null );
+            CommandMedalLists = new AutoCanExecuteCommand(() => OnSendCategoryOdfMessage(OdfTableCategory.Medallists), () => _selectedCategory != null);
             CommandMedalListDiscipline = new AutoCanExecuteCommand(OnSendMedalListDiscipline, () => _selectedCompetition != null);
 
             CommandResult = new AutoCanExecuteCommand(() => OnSendSegmentMessage(OdfTableSegment.Result), () => _selectedSegment != null);
-            CommandCumulativeResult = new AutoCanExecuteCommand(() => OnSendSegmentMessage(OdfTableSegment.CumulativeResult), () => _selectedSegment != null);
+            CommandCumulativeResult = new AutoCanExecuteCommand(() => OnSendSegmentMessage(OdfTableSegment.Cumulative_Result), () => _selectedSegment != null);
 
-            CommandMedalStanding = new AutoCanExecuteCommand(() => OnSendCategoryOdfMessage(OdfTableCategory.MedlStandg), () => _selectedCategory != null);
+            CommandMedalStanding = new AutoCanExecuteCommand(() => OnSendCategoryOdfMessage(OdfTableCategory.Medals), () => _selectedCategory != null);
             // Archive export creates the result and the cumulative result message; both calls
             // start without waiting for each other.
             CommandSkatingArchive = new AutoCanExecuteCommand(() =>
             {
                 OnExportSegmentMessage(OdfTableSegment.Result);
-                OnExportSegmentMessage(OdfTableSegment.CumulativeResult);
+                OnExportSegmentMessage(OdfTableSegment.Cumulative_Result);
             }, () => _selectedSegment != null);
         }
 
@@ -99,14 +100,14 @@ namespace MelbeVex.Ui.Odf.ViewModels
         private async void OnSendCategoryOdfMessage(OdfTableCategory category)
         {
             var request = new CreateCategoryOdfRequest
-                { CategoryIdentifier = new Identifier { Id = _selectedCategory.Id }, MessageType = category, IsPostSegment = category == OdfTableCategory.Rnking };
+                { CategoryIdentifier = new Identifier { Id = _selectedCategory.Id }, MessageType = category, IsPostSegment = category == OdfTableCategory.Ranking };
             await _odfHub.Invoke("CreateCategoryOdf", request);
         }
 
         private async void OnSendMedalListDiscipline()
         {
             var request = new CreateCompetitionOdfRequest
-                { CompetitionIdentifier = new Identifier { Id = _selectedCompetition.Id }, MessageType = OdfTableCompetition.MedlDisply };
+                { CompetitionIdentifier = new Identifier { Id = _selectedCompetition.Id }, MessageType = OdfTableCompetition.MedallistDiscipline };
             await _odfHub.Invoke("CreateCompetitionOdf", request);
         }
 

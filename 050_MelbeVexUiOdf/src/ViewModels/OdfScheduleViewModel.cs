@@ -49,7 +49,7 @@ namespace MelbeVex.Ui.Odf.ViewModels
                 {
                     Id = _selectedSegment.Id
                 },
-                MessageType = OdfTableSegment.c3_SchedulePlaying
+                MessageType = OdfTableSegment.Schedule_Update
             };
 
             await _odfHub.Invoke<Response>("CreateSegmentOdf", input);

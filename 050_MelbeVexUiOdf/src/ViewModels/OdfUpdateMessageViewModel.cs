@@ -84,7 +84,7 @@ namespace MelbeVex.Ui.Odf.ViewModels
                 x => _selectedCompetitionDto != null);
 
             CommandGenerateParticTeamUpdate = new AutoCanExecuteCommand<OdfModificationIndicatorTypeDto?>(x =>
-                SendCompetitionParticMessage(OdfTableCompetition.PartcTeam, x),
+                SendCompetitionParticMessage(OdfTableCompetition.ParticTeam, x),
                 x => _selectedCompetitionDto != null);
 
             CommandGenerateScheduleUpdate = new AutoCanExecuteCommand<OdfModificationIndicatorTypeDto?>(x =>
@@ -143,7 +143,7 @@ namespace MelbeVex.Ui.Odf.ViewModels
                 MessageType = odfTable,
                 OdfModificationIndicator = type.Value,
                 IsParticAll = type != OdfModificationIndicatorTypeDto.Reset &&
-                              (odfTable == OdfTableCompetition.Partic || odfTable == OdfTableCompetition.PartcTeam)
+                              (odfTable == OdfTableCompetition.Partic || odfTable == OdfTableCompetition.ParticTeam)
             };
 
             var competitionResponse = await _odfHub.Invoke<CreateCompetitionOdfResponse>("CreateCompetitionOdf", request);
@@ -178,7 +178,7 @@ namespace MelbeVex.Ui.Odf.ViewModels
 
                         // Team participants span couples, teams and synchronized teams, so all
                         // three hubs are reset, one after another.
-                        case OdfTableCompetition.PartcTeam:
+                        case OdfTableCompetition.ParticTeam:
                             await _coupleHub.Invoke("RemoveModificationIndicator", removeModificationIndicatorRequest);
                             await _teamHub.Invoke("RemoveModificationIndicator", removeModificationIndicatorRequest);
                             await _synchronizedTeamHub.Invoke("RemoveModificationIndicator", removeModificationIndicatorRequest);

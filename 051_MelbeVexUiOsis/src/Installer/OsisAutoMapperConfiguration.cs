@@ -22,14 +22,14 @@ namespace MelbeVex.Ui.Osis.Installer
             CreateMap<OsisMainViewModel, SaveOsisConnectionSettingsRequest>()
                 .ForMember(
                     x => x.Main,
-                    opt => opt.ResolveUsing(model => new ServiceContracts.ExpertLegacy.ClientConnectionInformation
+                    opt => opt.MapFrom(model => new ServiceContracts.ExpertLegacy.ClientConnectionInformation
                     {
                         Address = model.MainAddress,
                         Port = model.MainPort
                     }))
                 .ForMember(
                     x => x.Backup,
-                    opt => opt.ResolveUsing(model => new ServiceContracts.ExpertLegacy.ClientConnectionInformation
+                    opt => opt.MapFrom(model => new ServiceContracts.ExpertLegacy.ClientConnectionInformation
                     {
                         Address = model.BackupAddress,
                         Port = model.BackupPort

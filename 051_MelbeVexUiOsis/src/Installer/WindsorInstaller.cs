@@ -14,7 +14,7 @@ namespace MelbeVex.Ui.Osis.Installer
             // normal registration
             container.Register(Classes
                 .FromThisAssembly()
-                .Where(type => type.HasAttribute(typeof(POCOViewModelAttribute)) == false)
+                .Where(type => AttributeHelper.HasAttribute(type, typeof(POCOViewModelAttribute)) == false)
                 .Configure(registration => registration.Named(registration.Implementation.Name))
                 .WithServiceAllInterfaces()
                 .WithServiceSelf()
@@ -23,7 +23,7 @@ namespace MelbeVex.Ui.Osis.Installer
             // POCO ViewModels
             container.Register(Classes
                 .FromThisAssembly()
-                .Where(type => type.HasAttribute(typeof(POCOViewModelAttribute)))
+                .Where(type => AttributeHelper.HasAttribute(type, typeof(POCOViewModelAttribute)))
                 .Configure(r => r.Activator<PocoViewModelActivator>())
                 .LifestyleTransient()
                 .WithServiceDefaultInterfaces());

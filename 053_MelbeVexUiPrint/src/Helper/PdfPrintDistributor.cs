@@ -123,8 +123,8 @@ namespace MelbeVex.Ui.Print.Helper
             LoggingWrapper.Error(ex, $"{message}:{ex.Message}");
             // Any print failure is shown to the user as an unavailable printer, whatever the
             // actual exception was.
-            PrismMessageBox.ShowUserNotification(Properties.Error,
-               string.Format(Properties.PrinterNotAvailable, settings.UsedPrinter));
+            PrismMessageBox.ShowUserNotification(Infrastructure.Properties.Properties.Error,
+               string.Format(Infrastructure.Properties.Properties.PrinterNotAvailable, settings.UsedPrinter));
          }
          finally
          {
@@ -196,8 +196,8 @@ namespace MelbeVex.Ui.Print.Helper
 
          if (!File.Exists(appStartup))
          {
-            PrismMessageBox.ShowUserNotification(Properties.Error,
-               Properties.ListToolPrintNotAvailable);
+            PrismMessageBox.ShowUserNotification(Infrastructure.Properties.Properties.Error,
+               Infrastructure.Properties.Properties.ListToolPrintNotAvailable);
             return;
          }
 

@@ -307,7 +307,7 @@ namespace MelbeVex.Ui.Print.PreviewWindow
                 _printView.ShowPdfView();
             }
 
-            StatusBarHelper.ShowStatus($"Create {printSettings.PrintTable} ({index}/{numberOfDocuments})", StatusBarDuration.Permanent, ProgressBarAppearance.Continuous);
+            StatusBarHelper.ShowStatus($"Create {printSettings.PrintTable} ({index}/{numberOfDocuments})", StatusBarDuration.Permanent, ProgressBarAppearance.Visible);
             // Progress in percent: document 2 of 4 gives 100 / 4 * 2 = 50.
             StatusBarHelper.UpdateProgress(100d / numberOfDocuments * index);
             // Set after the preview so the response carries the flag when ProcessPdfEvent is

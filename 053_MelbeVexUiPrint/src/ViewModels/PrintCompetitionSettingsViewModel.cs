@@ -243,7 +243,7 @@ namespace MelbeVex.Ui.Print.ViewModels
 
             // Edit mode is left only after the server call finishes; if it throws, the view stays
             // in edit mode.
-            await _printHub.Invoke<Response>("SetPdfHeaderFooterSettings", request);
+            await _printHub.Invoke<ServiceContracts.Response>("SetPdfHeaderFooterSettings", request);
 
             HandleDisableEditMode();
         }

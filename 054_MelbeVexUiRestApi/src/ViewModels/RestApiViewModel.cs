@@ -141,7 +141,7 @@ namespace MelbeVex.Ui.RestApi.ViewModels
             get
             {
                 if (PermissionProvider?.Permissions != null &&
-                    PermissionProvider.Permissions.TryGetValue(ServiceContracts.Permissions.PermissionForFeatureDto.USFederation, out var hasAccess))
+                    PermissionProvider.Permissions.TryGetValue(ServiceContracts.Permissions.PermissionForFeatureDto.UsFederation, out var hasAccess))
                 {
                     return hasAccess;
                 }
@@ -230,7 +230,7 @@ namespace MelbeVex.Ui.RestApi.ViewModels
         public async void OnNavigatedTo(NavigationContext navigationContext)
         {
             // Show competition tree
-            NavigationHelper.AddCompetitionTree(RegionManager, parameters: null);
+            NavigationHelper.AddCompetitionTree(RegionManager, parameter: null);
             NavigationHelper.RemoveGlobalActions(RegionManager);
 
             EventAggregator.GetEvent<TreeViewSelectionChangedEvent>()

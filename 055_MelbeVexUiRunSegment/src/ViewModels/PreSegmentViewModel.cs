@@ -123,7 +123,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
                     // exception marks the task canceled.
                     _cancellationTokenSource?.Token.ThrowIfCancellationRequested();
 
-                    var competitionOfficialViewModel = new CompetitionOfficialViewModel(dto.Function)
+                    var competitionOfficialViewModel = new CompetitionOfficialViewModel(dto.Function.GetValueOrDefault())
                     {
                         Official = dto
                     };

@@ -90,7 +90,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
 
                     // The scoreboard path sends ODF messages only in competition mode, while the
                     // TV path gates them on the TSCB permission instead.
-                    if (PermissionProvider.UserMode == UserModeDto.Competition)
+                    if (PermissionProvider.UserMode == UserModeDto.CompetitionMode)
                     {
                         SendInitialOdfMessages();
                     }
@@ -99,7 +99,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
                 case DeviceType.TV:
                     SendInitTelevision();
 
-                    if (PermissionProvider.Permissions[PermissionForFeatureDto.TSCB])
+                    if (PermissionProvider.Permissions[PermissionForFeatureDto.Television])
                     {
                         SendInitialOdfMessages();
                     }
@@ -185,7 +185,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
 
         private async void SendInitScoreBoard()
         {
-            if (PermissionProvider.UserMode != UserModeDto.Competition)
+            if (PermissionProvider.UserMode != UserModeDto.CompetitionMode)
             {
                 return;
             }
@@ -194,7 +194,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
 
         private async void SendInitTelevision()
         {
-            if (!PermissionProvider.Permissions[PermissionForFeatureDto.TSCB])
+            if (!PermissionProvider.Permissions[PermissionForFeatureDto.Television])
             {
                 return;
             }
@@ -207,7 +207,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
         /// </summary>
         private async void SendScoreboardNames()
         {
-            if (PermissionProvider.UserMode != UserModeDto.Competition)
+            if (PermissionProvider.UserMode != UserModeDto.CompetitionMode)
             {
                 return;
             }

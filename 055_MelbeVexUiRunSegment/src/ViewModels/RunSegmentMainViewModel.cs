@@ -6,7 +6,6 @@ using Prism.Mvvm;
 using Prism.Regions;
 using Prism.Events;
 using MelbeVex.Ui.Infrastructure.Common;
-using MelbeVex.Ui.Infrastructure.Common.Extensions;
 using MelbeVex.Ui.Infrastructure.Events;
 using MelbeVex.Ui.Infrastructure.Interfaces;
 using ServiceContracts.Publisher;
@@ -30,8 +29,8 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
             _eventAggregator = eventAggregator;
 
             // Handlers may run off the UI thread, so each one marshals onto the dispatcher.
-            liveHandler.On<StartListChanges>(nameof(PublisherOperations.PublishStartListChanges), StartListChanged);
-            liveHandler.On<CurrentSkaterChanges>(nameof(PublisherOperations.PublishCurrentSkaterChanges),
+            liveHandler.On<StartListChanges>(nameof(ILive.PublishStartListChanges), StartListChanged);
+            liveHandler.On<CurrentSkaterChanges>(nameof(ILive.PublishCurrentSkaterChanges),
                 CurrentSkaterChanged);
         }
 

@@ -1,7 +1,6 @@
 using System.Windows.Input;
 using Prism.Events;
 using DevExpress.Mvvm;
-using MelbeVex.Ui.Infrastructure.Common.Extensions;
 using MelbeVex.Ui.Infrastructure.Events;
 using MelbeVex.Ui.Infrastructure.Permissions;
 using ServiceContracts.Events.Segments;
@@ -50,13 +49,13 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
             };
             // PermissionProvider is set by property, so it must be assigned before the command
             // runs.
-            if (PermissionProvider.Permissions[PermissionForFeatureDto.Scb])
+            if (PermissionProvider.Permissions[PermissionForFeatureDto.Scoreboard])
             {
                 await _scoreBoardControlHub.Invoke("PresentResult", request);
             }
 
             // The same request object goes to both hubs; the scoreboard call is awaited first.
-            if (PermissionProvider.Permissions[PermissionForFeatureDto.TSCB])
+            if (PermissionProvider.Permissions[PermissionForFeatureDto.Television])
             {
                 await _televisionControlHub.Invoke("PresentResult", request);
             }

@@ -1,7 +1,6 @@
 using System.Windows.Input;
 using Prism.Events;
 using DevExpress.Mvvm;
-using MelbeVex.Ui.Infrastructure.Common.Extensions;
 using MelbeVex.Ui.Infrastructure.Events;
 using MelbeVex.Ui.Infrastructure.Permissions;
 using ServiceContracts.Events.Segments;
@@ -70,13 +69,13 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
                 Screen = Screen.TeamRank,
                 WithHighlight = true
             };
-            if (PermissionProvider.Permissions[PermissionForFeatureDto.Scb])
+            if (PermissionProvider.Permissions[PermissionForFeatureDto.Scoreboard])
             {
                 await _scoreBoardControlHub.Invoke("PresentTeamResult", request);
             }
 
             // Scoreboard and TV are independent; either, both or neither may receive the request.
-            if (PermissionProvider.Permissions[PermissionForFeatureDto.TSCB])
+            if (PermissionProvider.Permissions[PermissionForFeatureDto.Television])
             {
                 await _televisionControlHub.Invoke("PresentTeamResult", request);
             }

@@ -82,7 +82,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
             {
                 {
                     NavigationParameterNames.CompetitionTreeSelectionSpecifierName,
-                    CompetitionTreeSelectionSpecifier.SegmentsOnly
+                    CompetitionTreeSelectionSpecifier.Segments
                 }
             };
             NavigationHelper.AddCompetitionTree(RegionManager, navigationParameters);

@@ -79,7 +79,7 @@ namespace MelbeVex.Ui.Television.ViewModels
 			};
 			// async void: an exception from the hub call is not observed by the caller and
 			// surfaces on the UI dispatcher.
-			await _televisionControlHub.Invoke(nameof(ITelevisionControl.PresentAutomaticScreens), request);
+			await _televisionControlHub.Invoke(nameof(ServiceContracts.Television.ITelevisionControlHub.PresentAutomaticScreens), request);
 		}
 	}
 }

@@ -12,7 +12,6 @@ using DradeZa.Feed.Infrastructure.Configurations;
 using DradeZa.Feed.Infrastructure.Extensions;
 using DradeZa.Feed.Infrastructure.Interfaces;
 using DradeZa.Feed.Infrastructure.Models;
-using DradeZa.Feed.Publisher.Infrastructure.Configurations;
 using DradeZa.Feed.Publisher.Infrastructure.Interfaces.ExternalServices;
 using DradeZa.Calvilia.Base.Logging.Interface;
 using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;

@@ -406,7 +406,7 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 		{
 			Param<IPublishHandler> param = Ensure.That(publishHandler, "publishHandler");
 			param.IsNotNull();
-			StringParam param1 = Ensure.That(topicGroupName, "topicGroupName");
+			var param1 = Ensure.That(topicGroupName, "topicGroupName");
 			param1.IsNotNull();
 			_publishHandler = publishHandler;
 			_availableTopics = _transportChannelManager.GetTransportChannels(topicGroupName);

@@ -67,7 +67,7 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 		{
 			Param<IPublishHandler> param = Ensure.That(publishHandler, "publishHandler");
 			param.IsNotNull();
-			StringParam param1 = Ensure.That(topicGroupName, "topicGroupName");
+			var param1 = Ensure.That(topicGroupName, "topicGroupName");
 			param1.IsNotNull();
 			_publisherManager = publishHandler;
 			_topicGroupName = topicGroupName;

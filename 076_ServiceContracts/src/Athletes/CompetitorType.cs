@@ -17,6 +17,7 @@ namespace ServiceContracts.Athletes
         Nsa,
         Pair,
         Singles,
-        Solo
+        Solo,
+        Single = Singles
     }
 }

@@ -30,5 +30,44 @@ namespace ServiceContracts.ExpertLegacy
         BackupJudgeOff,
 
         AuthorizeElements,
+
+        AllJudgesOn,
+
+        AllJudgesOff,
+
+        RequestMajorityDeduction,
+
+        SuggestMajorityDeduction,
+
+        HideScreenScore,
+
+        HideScreenJudges,
+
+        HideScreenTechnical,
+
+        ShowScreenScore,
+
+        ShowScreenJudges,
+
+        ShowScreenTechnical,
+
+        LockScreen,
+
+        UnlockScreen,
+
+        RequestElementsAcceptation,
+
+        RequestHelpForJudge,
+
+        AddFreeTextMessage,
+
+        FinishScoring,
+
+        MessageJudgeOff = JudgeOff,
+        CheckCompenents = CheckComponents,
+        LockProgram = Lock,
+        UnlockProgram = Unlock,
+        RemoveHelpRequest = ResetHelpRequest,
+        NewPostSegmentCalculation = 29,
     }
 }

@@ -26,5 +26,15 @@ namespace ServiceContracts.Names
         TeamName,
 
         File5,
+        FirstName = 6,
+        FullName1 = 7,
+        MediaFullName = 8,
+        Scoreboard = 9,
+        Scoreboard1 = 10,
+        Scoreboard2 = 11,
+        Long = LongName,
+        Short = ShortName,
+        Surname = FamilyName,
+        Medium = MediumName,
     }
 }

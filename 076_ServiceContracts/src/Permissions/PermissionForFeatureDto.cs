@@ -58,5 +58,53 @@ namespace ServiceContracts.Permissions
 
         [Description("Scoring Auto Tag")]
         ScoringAutoTag,
+
+        [Description("HOVTP")]
+        Hovtp,
+
+        [Description("Manage Broadcasting")]
+        ManageBroadcasting,
+
+        [Description("View Hidden Settings")]
+        ViewHideSetting,
+
+        [Description("REST API")]
+        RestApi,
+
+        [Description("Competition Plan")]
+        CompetitionPlanYou,
+
+        [Description("Control Displays")]
+        ControlDisplays,
+
+        [Description("Local Clubs")]
+        LocalClubs,
+
+        [Description("Print Entry")]
+        MelbeVexPrintEntry,
+
+        [Description("Print Evaluation")]
+        MelbeVexPrintEvaluation,
+
+        [Description("Print Extended")]
+        MelbeVexPrintExtended,
+
+        [Description("Print Group Customizing")]
+        MelbeVexPrintGroupCustomizing,
+
+        [Description("Official Results")]
+        OfficialResults,
+
+        [Description("Program Ranking Definition")]
+        ProgramRankingDefinition,
+
+        [Description("Test Implementation")]
+        TestImplementation,
+
+        [Description("Trial Results")]
+        TrialResults,
+
+        [Description("LANROTRO Segment Results")]
+        UsFederationSegmentResults,
     }
 }

@@ -59,6 +59,10 @@ namespace ServiceContracts.Print
         Segment,
 
         Skater,
+
+        Association,
+
+        Competitor = Skater,
     }
 
     /// <summary>
@@ -69,6 +73,8 @@ namespace ServiceContracts.Print
         Print,
 
         Pdf,
+
+        Preprint,
     }
 
     /// <summary>
@@ -84,6 +90,8 @@ namespace ServiceContracts.Print
 
         [Description("Letter")]
         Letter,
+        Default = None,
+        FormatA4 = A4
     }
 
     /// <summary>
@@ -101,6 +109,32 @@ namespace ServiceContracts.Print
         DirectWithPreview,
 
         SaveAsFile,
+
+        Print,
+
+        DirectPrint,
+
+        PreviewPrint,
+
+        PrintOutput,
+
+        ReprintOutput,
+
+        Save,
+
+        PrintToPdf,
+
+        PrintPreToPdf,
+
+        ReOpenSavedPdf,
+
+        Idle,
+
+        Printing,
+
+        Regenerate,
+
+        ShowPreview,
     }
 
     /// <summary>
@@ -116,5 +150,11 @@ namespace ServiceContracts.Print
 
         [Description("Direct PDF")]
         Raw,
+
+        [Description("PDF Viewer")]
+        PdfViewer,
+
+        [Description("Direct Print")]
+        DirectPrint,
     }
 }

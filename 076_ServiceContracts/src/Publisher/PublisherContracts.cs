@@ -44,7 +44,14 @@ namespace ServiceContracts.Publisher
         SomethingIsMissing,
         Complete,
         Locked,
-        Help
+        Help,
+        Invalid,
+        UpdatePending,
+        HelpRequested = Help,
+        Approved = Complete,
+        Unapproved = SomethingIsMissing,
+        NotDone = 7,
+        Waiting = 8,
     }
 
     /// <summary>
@@ -59,7 +66,20 @@ namespace ServiceContracts.Publisher
         SkatingComponent2 = 3,
         SkatingComponent3 = 4,
         SkatingComponent4 = 5,
-        SkatingComponent5 = 6
+        SkatingComponent5 = 6,
+        ElementsPointsSum = TechnicalElementScore,
+        ProgramComponentsSum = ProgramComponentScore,
+        ProgramComponents1 = SkatingComponent1,
+        ProgramComponents2 = SkatingComponent2,
+        ProgramComponents3 = SkatingComponent3,
+        ProgramComponents4 = SkatingComponent4,
+        ProgramComponents5 = SkatingComponent5,
+        TechnicalScore = TechnicalElementScore,
+        Record1 = 7,
+        Record2 = 8,
+        Record3 = 9,
+        Record4 = 10,
+        Record5 = 11,
     }
 }
 
@@ -74,7 +94,12 @@ namespace ServiceContracts.Publisher.LiveScores
         UnAssigned,
         RequestReview,
         RequestReviewAccept,
-        RequestReviewReject
+        RequestReviewReject,
+        Cancelled,
+        Unknown = None,
+        Pending = Requested,
+        ReviewRequested = Requested,
+        ReviewFinished = Finished,
     }
 }
 
@@ -89,6 +114,8 @@ namespace ServiceContracts.Publisher
         [Description("")]NotQualified,
         [Description("Q")]Qualified,
         [Description("")]NotApplicable,
+        [Description("")]NoMark,
+        None = 4,
     }
 
     public enum ConnectionTypeDto
@@ -98,6 +125,7 @@ namespace ServiceContracts.Publisher
         [Description("TCP")]Tcp,
         [Description("COM")]Com,
         [Description("HOVTP")]Hovtp,
-        [Description("REST")]Rest
+        [Description("REST")]Rest,
+        [Description("Application")]Application
     }
 }

@@ -37,14 +37,34 @@ namespace ServiceContracts.RunPerformance
         [Description("Performance")] RunPerformance, 
         [Description("Judging")] Judgement, 
         [Description("Warmup Group")] WarmupGroup, 
-        [Description("Ice Resurfacing")] IceResurfacing
+        [Description("Ice Resurfacing")] IceResurfacing,
+        [Description("Technical Controller")] TechnicalController,
+        [Description("Skater Reaction")] SkaterReaction,
+        PerformanceElapsedTime = RunPerformance,
+        GrayTimer = 7,
+        YellowTimer = 8,
+        Program = 9,
+        CompetitionSegment = 10,
+        Start = 11,
+        Good = 12,
+        Miss = 13,
+        Ready = 14,
     }
 
     public enum StartListSelectionTypes
     {
         Competitor, 
         WarmupGroup, 
-        IceResurfacing
+        IceResurfacing,
+        CompetitorResult = Competitor,
+        Entry = WarmupGroup,
+        Proposed = IceResurfacing,
+        Group = WarmupGroup,
+        IceSurfacing = IceResurfacing,
+        None = 3,
+        Program = 4,
+        CompetitionSegment = 5,
+        CurrentSkater = 6,
     }
 
     /// <summary>
@@ -60,7 +80,22 @@ namespace ServiceContracts.RunPerformance
         SkaterInPosition, 
         SkaterPerforming, 
         JudgesAreScoring, 
-        ShowingScores
+        ShowingScores,
+        NotSet = 8,
+        Default = 9,
+        Unknown = 10,
+        Scheduled = 11,
+        Warmup = 12,
+        Start = 13,
+        Started = 14,
+        Paused = 15,
+        LateTime = 16,
+        SkateOff = 17,
+        Validation = 18,
+        StartListChanged = 19,
+        StartListConfirmed = 20,
+        End = 21,
+        Finished = 22,
     }
 
     /// <summary>
@@ -86,6 +121,25 @@ namespace ServiceContracts.RunPerformance
         Adjust, 
         SetStatus,
         StartWarmupDuringJudging,
-        StopWarmupDuringJudging
+        StopWarmupDuringJudging,
+        Finish = FinishSegment,
+        PauseTimer = Pause,
+        Start = 18,
+        StartSegment = 19,
+        StartWarmup = 20,
+        Warmup = 21,
+        EndWarmup = 22,
+        EndWarmupGroup = 23,
+        IceResurfacingGroupStarted = 24,
+        IceResurfacingEnded = 25,
+        Restart = 26,
+        End = 27,
+        Validate = 28,
+        Verify = 29,
+        Approve = 30,
+        Publish = 31,
+        DownloadResults = 32,
+        DetaySetsLeft = 33,
+        StartFocusJudgesDetails = 34,
     }
 }

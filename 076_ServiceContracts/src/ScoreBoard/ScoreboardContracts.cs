@@ -57,7 +57,8 @@ namespace ServiceContracts.ScoreBoard
 
     public enum ClearType
     {
-        All, ClockOnly, ClearResult, ClearStartnumber, Scoreboard
+        All, ClockOnly, ClearResult, ClearStartnumber, Scoreboard, Screen, Layout,
+        TimeTable,
     }
 
     /// <summary>
@@ -81,7 +82,24 @@ namespace ServiceContracts.ScoreBoard
         ResultAthlete,
         ResultAthleteModus7,
         IntermediateIndividual,
-        IntermediateIndividualNext
+        IntermediateIndividualNext,
+        SegmentResults = SegmentResult,
+        Leaderboard = IntermediateResults,
+        StartOrder = StartList,
+        StandingsIndividual = IntermediateIndividual,
+        SegmentTitle = CompetitionTitle,
+        Results = SegmentResult,
+        ResultsTeam = TeamResult,
+        Rank = IntermediateResults,
+        TeamRank = TeamIntermediateResult,
+        CurrentResult = 16,
+        ResultsTeamMedal = 17,
+        RankLineThrower = 18,
+        SegmentOfficials = Officials,
+        FirstScore = ResultAthlete,
+        ResultIntermediate = IntermediateResults,
+        ResultFree = SegmentResult,
+        Result = SegmentResult,
     }
     
     /// <summary>
@@ -94,6 +112,12 @@ namespace ServiceContracts.ScoreBoard
         Gold = 1,
         Silver = 2,
         Bronze = 3,
-        Title = 5
+        Title = 5,
+        First = Gold,
+        Second = Silver,
+        Third = Bronze,
+        Fourth = 4,
+        NextEntranceWinnerName = 6,
+        VictoryCeremony = 7,
     }
 }

@@ -22,5 +22,8 @@ namespace ServiceContracts.Settings
         ISU,
         NSK,
         Tech,
+        BasicMode,
+        OdfUser,
+        Confidential,
     }
 }

@@ -9,6 +9,20 @@ namespace DradeZa.Feed.DataImport.Infrastructure.Definitions
         Undefined = 0,
         CreateOrUpdate,
         Update,
-        Delete
+        Delete,
+
+        // Names the importers give to the same three operations.
+        Create = CreateOrUpdate,
+        Add = CreateOrUpdate,
+        Created = CreateOrUpdate,
+        Insert = CreateOrUpdate,
+        New = CreateOrUpdate,
+        EAdd = CreateOrUpdate,
+        Upsert = CreateOrUpdate,
+        UpdateOrCreate = CreateOrUpdate,
+        Unknown = CreateOrUpdate,
+        Modify = Update,
+        Change = Update,
+        EDelete = Delete
     }
 }

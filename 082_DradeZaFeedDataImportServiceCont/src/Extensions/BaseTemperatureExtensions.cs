@@ -19,7 +19,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Extensions
             var entry = new BaseTemperature();
 
             BaseTemperatureCodeKind extensionCode;
-            // Parsing ignores case; blank or unknown text falls back to Other rather than failing.
+            // Parsing ignores case; blank or unknown text falls back to UNDEFINED rather than failing.
             if (!string.IsNullOrWhiteSpace(code)
                 && Enum.TryParse(code, ignoreCase: true, out extensionCode))
             {
@@ -27,7 +27,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Extensions
             }
             else
             {
-                entry.Code = BaseTemperatureCodeKind.Other;
+                entry.Code = BaseTemperatureCodeKind.UNDEFINED;
             }
 
             BaseTemperatureUnitKind temperatureCelsiusStatus;
@@ -38,7 +38,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Extensions
             }
             else
             {
-                entry.Unit = BaseTemperatureUnitKind.Other;
+                entry.Unit = BaseTemperatureUnitKind.UNDEFINED;
             }
 
             // Position and value are stored as given, with no checks.

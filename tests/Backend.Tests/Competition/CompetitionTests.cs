@@ -177,6 +177,30 @@ public class CompetitionTests
         Assert.Contains("Duplicated start number 3", error.Message);
     }
 
+    [Fact]
+    public async Task A_custom_setup_passing_the_schema_is_stored_under_title_and_version()
+    {
+        var hub = await Hub(c => c.GetParameterHub());
+        const string xml = "<Setups xmlns=\"http://tempuri.org/SetupDefinition.xsd\" Title=\"Club\" Version=\"2\"><Year Value=\"2026\"><CustomDifficulties /></Year></Setups>";
+
+        var saved = await hub.Invoke<Response>("SaveCustomSetup", new ServiceContracts.Setup.SaveSetupRequest { Xml = xml });
+        var setups = await hub.Invoke<ServiceContracts.Setup.GetSetupsResponse>("GetCustomSetups", new Request());
+
+        Assert.False(saved.HasErrors, saved.ErrorMessage);
+        Assert.Contains(setups.CustomSetups, s => s.Name == "Club v2" && s.Title == "Club" && s.Version == "2");
+    }
+
+    [Fact]
+    public async Task A_custom_setup_outside_the_schema_is_refused()
+    {
+        var hub = await Hub(c => c.GetParameterHub());
+
+        var saved = await hub.Invoke<Response>("SaveCustomSetup", new ServiceContracts.Setup.SaveSetupRequest { Xml = "<Setups xmlns=\"http://tempuri.org/SetupDefinition.xsd\" Title=\"Club\" Version=\"3\" />" });
+
+        Assert.True(saved.HasErrors);
+        Assert.StartsWith("Could not validate custom setup with setup definition schema", saved.ErrorMessage);
+    }
+
     [Fact(Skip = "Needs IResultSystemCode (part 025) and IPrintNamesGenerator (part 028) installed in 011.")]
     public async Task The_results_of_a_segment_are_cleared()
     {

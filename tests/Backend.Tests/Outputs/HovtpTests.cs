@@ -30,7 +30,7 @@ public class HovtpTests
         UseConnection = true
     };
 
-    [Fact(Skip = "Needs 030 (RunSegment) installed: its IConnectionHandling runs the connection handlers")]
+    [Fact]
     public async Task A_saved_hovtp_receiver_is_connected_with_a_keep_alive()
     {
         using var receiver = new Receiver();
@@ -48,7 +48,7 @@ public class HovtpTests
         Assert.Contains("\"Hovtp1\": \"Arena;hovtp;127.0.0.1;" + receiver.Port, File.ReadAllText(_fixture.Backend.SettingsFile));
     }
 
-    [Fact(Skip = "Needs 030 (RunSegment) installed: its IConnectionHandling runs the connection handlers")]
+    [Fact]
     public async Task A_rest_receiver_is_polled_and_its_state_is_pushed_to_the_clients()
     {
         using var receiver = new Receiver();

@@ -40,7 +40,7 @@ public class LedTests
         Assert.Contains("\"LedColor\": \"255,0,30\"", File.ReadAllText(_fixture.Backend.SettingsFile));
     }
 
-    [Fact(Skip = "Needs 030 (RunSegment) installed: its IConnectionHandling runs the connection handlers")]
+    [Fact]
     public async Task Without_a_licence_the_led_port_is_not_opened()
     {
         using var device = new Device();

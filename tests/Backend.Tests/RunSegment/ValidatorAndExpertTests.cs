@@ -47,7 +47,7 @@ public class ValidatorAndExpertTests
     /// Saving the judging system's address makes the backend's TCP client connect to it and keep
     /// the line alive with "?" (answered "!").
     /// </summary>
-    [Fact(Skip = "Needs part 030 installed: the TCP client handler depends on its ConnectionHandling.")]
+    [Fact]
     public async Task Saved_expert_server_address_is_connected_and_kept_alive()
     {
         using var server = ExpertServerStandIn.Start();

@@ -27,5 +27,7 @@ public enum ConnectionStatus
 {
 	Connected,
 	Disconnected,
-	Reconnected
+	Reconnected,
+	Connect = Connected,
+	Disconnect = Disconnected,
 }

@@ -50,7 +50,14 @@ public enum PermissionForFeature
     MultipleAthletesPerJudgesPage,
     FeatureD,
     LanrotroFeatures,
-    ExtendedCustomTemplates
+    ExtendedCustomTemplates,
+    AnnouncerScreen,
+    TelevisionScreen,
+    Hovtp,
+    ManageBroadcasting,
+    ViewHideSetting,
+    OAC = Oac,
+    ArbiterDeviation = 31
 }
 
 /// <summary>

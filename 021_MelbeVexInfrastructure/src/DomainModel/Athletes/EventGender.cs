@@ -9,5 +9,8 @@ public enum EventGender
 {
     [Description("Women")] Lady = 0,
     [Description("Men")] Man = 1,
-    [Description("Mixed")] Mixed = 2
+    [Description("Mixed")] Mixed = 2,
+    Female = Lady,
+    Male = Man,
+    Coupled = Mixed,
 }

@@ -8,5 +8,7 @@ namespace MelbeVex.Infrastructure.DomainModel.Athletes;
 public enum Gender
 {
     [Description("Female")] Female = 0,
-    [Description("Male")] Male = 1
+    [Description("Male")] Male = 1,
+    LADIES = Female,
+    MEN = Male
 }

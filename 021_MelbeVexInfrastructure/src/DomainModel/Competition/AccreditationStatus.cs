@@ -12,5 +12,12 @@ public enum AccreditationStatus
     Entered = 4,
     Confirmed = 5,
     LongList = 6,
-    EligibleForLar = 7
+    EligibleForLar = 7,
+    Withdrawn = 8,
+    NotEntered = 9,
+    NotPresent = 10,
+    Alternate = 11,
+    CancelW = 12,
+    Locally = 13,
+    R = 14,
 }

@@ -11,5 +11,6 @@ public enum AdditionalLanguage
     [Description("Chinese")] Chinese = 1,
     [Description("Japanese")] Japanese = 2,
     [Description("Custom")] Custom = 99,
-    None = 0
+    None = 0,
+    NotDefined = None
 }

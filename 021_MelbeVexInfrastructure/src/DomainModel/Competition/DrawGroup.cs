@@ -13,5 +13,7 @@ public enum DrawGroup
     [Description("Remaining Skaters|Remaining Couples|Remaining Teams")] LaterGroupRemaining = 3,
     [Description("Skaters Ranked|Couples Ranked|Teams Ranked")] EarlierGroupRanked = 4,
     [Description("Skaters Not Ranked|Couples Not Ranked|Teams Not Ranked")] EarlierGroupNotRanked = 5,
-    [Description("Draw Group")] DrawGroup = 6
+    [Description("Draw Group")] DrawGroup = 6,
+    Master = 7,
+    New = 8
 }

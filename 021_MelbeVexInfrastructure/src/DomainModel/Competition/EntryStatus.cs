@@ -30,5 +30,18 @@ public enum EntryStatus
     NotQualified = 6,
 
     [Description("WD")]
-    WithdrawnInClub = 7
+    WithdrawnInClub = 7,
+
+    Ok = Active,
+    Withdrawn = EntryWithdrawn,
+    Canceled = 8,
+    Inactive = 9,
+    Removed = 10,
+    RANKED_COMPETITOR = 11,
+    Dsq = Disqualified,
+    Dqb = DisqualifiedForUnsportsmanlike,
+    Accredited = 12,
+    Cancelled = 13,
+    Deleted = 14,
+    OutDueToRankingGroup = 15
 }

@@ -57,5 +57,11 @@ public enum OfficialFunction
     [EnumOrder(Order = 190)]
     ProfessionalScorer = 22,
     [EnumOrder(Order = 200)]
-    Unknown = 23
+    Unknown = 23,
+    MedicalTeamLeader = 24,
+    NotAssigned = 25,
+    Physiotherapist = 26,
+    TeamLeader = 27,
+    TechnicalDelegateWorlds = 28,
+    TechnicalEntourageWorlds = 29
 }

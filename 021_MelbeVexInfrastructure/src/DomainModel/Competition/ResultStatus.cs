@@ -24,5 +24,10 @@ public enum ResultStatus
     [Description("PROTESTED")]
     Protested = 7,
     [Description("PROVISIONAL")]
-    Provisional = 8
+    Provisional = 8,
+    [Description("ANNOUNCED")]
+    Announced = 9,
+    Cancelled = 10,
+    ByRule = 11,
+    Finalized = 12,
 }

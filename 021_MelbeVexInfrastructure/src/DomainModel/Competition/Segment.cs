@@ -38,7 +38,21 @@ namespace MelbeVex.Infrastructure.DomainModel.Competition
             [Description("RUNNING")] Running, // In Progress; started running
             [Description("SCHEDULED")] Scheduled, // Scheduled but not yet running
             [Description("SCHEDULED_BREAK")] ScheduledBreak,
-            [Description("UNSCHEDULED")] Unscheduled
+            [Description("UNSCHEDULED")] Unscheduled,
+            MixedSkater,
+            MixedSkaterChanged,
+            Official,
+            Neutralized,
+            Suspended,
+            Generated,
+            Final,
+            Canceled = Cancelled,
+            Started = Running,
+            SchedulingBreak = ScheduledBreak,
+            Skating = Running,
+            Presenting = 18,
+            Performance = 19,
+            Scored = 20,
         }
 
         public enum Types
@@ -53,6 +67,31 @@ namespace MelbeVex.Infrastructure.DomainModel.Competition
             Exhibition,
             Deciding1,
             Deciding2,
+            OriginalDance,
+            TechnoshowPresent,
+            FreestyleSkating,
+            Long,
+            // Other names the run segment uses for the types above.
+            ShortProgram = Short,
+            FreeSkating = Free,
+            FreeDance = Free,
+            PatternDanceSection1 = PatternDanceWithKeyPoint,
+            PatternDanceSection2 = PatternDanceWithoutKeyPoint,
+            PreliminaryPattern = PatternDanceWithKeyPoint,
+            FinalPattern = PatternDanceWithoutKeyPoint,
+            Pattern = 14,
+            CompulsoryDance = 15,
+            Flight1 = 16,
+            Flight2 = 17,
+            Qualification = 18,
+            Final = 19,
+            FS = Free,
+            SP = Short,
+            Freestyle = FreestyleSkating,
+            KB = 20,
+            KP = 21,
+            RhythmicalSkating = 22,
+            RhythmDance = 23
         }
 
         /// <summary>
@@ -64,6 +103,11 @@ namespace MelbeVex.Infrastructure.DomainModel.Competition
         ///     Custom validation name, e.g. external segment might use another ValidationName then the one we re expecting.
         /// </summary>
         public virtual string CustomValidationName { get; set; }
+
+        /// <summary>
+        ///     Scoring layout of the segment as JSON, imported from the federation API or a file.
+        /// </summary>
+        public virtual string CustomLayoutJson { get; set; }
 
         public virtual int DanceId { get; set; }
 

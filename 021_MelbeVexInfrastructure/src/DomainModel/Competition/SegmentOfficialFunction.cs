@@ -30,5 +30,20 @@ public enum SegmentOfficialFunction
     [Description("Track Side")]
     TrackSide = 10,
     [Description("Other")]
-    Other = 11
+    Other = 11,
+    Assistant = 12,
+    None = 13,
+    RE = Referee,
+    TC = TechnicalController,
+    TS = TechnicalSpecialist,
+    DT = DataOperator,
+    J1 = 14,
+    J2 = 15,
+    TLC = 16,
+    Accountant = 17,
+    JudgeCoordinator = 18,
+    JudgeOnPanel = 19,
+    TechnicalCertifiedController = 20,
+    Timekeeper = 21,
+    ExpertJudge = 22,
 }

@@ -7,5 +7,6 @@ public enum VerificationRule
 {
     Isu = 0,
     None = 1,
-    Custom = 2
+    Custom = 2,
+    ISU = Isu
 }

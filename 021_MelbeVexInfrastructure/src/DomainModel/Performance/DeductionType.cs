@@ -95,7 +95,47 @@ public enum DeductionType
     IllegalFormation = 36,
 
     [Description("Falls in spin presentation")]
-    FallsInSpinPresentation = 37
+    FallsInSpinPresentation = 37,
+
+    // Deductions of further disciplines; they start at 100 so they stay clear of the codes above
+    // and of the MajorityDeductionType values.
+    Aggapment = 100,
+    AllBodyOrEquipmentUpTo5Minutes = 101,
+    ContactInPrescribedElement3EderTo4Ender = 102,
+    ContactInPrescribedElement5Ender = 103,
+    ContactInPrescribedElement6EderTo9Ender = 104,
+    CostumeUnacceptable = 105,
+    ElementDeductions = 106,
+    EquipmentToppled = 107,
+    FallWithoutTrackRepair = 108,
+    FalseStart = 109,
+    HandInFreeSkateward15SecondsPerElement = 110,
+    InadquatePrograme = 111,
+    InvalideGarmentAdvancedNoviceAbove = 112,
+    Item23 = 113,
+    LateRuleUpTo30Seconds = 114,
+    LessRequired = 115,
+    LossOfBalance = 116,
+    LostTrackUpTo5Seconds = 117,
+    MusicManipulation = 118,
+    MusicNotMiming = 119,
+    OfficialsWarning = 120,
+    OverExertion = 121,
+    PointOfSupportNonAuthorized = 122,
+    ProhibitedAcrobaticMovements = 123,
+    ProhibitedAcrobaticMovementsEtc = 124,
+    StopForInfringement = 125,
+    TechnicalMistake = 126,
+    Time = 127,
+    TimeInExcess1MinuteTo30Seconds = 128,
+    TimeLimitLessThan5s = 129,
+    TimeLimitMoreThan10s = 130,
+    TimeVariationStart = 131,
+    TooFewJumpElementTypes = 132,
+    UnderrotOver1QuarterShortProgram = 133,
+    Undertime = 134,
+    VulgarOrObscene = 135,
+    Fall = Falls,
 }
 
 /// <summary>

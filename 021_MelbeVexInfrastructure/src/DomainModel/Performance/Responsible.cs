@@ -14,5 +14,7 @@ public enum Responsible
     [Description("Automatic")]
     FsManager = 2,
     [Description("Majority")]
-    Majority = 3
+    Majority = 3,
+    EC = 4,
+    JuryMember = 5
 }

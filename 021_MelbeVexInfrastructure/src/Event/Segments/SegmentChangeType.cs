@@ -11,6 +11,13 @@ namespace MelbeVex.Infrastructure.Event.Segments
         ScheduleStatusChanged,
         SegmentPropertiesChanged,
         SegmentScheduleHasChanged,
-        PositionsHaveChanged
+        PositionsHaveChanged,
+        ScheduleStatus = ScheduleStatusChanged,
+        Generate = 6,
+        Decide = 7,
+        Undecide = 8,
+        Processing = 9,
+        EnabledForTournament = 10,
+        DisabledForTournament = 11,
     }
 }

@@ -3,6 +3,7 @@ using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.Common.Parameter;
 using MelbeVex.Infrastructure.CommonCodes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
+using SeasonEnum = MelbeVex.Infrastructure.DomainModel.Competition.Season;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 
 namespace MelbeVex.Odf.Builder.Helper

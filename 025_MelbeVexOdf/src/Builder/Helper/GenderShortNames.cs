@@ -26,7 +26,7 @@ public class GenderShortNames : IGenderShortNames
     /// </summary>
     public string GetPersonGender(Gender gender)
     {
-        return gender == Gender.female
+        return gender == Gender.Female
                                ? "F"
                                : "M";
     }

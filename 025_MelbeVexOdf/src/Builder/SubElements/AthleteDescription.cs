@@ -95,7 +95,7 @@ namespace MelbeVex.Odf.Builder.SubElements
         /// Returns an array of all coaches of a competitor.
         /// </summary>
         /// <returns>coachType[] or null</returns>
-        public coachType[] GetCoaches(Competitor competitor, CompetitionEvent competitionEvent)
+        public coachType[] GetCoaches(Infrastructure.DomainModel.Athletes.Competitor competitor, CompetitionEvent competitionEvent)
         {
             // Returns null, not an empty array, when there are no coaches, so callers must handle
             // null.

@@ -9,7 +9,7 @@ using MelbeVex.Odf.OdfHandling;
 using MelbeVex.Odf.Schema;
 using MelbeVex.Odf.Builder.SubElements.Interfaces;
 
-namespace MelbeVex.Odf.Builder.SubElements
+namespace MelbeVex.Odf.Builder.SubElements.Competitors
 {
   /// <summary>
   /// Turns a domain competitor into the competitor element of a results message; the entry, segment
@@ -21,7 +21,7 @@ namespace MelbeVex.Odf.Builder.SubElements
     private readonly OdfMessageParameter _odfMessageParameter;
     private CompetitionEvent _competitionEvent;
     private CompetitionSetting _competitionSetting;
-    private Entry _entry;
+    private Infrastructure.DomainModel.Competition.Entry _entry;
     private bool _onlyCurrentCompetitor;
     private Segment _segment;
     private TimeEntry _timeEntry;
@@ -49,7 +49,7 @@ namespace MelbeVex.Odf.Builder.SubElements
       return _entry.Competitor.Accept(this, competitorResult.Competitor);
     }
 
-    public competitorResultsType CreateCompetitorFor(Entry entry, Infrastructure.DomainModel.Athletes.Competitor competitor)
+    public competitorResultsType CreateCompetitorFor(Infrastructure.DomainModel.Competition.Entry entry, Infrastructure.DomainModel.Athletes.Competitor competitor)
     {
       // With no segment, no visit adds event unit entries; _timeEntry keeps whatever an earlier
       // call stored.

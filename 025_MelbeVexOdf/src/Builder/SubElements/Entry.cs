@@ -8,7 +8,7 @@ using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using MelbeVex.Odf.Schema;
 
-namespace MelbeVex.Odf.Builder.SubElements
+namespace MelbeVex.Odf.Builder.SubElements.Entries
 {
     public class Entry : IEntry
     {

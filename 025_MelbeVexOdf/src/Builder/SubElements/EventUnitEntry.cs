@@ -32,7 +32,7 @@ namespace MelbeVex.Odf.Builder.SubElements
 		public           IOdfDateTimeFormatter  OdfDateTimeFormatter    { get; set; }
 		public           IPrintNamesGenerator   PrintNamesGenerator     { get; set; }
 
-		public IList<eventUnitEntryType> GetEventUnitEntryTypeList(Entry entry, Segment segment, TimeEntry? timeEntry)
+		public IList<eventUnitEntryType> GetEventUnitEntryTypeList(Infrastructure.DomainModel.Competition.Entry entry, Segment segment, TimeEntry? timeEntry)
 		{
 			_eventUnitEntryTypeList = new List<eventUnitEntryType>();
 

@@ -1,4 +1,5 @@
 using MelbeVex.Infrastructure.Common;
+using MelbeVex.Infrastructure.Common.Calculation;
 using MelbeVex.Infrastructure.Common.Calculation.OfficialsAssessmentCommission;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;

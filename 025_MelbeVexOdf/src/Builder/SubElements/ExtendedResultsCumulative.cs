@@ -31,7 +31,7 @@ namespace MelbeVex.Odf.Builder.SubElements
         /// <param name="competitor">The competitor.</param>
         /// <param name="valueCounted">if set to <c>true</c> [value counted].</param>
         /// <returns></returns>
-        public extendedResultsDataType GetExtendedResult(Segment segment, Competitor competitor, bool valueCounted = true)
+        public extendedResultsDataType GetExtendedResult(Segment segment, Infrastructure.DomainModel.Athletes.Competitor competitor, bool valueCounted = true)
         {
             // Discard is set to "Y" only when the value was not counted; otherwise the attribute
             // is left out.

@@ -6,7 +6,6 @@ using MelbeVex.Infrastructure.CommonCodes;
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.BasicComponents;
 using MelbeVex.Infrastructure.DomainModel.Competition;
-using MelbeVex.Infrastructure.DomainModel.Person;
 using MelbeVex.Odf.Builder.SubElements.Interfaces;
 using MelbeVex.Odf.OdfHandling;
 using MelbeVex.Odf.Schema;

@@ -15,7 +15,7 @@ using MelbeVex.Odf.Schema;
 namespace MelbeVex.Odf.Builder.SubElements;
 
 [OdfMessageType(documentTypeType.DT_CUMULATIVE_RESULT, documentTypeType.DT_RANKING)]
-public class ResultCumulative : IResult
+public partial class ResultCumulative : IResult
 {
     private readonly OdfMessageParameter _odfMessageParameter;
 

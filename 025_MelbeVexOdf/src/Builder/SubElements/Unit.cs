@@ -10,7 +10,7 @@ using MelbeVex.Odf.Builder.SubElements.Interfaces;
 using MelbeVex.Odf.Schema;
 using MelbeVex.Odf.OdfHandling;
 
-namespace MelbeVex.Odf.Builder.SubElements {
+namespace MelbeVex.Odf.Builder.SubElements.Units {
     public class Unit : IUnit {
         private readonly ModificationIndicatorType _modificationIndicator;
         private readonly OdfMessageParameter _odfMessageParameter;

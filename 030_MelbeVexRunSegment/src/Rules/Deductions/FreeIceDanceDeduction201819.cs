@@ -33,7 +33,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                     factor: 1M),
                 new SegmentDeductionRule(segment, DeductionType.LossOfBalance, 3,
                     factor: 1M),
-                new SegmentDeductionRule(segment, DeductionType.Fall, 13,
+                new SegmentDeductionRule(segment, DeductionType.Falls, 13,
                     factor: 1M),
                 new SegmentDeductionRule(segment, DeductionType.FalseStart, 9,
                     factor: 1M),
@@ -42,11 +42,11 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                 new SegmentDeductionRule(segment, DeductionType.Time, 10,
                     factor: 1M),
                 new SegmentDeductionRule(segment, MajorityDeductionType.Costume, 0,
-                    factor: 1M, limit: 1M),
+                    factor: 1M, majorityValue: 1M),
                 new SegmentDeductionRule(segment, MajorityDeductionType.Marking, 8,
-                    factor: 1M, limit: 2M),
+                    factor: 1M, majorityValue: 2M),
                 new SegmentDeductionRule(segment, MajorityDeductionType.Costs, 12,
-                    factor: 1M, limit: 1M)
+                    factor: 1M, majorityValue: 1M)
             };
         }
     }

@@ -31,18 +31,18 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                     factor: 1M),
                 new SegmentDeductionRule(segment, DeductionType.LossOfBalance, 3,
                     factor: 1M),
-                new SegmentDeductionRule(segment, DeductionType.Fall, 13,
+                new SegmentDeductionRule(segment, DeductionType.Falls, 13,
                     factor: 1M),
                 new SegmentDeductionRule(segment, DeductionType.FalseStart, 9,
                     factor: 1M),
                 new SegmentDeductionRule(segment, DeductionType.TechnicalMistake, 6,
                     factor: 1M),
                 new SegmentDeductionRule(segment, MajorityDeductionType.Costume, 0,
-                    factor: 1M, limit: 1M),
+                    factor: 1M, majorityValue: 1M),
                 new SegmentDeductionRule(segment, MajorityDeductionType.Marking, 8,
-                    factor: 1M, limit: 2M),
+                    factor: 1M, majorityValue: 2M),
                 new SegmentDeductionRule(segment, MajorityDeductionType.Costs, 12,
-                    factor: 1M, limit: 1M)
+                    factor: 1M, majorityValue: 1M)
             };
         }
     }

@@ -33,18 +33,18 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                     factor: 1M),
                 new SegmentDeductionRule(segment, DeductionType.LossOfBalance, 
                     "0 -0.5 -1 -1.5", 3, 0.5M),
-                new SegmentDeductionRule(segment, DeductionType.Fall, 13,
+                new SegmentDeductionRule(segment, DeductionType.Falls, 13,
                     0.5M),
                 new SegmentDeductionRule(segment, DeductionType.FalseStart, 9,
                     factor: 1M),
                 new SegmentDeductionRule(segment, DeductionType.TechnicalMistake, 6,
                     factor: 1M),
                 new SegmentDeductionRule(segment, MajorityDeductionType.Costume, 0,
-                    factor: 1M, limit: 1M),
+                    factor: 1M, majorityValue: 1M),
                 new SegmentDeductionRule(segment, MajorityDeductionType.Marking, 8,
-                    factor: 1M, limit: 2M),
+                    factor: 1M, majorityValue: 2M),
                 new SegmentDeductionRule(segment, MajorityDeductionType.Costs, 12,
-                    factor: 1M, limit: 1M)
+                    factor: 1M, majorityValue: 1M)
             };
         }
     }

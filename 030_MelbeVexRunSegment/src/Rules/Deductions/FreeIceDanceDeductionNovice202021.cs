@@ -24,7 +24,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                 new SegmentDeductionRule(segment, DeductionType.CostumeUnacceptable, 2, 0.5M),
                 new SegmentDeductionRule(segment, DeductionType.MusicManipulation, 4, 0.5M),
                 new SegmentDeductionRule(segment, DeductionType.Aggapment, 5, 0.5M),
-                new SegmentDeductionRule(segment, DeductionType.Fall, 1, 0.5M),
+                new SegmentDeductionRule(segment, DeductionType.Falls, 1, 0.5M),
                 new SegmentDeductionRule(segment, DeductionType.InvalideGarmentAdvancedNoviceAbove, 11, 0.5M),
                 new SegmentDeductionRule(segment, DeductionType.LessRequired, "0 -0.5 -1 -1.5", 3, 0.5M),
                 new SegmentDeductionRule(segment, DeductionType.TimeLimitLessThan5s, 13, 0.5M),

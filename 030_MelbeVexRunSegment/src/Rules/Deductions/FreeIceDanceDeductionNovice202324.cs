@@ -23,7 +23,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                 new SegmentDeductionRule(segment, DeductionType.TimeVariationStart, 7, 0.5M),
                 new SegmentDeductionRule(segment, DeductionType.CostumeUnacceptable, 2, 0.5M),
                 new SegmentDeductionRule(segment, DeductionType.MusicManipulation, 4, 0.5M),
-                new SegmentDeductionRule(segment, DeductionType.Fall, 1, 0.5M),
+                new SegmentDeductionRule(segment, DeductionType.Falls, 1, 0.5M),
 
                 new SegmentDeductionRule(segment, DeductionType.InvalideGarmentAdvancedNoviceAbove, 11, 0.5M),
                 new SegmentDeductionRule(segment, DeductionType.LessRequired, "0 -0.5 -1 -1.5", 3, 0.5M),

@@ -23,7 +23,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                 new SegmentDeductionRule(segment, DeductionType.TimeVariationStart , 7, 1M),
                 new SegmentDeductionRule(segment, DeductionType.CostumeUnacceptable , 2, 1M),
                 new SegmentDeductionRule(segment, DeductionType.MusicManipulation , 4, 1M),
-                new SegmentDeductionRule(segment, DeductionType.Fall , 1, 1M),
+                new SegmentDeductionRule(segment, DeductionType.Falls , 1, 1M),
 
                 new SegmentDeductionRule(segment, DeductionType.InvalideGarmentAdvancedNoviceAbove , 11, 1M),
                 new SegmentDeductionRule(segment, DeductionType.LessRequired , 3, 1M),

@@ -22,7 +22,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions
             {
                 new SegmentDeductionRule(segment, DeductionType.TimeVariationStart , 4, 1M),
                 new SegmentDeductionRule(segment, DeductionType.CostumeUnacceptable , 3, 1M),
-                new SegmentDeductionRule(segment, DeductionType.Fall , 1, 1M),
+                new SegmentDeductionRule(segment, DeductionType.Falls , 1, 1M),
                 new SegmentDeductionRule(segment, DeductionType.InvalideGarmentAdvancedNoviceAbove , 10, 1M),
                 new SegmentDeductionRule(segment, DeductionType.LessRequired , 5, 1M),
                 new SegmentDeductionRule(segment, DeductionType.TimeLimitLessThan5s, 6, 1M),

@@ -49,25 +49,25 @@ namespace MelbeVex.RunSegment.Rules.Deductions
             this.Deductions = new System.Collections.Generic.List<SegmentDeductionRule>
                                   {
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction10, 7, 0.5m), 
+                                          segment, DeductionType.Falls, 7, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction4, 2, 0.5m), 
+                                          segment, DeductionType.IllegalElementMovement, 2, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction6, 4, 0.5m), 
+                                          segment, DeductionType.ExtraElement, 4, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction2, 1, 0.5m), 
+                                          segment, DeductionType.TimeViolation, 1, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction19, 11, 0.5m), 
+                                          segment, DeductionType.LateStart, 11, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction5, 3, 0.5m), 
+                                          segment, DeductionType.InterruptionInExcess, 3, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction26, 13, 0.5m), 
+                                          segment, DeductionType.InterruptionOfProgram, 13, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction21, 9, 0.5m), 
+                                          segment, DeductionType.CostumeFailure, 9, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction7, 6, 0.5m), 
+                                          segment, DeductionType.ExtendedLift, 6, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction22, 10, 0.5m), 
+                                          segment, DeductionType.MusicTempo, 10, 0.5m), 
                                       new SegmentDeductionRule(
                                           segment, MajorityDeductionType.DownGrade00, 0, 0.5m, 1), 
                                       new SegmentDeductionRule(
@@ -118,25 +118,25 @@ namespace MelbeVex.RunSegment.Rules.Deductions
             this.Deductions = new System.Collections.Generic.List<SegmentDeductionRule>
                                   {
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction10, 7, 0.5m), 
+                                          segment, DeductionType.Falls, 7, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction4, 2, 0.5m), 
+                                          segment, DeductionType.IllegalElementMovement, 2, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction6, 4, 0.5m), 
+                                          segment, DeductionType.ExtraElement, 4, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction2, 1, 0.5m), 
+                                          segment, DeductionType.TimeViolation, 1, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction19, 11, 0.5m), 
+                                          segment, DeductionType.LateStart, 11, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction5, 3, 0.5m), 
+                                          segment, DeductionType.InterruptionInExcess, 3, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction26, 13, 0.5m), 
+                                          segment, DeductionType.InterruptionOfProgram, 13, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction21, 9, 0.5m), 
+                                          segment, DeductionType.CostumeFailure, 9, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction7, 6, 0.5m), 
+                                          segment, DeductionType.ExtendedLift, 6, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction22, 10, 0.5m), 
+                                          segment, DeductionType.MusicTempo, 10, 0.5m), 
                                       new SegmentDeductionRule(
                                           segment, MajorityDeductionType.DownGrade00, 0, 0.5m, 1), 
                                       new SegmentDeductionRule(

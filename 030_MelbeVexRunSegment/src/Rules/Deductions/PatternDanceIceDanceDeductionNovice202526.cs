@@ -21,7 +21,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                 new SegmentDeductionRule(segment, DeductionType.TimeVariationStart, 7, 0.5M),
                 new SegmentDeductionRule(segment, DeductionType.CostumeUnacceptable, 2, 0.5M),
                 new SegmentDeductionRule(segment, DeductionType.MusicManipulation, 4, 0.5M),
-                new SegmentDeductionRule(segment, DeductionType.Fall, 1, 0.5M),
+                new SegmentDeductionRule(segment, DeductionType.Falls, 1, 0.5M),
 
                 new SegmentDeductionRule(segment, DeductionType.InvalideGarmentAdvancedNoviceAbove, 11, 0.5M),
                 new SegmentDeductionRule(segment, DeductionType.LessRequired, 3, 0.5M),

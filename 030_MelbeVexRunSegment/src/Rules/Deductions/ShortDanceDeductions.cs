@@ -47,27 +47,27 @@ namespace MelbeVex.RunSegment.Rules.Deductions
             this.Deductions = new System.Collections.Generic.List<SegmentDeductionRule>
                                   {
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction10, 7, 1), 
+                                          segment, DeductionType.Falls, 7, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction4, 2, 1), 
+                                          segment, DeductionType.IllegalElementMovement, 2, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction6, 4, 1), 
+                                          segment, DeductionType.ExtraElement, 4, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction11, 5, 1), 
+                                          segment, DeductionType.ExtraElementByVerify, 5, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction2, 1, 1), 
+                                          segment, DeductionType.TimeViolation, 1, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction19, 11, 1), 
+                                          segment, DeductionType.LateStart, 11, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction5, 3, 1), 
+                                          segment, DeductionType.InterruptionInExcess, 3, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction26, 13, 1), 
+                                          segment, DeductionType.InterruptionOfProgram, 13, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction21, 9, 1), 
+                                          segment, DeductionType.CostumeFailure, 9, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction7, 6, 1), 
+                                          segment, DeductionType.ExtendedLift, 6, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction22, 10, 1), 
+                                          segment, DeductionType.MusicTempo, 10, 1), 
                                       new SegmentDeductionRule(
                                           segment, MajorityDeductionType.DownGrade00, 0, 1, 1), 
                                       new SegmentDeductionRule(
@@ -120,25 +120,25 @@ namespace MelbeVex.RunSegment.Rules.Deductions
             this.Deductions = new System.Collections.Generic.List<SegmentDeductionRule>
                                   {
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction10, 7, 1), 
+                                          segment, DeductionType.Falls, 7, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction4, 2, 1), 
+                                          segment, DeductionType.IllegalElementMovement, 2, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction6, 4, 1), 
+                                          segment, DeductionType.ExtraElement, 4, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction2, 1, 1), 
+                                          segment, DeductionType.TimeViolation, 1, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction19, 11, 1), 
+                                          segment, DeductionType.LateStart, 11, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction5, 3, 1), 
+                                          segment, DeductionType.InterruptionInExcess, 3, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction26, 13, 1), 
+                                          segment, DeductionType.InterruptionOfProgram, 13, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction21, 9, 1), 
+                                          segment, DeductionType.CostumeFailure, 9, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction7, 6, 1), 
+                                          segment, DeductionType.ExtendedLift, 6, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction22, 10, 1), 
+                                          segment, DeductionType.MusicTempo, 10, 1), 
                                       new SegmentDeductionRule(
                                           segment, MajorityDeductionType.DownGrade00, 0, 1, 1), 
                                       new SegmentDeductionRule(
@@ -198,25 +198,25 @@ namespace MelbeVex.RunSegment.Rules.Deductions
             this.Deductions = new System.Collections.Generic.List<SegmentDeductionRule>
                                   {
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction10, 7, 1), 
+                                          segment, DeductionType.Falls, 7, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction4, 2, 1), 
+                                          segment, DeductionType.IllegalElementMovement, 2, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction6, 4, 1), 
+                                          segment, DeductionType.ExtraElement, 4, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction2, 1, 1), 
+                                          segment, DeductionType.TimeViolation, 1, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction19, 11, 1), 
+                                          segment, DeductionType.LateStart, 11, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction5, 3, 1), 
+                                          segment, DeductionType.InterruptionInExcess, 3, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction26, 13, 1), 
+                                          segment, DeductionType.InterruptionOfProgram, 13, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction21, 9, 1), 
+                                          segment, DeductionType.CostumeFailure, 9, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction7, 6, 1), 
+                                          segment, DeductionType.ExtendedLift, 6, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction22, 10, 1), 
+                                          segment, DeductionType.MusicTempo, 10, 1), 
                                       new SegmentDeductionRule(
                                           segment, MajorityDeductionType.DownGrade00, 0, 1, 1), 
                                       new SegmentDeductionRule(

@@ -36,19 +36,19 @@ namespace MelbeVex.RunSegment.Rules.Deductions
             this.Deductions = new System.Collections.Generic.List<SegmentDeductionRule>
                                   {
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction10, 4, 1), 
+                                          segment, DeductionType.Falls, 4, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction4, 3, 1), 
+                                          segment, DeductionType.IllegalElementMovement, 3, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction2, 1, 1), 
+                                          segment, DeductionType.TimeViolation, 1, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction19, 10, 1), 
+                                          segment, DeductionType.LateStart, 10, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction5, 5, 1), 
+                                          segment, DeductionType.InterruptionInExcess, 5, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction26, 6, 1), 
+                                          segment, DeductionType.InterruptionOfProgram, 6, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction21, 9, 1), 
+                                          segment, DeductionType.CostumeFailure, 9, 1), 
                                       new SegmentDeductionRule(
                                           segment, MajorityDeductionType.DownGrade00, 0, 1, 1)
                                   };
@@ -90,19 +90,19 @@ namespace MelbeVex.RunSegment.Rules.Deductions
             this.Deductions = new System.Collections.Generic.List<SegmentDeductionRule>
                                   {
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction10, 4, 0.5m), 
+                                          segment, DeductionType.Falls, 4, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction4, 3, 1), 
+                                          segment, DeductionType.IllegalElementMovement, 3, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction2, 1, 1), 
+                                          segment, DeductionType.TimeViolation, 1, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction19, 10, 1), 
+                                          segment, DeductionType.LateStart, 10, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction5, 5, 0.5m), 
+                                          segment, DeductionType.InterruptionInExcess, 5, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction26, 6, 0.5m), 
+                                          segment, DeductionType.InterruptionOfProgram, 6, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction21, 9, 1), 
+                                          segment, DeductionType.CostumeFailure, 9, 1), 
                                       new SegmentDeductionRule(
                                           segment, MajorityDeductionType.DownGrade00, 0, 1, 1)
                                   };
@@ -144,19 +144,19 @@ namespace MelbeVex.RunSegment.Rules.Deductions
             this.Deductions = new System.Collections.Generic.List<SegmentDeductionRule>
                                   {
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction10, 4, 0.5m), 
+                                          segment, DeductionType.Falls, 4, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction4, 3, 1), 
+                                          segment, DeductionType.IllegalElementMovement, 3, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction2, 1, 0.5m), 
+                                          segment, DeductionType.TimeViolation, 1, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction19, 10, 0.5m), 
+                                          segment, DeductionType.LateStart, 10, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction5, 5, 0.5m), 
+                                          segment, DeductionType.InterruptionInExcess, 5, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction26, 6, 0.5m), 
+                                          segment, DeductionType.InterruptionOfProgram, 6, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction21, 9, 0.5m), 
+                                          segment, DeductionType.CostumeFailure, 9, 0.5m), 
                                       new SegmentDeductionRule(
                                           segment, MajorityDeductionType.DownGrade00, 0, 0.5m, 1)
                                   };
@@ -195,20 +195,20 @@ namespace MelbeVex.RunSegment.Rules.Deductions
             this.Deductions = new System.Collections.Generic.List<SegmentDeductionRule>
                                   {
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction10, "0 -1 -2 -4 -6", 4, 1), 
+                                          segment, DeductionType.Falls, "0 -1 -2 -4 -6", 4, 1), 
 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction4, 3, 1), 
+                                          segment, DeductionType.IllegalElementMovement, 3, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction2, 1, 1), 
+                                          segment, DeductionType.TimeViolation, 1, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction19, 10, 1), 
+                                          segment, DeductionType.LateStart, 10, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction5, 5, 1), 
+                                          segment, DeductionType.InterruptionInExcess, 5, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction26, 6, 1), 
+                                          segment, DeductionType.InterruptionOfProgram, 6, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction21, 9, 1), 
+                                          segment, DeductionType.CostumeFailure, 9, 1), 
                                       new SegmentDeductionRule(
                                           segment, MajorityDeductionType.DownGrade00, 0, 1, 1)
                                   };

@@ -6,6 +6,7 @@ using MelbeVex.TimingScoringFeed.Bus;
 using MelbeVex.TimingScoringFeed.Helper;
 using ServiceContracts;
 using DradeZa.Feed.ServiceContract;
+using Category = MelbeVex.Infrastructure.DomainModel.Competition.Category;
 
 namespace MelbeVex.TimingScoringFeed.Transport.RealTime;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using MelbeVex.Ui.Infrastructure.JudgeDetails.Interfaces;
 using Prism.Mvvm;
 using ServiceContracts.Publisher.ElementJudgeDetails;
 

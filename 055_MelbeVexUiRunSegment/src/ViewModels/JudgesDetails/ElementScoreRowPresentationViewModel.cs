@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using MelbeVex.Ui.Infrastructure.JudgeDetails.Interfaces;
 using Prism.Mvvm;
 using ServiceContracts.Publisher.ElementJudgeDetails;
 using ServiceContracts.Publisher.LiveScores;

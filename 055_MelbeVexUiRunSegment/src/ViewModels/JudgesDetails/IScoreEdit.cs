@@ -1,5 +1,3 @@
-using MelbeVex.Ui.Infrastructure.ViewModels.JudgesDetails.Item;
-using ServiceContracts.CompetitionPlan.Events;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 

@@ -3,7 +3,6 @@ using System.Windows.Input;
 using AutoMapper;
 using DevExpress.Mvvm;
 using DevExpress.Xpf.Core.Native;
-using MelbeVex.Ui.Infrastructure.JudgeDetails.Interfaces;
 using MelbeVex.Ui.RunSegment.Properties;
 using MelbeVex.Ui.RunSegment.Views.JudgesDetails;
 using ServiceContracts;

@@ -1,8 +1,6 @@
 using System;
 using System.Globalization;
 using MelbeVex.Ui.Infrastructure;
-using MelbeVex.Ui.RunSegment.ViewModels.JudgesDetails.Scores;
-using MelbeVex.Ui.RunSegment.ViewModels.JudgesDetails.Scores.Deductions;
 // ReSharper disable ExplicitCallerInfoArgument
 
 namespace MelbeVex.Ui.RunSegment.ViewModels.JudgesDetails

@@ -11,6 +11,7 @@ using ServiceContracts.Permissions;
 using ServiceContracts.SignalR;
 using ServiceContracts.Lanrotro;
 using DevExpress.Mvvm;
+using DelegateCommand = Prism.Commands.DelegateCommand;
 using MelbeVex.Ui.Infrastructure;
 using MelbeVex.Ui.Infrastructure.BasicComponents;
 using MelbeVex.Ui.Infrastructure.Events;

@@ -80,9 +80,9 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.Result
                 // The view is rebuilt after each push rather than refreshed, with qualified teams
                 // grouped first and ordered by sort order within each group.
                 TeamRankingsView = new ListCollectionView(TeamRankingDetails);
-                TeamRankingsView.GroupDescriptions?.Add(new PropertyGroupDescription(nameof(RankingDetail.QualifiedForFinalRound)));
-                TeamRankingsView.SortDescriptions.Add(new SortDescription(nameof(RankingDetail.QualifiedForFinalRound), ListSortDirection.Descending));
-                TeamRankingsView.SortDescriptions.Add(new SortDescription(nameof(RankingDetail.SortOrder), ListSortDirection.Ascending));
+                TeamRankingsView.GroupDescriptions?.Add(new PropertyGroupDescription(nameof(RankingDetailTeam.QualifiedForFinalRound)));
+                TeamRankingsView.SortDescriptions.Add(new SortDescription(nameof(RankingDetailTeam.QualifiedForFinalRound), ListSortDirection.Descending));
+                TeamRankingsView.SortDescriptions.Add(new SortDescription(nameof(RankingDetailTeam.SortOrder), ListSortDirection.Ascending));
             });
         }
 

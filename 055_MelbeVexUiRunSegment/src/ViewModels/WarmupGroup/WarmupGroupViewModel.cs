@@ -1,8 +1,6 @@
 namespace MelbeVex.Ui.RunSegment.ViewModels.WarmupGroup
 {
-    using MelbeVex.Ui.Infrastructure.Notifications;
     using MelbeVex.Ui.Infrastructure.Permissions;
-    using ServiceContracts.ModuleMessaging;
     using MelbeVex.Ui.Infrastructure.Events;
     using System.Collections.ObjectModel;
     using System.Diagnostics.CodeAnalysis;

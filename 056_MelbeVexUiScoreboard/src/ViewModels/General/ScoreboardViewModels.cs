@@ -33,7 +33,7 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.General
         {
             var request = new ScoreBoard.ClearRequest
             {
-                Clear = ScoreBoard.ClearType.ClearTimeOnly
+                Clear = ScoreBoard.ClearType.ClockOnly
             };
             await _scoreBoardControlHub.Invoke("Clear", request);
         }
@@ -116,7 +116,7 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.General
         {
             var request = new ScoreBoard.ClearRequest
             {
-                Clear = ScoreBoard.ClearType.ClearAll
+                Clear = ScoreBoard.ClearType.All
             };
 
             await _scoreBoardControlHub.Invoke("Clear", request);
@@ -124,7 +124,7 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.General
     }
     public class SendStartListViewModel : ScoreBoardAutomaticScreen
     {
-        protected override ScoreBoard.Screen Screen => ScoreBoard.Screen.Startlist;
+        protected override ScoreBoard.Screen Screen => ScoreBoard.Screen.StartList;
 
         public SendStartListViewModel(IEventAggregator eventAggregator, IServiceFactory serviceFactory)
             : base(eventAggregator, serviceFactory)

@@ -55,7 +55,7 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.PostSegment
 
         private async void OnSendPodium()
         {
-            // Place.First selects the podium view of the ceremony, unlike Place.Overall used for
+            // Place.First selects the podium view of the ceremony, unlike Place.Title used for
             // the title.
             var request = new PresentVictoryCeremonyRequest { PlaceToShow = ServiceContracts.ScoreBoard.Place.First, SegmentId = _segment.Id };
             await _scoreBoardControlHub.Invoke("ShowVictoryCeremony", request);

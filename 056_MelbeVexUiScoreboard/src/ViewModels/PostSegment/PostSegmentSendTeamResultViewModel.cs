@@ -76,8 +76,8 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.PostSegment
             // segments get the final team screen regardless of segment status.
             var request = new PresentResultTeamRequest
             {
-                Screen = _segment.IsMedalSegment ? Screen.RealResultsTeam
-                                  : Screen.IntermediateResultsTeam, SegmentId = _segment.Id, WithHighlight = false
+                Screen = _segment.IsMedalSegment ? Screen.TeamResult
+                                  : Screen.TeamIntermediateResult, SegmentId = _segment.Id, WithHighlight = false
             };
             await _scoreBoardControlHub.Invoke("PresentTeamResult", request);
         }

@@ -55,9 +55,9 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.PostSegment
 
         private async void OnSendTitle()
         {
-            // Place.Overall is used for the victory ceremony title, as opposed to a single medal
+            // Place.Title is used for the victory ceremony title, as opposed to a single medal
             // place.
-            var request = new PresentVictoryCeremonyRequest { PlaceToShow = Place.Overall, SegmentId = _segment.Id };
+            var request = new PresentVictoryCeremonyRequest { PlaceToShow = Place.Title, SegmentId = _segment.Id };
             await _scoreBoardControlHub.Invoke("ShowVictoryCeremony", request);
         }
     }

@@ -23,7 +23,7 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.PreSegment
     /// </summary>
     public class SendJudgesViewModel : ScoreBoardAutomaticScreen
     {
-        protected override Screen Screen => Screen.SendJudges;
+        protected override Screen Screen => Screen.Judges;
 
         public SendJudgesViewModel(IEventAggregator eventAggregator, IServiceFactory serviceFactory)
         :base(eventAggregator, serviceFactory)
@@ -37,7 +37,7 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.PreSegment
         /// <summary>
         /// The schedule is sent without overriding CanSend, unlike the segment-bound screens below.
         /// </summary>
-        protected override Screen Screen => Screen.CompetitionSchedule;
+        protected override Screen Screen => Screen.Schedule;
 
         public SendCompetitionScheduleViewModel(IEventAggregator eventAggregator, IServiceFactory serviceFactory)
         :base(eventAggregator, serviceFactory)
@@ -47,7 +47,7 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.PreSegment
 
     public class SendSegmentSeasonsBestViewModel : ScoreBoardAutomaticScreen
     {
-        protected override Screen Screen => Screen.SegmentSeasonsBest;
+        protected override Screen Screen => Screen.SeasonBestsInSegment;
 
         public SendSegmentSeasonsBestViewModel(IEventAggregator eventAggregator, IServiceFactory serviceFactory)
         :base(eventAggregator, serviceFactory)
@@ -66,7 +66,7 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.PreSegment
 
     public class SendSegmentTechnicalDelegatesViewModel : ScoreBoardAutomaticScreen
     {
-        protected override Screen Screen => Screen.SegmentTechnicalDelegates;
+        protected override Screen Screen => Screen.Officials;
 
         public SendSegmentTechnicalDelegatesViewModel(IEventAggregator eventAggregator, IServiceFactory serviceFactory)
         :base(eventAggregator, serviceFactory)
@@ -84,7 +84,7 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.PreSegment
 
     public class SendOverallSeasonsBestViewModel : ScoreBoardAutomaticScreen
     {
-        protected override Screen Screen => Screen.OverallSeasonsBest;
+        protected override Screen Screen => Screen.SeasonBests;
 
         public SendOverallSeasonsBestViewModel(IEventAggregator eventAggregator, IServiceFactory serviceFactory)
             : base(eventAggregator, serviceFactory)

@@ -73,7 +73,7 @@ namespace MelbeVex.Ui.Television.ViewModels.Buttons
 			    SegmentId = Segment?.Id ?? 0
 		    };
 		    // Fire and forget from the button; the button is not disabled while the call runs.
-		    await _televisionControlHub.Invoke(nameof(ITelevisionControl.PresentAutomaticScreens), request);
+		    await _televisionControlHub.Invoke(nameof(ServiceContracts.Television.ITelevisionControlHub.PresentAutomaticScreens), request);
 	    }
 
 	    /// <summary>

@@ -41,7 +41,7 @@ namespace MelbeVex.Ui.Television.ViewModels.General
 	        {
 		        Clear = ClearType.Layout
 	        };
-            await _televisionControlHub.Invoke(nameof(ITelevisionControl.Clear), request);
+            await _televisionControlHub.Invoke(nameof(ServiceContracts.Television.ITelevisionControlHub.Clear), request);
         }
     }
 }

@@ -81,7 +81,7 @@ namespace MelbeVex.Ui.Television.ViewModels.PostSegment
 				Screen = Screen.Results,
 				SegmentId = _segment.Id
 			};
-            await _televisionControlHub.Invoke(nameof(ITelevisionControl.PresentAutomaticScreens), request);
+            await _televisionControlHub.Invoke(nameof(ServiceContracts.Television.ITelevisionControlHub.PresentAutomaticScreens), request);
         }
 
     }

@@ -100,7 +100,7 @@ namespace MelbeVex.Ui.Television.ViewModels.PostSegment
 				SegmentId = _segment.Id,
 				WithHighlight = false
 			};
-            await _televisionControlHub.Invoke(nameof(ITelevisionControl.PresentTeamResult), request);
+            await _televisionControlHub.Invoke(nameof(ServiceContracts.Television.ITelevisionControlHub.PresentTeamResult), request);
         }
     }
 }

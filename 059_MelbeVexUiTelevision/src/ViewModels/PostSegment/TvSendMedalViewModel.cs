@@ -65,7 +65,7 @@ namespace MelbeVex.Ui.Television.ViewModels.PostSegment
 				SegmentId = _selectedSegment.Id,
 				CompetitorId = target.CompetitorId
 			};
-			await _televisionControlHub.Invoke(nameof(ITelevisionControl.PresentVictoryCeremony), request);
+			await _televisionControlHub.Invoke(nameof(ServiceContracts.Television.ITelevisionControlHub.PresentVictoryCeremony), request);
         }
     }
 }

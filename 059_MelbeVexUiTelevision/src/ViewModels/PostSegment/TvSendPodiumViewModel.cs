@@ -80,7 +80,7 @@ namespace MelbeVex.Ui.Television.ViewModels.PostSegment
 		        SegmentId = _segment.Id
 	        };
 
-			await _televisionControlHub.Invoke(nameof(ITelevisionControl.PresentVictoryCeremony), request);
+			await _televisionControlHub.Invoke(nameof(ServiceContracts.Television.ITelevisionControlHub.PresentVictoryCeremony), request);
         }
     }
 }

@@ -76,7 +76,7 @@ namespace MelbeVex.Ui.Television.ViewModels.PostSegment
 		        PlaceToShow = Place.Title
 	        };
 
-			await _televisionControlHub.Invoke(nameof(ITelevisionControl.PresentVictoryCeremony), request);
+			await _televisionControlHub.Invoke(nameof(ServiceContracts.Television.ITelevisionControlHub.PresentVictoryCeremony), request);
         }
     }
 }

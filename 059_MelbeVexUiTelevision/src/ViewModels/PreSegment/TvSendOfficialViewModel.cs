@@ -73,7 +73,7 @@ namespace MelbeVex.Ui.Television.ViewModels.PreSegment
 
 			// async void: an exception from the hub call is not observed by the button and
 			// surfaces on the dispatcher.
-			await _televisionControlHub.Invoke(nameof(ITelevisionControl.PresentIndividualOfficials), request);
+			await _televisionControlHub.Invoke(nameof(ServiceContracts.Television.ITelevisionControlHub.PresentIndividualOfficials), request);
         }
     }
 }

@@ -84,7 +84,7 @@ namespace MelbeVex.Ui.Television.ViewModels.RunSegment
 				SegmentId = _segment.Id,
 				WithHighlight = screen != Screen.ResultsTeamMedal
 			};
-			await _televisionControlHub.Invoke(nameof(ITelevisionControl.PresentTeamResult), request);
+			await _televisionControlHub.Invoke(nameof(ServiceContracts.Television.ITelevisionControlHub.PresentTeamResult), request);
         }
 
         /// <summary>

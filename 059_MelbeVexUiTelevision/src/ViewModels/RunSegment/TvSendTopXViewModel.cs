@@ -55,7 +55,7 @@ namespace MelbeVex.Ui.Television.ViewModels.RunSegment
 	        {
 		        SegmentId = _segmentId
 	        };
-            await _televisionControlHub.Invoke(nameof(ITelevisionControl.PresentTopXAthletes), request);
+            await _televisionControlHub.Invoke(nameof(ITelevisionControlHub.PresentTopXAthletes), request);
         }
     }
 }

@@ -121,7 +121,7 @@ namespace DradeZa.Feed.Publisher.Api.InternalServices.Injectors
 
                 _timeCodeSignalHub.Notify(new GenericSignalContext<QuamemexTimecode>
                 {
-                    ConnectionState = SignalConnectionState.TransactionError,
+                    ConnectionState = SignalConnectionState.Error,
                 });
 
                 // On a conversion failure the message gets the default of TDest (null for
@@ -154,7 +154,7 @@ namespace DradeZa.Feed.Publisher.Api.InternalServices.Injectors
             _timeCodeSignalHub.Notify(new GenericSignalContext<QuamemexTimecode>
             {
                 Data = timeCode,
-                ConnectionState = timeCode != null ? SignalConnectionState.IsRunning : SignalConnectionState.Disconnected
+                ConnectionState = timeCode != null ? SignalConnectionState.Connected : SignalConnectionState.Disconnected
             });
         }
         #endregion

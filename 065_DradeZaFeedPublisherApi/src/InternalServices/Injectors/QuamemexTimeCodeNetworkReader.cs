@@ -132,9 +132,9 @@ namespace DradeZa.Feed.Publisher.Api.InternalServices.Injectors
         public void Initialize(int multiCastGroup)
         {
             // Init signal subscription.
-            _timeCodesSubscriber = _internalBusHandler.CreateSubscriber<DradeZa.Feed.DataModel.QuamemexTimeCodes>(new TransportChannelConfig { TopicName = "STF-TimeCode", QoS = QosProfile.ControlState, MultiCastGroup = multiCastGroup });
+            _timeCodesSubscriber = (IDataSubscriber<DradeZa.Feed.DataModel.QuamemexTimeCodes>)_internalBusHandler.CreateSubscriber<DradeZa.Feed.DataModel.QuamemexTimeCodes>(new TransportChannelConfig { TopicName = "STF-TimeCode", QoS = QosProfile.ControlState, MultiCastGroup = multiCastGroup });
             // Samples arrive only after this handler is attached. Until then CurrentTimecode stays
-            // null and both format properties report Unknown.
+            // null and both format properties report Invalid.
             _timeCodesSubscriber.DataInstanceUpdated += OnReceivedTvTimesCode;
 
             Initialized = true;
@@ -155,8 +155,8 @@ namespace DradeZa.Feed.Publisher.Api.InternalServices.Injectors
 
         #region IProvider impl
 
-        public BroadcastResolution BroadcastResolution => CurrentTimecode?.Resolution ?? BroadcastResolution.Unknown;
-        public BroadcastFramerate BroadcastFramerate => CurrentTimecode?.Framerate ?? BroadcastFramerate.Unknown;
+        public BroadcastResolution BroadcastResolution => CurrentTimecode?.Resolution ?? BroadcastResolution.Invalid;
+        public BroadcastFramerate BroadcastFramerate => CurrentTimecode?.Framerate ?? BroadcastFramerate.FrameRateInvalid;
         public QuamemexTimecode CurrentTimecode { get; private set; }
 
         public event EventHandler<BroadcastResolution> BroadcastResolutionChanged;

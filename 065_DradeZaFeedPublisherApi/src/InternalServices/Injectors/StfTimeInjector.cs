@@ -65,7 +65,7 @@ namespace DradeZa.Feed.Publisher.Api.InternalServices.Injectors
         #region Public member..
         public void Init(int multiCastGroup)
         {
-            _gpsTimesSubscriber = _busHandler.CreateSubscriber<STFTimes>(new TransportChannelConfig
+            _gpsTimesSubscriber = (IDataSubscriber<STFTimes>)_busHandler.CreateSubscriber<STFTimes>(new TransportChannelConfig
             {
                 TopicName = "STF-TimeBase",
                 QoS = QosProfile.Telemetry,
@@ -93,7 +93,7 @@ namespace DradeZa.Feed.Publisher.Api.InternalServices.Injectors
             // subscribers.
             Task.Run(() =>
             {
-                _timeBaseSignalHub.Notify(new GenericSignalContext<long>{ConnectionState = SignalConnectionState.ConnectionLost});
+                _timeBaseSignalHub.Notify(new GenericSignalContext<long>{ConnectionState = SignalConnectionState.Disconnected});
             }).ConfigureAwait(false);
         }
 
@@ -147,7 +147,7 @@ namespace DradeZa.Feed.Publisher.Api.InternalServices.Injectors
                 // Conversion failures are logged and signalled but never rethrown; the caller
                 // receives default(TDest), which for a reference type is null.
                 _loggingApplicationHandler.Error(ex, $"Error while converting {nameof(TimeInjectors.StfTime)} to \"{typeof(TDest)}\".");
-                _timeBaseSignalHub.Notify(new GenericSignalContext<long>{ConnectionState = SignalConnectionState.SerializeException});
+                _timeBaseSignalHub.Notify(new GenericSignalContext<long>{ConnectionState = SignalConnectionState.Error});
                 return default;
             }
         }

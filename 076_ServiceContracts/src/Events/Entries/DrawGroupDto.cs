@@ -40,5 +40,9 @@ namespace ServiceContracts.Events.Entries
         Undefined,
 
         X,
+
+        Old,
+
+        All,
     }
 }

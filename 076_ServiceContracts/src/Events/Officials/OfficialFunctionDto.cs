@@ -66,5 +66,10 @@ namespace ServiceContracts.Events.Officials
         TechnicalControllerAssistant,
 
         Unassigned,
+        ChiefJudge = 21,
+        AssistantReferee = 22,
+        BackupReferee = 23,
+        JudgeBackup = 24,
+        JudgeHigherLevel = 25,
     }
 }

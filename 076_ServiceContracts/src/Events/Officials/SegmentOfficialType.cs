@@ -35,5 +35,9 @@ namespace ServiceContracts.Events.Officials
         Etc,
 
         VideoJudge,
+        Technical = 11,
+        TechnicalAssistant = 12,
+        StartingAssistant = 13,
+        ScoreboardAssistant = 14,
     }
 }

@@ -23,5 +23,16 @@ namespace ServiceContracts.Events.Segments
         DisqualifiedForUnsportsmanlike,
 
         DidNotQualified,
+
+        NotProceeding,
+
+        NotYetStarted,
+
+        ScratchedFromEvent,
+
+        Start,
+        Withdrawn = WithDrawn,
+        Normal = Active,
+        Dqb = Disqualified,
     }
 }

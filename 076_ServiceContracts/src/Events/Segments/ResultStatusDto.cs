@@ -33,5 +33,7 @@ namespace ServiceContracts.Events.Segments
 
         [Description("Provisional")]
         Provisional,
+
+        Finished,
     }
 }

@@ -44,5 +44,13 @@ namespace ServiceContracts.Events.Segments
         NewEntry,
 
         Pending,
+
+        MixedSkater,
+
+        None,
+
+        NotInUse,
+
+        Official,
     }
 }

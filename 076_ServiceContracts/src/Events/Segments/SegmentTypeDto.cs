@@ -24,5 +24,13 @@ namespace ServiceContracts.Events.Segments
         EKC,
 
         OriginalDance,
+
+        Relay,
+
+        Competition,
+
+        Result,
+
+        Freeskating = Free,
     }
 }

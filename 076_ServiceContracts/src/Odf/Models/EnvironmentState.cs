@@ -12,5 +12,8 @@ namespace ServiceContracts.Odf.Models
 
         [Description("Test")]
         T,
+
+        [Description("OTDR")]
+        OtdrMode,
     }
 }

@@ -10,5 +10,11 @@ namespace ServiceContracts.Odf.Models
         Update,
 
         Change,
+        Pending,
+        Reset,
+        N = New,
+        U = Update,
+        C = Change,
+        Start = 5,
     }
 }

@@ -12,5 +12,7 @@ namespace ServiceContracts.Odf.Models
         Medals,
 
         Entries,
+        DtStartlist,
+        Ranking = FinalRanking,
     }
 }

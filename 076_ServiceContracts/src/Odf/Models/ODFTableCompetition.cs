@@ -20,5 +20,22 @@ namespace ServiceContracts.Odf.Models
         MedallistDiscipline,
 
         Codes,
+        DtPartResult,
+        DtOvWizard,
+        DtStandings,
+        DtSchedule,
+        Single,
+        Sched = ScheduleUpdate,
+        Upd = ParticUpdate,
+        Teams = ParticTeam,
+        TeamUpd = ParticTeamUpdate,
+        Medallists = MedallistDiscipline,
+        Category = 13,
+        Competition = 14,
+        CompetitionSegment = 15,
+        CompetitionType = 16,
+        Panel = 17,
+        PcsCalculation = 18,
+        RuleDetails = 19,
     }
 }

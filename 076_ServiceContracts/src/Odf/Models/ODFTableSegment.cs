@@ -12,5 +12,9 @@ namespace ServiceContracts.Odf.Models
         Cumulative_Result,
 
         Schedule_Update,
+        DtDetailedResult,
+        DtDetailedStartlist,
+        DtOvWizard,
+        DtAtScreen,
     }
 }

@@ -14,5 +14,9 @@ namespace ServiceContracts.Odf.Models
         PHASE,
 
         COMPETITION_CODE,
+
+        Official,
+
+        Discipline,
     }
 }

@@ -46,6 +46,7 @@ namespace MelbeVex.Infrastructure.DomainModel.Mapping.Events
             Property(segment => segment.ValidationYear);
             Property(segment => segment.DanceId);
             Property(segment => segment.CustomValidationName);
+            Property(segment => segment.CustomLayoutJson, mapper => mapper.Type(NHibernateUtil.StringClob));
             Property(segment => segment.QualificationCriteria);
             Property(segment => segment.ExternalSegmentId);
             Property(segment => segment.ValidationName);

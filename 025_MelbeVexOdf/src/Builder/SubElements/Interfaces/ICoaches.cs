@@ -9,6 +9,6 @@ namespace MelbeVex.Odf.Builder.SubElements.Interfaces
 	/// </summary>
 	public interface ICoaches
 	{
-		coachType[] GetCoaches(Competitor competitor, CompetitionEvent competitionEvent);
+		coachType[] GetCoaches(Infrastructure.DomainModel.Athletes.Competitor competitor, CompetitionEvent competitionEvent);
 	}
 }

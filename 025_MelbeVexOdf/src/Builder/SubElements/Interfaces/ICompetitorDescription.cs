@@ -8,6 +8,6 @@ namespace MelbeVex.Odf.Builder.SubElements.Interfaces
 	/// </summary>
 	public interface ICompetitorDescription
 	{
-		competitorDescriptionType GetCompetitorDescription(Competitor competitor);
+		competitorDescriptionType GetCompetitorDescription(Infrastructure.DomainModel.Athletes.Competitor competitor);
 	}
 }

@@ -9,6 +9,6 @@ namespace MelbeVex.Odf.Builder.SubElements.Interfaces
 	/// </summary>
 	public interface ICompetitorMedal
 	{
-		competitorMedalType CreateCompetitorFor(Competitor entry, Category category);
+		competitorMedalType CreateCompetitorFor(Infrastructure.DomainModel.Athletes.Competitor entry, Category category);
 	}
 }

@@ -9,14 +9,14 @@ namespace MelbeVex.Odf.Builder.SubElements.Interfaces
 	/// </summary>
 	public interface IEventEntry
 	{
-		extendedDataType[] GetEntryInformation(Competitor competitor, Category category);
+		extendedDataType[] GetEntryInformation(Infrastructure.DomainModel.Athletes.Competitor competitor, Category category);
 		/// <summary>
 		/// The order argument sets the competitor's position in the emitted entries.
 		/// </summary>
-		extendedDataType[] GetEntryInformation(Competitor competitor, Category category, int order);
+		extendedDataType[] GetEntryInformation(Infrastructure.DomainModel.Athletes.Competitor competitor, Category category, int order);
 		/// <summary>
 		/// addRscCode defaults to false, so callers opt in to the result system code.
 		/// </summary>
-		EntryExtendedEntry[] GetEntryInformationNew(Competitor competitor, Category category, int order, bool addRscCode = false);
+		EntryExtendedEntry[] GetEntryInformationNew(Infrastructure.DomainModel.Athletes.Competitor competitor, Category category, int order, bool addRscCode = false);
 	}
 }

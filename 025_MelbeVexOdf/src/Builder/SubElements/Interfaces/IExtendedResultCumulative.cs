@@ -14,7 +14,7 @@ namespace MelbeVex.Odf.Builder.SubElements.Interfaces
 		/// <summary>
 		/// valueCounted defaults to true.
 		/// </summary>
-		extendedResultsDataType GetExtendedResult(Segment segment, Competitor competitor, bool valueCounted = true);
+		extendedResultsDataType GetExtendedResult(Segment segment, Infrastructure.DomainModel.Athletes.Competitor competitor, bool valueCounted = true);
 		extendedResultsDataType GetExtendedResultByFnr();
 		/// <summary>
 		/// Takes the team's total points as an int.

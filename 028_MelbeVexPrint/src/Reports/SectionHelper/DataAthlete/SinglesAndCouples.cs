@@ -5,7 +5,6 @@ using System.Linq;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;
-using MelbeVex.Infrastructure.Wrapper.ExtensionMethods;
 using MelbeVex.Print.Installer;
 using MelbeVex.Print.Reports.SectionHelper.DataAthlete.CompetitorDataAthlete;
 using MelbeVex.Print.ReportDocument;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelbeVex.Infrastructure.DomainModel.Competition;
-using MelbeVex.Infrastructure.DomainModel.Protocols;
-using MelbeVex.Infrastructure.Wrapper.ExtensionMethods;
 using MelbeVex.Print.Reports.SectionHelper.DataAthlete.CompetitorDataAthlete;
 using MelbeVex.Print.ReportDocument;
 using ServiceContracts.Print;

@@ -8,8 +8,6 @@ using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using MelbeVex.Infrastructure.DomainModel.TimeSchedule;
-using MelbeVex.Infrastructure.Protocols.Prerender;
-using MelbeVex.Infrastructure.Wrapper.ExtensionMethods;
 using MelbeVex.Print.Installer;
 using MelbeVex.Print.Reports.SectionHelper.DataAthlete.CompetitorDataAthlete;
 using MelbeVex.Print.Reports.SectionHelper.Legend;

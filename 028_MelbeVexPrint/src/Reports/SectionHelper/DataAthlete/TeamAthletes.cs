@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelbeVex.Infrastructure.Common;
-using MelbeVex.Infrastructure.Common.MelbeVexAssemblys;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DtoConverter;

@@ -222,7 +222,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataMedal
                 // every member, the first included, follows on its own row with NOC and nation.
                 // Otherwise the first member's details replace the team's on the medal row, and
                 // later members are printed without NOC or nation.
-                var isYog = competitionSetting.IsYouthCompetition() && competitionSetting.Season < Seasons.SeasonV2022;
+                var isYog = competitionSetting.IsYouthCompetition() && competitionSetting.Season < Season.Season2122;
                 foreach (var teamMember in teamMembers)
                 {
                     if (!teamMember.Key.HasTeamMemberIrm())

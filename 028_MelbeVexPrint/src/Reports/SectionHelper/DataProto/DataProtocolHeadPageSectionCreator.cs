@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.DomainModel.Competition;
-using MelbeVex.Infrastructure.DomainModel.Competition.Segment;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using MelbeVex.Infrastructure.DomainModel.TimeSchedule;
 using MelbeVex.Print.Installer;

@@ -1,3 +1,4 @@
+using MelbeVex.Infrastructure.DomainModel.Performance;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Print.ReportDocument;
 using ServiceContracts.Print;

@@ -39,7 +39,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataSchedule
       var segments = _competitionEvent?.CompetitionSetting.GetAllCategories()?
         .SelectMany(category => category.Segments)
         .ToList()
-        .Where(x => x.SegmentStatus != SegmentStatus.Cancelled)
+        .Where(x => x.SegmentStatus != Segment.ScheduleStatus.Cancelled)
         .OrderBy(x => x.StartTime);
 
       var allData = new List<dataSchedule>();

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MelbeVex.Infrastructure.Common.Calculation;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
-using MelbeVex.Infrastructure.DomainModel.Brackets;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Print.Extensions;
 using MelbeVex.Print.Installer;

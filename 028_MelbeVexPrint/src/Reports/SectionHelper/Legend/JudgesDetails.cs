@@ -138,19 +138,19 @@ public class JudgesDetails : ILegendSectionCreator
             counter++;
             // From season 2025 on, this marker uses "e"; earlier seasons use "!". This relies on
             // the SeasonType values being ordered by season.
-            yield return new legend((int)_competitionSetting.Season >= (int)SeasonType.S2025 ? "e" : "!", "Interruption of more than 25% of the PDE");
+            yield return new legend((int)_competitionSetting.Season >= (int)Season.Season2526 ? "e" : "!", "Interruption of more than 25% of the PDE");
         }
         if (LegendTypeCache.HasLegendType(LegendType.LessThan50PercentOfPdeCompleted))
         {
             counter++;
             // Same season switch as the 25% interruption row.
-            yield return new legend((int)_competitionSetting.Season >= (int)SeasonType.S2025 ? "e" : "!", "Interruption of more than 50% of the PDE");
+            yield return new legend((int)_competitionSetting.Season >= (int)Season.Season2526 ? "e" : "!", "Interruption of more than 50% of the PDE");
         }
         if (LegendTypeCache.HasLegendType(LegendType.ChoreographicElementNotFulfillRequirements))
         {
             counter++;
             // Same season switch as the PDE interruption rows.
-            yield return new legend((int)_competitionSetting.Season >= (int)SeasonType.S2025 ? "e" : "!", "Element does not fulfill all requirements");
+            yield return new legend((int)_competitionSetting.Season >= (int)Season.Season2526 ? "e" : "!", "Element does not fulfill all requirements");
         }
         if (LegendTypeCache.HasLegendType(LegendType.LiftTooLong))
         {

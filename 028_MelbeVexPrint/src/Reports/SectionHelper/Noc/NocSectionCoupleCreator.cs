@@ -4,7 +4,6 @@ using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Print.Installer;
 using MelbeVex.Print.ReportDocument;
-using MelbeVex.Print.Reports.SectionHelper.Noc.Base;
 using ServiceContracts.Print;
 
 namespace MelbeVex.Print.Reports.SectionHelper.Noc

@@ -1,5 +1,6 @@
 using System;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
+using Single = MelbeVex.Infrastructure.DomainModel.Athletes.Single;
 
 namespace MelbeVex.Print.Reports.SectionHelper.PrintNames;
 

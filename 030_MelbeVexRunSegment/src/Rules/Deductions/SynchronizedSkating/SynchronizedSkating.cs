@@ -38,33 +38,33 @@ namespace MelbeVex.RunSegment.Rules.Deductions.SynchronizedSkating
             this.Deductions = new System.Collections.Generic.List<SegmentDeductionRule>
                                   {
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction10, 7, 0.5m), 
+                                          segment, DeductionType.Falls, 7, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction4, 3, 1), 
+                                          segment, DeductionType.IllegalElementMovement, 3, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction6, "0 -1.5 -3 -4.5 -6", 8, 1), 
+                                          segment, DeductionType.ExtraElement, "0 -1.5 -3 -4.5 -6", 8, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction18, 15, 1), 
+                                          segment, DeductionType.NonPermittedElement, 15, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction12, 9, 1), 
+                                          segment, DeductionType.IcePatternCoverageRequirement, 9, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction13, 10, 1), 
+                                          segment, DeductionType.RepeatedElementShape, 10, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction14, 11, 1), 
+                                          segment, DeductionType.OmittedRequirements, 11, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction2, 1, 1), 
+                                          segment, DeductionType.TimeViolation, 1, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction19, 16, 1), 
+                                          segment, DeductionType.LateStart, 16, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction5, "0 -0.5 -1 -1.5", 4, 0.5m), 
+                                          segment, DeductionType.InterruptionInExcess, "0 -0.5 -1 -1.5", 4, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction26, 13, 0.5m), 
+                                          segment, DeductionType.InterruptionOfProgram, 13, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction21, 6, 1), 
+                                          segment, DeductionType.CostumeFailure, 6, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction3, 2, 1), 
+                                          segment, DeductionType.MusicViolation, 2, 1), 
                                       new SegmentDeductionRule(
-                                          segment, DeductionType.Deduction17, 14, 1), 
+                                          segment, DeductionType.StoppingInExcess, 14, 1), 
                                       new SegmentDeductionRule(
                                           segment, MajorityDeductionType.DownGrade00, 0, 1, 1), 
                                       new SegmentDeductionRule(

@@ -378,7 +378,7 @@ public class RestApiAutoMapperConfigurationTests
     {
         var dto = new LanrotroTeamDto
         {
-            TeamId = Guid.NewGuid(),
+            TeamId = 4711,
             TeamName = "Test Team"
         };
 
@@ -387,14 +387,14 @@ public class RestApiAutoMapperConfigurationTests
         // Checks that the value is present first, so an absent value fails with a clearer message
         // before the exact comparison.
         Assert.IsTrue(!string.IsNullOrEmpty(team.FederationId),
-            "FederationId should be populated from LANROTRO TeamId Guid");
+            "FederationId should be populated from LANROTRO TeamId");
         Assert.AreEqual(dto.TeamId.ToString(), team.FederationId);
     }
 
     [TestMethod]
     public void TeamMap_MapsFederationId_FromTeamId()
     {
-        var teamId = Guid.NewGuid();
+        var teamId = 4712;
         var dto = new LanrotroTeamDto
         {
             TeamId = teamId,
@@ -411,7 +411,7 @@ public class RestApiAutoMapperConfigurationTests
     {
         var dto = new LanrotroTeamDto
         {
-            TeamId = Guid.NewGuid(),
+            TeamId = 4713,
             TeamName = "Colorado Skating"
         };
 

@@ -7,7 +7,6 @@ using MelbeVex.Print.ReportDocument;
 using System.Collections.Generic;
 using System.Linq;
 using static MelbeVex.Print.Extensions.FormatExt;
-using static MelbeVex.Print.Extensions.CulturalHelper;
 
 namespace MelbeVex.Print.Reports.SectionHelper.Config.Base;
 

@@ -4,7 +4,6 @@ using MelbeVex.Infrastructure.DtoConverter;
 using MelbeVex.Print.Extensions;
 using MelbeVex.Print.ReportDocument;
 using System;
-using MelbeVex.Infrastructure.Common.MelbeVexAssemblys;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 
 namespace MelbeVex.Print.Reports.SectionHelper.DataAthlete.CompetitorDataAthlete

@@ -1,4 +1,3 @@
-using MelbeVex.Infrastructure.Common.MelbeVexAssemblys;
 using MelbeVex.Infrastructure.Common.NamesGenerators;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;

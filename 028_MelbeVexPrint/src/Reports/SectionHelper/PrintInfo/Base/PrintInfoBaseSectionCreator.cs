@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MelbeVex.Print.ReportDocument;
-using MelbeVex.Print.Reports.SectionHelper.Noc.Base;
 
 namespace MelbeVex.Print.Reports.SectionHelper.PrintInfo.Base
 {

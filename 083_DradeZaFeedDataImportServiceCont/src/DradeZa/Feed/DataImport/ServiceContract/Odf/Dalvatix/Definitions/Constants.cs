@@ -397,10 +397,10 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Definitions
             public static IReadOnlyDictionary<UnitMedalType, string> MedalTypes =
                 new Dictionary<UnitMedalType, string>
                 {
-                    { UnitMedalType.Undefined, Medals.UNDEFINED },
-                    { UnitMedalType.GoldMedal, Medals.GOLD_MEDAL },
-                    { UnitMedalType.SilverMedal, Medals.SILVER_MEDAL },
-                    { UnitMedalType.BronzeMedal, Medals.BRONZE_MEDAL }
+                    { UnitMedalType.Item0, Medals.UNDEFINED },
+                    { UnitMedalType.Item1, Medals.GOLD_MEDAL },
+                    { UnitMedalType.Item2, Medals.SILVER_MEDAL },
+                    { UnitMedalType.Item3, Medals.BRONZE_MEDAL }
                 };
 
             /// <summary>
@@ -410,10 +410,10 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Definitions
             public static IReadOnlyDictionary<int, UnitMedalType> MedalTypesMap =
                 new Dictionary<int, UnitMedalType>
                 {
-                    {0, UnitMedalType.Undefined},
-                    {1, UnitMedalType.GoldMedal},
-                    {2, UnitMedalType.SilverMedal},
-                    {3, UnitMedalType.BronzeMedal}
+                    {0, UnitMedalType.Item0},
+                    {1, UnitMedalType.Item1},
+                    {2, UnitMedalType.Item2},
+                    {3, UnitMedalType.Item3}
                 };
         }
 

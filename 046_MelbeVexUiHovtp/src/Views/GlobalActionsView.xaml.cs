@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace MelbeVex.Ui.Hovtp.Views
+{
+    public partial class GlobalActionsView : UserControl
+    {
+        public GlobalActionsView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace MelbeVex.Ui.Odf.Views
+{
+    public partial class OdfGlobalActionsView : UserControl
+    {
+        public OdfGlobalActionsView()
+        {
+            InitializeComponent();
+        }
+    }
+}

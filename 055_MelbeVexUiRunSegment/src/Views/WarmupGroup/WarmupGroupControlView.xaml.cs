@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace MelbeVex.Ui.RunSegment.Views.WarmupGroup
+{
+	public partial class WarmupGroupControlView : UserControl
+	{
+		public WarmupGroupControlView()
+		{
+			InitializeComponent();
+		}
+	}
+}

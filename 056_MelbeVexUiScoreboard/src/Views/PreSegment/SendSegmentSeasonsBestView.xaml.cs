@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace MelbeVex.Ui.Scoreboard.Views.PreSegment
+{
+	public partial class SendSegmentSeasonsBestView : UserControl
+	{
+		public SendSegmentSeasonsBestView()
+		{
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace MelbeVex.Ui.Television.Views.PreSegment
+{
+	public partial class TvSendOfficialView : UserControl
+	{
+		public TvSendOfficialView()
+		{
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,108 @@
+using LanrotroServer;
+using ServiceContracts.Lanrotro;
+using Xunit;
+
+namespace Backend.Tests.Feeds;
+
+/// <summary>
+/// The federation REST API (part 041, LanrotroHub) against the stand-in in stubs/LanrotroServer:
+/// categories, segments, competitors and people are pulled into the database, segment results are
+/// sent back, and a wrong key is refused.
+/// </summary>
+public class LanrotroTests
+{
+    private const string KEY = "federation-key-1";
+
+    private const string COMPETITION = """
+        {"CompetitionId": 901, "Name": "Spring Trophy", "ShortName": "ST", "City": "Springfield", "CountryCode": "USA",
+         "Season": "2425", "StartDate": "2025-03-01T00:00:00", "EndDate": "2025-03-02T00:00:00", "Categories": []}
+        """;
+
+    private const string CATEGORIES = """
+        [{"CategoryId": 31, "Name": "Junior Women", "CategoryType": "Women", "CategoryLevel": "Junior", "OrderInCompetition": 1,
+          "Segments": [{"SegmentId": 311, "Name": "Short Program", "ShortName": "SP", "SegmentType": "ShortProgram",
+                        "OrderWithinCategory": 1, "NumberOfJudges": 3}]}]
+        """;
+
+    private const string PEOPLE = """
+        [{"PersonId": 5001, "FirstName": "Anna", "LastName": "Berg", "CountryCode": "USA", "Gender": "Female", "MainFunctionType": "Athlete"},
+         {"PersonId": 5002, "FirstName": "Clara", "LastName": "Dahl", "CountryCode": "USA", "Gender": "Female", "MainFunctionType": "Athlete"}]
+        """;
+
+    private const string COMPETITORS = """
+        [{"PersonId": 5001, "ParticipantSegmentInformations": [{"SegmentId": 311, "StartOrder": 1}]},
+         {"PersonId": 5002, "ParticipantSegmentInformations": [{"SegmentId": 311, "StartOrder": 2}]}]
+        """;
+
+    private static async Task<LanrotroApiServer> StartServerAsync()
+    {
+        var server = await LanrotroApiServer.StartAsync(KEY);
+        server.Serve("/api/competition", COMPETITION);
+        server.Serve("/api/competition/categories", CATEGORIES);
+        server.Serve("/api/competition/categories/31/competitors", COMPETITORS);
+        server.Serve("/api/competition/people", PEOPLE);
+        return server;
+    }
+
+    private static string Query(BackendProcess backend, string sql) =>
+        BackendProcess.MariaDb("USE `" + backend.DatabaseName + "`; " + sql).Trim();
+
+    [Fact]
+    public async Task Categories_segments_and_people_are_pulled_into_the_database()
+    {
+        await using var server = await StartServerAsync();
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
+
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+        var competition = await hub.Invoke<GetCompetitionResponse>("GetCompetition");
+        Assert.Null(competition.ErrorMessage);
+        var categories = await hub.Invoke<GetCategoriesResponse>("GetCategories");
+        Assert.Null(categories.ErrorMessage);
+        var people = await hub.Invoke<GetPeopleResponse>("GetPeople");
+        Assert.Null(people.ErrorMessage);
+
+        Assert.Equal("31\tJunior Women", Query(backend, "SELECT ExternalCategoryId, Name FROM Category"));
+        Assert.Equal("311", Query(backend, "SELECT ExternalSegmentId FROM Segment"));
+        Assert.Equal("5001\tBerg\n5002\tDahl", Query(backend, "SELECT ExternalPersonId, LastName FROM Person ORDER BY ExternalPersonId"));
+        Assert.All(server.Requests, request => Assert.StartsWith("GET /api/competition", request));
+    }
+
+    [Fact]
+    public async Task Segment_results_are_sent_to_the_federation()
+    {
+        await using var server = await StartServerAsync();
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+        await hub.Invoke<GetCompetitionResponse>("GetCompetition");
+        await hub.Invoke<GetCategoriesResponse>("GetCategories");
+        await hub.Invoke<GetPeopleResponse>("GetPeople");
+        var competitors = await hub.Invoke<GetCompetitorsResponse>("GetCompetitors", new GetCompetitorsRequest { CategoryId = 31 });
+        Assert.True(competitors.ErrorMessage == null, competitors.ErrorMessage);
+        var segmentId = int.Parse(Query(backend, "SELECT Id FROM Segment WHERE ExternalSegmentId = '311'"));
+
+        var sent = await hub.Invoke<SendSegmentResultsResponse>("SendSegmentResults", new SendSegmentResultsRequest { SegmentId = segmentId });
+
+        Assert.True(sent.Success, sent.ErrorMessage);
+        Assert.Equal(2, sent.AthleteCount);
+        var package = Newtonsoft.Json.JsonConvert.DeserializeObject<LanrotroSegmentResultPackageDto>(Assert.Single(server.Results));
+        Assert.Equal("311", package.ExternalSegmentId);
+        Assert.Equal(new[] { 1, 2 }, package.Athletes.Select(athlete => athlete.StartNumber).OrderBy(n => n));
+    }
+
+    [Fact]
+    public async Task A_wrong_key_is_refused_and_nothing_is_saved()
+    {
+        await using var server = await StartServerAsync();
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = "wrong-key" });
+
+        var people = await hub.Invoke<GetPeopleResponse>("GetPeople");
+
+        Assert.False(people.Success);
+        Assert.Contains("401", people.ErrorMessage);
+        Assert.Equal("0", Query(backend, "SELECT COUNT(*) FROM Person"));
+    }
+}

@@ -1,0 +1,132 @@
+using HovtpServer;
+using Microsoft.AspNetCore.SignalR;
+using ServiceContracts;
+using ServiceContracts.Events;
+using ServiceContracts.Hovtp;
+using ServiceContracts.Hovtp.Models;
+using ServiceContracts.Odf;
+using ServiceContracts.Odf.Export;
+using ServiceContracts.Odf.Models;
+using ServiceContracts.SignalR;
+using WelvitorServer;
+using Xunit;
+
+namespace Backend.Tests.Feeds;
+
+/// <summary>
+/// The data feed (part 025): messages built from a saved competition go to the feed's HTTP
+/// receivers (stand-in stubs/HovtpServer) and are stored for export; a schedule document is
+/// imported into the database. Each test runs its own backend, as the receivers it saves stay.
+/// </summary>
+public class OdfTests
+{
+    private static async Task<CompetitionDetailsDto> SaveCompetitionAsync(ServiceFactory client, string name)
+    {
+        var hub = await BackendProcess.ConnectedAsync(client.GetCompetitionOnlyHub());
+        return (await hub.Invoke<SaveEventResponse>("SaveCompetition", new SaveEventRequest
+        {
+            Setting = new CompetitionDetailsDto { Name = name, ShortName = name.Substring(0, 3), Place = "Oslo", StartDate = new DateTime(2026, 3, 1), EndDate = new DateTime(2026, 3, 3) }
+        })).Detail;
+    }
+
+    [Fact]
+    public async Task A_schedule_message_of_a_saved_competition_reaches_the_receiver_and_is_stored()
+    {
+        using var receiver = new Receiver();
+        await using var backend = await BackendProcess.StartAsync();
+        var client = backend.CreateClient();
+        var competition = await SaveCompetitionAsync(client, "Feed Cup");
+        var hovtp = await BackendProcess.ConnectedAsync(client.GetHovtpHub());
+        await hovtp.Invoke<SaveHovtpSettingResponse>("SaveHovtpSettings", new SaveHovtpSettingRequest
+        {
+            SaveSettingDtoList = [new SettingDto { ConnectionName = "Feed", EndPointExtension = "hovtp", IpAddress = "127.0.0.1", Port = receiver.Port.ToString(), UseConnection = true }]
+        });
+        var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
+
+        var created = await odf.Invoke<CreateCompetitionOdfResponse>("CreateCompetitionOdf", new CreateCompetitionOdfRequest
+        {
+            CompetitionIdentifier = new Identifier { Id = competition.Id },
+            MessageType = OdfTableCompetition.Schedule,
+            OdfModificationIndicator = OdfModificationIndicatorTypeDto.New
+        });
+
+        Assert.True(created.ResultOdfCompetitionMessage.Successful, created.ResultOdfCompetitionMessage.ResultMessage);
+        var posted = await receiver.WaitForAsync(r => r.Body.Contains("DT_SCHEDULE"), TimeSpan.FromSeconds(20));
+        Assert.NotNull(posted);
+        Assert.Contains("<OdfBody", posted.Body);
+        Assert.Contains("Version=\"1\"", posted.Body);
+        var export = await BackendProcess.ConnectedAsync(client.GetOdfExportHub());
+        var stored = await export.Invoke<OdfExportXmlResponse>("ExportAllCompetitionOdfMessages", new OdfExportCompetitionXmlRequest { CompetitionId = new Identifier { Id = competition.Id } });
+        var message = Assert.Single(stored.OdfXmls);
+        Assert.Equal("DT_SCHEDULE", message.OdfMessageType);
+        Assert.Equal(1, message.Version);
+    }
+
+    [Fact]
+    public async Task An_unknown_modification_indicator_is_refused_and_nothing_is_sent()
+    {
+        using var receiver = new Receiver();
+        await using var backend = await BackendProcess.StartAsync();
+        var client = backend.CreateClient();
+        var competition = await SaveCompetitionAsync(client, "Refused Cup");
+        var hovtp = await BackendProcess.ConnectedAsync(client.GetHovtpHub());
+        await hovtp.Invoke<SaveHovtpSettingResponse>("SaveHovtpSettings", new SaveHovtpSettingRequest
+        {
+            SaveSettingDtoList = [new SettingDto { ConnectionName = "Feed", EndPointExtension = "hovtp", IpAddress = "127.0.0.1", Port = receiver.Port.ToString(), UseConnection = true }]
+        });
+        var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
+
+        await Assert.ThrowsAnyAsync<HubException>(() => odf.Invoke<CreateCompetitionOdfResponse>("CreateCompetitionOdf", new CreateCompetitionOdfRequest
+        {
+            CompetitionIdentifier = new Identifier { Id = competition.Id },
+            MessageType = OdfTableCompetition.Schedule,
+            OdfModificationIndicator = (OdfModificationIndicatorTypeDto)99
+        }));
+
+        await Task.Delay(2000);
+        Assert.DoesNotContain(receiver.Requests, r => r.Body.Contains("DT_SCHEDULE"));
+    }
+
+    [Fact]
+    public async Task An_imported_schedule_creates_the_competition()
+    {
+        await using var backend = await BackendProcess.StartAsync();
+        var client = backend.CreateClient();
+        var import = await BackendProcess.ConnectedAsync(client.GetOdfImportHub());
+
+        await import.Invoke<Response>("ImportDtSchedule",
+            "<?xml version=\"1.0\" encoding=\"utf-8\"?><OdfBody CompetitionCode=\"OWG2026\" DocumentCode=\"FSK-------------------------------\" DocumentType=\"DT_SCHEDULE\" Version=\"1\"><Competition /></OdfBody>");
+
+        var hub = await BackendProcess.ConnectedAsync(client.GetCompetitionOnlyHub());
+        var settings = await hub.Invoke<GetCompetitionSettingsResponse>("GetCompetitionSettings", new Request());
+        var imported = Assert.Single(settings.Settings);
+        var list = await hub.Invoke<GetCompetitionListResponse>("GetCompetitionList", new GetCompetitionListRequest { SettingsId = imported.SettingsId.Id });
+        Assert.Equal("owg2026", Assert.Single(list.Competitions).ShortName);
+    }
+
+    [Fact]
+    public async Task Without_the_performance_mode_the_feed_opens_no_link_to_the_feed_server()
+    {
+        using var server = new FramedTcpServer();
+        await using var backend = await BackendProcess.StartAsync(settings =>
+        {
+            settings["OdfServerAddress"] = server.Address;
+            settings["OdfServerPort"] = server.Port.ToString();
+        });
+        var client = backend.CreateClient();
+        var competition = await SaveCompetitionAsync(client, "Link Cup");
+        var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
+
+        var created = await odf.Invoke<CreateCompetitionOdfResponse>("CreateCompetitionOdf", new CreateCompetitionOdfRequest
+        {
+            CompetitionIdentifier = new Identifier { Id = competition.Id },
+            MessageType = OdfTableCompetition.Schedule,
+            OdfModificationIndicator = OdfModificationIndicatorTypeDto.New
+        });
+        await Task.Delay(3000);
+
+        Assert.True(created.ResultOdfCompetitionMessage.Successful);
+        Assert.Equal(0, server.ConnectionCount);
+        Assert.Empty(server.Messages);
+    }
+}

@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using DradeZa.Calvilia.Base.Logging.Interface;
+using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;
+using DradeZa.Feed.DataImport;
+using DradeZa.Feed.DataImport.Interfaces;
+using DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Definitions;
+using DradeZa.Feed.Infrastructure.Interfaces;
+using DradeZa.Feed.Infrastructure.ResultTypes;
+using DradeZa.Feed.Publisher.Infrastructure.Interfaces.ExternalServices;
+using DradeZa.Feed.ServiceContract;
+using Xunit;
+
+namespace Feed.Tests.OdfImport
+{
+    public class OdfDocumentImportTests
+    {
+        private const string SportCodesDocument =
+            "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+            "<OdfBody CompetitionCode=\"OWG2022\" DocumentCode=\"GEN-------------------------------\" DocumentType=\"DT_CODES\" DocumentSubtype=\"SPORT\" Version=\"1\" FeedFlag=\"P\" Date=\"2022-02-01\" Time=\"120000000\" LogicalDate=\"2022-02-01\" Source=\"SKTOVR1\">\n" +
+            "  <Competition>\n" +
+            "    <CodeSet Code=\"SKT\" Order=\"1\">\n" +
+            "      <Language Language=\"FRA\" Description=\"Patinage\" />\n" +
+            "      <Language Language=\"ENG\" Description=\"Skating\" ShortDescription=\"Skate\" LongDescription=\"Figure and Speed Skating\" />\n" +
+            "    </CodeSet>\n" +
+            "  </Competition>\n" +
+            "</OdfBody>\n";
+
+        [Fact]
+        public void Sport_code_document_is_imported_into_sport_records_with_its_values()
+        {
+            var publishHandler = new RecordingPublishHandler();
+            using var import = new DocumentImport(CreateConfiguration(publishHandler));
+
+            var result = import.Import("DT_CODES_SPORT.xml", Encoding.UTF8.GetBytes(SportCodesDocument));
+
+            Assert.True(result.Success, result.ErrorDescription);
+            var sport = Assert.Single(publishHandler.Published.OfType<Sport>());
+            Assert.Equal("SKT", sport.SportId);
+            Assert.Equal("Skating", sport.Name.Name);
+            Assert.Equal("Skate", sport.Name.ShortName);
+            Assert.Equal("Figure and Speed Skating", sport.Name.LongName);
+            // SKT is governed by ISU in the importer's sport-to-organization table.
+            Assert.Equal("ISU", sport.OrganizationId);
+        }
+
+        [Fact]
+        public void Document_of_unknown_type_is_not_imported()
+        {
+            var publishHandler = new RecordingPublishHandler();
+            using var import = new DocumentImport(CreateConfiguration(publishHandler));
+            var unknown = SportCodesDocument.Replace("DocumentType=\"DT_CODES\"", "DocumentType=\"DT_UNKNOWN\"");
+
+            var result = import.Import("DT_UNKNOWN.xml", Encoding.UTF8.GetBytes(unknown));
+
+            Assert.False(result.Success);
+            Assert.Equal("Document type could not be detected.", result.ErrorDescription);
+            Assert.Empty(publishHandler.Published);
+        }
+
+        private static DalvatixImporterConfiguration CreateConfiguration(RecordingPublishHandler publishHandler)
+        {
+            // The tournament node id builder (067) reads its RSC exception list from this local
+            // override first; its embedded copy is not in the repo, so an empty list is given here.
+            Directory.CreateDirectory("Resources");
+            File.WriteAllText(@".\Resources\RscMappingExceptionsWhiteList.json", "{}");
+
+            var publisherManager = Stand<IPublisherManager>(name => name switch
+            {
+                "get_PublishHandler" => publishHandler,
+                "get_DataHandler" => new EmptyDataHandler(),
+                _ => null,
+            });
+
+            var configuration = new DalvatixImporterConfiguration
+            {
+                LoggingApplicationHandler = Stand<ILoggingApplicationHandler>(_ => null),
+                PublisherManager = publisherManager,
+                EventContext = new TestEventContext(),
+            };
+            configuration.ImplementingAssemblies.Add(typeof(DalvatixImporterConfiguration).Assembly);
+            return configuration;
+        }
+
+        private static T Stand<T>(Func<string, object> answer)
+        {
+            var proxy = DispatchProxy.Create<T, StandIn>();
+            ((StandIn)(object)proxy).Answer = answer;
+            return proxy;
+        }
+
+        public class StandIn : DispatchProxy
+        {
+            public Func<string, object> Answer { get; set; }
+
+            protected override object Invoke(MethodInfo targetMethod, object[] args) => Answer(targetMethod.Name);
+        }
+
+        private class TestEventContext : IEventContext
+        {
+            public TestEventContext()
+            {
+                var eventModel = DradeZa.Feed.Infrastructure.Models.Event.Parse("WOLG22");
+                eventModel.CompetitionCode = "OWG2022";
+                eventModel.Season = 2022;
+                eventModel.Tournament = "OG";
+                Event = eventModel;
+                Discipline = DradeZa.Feed.Infrastructure.Models.Discipline.Parse("SKT");
+            }
+
+            public IStaging Staging => null;
+            public ISport Sport => null;
+            public IDiscipline Discipline { get; }
+            public IEvent Event { get; }
+            public IVenue Venue => null;
+        }
+
+        private class EmptyDataHandler : IDataHandler
+        {
+            public IEnumerable<T> GetInstances<T>() where T : IDataTransportType => Enumerable.Empty<T>();
+            public T GetInstance<T>(ITransportTypeFilter<T> filter) where T : IDataTransportType => default;
+            public IEnumerable<IDataTransportType> GetInstances(Type transportType) => Enumerable.Empty<IDataTransportType>();
+        }
+
+        /// <summary>Keeps every record the importer hands to the feed.</summary>
+        private class RecordingPublishHandler : IPublishHandler
+        {
+            public List<IDataTransportType> Published { get; } = new List<IDataTransportType>();
+
+            private IResult<T> Keep<T>(T message) where T : class, IDataTransportType
+            {
+                Published.Add(message);
+                return new SuccessResult<T>(message);
+            }
+
+            public IResult<T> Publish<T>(T message) where T : class, IDataTransportType => Keep(message);
+            public IResult<T> Publish<T>(T message, bool onlyIfChanged) where T : class, IDataTransportType => Keep(message);
+            public IResult Publish(IDataTransportType message) => Keep(message);
+            public IResult Publish(IDataTransportType message, bool onlyIfChanged) => Keep(message);
+            public IResult<T> Remove<T>(T message) where T : class, IDataTransportType => new SuccessResult<T>(message);
+            public IResult Remove(IDataTransportType message) => new SuccessResult();
+            public IResult<TMessage> AddOrUpdate<TMessage>(TMessage message, Action<TMessage> updateDelegate) where TMessage : class, IDataTransportType => Keep(message);
+            public IResult<TMessage> AddOrUpdate<TMessage>(TMessage message, Action<TMessage> updateDelegate, bool onlyIfChanged) where TMessage : class, IDataTransportType => Keep(message);
+            public IResult<TMessage> Update<TMessage>(TMessage message, Action<TMessage> updateDelegate) where TMessage : class, IDataTransportType => Keep(message);
+            public IResult<TMessage> Update<TMessage>(TMessage message, Action<TMessage> updateDelegate, bool onlyIfChanged) where TMessage : class, IDataTransportType => Keep(message);
+            public bool HasPublisher(Type transportType) => true;
+        }
+    }
+}

@@ -77,8 +77,4 @@ public enum ScbGraphicScreen
     CompetitorStatic,
     StarterResult,
     SkaterInfoAutomatic,
-    StartingOrder = StartList,
-    Judges = JudgesList,
-    SegmentChange = SegmentChanged,
-    SkaterInfo = AthleteInfo
 }

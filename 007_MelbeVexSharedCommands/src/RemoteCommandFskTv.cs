@@ -78,8 +78,4 @@ public enum TvGraphicSceen
     StarterResult,
     IntroSkaterInfo,
     IntroSkaterInfoAutomatic,
-    StartingOrder = StartList,
-    Judges = JudgesList,
-    SegmentChange = SegmentChanged,
-    RaceClock = Clock
 }

@@ -25,6 +25,5 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface
         Critical,
         Background,
         Liveliness,
-        Default = Normal
     }
 }

@@ -41,8 +41,7 @@ namespace MelbeVex.Backend.AutoStart
 
         /// <summary>
         /// The module parts, in the older start's order. A part that compiles is added here with
-        /// one line (FromAssembly.Containing&lt;SomeHub&gt;()); not yet here: RunSegmentHub (030),
-        /// PrintHub (028), OdfHub (025), LanrotroHub (041), then ScoringInterfaceHub (032).
+        /// one line (FromAssembly.Containing&lt;SomeHub&gt;()).
         /// </summary>
         private static IWindsorInstaller[] ModuleInstallers() =>
         [
@@ -118,7 +117,7 @@ namespace MelbeVex.Backend.AutoStart
                 {
                     options.PayloadSerializerSettings.TypeNameHandling = TypeNameHandling.Auto;
                 });
-            builder.Services.AddControllers().AddApplicationPart(typeof(SettingsHub).Assembly);
+            builder.Services.AddControllers().AddApplicationPart(typeof(SettingsHub).Assembly).AddApplicationPart(typeof(MelbeVex.Odf.Controller.OdfController).Assembly);
             builder.Services.Replace(Microsoft.Extensions.DependencyInjection.ServiceDescriptor.Singleton<IControllerActivator, WindsorControllerActivator>());
 
             var app = builder.Build();
@@ -154,6 +153,7 @@ namespace MelbeVex.Backend.AutoStart
             _container.Register(Component.For<IConfigurationHelper, Settings.Configuration.ConfigurationHelper>()
                 .DependsOn(Dependency.OnValue("settingsFileName", settingsFileName)).LifestyleSingleton());
             _container.Register(Component.For<IOutputNames, OutputNames>().LifestyleTransient());
+            _container.Register(Component.For<IUnitErrorInformation, UnitErrorInformation>().LifestyleTransient());
             InitLogging();
             _container.Register(Component.For<ApplicationEnvironment>().LifestyleSingleton());
             _container.Register(Component.For<Microsoft.Extensions.Logging.ILoggerProvider>()

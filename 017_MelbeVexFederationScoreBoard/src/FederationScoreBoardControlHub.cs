@@ -108,7 +108,7 @@ public class FederationScoreBoardControlHub : Hub, IScoreBoardControlHub
                 using (var tx = session.BeginTransaction())
                 {
                     var segment = session.Get<Segment>(presentAutomaticScreenRequest.SegmentId);
-                    if (presentAutomaticScreenRequest.Screen == Screen.SegmentOfficials)
+                    if (presentAutomaticScreenRequest.Screen == Screen.Officials)
                     {
                         var pageCreator = PagesFactory.GetSegmentTitlePage();
                         var pageData = await pageCreator.CreatePage(segment);
@@ -117,7 +117,7 @@ public class FederationScoreBoardControlHub : Hub, IScoreBoardControlHub
                         await CreateEmptyTimePage(segment);
                     }
 
-                    if (presentAutomaticScreenRequest.Screen == Screen.FirstScore)
+                    if (presentAutomaticScreenRequest.Screen == Screen.ResultAthlete)
                     {
                         var resultPageCreator = PagesFactory.GetResultPage();
                         // Competitor id 0 is passed, so the result page is built without a current
@@ -128,7 +128,7 @@ public class FederationScoreBoardControlHub : Hub, IScoreBoardControlHub
                         await CreateEmptyTimePage(segment);
                     }
 
-                    if (presentAutomaticScreenRequest.Screen == Screen.ResultFree)
+                    if (presentAutomaticScreenRequest.Screen == Screen.SegmentResult)
                     {
                         // PresentResult starts its own background task with its own session, so
                         // this call does not wait for that page to be written before this
@@ -210,7 +210,7 @@ public class FederationScoreBoardControlHub : Hub, IScoreBoardControlHub
                     var competitorId = competitorResult?.Entry.Competitor.Id ?? 0;
                     switch (request.Screen)
                     {
-                        case Screen.FirstScore:
+                        case Screen.ResultAthlete:
                             // Short segments use the short first-score layout; every other segment
                             // type, not only free, takes the free layout.
                             if (segment.SegmentType == Segment.Types.Short)
@@ -231,10 +231,10 @@ public class FederationScoreBoardControlHub : Hub, IScoreBoardControlHub
                             }
 
                             break;
-                        case Screen.ResultFree:
+                        case Screen.SegmentResult:
                         // Free and intermediate results share the same result page; other Screen
                         // values fall through the switch and write nothing.
-                        case Screen.ResultIntermediate:
+                        case Screen.IntermediateResults:
                             var intermediateResultPageCreator = PagesFactory.GetResultPage();
                             var intermediatePageData = await intermediateResultPageCreator.CreatePage(segment, competitorId);
                             PagesFactory.Dispose(intermediateResultPageCreator);
@@ -284,9 +284,9 @@ public class FederationScoreBoardControlHub : Hub, IScoreBoardControlHub
                             await CreateEmptyTimePage(segment);
                             break;
 
-                        case Place.First:
-                        case Place.Second:
-                        case Place.Third:
+                        case Place.Gold:
+                        case Place.Silver:
+                        case Place.Bronze:
                             var medalSegment = session.Load<Segment>(request.SegmentId);
                             var medalCategory = medalSegment.ParentCategory;
                             var medalRankCalc = CategoryRankCalcFactory.Create(medalSegment);
@@ -338,13 +338,13 @@ public class FederationScoreBoardControlHub : Hub, IScoreBoardControlHub
 
     public override Task OnConnectedAsync()
     {
-        LoggingWrapper.Info(this.GetLogMessage(ConnectionStatus.Connect));
+        LoggingWrapper.Info(this.GetLogMessage(ConnectionStatus.Connected));
         return base.OnConnectedAsync();
     }
 
     public override Task OnDisconnectedAsync(Exception exception)
     {
-        LoggingWrapper.Warn(this.GetLogMessage(ConnectionStatus.Disconnect, exception));
+        LoggingWrapper.Warn(this.GetLogMessage(ConnectionStatus.Disconnected, exception));
         return base.OnDisconnectedAsync(exception);
     }
 

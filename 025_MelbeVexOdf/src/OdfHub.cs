@@ -344,8 +344,8 @@ namespace MelbeVex.Odf
 
             // The connection joins the SendMessages group for All or Send and leaves it otherwise,
             // so later notifications follow the latest selection.
-            if (createOdfRequest.Selection == GetOdfMessageRequest.OdfSelection.All
-                || createOdfRequest.Selection == GetOdfMessageRequest.OdfSelection.Send)
+            if (createOdfRequest.Selection == GetOdfMessageRequest.OdfSelection.AllMessages
+                || createOdfRequest.Selection == GetOdfMessageRequest.OdfSelection.SendMessages)
             {
                 this.Groups.AddToGroupAsync(this.Context.ConnectionId, "SendMessages").WaitAndThrow();
             }
@@ -354,8 +354,8 @@ namespace MelbeVex.Odf
                 this.Groups.RemoveFromGroupAsync(this.Context.ConnectionId, "SendMessages").WaitAndThrow();
             }
 
-            if (createOdfRequest.Selection == GetOdfMessageRequest.OdfSelection.All
-                || createOdfRequest.Selection == GetOdfMessageRequest.OdfSelection.Unsend)
+            if (createOdfRequest.Selection == GetOdfMessageRequest.OdfSelection.AllMessages
+                || createOdfRequest.Selection == GetOdfMessageRequest.OdfSelection.UnsendMessages)
             {
                 this.Groups.AddToGroupAsync(this.Context.ConnectionId, "UnsendMessages").WaitAndThrow();
             }

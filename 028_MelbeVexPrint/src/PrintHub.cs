@@ -717,9 +717,9 @@ namespace MelbeVex.Print
             // to the statistics folder.
             if (printTableNumber >= FirstStatisticsPrintTable && printTableNumber <= LastStatisticsPrintTable)
             {
-                return ExportType.Statistics;
+                return ExportType.OAC;
             }
-            return ExportType.Default;
+            return ExportType.PDF;
         }
 
         private static string GetFontName(AdditionalLanguage additionalLanguage)
@@ -832,17 +832,17 @@ namespace MelbeVex.Print
                 isIsu = CheckIsIsu(session);
             }
             DataTable layoutPageSection = GetLayoutDocument(isIsu)?.GetSection("Page", false);
-            if (layoutPageSection == null) return PaperSizeType.Default;
+            if (layoutPageSection == null) return PaperSizeType.None;
 
             DataColumn currentRecColumn = GetDataColumn(layoutPageSection, "CurrRec");
             DataColumn paperSizeRecColumn = GetDataColumn(layoutPageSection, "PageFormat");
-            if (currentRecColumn == null || paperSizeRecColumn == null) return PaperSizeType.Default;
+            if (currentRecColumn == null || paperSizeRecColumn == null) return PaperSizeType.None;
             var currentLayoutDataRow = layoutPageSection.Rows.Cast<DataRow>()
                 .FirstOrDefault(row => string.Equals(row[currentRecColumn].ToString(), "x"));
-            if (currentLayoutDataRow == null) return PaperSizeType.Default;
+            if (currentLayoutDataRow == null) return PaperSizeType.None;
             if (!Enum.TryParse(currentLayoutDataRow[paperSizeRecColumn].ToString(), out PaperSizeType paperSizeType))
             {
-                return PaperSizeType.Default;
+                return PaperSizeType.None;
             }
             return paperSizeType;
         }
@@ -898,15 +898,15 @@ namespace MelbeVex.Print
             }
             CPDocument.Next.Document layout = GetLayoutDocument(isIsu);
             DataTable layoutPageSection = layout?.GetSection("Page", false);
-            if (layoutPageSection == null) return PaperSizeType.Default;
+            if (layoutPageSection == null) return PaperSizeType.None;
 
             DataColumn currentRecColumn = GetDataColumn(layoutPageSection, "CurrRec");
             DataColumn paperSizeRecColumn = GetDataColumn(layoutPageSection, "PageFormat");
-            if (currentRecColumn == null || paperSizeRecColumn == null) return PaperSizeType.Default;
+            if (currentRecColumn == null || paperSizeRecColumn == null) return PaperSizeType.None;
 
             // Default is never written to the layout file. It is stored as A4, and A4 is what the
             // caller gets back.
-            var newPaperType = paperSizeType == PaperSizeType.Default ? PaperSizeType.FormatA4 : paperSizeType;
+            var newPaperType = paperSizeType == PaperSizeType.None ? PaperSizeType.A4 : paperSizeType;
             foreach (DataRow currentLayoutDataRow in layoutPageSection.Rows)
             {
                 if (string.Equals(currentLayoutDataRow[currentRecColumn].ToString(), "x"))
@@ -922,7 +922,7 @@ namespace MelbeVex.Print
         {
             // NotDefined leaves the current layout font as it is, so a font set for an earlier
             // event stays in use.
-            if (additionalLanguage == AdditionalLanguage.NotDefined) return;
+            if (additionalLanguage == AdditionalLanguage.None) return;
 
             bool isIsu = CheckIsIsu(session);
             CPDocument.Next.Document layout = GetLayoutDocument(isIsu);

@@ -234,8 +234,8 @@ namespace MelbeVex.RunSegment
             if (segment is not null)
             {
                 await SendSegmentInfo(segment);
-                _eventAggregator.GetEvent<ResultChanged>().Publish(new ResultInformation { Result = ResultType.IntermediateResult, SegmentId = currentSegmentId, RefreshAnnouncerOnly = true });
-                _eventAggregator.GetEvent<ResultChanged>().Publish(new ResultInformation { CompetitorResultId = currentSkaterId, Result = ResultType.TechnicalPanelChanged, SegmentId = RunSegmentCache.GetSegmentId(), RefreshAnnouncerOnly = true });
+                _eventAggregator.GetEvent<ResultChanged>().Publish(new ResultInformation { Result = ResultType.RankingChanged, SegmentId = currentSegmentId, RefreshAnnouncerOnly = true });
+                _eventAggregator.GetEvent<ResultChanged>().Publish(new ResultInformation { CompetitorResultId = currentSkaterId, Result = ResultType.TechnicalPanelInput, SegmentId = RunSegmentCache.GetSegmentId(), RefreshAnnouncerOnly = true });
                 _clockManager.ResendToAnnouncer();
             }
             await tx.RollbackAsync();

@@ -96,25 +96,25 @@ namespace MelbeVex.RunSegment
 
                     switch (request.SelectionType)
                     {
-                        case StartListSelectionTypes.Entry:
+                        case StartListSelectionTypes.WarmupGroup:
 
                             eventArgs = new StateMachineEventArgs(TimeEntry.Types.Warmup, segment, orderId);
                             // LoadNoEntry on an entry item is fired as an Exit time entry instead
                             // of an Entry one.
                             if (action == Actions.LoadNoEntry)
                             {
-                                eventArgs = new StateMachineEventArgs(TimeEntry.Types.Exit, segment, orderId);
+                                eventArgs = new StateMachineEventArgs(TimeEntry.Types.Competitor, segment, orderId);
                             }
 
                             break;
 
-                        case StartListSelectionTypes.Proposed:
+                        case StartListSelectionTypes.IceResurfacing:
 
-                            eventArgs = new StateMachineEventArgs(TimeEntry.Types.Proposed, segment, orderId);
+                            eventArgs = new StateMachineEventArgs(TimeEntry.Types.IceResurfacing, segment, orderId);
 
                             break;
 
-                        case StartListSelectionTypes.CompetitorResult:
+                        case StartListSelectionTypes.Competitor:
 
                             if (competitorResult == null)
                             {
@@ -172,7 +172,7 @@ namespace MelbeVex.RunSegment
                         {
                             case MelbeVex.Infrastructure.DomainModel.Athletes.Single singleSkater:
                                 response.Id = singleSkater.Person.Id;
-                                response.CompetitorType = CompetitorType.Single;
+                                response.CompetitorType = CompetitorType.Singles;
                                 break;
                             case Couple:
                                 response.Id = participatingCompetitor.Id;
@@ -328,7 +328,7 @@ namespace MelbeVex.RunSegment
 
                     // GoToStart carries the loaded segment; a missing segment throws before the
                     // state machine is touched.
-                    StateMachine.Fire(Actions.GoToStart, new StateMachineEventArgs(segment));
+                    StateMachine.Fire(Actions.ChangeSegment, new StateMachineEventArgs(segment));
 
                     transaction.Rollback();
                 }
@@ -341,17 +341,17 @@ namespace MelbeVex.RunSegment
         {
             switch (selectStartListItemRequest.SelectionType)
             {
-                case StartListSelectionTypes.Entry:
+                case StartListSelectionTypes.WarmupGroup:
                     // Only order id and type are passed; no database access happens for selection.
-                    StateMachine.Fire(Actions.CloseStart, new StateMachineEventArgs(TimeEntry.Types.Warmup, selectStartListItemRequest.OrderId));
+                    StateMachine.Fire(Actions.SelectSkater, new StateMachineEventArgs(TimeEntry.Types.Warmup, selectStartListItemRequest.OrderId));
                     break;
-                case StartListSelectionTypes.Proposed:
-                    StateMachine.Fire(Actions.CloseStart, new StateMachineEventArgs(TimeEntry.Types.Proposed, selectStartListItemRequest.OrderId));
+                case StartListSelectionTypes.IceResurfacing:
+                    StateMachine.Fire(Actions.SelectSkater, new StateMachineEventArgs(TimeEntry.Types.IceResurfacing, selectStartListItemRequest.OrderId));
                     break;
-                case StartListSelectionTypes.CompetitorResult:
+                case StartListSelectionTypes.Competitor:
                     // The competitor result is a bare object carrying only the id, not a loaded
                     // entity, and is tagged as an Exit time entry.
-                    StateMachine.Fire(Actions.CloseStart, new StateMachineEventArgs(new CompetitorResult { Id = selectStartListItemRequest.CompetitorId }, selectStartListItemRequest.OrderId) { TimeEntryType = TimeEntry.Types.Exit });
+                    StateMachine.Fire(Actions.SelectSkater, new StateMachineEventArgs(new CompetitorResult { Id = selectStartListItemRequest.CompetitorId }, selectStartListItemRequest.OrderId) { TimeEntryType = TimeEntry.Types.Competitor });
                     break;
                 default:
                     LoggingWrapper.Error("Start list item type not found.");
@@ -476,7 +476,7 @@ namespace MelbeVex.RunSegment
         {
             var competitorResultFinder = CompetitorResultFinderFactory.Create(segment);
 
-            var resultCompetitor = competitorResultFinder.GetCompetitorResult(SegmentCompetitorResult.FirstRemaining);
+            var resultCompetitor = competitorResultFinder.GetCompetitorResult(SegmentCompetitorResult.Next);
             
             // The finder is handed back to the factory after a single lookup.
             CompetitorResultFinderFactory.Dispose(competitorResultFinder);
@@ -545,7 +545,7 @@ namespace MelbeVex.RunSegment
 
             var judgeInformation = new ResultInformation
             {
-                Result = ResultType.JudgeChanged,
+                Result = ResultType.JudgesInput,
                 CompetitorResultId = competitorResultId,
                 SegmentId = segmentId
             };
@@ -606,7 +606,7 @@ namespace MelbeVex.RunSegment
 
                         transaction.Commit();
 
-                        EventAggregator.GetEvent<ResultChanged>().Publish(new ResultInformation { CompetitorResultId = result.Id, SegmentId = segment.Id, Result = ResultType.IrmChanged });
+                        EventAggregator.GetEvent<ResultChanged>().Publish(new ResultInformation { CompetitorResultId = result.Id, SegmentId = segment.Id, Result = ResultType.StatusChanged });
 
                         var eventArgs = new StateMachineEventArgs(result, request.OrderId);
 
@@ -661,7 +661,7 @@ namespace MelbeVex.RunSegment
         {
             // Only rebroadcasts a state change for the given ids; it does not touch the state
             // machine or the cache.
-            var resultInformation = new ResultInformation { Result = ResultType.StateChanged, SegmentId = request.SegmentId, CompetitorResultId = request.CompetitorId };
+            var resultInformation = new ResultInformation { Result = ResultType.StatusChanged, SegmentId = request.SegmentId, CompetitorResultId = request.CompetitorId };
             EventAggregator.GetEvent<ResultChanged>().Publish(resultInformation);
 
             return new UpdateRunSegmentStateResponse();

@@ -1183,7 +1183,7 @@ namespace MelbeVex.ScoringInterface
                     var fallsOutDeduction = 0;
 
                     // To determine falls in and falls out the deduction must be of the type fall
-                    var isFallDeduction = segmentDeductionRule.DeductionType == DeductionType.Fall;
+                    var isFallDeduction = segmentDeductionRule.DeductionType == DeductionType.Falls;
                     if (isFallDeduction)
                     {
                         fallsInDeduction = minorityDeductionCalc.CalculateFallsInDeduction();
@@ -1660,7 +1660,7 @@ namespace MelbeVex.ScoringInterface
             {
                 default:
                     return;
-                case ResultType.StartList:
+                case ResultType.StartListChanged:
                     state = PerformanceState.Started;
                     Unlock(); // for the new competitor
                     break;
@@ -1981,7 +1981,7 @@ namespace MelbeVex.ScoringInterface
                                 audioOrVideo = deduction.JudgeId < 0;
 
                                 var decimalScore = Math.Abs((decimal)deduction.Score);
-                                if (deductionTypeAsEnum != DeductionType.Fall)
+                                if (deductionTypeAsEnum != DeductionType.Falls)
                                 {
                                     SetDeduction(executedProgram, deductionTypeAsEnum, decimalScore);
                                     continue;
@@ -1997,7 +1997,7 @@ namespace MelbeVex.ScoringInterface
                                     : fallsOutValue + fallsInDeduction;
                                     MinorityDeductionCalcFactory.Dispose(minorityDeductionCalc);
 
-                                SetDeduction(executedProgram, DeductionType.Fall, newFallsOutValue);
+                                SetDeduction(executedProgram, DeductionType.Falls, newFallsOutValue);
                             }
 
                             session.SaveOrUpdate(competitorResult);

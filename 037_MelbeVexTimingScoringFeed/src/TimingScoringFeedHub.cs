@@ -205,7 +205,7 @@ namespace MelbeVex.TimingScoringFeed
             {
                 ITsfLivePublisher currentPublisher = TsfLivePublisherFactory.CreateFor();
                 currentPublisher.PublishTelevisionCommand(
-                    new RemoteCommandFskTv(TvGraphicSceen.StartingOrder, send.ResultSystemCode, send.WarmupGroupNumber.ToString()));
+                    new RemoteCommandFskTv(TvGraphicSceen.StartList, send.ResultSystemCode, send.WarmupGroupNumber.ToString()));
                 TsfLivePublisherFactory.Dispose(currentPublisher);
             });
         }
@@ -230,7 +230,7 @@ namespace MelbeVex.TimingScoringFeed
             {
                 ITsfLivePublisher currentPublisher = TsfLivePublisherFactory.CreateFor();
                 currentPublisher.PublishTelevisionCommand(
-                    new RemoteCommandFskTv(TvGraphicSceen.SegmentChange, request.ResultSystemCode, string.Empty));
+                    new RemoteCommandFskTv(TvGraphicSceen.SegmentChanged, request.ResultSystemCode, string.Empty));
                 TsfLivePublisherFactory.Dispose(currentPublisher);
             });
         }
@@ -253,15 +253,15 @@ namespace MelbeVex.TimingScoringFeed
             {
                 tvGraphicSceen = TvGraphicSceen.PopupIntroductions;
             }
-            else if (request.PlaceToShow == Place.First)
+            else if (request.PlaceToShow == Place.Gold)
             {
                 tvGraphicSceen = TvGraphicSceen.OverlayCeremonyGold;
             }
-            else if (request.PlaceToShow == Place.Second)
+            else if (request.PlaceToShow == Place.Silver)
             {
                 tvGraphicSceen = TvGraphicSceen.OverlayCeremonySilver;
             }
-            else if (request.PlaceToShow == Place.Third)
+            else if (request.PlaceToShow == Place.Bronze)
             {
                 tvGraphicSceen = TvGraphicSceen.OverlayCeremonyBronze;
             }
@@ -294,7 +294,7 @@ namespace MelbeVex.TimingScoringFeed
             {
                 ITsfLivePublisher currentPublisher = TsfLivePublisherFactory.CreateFor();
                 currentPublisher.PublishTelevisionCommand(
-                    new RemoteCommandFskTv(TvGraphicSceen.Judges, request.ResultSystemCode, request.AccreditationIdentifier));
+                    new RemoteCommandFskTv(TvGraphicSceen.JudgesList, request.ResultSystemCode, request.AccreditationIdentifier));
                 TsfLivePublisherFactory.Dispose(currentPublisher);
             });
         }
@@ -310,7 +310,7 @@ namespace MelbeVex.TimingScoringFeed
         /// </summary>
         public void ShowAutomaticScreenTelevision(ShowAutomaticScreenRequest request)
         {
-            if (request.Screen == Screen.SegmentResults)
+            if (request.Screen == Screen.SegmentResult)
             {
                 Task.Run(() => // start a task/thread to not block the hub caller
                 {
@@ -320,7 +320,7 @@ namespace MelbeVex.TimingScoringFeed
                     TsfLivePublisherFactory.Dispose(currentPublisher);
                 });
             }
-            else if (request.Screen == Screen.Leaderboard)
+            else if (request.Screen == Screen.IntermediateResults)
             {
                 Task.Run(() => // start a task/thread to not block the hub caller
                 {
@@ -330,7 +330,7 @@ namespace MelbeVex.TimingScoringFeed
                     TsfLivePublisherFactory.Dispose(currentPublisher);
                 });
             }
-            else if (request.Screen == Screen.StartOrder)
+            else if (request.Screen == Screen.StartList)
             {
                 Task.Run(() => // start a task/thread to not block the hub caller
                 {
@@ -350,7 +350,7 @@ namespace MelbeVex.TimingScoringFeed
                     TsfLivePublisherFactory.Dispose(currentPublisher);
                 });
             }
-            else if (request.Screen == Screen.StandingsIndividual)
+            else if (request.Screen == Screen.IntermediateIndividual)
             {
                 Task.Run(() => // start a task/thread to not block the hub caller
                 {
@@ -391,7 +391,7 @@ namespace MelbeVex.TimingScoringFeed
             {
                 ITsfLivePublisher currentPublisher = TsfLivePublisherFactory.CreateFor();
                 currentPublisher.PublishScoreBoardCommand(
-                    new RemoteCommandFskScb(ScbGraphicScreen.SegmentChange, request.ResultSystemCode, string.Empty));
+                    new RemoteCommandFskScb(ScbGraphicScreen.SegmentChanged, request.ResultSystemCode, string.Empty));
                 TsfLivePublisherFactory.Dispose(currentPublisher);
             });
         }
@@ -402,7 +402,7 @@ namespace MelbeVex.TimingScoringFeed
         /// </summary>
         public void ShowAutomaticScreenScoreBoard(ShowAutomaticScreenRequest request)
         {
-            if (request.Screen == Screen.SegmentResults)
+            if (request.Screen == Screen.SegmentResult)
             {
                 Task.Run(() => // start a task/thread to not block the hub caller
                 {
@@ -412,7 +412,7 @@ namespace MelbeVex.TimingScoringFeed
                     TsfLivePublisherFactory.Dispose(currentPublisher);
                 });
             }
-            else if (request.Screen == Screen.Leaderboard)
+            else if (request.Screen == Screen.IntermediateResults)
             {
                 Task.Run(() => // start a task/thread to not block the hub caller
                 {
@@ -422,7 +422,7 @@ namespace MelbeVex.TimingScoringFeed
                     TsfLivePublisherFactory.Dispose(currentPublisher);
                 });
             }
-            else if (request.Screen == Screen.StartOrder)
+            else if (request.Screen == Screen.StartList)
             {
                 Task.Run(() => // start a task/thread to not block the hub caller
                 {
@@ -442,7 +442,7 @@ namespace MelbeVex.TimingScoringFeed
                     TsfLivePublisherFactory.Dispose(currentPublisher);
                 });
             }
-            else if (request.Screen == Screen.StandingsIndividual)
+            else if (request.Screen == Screen.IntermediateIndividual)
             {
                 Task.Run(() => // start a task/thread to not block the hub caller
                 {
@@ -464,7 +464,7 @@ namespace MelbeVex.TimingScoringFeed
             {
                 ITsfLivePublisher currentPublisher = TsfLivePublisherFactory.CreateFor();
                 currentPublisher.PublishScoreBoardCommand(
-                    new RemoteCommandFskScb(ScbGraphicScreen.SkaterInfo, request.ResultSystemCode, request.PersonIdentifier));
+                    new RemoteCommandFskScb(ScbGraphicScreen.AthleteInfo, request.ResultSystemCode, request.PersonIdentifier));
                 TsfLivePublisherFactory.Dispose(currentPublisher);
             });
         }
@@ -475,7 +475,7 @@ namespace MelbeVex.TimingScoringFeed
             {
                 ITsfLivePublisher currentPublisher = TsfLivePublisherFactory.CreateFor();
                 currentPublisher.PublishScoreBoardCommand(
-                    new RemoteCommandFskScb(ScbGraphicScreen.Judges, request.ResultSystemCode, request.AccreditationIdentifier));
+                    new RemoteCommandFskScb(ScbGraphicScreen.JudgesList, request.ResultSystemCode, request.AccreditationIdentifier));
                 TsfLivePublisherFactory.Dispose(currentPublisher);
             });
         }
@@ -507,15 +507,15 @@ namespace MelbeVex.TimingScoringFeed
             {
                 scbGraphicScreen = ScbGraphicScreen.PopupIntroductions;
             }
-            else if (request.PlaceToShow == Place.First)
+            else if (request.PlaceToShow == Place.Gold)
             {
                 scbGraphicScreen = ScbGraphicScreen.OverlayCeremonyGold;
             }
-            else if (request.PlaceToShow == Place.Second)
+            else if (request.PlaceToShow == Place.Silver)
             {
                 scbGraphicScreen = ScbGraphicScreen.OverlayCeremonySilver;
             }
-            else if (request.PlaceToShow == Place.Third)
+            else if (request.PlaceToShow == Place.Bronze)
             {
                 scbGraphicScreen = ScbGraphicScreen.OverlayCeremonyBronze;
             }
@@ -539,7 +539,7 @@ namespace MelbeVex.TimingScoringFeed
             {
                 ITsfLivePublisher currentPublisher = TsfLivePublisherFactory.CreateFor();
                 currentPublisher.PublishScoreBoardCommand(new RemoteCommandFskScb(
-                    ScbGraphicScreen.StartingOrder, send.ResultSystemCode, send.WarmupGroupNumber.ToString()));
+                    ScbGraphicScreen.StartList, send.ResultSystemCode, send.WarmupGroupNumber.ToString()));
                 TsfLivePublisherFactory.Dispose(currentPublisher);
             });
 

@@ -33,6 +33,7 @@ using MelbeVex.Ui.Settings;
 using MelbeVex.Ui.Shell.Helper;
 using MelbeVex.Ui.Shell.Properties;
 using MelbeVex.Ui.Shell.Views;
+using MelbeVex.Ui.SkatingArchive;
 using MelbeVex.Ui.Television;
 using MelbeVex.Ui.TextOutput;
 using MelbeVex.Ui.TimingScoringFeed;
@@ -91,7 +92,8 @@ namespace MelbeVex.Ui.Shell
                 FromAssembly.Containing<CsvModule>(),
                 FromAssembly.Containing<TextOutputModule>(),
                 FromAssembly.Containing<TimingScoringFeedModule>(),
-                FromAssembly.Containing<RestApiModule>());
+                FromAssembly.Containing<RestApiModule>(),
+                FromAssembly.Containing<SkatingArchiveModule>());
 
             // Prism view-model auto-wiring resolves through Windsor, so view models get
             // constructor injection.
@@ -124,6 +126,7 @@ namespace MelbeVex.Ui.Shell
             CreateModule<TextOutputModule>(autoInitialize: true);
             CreateModule<TimingScoringFeedModule>(autoInitialize: true);
             CreateModule<RestApiModule>(autoInitialize: true);
+            CreateModule<SkatingArchiveModule>(autoInitialize: true);
         }
 
         /// <summary>

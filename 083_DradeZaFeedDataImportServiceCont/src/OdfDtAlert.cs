@@ -80,7 +80,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 // Every item maps to the same AlertId, because the id depends only on the body, so
                 // several items in one document overwrite each other.
                 foreach (ICMSDocumentType item in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull())
-                    Import(item, document.Data.Root, importResult, CrudState.Insert);
+                    Import(item, document.Data.Root, importResult, CrudState.CreateOrUpdate);
             }
 
             return importResult;

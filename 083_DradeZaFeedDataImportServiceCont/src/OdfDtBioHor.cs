@@ -62,7 +62,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             var horseBioType = document.Data.Root.Competition._Items.AsEmptyInsteadOfNull().FirstOrDefault() as HorseBIOType;
 
             if (horseBioType != null)
-                ImportOrDeleteBioType(horseBioType, document.Data.Root, importResult, CrudState.Insert);
+                ImportOrDeleteBioType(horseBioType, document.Data.Root, importResult, CrudState.CreateOrUpdate);
             else
                 ImportOrDeleteBioType(horseBioType, document.Data.Root, importResult, CrudState.Delete);
 
@@ -116,7 +116,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 }
             }
             // Both paths publish as Insert whatever crudState was passed in.
-            UpdateOrDelete(mdb, importResult, CrudState.Insert);
+            UpdateOrDelete(mdb, importResult, CrudState.CreateOrUpdate);
         }
         
     }

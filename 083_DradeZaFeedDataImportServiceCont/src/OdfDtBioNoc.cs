@@ -63,12 +63,12 @@ public class
 
         if (bioType is not null)
         {
-            ImportOrDeleteBioType(bioType, document.Data.Root, importResult, CrudState.EAdd);
+            ImportOrDeleteBioType(bioType, document.Data.Root, importResult, CrudState.CreateOrUpdate);
         }
         else
         {
             // bioType is always null here. The delete path never reads codeSet.
-            ImportOrDeleteBioType(bioType, document.Data.Root, importResult, CrudState.EDelete);
+            ImportOrDeleteBioType(bioType, document.Data.Root, importResult, CrudState.Delete);
         }
 
         return importResult;
@@ -85,7 +85,7 @@ public class
 
         // Clearing is the only change the delete path makes. The add path maps no fields beyond
         // the organization id.
-        if (crudState == CrudState.EDelete)
+        if (crudState == CrudState.Delete)
         {
             mapper.MapUnchecked(
                 p => p.Biographies.Clear()
@@ -98,6 +98,6 @@ public class
 
         // EAdd is passed on both paths. Removal is expressed as a clear inside the mapping, not as
         // a delete of the record.
-        UpdateOrDelete(mapper, importResult, CrudState.EAdd);
+        UpdateOrDelete(mapper, importResult, CrudState.CreateOrUpdate);
     }
 }

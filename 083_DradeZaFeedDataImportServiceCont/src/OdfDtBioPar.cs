@@ -63,11 +63,11 @@ public class
 
         if (bioType is not null)
         {
-            ImportOrDeleteBioType(bioType, document.Data.Root, importResult, CrudState.EAdd);
+            ImportOrDeleteBioType(bioType, document.Data.Root, importResult, CrudState.CreateOrUpdate);
         }
         else
         {
-            ImportOrDeleteBioType(bioType, document.Data.Root, importResult, CrudState.EDelete);
+            ImportOrDeleteBioType(bioType, document.Data.Root, importResult, CrudState.Delete);
         }
 
         return importResult;
@@ -83,7 +83,7 @@ public class
         var mapper = new MappingDelegateBuilder<Person>(Log);
         mapper.MapString(p => p.PersonId, bodyType.DocumentSubcode);
 
-        if (crudState == CrudState.EDelete)
+        if (crudState == CrudState.Delete)
         {
             mapper.MapUnchecked(
                 p => p.Details.Clear()
@@ -145,6 +145,6 @@ public class
 
         // EAdd is passed on both paths, so a delete is carried out by the mapped Clear, not by
         // removing the person.
-        UpdateOrDelete(mapper, importResult, CrudState.EAdd);
+        UpdateOrDelete(mapper, importResult, CrudState.CreateOrUpdate);
     }
 }

@@ -64,11 +64,11 @@ public class
 
         if (bioType is not null)
         {
-            ImportOrDeleteBioType(bioType, document.Data.Root, importResult, CrudState.EAdd);
+            ImportOrDeleteBioType(bioType, document.Data.Root, importResult, CrudState.CreateOrUpdate);
         }
         else
         {
-            ImportOrDeleteBioType(bioType, document.Data.Root, importResult, CrudState.EDelete);
+            ImportOrDeleteBioType(bioType, document.Data.Root, importResult, CrudState.Delete);
         }
 
         return importResult;
@@ -83,7 +83,7 @@ public class
         var mapper = new MappingDelegateBuilder<Team>(Log);
         mapper.MapString(p => p.TeamId, bodyType.DocumentSubcode);
 
-        if (crudState == CrudState.EDelete)
+        if (crudState == CrudState.Delete)
         {
             // This clears every detail entry of the team, not only the social-media ones.
             mapper.MapUnchecked(p => p.Details.Clear());
@@ -126,6 +126,6 @@ public class
 
         // EAdd is passed on both paths. The delete case relies on the mapped Clear, so the team
         // record itself is kept.
-        UpdateOrDelete(mapper, importResult, CrudState.EAdd);
+        UpdateOrDelete(mapper, importResult, CrudState.CreateOrUpdate);
     }
 }

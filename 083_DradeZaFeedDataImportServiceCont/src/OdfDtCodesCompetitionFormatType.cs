@@ -65,7 +65,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 // "DESCRIPTION","General Competition Format Types"
                 .MapListBaseCodeValue(p => p.Codes, BaseCode.Parse("DESCRIPTION"), BaseValue.Parse("General Competition Format Types"));
 
-            UpdateOrDelete(mapping, importResult, CrudState.Add);
+            UpdateOrDelete(mapping, importResult, CrudState.CreateOrUpdate);
            
 
             // A null item list is treated as empty, so a document without entries still registers
@@ -100,7 +100,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             
             // Each code is sent as Add; the same code appearing twice in one document is sent
             // twice.
-            UpdateOrDelete(mapping, importResult, CrudState.Add);
+            UpdateOrDelete(mapping, importResult, CrudState.CreateOrUpdate);
         }
 
     }

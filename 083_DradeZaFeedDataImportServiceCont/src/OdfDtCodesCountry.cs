@@ -79,7 +79,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapString(p => p.Name.Name, languageData.Description)
                 .MapString(p => p.Name.LongName, languageData.LongDescription);
 
-            UpdateOrDelete(mapping, importResult, CrudState.Add);
+            UpdateOrDelete(mapping, importResult, CrudState.CreateOrUpdate);
         }
     }
 }

@@ -104,7 +104,7 @@ public class OdfDtCodesDisciplineFunction : OdfImplementation<OdfDtCodesDiscipli
             builderRole.MapListBaseCodeValue(p => p.Details, BaseCode.Parse("FUNCTION_CATEGORY"), BaseValue.Parse(categories[codeSet.Type]));
         }
 
-        UpdateOrDelete(builderRole, importResult, CrudState.Create);
+        UpdateOrDelete(builderRole, importResult, CrudState.CreateOrUpdate);
 
         // The registration role repeats the participant role's id, name and details so both
         // records stay keyed by the same code.
@@ -122,6 +122,6 @@ public class OdfDtCodesDisciplineFunction : OdfImplementation<OdfDtCodesDiscipli
             builderRegistrationRole.MapListBaseCodeValue(p => p.Details, BaseCode.Parse("FUNCTION_CATEGORY"), BaseValue.Parse(categories[codeSet.Type]));
         }
 
-        UpdateOrDelete(builderRegistrationRole, importResult, CrudState.Create);
+        UpdateOrDelete(builderRegistrationRole, importResult, CrudState.CreateOrUpdate);
     }
 }

@@ -113,7 +113,7 @@ public class OdfDtCodesDisciplineGender : OdfImplementation<OdfDtCodesDiscipline
                    .MapString(p => p.Name.LongName, codeSetLang.Description)
         ;
 
-        UpdateOrDelete(builderNode, importResult, CrudState.Create);
+        UpdateOrDelete(builderNode, importResult, CrudState.CreateOrUpdate);
 
         var builderRel1 = new MappingDelegateBuilder<Rel_TournamentNode_TournamentNode>(Log);
 
@@ -123,7 +123,7 @@ public class OdfDtCodesDisciplineGender : OdfImplementation<OdfDtCodesDiscipline
                    .MapUnchecked(p => p.Order = 1)
                    .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.PartOf);
 
-        UpdateOrDelete(builderRel1, importResult, CrudState.Create);
+        UpdateOrDelete(builderRel1, importResult, CrudState.CreateOrUpdate);
 
         var builderCategoryRel = new MappingDelegateBuilder<Rel_TournamentNode_Category>(Log);
 
@@ -131,6 +131,6 @@ public class OdfDtCodesDisciplineGender : OdfImplementation<OdfDtCodesDiscipline
         builderCategoryRel.MapString(p => p.TournamentNodeId, tournamentNodeId)
                           .MapString(p => p.CategoryId, "GENDER");
 
-        UpdateOrDelete(builderCategoryRel, importResult, CrudState.Create);
+        UpdateOrDelete(builderCategoryRel, importResult, CrudState.CreateOrUpdate);
     }
 }

@@ -80,7 +80,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapString(p => p.CategoryTypeId, "GEN_COMP_TYPES")
                 .MapListBaseCodeValue(p => p.Codes, BaseCode.Parse("DESCRIPTION"), BaseValue.Parse("General Competition Types"));
             // Sent as a create on every import, even when the document has no code sets.
-            UpdateOrDelete(unitType, documentImportResult, CrudState.Create);
+            UpdateOrDelete(unitType, documentImportResult, CrudState.CreateOrUpdate);
 
             foreach (CodeSetType codeSet in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull())
             {
@@ -105,7 +105,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapString(p => p.CategoryTypeId, "GEN_COMP_TYPES")
                 .MapListBaseCodeValue(p => p.Codes, BaseCode.Parse("DESCRIPTION"), BaseValue.Parse(descriptionFromCodes.Description));
 
-            UpdateOrDelete(mappingDelegate, importResult, CrudState.Create);
+            UpdateOrDelete(mappingDelegate, importResult, CrudState.CreateOrUpdate);
         }
     }
 }

@@ -97,6 +97,6 @@ public class OdfDtCodesHorseBreed : OdfImplementation<OdfDtCodesHorseBreed>, IBa
             .MapString(p => p.Description, description.Description);
 
         // Each breed is sent as a create, one per code set with an English description.
-        this.UpdateOrDelete(mappingDelegate, importResult, CrudState.Create);
+        this.UpdateOrDelete(mappingDelegate, importResult, CrudState.CreateOrUpdate);
     }
 }

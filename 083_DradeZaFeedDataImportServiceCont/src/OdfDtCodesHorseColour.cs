@@ -75,7 +75,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapString(p => p.CodeId, codeSet.Code)
                 .MapString(p => p.Description, lang.Description);
             // Every entry is sent with the create state; this importer never issues deletes.
-            UpdateOrDelete(collection, importResult, CrudState.Create);
+            UpdateOrDelete(collection, importResult, CrudState.CreateOrUpdate);
         }
     }
 }

@@ -74,7 +74,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapString(p => p.CodeId, codeSet.Code)
                 .MapString(p => p.Description, lang.Description);
             // Each entry is submitted as a create; nothing is removed by this import.
-            UpdateOrDelete(collection, importResult, CrudState.Create);
+            UpdateOrDelete(collection, importResult, CrudState.CreateOrUpdate);
         }
     }
 }

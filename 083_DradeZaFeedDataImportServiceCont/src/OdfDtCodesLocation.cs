@@ -98,7 +98,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapListBaseExtension(p => p.Details, BaseCode.Parse("SOURCE"), BaseType.Null(), BaseUnit.Null(), BaseValue.Parse(codeSet.Note));
             // The location record goes first so that the parent link and tournament links below
             // refer to an existing location.
-            UpdateOrDelete(collection, importResult, CrudState.Create);
+            UpdateOrDelete(collection, importResult, CrudState.CreateOrUpdate);
 
             // Links the location to its parent venue; both ids go through the venue builder
             // helpers so they match ids produced there.
@@ -106,7 +106,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             relVenueLocVenueLoc
                 .MapString(p => p.VenueLocationId, OdfDtCodesVenue.AddLocation(codeSet.Code))
                 .MapString(p => p.ParentVenueLocationId, OdfDtCodesVenue.AddVenue(codeSet.VenueCode));
-            UpdateOrDelete(relVenueLocVenueLoc, importResult, CrudState.Create);
+            UpdateOrDelete(relVenueLocVenueLoc, importResult, CrudState.CreateOrUpdate);
 
             IList<string> disciplines = codeSet.Discipline.SeparateBy(',');
             foreach (string discipline in disciplines)
@@ -124,7 +124,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 collection2
                     .MapString(p => p.VenueLocationId, OdfDtCodesVenue.AddLocation(codeSet.Code))
                     .MapString(p => p.TournamentNodeId, _tournamentNodeIdBuilder.ToEnhancedTournamentNodeId(tournamentNodeId, Event, null));
-                UpdateOrDelete(collection2, importResult, CrudState.Create);
+                UpdateOrDelete(collection2, importResult, CrudState.CreateOrUpdate);
             }
 
         }

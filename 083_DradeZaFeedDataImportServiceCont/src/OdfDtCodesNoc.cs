@@ -87,7 +87,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             collection.MapListBaseExtension(p => p.Biographies, BaseCode.Parse("MEDAL"), BaseType.Null(), BaseUnit.Null(), BaseValue.Parse(codeSet.Medal));
             // Ceremony marching order is kept as a biography entry typed as ceremony.
             collection.MapListBaseExtension(p => p.Biographies, BaseCode.Parse("MARCHING_ORDER"), BaseType.Parse("CEREMONY"), BaseUnit.Null(), BaseValue.Parse(codeSet.Order));
-            UpdateOrDelete(collection, importResult, CrudState.Create);
+            UpdateOrDelete(collection, importResult, CrudState.CreateOrUpdate);
         }
     }
 }

@@ -70,7 +70,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
             // The parent category type is published before any category so every category's type
             // id already has a record to point at.
-            UpdateOrDelete(categoryType, importResult, CrudState.New);
+            UpdateOrDelete(categoryType, importResult, CrudState.CreateOrUpdate);
 
             foreach (CodeSetType item in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull())
             {
@@ -96,7 +96,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapListBaseCodeValue(p => p.Codes, "DESCRIPTION".Parse(), codeSetLanguage.Description.Parse())
                 .MapListBaseCodeValue(p => p.Codes, "SCHEDULE".Parse(), codeSet.Type.Parse());
 
-            UpdateOrDelete(category, importResult, CrudState.New);
+            UpdateOrDelete(category, importResult, CrudState.CreateOrUpdate);
         }
         #endregion
     }

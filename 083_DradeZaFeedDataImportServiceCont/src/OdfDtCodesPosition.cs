@@ -85,7 +85,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapString(p => p.Name, codeSetLanguage.Description)
                 .MapListBaseCodeValue(p => p.Details, "ORDER".Parse(), codeSet.Order.Parse());
 
-            UpdateOrDelete(registrationRole, importResult, CrudState.New);
+            UpdateOrDelete(registrationRole, importResult, CrudState.CreateOrUpdate);
         }
         #endregion
     }

@@ -70,7 +70,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
             // Published before the categories so each category's GEN_PROGRESSION_TYPES type id
             // resolves to an existing category type.
-            UpdateOrDelete(categoryType, importResult, CrudState.New);
+            UpdateOrDelete(categoryType, importResult, CrudState.CreateOrUpdate);
 
             foreach (CodeSetType item in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull())
             {
@@ -94,7 +94,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapListBaseCodeValue(p => p.Codes, "DESCRIPTION".Parse(), codeSetLanguage.Description.Parse())
                 .MapListBaseCodeValue(p => p.Codes, "NOTE".Parse(), codeSet.Note.Parse());
 
-            UpdateOrDelete(category, importResult, CrudState.New);
+            UpdateOrDelete(category, importResult, CrudState.CreateOrUpdate);
         }
         #endregion
     }

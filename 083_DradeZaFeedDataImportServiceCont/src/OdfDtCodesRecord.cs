@@ -115,7 +115,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
             // The record category is published before the node update, so the node's detail value
             // names a category that already exists.
-            UpdateOrDelete(recordCategory, importResult, CrudState.New);
+            UpdateOrDelete(recordCategory, importResult, CrudState.CreateOrUpdate);
 
             // The node id is derived from the full record code and the current event, so codes
             // sharing a prefix can still map to different nodes.

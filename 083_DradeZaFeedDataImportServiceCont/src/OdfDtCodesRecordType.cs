@@ -107,7 +107,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
             // Always sent as Modify, so existing record types are updated and none are deleted
             // from this document.
-            UpdateOrDelete(entityBuilder, importResult, CrudState.Modify);
+            UpdateOrDelete(entityBuilder, importResult, CrudState.Update);
         }
     }
 }

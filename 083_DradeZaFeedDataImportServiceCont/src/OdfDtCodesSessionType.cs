@@ -74,7 +74,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
             // Sent even when the document holds no code sets, so the SESSION type exists after any
             // session-type import.
-            UpdateOrDelete(builder, documentImportResult, CrudState.Modify);
+            UpdateOrDelete(builder, documentImportResult, CrudState.Update);
 
             // A null item list is treated as empty.
             foreach (CodeSetType codeSet in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull())
@@ -99,7 +99,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapString(p => p.CategoryTypeId, "SESSION")
                 .MapListBaseCodeValue(p => p.Codes, BaseCode.Parse("DESCRIPTION"), BaseValue.Parse(language.Description));
 
-            UpdateOrDelete(sessionBuilder, importResult, CrudState.Modify);
+            UpdateOrDelete(sessionBuilder, importResult, CrudState.Update);
         }
     }
 }

@@ -170,7 +170,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             }
 
             // Always Modify, so sports missing from the document are not deleted.
-            UpdateOrDelete(entityBuilder, importResult, CrudState.Modify);
+            UpdateOrDelete(entityBuilder, importResult, CrudState.Update);
         }
     }
 }

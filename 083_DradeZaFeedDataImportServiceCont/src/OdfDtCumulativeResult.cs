@@ -114,7 +114,7 @@ public class OdfDtCumulativeResult(
             ImportResult(resultBuilder, result, resultIndex++);
         }
 
-        UpdateOrDelete(resultBuilder, documentImportResult, CrudState.Create);
+        UpdateOrDelete(resultBuilder, documentImportResult, CrudState.CreateOrUpdate);
 
         var builder = new MappingDelegateBuilder<Rel_TournamentNode_Result>(Log);
 
@@ -132,7 +132,7 @@ public class OdfDtCumulativeResult(
                 Event);
         builder.MapString(p => p.TournamentNodeId, unitTournamentNodeId)
             .MapString(p => p.ResultId, resultId);
-        UpdateOrDelete(builder, documentImportResult, CrudState.Create);
+        UpdateOrDelete(builder, documentImportResult, CrudState.CreateOrUpdate);
 
         // Unit links are taken only from the first competitor's result items, on the basis that
         // every competitor covers the same units.
@@ -155,7 +155,7 @@ public class OdfDtCumulativeResult(
                     .MapString(p => p.ParentResultId, $"{resultId}")
                     .MapUnchecked(p => p.Order = order);
 
-                UpdateOrDelete(finalResult, documentImportResult, CrudState.Create);
+                UpdateOrDelete(finalResult, documentImportResult, CrudState.CreateOrUpdate);
             }
         }
 

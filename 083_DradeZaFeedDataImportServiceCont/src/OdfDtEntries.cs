@@ -164,7 +164,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                               p.Class = entry.Composition?.Athlete?.FirstOrDefault()?.Description?.Class;
                           });
 
-            UpdateOrDelete(mappingBuilder, importResult, CrudState.Unknown);
+            UpdateOrDelete(mappingBuilder, importResult, CrudState.CreateOrUpdate);
             // Keeps this entry's registration from being deleted at the end of the import.
             RemoveRegistrationIfExists(eventRegistrations, x => x.ParticipantId == entry.Code);
 
@@ -206,7 +206,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                     .MapUnchecked(p => p.Order = int.TryParse(coachType.Order, out var value) ? value : 0)
                     .MapString(p => p.Function, coachType.Function);
 
-                UpdateOrDelete(relationBuilder, importResult, CrudState.Unknown);
+                UpdateOrDelete(relationBuilder, importResult, CrudState.CreateOrUpdate);
                 // Claiming the link here keeps it out of the removal loop below.
                 RemoveRegistrationIfExists(qrParticipants, x => x.ParticipantId == coachType.Code);
             }
@@ -238,7 +238,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                     .MapUnchecked(p => p.Order = int.TryParse(guideType.Order, out int value) ? value : 0)
                     .MapString(p => p.Function, "GUIDE");
 
-                UpdateOrDelete(mappingBuilder, importResult, CrudState.Unknown);
+                UpdateOrDelete(mappingBuilder, importResult, CrudState.CreateOrUpdate);
                 RemoveRegistrationIfExists(qrParticipants, x => x.ParticipantId == guideType.GuideID);
             }
 
@@ -265,7 +265,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                     .MapUnchecked(p => p.FederationCode = athleteResultsType.Description?.IFId)
                     .MapIf(p => GetParticipantStatus(entry.EntryStatus, entry.Substitute) != ParticipantStatusKind.Unknown, p => p.Status = GetParticipantStatus(entry.EntryStatus, entry.Substitute));
 
-                UpdateOrDelete(mappingBuilder, importResult, CrudState.Unknown);
+                UpdateOrDelete(mappingBuilder, importResult, CrudState.CreateOrUpdate);
 
                 // An athlete code can also own a registration on the event node; claiming it here
                 // keeps it from being deleted.
@@ -330,7 +330,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                         .MapUnchecked(p => p.Order = int.TryParse(athlete.Order, out var value) ? value : 0)
                         .MapString(p => p.Function, "ATHLETE");
 
-                    UpdateOrDelete(athleteBuilder, importResult, CrudState.Unknown);
+                    UpdateOrDelete(athleteBuilder, importResult, CrudState.CreateOrUpdate);
                     RemoveRegistrationIfExists(qrAthletes, x => x.ParticipantId == athlete.Code);
                 }
 
@@ -346,7 +346,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                     .MapUnchecked(p => p.Order = int.TryParse(teamOfTeamsCompositionType.Order, out var value) ? value : 0)
                     .MapString(p => p.Function, "TEAM");
 
-                UpdateOrDelete(teamBuilder, importResult, CrudState.Unknown);
+                UpdateOrDelete(teamBuilder, importResult, CrudState.CreateOrUpdate);
                 RemoveRegistrationIfExists(qrParticipants, x => x.ParticipantId == teamOfTeamsCompositionType.Code);
             }
 
@@ -376,7 +376,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                     .MapUnchecked(p => p.Order = int.TryParse(athleteResultsType.Order, out var value) ? value : 0)
                     .MapUnchecked(p => p.Function = "ATHLETE");
 
-                UpdateOrDelete(mappingBuilder, importResult, CrudState.Unknown);
+                UpdateOrDelete(mappingBuilder, importResult, CrudState.CreateOrUpdate);
                 RemoveRegistrationIfExists(qrParticipants, x => x.ParticipantId == athleteResultsType.Code);
                 ImportGuideRelation(athleteResultsType, importResult);
             }

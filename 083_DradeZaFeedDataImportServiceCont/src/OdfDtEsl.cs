@@ -70,11 +70,11 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
           // missing either throws here.
           string competitorCode = ((ResultType)competitor).Competitor.Code;
 
-          ImportCompetitorResults(resultId, competitorCode, ((ResultType)competitor).Competitor, result, CrudState.Change);
+          ImportCompetitorResults(resultId, competitorCode, ((ResultType)competitor).Competitor, result, CrudState.Update);
 
           foreach (AthleteResultsType athlete in ((ResultType)competitor).Competitor.Composition.Athlete)
           {
-            ImportAthleteResults(resultId, competitorCode, athlete, result, CrudState.Change);
+            ImportAthleteResults(resultId, competitorCode, athlete, result, CrudState.Update);
           }
         }
       }

@@ -57,7 +57,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
       // entries gets them cleared.
       foreach (var flagBearerType in document.Data.Root.Competition.Ceremony ?? Enumerable.Empty<FlagBearerType>())
       {
-        Import(flagBearerType, result, CrudState.Add);
+        Import(flagBearerType, result, CrudState.CreateOrUpdate);
 
         // Remove from existing
         var existingOrganisation = existingOrganisations.FirstOrDefault(o => o.OrganizationId == flagBearerType.Organisation);
@@ -77,7 +77,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
         // Removes only entries of type "CEREMONY"; other biography types stay.
         builder.ClearListEntriesBeforeMapping(o => o.Biographies, be => be.Type == "CEREMONY");
 
-        UpdateOrDelete(builder, result, CrudState.Change);
+        UpdateOrDelete(builder, result, CrudState.Update);
       }
 
       return result;

@@ -124,7 +124,7 @@ public class OdfDtMedalLists : OdfImplementation<OdfDtMedalLists>, IBaseDocument
 
         // The result is written before the relation that points to it. The relation below reuses
         // the same resultId.
-        UpdateOrDelete(builder, result, CrudState.Create);
+        UpdateOrDelete(builder, result, CrudState.CreateOrUpdate);
 
         var relBuilder = new MappingDelegateBuilder<Rel_TournamentNode_Result>(Log);
         // The node id is derived from the document code and the current event, so the ranking
@@ -134,7 +134,7 @@ public class OdfDtMedalLists : OdfImplementation<OdfDtMedalLists>, IBaseDocument
         relBuilder
             .MapString(p => p.TournamentNodeId, tournamentNodeId)
             .MapString(p => p.ResultId, resultId);
-        UpdateOrDelete(relBuilder, result, CrudState.Create);
+        UpdateOrDelete(relBuilder, result, CrudState.CreateOrUpdate);
         return result;
     }
 

@@ -66,7 +66,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // A competition without standings blocks yields an import result with no changes.
             foreach (MedalStandingsType codeSet in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull())
             {
-                ImportMedals(codeSet, document.Data.Root, importResult, CrudState.UpdateOrCreate);
+                ImportMedals(codeSet, document.Data.Root, importResult, CrudState.CreateOrUpdate);
             }
 
             return importResult;

@@ -61,7 +61,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 // Entries with status "NPR" are passed through as deletions; every other status
                 // creates or updates. The same CRUD state is then applied to the person,
                 // participant, registration, club link and guide links of that entry.
-                ImportOrDeleteParticipant(participant, document.Data.Root, importResult, participant.Status == "NPR" ? CrudState.Delete : CrudState.Create);
+                ImportOrDeleteParticipant(participant, document.Data.Root, importResult, participant.Status == "NPR" ? CrudState.Delete : CrudState.CreateOrUpdate);
             }
 
             return importResult;
@@ -257,7 +257,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 // The club itself is always created or updated, even for an "NPR" entry, because
                 // other persons may share it. Only the person-to-club link follows the entry's
                 // CRUD state.
-                UpdateOrDelete(cBuilder, importResult, CrudState.Create);
+                UpdateOrDelete(cBuilder, importResult, CrudState.CreateOrUpdate);
                 var rpBuilder = new MappingDelegateBuilder<Rel_Person_Organization>(Log);
                 rpBuilder
                     .MapString(p => p.OrganizationId, "ORG_" + clubName.Value)

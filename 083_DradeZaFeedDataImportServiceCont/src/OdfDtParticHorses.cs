@@ -57,7 +57,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             {
                 // Only "NPR" deletes; any other status, including null or an unknown code, upserts
                 // the records.
-                var crudState = codeSet.Status == "NPR" ? CrudState.Delete : CrudState.Upsert;
+                var crudState = codeSet.Status == "NPR" ? CrudState.Delete : CrudState.CreateOrUpdate;
                 ImportHorseType(codeSet, document.Data.Root, importResult, crudState);
             }
             return importResult;

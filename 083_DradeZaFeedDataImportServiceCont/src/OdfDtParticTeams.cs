@@ -54,7 +54,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             {
                 // Only "NPR" deletes; every other status upserts all three records, even when the
                 // status is not one of the known codes.
-                var crudState = codeSet.Status == "NPR" ? CrudState.Delete : CrudState.Upsert;
+                var crudState = codeSet.Status == "NPR" ? CrudState.Delete : CrudState.CreateOrUpdate;
                 ImportOrDeleteTeam(codeSet, document.Data.Root, importResult, crudState);
             }
             return importResult;

@@ -52,7 +52,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
       // Each presenter of the document is written as person, participant and registration.
       foreach (var presenter in (document.Data.Root.Competition._Items ?? Array.Empty<object>()).OfType<PresenterType>())
       {
-        ImportPresenterType(presenter, document.Data.Root, importResult, CrudState.Create);
+        ImportPresenterType(presenter, document.Data.Root, importResult, CrudState.CreateOrUpdate);
       }
 
       return importResult;

@@ -318,14 +318,14 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                     Feed.DataImport.Extensions.BaseValue.Parse(extensionData.Value));
             }
 
-            UpdateOrDelete(b, importResult, Infrastructure.Definitions.CrudState.Create);
+            UpdateOrDelete(b, importResult, Infrastructure.Definitions.CrudState.CreateOrUpdate);
 
             // Links the record to a category whose id is the broken record code itself. This is
             // the same pair that is deleted for stale records.
             var c = new MappingDelegateBuilder<ServiceContract.Rel_Record_RecordCategory>(Log);
             c.MapString(p => p.RecordId, id)
              .MapString(p => p.RecordCategoryId, record.Code);
-            UpdateOrDelete(c, importResult, Infrastructure.Definitions.CrudState.Create);
+            UpdateOrDelete(c, importResult, Infrastructure.Definitions.CrudState.CreateOrUpdate);
         }
 
 

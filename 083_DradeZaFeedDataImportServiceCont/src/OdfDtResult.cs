@@ -163,7 +163,7 @@ public class OdfDtResult : OdfImplementation<OdfDtResult>, IBaseDocumentDeserial
         // or override mappings.
         AfterProcessResult.Invoke(resultMappingDelegateBuilder, documentImportResult);
 
-        UpdateOrDelete(resultMappingDelegateBuilder, documentImportResult, CrudState.Upsert);
+        UpdateOrDelete(resultMappingDelegateBuilder, documentImportResult, CrudState.CreateOrUpdate);
 
         MappingDelegateBuilder<Rel_TournamentNode_Result> rtnrMappingDelegateBuilder = new(Log);
 
@@ -176,7 +176,7 @@ public class OdfDtResult : OdfImplementation<OdfDtResult>, IBaseDocumentDeserial
             .MapString(p => p.TournamentNodeId!, tournamentNodeId)
             .MapString(p => p.ResultId, resultId);
 
-        UpdateOrDelete(rtnrMappingDelegateBuilder, documentImportResult, CrudState.Upsert);
+        UpdateOrDelete(rtnrMappingDelegateBuilder, documentImportResult, CrudState.CreateOrUpdate);
 
         MappingDelegateBuilder<Registration> registrationMappingDelegateBuilder = new(Log);
 
@@ -210,7 +210,7 @@ public class OdfDtResult : OdfImplementation<OdfDtResult>, IBaseDocumentDeserial
 
                 // Each official is upserted inside the loop because the same builder is reused and
                 // re-mapped for every official.
-                UpdateOrDelete(registrationMappingDelegateBuilder, documentImportResult, CrudState.Upsert);
+                UpdateOrDelete(registrationMappingDelegateBuilder, documentImportResult, CrudState.CreateOrUpdate);
             }
         }
 

@@ -78,7 +78,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapString(p => p.CategoryTypeId, "MEDALUNIT")
                 .MapListBaseCodeValue(p => p.Codes, BaseCode.Parse("DESCRIPTION"), BaseValue.Parse("units, where medals are awarded"))
                 ;
-            UpdateOrDelete(categoryTypeBuilder, documentImportResult, CrudState.Create);
+            UpdateOrDelete(categoryTypeBuilder, documentImportResult, CrudState.CreateOrUpdate);
 
             // Each medal category id here is linked to the MEDALUNIT category type defined just
             // above.
@@ -97,21 +97,21 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                     .MapListBaseCodeValue(p => p.Codes, BaseCode.Parse("DESCRIPTION"), BaseValue.Parse(categorySource.Item2))
                     ;
 
-                UpdateOrDelete(categoryBuilder, documentImportResult, CrudState.Create);
+                UpdateOrDelete(categoryBuilder, documentImportResult, CrudState.CreateOrUpdate);
             }
 
             // Sessions are imported before units so that unit parent links point at session nodes
             // written in the same import.
             foreach (var session in document.Data.Root.Competition.Session.AsEmptyInsteadOfNull().Where(p => p != null))
             {
-                ImportSession(session, document.Data.Root, documentImportResult, CrudState.Create);
+                ImportSession(session, document.Data.Root, documentImportResult, CrudState.CreateOrUpdate);
             }
 
             // Only ScheduleUnitType entries of the mixed item list are units; anything else there
             // is skipped.
             foreach (var unit in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull().Where(p => p is ScheduleUnitType).Cast<ScheduleUnitType>())
             {
-                ImportScheduleUnit(unit, document.Data.Root, documentImportResult, CrudState.Create);
+                ImportScheduleUnit(unit, document.Data.Root, documentImportResult, CrudState.CreateOrUpdate);
             }
             return documentImportResult;
         }

@@ -79,7 +79,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 // Import WeatherConditions
                 foreach (var codeSet in venue.DateTime)
                 {
-                    Import(venue.Code, codeSet, importResult, CrudState.Created);
+                    Import(venue.Code, codeSet, importResult, CrudState.CreateOrUpdate);
                 }
             }
 

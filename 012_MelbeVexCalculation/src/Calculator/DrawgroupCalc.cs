@@ -17,9 +17,9 @@ public class DrawGroupCalc : IDrawGroupCalc
             .ToList();
         if (activeEntries.Count <= 0)
             return;
-        // Seasons up to and including Pamina2022 use the earlier/later split; all later seasons
+        // Seasons up to and including 2021/22 use the earlier/later split; all later seasons
         // use warm-up-based subgroups.
-        if (category.ParentEvent.CompetitionSetting.Season <= Season.Pamina2022)
+        if (category.ParentEvent.CompetitionSetting.Season <= Season.Season2122)
             CreateDrawGroups(category, activeEntries);
         else
             CreateDrawGroups2223(category, activeEntries);
@@ -76,7 +76,7 @@ public class DrawGroupCalc : IDrawGroupCalc
                 if (activeEntries.Count > 0 && index < activeEntries.Count)
                 {
                     var entry = activeEntries.ElementAt(index);
-                    entry.DrawGroup = DrawGroup.Normal;
+                    entry.DrawGroup = DrawGroup.DrawGroup;
 
                     var worldRank = entry.Competitor.Statistic?.GetWorldRank(category.Level);
                     // An entry tied on world rank with the one before stays in the same group
@@ -88,12 +88,12 @@ public class DrawGroupCalc : IDrawGroupCalc
                         // Unranked entries continue the previous subgroup sequence; after A2 they
                         // move to the next group number and start again at A1.
                         entry.DrawGroupNumber = groupNumber - skipped;
-                        if (previousSubGroup != Part.A2)
+                        if (previousSubGroup != Part.SkatingEarlierPart)
                             entry.DrawSubGroup = previousSubGroup + 1;
                         else
                         {
                             entry.DrawGroupNumber += 1;
-                            entry.DrawSubGroup = Part.A1;
+                            entry.DrawSubGroup = Part.SkaterLaterPart;
                         }
                     }
                     else
@@ -113,7 +113,7 @@ public class DrawGroupCalc : IDrawGroupCalc
                         }
                         else
                         {
-                            entry.DrawSubGroup = i < topSection ? Part.A1 : Part.A2;
+                            entry.DrawSubGroup = i < topSection ? Part.SkaterLaterPart : Part.SkatingEarlierPart;
                         }
 
                         previousSubGroup = entry.DrawSubGroup;
@@ -146,20 +146,20 @@ public class DrawGroupCalc : IDrawGroupCalc
                 // A rank of zero counts as ranked here but as unranked in the branch below.
                 if (entry.Competitor.Statistic?.GetWorldRank(category.Level) >= 0)
                 {
-                    entry.DrawGroup = DrawGroup.Later;
+                    entry.DrawGroup = DrawGroup.LaterGroupRemaining;
                     laterGroup.Add(entry);
                 }
                 else
                 {
                     hasUnRankedGroup = true;
-                    entry.DrawGroup = DrawGroup.Unranked;
+                    entry.DrawGroup = DrawGroup.EarlierGroupNotRanked;
                 }
             }
             else
             {
                 entry.DrawGroup = entry.Competitor.Statistic?.GetWorldRank(category.Level) > 0
-                    ? DrawGroup.Earlier
-                    : DrawGroup.Unranked;
+                    ? DrawGroup.EarlierGroupRanked
+                    : DrawGroup.EarlierGroupNotRanked;
             }
 
             if (laterGroup.Count >= half || hasUnRankedGroup)
@@ -182,7 +182,7 @@ public class DrawGroupCalc : IDrawGroupCalc
         {
             entry.DrawGroupNumber = 0;
             entry.DrawSubGroup = Part.None;
-            if (entry.Status == EntryStatus.Withdrawn)
+            if (entry.Status == EntryStatus.EntryWithdrawn)
             {
                 entry.DrawGroup = DrawGroup.Withdrawn;
             }
@@ -193,27 +193,27 @@ public class DrawGroupCalc : IDrawGroupCalc
                 // unranked in any band.
                 if (index < laterGroupCount && entry.Competitor?.Statistic?.GetWorldRank(category.Level) > 0)
                 {
-                    entry.DrawGroup = DrawGroup.LastGroup;
+                    entry.DrawGroup = DrawGroup.LaterGroup;
                 }
                 else if (index >= laterGroupCount && index < laterGroupCount + secondLaterGroupCount &&
                          entry.Competitor?.Statistic?.GetWorldRank(category.Level) > 0)
                 {
-                    entry.DrawGroup = DrawGroup.SecondLastGroup;
+                    entry.DrawGroup = DrawGroup.SecondLaterGroup;
                 }
                 else if (index >= laterGroupCount + secondLaterGroupCount &&
                          index < laterGroupCount + secondLaterGroupCount + remainingSkaterCount &&
                          entry.Competitor?.Statistic?.GetWorldRank(category.Level) > 0)
                 {
-                    entry.DrawGroup = DrawGroup.Later;
+                    entry.DrawGroup = DrawGroup.LaterGroupRemaining;
                 }
                 else if (index >= laterGroupCount + secondLaterGroupCount + remainingSkaterCount &&
                          entry.Competitor?.Statistic?.GetWorldRank(category.Level) > 0)
                 {
-                    entry.DrawGroup = DrawGroup.Earlier;
+                    entry.DrawGroup = DrawGroup.EarlierGroupRanked;
                 }
                 else
                 {
-                    entry.DrawGroup = DrawGroup.Unranked;
+                    entry.DrawGroup = DrawGroup.EarlierGroupNotRanked;
                 }
             }
 
@@ -231,7 +231,7 @@ public class DrawGroupCalc : IDrawGroupCalc
         WarmupGroupCalcFactory.Dispose(warmupCalc);
         var index = numberOfGroups.Length;
         var count = 0;
-        var drawGroup = DrawGroup.LastGroup;
+        var drawGroup = DrawGroup.LaterGroup;
         var matched = 0;
         int? previousWorldRank = 0;
         foreach (var entry in laterGroup)
@@ -244,9 +244,9 @@ public class DrawGroupCalc : IDrawGroupCalc
                 count++;
                 matched = 0;
                 if (count == 1)
-                    drawGroup = DrawGroup.SecondLastGroup;
+                    drawGroup = DrawGroup.SecondLaterGroup;
                 else if (count == 2)
-                    drawGroup = DrawGroup.Later;
+                    drawGroup = DrawGroup.LaterGroupRemaining;
                 else
                     break;
             }
@@ -283,7 +283,7 @@ public class DrawGroupCalc : IDrawGroupCalc
                 {
                     var missedIndex = laterGroup.Count + additionalItems;
                     if (additionalItems >= 0 && additionalItems < activeEntries.Count)
-                        activeEntries[missedIndex].DrawGroup = DrawGroup.Later;
+                        activeEntries[missedIndex].DrawGroup = DrawGroup.LaterGroupRemaining;
                 }
         }
     }

@@ -133,10 +133,10 @@ namespace MelbeVex.Calculation.Ranking
                 .Count;
             SegmentsLeft = SegmentsTotal - SegmentsFinished;
             // Counts segment entries of the current segment that have no rank yet and status
-            // NoStartNumber; null entries are skipped because the comparison with null is false.
+            // Planned; null entries are skipped because the comparison with null is false.
             TeamsLeft = teamRanks.Select(team => team[currentSegment])
-                .Concat()
-                .Count(segmentRank => segmentRank?.Rank <= 0 && segmentRank.Status == PerformanceStatus.NoStartNumber);
+                .SelectMany(segmentRanks => segmentRanks)
+                .Count(segmentRank => segmentRank?.Rank <= 0 && segmentRank.Status == PerformanceStatus.Planned);
         }
 
         #endregion Public Methods
@@ -200,14 +200,14 @@ namespace MelbeVex.Calculation.Ranking
             }
 
             //bereits weiter qualifiziert
-            if (CurrentTeam.EntryStatus != EntryStatus.ACTIVE && CurrentTeam.EntryStatus != EntryStatus.TOP_HEAT)
+            if (CurrentTeam.EntryStatus != EntryStatus.Active && CurrentTeam.EntryStatus != EntryStatus.TOP_HEAT)
             {
                 return false;
             }
             //weniger Teilnehmer als zu qualifizieren
             if (TeamRanks.Count() <= NumberQualifiedForTeams)
             {
-                return CurrentTeam.EntryStatus == EntryStatus.ACTIVE;
+                return CurrentTeam.EntryStatus == EntryStatus.Active;
             }
             //runde fertig
             if (SegmentsLeft <= 0 && TeamsLeft <= 0)
@@ -247,7 +247,7 @@ namespace MelbeVex.Calculation.Ranking
                 var possibleTeamPoints = rank.TotalTeamPoints;
                 var segmentRanks = rank[segment];
                 //+ Anzahl Teams die noch Schwimmen wenn das Team noch nicht starten konnte, sonst maximale Punkte
-                possibleTeamPoints += segmentRanks.Where(segmentRank => segmentRank?.Status == PerformanceStatus.NoStartNumber)
+                possibleTeamPoints += segmentRanks.Where(segmentRank => segmentRank?.Status == PerformanceStatus.Planned)
                     .Sum(segmentRank => segmentRank.Rank > 0 ? TeamsLeft : maxPoints);
                 currentMaxPointsForPossibleTeamPoints = Math.Max(possibleTeamPoints, currentMaxPointsForPossibleTeamPoints);
             }
@@ -313,7 +313,7 @@ namespace MelbeVex.Calculation.Ranking
         private static int GetMaxPoints(CompetitionSetting competitionSetting)
         {
             int maxPoints = OLY_MAX_POINTS;
-            if (competitionSetting.CompetitionType == CompetitionType.FINA_WORLD_CUP_SWIMMING)
+            if (competitionSetting.CompetitionType == CompetitionType.IsuWorldTeamTrophy)
             {
                 maxPoints = WTT_MAX_POINTS;
             }

@@ -77,7 +77,7 @@ namespace MelbeVex.Calculation.Ranking;
                         // With exactly one free result on each side that differs in team points,
                         // or where both carry an IRM, the tie counts as broken only up to the
                         // 2015/2016 season. From later seasons the pair is treated as still tied.
-                        return _competitionEvent.CompetitionSetting.Season <= Competitionseason.Season_2015_2016;
+                        return _competitionEvent.CompetitionSetting.Season < Season.Season1617;
                     }
                 }
             }
@@ -295,7 +295,7 @@ namespace MelbeVex.Calculation.Ranking;
                     // FinalReached is worked out on the internal ranks. It is copied to the public
                     // rank only for teams in competition or selected by the event; all other teams
                     // keep their default.
-                    if (teamRank.EntryStatus == EntryStatus.InCompetition || teamRank.EntryStatus == EntryStatus.EventSelectedTeam)
+                    if (teamRank.EntryStatus == EntryStatus.Active || teamRank.EntryStatus == EntryStatus.EventSelectedTeam)
                     {
                         teamRank.FinalReached = internalTeamRank.FinalReached;
                     }
@@ -364,7 +364,7 @@ namespace MelbeVex.Calculation.Ranking;
             CompetitionSetting competitionSetting = _competitionEvent.CompetitionSetting;
             // A cap of three counted results applies only to youth competitions from the 2017/2018
             // season onwards.
-            var isHighestSegmentCount = competitionSetting.Season >= Competitionseason.Season_2017_2018 && competitionSetting.IsYouthCompetition();
+            var isHighestSegmentCount = competitionSetting.Season >= Season.Season1718 && competitionSetting.IsYouthCompetition();
             var max = isHighestSegmentCount ? 3 : int.MaxValue;
 
             foreach (TeamRank teamRank in _teamRanks)
@@ -379,7 +379,7 @@ namespace MelbeVex.Calculation.Ranking;
                 foreach (SegmentRank segmentRank in segmentRanksSortedByTeamPoints.Where(segmentRank => segmentRankCount <= max))
                 {
                     teamRank.SegmentRanksUsed.Add(segmentRank);
-                    if (segmentRank.Status == PerformanceStatus.OK)
+                    if (segmentRank.Status == PerformanceStatus.Active)
                     {
                         teamRank.TotalTeamPoints += segmentRank.TeamPoints;
 
@@ -391,7 +391,7 @@ namespace MelbeVex.Calculation.Ranking;
 
                     // In the final round, a team IRM on any counted result sets both totals to
                     // zero. Results counted later in the loop may add points again.
-                    if (segmentRank.CompetitorResult != null && segmentRank.CompetitorResult.HasTeamIrm() && isFinalRound)
+                    if (segmentRank.CompetitorResult != null && segmentRank.CompetitorResult.HasTeamIrm(_competitionEvent.IsTeamCompetition) && isFinalRound)
                     {
                         teamRank.TotalTeamPoints = 0;
                         teamRank.TotalTeamPointsWithoutCurrent = 0;
@@ -419,7 +419,7 @@ namespace MelbeVex.Calculation.Ranking;
 
                     // The internal ranking also counts internal team points from results whose
                     // entry has an IRM, while the public ranking counts only OK results.
-                    if (segmentRank.Status == PerformanceStatus.OK ||
+                    if (segmentRank.Status == PerformanceStatus.Active ||
                         (segmentRank.CompetitorResult != null && segmentRank.CompetitorResult.Entry.HasIrm()))
                     {
                         teamRank.TotalTeamPoints += segmentRank.InternalTeamPoints;
@@ -430,7 +430,7 @@ namespace MelbeVex.Calculation.Ranking;
                         }
                     }
 
-                    if (segmentRank.CompetitorResult != null && segmentRank.CompetitorResult.HasTeamIrm() && isFinalRound)
+                    if (segmentRank.CompetitorResult != null && segmentRank.CompetitorResult.HasTeamIrm(_competitionEvent.IsTeamCompetition) && isFinalRound)
                     {
                         teamRank.TotalTeamPoints = 0;
                         teamRank.TotalTeamPointsWithoutCurrent = 0;
@@ -551,7 +551,7 @@ namespace MelbeVex.Calculation.Ranking;
         {
             // From the 2015/2016 season, qualification is set only once every qualification
             // segment is finished. For earlier seasons it is always recalculated.
-            if (!competitionEvent.AllQualificationSegmentsInTeamEventFinished() && competitionEvent.CompetitionSetting.Season >= Competitionseason.Season_2015_2016)
+            if (!competitionEvent.AllQualificationSegmentsInTeamEventFinished() && competitionEvent.CompetitionSetting.Season >= Season.Season1617)
             {
                 return;
             }

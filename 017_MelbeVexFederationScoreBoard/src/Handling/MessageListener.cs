@@ -168,7 +168,7 @@ namespace MelbeVex.FederationScoreBoard.Handling
             ScoreBoardControlHub.PresentResult(new PresentResultRequest
             {
                 SegmentId = resultInformation.SegmentId,
-                Screen = Screen.Result,
+                Screen = Screen.SegmentResult,
             });
         }
 

@@ -157,9 +157,9 @@ namespace MelbeVex.FederationScoreBoard.Helper
             {
                 name = OutputNamesType switch
                 {
-                    OutputNamesType.Long => person.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].LongName,
-                    OutputNamesType.Medium => person.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].MediumName,
-                    OutputNamesType.Short => person.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].ShortName,
+                    OutputNamesType.LongName => person.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].LongName,
+                    OutputNamesType.MediumName => person.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].MediumName,
+                    OutputNamesType.ShortName => person.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].ShortName,
                     _ => throw new ArgumentOutOfRangeException()
                 };
             }
@@ -174,7 +174,7 @@ namespace MelbeVex.FederationScoreBoard.Helper
 
             switch (OutputNamesType)
             {
-                case OutputNamesType.Long:
+                case OutputNamesType.LongName:
 
                     // Names shorter than the long limit are printed in full (e.g. limit 20, 15
                     // characters); longer ones shorten the first name to an initial.
@@ -196,12 +196,12 @@ namespace MelbeVex.FederationScoreBoard.Helper
                     if (ScoreboardNamesGenerator.EnableTruncation && AddTruncationFlag)
                         return name + "*";
                     break;
-                case OutputNamesType.Medium:
+                case OutputNamesType.MediumName:
                     name = GenerateName(person, "NV.L" + length.MediumLength.ToString());
                     if (ScoreboardNamesGenerator.EnableTruncation && AddTruncationFlag)
                         return name + "*";
                     break;
-                case OutputNamesType.Short:
+                case OutputNamesType.ShortName:
                     name = GenerateName(person, "NV.L" + length.ShortLength.ToString());
                     if (ScoreboardNamesGenerator.EnableTruncation && AddTruncationFlag)
                         return name + "*";
@@ -230,9 +230,9 @@ namespace MelbeVex.FederationScoreBoard.Helper
             {
                 name = OutputNamesType switch
                 {
-                    OutputNamesType.Long => couple.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].LongName,
-                    OutputNamesType.Medium => couple.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].MediumName,
-                    OutputNamesType.Short => couple.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].ShortName,
+                    OutputNamesType.LongName => couple.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].LongName,
+                    OutputNamesType.MediumName => couple.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].MediumName,
+                    OutputNamesType.ShortName => couple.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].ShortName,
                     _ => throw new ArgumentOutOfRangeException()
                 };
             }
@@ -247,18 +247,18 @@ namespace MelbeVex.FederationScoreBoard.Helper
 
                 switch (OutputNamesType)
                 {
-                    case OutputNamesType.Long:
+                    case OutputNamesType.LongName:
 
                         name = GenerateName(couple, "NvL" + length.LongLength.ToString());
                         if (ScoreboardNamesGenerator.EnableTruncation && AddTruncationFlag)
                             return name + "*";
                         break;
-                    case OutputNamesType.Medium:
+                    case OutputNamesType.MediumName:
                         name = GenerateName(couple, "NV.L" + length.MediumLength.ToString());
                         if (ScoreboardNamesGenerator.EnableTruncation && AddTruncationFlag)
                             return name + "*";
                         break;
-                    case OutputNamesType.Short:
+                    case OutputNamesType.ShortName:
                         name = GenerateName(couple, "NV.L" + length.ShortLength.ToString());
                         if (ScoreboardNamesGenerator.EnableTruncation && AddTruncationFlag)
                             return GenerateName(couple, "NV.L" + length.ShortLength.ToString()) + "*";
@@ -281,9 +281,9 @@ namespace MelbeVex.FederationScoreBoard.Helper
             {
                 name = OutputNamesType switch
                 {
-                    OutputNamesType.Long => synchronizedTeam.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].LongName,
-                    OutputNamesType.Medium => synchronizedTeam.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].MediumName,
-                    OutputNamesType.Short => synchronizedTeam.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].ShortName,
+                    OutputNamesType.LongName => synchronizedTeam.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].LongName,
+                    OutputNamesType.MediumName => synchronizedTeam.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].MediumName,
+                    OutputNamesType.ShortName => synchronizedTeam.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].ShortName,
                     _ => throw new ArgumentOutOfRangeException()
                 };
             }
@@ -304,9 +304,9 @@ namespace MelbeVex.FederationScoreBoard.Helper
             {
                 name = OutputNamesType switch
                 {
-                    OutputNamesType.Long => team.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].LongName,
-                    OutputNamesType.Medium => team.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].MediumName,
-                    OutputNamesType.Short => team.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].ShortName,
+                    OutputNamesType.LongName => team.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].LongName,
+                    OutputNamesType.MediumName => team.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].MediumName,
+                    OutputNamesType.ShortName => team.AdditionalNames[ScoreboardNamesGenerator.GetType().Name].ShortName,
                     _ => throw new ArgumentOutOfRangeException()
                 };
             }

@@ -34,9 +34,9 @@ namespace MelbeVex.FederationScoreBoard.Helper
         public ScoreboardNamesGenerator(ICompetitionPropertiesCache competitionPropertiesCache)
         {
             _competitionPropertiesCache = competitionPropertiesCache;
-            _scoreboardShortName = new ScoreboardGeneralName(this, OutputNamesType.Short);
-            _scoreboardMediumName = new ScoreboardGeneralName(this, OutputNamesType.Medium);
-            _scoreboardLongName = new ScoreboardGeneralName(this, OutputNamesType.Long);
+            _scoreboardShortName = new ScoreboardGeneralName(this, OutputNamesType.ShortName);
+            _scoreboardMediumName = new ScoreboardGeneralName(this, OutputNamesType.MediumName);
+            _scoreboardLongName = new ScoreboardGeneralName(this, OutputNamesType.LongName);
         }
 
         /// <summary>
@@ -46,9 +46,9 @@ namespace MelbeVex.FederationScoreBoard.Helper
         public ScoreboardNamesGenerator(bool generateOnly)
         {
             GeneratedOnly = generateOnly;
-            _scoreboardShortName = new ScoreboardGeneralName(this, OutputNamesType.Short);
-            _scoreboardMediumName = new ScoreboardGeneralName(this, OutputNamesType.Medium);
-            _scoreboardLongName = new ScoreboardGeneralName(this, OutputNamesType.Long);
+            _scoreboardShortName = new ScoreboardGeneralName(this, OutputNamesType.ShortName);
+            _scoreboardMediumName = new ScoreboardGeneralName(this, OutputNamesType.MediumName);
+            _scoreboardLongName = new ScoreboardGeneralName(this, OutputNamesType.LongName);
         }
 
         public string GetNameAdditionalLanguageFrom(Person person)
@@ -86,15 +86,15 @@ namespace MelbeVex.FederationScoreBoard.Helper
                 new OutputName
                 {
                     Content = GetNameShortFrom(person),
-                    OutputType = OutputNamesType.Short
+                    OutputType = OutputNamesType.ShortName
                 }, new OutputName
                 {
                     Content = GetNameMediumFrom(person),
-                    OutputType = OutputNamesType.Medium
+                    OutputType = OutputNamesType.MediumName
                 }, new OutputName
                 {
                     Content = GetNameLongFrom(person),
-                    OutputType = OutputNamesType.Long
+                    OutputType = OutputNamesType.LongName
                 }
             };
         }
@@ -106,15 +106,15 @@ namespace MelbeVex.FederationScoreBoard.Helper
                 new OutputName
                 {
                     Content = GetNameShortFrom(competitor),
-                    OutputType = OutputNamesType.Short
+                    OutputType = OutputNamesType.ShortName
                 }, new OutputName
                 {
                     Content = GetNameMediumFrom(competitor),
-                    OutputType = OutputNamesType.Medium
+                    OutputType = OutputNamesType.MediumName
                 }, new OutputName
                 {
                     Content = GetNameLongFrom(competitor),
-                    OutputType = OutputNamesType.Long
+                    OutputType = OutputNamesType.LongName
                 }
             };
         }

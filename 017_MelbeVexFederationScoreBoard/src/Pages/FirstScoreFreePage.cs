@@ -47,7 +47,7 @@ public class FirstScoreFreePage : IFirstScoreFreePage
             // otherwise the status mark name appears instead.
             var model = new FirstScoreFreeModel
                         {
-                            Rank = rank.Rank > 0 && rank.CompetitorResult.Status == PerformanceStatus.Performed
+                            Rank = rank.Rank > 0 && rank.CompetitorResult.Status == PerformanceStatus.Active
                                 ? rank.Rank.FormatRank()
                                 : OutputNames.GetInvalidResultMarkName(rank.CompetitorResult.Status),
                             Name = competitor.SCBName(),
@@ -65,7 +65,7 @@ public class FirstScoreFreePage : IFirstScoreFreePage
                             ProgramComponentScore = rank.TotalComponentScore.FormatScore(),
                             SegmentName = segment.Name.ToUpper(CultureInfo.InvariantCulture),
                             TotalScore = rank.TotalScore.FormatScore(),
-                            TotalRank = competitorResult.Status == PerformanceStatus.Performed
+                            TotalRank = competitorResult.Status == PerformanceStatus.Active
                                 ? rank.Rank.FormatRank()
                                 : OutputNames.GetInvalidResultMarkName(competitorResult.Status),
                             HasNewSeasonsBest = rank.BestPerformance.NewSeasonBest,

@@ -44,7 +44,7 @@ public class FirstScoreShortPage : IFirstScoreShortPage
             // Unlike the free page, this model has no total, total rank or season's best fields.
             var model = new FirstScoreShortModel
                         {
-                            Rank = rank.Rank > 0 && rank.CompetitorResult.Status == PerformanceStatus.Performed
+                            Rank = rank.Rank > 0 && rank.CompetitorResult.Status == PerformanceStatus.Active
                                 ? rank.Rank.FormatRank()
                                 : OutputNames.GetInvalidResultMarkName(rank.CompetitorResult.Status),
                             Name = competitor.SCBName(),

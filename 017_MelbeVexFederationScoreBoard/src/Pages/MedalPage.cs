@@ -46,15 +46,15 @@ public class MedalPage : IMedalPage
     {
         switch(place)
         {
-            case Place.First:
+            case Place.Gold:
             {
                 return  "1st";
             }
-            case Place.Second:
+            case Place.Silver:
             {
                 return  "2nd";
             }
-            case Place.Third:
+            case Place.Bronze:
             {
                 return  "3rd";
             }

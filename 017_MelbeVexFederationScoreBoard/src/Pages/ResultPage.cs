@@ -69,11 +69,11 @@ public class ResultPage : IResultPage
             {
                 resultModel.Ranking.Add(new RankingModel
                                         {
-                                            Score = segRank.CompetitorResult.Status == PerformanceStatus.Ok
+                                            Score = segRank.CompetitorResult.Status == PerformanceStatus.Active
                                                         ? segRank.TotalScore.FormatPoints()
                                                         : string.Empty,
                                             SegmentRanks = [segRank.Rank.FormatRank()],
-                                            Rank = segRank.Rank > 0 && segRank.CompetitorResult.Status == PerformanceStatus.Ok
+                                            Rank = segRank.Rank > 0 && segRank.CompetitorResult.Status == PerformanceStatus.Active
                                                        ? segRank.Rank.FormatRank()
                                                        : OutputNames.GetInvalidResultMarkName(segRank.CompetitorResult.Status, OutputDescriptionType.ShortWithParenthesis),
                                             StartNumber = segRank.CompetitorResult.StartNumber,
@@ -106,7 +106,7 @@ public class ResultPage : IResultPage
                                         {
                                             Score = catRank.Score.FormatPoints(),
                                             SegmentRanks = GetSegmentRanks(segment, catRank),
-                                            Rank = catRank.Rank > 0 && catRank.EntryStatus == EntryStatus.Ok
+                                            Rank = catRank.Rank > 0 && catRank.EntryStatus == EntryStatus.Active
                                                        ? catRank.Rank.FormatRank()
                                                        : catRank.EntryStatus.Description(),
                                             StartNumber = startNo,
@@ -153,7 +153,7 @@ public class ResultPage : IResultPage
                 string s;
                 // A rank of 0 or a status other than Ok shows the invalid-result mark in place of
                 // a number.
-                if (rank.Rank > 0 && rank.Status == PerformanceStatus.Ok)
+                if (rank.Rank > 0 && rank.Status == PerformanceStatus.Active)
                 {
                     s = rank.Rank.ToScbRank();
                 }

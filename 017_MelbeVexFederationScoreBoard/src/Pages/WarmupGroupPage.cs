@@ -37,7 +37,7 @@ namespace MelbeVex.FederationScoreBoard.Pages
             // Keeps only entries of the requested warm-up group whose type is Entry, so other
             // kinds of time entries never show up as skaters; an unknown group number gives an
             // empty list.
-            var filteredTimes = schedule.Times.Where(t => t.WarmupGroup.Equals(warmupGroupNumber) && (t.Type == TimeEntry.Types.Entry)).ToList();
+            var filteredTimes = schedule.Times.Where(t => t.WarmupGroup.Equals(warmupGroupNumber) && (t.Type == TimeEntry.Types.Competitor)).ToList();
 
             var model = new WarmupGroupModel
             {

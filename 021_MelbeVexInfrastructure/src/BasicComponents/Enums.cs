@@ -31,10 +31,6 @@ namespace MelbeVex.Infrastructure.BasicComponents
         [Description("All Ice Dance")] AllIceDance = PatternDanceWithKeyPoint + PatternDanceWithoutKeyPoint + RhythmDance + FreeDance,
         [Description("All Solo Ice Dance")] AllSoloIceDance = SoloPatternDanceWithKeyPoint + SoloPatternDanceWithoutKeyPoint + SoloRhythmDance + SoloFreeDance,
         [Description("All Synchronized Skating")] AllSynchronizedSkating = SynchronizedSkatingShortProgram + SynchronizedSkatingFreeSkating,
-    NoGroup = None,
-    DanceFree = FreeDance,
-    IceDanceFs = FreeDance,
-    SoloIceDance_FS = SoloFreeDance,
     Combination = 4096,
     DanceShort = 8192,
     IceDanceChlTw = 16384,
@@ -68,7 +64,7 @@ namespace MelbeVex.Infrastructure.BasicComponents
     PatternDanceTypeStepSequenceSignFlag = int.MinValue + 10,
     MandatorySoloDanceElementFirstSegment = int.MinValue + 11,
     MandatorySoloDanceElementSecondSegment = int.MinValue + 12,
-    SoloIceDanceElement = int.MinValue + 13
+    SoloIceDanceElement = int.MinValue + 13,
     }
 
     /// <summary>
@@ -104,6 +100,5 @@ namespace MelbeVex.Infrastructure.BasicComponents
         Qualified,
         NotApplicable,
         None,
-        NextRoundQualified = Qualified,
     }
 }

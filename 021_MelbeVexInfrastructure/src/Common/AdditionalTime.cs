@@ -14,7 +14,6 @@ namespace MelbeVex.Infrastructure.Common
         Changeover,
         Double,
         Enhanced,
-        NoAdditionalTime = None,
-        HydrationTime = 7
+        HydrationTime = 7,
     }
 }

@@ -14,9 +14,6 @@ namespace MelbeVex.Infrastructure.Common
         OacBias = 6,
         SLF = 7,
         ExpertLog = 8,
-        Default = PDF,
-        Statistics = OAC,
-        Odf = ODF,
         AccredAndResults = 9,
         AutomaticExport = 10,
     }

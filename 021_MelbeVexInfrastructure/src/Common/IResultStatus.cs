@@ -29,7 +29,4 @@ public enum ResultStatusType
 	Running,
 	Incomplete,
 	Cancelled,
-	Official = OFFICIAL,
-	Unofficial = UNOFFICIAL,
-	Unconfirmed = UNCONFIRMED,
 }

@@ -75,13 +75,7 @@ public enum SegmentCompetitorResult
 	Next,
 	LastScored,
 	Last,
-	CurrentPresented = Current,
-	FirstRemaining = Next,
 	Free = 4,
-	CurrentCompetitor = Current,
-	NextCompetitor = Next,
-	LastScoredCompetitor = LastScored,
-	LastCompetitor = Last,
 	CurrentRun = 5,
 	HighestScoringRun = 6,
 }

@@ -99,6 +99,13 @@ public partial class AutoMapperConfiguration : Profile
 
         CreateMap<Segment, SegmentDto>().ForMember(dto => dto.ExternalSegmentId, un =>
                 un.MapFrom(segment => segment.ExternalSegmentId));
+        CreateMap<Segment, SegmentDetailDto>().IncludeBase<Segment, SegmentDto>();
+        // An unset date (DateTime.MinValue) is stored as null; the mapped parameter points back to its segment.
+        CreateMap<SegmentDetailDto, Segment>().AfterMap((dto, segment) =>
+        {
+            if (segment.StartTime.GetValueOrDefault() == default(DateTime)) segment.StartTime = null;
+            if (segment.SegmentParameter != null) segment.SegmentParameter.Segment = segment;
+        });
 
         CreateMap<Segment, SegmentParameterDto>()
             .ForMember(dto => dto.Id, un => un.Ignore());

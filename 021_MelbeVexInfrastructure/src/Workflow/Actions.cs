@@ -45,22 +45,5 @@ namespace MelbeVex.Infrastructure.Workflow
         LoadNoEntry,
         Perform,
         ScoringDone,
-        // The run segment workflow names the operator actions above in its own words.
-        SkaterIsPresented = PresentSkater,
-        WarmUpFinished = SkaterStopped,
-        SkaterStartsPerformance = StartPerformance,
-        FinishedPerforming = StopPerformance,
-        Scored = ShowScores,
-        RegisterClockIsFinished = NextSkater,
-        ResurfacingIce = StartIceResurfacing,
-        StartWarmupGroupDuringJudging = StartWarmupDuringJudging,
-        StopWarmupGroupDuringJudging = StopWarmupDuringJudging,
-        GoToStart = ChangeSegment,
-        CloseStart = SelectSkater,
-        Resume = Continue,
-        StopClock = Stop,
-        StopClocks = Stop,
-        PauseClocks = Pause,
-        ResetClocks = Reset
     }
 }

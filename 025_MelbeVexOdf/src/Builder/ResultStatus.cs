@@ -28,8 +28,8 @@ namespace MelbeVex.Odf.Builder
             return isFinished ? (segment.IsOfficial() 
                 ? segment.ResultStatus == CompetitionResultStatus.Cancelled 
                     ? ResultStatusType.Cancelled 
-                    : ResultStatusType.Official 
-                : ResultStatusType.Unofficial) 
+                    : ResultStatusType.OFFICIAL 
+                : ResultStatusType.UNOFFICIAL) 
                 : (running 
                     ? lastCompetitionInWarmUpGroupFinished
                         ? ResultStatusType.Incomplete
@@ -55,7 +55,7 @@ namespace MelbeVex.Odf.Builder
                 if (competitionOrderList.Count > selectedStartListOrderId - 1 && selectedStartListOrderId>0)
                 {
                     var timeEntry = competitionOrderList[selectedStartListOrderId - 1];
-                    return timeEntry.Type == TimeEntry.Types.WarmupStart || timeEntry.Type == TimeEntry.Types.WarmupAndCompetitionStart;
+                    return timeEntry.Type == TimeEntry.Types.Warmup || timeEntry.Type == TimeEntry.Types.Warmup;
                 }
                 return false;
 

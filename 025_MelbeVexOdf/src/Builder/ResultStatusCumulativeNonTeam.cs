@@ -19,9 +19,9 @@ namespace MelbeVex.Odf.Builder
             // segments, Unconfirmed.
             if (segment != null && segment.IsOfficial())
             {
-                return segment.ResultStatus != CompetitionResultStatus.Cancelled ? ResultStatusType.Official : ResultStatusType.Cancelled;
+                return segment.ResultStatus != CompetitionResultStatus.Cancelled ? ResultStatusType.OFFICIAL : ResultStatusType.Cancelled;
             }
-            return ResultStatusType.Unconfirmed;
+            return ResultStatusType.UNCONFIRMED;
         }
         public ResultStatusType GetResultStatus(Segment segment, SegmentSchedule segmentSchedule)
         {
@@ -34,8 +34,8 @@ namespace MelbeVex.Odf.Builder
                     // A not-yet-started later segment is still Incomplete for the category,
                     // because earlier segments already have results.
                     return isFirstSegment ? ResultStatusType.Prepared : ResultStatusType.Incomplete;
-                case ResultStatusType.Official:
-                case ResultStatusType.Unofficial:
+                case ResultStatusType.OFFICIAL:
+                case ResultStatusType.UNOFFICIAL:
                 case ResultStatusType.Cancelled:
                     // A finished segment closes the cumulative result only if it is the category's
                     // last one.

@@ -16,9 +16,9 @@ namespace MelbeVex.Odf.Builder
             var segment = category.GetLastSegment();
             if (segment != null && segment.IsOfficial())
             {
-                return segment.ResultStatus != CompetitionResultStatus.Cancelled ? ResultStatusType.Official : ResultStatusType.Cancelled;
+                return segment.ResultStatus != CompetitionResultStatus.Cancelled ? ResultStatusType.OFFICIAL : ResultStatusType.Cancelled;
             }
-            return ResultStatusType.Unconfirmed;
+            return ResultStatusType.UNCONFIRMED;
         }
         public ResultStatusType GetResultStatus(Segment segment, SegmentSchedule segmentSchedule)
         {
@@ -49,8 +49,8 @@ namespace MelbeVex.Odf.Builder
             }
             // A finished but non-official last segment, or none at all, gives Unofficial.
             if (lastSegment == null || !lastSegment.IsOfficial())
-                return ResultStatusType.Unofficial;
-            return  lastSegment.ResultStatus != CompetitionResultStatus.Cancelled  ? ResultStatusType.Official : ResultStatusType.Cancelled;
+                return ResultStatusType.UNOFFICIAL;
+            return  lastSegment.ResultStatus != CompetitionResultStatus.Cancelled  ? ResultStatusType.OFFICIAL : ResultStatusType.Cancelled;
         }
         public ResultStatusType GetStartListResultStatus(Segment segment)
         {

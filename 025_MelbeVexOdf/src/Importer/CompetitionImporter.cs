@@ -46,7 +46,7 @@ namespace MelbeVex.Odf.Importer
                     var competitionType = GetCompetitionType(body.CompetitionCode);
                     // An unknown code prefix keeps the stored competition type rather than
                     // overwriting it with Undefined.
-                    if (competitionType != CompetitionType.Undefined)
+                    if (competitionType != CompetitionType.None)
                         competitionSetting.CompetitionType = competitionType;
                     var commonCodes = CommonCodesFactory.CreateCommonCodes(competitionSetting.CompetitionType);
                     // The venue code is set only when an Odf record exists; new competitions
@@ -156,7 +156,7 @@ namespace MelbeVex.Odf.Importer
                         // An athlete without a Single gets one created on first use, so the same
                         // person can then be added as a team member.
                         singler.Single ??= new MelbeVex.Infrastructure.DomainModel.Athletes.Single(singler);
-                        var category = singler.Single.Gender == EventGender.Male ? Types.Man : Types.Lady;
+                        var category = singler.Single.Gender == EventGender.Man ? Types.Men : Types.Ladies;
                         team.AddTeamMember(singler.Single, category);
                     }
                 }
@@ -314,7 +314,7 @@ namespace MelbeVex.Odf.Importer
                 return CompetitionType.IceSkateWyog;
             }
 
-            return CompetitionType.Undefined;
+            return CompetitionType.None;
         }
 
         private static void NationToDatabase(ISession session, Team team)

@@ -94,7 +94,7 @@ namespace MelbeVex.Odf.Importer
             Category category = segment.ParentCategory;
 
             // Every imported segment is marked Started regardless of its start time.
-            segment.SegmentStatus = Segment.ScheduleStatus.Started;
+            segment.SegmentStatus = Segment.ScheduleStatus.Running;
             segment.StartTime = startDate;
 
             segment.Name = UnitImportHelper.GetSegmentName(segment.SegmentType, category);

@@ -14,10 +14,10 @@ public class OdfModificationIndicatorConverter
     {
         switch (source)
         {
-            case OdfModificationIndicatorTypeDto.N:
+            case OdfModificationIndicatorTypeDto.New:
               return  ModificationIndicatorType.N;
-            case OdfModificationIndicatorTypeDto.U:
-            case OdfModificationIndicatorTypeDto.C:
+            case OdfModificationIndicatorTypeDto.Update:
+            case OdfModificationIndicatorTypeDto.Change:
                 return ModificationIndicatorType.U;
         }
 

@@ -25,7 +25,7 @@ public class
             // Static wrapping is the first try, quite ugly.
             case ScheduleStatus.Scheduled:
                 return scheduleStatusType.GETTING_READY;
-            case ScheduleStatus.SchedulingBreak:
+            case ScheduleStatus.ScheduledBreak:
                 return scheduleStatusType.SCHEDULED_BREAK;
             default:
                 // Every other status name, uppercased, must match a scheduleStatusType member

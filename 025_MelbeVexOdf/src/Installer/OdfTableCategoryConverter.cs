@@ -10,7 +10,7 @@ public class OdfTableCategoryConverter : ITypeConverter<OdfTableCategory, docume
     public documentTypeType Convert(OdfTableCategory source, documentTypeType destination, ResolutionContext context)
     {
         // Ranking is mapped explicitly; every other value goes by name.
-        if (source == OdfTableCategory.Ranking)
+        if (source == OdfTableCategory.FinalRanking)
         {
             return documentTypeType.DT_RANKING;
         }

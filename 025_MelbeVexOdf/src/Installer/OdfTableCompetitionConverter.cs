@@ -19,15 +19,15 @@ public class
 
         switch (source)
         {
-            case OdfTableCompetition.Teams:
+            case OdfTableCompetition.ParticTeam:
                 return documentTypeType.DT_PARTIC_TEAMS;
-            case OdfTableCompetition.Upd:
+            case OdfTableCompetition.ParticUpdate:
                 return documentTypeType.DT_PARTIC_UPDATE;
-            case OdfTableCompetition.TeamUpd:
+            case OdfTableCompetition.ParticTeamUpdate:
                 return documentTypeType.DT_PARTIC_TEAMS_UPDATE;
-            case OdfTableCompetition.Medallists:
+            case OdfTableCompetition.MedallistDiscipline:
                 return documentTypeType.DT_MEDALLISTS_DISCIPLINE;
-            case OdfTableCompetition.Sched:
+            case OdfTableCompetition.ScheduleUpdate:
                 return documentTypeType.DT_SCHEDULE_UPDATE;
             default:
                 // Values whose names differ from the schema names are listed above; the rest must

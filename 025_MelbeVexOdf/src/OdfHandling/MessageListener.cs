@@ -416,7 +416,7 @@ namespace MelbeVex.Odf.OdfHandling
             }
             // Both files go to the same Odf export folder, named after the message type, e.g.
             // "<OdfMessageType>.xml".
-            var directory = ExportFolderNameCreator.GetExportFolderDirectoryWithRoot(segment, ExportType.Odf);
+            var directory = ExportFolderNameCreator.GetExportFolderDirectoryWithRoot(segment, ExportType.ODF);
             ExportFolderNameCreator.WriteFile(directory,
                 resultMessage.Result.OdfMessageType + ".xml", resultMessage.Result.MessageContent);
             var message4 = await dtCumulative;

@@ -8,11 +8,11 @@ namespace MelbeVex.Print.Extensions
         {
             switch (competitionEvent.CompetitionSetting.CompetitionType)
             {
-                case CompetitionType.Olympic:
+                case CompetitionType.OlympicWinterGames:
                     return "OWG";
-                case CompetitionType.YouthOlympic:
+                case CompetitionType.YouthOlympicWinterGames:
                     return "YOG";
-                case CompetitionType.Universiade:
+                case CompetitionType.WinterUniversiade:
                     return "WUNI";
                 default:
                     return "ISU";

@@ -93,7 +93,7 @@ namespace MelbeVex.Print.Extensions
         private static string GetReplacementChar(CompetitionEvent competitionEvent, Category category)
         {
             bool isSynchonizedSkating = competitionEvent.CompetitionSetting.CompetitionType ==
-                                        CompetitionType.SynchronizedSkating;
+                                        CompetitionType.Synchronized;
             // Team events get "C" unless they are synchronized skating, which falls back to the
             // Junior check.
             if (competitionEvent.IsTeamCompetition && !isSynchonizedSkating)

@@ -79,7 +79,8 @@ namespace MelbeVex.Print.Settings
         private static List<string> GetAllInstalledPrinters()
         {
             // InstalledPrinters is a non-generic collection of names, hence the Cast.
-            return PrinterSettings.InstalledPrinters.Cast<string>().ToList();
+            // The printer list is read from the Windows spooler; elsewhere there is none.
+            return OperatingSystem.IsWindows() ? PrinterSettings.InstalledPrinters.Cast<string>().ToList() : new List<string>();
         }
 
         private void SaveSettings(ListToolSettingsRequest request)

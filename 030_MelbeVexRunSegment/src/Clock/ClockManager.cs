@@ -51,8 +51,8 @@ namespace MelbeVex.RunSegment.Clock
             // Ticks every 100 ms; System.Timers.Timer raises Elapsed on a thread-pool thread.
             _timer = new Timer { Interval = 100 };
             _timer.Elapsed += (_, _) => { SendLiveMessage(); };
-            stateMachine.In(States.Running).ExecuteOnEntry<StateMachineEventArgs>(OnRunningEntered);
-            stateMachine.In(States.Finisch).ExecuteOnEntry<StateMachineEventArgs>(args =>
+            stateMachine.In(States.IceIsEmpty).ExecuteOnEntry<StateMachineEventArgs>(OnRunningEntered);
+            stateMachine.In(States.SkaterIsPresenting).ExecuteOnEntry<StateMachineEventArgs>(args =>
                                                            {
                                                                _lastStateMachineEventArgs = args;
 
@@ -63,14 +63,14 @@ namespace MelbeVex.RunSegment.Clock
                                                                Reset(ClockType.Warmup);
                                                                Start(ClockType.Warmup);
                                                            });
-            stateMachine.In(States.Score).ExecuteOnEntry<StateMachineEventArgs>(args =>
+            stateMachine.In(States.SkaterInPosition).ExecuteOnEntry<StateMachineEventArgs>(args =>
                                                          {
                                                              _lastStateMachineEventArgs = args;
 
                                                              ShowClock(true);
                                                              Stop(args, ClockType.Warmup);
                                                          });
-            stateMachine.In(States.Promotion).ExecuteOnEntry<StateMachineEventArgs>(args =>
+            stateMachine.In(States.SkaterPerforming).ExecuteOnEntry<StateMachineEventArgs>(args =>
                                                              {
                                                                  _lastStateMachineEventArgs = args;
 
@@ -78,7 +78,7 @@ namespace MelbeVex.RunSegment.Clock
                                                                  Reset(ClockType.RunPerformance);
                                                                  Start(ClockType.RunPerformance);
                                                              });
-            stateMachine.In(States.Awards).ExecuteOnEntry<StateMachineEventArgs>(args =>
+            stateMachine.In(States.JudgesAreScoring).ExecuteOnEntry<StateMachineEventArgs>(args =>
                                                           {
                                                               _lastStateMachineEventArgs = args;
 
@@ -90,7 +90,7 @@ namespace MelbeVex.RunSegment.Clock
                                                               Start(ClockType.Judgement);
                                                           })
                         .ExecuteOnExit<StateMachineEventArgs>(args => { Stop(args, ClockType.Judgement); });
-            stateMachine.In(States.GroupStart).ExecuteOnEntry<StateMachineEventArgs>(args =>
+            stateMachine.In(States.WarmupGroupOnIce).ExecuteOnEntry<StateMachineEventArgs>(args =>
                                                               {
                                                                   _lastStateMachineEventArgs = args;
 
@@ -107,7 +107,7 @@ namespace MelbeVex.RunSegment.Clock
                                                                   // warm-up group duration.
                                                                   Start(_message.SelectedClock is not ClockType.WarmupGroup ? GetWarmupGroupDuration() : _message.ElapsedTime, ClockType.WarmupGroup);
                                                               });
-            stateMachine.In(States.RinkPrep).ExecuteOnEntry<StateMachineEventArgs>(args =>
+            stateMachine.In(States.IceMachineOnIce).ExecuteOnEntry<StateMachineEventArgs>(args =>
                                                             {
                                                                 _lastStateMachineEventArgs = args;
 
@@ -264,13 +264,13 @@ namespace MelbeVex.RunSegment.Clock
             {
                 switch (timeEntryType.GetValueOrDefault())
                 {
-                    case TimeEntry.Types.Performance:
+                    case TimeEntry.Types.Competitor:
 
                         break;
-                    case TimeEntry.Types.Group:
+                    case TimeEntry.Types.Warmup:
 
                         return ClockType.WarmupGroup;
-                    case TimeEntry.Types.RinkPreparation:
+                    case TimeEntry.Types.IceResurfacing:
 
                         return ClockType.IceResurfacing;
                     default:
@@ -407,55 +407,55 @@ namespace MelbeVex.RunSegment.Clock
 
         private void RegisterPausingAndResumingStates(IStateMachine<States, Actions> stateMachine)
         {
-            stateMachine.In(States.Running).On(Actions.Pause).Execute(() => Pause());
-            stateMachine.In(States.Intermission).On(Actions.Pause).Execute(() => Pause());
-            stateMachine.In(States.Finisch).On(Actions.Pause).Execute(() => Pause());
-            stateMachine.In(States.Score).On(Actions.Pause).Execute(() => Pause());
-            stateMachine.In(States.Promotion).On(Actions.Pause).Execute(() => Pause());
-            stateMachine.In(States.Awards).On(Actions.Pause).Execute(() => Pause());
-            stateMachine.In(States.OutOfTime).On(Actions.Pause).Execute(() => Pause());
-            stateMachine.In(States.GroupStart).On(Actions.Pause).Execute(() => Pause());
-            stateMachine.In(States.RinkPrep).On(Actions.Pause).Execute(() => Pause());
+            stateMachine.In(States.IceIsEmpty).On(Actions.Pause).Execute(() => Pause());
+            stateMachine.In(States.SetupTechPanel).On(Actions.Pause).Execute(() => Pause());
+            stateMachine.In(States.SkaterIsPresenting).On(Actions.Pause).Execute(() => Pause());
+            stateMachine.In(States.SkaterInPosition).On(Actions.Pause).Execute(() => Pause());
+            stateMachine.In(States.SkaterPerforming).On(Actions.Pause).Execute(() => Pause());
+            stateMachine.In(States.JudgesAreScoring).On(Actions.Pause).Execute(() => Pause());
+            stateMachine.In(States.ShowingScores).On(Actions.Pause).Execute(() => Pause());
+            stateMachine.In(States.WarmupGroupOnIce).On(Actions.Pause).Execute(() => Pause());
+            stateMachine.In(States.IceMachineOnIce).On(Actions.Pause).Execute(() => Pause());
 
-            stateMachine.In(States.Running).On(Actions.Resume).Execute(() => Resume(GetClockType()));
-            stateMachine.In(States.Intermission).On(Actions.Resume).Execute(() => Resume(GetClockType()));
-            stateMachine.In(States.Finisch).On(Actions.Resume).Execute(() => Resume(ClockType.Warmup));
-            stateMachine.In(States.Score).On(Actions.Resume).Execute(() => Resume(ClockType.Warmup));
-            stateMachine.In(States.Promotion).On(Actions.Resume).Execute(() => Resume(ClockType.RunPerformance));
-            stateMachine.In(States.Awards).On(Actions.Resume).Execute(() => Resume(ClockType.Judgement));
-            stateMachine.In(States.OutOfTime).On(Actions.Resume).Execute(() => Resume(ClockType.Judgement));
-            stateMachine.In(States.GroupStart).On(Actions.Resume).Execute(() => Resume(ClockType.WarmupGroup));
-            stateMachine.In(States.RinkPrep).On(Actions.Resume).Execute(() => Resume(ClockType.IceResurfacing));
+            stateMachine.In(States.IceIsEmpty).On(Actions.Continue).Execute(() => Resume(GetClockType()));
+            stateMachine.In(States.SetupTechPanel).On(Actions.Continue).Execute(() => Resume(GetClockType()));
+            stateMachine.In(States.SkaterIsPresenting).On(Actions.Continue).Execute(() => Resume(ClockType.Warmup));
+            stateMachine.In(States.SkaterInPosition).On(Actions.Continue).Execute(() => Resume(ClockType.Warmup));
+            stateMachine.In(States.SkaterPerforming).On(Actions.Continue).Execute(() => Resume(ClockType.RunPerformance));
+            stateMachine.In(States.JudgesAreScoring).On(Actions.Continue).Execute(() => Resume(ClockType.Judgement));
+            stateMachine.In(States.ShowingScores).On(Actions.Continue).Execute(() => Resume(ClockType.Judgement));
+            stateMachine.In(States.WarmupGroupOnIce).On(Actions.Continue).Execute(() => Resume(ClockType.WarmupGroup));
+            stateMachine.In(States.IceMachineOnIce).On(Actions.Continue).Execute(() => Resume(ClockType.IceResurfacing));
 
-            stateMachine.In(States.Running).On(Actions.StopClock).Execute(() => Stop(GetClockType()));
-            stateMachine.In(States.Intermission).On(Actions.StopClock).Execute(() => Stop(GetClockType()));
-            stateMachine.In(States.Finisch).On(Actions.StopClock).Execute(() => Stop(ClockType.Warmup));
-            stateMachine.In(States.Score).On(Actions.StopClock).Execute(() => Stop(ClockType.Warmup));
-            stateMachine.In(States.Promotion).On(Actions.StopClock).Execute(() => Stop(ClockType.RunPerformance));
-            stateMachine.In(States.Awards).On(Actions.StopClock).Execute(() => Stop(ClockType.Judgement));
-            stateMachine.In(States.OutOfTime).On(Actions.StopClock).Execute(() => Stop(ClockType.Judgement));
-            stateMachine.In(States.GroupStart).On(Actions.StopClock).Execute(() => Stop(ClockType.WarmupGroup));
-            stateMachine.In(States.RinkPrep).On(Actions.StopClock).Execute(() => Stop(ClockType.IceResurfacing));
+            stateMachine.In(States.IceIsEmpty).On(Actions.Stop).Execute(() => Stop(GetClockType()));
+            stateMachine.In(States.SetupTechPanel).On(Actions.Stop).Execute(() => Stop(GetClockType()));
+            stateMachine.In(States.SkaterIsPresenting).On(Actions.Stop).Execute(() => Stop(ClockType.Warmup));
+            stateMachine.In(States.SkaterInPosition).On(Actions.Stop).Execute(() => Stop(ClockType.Warmup));
+            stateMachine.In(States.SkaterPerforming).On(Actions.Stop).Execute(() => Stop(ClockType.RunPerformance));
+            stateMachine.In(States.JudgesAreScoring).On(Actions.Stop).Execute(() => Stop(ClockType.Judgement));
+            stateMachine.In(States.ShowingScores).On(Actions.Stop).Execute(() => Stop(ClockType.Judgement));
+            stateMachine.In(States.WarmupGroupOnIce).On(Actions.Stop).Execute(() => Stop(ClockType.WarmupGroup));
+            stateMachine.In(States.IceMachineOnIce).On(Actions.Stop).Execute(() => Stop(ClockType.IceResurfacing));
 
-            stateMachine.In(States.Running).On(Actions.Reset).Execute(() => Reset(GetClockType()));
-            stateMachine.In(States.Intermission).On(Actions.Reset).Execute(() => Reset(GetClockType()));
-            stateMachine.In(States.Finisch).On(Actions.Reset).Execute(() => Reset(ClockType.Warmup));
-            stateMachine.In(States.Score).On(Actions.Reset).Execute(() => Reset(ClockType.Warmup));
-            stateMachine.In(States.Promotion).On(Actions.Reset).Execute(() => Reset(ClockType.RunPerformance));
-            stateMachine.In(States.Awards).On(Actions.Reset).Execute(() => Reset(ClockType.Judgement));
-            stateMachine.In(States.OutOfTime).On(Actions.Reset).Execute(() => Reset(ClockType.Judgement));
-            stateMachine.In(States.GroupStart).On(Actions.Reset).Execute(() => Reset(ClockType.WarmupGroup));
-            stateMachine.In(States.RinkPrep).On(Actions.Reset).Execute(() => Reset(ClockType.IceResurfacing));
+            stateMachine.In(States.IceIsEmpty).On(Actions.Reset).Execute(() => Reset(GetClockType()));
+            stateMachine.In(States.SetupTechPanel).On(Actions.Reset).Execute(() => Reset(GetClockType()));
+            stateMachine.In(States.SkaterIsPresenting).On(Actions.Reset).Execute(() => Reset(ClockType.Warmup));
+            stateMachine.In(States.SkaterInPosition).On(Actions.Reset).Execute(() => Reset(ClockType.Warmup));
+            stateMachine.In(States.SkaterPerforming).On(Actions.Reset).Execute(() => Reset(ClockType.RunPerformance));
+            stateMachine.In(States.JudgesAreScoring).On(Actions.Reset).Execute(() => Reset(ClockType.Judgement));
+            stateMachine.In(States.ShowingScores).On(Actions.Reset).Execute(() => Reset(ClockType.Judgement));
+            stateMachine.In(States.WarmupGroupOnIce).On(Actions.Reset).Execute(() => Reset(ClockType.WarmupGroup));
+            stateMachine.In(States.IceMachineOnIce).On(Actions.Reset).Execute(() => Reset(ClockType.IceResurfacing));
 
-            stateMachine.In(States.Running).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, GetClockType()));
-            stateMachine.In(States.Intermission).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, GetClockType()));
-            stateMachine.In(States.Finisch).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.Warmup));
-            stateMachine.In(States.Score).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.Warmup));
-            stateMachine.In(States.Promotion).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.RunPerformance));
-            stateMachine.In(States.Awards).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.Judgement));
-            stateMachine.In(States.OutOfTime).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.Judgement));
-            stateMachine.In(States.GroupStart).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.WarmupGroup));
-            stateMachine.In(States.RinkPrep).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.IceResurfacing));
+            stateMachine.In(States.IceIsEmpty).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, GetClockType()));
+            stateMachine.In(States.SetupTechPanel).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, GetClockType()));
+            stateMachine.In(States.SkaterIsPresenting).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.Warmup));
+            stateMachine.In(States.SkaterInPosition).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.Warmup));
+            stateMachine.In(States.SkaterPerforming).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.RunPerformance));
+            stateMachine.In(States.JudgesAreScoring).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.Judgement));
+            stateMachine.In(States.ShowingScores).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.Judgement));
+            stateMachine.In(States.WarmupGroupOnIce).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.WarmupGroup));
+            stateMachine.In(States.IceMachineOnIce).On(Actions.Adjust).Execute<StateMachineEventArgs>(args => Adjust(args, ClockType.IceResurfacing));
         }
 
         private void Reset(ClockType clockType)
@@ -491,12 +491,12 @@ namespace MelbeVex.RunSegment.Clock
 
             switch (timeEntryType.GetValueOrDefault())
             {
-                case TimeEntry.Types.Performance:
+                case TimeEntry.Types.Competitor:
 
                     break;
                 // Countdown clocks are reloaded with their full duration and return before the
                 // per-clock switch below.
-                case TimeEntry.Types.Group:
+                case TimeEntry.Types.Warmup:
 
                     var tc = new TimeChange
                              {
@@ -508,7 +508,7 @@ namespace MelbeVex.RunSegment.Clock
                     _message.ElapsedTime = tc.ElapsedTime;
 
                     return;
-                case TimeEntry.Types.RinkPreparation:
+                case TimeEntry.Types.IceResurfacing:
 
                     var tc2 = new TimeChange
                               {
@@ -851,7 +851,7 @@ namespace MelbeVex.RunSegment.Clock
 
             // _numberIceResurfacing only changes on rink preparation entries and otherwise keeps
             // its last value.
-            if (_lastStateMachineEventArgs?.TimeEntryType == TimeEntry.Types.RinkPreparation)
+            if (_lastStateMachineEventArgs?.TimeEntryType == TimeEntry.Types.IceResurfacing)
             {
                 _numberIceResurfacing = _lastStateMachineEventArgs.NumberIceResurfacing;
             }

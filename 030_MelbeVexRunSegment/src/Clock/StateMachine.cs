@@ -69,27 +69,27 @@ namespace MelbeVex.RunSegment.Clock
 
 
             // Morning Name Setup
-            Machine.In(States.IdleTechPanel)
-                .On(Actions.StartWarmupGroup).Goto(States.MorningCountDown)
+            Machine.In(States.IceIsEmpty)
+                .On(Actions.StartWarmupGroup).Goto(States.WarmupGroupOnIce)
                 .Execute<StateMachineEventArgs>(args =>
                 {
                     SendWarmupGroupInformation(Segment.ScheduleStatus.MixedSkater);
                 })
-                .Execute<StateMachineEventArgs>(args => SetScheduleStatus(args, TimeEntry.Types.Twizzle));
+                .Execute<StateMachineEventArgs>(args => SetScheduleStatus(args, TimeEntry.Types.Warmup));
 
             // A selection is refused while a warm-up group is on the ice during judging.
-            Machine.In(States.MorningCountDown)
+            Machine.In(States.WarmupGroupOnIce)
                 .On(Actions.SelectSkater).If(() => !_warmupGroupOnIceDuringJudging).Goto(States.SetupTechPanel)
                 .Execute(() =>
                 {
                     // Read in ChangeScheduleOrderId to decide whether the countdown continues.
-                    _lastState = States.MorningCountDown;
+                    _lastState = States.WarmupGroupOnIce;
                 })
                 .Execute<StateMachineEventArgs>(ChangeScheduleOrderId);
 
             // Morning Name Ice Resurfacing Setup
-            Machine.In(States.IdleTechPanel)
-                .On(Actions.ResurfacingIce).Goto(States.SetupResurfacing)
+            Machine.In(States.IceIsEmpty)
+                .On(Actions.StartIceResurfacing).Goto(States.IceMachineOnIce)
                 .Execute<StateMachineEventArgs>(args =>
                 {
                     JudgeOff();
@@ -98,13 +98,13 @@ namespace MelbeVex.RunSegment.Clock
                 {
                     SendIceResurfacingInformation(Segment.ScheduleStatus.MixedSkater);
                 })
-                .Execute<StateMachineEventArgs>(args => SetScheduleStatus(args, TimeEntry.Types.Ice));
+                .Execute<StateMachineEventArgs>(args => SetScheduleStatus(args, TimeEntry.Types.IceResurfacing));
 
-            Machine.In(States.SetupResurfacing)
+            Machine.In(States.IceMachineOnIce)
                 .On(Actions.SelectSkater).Goto(States.SetupTechPanel)
                 .Execute(() =>
                 {
-                    _lastState = States.SetupResurfacing;
+                    _lastState = States.IceMachineOnIce;
                 })
                 .Execute<StateMachineEventArgs>(ChangeScheduleOrderId);
 
@@ -112,20 +112,20 @@ namespace MelbeVex.RunSegment.Clock
                 .On(Actions.SelectSkater).Goto(States.SetupTechPanel)
                 .Execute<StateMachineEventArgs>(ChangeScheduleOrderId);
 
-            Machine.In(States.SetupResurfacing)
-                .On(Actions.StartWarmupGroup).Goto(States.MorningCountDown)
+            Machine.In(States.IceMachineOnIce)
+                .On(Actions.StartWarmupGroup).Goto(States.WarmupGroupOnIce)
                 .Execute<StateMachineEventArgs>(args =>
                 {
                     SendWarmupGroupInformation(Segment.ScheduleStatus.MixedSkater);
                 });
 
             // Morning Name
-            Machine.In(States.IdleTechPanel)
-                .On(Actions.SelectSkater).Goto(States.IdleTechPanel)
+            Machine.In(States.IceIsEmpty)
+                .On(Actions.SelectSkater).Goto(States.IceIsEmpty)
                 .Execute<StateMachineEventArgs>(ChangeScheduleOrderId);
 
-            Machine.In(States.MorningCountDown)
-                .On(Actions.StartWarmupGroup).Goto(States.MorningCountDown)
+            Machine.In(States.WarmupGroupOnIce)
+                .On(Actions.StartWarmupGroup).Goto(States.WarmupGroupOnIce)
                 .Execute(() =>
                 {
                     _warmupGroupOnIceDuringJudging = false;
@@ -136,63 +136,63 @@ namespace MelbeVex.RunSegment.Clock
                 });
 
             // When skater is presented
-            Machine.In(States.IdleTechPanel)
-                .On(Actions.SkaterIsPresented).If<StateMachineEventArgs>(Guard).Goto(States.WarmUp)
+            Machine.In(States.IceIsEmpty)
+                .On(Actions.PresentSkater).If<StateMachineEventArgs>(Guard).Goto(States.SkaterIsPresenting)
                 .Execute<StateMachineEventArgs>(PresentSkater);
 
-            Machine.In(States.WarmUp)
-                .On(Actions.WarmUpFinished).Goto(States.IdleSkater);
+            Machine.In(States.SkaterIsPresenting)
+                .On(Actions.SkaterStopped).Goto(States.SkaterInPosition);
 
-            Machine.In(States.WarmUp)
-                .On(Actions.SkaterIsPresented).If<StateMachineEventArgs>(Guard).Goto(States.WarmUp)
+            Machine.In(States.SkaterIsPresenting)
+                .On(Actions.PresentSkater).If<StateMachineEventArgs>(Guard).Goto(States.SkaterIsPresenting)
                 .Execute<StateMachineEventArgs>(PresentSkater);
 
-            Machine.In(States.IdleSkater)
-                .On(Actions.SkaterIsPresented).If<StateMachineEventArgs>(Guard).Goto(States.WarmUp)
+            Machine.In(States.SkaterInPosition)
+                .On(Actions.PresentSkater).If<StateMachineEventArgs>(Guard).Goto(States.SkaterIsPresenting)
                 .Execute<StateMachineEventArgs>(PresentSkater);
 
-            Machine.In(States.IdleSkater)
-                .On(Actions.SkaterStartsPerformance).Goto(States.SkaterPerforming)
+            Machine.In(States.SkaterInPosition)
+                .On(Actions.StartPerformance).Goto(States.SkaterPerforming)
                 .Execute<StateMachineEventArgs>(SkaterStartsPerformance);
 
             Machine.In(States.SkaterPerforming)
-                .On(Actions.SkaterIsPresented).If<StateMachineEventArgs>(Guard).Goto(States.WarmUp)
+                .On(Actions.PresentSkater).If<StateMachineEventArgs>(Guard).Goto(States.SkaterIsPresenting)
                 .Execute(AbortPerformance)
                 .Execute<StateMachineEventArgs>(PresentSkater);
 
             Machine.In(States.SkaterPerforming)
-                .On(Actions.WarmUpFinished).Goto(States.IdleSkater)
+                .On(Actions.SkaterStopped).Goto(States.SkaterInPosition)
                 .Execute(AbortPerformance);
 
             Machine.In(States.SkaterPerforming)
-                .On(Actions.SkaterStartsPerformance).Goto(States.SkaterPerforming)
+                .On(Actions.StartPerformance).Goto(States.SkaterPerforming)
                 .Execute<StateMachineEventArgs>(SkaterStartsPerformance);
 
             Machine.In(States.SkaterPerforming)
-                .On(Actions.FinishedPerforming).Goto(States.FinishingPerformance)
+                .On(Actions.StopPerformance).Goto(States.JudgesAreScoring)
                 .Execute<StateMachineEventArgs>(FinishPerformance);
 
-            Machine.In(States.FinishingPerformance)
-                .On(Actions.Scored).Goto(States.FinishedPerforming)
+            Machine.In(States.JudgesAreScoring)
+                .On(Actions.ShowScores).Goto(States.ShowingScores)
                 .Execute<StateMachineEventArgs>(args => FinishSkater(args, true));
 
             // With a warm-up group clock running the machine goes back to the countdown instead of
             // idle.
-            Machine.In(States.FinishedPerforming)
-                .On(Actions.RegisterClockIsFinished).If(() => ClockManager.ClockType != ClockType.WarmupGroup).Goto(States.IdleTechPanel)
+            Machine.In(States.ShowingScores)
+                .On(Actions.NextSkater).If(() => ClockManager.ClockType != ClockType.WarmupGroup).Goto(States.IceIsEmpty)
                 .Execute(SelectSkaterWhoIsNextComparedToLastFinished);
 
-            Machine.In(States.FinishedPerforming)
-                .On(Actions.RegisterClockIsFinished).If(() => ClockManager.ClockType == ClockType.WarmupGroup).Goto(States.MorningCountDown)
+            Machine.In(States.ShowingScores)
+                .On(Actions.NextSkater).If(() => ClockManager.ClockType == ClockType.WarmupGroup).Goto(States.WarmupGroupOnIce)
                 .Execute(SelectSkaterWhoIsNextComparedToLastFinished);
 
-            Machine.In(States.SetupResurfacing)
-                .On(Actions.RegisterClockIsFinished).Goto(States.IdleTechPanel)
+            Machine.In(States.IceMachineOnIce)
+                .On(Actions.NextSkater).Goto(States.IceIsEmpty)
                 .Execute(() =>
                 {
                     // Fired from inside a transition, so it is queued and handled after this
                     // transition completes.
-                    Machine.Fire(Actions.StopClocks);
+                    Machine.Fire(Actions.Stop);
                 })
                 .Execute<StateMachineEventArgs>(args =>
                 {
@@ -200,15 +200,15 @@ namespace MelbeVex.RunSegment.Clock
                 })
                 .Execute(SelectSkaterWhoIsNextComparedToLastFinished);
 
-            Machine.In(States.MorningCountDown)
-                .On(Actions.RegisterClockIsFinished).Goto(States.IdleTechPanel)
+            Machine.In(States.WarmupGroupOnIce)
+                .On(Actions.NextSkater).Goto(States.IceIsEmpty)
                 .Execute(() =>
                 {
                     _warmupGroupOnIceDuringJudging = false;
                 })
                 .Execute(() =>
                 {
-                    Machine.Fire(Actions.StopClocks);
+                    Machine.Fire(Actions.Stop);
                 })
                 .Execute<StateMachineEventArgs>(args =>
                 {
@@ -217,64 +217,64 @@ namespace MelbeVex.RunSegment.Clock
                 .Execute(SelectSkaterWhoIsNextComparedToLastFinished);
 
             Machine.In(States.SetupTechPanel)
-                .On(Actions.RegisterClockIsFinished).Goto(States.IdleTechPanel)
+                .On(Actions.NextSkater).Goto(States.IceIsEmpty)
                 .Execute(() =>
                 {
-                    Machine.Fire(Actions.StopClocks);
+                    Machine.Fire(Actions.Stop);
                 })
                 .Execute(SelectSkaterWhoIsNextComparedToLastFinished);
 
             // When skaters are not presented
-            Machine.In(States.IdleTechPanel)
-                .On(Actions.ChangeSegment).Goto(States.IdleTechPanel)
+            Machine.In(States.IceIsEmpty)
+                .On(Actions.ChangeSegment).Goto(States.IceIsEmpty)
                 .Execute<StateMachineEventArgs>(ChangeSegment);
 
             // Resetting stops clocks first, then clears the stored performance, then reselects
             // without starting a clock.
-            Machine.In(States.IdleTechPanel)
-                .On(Actions.ResetPerformance).Goto(States.IdleTechPanel)
-                .Execute(() => Machine.Fire(Actions.StopClocks))
+            Machine.In(States.IceIsEmpty)
+                .On(Actions.ResetPerformance).Goto(States.IceIsEmpty)
+                .Execute(() => Machine.Fire(Actions.Stop))
                 .Execute<StateMachineEventArgs>(ResetRunningPerformance)
                 .Execute(() => Machine.Fire(Actions.SelectSkaterWithoutClock));
 
-            Machine.In(States.FinishingPerformance)
-                .On(Actions.ResetPerformance).Goto(States.IdleTechPanel)
-                .Execute(() => Machine.Fire(Actions.StopClocks))
+            Machine.In(States.JudgesAreScoring)
+                .On(Actions.ResetPerformance).Goto(States.IceIsEmpty)
+                .Execute(() => Machine.Fire(Actions.Stop))
                 .Execute<StateMachineEventArgs>(ResetRunningPerformance)
                 .Execute(() => Machine.Fire(Actions.SelectSkaterWithoutClock));
 
-            Machine.In(States.FinishedPerforming)
-                .On(Actions.ResetPerformance).Goto(States.IdleTechPanel)
-                .Execute(() => Machine.Fire(Actions.StopClocks))
+            Machine.In(States.ShowingScores)
+                .On(Actions.ResetPerformance).Goto(States.IceIsEmpty)
+                .Execute(() => Machine.Fire(Actions.Stop))
                 .Execute<StateMachineEventArgs>(ResetRunningPerformance)
                 .Execute(() => Machine.Fire(Actions.SelectSkaterWithoutClock));
 
-            Machine.In(States.FinishedPerforming)
-                .On(Actions.Scored).Goto(States.FinishedPerforming)
-                .Execute(() => Machine.Fire(Actions.StopClocks))
+            Machine.In(States.ShowingScores)
+                .On(Actions.ShowScores).Goto(States.ShowingScores)
+                .Execute(() => Machine.Fire(Actions.Stop))
                 .Execute<StateMachineEventArgs>(args => FinishSkater(args, true));
 
-            Machine.In(States.IdleTechPanel)
-                .On(Actions.Scored).Goto(States.FinishedPerforming)
-                .Execute(() => Machine.Fire(Actions.StopClocks))
+            Machine.In(States.IceIsEmpty)
+                .On(Actions.ShowScores).Goto(States.ShowingScores)
+                .Execute(() => Machine.Fire(Actions.Stop))
                 .Execute<StateMachineEventArgs>(args => FinishSkater(args, true));
 
-            Machine.In(States.WarmUp)
-                .On(Actions.Scored).Goto(States.FinishedPerforming)
-                .Execute(() => Machine.Fire(Actions.StopClocks))
+            Machine.In(States.SkaterIsPresenting)
+                .On(Actions.ShowScores).Goto(States.ShowingScores)
+                .Execute(() => Machine.Fire(Actions.Stop))
                 .Execute<StateMachineEventArgs>(args => FinishSkater(args, true));
 
             // A warm-up group may start while the judges are still marking; the flag makes
             // displays show the next group number.
-            Machine.In(States.FinishingPerformance)
-                .On(Actions.StartWarmupGroupDuringJudging).Goto(States.MorningCountDown)
+            Machine.In(States.JudgesAreScoring)
+                .On(Actions.StartWarmupDuringJudging).Goto(States.WarmupGroupOnIce)
                 .Execute(() => _warmupGroupOnIceDuringJudging = true)
                 .Execute(() => RunSegmentCache.SkipNextWarmupGroup = false)
                 .Execute<StateMachineEventArgs>(args => SendWarmupGroupInformation(Segment.ScheduleStatus.MixedSkater))
-                .Execute<StateMachineEventArgs>(args => SetScheduleStatus(args, TimeEntry.Types.Twizzle));
+                .Execute<StateMachineEventArgs>(args => SetScheduleStatus(args, TimeEntry.Types.Warmup));
 
-            Machine.In(States.MorningCountDown)
-                .On(Actions.Scored).Goto(States.FinishedPerforming)
+            Machine.In(States.WarmupGroupOnIce)
+                .On(Actions.ShowScores).Goto(States.ShowingScores)
                 .Execute(() =>
                 {
                     _warmupGroupOnIceDuringJudging = false;
@@ -284,8 +284,8 @@ namespace MelbeVex.RunSegment.Clock
 
             // Stopping the warm-up group early returns to judging and sets a skip, so the next
             // selection from idle closes the group at once.
-            Machine.In(States.MorningCountDown)
-                .On(Actions.StopWarmupGroupDuringJudging).Goto(States.FinishingPerformance)
+            Machine.In(States.WarmupGroupOnIce)
+                .On(Actions.StopWarmupDuringJudging).Goto(States.JudgesAreScoring)
                 .Execute<StateMachineEventArgs>(args => SendWarmupGroupInformation(Segment.ScheduleStatus.Finished))
                 .Execute<StateMachineEventArgs>(FinishPerformance)
                 .Execute(() =>
@@ -305,7 +305,7 @@ namespace MelbeVex.RunSegment.Clock
 
             // The exception handler is attached after Initialize and before Start, so errors in
             // the first transitions are logged.
-            Machine.Initialize(States.IdleTechPanel);
+            Machine.Initialize(States.IceIsEmpty);
             Machine.TransitionExceptionThrown += MachineOnTransitionExceptionThrown;
             Machine.Start();
 
@@ -326,7 +326,7 @@ namespace MelbeVex.RunSegment.Clock
 
         private void AbortPerformance()
         {
-            ResultInformation resultInformation = GetResultInformation(ResultType.RejectPerformance);
+            ResultInformation resultInformation = GetResultInformation(ResultType.AbortPerformance);
             EventAggregator.GetEvent<ResultChanged>().Publish(resultInformation);
         }
 
@@ -359,7 +359,7 @@ namespace MelbeVex.RunSegment.Clock
 
                     // Ice selections look up the entry at the selected order; others look up the
                     // first competitor entry not yet performed at or after it.
-                    var timeEntry = eventArgs.TimeEntryType == TimeEntry.Types.Ice
+                    var timeEntry = eventArgs.TimeEntryType == TimeEntry.Types.IceResurfacing
                         ? FindCurrentTimeEntry(segment)
                         : FindCompetitorTimeEntry(segment);
 
@@ -375,12 +375,12 @@ namespace MelbeVex.RunSegment.Clock
                     switch (eventArgs.TimeEntryType)
                     {
                         case null:
-                        case TimeEntry.Types.Twizzle:
+                        case TimeEntry.Types.Warmup:
                             break;
-                        case TimeEntry.Types.Ice:
+                        case TimeEntry.Types.IceResurfacing:
                             eventArgs.NumberIceResurfacing = resurfacing;
                             break;
-                        case TimeEntry.Types.Entry:
+                        case TimeEntry.Types.Competitor:
                             _canSendChangeOrderId = true;
                             break;
                         default:
@@ -391,7 +391,7 @@ namespace MelbeVex.RunSegment.Clock
                     {
                         var resultInformation = new ResultInformation
                         {
-                            Result = ResultType.ChangedSkater,
+                            Result = ResultType.CurrentSkaterChanged,
                             CompetitorResultId = RunSegmentCache.GetCurrentCompetitorResultId(),
                             SegmentId = segment.Id,
                             WarmupGroup = warmupGroup,
@@ -409,7 +409,7 @@ namespace MelbeVex.RunSegment.Clock
                         var competitorResult = timeEntry?.CompetitorResult;
                         // For ice or warm-up group selections the first remaining competitor is
                         // resent instead of the time entry's skater.
-                        if (eventArgs.TimeEntryType != TimeEntry.Types.Entry)
+                        if (eventArgs.TimeEntryType != TimeEntry.Types.Competitor)
                         {
                             competitorResult = segment.GetFirstRemainingCompetitorResult();
                             numberToPick = competitorResult?.StartNumber ?? 0;
@@ -432,7 +432,7 @@ namespace MelbeVex.RunSegment.Clock
                     }
                     // An Entry selection leaves the resend flag set for the following selections;
                     // any other type clears it after use.
-                    if (eventArgs.TimeEntryType != TimeEntry.Types.Entry)
+                    if (eventArgs.TimeEntryType != TimeEntry.Types.Competitor)
                     {
                         _canSendChangeOrderId = false;
                     }
@@ -443,14 +443,14 @@ namespace MelbeVex.RunSegment.Clock
             }
 
             // send to panels after state change
-            if (eventArgs.TimeEntryType != TimeEntry.Types.Ice && eventArgs.TimeEntryType != TimeEntry.Types.Twizzle)
+            if (eventArgs.TimeEntryType != TimeEntry.Types.IceResurfacing && eventArgs.TimeEntryType != TimeEntry.Types.Warmup)
             {
                 return;
             }
 
             // Selections from any other state stop here, unless a skipped warm-up group still has
             // to be closed.
-            if (_lastState != States.MorningCountDown && _lastState != States.SetupResurfacing && !RunSegmentCache.SkipNextWarmupGroup)
+            if (_lastState != States.WarmupGroupOnIce && _lastState != States.IceMachineOnIce && !RunSegmentCache.SkipNextWarmupGroup)
             {
                 return;
             }
@@ -461,13 +461,13 @@ namespace MelbeVex.RunSegment.Clock
             Machine.Fire(Actions.StartWarmupGroup, eventArgs);
             // Resetting to IdleTechPanel keeps a later ordinary selection from firing NextSkater
             // again.
-            _lastState = States.IdleTechPanel;
+            _lastState = States.IceIsEmpty;
             if (RunSegmentCache.SkipNextWarmupGroup)
             {
                 RunSegmentCache.SkipNextWarmupGroup = false;
                 // Fired only after the pending transaction has been rolled back and the flag
                 // cleared, so the nested transition cannot re-enter this skip branch.
-                Machine.Fire(Actions.RegisterClockIsFinished);          // transition can lead to another state
+                Machine.Fire(Actions.NextSkater);          // transition can lead to another state
             }
         }
 
@@ -482,7 +482,7 @@ namespace MelbeVex.RunSegment.Clock
 
             var resultInformation = new ResultInformation
             {
-                Result = ResultType.ChangedSegment,
+                Result = ResultType.SegmentChanged,
                 SegmentId = segment.Id
             };
 
@@ -538,7 +538,7 @@ namespace MelbeVex.RunSegment.Clock
                     continue;
                 }
 
-                if (timeEntry.Type != TimeEntry.Types.Entry)
+                if (timeEntry.Type != TimeEntry.Types.Competitor)
                 {
                     orderId++;
                     continue;
@@ -548,7 +548,7 @@ namespace MelbeVex.RunSegment.Clock
                 // Stops at the first Entry whose competitor has not performed; if none is found
                 // the last entry read is returned, which may be a performed one or a non-Entry
                 // item.
-                if (result?.Status == PerformanceStatus.NotPerformed)
+                if (result?.Status == PerformanceStatus.Active)
                 {
                     break;
                 }
@@ -588,20 +588,20 @@ namespace MelbeVex.RunSegment.Clock
                 // No bound check: if every entry to the end is a performed skater, ElementAt
                 // throws.
                 timeEntry = schedule.Times.ElementAt(orderId - 1);
-                if (timeEntry.Type != TimeEntry.Types.Entry)
+                if (timeEntry.Type != TimeEntry.Types.Competitor)
                 {
                     break;
                 }
 
                 CompetitorResult result = segment.CompetitorResults.FirstOrDefault(result => result.StartNumber == timeEntry.StartNumber);
-                if (result?.Status == PerformanceStatus.NotPerformed)
+                if (result?.Status == PerformanceStatus.Active)
                 {
                     break;
                 }
 
                 orderId++;
             }
-            while (timeEntry.Type == TimeEntry.Types.Entry);
+            while (timeEntry.Type == TimeEntry.Types.Competitor);
 
             return timeEntry;
         }
@@ -630,20 +630,20 @@ namespace MelbeVex.RunSegment.Clock
                 // Throws when the selected entry was the last one in the schedule; the caller
                 // checks IsFinished first.
                 timeEntry = schedule.Times.ElementAt(orderId);
-                if (timeEntry.Type != TimeEntry.Types.Entry)
+                if (timeEntry.Type != TimeEntry.Types.Competitor)
                 {
                     break;
                 }
 
                 CompetitorResult result = segment.CompetitorResults.FirstOrDefault(result => result.StartNumber == timeEntry.StartNumber);
-                if (result?.Status == PerformanceStatus.NotPerformed)
+                if (result?.Status == PerformanceStatus.Active)
                 {
                     break;
                 }
 
                 orderId++;
             }
-            while (timeEntry.Type == TimeEntry.Types.Entry);
+            while (timeEntry.Type == TimeEntry.Types.Competitor);
 
             return timeEntry;
         }
@@ -685,7 +685,7 @@ namespace MelbeVex.RunSegment.Clock
 
             EventAggregator.GetEvent<LedLightChanged>().Publish(false);
             // inform other parties that competitor is done
-            ResultInformation resultInformation = GetResultInformation(ResultType.FinishedPerformance);
+            ResultInformation resultInformation = GetResultInformation(ResultType.StopPerformance);
             EventAggregator.GetEvent<ResultChanged>().Publish(resultInformation);
         }
 
@@ -748,7 +748,7 @@ namespace MelbeVex.RunSegment.Clock
                     var finder = CompetitorResultFinderFactory.Create(segment);
                     // Points to beat for the presented skater are recalculated now that this
                     // result counts.
-                    var nextSkater = finder.GetCompetitorResult(SegmentCompetitorResult.CurrentPresented);
+                    var nextSkater = finder.GetCompetitorResult(SegmentCompetitorResult.Current);
                     CompetitorResultFinderFactory.Dispose(finder);
                     
                     if (nextSkater != null)
@@ -772,7 +772,7 @@ namespace MelbeVex.RunSegment.Clock
             // inform other parties that competitor is done
             var resultInformation = new ResultInformation
             {
-                Result = ResultType.FinishedSkater,
+                Result = ResultType.CompleteScore,
                 CompetitorResultId = competitorResultId,
                 SegmentId = segmentId,
                 HasScored = eventArgs.HasScored
@@ -804,57 +804,57 @@ namespace MelbeVex.RunSegment.Clock
 
         private void InterruptStateMachine()
         {
-            Machine.In(States.IdleTechPanel)
-                .On(Actions.ForceToIdle).Goto(States.IdleTechPanel)
-                .Execute(() => Machine.Fire(Actions.StopClocks))
+            Machine.In(States.IceIsEmpty)
+                .On(Actions.ForceToIdle).Goto(States.IceIsEmpty)
+                .Execute(() => Machine.Fire(Actions.Stop))
                 .Execute(() => Machine.Fire(Actions.SelectSkaterWithoutClock))
                 .Execute(AbortPerformance);
 
-            Machine.In(States.MorningCountDown)
-                .On(Actions.ForceToIdle).Goto(States.IdleTechPanel)
-                .Execute(() => Machine.Fire(Actions.StopClocks))
+            Machine.In(States.WarmupGroupOnIce)
+                .On(Actions.ForceToIdle).Goto(States.IceIsEmpty)
+                .Execute(() => Machine.Fire(Actions.Stop))
                 .Execute(() => Machine.Fire(Actions.SelectSkaterWithoutClock))
                 .Execute(AbortPerformance);
 
-            Machine.In(States.IdleSkater)
-                .On(Actions.ForceToIdle).Goto(States.IdleTechPanel)
-                .Execute(() => Machine.Fire(Actions.StopClocks))
+            Machine.In(States.SkaterInPosition)
+                .On(Actions.ForceToIdle).Goto(States.IceIsEmpty)
+                .Execute(() => Machine.Fire(Actions.Stop))
                 .Execute(() => Machine.Fire(Actions.SelectSkaterWithoutClock))
                 .Execute(AbortPerformance);
 
-            Machine.In(States.FinishingPerformance)
-                .On(Actions.ForceToIdle).Goto(States.IdleTechPanel)
-                .Execute(() => Machine.Fire(Actions.StopClocks))
+            Machine.In(States.JudgesAreScoring)
+                .On(Actions.ForceToIdle).Goto(States.IceIsEmpty)
+                .Execute(() => Machine.Fire(Actions.Stop))
                 .Execute(() => Machine.Fire(Actions.SelectSkaterWithoutClock))
                 .Execute(AbortPerformance);
 
-            Machine.In(States.FinishedPerforming)
-                .On(Actions.ForceToIdle).Goto(States.IdleTechPanel)
-                .Execute(() => Machine.Fire(Actions.StopClocks))
+            Machine.In(States.ShowingScores)
+                .On(Actions.ForceToIdle).Goto(States.IceIsEmpty)
+                .Execute(() => Machine.Fire(Actions.Stop))
                 .Execute(() => Machine.Fire(Actions.SelectSkaterWithoutClock))
                 .Execute(AbortPerformance);
 
-            Machine.In(States.WarmUp)
-                .On(Actions.ForceToIdle).Goto(States.IdleTechPanel)
-                .Execute(() => Machine.Fire(Actions.StopClocks))
+            Machine.In(States.SkaterIsPresenting)
+                .On(Actions.ForceToIdle).Goto(States.IceIsEmpty)
+                .Execute(() => Machine.Fire(Actions.Stop))
                 .Execute(() => Machine.Fire(Actions.SelectSkaterWithoutClock))
                 .Execute(AbortPerformance);
 
             Machine.In(States.SkaterPerforming)
-                .On(Actions.ForceToIdle).Goto(States.IdleTechPanel)
-                .Execute(() => Machine.Fire(Actions.StopClocks))
+                .On(Actions.ForceToIdle).Goto(States.IceIsEmpty)
+                .Execute(() => Machine.Fire(Actions.Stop))
                 .Execute(() => Machine.Fire(Actions.SelectSkaterWithoutClock))
                 .Execute(AbortPerformance);
 
             Machine.In(States.SetupTechPanel)
-                .On(Actions.ForceToIdle).Goto(States.IdleTechPanel)
-                .Execute(() => Machine.Fire(Actions.StopClocks))
+                .On(Actions.ForceToIdle).Goto(States.IceIsEmpty)
+                .Execute(() => Machine.Fire(Actions.Stop))
                 .Execute(() => Machine.Fire(Actions.SelectSkaterWithoutClock))
                 .Execute(AbortPerformance);
 
-            Machine.In(States.SetupResurfacing)
-                .On(Actions.ForceToIdle).Goto(States.IdleTechPanel)
-                .Execute(() => Machine.Fire(Actions.StopClocks))
+            Machine.In(States.IceMachineOnIce)
+                .On(Actions.ForceToIdle).Goto(States.IceIsEmpty)
+                .Execute(() => Machine.Fire(Actions.Stop))
                 .Execute(() => Machine.Fire(Actions.SelectSkaterWithoutClock))
                 .Execute(AbortPerformance);
         }
@@ -871,7 +871,7 @@ namespace MelbeVex.RunSegment.Clock
             EventAggregator.GetEvent<JudgeExpertGlobalMessageEvent>()
                 .Publish(new JudgeExpertGlobalMessageInfo
                 {
-                    MessageType = ServiceContracts.ExpertLegacy.JudgeExpertMessageType.MessageJudgeOff
+                    MessageType = ServiceContracts.ExpertLegacy.JudgeExpertMessageType.JudgeOff
                 });
         }
 
@@ -944,7 +944,7 @@ namespace MelbeVex.RunSegment.Clock
                 }
             }
 
-            ResultInformation resultInformation = GetResultInformation(ResultType.PresentedSkater);
+            ResultInformation resultInformation = GetResultInformation(ResultType.ShowName);
             EventAggregator.GetEvent<HalfTimeEvent>().Publish(false);
             EventAggregator.GetEvent<SkaterPresented>().Publish(resultInformation);
             EventAggregator.GetEvent<ResultChanged>().Publish(resultInformation);
@@ -991,13 +991,13 @@ namespace MelbeVex.RunSegment.Clock
                     current.ExecutedProgram.Deductions.Clear();
 
                     current.CompetitorResultRankLegacy = null;
-                    current.Status = PerformanceStatus.NotPerformed;
+                    current.Status = PerformanceStatus.Active;
                     scope.SaveOrUpdate(current);
                     transaction.Commit();
                 }
             }
 
-            ResultInformation resultInformation = GetResultInformation(ResultType.FinishedSkater);
+            ResultInformation resultInformation = GetResultInformation(ResultType.CompleteScore);
             EventAggregator.GetEvent<HalfTimeEvent>().Publish(false);
             EventAggregator.GetEvent<ResultChanged>().Publish(resultInformation);
 
@@ -1033,7 +1033,7 @@ namespace MelbeVex.RunSegment.Clock
                         RunSegmentCache.SetCurrentCompetitorResultId(0);
                         var resultInformation = new ResultInformation
                         {
-                            Result = ResultType.FinishedSegment,
+                            Result = ResultType.Official,
                             SegmentId = segment.Id
                         };
                         EventAggregator.GetEvent<ResultChanged>().Publish(resultInformation);
@@ -1054,14 +1054,14 @@ namespace MelbeVex.RunSegment.Clock
                     StateMachineEventArgs eventArgs;
                     switch (timeEntry.Type)
                     {
-                        case TimeEntry.Types.Entry:
+                        case TimeEntry.Types.Competitor:
                             var currentResult = segment.CompetitorResults
                                 .FirstOrDefault(result => result.StartNumber == timeEntry.StartNumber);
                             RunSegmentCache.SetCurrentCompetitorResultId(currentResult?.Id ?? 0);
                             eventArgs = new StateMachineEventArgs(currentResult, nextOrderId+1, true);
                             break;
-                        case TimeEntry.Types.Ice:
-                        case TimeEntry.Types.Twizzle:
+                        case TimeEntry.Types.IceResurfacing:
+                        case TimeEntry.Types.Warmup:
                             RunSegmentCache.SetCurrentCompetitorResultId(0);
                             eventArgs = new StateMachineEventArgs(timeEntry.Type, segment, nextOrderId+1)
                                 { NumberIceResurfacing = timeEntry.WarmupGroup };
@@ -1123,7 +1123,7 @@ namespace MelbeVex.RunSegment.Clock
         {
             var segmentInformation = new SegmentInformation
             {
-                SegmentChange = SegmentChangeType.ScheduleStatus,
+                SegmentChange = SegmentChangeType.ScheduleStatusChanged,
                 SegmentId = segment.Id
             };
             EventAggregator.GetEvent<SegmentInformationChanged>().Publish(segmentInformation);
@@ -1238,12 +1238,12 @@ namespace MelbeVex.RunSegment.Clock
         private void SetStatusStateMachine()
         {
             // Judging left when there is a skater
-            Machine.In(States.IdleTechPanel)
-                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IdleTechPanel)
+            Machine.In(States.IceIsEmpty)
+                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IceIsEmpty)
                 .Execute<StateMachineEventArgs>(args => FinishSkater(args));
 
-            Machine.In(States.WarmUp)
-                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IdleTechPanel)
+            Machine.In(States.SkaterIsPresenting)
+                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IceIsEmpty)
                 .Execute<StateMachineEventArgs>(args =>
                 {
                     FinishSkater(args);
@@ -1251,20 +1251,20 @@ namespace MelbeVex.RunSegment.Clock
                     ClockManager.Stop(ClockType.Warmup);
                 });
 
-            Machine.In(States.IdleSkater)
-                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IdleTechPanel)
+            Machine.In(States.SkaterInPosition)
+                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IceIsEmpty)
                 .Execute<StateMachineEventArgs>(args => FinishSkater(args));
 
             Machine.In(States.SkaterPerforming)
-                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IdleTechPanel)
+                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IceIsEmpty)
                 .Execute<StateMachineEventArgs>(args =>
                 {
                     FinishSkater(args);
                     ClockManager.Stop(ClockType.RunPerformance);
                 });
 
-            Machine.In(States.FinishingPerformance)
-                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IdleTechPanel)
+            Machine.In(States.JudgesAreScoring)
+                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IceIsEmpty)
                 .Execute<StateMachineEventArgs>(args =>
                 {
                     FinishSkater(args);
@@ -1273,8 +1273,8 @@ namespace MelbeVex.RunSegment.Clock
 
             // With a warm-up group running, the machine stays in the countdown and the next skater
             // is selected at once.
-            Machine.In(States.MorningCountDown)
-                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(args => IsCurrentSkater(args) && ClockManager.ClockType == ClockType.WarmupGroup).Goto(States.MorningCountDown)
+            Machine.In(States.WarmupGroupOnIce)
+                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(args => IsCurrentSkater(args) && ClockManager.ClockType == ClockType.WarmupGroup).Goto(States.WarmupGroupOnIce)
                 .Execute<StateMachineEventArgs>(args =>
                 {
                     FinishSkater(args);
@@ -1282,12 +1282,12 @@ namespace MelbeVex.RunSegment.Clock
                     SelectSkaterWhoIsNextComparedToLastFinished();
                 });
 
-            Machine.In(States.FinishedPerforming)
-                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(args => IsCurrentSkater(args) && ClockManager.ClockType != ClockType.WarmupGroup).Goto(States.IdleTechPanel)
+            Machine.In(States.ShowingScores)
+                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(args => IsCurrentSkater(args) && ClockManager.ClockType != ClockType.WarmupGroup).Goto(States.IceIsEmpty)
                 .Execute<StateMachineEventArgs>(args => FinishSkater(args));
 
-            Machine.In(States.FinishedPerforming)
-                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(args => IsCurrentSkater(args) && ClockManager.ClockType == ClockType.WarmupGroup).Goto(States.MorningCountDown)
+            Machine.In(States.ShowingScores)
+                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(args => IsCurrentSkater(args) && ClockManager.ClockType == ClockType.WarmupGroup).Goto(States.WarmupGroupOnIce)
                 .Execute<StateMachineEventArgs>(args =>
                 {
                     FinishSkater(args);
@@ -1317,7 +1317,7 @@ namespace MelbeVex.RunSegment.Clock
             }
 
             RunSegmentCache.IsSecondHalf = false;
-            ResultInformation resultInformation = GetResultInformation(ResultType.StartedPerformance);
+            ResultInformation resultInformation = GetResultInformation(ResultType.StartPerformance);
             EventAggregator.GetEvent<HalfTimeEvent>().Publish(false);
             EventAggregator.GetEvent<ResultChanged>().Publish(resultInformation);
             EventAggregator.GetEvent<LedLightChanged>().Publish(false);
@@ -1335,19 +1335,19 @@ namespace MelbeVex.RunSegment.Clock
             {
                 // no real state changes
                 case Actions.StartClocks:
-                case Actions.StopClocks:
-                case Actions.PauseClocks:
+                case Actions.Stop:
+                case Actions.Pause:
                 case Actions.SelectSkaterWithoutClock:
-                case Actions.ResetClocks:
+                case Actions.Reset:
                     break;
-                case Actions.SkaterIsPresented:
-                case Actions.Scored:
-                case Actions.RegisterClockIsFinished:
+                case Actions.PresentSkater:
+                case Actions.ShowScores:
+                case Actions.NextSkater:
                     _lastActions = eventArgs.EventId;
                     CalculationCache.SetCacheScores(true);
                     break;
                 case Actions.SelectSkater:
-                    if (_lastActions != Actions.RegisterClockIsFinished)
+                    if (_lastActions != Actions.NextSkater)
                     {
                         _lastActions = eventArgs.EventId;
                         CalculationCache.SetCacheScores(false);

@@ -43,7 +43,7 @@ namespace MelbeVex.RunSegment.DtoConverter
         {
             // If help is requested, that wins over every other status in the private overload.
             var judgeRequest = Cache.DoesJudgeRequiresHelp(judgeId);
-            return judgeRequest ? Approval.HelpRequested : Approval.Unapproved;
+            return judgeRequest ? Approval.Help : Approval.SomethingIsMissing;
         }
 
         public string GetNotAvailableNocCode()
@@ -55,7 +55,7 @@ namespace MelbeVex.RunSegment.DtoConverter
         {
             var approval = GetApproval(judgement.JudgeId);
 
-            if (approval == Approval.HelpRequested)
+            if (approval == Approval.Help)
             {
                 return approval;
             }
@@ -82,10 +82,10 @@ namespace MelbeVex.RunSegment.DtoConverter
 
             if (!Cache.HasJudgeConfirmed(judgement.JudgeId))
             {
-                return Approval.Unapproved;
+                return Approval.SomethingIsMissing;
             }
 
-            return Approval.Approved;
+            return Approval.Complete;
         }
     }
 }

@@ -123,7 +123,7 @@ namespace MelbeVex.RunSegment.DtoConverter
                             // In a team competition a withdrawn team shows as Withdrawn for every
                             // member, whatever the member's own result status is.
                             rankingDetail.Status = isTeamCompetition
-                                ? OutputNames.GetInvalidResultMarkName(currRank.CompetitorResult.IsTeamWithdrawn() ? PerformanceStatus.Withdrawn : currRank.Status, OutputDescriptionType.OfficialOutput)
+                                ? OutputNames.GetInvalidResultMarkName(currRank.CompetitorResult.IsTeamWithdrawn() ? PerformanceStatus.WithDrawn : currRank.Status, OutputDescriptionType.OfficialOutput)
                                 : OutputNames.GetInvalidResultMarkName(currRank.CompetitorResult.Status, OutputDescriptionType.OfficialOutput);
                         }
                     }
@@ -193,15 +193,15 @@ namespace MelbeVex.RunSegment.DtoConverter
             // append skating component names
             ISegmentRule segmentRule = SegmentRuleFactory.FindRuleFrom(segment);
 
-            ranking.SkatingComponentShortNames.Add(SegmentPointsType.ProgramComponents1, segmentRule.GetSkatingComponentShortNameFor(SkatingComponent.Component1, OutputDescriptionType.OfficialOutput));
-            ranking.SkatingComponentShortNames.Add(SegmentPointsType.ProgramComponents2, segmentRule.GetSkatingComponentShortNameFor(SkatingComponent.Component2, OutputDescriptionType.OfficialOutput));
-            ranking.SkatingComponentShortNames.Add(SegmentPointsType.ProgramComponents3, segmentRule.GetSkatingComponentShortNameFor(SkatingComponent.Component3, OutputDescriptionType.OfficialOutput));
-            ranking.SkatingComponentShortNames.Add(SegmentPointsType.ProgramComponents4, segmentRule.GetSkatingComponentShortNameFor(SkatingComponent.Component4, OutputDescriptionType.OfficialOutput));
-            ranking.SkatingComponentShortNames.Add(SegmentPointsType.ProgramComponents5, segmentRule.GetSkatingComponentShortNameFor(SkatingComponent.Component5, OutputDescriptionType.OfficialOutput));
+            ranking.SkatingComponentShortNames.Add(SegmentPointsType.SkatingComponent1, segmentRule.GetSkatingComponentShortNameFor(SkatingComponent.SkatingComponent1, OutputDescriptionType.OfficialOutput));
+            ranking.SkatingComponentShortNames.Add(SegmentPointsType.SkatingComponent2, segmentRule.GetSkatingComponentShortNameFor(SkatingComponent.SkatingComponent2, OutputDescriptionType.OfficialOutput));
+            ranking.SkatingComponentShortNames.Add(SegmentPointsType.SkatingComponent3, segmentRule.GetSkatingComponentShortNameFor(SkatingComponent.SkatingComponent3, OutputDescriptionType.OfficialOutput));
+            ranking.SkatingComponentShortNames.Add(SegmentPointsType.SkatingComponent4, segmentRule.GetSkatingComponentShortNameFor(SkatingComponent.SkatingComponent4, OutputDescriptionType.OfficialOutput));
+            ranking.SkatingComponentShortNames.Add(SegmentPointsType.SkatingComponent5, segmentRule.GetSkatingComponentShortNameFor(SkatingComponent.SkatingComponent5, OutputDescriptionType.OfficialOutput));
             // Sum columns use fixed labels, while the five component labels come from the segment
             // rule.
-            ranking.SkatingComponentShortNames.Add(SegmentPointsType.ProgramComponentsSum, "PCS");
-            ranking.SkatingComponentShortNames.Add(SegmentPointsType.ElementsPointsSum, "TES");
+            ranking.SkatingComponentShortNames.Add(SegmentPointsType.ProgramComponentScore, "PCS");
+            ranking.SkatingComponentShortNames.Add(SegmentPointsType.TechnicalElementScore, "TES");
 
             this.SegmentRuleFactory.Dispose(segmentRule);
 
@@ -301,8 +301,8 @@ namespace MelbeVex.RunSegment.DtoConverter
             IExecutedProgramCalcBase calcBase = ExecutedProgramCalcFactory.Create(competitorResult.ExecutedProgram);
             ExecutedProgramValue value = calcBase.GetExecutedProgramValue();
 
-            dictionary.Add(SegmentPointsType.ElementsPointsSum, value.TotalElementScoreTrimmed);
-            dictionary.Add(SegmentPointsType.ProgramComponentsSum, value.TotalProgramComponentScoreTrimmed);
+            dictionary.Add(SegmentPointsType.TechnicalElementScore, value.TotalElementScoreTrimmed);
+            dictionary.Add(SegmentPointsType.ProgramComponentScore, value.TotalProgramComponentScoreTrimmed);
 
             IProgramComponentsCalc calc = ProgramComponentsCalcFactory.Create();
 

@@ -150,7 +150,7 @@ namespace MelbeVex.RunSegment.DtoConverter {
                TeamMember? teamMember = teamRank.Team.GetParticipatingTeamMember(segmentRank.Segment, competitorResult.Competitor);
                // Precedence is the performance status mark, then the member's own invalid-result
                // mark, then points; zero or negative points show as an empty string.
-               string tempResult = competitorResult.Status != PerformanceStatus.Ok
+               string tempResult = competitorResult.Status != PerformanceStatus.Active
                   ? OutputNames.GetInvalidResultMarkName(competitorResult.Status, OutputDescriptionType.ShortName)
                   : teamMember?.HasTeamMemberIrm() == true
                      ? OutputNames.GetInvalidResultMarkName(teamMember.Status, OutputDescriptionType.ShortName)

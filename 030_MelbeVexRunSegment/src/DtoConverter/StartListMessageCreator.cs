@@ -182,7 +182,7 @@ namespace MelbeVex.RunSegment.DtoConverter {
       /// </summary>
       private static StartListItem CreateStartListItem(TimeEntry scheduleTimeEntry) {
          switch (scheduleTimeEntry.Type) {
-            case TimeEntry.Types.TeamWarmupGroup:  return new WarmupGroupItem();
+            case TimeEntry.Types.Warmup:  return new WarmupGroupItem();
             case TimeEntry.Types.IceResurfacing:  return new IceResurfacingItem();
          }
 
@@ -203,9 +203,9 @@ namespace MelbeVex.RunSegment.DtoConverter {
             return result;
          }
 
-         if (competitorResult.Status != PerformanceStatus.Ok) {
+         if (competitorResult.Status != PerformanceStatus.Active) {
             result = OutputNames.GetInvalidResultMarkName(competitorResult.Status, OutputDescriptionType.ShortName);
-         } else if (competitorResult.Entry.Status != EntryStatus.Ok && !isTeamCompetition) {
+         } else if (competitorResult.Entry.Status != EntryStatus.Active && !isTeamCompetition) {
             result = OutputNames.GetInvalidResultMarkName(competitorResult.Entry.Status, OutputDescriptionType.ShortName);
          } else {
             IExecutedProgramCalcBase calculation = ExecutedProgramCalcFactory.Create(competitorResult.ExecutedProgram);

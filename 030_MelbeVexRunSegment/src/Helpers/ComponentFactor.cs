@@ -81,10 +81,10 @@ namespace MelbeVex.RunSegment.Helpers
         {
             switch (segment.SegmentType)
             {
-                case Segment.Types.ShortProgram:
+                case Segment.Types.Short:
                     return 0.8M;
 
-                case Segment.Types.FreeSkating:
+                case Segment.Types.Free:
                     // Novice free dance keeps the neutral factor, and every other level gets 1.2.
                     return segment.ParentCategory.IsNoviceCategory() ? DEFAULT_FACTOR : 1.2M;
 
@@ -103,7 +103,7 @@ namespace MelbeVex.RunSegment.Helpers
 
             switch (segmentType)
             {
-                case Segment.Types.ShortProgram:
+                case Segment.Types.Short:
 
                     // In the newer rules only Open and J short dances are weighted, with 1.33, and
                     // every other level gets 1.
@@ -116,7 +116,7 @@ namespace MelbeVex.RunSegment.Helpers
 
                     return DEFAULT_FACTOR;
 
-                case Segment.Types.FreeSkating:
+                case Segment.Types.Free:
 
                     switch (segment.ParentCategory.Level)
                     {
@@ -174,7 +174,7 @@ namespace MelbeVex.RunSegment.Helpers
 
             switch (segmentType)
             {
-                case Segment.Types.ShortProgram:
+                case Segment.Types.Short:
                     switch (level)
                     {
                         case Levels.Open:
@@ -187,7 +187,7 @@ namespace MelbeVex.RunSegment.Helpers
 
                     return DEFAULT_FACTOR;
 
-                case Segment.Types.FreeSkating:
+                case Segment.Types.Free:
                     switch (level)
                     {
                         case Levels.Open:
@@ -262,7 +262,7 @@ namespace MelbeVex.RunSegment.Helpers
 
             switch (segmentType)
             {
-                case Segment.Types.ShortProgram:
+                case Segment.Types.Short:
                     switch (segment.ParentCategory.Level)
                     {
                         case Levels.Open:
@@ -277,7 +277,7 @@ namespace MelbeVex.RunSegment.Helpers
 
                     return DEFAULT_FACTOR;
 
-                case Segment.Types.FreeSkating:
+                case Segment.Types.Free:
 
                     switch (segment.ParentCategory.Level)
                     {
@@ -315,12 +315,12 @@ namespace MelbeVex.RunSegment.Helpers
         {
             switch (segment.SegmentType)
             {
-                case Segment.Types.ShortProgram:
+                case Segment.Types.Short:
                     // Novice short programs get the higher factor, 1.2 against 0.8 for every other
                     // level.
                     return segment.ParentCategory.Level == Levels.Novice ? 1.2M : 0.8M;
 
-                case Segment.Types.FreeSkating:
+                case Segment.Types.Free:
                     // Synchronized_1 free skating stays neutral, and every other level gets 1.6,
                     // Novice included.
                     return segment.ParentCategory.Level == Levels.Synchronized_1 ? DEFAULT_FACTOR : 1.6M;
@@ -340,7 +340,7 @@ namespace MelbeVex.RunSegment.Helpers
 
             switch (segmentType)
             {
-                case Segment.Types.ShortProgram:
+                case Segment.Types.Short:
 
                     // Only Open, J and Teens short programs are weighted, with 1.33, and other
                     // levels get 1.
@@ -354,7 +354,7 @@ namespace MelbeVex.RunSegment.Helpers
 
                     return DEFAULT_FACTOR;
 
-                case Segment.Types.FreeSkating:
+                case Segment.Types.Free:
 
                     // Most levels share 2.67 for free skating, and Interclub and Synchronized_1
                     // get lower values.

@@ -190,7 +190,7 @@ namespace MelbeVex.RunSegment.Helpers
                 return element;
             }
 
-            return ReviewStatus.Unknown;
+            return ReviewStatus.None;
         }
 
         public int GetOdfVersionNumber(string odfMessageType)
@@ -416,7 +416,7 @@ namespace MelbeVex.RunSegment.Helpers
                 // ReviewStatus.
                 if (elementReviews[elementIndex] < ReviewStatus.UnderReview && reviewToCompare == ReviewStatus.Cancelled)
                 {
-                    reviewToCompare = ReviewStatus.Unknown;
+                    reviewToCompare = ReviewStatus.None;
                 }
 
                 elementReviews[elementIndex] = reviewToCompare;
@@ -425,7 +425,7 @@ namespace MelbeVex.RunSegment.Helpers
             {
                 // Only Pending or UnderReview may start tracking an element. Any other status for
                 // an untracked element is ignored.
-                if ((reviewStatus == ReviewStatus.Pending || reviewStatus == ReviewStatus.UnderReview) &&
+                if ((reviewStatus == ReviewStatus.Requested || reviewStatus == ReviewStatus.UnderReview) &&
                     elementReviews != null)
                 {
                     elementReviews.Add(elementIndex, reviewStatus);

@@ -117,16 +117,16 @@ namespace MelbeVex.RunSegment.Installer
 
             switch (segment.SegmentType)
             {
-                case Segment.Types.ShortProgram:
+                case Segment.Types.Short:
                     templateAttribute = new ShortProgramAttribute(categoryType, categoryLevel);
                     attributeType = typeof(ShortProgramAttribute);
                     break;
-                case Segment.Types.FreeSkating:
+                case Segment.Types.Free:
                     templateAttribute = new FreeSkatingAttribute(categoryType, categoryLevel);
                     attributeType = typeof(FreeSkatingAttribute);
                     break;
-                case Segment.Types.FinalPattern:
-                case Segment.Types.PreliminaryPattern:
+                case Segment.Types.PatternDanceWithoutKeyPoint:
+                case Segment.Types.PatternDanceWithKeyPoint:
                     templateAttribute = new PatternDanceAttribute(categoryType, categoryLevel);
                     attributeType = typeof(PatternDanceAttribute);
                     break;

@@ -125,16 +125,16 @@ namespace MelbeVex.RunSegment.Installer
             Type attributeType;
             switch (segment.SegmentType)
             {
-                case Segment.Types.ShortProgram:
+                case Segment.Types.Short:
                     templateAttribute = new ShortProgramAttribute(categoryType, categoryLevel);
                     attributeType = typeof(ShortProgramAttribute);
                     break;
-                case Segment.Types.FreeSkating:
+                case Segment.Types.Free:
                     templateAttribute = new FreeSkatingAttribute(categoryType, categoryLevel);
                     attributeType = typeof(FreeSkatingAttribute);
                     break;
-                case Segment.Types.PatternDanceSection1:
-                case Segment.Types.PatternDanceSection2:
+                case Segment.Types.PatternDanceWithKeyPoint:
+                case Segment.Types.PatternDanceWithoutKeyPoint:
                     templateAttribute = new PatternDanceAttribute(categoryType, categoryLevel);
                     attributeType = typeof(PatternDanceAttribute);
                     break;

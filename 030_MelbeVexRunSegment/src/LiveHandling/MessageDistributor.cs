@@ -55,16 +55,16 @@ namespace MelbeVex.RunSegment.LiveHandling
             // Result types without a case are ignored and publish nothing.
             switch (resultInformation.Result)
             {
-                case ResultType.TechnicalPanel: SendTechnicalPanelInput(resultInformation); break;
-                case ResultType.Judge: SendJudgesInput(resultInformation); break;
-                case ResultType.Time: SendCompleteScore(resultInformation); break;
-                case ResultType.Ordinal: SendCompleteScore(resultInformation); break;
-                case ResultType.Name: SendShowName(resultInformation); break;
-                case ResultType.Status: SendStatusChanged(resultInformation); break;
+                case ResultType.TechnicalPanelInput: SendTechnicalPanelInput(resultInformation); break;
+                case ResultType.JudgesInput: SendJudgesInput(resultInformation); break;
+                case ResultType.CompleteScore: SendCompleteScore(resultInformation); break;
+                case ResultType.RankingChanged: SendCompleteScore(resultInformation); break;
+                case ResultType.ShowName: SendShowName(resultInformation); break;
+                case ResultType.StatusChanged: SendStatusChanged(resultInformation); break;
                 case ResultType.Deduction: SendDeductionInput(resultInformation); break;
-                case ResultType.StartList: SendStartList(resultInformation); break;
-                case ResultType.Skater: SendCurrentSkater(resultInformation); break;
-                case ResultType.Segment: SendScoringData(resultInformation); break;
+                case ResultType.StartListChanged: SendStartList(resultInformation); break;
+                case ResultType.CurrentSkaterChanged: SendCurrentSkater(resultInformation); break;
+                case ResultType.SegmentChanged: SendScoringData(resultInformation); break;
             }
         }
 

@@ -119,17 +119,17 @@ namespace MelbeVex.RunSegment.Rules
             {
                 switch (skatingComponent)
                 {
-                    case SkatingComponent.SkatingSkills:
+                    case SkatingComponent.SkatingComponent1:
                         return "Skating Skills";
-                    case SkatingComponent.Transitions when !_segment.IsPatternDanceSegment():
+                    case SkatingComponent.SkatingComponent2 when !_segment.IsPatternDanceSegment():
                         return "Transitions";
-                    case SkatingComponent.Transitions:
+                    case SkatingComponent.SkatingComponent2:
                         return "Timing";
-                    case SkatingComponent.Performace:
+                    case SkatingComponent.SkatingComponent3:
                         return "Performance";
-                    case SkatingComponent.Composition:
+                    case SkatingComponent.SkatingComponent4:
                         return "Composition";
-                    case SkatingComponent.Interpretation:
+                    case SkatingComponent.SkatingComponent5:
                         return category.Type is Category.Types.Pairs or Category.Types.One ? 
                             "Interpretation of the Music/Timing" : "Interpretation of the Music";
                     default:
@@ -141,14 +141,14 @@ namespace MelbeVex.RunSegment.Rules
             // Transitions and Composition return an empty string.
             switch (skatingComponent)
             {
-                case SkatingComponent.SkatingSkills:
+                case SkatingComponent.SkatingComponent1:
                     // The SkatingSkills label depends on the segment type: freestyle and long
                     // segments show "Timing", all others "Composition".
                     return _segment.SegmentType is Segment.Types.FreestyleSkating or Segment.Types.Long ?
                         "Timing" : "Composition";
-                case SkatingComponent.Performace:
+                case SkatingComponent.SkatingComponent3:
                     return "Presentation";
-                case SkatingComponent.Interpretation:
+                case SkatingComponent.SkatingComponent5:
                     return "Skating Skills";
                 default:
                     return string.Empty;
@@ -168,19 +168,19 @@ namespace MelbeVex.RunSegment.Rules
             var componentRules = estimatedSeason >= Season.Season2223 ?
                 new Dictionary<SkatingComponent, decimal>
                 {
-                    {SkatingComponent.SkatingSkills, factor},
-                    {SkatingComponent.Performace, factor},
-                    {SkatingComponent.Interpretation, factor},
-                    {SkatingComponent.Transitions, decimal.Zero},
-                    {SkatingComponent.Composition, decimal.Zero}
+                    {SkatingComponent.SkatingComponent1, factor},
+                    {SkatingComponent.SkatingComponent3, factor},
+                    {SkatingComponent.SkatingComponent5, factor},
+                    {SkatingComponent.SkatingComponent2, decimal.Zero},
+                    {SkatingComponent.SkatingComponent4, decimal.Zero}
                 } :
                 new Dictionary<SkatingComponent, decimal>
                 {
-                    {SkatingComponent.SkatingSkills, factor},
-                    {SkatingComponent.Transitions, factor},
-                    {SkatingComponent.Performace, factor},
-                    {SkatingComponent.Composition, factor},
-                    {SkatingComponent.Interpretation, factor}
+                    {SkatingComponent.SkatingComponent1, factor},
+                    {SkatingComponent.SkatingComponent2, factor},
+                    {SkatingComponent.SkatingComponent3, factor},
+                    {SkatingComponent.SkatingComponent4, factor},
+                    {SkatingComponent.SkatingComponent5, factor}
                 };
 
             return CreateSegmentSkatingComponentRules(componentRules);
@@ -199,17 +199,17 @@ namespace MelbeVex.RunSegment.Rules
             {
                 switch (skatingComponent)
                 {
-                    case SkatingComponent.SkatingSkills:
+                    case SkatingComponent.SkatingComponent1:
                         return "SS";
-                    case SkatingComponent.Transitions when !_segment.IsPatternDanceSegment():
+                    case SkatingComponent.SkatingComponent2 when !_segment.IsPatternDanceSegment():
                         return "TR";
-                    case SkatingComponent.Transitions:
+                    case SkatingComponent.SkatingComponent2:
                         return "TI";
-                    case SkatingComponent.Performace:
+                    case SkatingComponent.SkatingComponent3:
                         return "PE";
-                    case SkatingComponent.Composition:
+                    case SkatingComponent.SkatingComponent4:
                         return "CO";
-                    case SkatingComponent.Interpretation:
+                    case SkatingComponent.SkatingComponent5:
                         return category.Type is Category.Types.Pairs or Category.Types.One ?
                             outputDescriptionType == OutputDescriptionType.Short ? "IND" : "IN" : "IN";
                     default:
@@ -219,13 +219,13 @@ namespace MelbeVex.RunSegment.Rules
 
             switch (skatingComponent)
             {
-                case SkatingComponent.SkatingSkills:
+                case SkatingComponent.SkatingComponent1:
                     // Unlike the long name, this code branches on pattern dance rather than on
                     // segment type, so the two can disagree for the same segment.
                     return _segment.IsPatternDanceSegment() ? "TI" : "CO";
-                case SkatingComponent.Performace:
+                case SkatingComponent.SkatingComponent3:
                     return "PR";
-                case SkatingComponent.Interpretation:
+                case SkatingComponent.SkatingComponent5:
                     return "SK";
                 default:
                     return string.Empty;
@@ -278,7 +278,7 @@ namespace MelbeVex.RunSegment.Rules
             // novice check dereferences it.
             return categoryType is Category.Types.OpposedIceDanceChoice or Category.Types.OpposedIceDanceCompulsory &&
                    category.IsNoviceCategory() &&
-                   _segment.SegmentType == Segment.Types.FreeDance &&
+                   _segment.SegmentType == Segment.Types.Free &&
                    season >= Season.Season2324;
         }
     }

@@ -17,7 +17,7 @@ namespace MelbeVex.RunSegment.Rules
         /// </summary>
         public int GetNumberQualified()
         {
-            if (this._segment.SegmentType == Segment.Types.FreeDance)
+            if (this._segment.SegmentType == Segment.Types.Free)
             {
                 return 0;
             }

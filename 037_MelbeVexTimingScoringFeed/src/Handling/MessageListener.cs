@@ -81,13 +81,13 @@ namespace MelbeVex.TimingScoringFeed.Handling
 			TransportTime.PublishTime(_unitId, _participantId, clockInformation);
 
 			// Competitor is not running => Competitor has stopped = > RaceEvent = FINISHED
-			if (_competitorResultId > 0 && clockInformation.ClockType == ServiceContracts.RunPerformance.ClockType.PerformanceElapsedTime &&
+			if (_competitorResultId > 0 && clockInformation.ClockType == ServiceContracts.RunPerformance.ClockType.RunPerformance &&
 			    clockInformation.IsRunning == false)
 			{
 				var resultInformation = new ResultInformation
 				{
 					CompetitorResultId = _competitorResultId,
-					Result = ResultType.SkateFinished,
+					Result = ResultType.StopPerformance,
 					StoppedTime = clockInformation.RunningTimeSpan,
 					SegmentId = _segmentId
 				};
@@ -119,10 +119,10 @@ namespace MelbeVex.TimingScoringFeed.Handling
 			var tsfLivePublisher = TsfLivePublisherFactory.CreateFor();
 			switch (args.Type)
 			{
-				case TimeSchedule.TimeEntry.Types.Skate:
+				case TimeSchedule.TimeEntry.Types.Competitor:
 					tsfLivePublisher.RemoveAllRaceInfoFor(args.SegmentId);
 					break;
-				case TimeSchedule.TimeEntry.Types.WarmupGroup:
+				case TimeSchedule.TimeEntry.Types.Warmup:
 					tsfLivePublisher.RemoveWarmupGroupRaceInfo(args.SegmentId, args.Number);
 					break;
 				case TimeSchedule.TimeEntry.Types.IceResurfacing:
@@ -142,9 +142,9 @@ namespace MelbeVex.TimingScoringFeed.Handling
 			var tsfLivePublisher = TsfLivePublisherFactory.CreateFor();
 			switch (resultInformation.Result)
 			{
-				case ResultType.SkatePresent:
+				case ResultType.ShowName:
 					SetCompetitorStatus("ON_ICE");
-					SetScoreboardScreenNameAndNumber(resultInformation.SegmentId, ScoreboardScreenType.PresentSkater);
+					SetScoreboardScreenNameAndNumber(resultInformation.SegmentId, ScoreboardScreenType.ShowName);
 					// The publisher is reused inside the task and its continuation, but Dispose
 					// below runs as soon as the switch ends, usually before the task has finished
 					// with it.
@@ -166,20 +166,20 @@ namespace MelbeVex.TimingScoringFeed.Handling
 					});
 					break;
 
-				case ResultType.SkateStarted:
+				case ResultType.StartPerformance:
 					SetCompetitorStatus("STARTED");
 					Task.Run(() =>
 					{
 						tsfLivePublisher.PublishRaceInfo(resultInformation.CompetitorResultId,
-							global::MelbeVex.Infrastructure.DomainModel.Competition.Segment.ScheduleStatus.Skating);
+							global::MelbeVex.Infrastructure.DomainModel.Competition.Segment.ScheduleStatus.Running);
 						tsfLivePublisher.PublishSegmentProgress(resultInformation.CompetitorResultId, _competitorStatus, _scoreboardScreenName,
 							_scoreboardScreenNumber);
 					}).ContinueWith(_ =>
 					{
-						tsfLivePublisher.PublishTvCommandWithRsc(resultInformation.SegmentId, TvGraphicSceen.RaceClock, _participantId);
+						tsfLivePublisher.PublishTvCommandWithRsc(resultInformation.SegmentId, TvGraphicSceen.Clock, _participantId);
 					});
 					break;
-				case ResultType.SkateFinished:
+				case ResultType.StopPerformance:
 					SetCompetitorStatus("FINISHED");
 					Task.Run(() =>
 					{
@@ -188,12 +188,12 @@ namespace MelbeVex.TimingScoringFeed.Handling
 							resultInformation.StoppedTime);
 					}).ContinueWith(_ =>
 					{
-						tsfLivePublisher.PublishTvCommandWithRsc(resultInformation.SegmentId, TvGraphicSceen.RaceClock, _participantId);
+						tsfLivePublisher.PublishTvCommandWithRsc(resultInformation.SegmentId, TvGraphicSceen.Clock, _participantId);
 					});
 					break;
-				case ResultType.Scored:
+				case ResultType.CompleteScore:
 					SetCompetitorStatus("SCORED");
-					SetScoreboardScreenNameAndNumber(resultInformation.SegmentId, ScoreboardScreenType.Score);
+					SetScoreboardScreenNameAndNumber(resultInformation.SegmentId, ScoreboardScreenType.CompleteScore);
 					Task.Run(() =>
 					{
 						tsfLivePublisher.PublishSegmentResult(resultInformation.SegmentId);
@@ -215,7 +215,7 @@ namespace MelbeVex.TimingScoringFeed.Handling
 						tsfLivePublisher.PublishScbCommandWithRsc(resultInformation.SegmentId, ScbGraphicScreen.StarterResult, _participantId);
 					});
 					break;
-				case ResultType.Cancelled:
+				case ResultType.AbortPerformance:
 					tsfLivePublisher.PublishSegmentResult(resultInformation.SegmentId);
 					break;
 				case ResultType.CompetitorSubs:
@@ -232,7 +232,7 @@ namespace MelbeVex.TimingScoringFeed.Handling
 					}
 
 					break;
-				case ResultType.FocusChanged:
+				case ResultType.CurrentSkaterChanged:
 					// Only an ice resurfacing entry with a number above 0 is checked against the
 					// bus.
 					if (resultInformation.Type == TimeSchedule.TimeEntry.Types.IceResurfacing && resultInformation.IceResurfacing > 0)
@@ -269,7 +269,7 @@ namespace MelbeVex.TimingScoringFeed.Handling
 		{
 			var scoreboardScreenType = args.Type;
 			// Unknown screens return before the stored screen name and number are changed.
-			if (scoreboardScreenType == ScoreboardScreenType.Unknown)
+			if (scoreboardScreenType == ScoreboardScreenType.None)
 			{
 				return;
 			}
@@ -333,24 +333,24 @@ namespace MelbeVex.TimingScoringFeed.Handling
 			// Types not listed map to an empty name, and the number counter still runs for them.
 			var screenName = type switch
 			{
-				ScoreboardScreenType.PresentSkater => "PRESENT_SKATER",
-				ScoreboardScreenType.Score => "SCORE",
-				ScoreboardScreenType.ScoreIndividual => "SCORE_IND",
-				ScoreboardScreenType.ScoreIndividualTeam => "SCORE_IND_TEAM",
+				ScoreboardScreenType.ShowName => "PRESENT_SKATER",
+				ScoreboardScreenType.CompleteScore => "SCORE",
+				ScoreboardScreenType.IntermediateResults => "SCORE_IND",
+				ScoreboardScreenType.TeamIntermediateResult => "SCORE_IND_TEAM",
 				ScoreboardScreenType.CompetitionTitle => "COMP_TITLE",
 				ScoreboardScreenType.ShowClock => "SHOW_CLOCK",
 				ScoreboardScreenType.ClearClock => "CLEAR_CLOCK",
 				ScoreboardScreenType.Clear => "CLEAR",
 				ScoreboardScreenType.Schedule => "SCHEDULE",
-				ScoreboardScreenType.Startlist => "START_LIST",
-				ScoreboardScreenType.ScoreResult => "SCORE_RESULT",
-				ScoreboardScreenType.ScoreResultTeam => "SCORE_RESULT_TEAM",
+				ScoreboardScreenType.StartList => "START_LIST",
+				ScoreboardScreenType.SegmentResult => "SCORE_RESULT",
+				ScoreboardScreenType.TeamResult => "SCORE_RESULT_TEAM",
 				ScoreboardScreenType.WarmupGroup => "WARMUP_GROUP",
 				ScoreboardScreenType.Officials => "OFFICIALS",
 				ScoreboardScreenType.Judges => "JUDGES",
 				ScoreboardScreenType.SeasonBests => "SEASON_BESTS",
 				ScoreboardScreenType.SeasonBestsInSegment => "SEASON_BESTS_SEG",
-				ScoreboardScreenType.Skaters => "SKATERS",
+				ScoreboardScreenType.SkaterNames => "SKATERS",
 				_ => string.Empty
 			};
 

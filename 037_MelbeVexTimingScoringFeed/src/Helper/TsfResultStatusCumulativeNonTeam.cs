@@ -27,8 +27,8 @@ namespace MelbeVex.TimingScoringFeed.Helper
             {
                 case ResultStatusType.Prepared:
                     return segment.IsFirstSegment() ? ResultStatusType.Prepared : ResultStatusType.Incomplete;
-                case ResultStatusType.Official:
-                case ResultStatusType.Unofficial:
+                case ResultStatusType.OFFICIAL:
+                case ResultStatusType.UNOFFICIAL:
                 case ResultStatusType.Cancelled:
                     return segment.IsLastSegment() ? resultStatus : ResultStatusType.Incomplete;
                 default:
@@ -40,10 +40,10 @@ namespace MelbeVex.TimingScoringFeed.Helper
         {
             if (segment != null && segment.IsOfficial())
             {
-                return segment.ResultStatus != CompetitionResultStatus.Cancelled ? ResultStatusType.Official : ResultStatusType.Cancelled;
+                return segment.ResultStatus != CompetitionResultStatus.Cancelled ? ResultStatusType.OFFICIAL : ResultStatusType.Cancelled;
             }
 
-            return ResultStatusType.Unconfirmed;
+            return ResultStatusType.UNCONFIRMED;
         }
     }
 }

@@ -42,20 +42,20 @@ namespace MelbeVex.TimingScoringFeed.Helper
 
             if (lastSegment == null || !lastSegment.IsOfficial())
             {
-                return ResultStatusType.Unofficial;
+                return ResultStatusType.UNOFFICIAL;
             }
 
-            return lastSegment.ResultStatus != CompetitionResultStatus.Cancelled ? ResultStatusType.Official : ResultStatusType.Cancelled;
+            return lastSegment.ResultStatus != CompetitionResultStatus.Cancelled ? ResultStatusType.OFFICIAL : ResultStatusType.Cancelled;
         }
 
         public ResultStatusType GetRankingResultStatus(Segment segment)
         {
             if (segment != null && segment.IsOfficial())
             {
-                return segment.ResultStatus != CompetitionResultStatus.Cancelled ? ResultStatusType.Official : ResultStatusType.Cancelled;
+                return segment.ResultStatus != CompetitionResultStatus.Cancelled ? ResultStatusType.OFFICIAL : ResultStatusType.Cancelled;
             }
 
-            return ResultStatusType.Unconfirmed;
+            return ResultStatusType.UNCONFIRMED;
         }
 
         private static bool IsOver(Segment segment)

@@ -36,7 +36,7 @@ public class TsfAutoMapperConfiguration : Profile
             // FinalPreselection becomes Preselected; keep pairs aligned by meaning, not spelling.
             case ResultStatusType.Preliminary:
                 return BaseXOfYStatusKind.Provisional;
-            case ResultStatusType.Official:
+            case ResultStatusType.OFFICIAL:
                 return BaseXOfYStatusKind.Official;
             case ResultStatusType.ProtestBeingProcessed:
                 return BaseXOfYStatusKind.Protest;
@@ -82,7 +82,7 @@ public class TsfAutoMapperConfiguration : Profile
                 return TournamentNodeStatusKind.Inofficial;
             case ScheduleStatus.Official:
                 return TournamentNodeStatusKind.Official;
-            case ScheduleStatus.Canceled:
+            case ScheduleStatus.Cancelled:
                 return TournamentNodeStatusKind.Canceled;
             // Unlisted schedule states fall back to None.
             default:

@@ -67,7 +67,7 @@ public class TransportEventParticipants : TransportParticipantBase, ITransportEv
       var registrations = new List<ServiceContract.Registration>();
       string eventId = GetEventId(category);
       var entries = category.Entries
-        .Where(x => x.Status != DomainModel_Competition.EntryStatus.Withdrawn)
+        .Where(x => x.Status != DomainModel_Competition.EntryStatus.EntryWithdrawn)
         .OrderBy(entry => (entry.Competitor?.Statistic?.GetWorldRank(category.Level) ?? 0) > 0
           ? entry.Competitor.Statistic.GetWorldRank(category.Level)
           : int.MaxValue)
@@ -137,7 +137,7 @@ public class TransportEventParticipants : TransportParticipantBase, ITransportEv
       var registrations = new List<ServiceContract.Registration>();
       string eventId = GetEventId(category);
 
-      var entries = category.Entries.Where(x => x.Status != DomainModel_Competition.EntryStatus.Withdrawn).ToList();
+      var entries = category.Entries.Where(x => x.Status != DomainModel_Competition.EntryStatus.EntryWithdrawn).ToList();
 
       var qualificationTeamMembers = new List<DomainModel_Athletes.Competitor>();
       var finalTeamMembers = new List<DomainModel_Athletes.Competitor>();

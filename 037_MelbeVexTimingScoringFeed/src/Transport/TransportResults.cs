@@ -532,7 +532,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
 
             switch (segment.SegmentType)
             {
-                case Segment.Types.ShortProgram:
+                case Segment.Types.Short:
                     foreach (PlannedElement plannedElement in competitor.PlannedElementsShort)
                     {
                         ElementGroup type = AutoMapperExtensions.GetElementGroupShort(parentCategory.Type);
@@ -557,7 +557,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                         Base = finalScoring.ToTsfScore()
                     });
                     break;
-                case Segment.Types.FreeSkating:
+                case Segment.Types.Free:
                     foreach (PlannedElement plannedElement in competitor.PlannedElementsFree)
                     {
                         ElementGroup type = AutoMapperExtensions.GetElementGroupFree(parentCategory.Type);

@@ -1,54 +1,64 @@
+using System.Globalization;
+using System.Resources;
+
 namespace MelbeVex.Ui.Shell.Properties
 {
     /// <summary>
-    /// The shell's texts: the bootstrapper's start log lines and the connection notices.
+    /// The shell's texts, read from Resources.resx: the bootstrapper's start log lines and the
+    /// connection notices.
     /// </summary>
     internal static class Resources
     {
-        internal static string BootstrapperSequenceCompleted => "Bootstrapper sequence completed.";
+        private static ResourceManager resourceMan;
 
-        internal static string ConfiguringDefaultRegionBehaviors => "Configuring default region behaviors.";
+        internal static ResourceManager ResourceManager => resourceMan ??= new ResourceManager("MelbeVex.Ui.Shell.Properties.Resources", typeof(Resources).Assembly);
 
-        internal static string ConfiguringModuleCatalog => "Configuring module catalog.";
+        internal static CultureInfo Culture { get; set; }
 
-        internal static string ConfiguringRegionAdapters => "Configuring region adapters.";
+        internal static string BootstrapperSequenceCompleted => ResourceManager.GetString("BootstrapperSequenceCompleted", Culture);
 
-        internal static string ConfiguringServiceLocatorSingleton => "Configuring ServiceLocator singleton.";
+        internal static string ConfiguringDefaultRegionBehaviors => ResourceManager.GetString("ConfiguringDefaultRegionBehaviors", Culture);
 
-        internal static string ConfiguringUnityContainer => "Configuring the Windsor container.";
+        internal static string ConfiguringModuleCatalog => ResourceManager.GetString("ConfiguringModuleCatalog", Culture);
 
-        internal static string ConnectionErrorMessage => "The connection to the backend was lost. The application tries to reconnect.";
+        internal static string ConfiguringRegionAdapters => ResourceManager.GetString("ConfiguringRegionAdapters", Culture);
 
-        internal static string ConnectionErrorTitle => "Connection lost";
+        internal static string ConfiguringServiceLocatorSingleton => ResourceManager.GetString("ConfiguringServiceLocatorSingleton", Culture);
 
-        internal static string ConnectionReconnectedMessage => "The connection to the backend is restored.";
+        internal static string ConfiguringUnityContainer => ResourceManager.GetString("ConfiguringUnityContainer", Culture);
 
-        internal static string ConnectionReconnectedTitle => "Connection restored";
+        internal static string ConnectionErrorMessage => ResourceManager.GetString("ConnectionErrorMessage", Culture);
 
-        internal static string CreatingModuleCatalog => "Creating module catalog.";
+        internal static string ConnectionErrorTitle => ResourceManager.GetString("ConnectionErrorTitle", Culture);
 
-        internal static string CreatingShell => "Creating the shell.";
+        internal static string ConnectionReconnectedMessage => ResourceManager.GetString("ConnectionReconnectedMessage", Culture);
 
-        internal static string CreatingWindsorContainer => "Creating the Windsor container.";
+        internal static string ConnectionReconnectedTitle => ResourceManager.GetString("ConnectionReconnectedTitle", Culture);
 
-        internal static string InitializingModules => "Initializing modules.";
+        internal static string CreatingModuleCatalog => ResourceManager.GetString("CreatingModuleCatalog", Culture);
 
-        internal static string InitializingShell => "Initializing the shell.";
+        internal static string CreatingShell => ResourceManager.GetString("CreatingShell", Culture);
 
-        internal static string LoggerCreatedSuccessfully => "Logger was created successfully.";
+        internal static string CreatingWindsorContainer => ResourceManager.GetString("CreatingWindsorContainer", Culture);
 
-        internal static string NullLoggerFacadeException => "The ILoggerFacade is required and cannot be null.";
+        internal static string InitializingModules => ResourceManager.GetString("InitializingModules", Culture);
 
-        internal static string NullModuleCatalogException => "The IModuleCatalog is required and cannot be null in order to initialize the modules.";
+        internal static string InitializingShell => ResourceManager.GetString("InitializingShell", Culture);
 
-        internal static string NullUnityContainerException => "The IWindsorContainer is required and cannot be null.";
+        internal static string LoggerCreatedSuccessfully => ResourceManager.GetString("LoggerCreatedSuccessfully", Culture);
 
-        internal static string RegisteringFrameworkExceptionTypes => "Registering framework exception types.";
+        internal static string NullLoggerFacadeException => ResourceManager.GetString("NullLoggerFacadeException", Culture);
 
-        internal static string SettingTheRegionManager => "Setting the RegionManager.";
+        internal static string NullModuleCatalogException => ResourceManager.GetString("NullModuleCatalogException", Culture);
 
-        internal static string TypeMappingAlreadyRegistered => "Type '{0}' was already registered by the application. Skipping...";
+        internal static string NullUnityContainerException => ResourceManager.GetString("NullUnityContainerException", Culture);
 
-        internal static string UpdatingRegions => "Updating regions.";
+        internal static string RegisteringFrameworkExceptionTypes => ResourceManager.GetString("RegisteringFrameworkExceptionTypes", Culture);
+
+        internal static string SettingTheRegionManager => ResourceManager.GetString("SettingTheRegionManager", Culture);
+
+        internal static string TypeMappingAlreadyRegistered => ResourceManager.GetString("TypeMappingAlreadyRegistered", Culture);
+
+        internal static string UpdatingRegions => ResourceManager.GetString("UpdatingRegions", Culture);
     }
 }

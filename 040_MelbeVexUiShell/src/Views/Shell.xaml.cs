@@ -17,6 +17,8 @@ public partial class Shell
         InitializeComponent();
         _eventAggregator = eventAggregator;
         Closing += OnClosing;
+        // The view model connects to the backend once the window is loaded.
+        Loaded += (sender, args) => (DataContext as ViewModels.ShellViewModel)?.Loaded.Execute();
     }
 
     private void OnClosing(object sender, CancelEventArgs cancelEventArgs)

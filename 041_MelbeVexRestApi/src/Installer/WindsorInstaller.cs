@@ -3,6 +3,7 @@ using Castle.MicroKernel.Registration;
 
 namespace MelbeVex.RestApi.Installer
 {
+    using Castle.Facilities.Startable;
     using Castle.MicroKernel.SubSystems.Configuration;
     using Castle.Windsor;
     using Infrastructure.Extensions;
@@ -38,6 +39,7 @@ namespace MelbeVex.RestApi.Installer
                         .WithServiceAllInterfaces()
                         .Configure(registration => registration.Named(registration.Implementation.Name)
                                                     .LifestyleTransient())
+                        .ConfigureFor<Handling.LanrotroResultsUploadListener>(registration => registration.LifestyleSingleton().Start())
                 );
         }
     }

@@ -199,7 +199,7 @@ public class DrawScreenOpenerViewModel : DevExpress.Mvvm.ViewModelBase
 
         // A draw result selection keeps the settings already loaded and only updates the
         // selection.
-        if (args.SelectedType != TreeViewSelectionTypes.DrawResult)
+        if (args.SelectedType != TreeViewSelectionTypes.Segment)
         {
             LoadSettings();
         }

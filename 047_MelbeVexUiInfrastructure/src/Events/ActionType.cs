@@ -32,9 +32,5 @@ namespace MelbeVex.Ui.Infrastructure.Events
         PrintToPdf,
         PrintPreToPdf,
         ReOpenSavedPdf,
-
-        // Names the modules give the same actions.
-        Import = ImportXml,
-        Export = ExportXml
     }
 }

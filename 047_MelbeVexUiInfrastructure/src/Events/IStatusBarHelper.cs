@@ -24,17 +24,6 @@ namespace MelbeVex.Ui.Infrastructure.Events
         Hidden,
         Visible,
         Indeterminate,
-
-        // Names the modules give the same appearances.
-        None = Hidden,
-        Hide = Hidden,
-        NotVisible = Hidden,
-        Off = Hidden,
-        Normal = Visible,
-        Progress = Visible,
-        Marquee = Indeterminate,
-        Infinity = Indeterminate,
-        Manual = Visible
     }
 
     public enum StatusBarDuration
@@ -47,19 +36,5 @@ namespace MelbeVex.Ui.Infrastructure.Events
         ProgressUpdate,
         [Description("Time limited display of message (disappears after 10s)")]
         Deferred,
-
-        // Names the modules give the same durations.
-        Permanent = Keep,
-        Endless = Keep,
-        Indefinite = Keep,
-        Manual = Keep,
-        ShowUntilCommand = Keep,
-        Wait = Keep,
-        Short = Deferred,
-        Three = Deferred,
-        Medium = Deferred,
-        ManualMedium = Deferred,
-        Long = Deferred,
-        ShowAndFadeOut = Deferred
     }
 }

@@ -11,14 +11,5 @@ namespace MelbeVex.Ui.Infrastructure.Events
         None,
         // Asks every tree to load again (after a database change); no item is selected.
         ReInitAll,
-
-        // Names the modules give the same levels.
-        Empty = None,
-        Organisation = Competition,
-        CompetitionViewModel = Competition,
-        Discipline = Category,
-        SegmentsFolder = Category,
-        SegmentViewModelFolder = Segment,
-        DrawResult = Segment
     }
 }

@@ -18,29 +18,5 @@ namespace MelbeVex.Ui.Infrastructure.Navigation
         Settings,
         [Description("Outputs")]
         Outputs,
-
-        // Names the modules give the same top menus.
-        [Description("Basic Data")]
-        Main = BasicData,
-        [Description("Basic Data")]
-        MasterData = BasicData,
-        [Description("Basic Data")]
-        Skaters = BasicData,
-        [Description("Event Data")]
-        Competition = EventData,
-        [Description("Run Segment")]
-        Segment = RunSegment,
-        [Description("Run Segment")]
-        Technical = RunSegment,
-        [Description("Settings")]
-        Options = Settings,
-        [Description("Settings")]
-        FederationZero = Settings,
-        [Description("Settings")]
-        More = Settings,
-        [Description("Outputs")]
-        Output = Outputs,
-        [Description("Outputs")]
-        Odf = Outputs
     }
 }

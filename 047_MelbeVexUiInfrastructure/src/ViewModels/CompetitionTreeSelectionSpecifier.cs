@@ -19,7 +19,6 @@ namespace MelbeVex.Ui.Infrastructure.ViewModels
         All = 8,
 
         // Combinations the screens ask for.
-        Segments = Segment,
         CompetitionCategorySegment = Competition | Category | Segment,
         /// <summary>
         /// Entries: competitions and their categories in the single tree.
@@ -28,10 +27,9 @@ namespace MelbeVex.Ui.Infrastructure.ViewModels
         /// <summary>
         /// Entries: only the competitions in the team tree.
         /// </summary>
-        TeamCompetitionsOnly = Competition,
         /// <summary>
         /// Officials: competitions, the segment folders of categories, and segments.
         /// </summary>
-        SegmentsAllCategoriesOrSegmentType = Competition | Category | Segment
+        SegmentsAllCategoriesOrSegmentType = Competition | Category | Segment,
     }
 }

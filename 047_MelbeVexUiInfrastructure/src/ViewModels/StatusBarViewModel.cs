@@ -100,7 +100,7 @@ namespace MelbeVex.Ui.Infrastructure.ViewModels
                 default:
 
                     StatusMessage = info.Message;
-                    ShowProgressBar = info.ProgressBarAppearance != ProgressBarAppearance.None;
+                    ShowProgressBar = info.ProgressBarAppearance != ProgressBarAppearance.Hidden;
                     Progress = info.Progress;
                     IsIndeterminateProgressBar =
                         info.ProgressBarAppearance == ProgressBarAppearance.Indeterminate;

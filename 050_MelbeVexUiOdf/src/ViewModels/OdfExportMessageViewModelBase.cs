@@ -94,7 +94,7 @@ namespace MelbeVex.Ui.Odf.ViewModels
         /// </summary>
         protected async void SendCompetitionParticMessage(OdfTableCompetition odfTable)
         {
-            StatusBarHelper.ShowStatus("Exporting ODF...", appearance: ProgressBarAppearance.Infinity);
+            StatusBarHelper.ShowStatus("Exporting ODF...", appearance: ProgressBarAppearance.Indeterminate);
 
             var settings = await CompetitionHub.Invoke<GetCompetitionSettingsResponse>("GetCompetitionSettings",
                 new Request());
@@ -168,7 +168,7 @@ namespace MelbeVex.Ui.Odf.ViewModels
         /// </summary>
         private void CreateZipFile(IEnumerable<OdfXmlDto> odfXmlDtoList, string subFolderName)
         {
-            StatusBarHelper.ShowStatus("Creating Zip file...", appearance: ProgressBarAppearance.Progress);
+            StatusBarHelper.ShowStatus("Creating Zip file...", appearance: ProgressBarAppearance.Visible);
             // Fixed 50 percent; progress is not tied to the number of entries.
             StatusBarHelper.UpdateProgress(50);
 
@@ -227,7 +227,7 @@ namespace MelbeVex.Ui.Odf.ViewModels
 
         private async void ExportAllCategoryXml()
         {
-            StatusBarHelper.ShowStatus("Exporting ODF...", appearance: ProgressBarAppearance.Infinity);
+            StatusBarHelper.ShowStatus("Exporting ODF...", appearance: ProgressBarAppearance.Indeterminate);
 
             var input = new OdfExportCategoryXmlRequest
             {
@@ -254,7 +254,7 @@ namespace MelbeVex.Ui.Odf.ViewModels
 
         private async void ExportAllCompetitionXml()
         {
-            StatusBarHelper.ShowStatus("Exporting ODF...", appearance: ProgressBarAppearance.Infinity);
+            StatusBarHelper.ShowStatus("Exporting ODF...", appearance: ProgressBarAppearance.Indeterminate);
 
             var input = new OdfExportCompetitionXmlRequest
             {
@@ -274,7 +274,7 @@ namespace MelbeVex.Ui.Odf.ViewModels
 
         private async void ExportAllSegmentXml()
         {
-            StatusBarHelper.ShowStatus("Exporting ODF...", appearance: ProgressBarAppearance.Infinity);
+            StatusBarHelper.ShowStatus("Exporting ODF...", appearance: ProgressBarAppearance.Indeterminate);
 
             var input = new OdfExportSegmentXmlRequest
             {

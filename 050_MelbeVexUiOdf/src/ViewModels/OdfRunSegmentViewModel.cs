@@ -62,7 +62,7 @@ namespace MelbeVex.Ui.Odf.ViewModels
             CommandSetOfficial = new AutoCanExecuteCommand(OnSetOfficial, () => _selectedSegment != null);
             // Each command is enabled by the selection level its request needs: segment, category
             // or competition.
-            CommandRanking = new AutoCanExecuteCommand(() => OnSendCategoryOdfMessage(OdfTableCategory.Ranking), () => _selectedCategory != null );
+            CommandRanking = new AutoCanExecuteCommand(() => OnSendCategoryOdfMessage(OdfTableCategory.FinalRanking), () => _selectedCategory != null );
             CommandMedalLists = new AutoCanExecuteCommand(() => OnSendCategoryOdfMessage(OdfTableCategory.Medallists), () => _selectedCategory != null);
             CommandMedalListDiscipline = new AutoCanExecuteCommand(OnSendMedalListDiscipline, () => _selectedCompetition != null);
 
@@ -100,7 +100,7 @@ namespace MelbeVex.Ui.Odf.ViewModels
         private async void OnSendCategoryOdfMessage(OdfTableCategory category)
         {
             var request = new CreateCategoryOdfRequest
-                { CategoryIdentifier = new Identifier { Id = _selectedCategory.Id }, MessageType = category, IsPostSegment = category == OdfTableCategory.Ranking };
+                { CategoryIdentifier = new Identifier { Id = _selectedCategory.Id }, MessageType = category, IsPostSegment = category == OdfTableCategory.FinalRanking };
             await _odfHub.Invoke("CreateCategoryOdf", request);
         }
 

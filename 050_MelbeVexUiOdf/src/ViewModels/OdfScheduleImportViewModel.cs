@@ -75,7 +75,7 @@ namespace MelbeVex.Ui.Odf.ViewModels
                 // Yes is treated like OK, so either confirmation starts the import; any other
                 // result leaves everything untouched.
                 case DialogResult.Yes:
-                    StatusBarHelper.ShowStatus("Importing...", StatusBarDuration.Endless, ProgressBarAppearance.Indeterminate);
+                    StatusBarHelper.ShowStatus("Importing...", StatusBarDuration.Keep, ProgressBarAppearance.Indeterminate);
                     var xmlContent = File.ReadAllText(dlg.FileName);
                     await _hub.Invoke<Response>("ImportDtSchedule", xmlContent);
 

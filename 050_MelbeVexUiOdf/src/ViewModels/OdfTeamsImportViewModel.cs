@@ -43,7 +43,7 @@ namespace MelbeVex.Ui.Odf.ViewModels
             {
                 case DialogResult.OK:
                 case DialogResult.Yes:
-                    StatusBarHelper.ShowStatus("Importing Teams...", appearance: ProgressBarAppearance.Infinity);
+                    StatusBarHelper.ShowStatus("Importing Teams...", appearance: ProgressBarAppearance.Indeterminate);
                     // Reads the whole file synchronously on the UI thread and sends it as one
                     // string.
                     var xmlToImport = File.ReadAllText(openFileDialog.FileName);
@@ -52,7 +52,7 @@ namespace MelbeVex.Ui.Odf.ViewModels
                     // Nations are reloaded after the import, and the team list update event is
                     // published after that.
                     NationProvider.LoadNations();
-                    StatusBarHelper.ShowStatus("Import done.", duration: StatusBarDuration.Three);
+                    StatusBarHelper.ShowStatus("Import done.", duration: StatusBarDuration.Deferred);
                     EventAggregator.GetEvent<TeamListNeedsUpdateEvent>().Publish(null);
                     break;
 

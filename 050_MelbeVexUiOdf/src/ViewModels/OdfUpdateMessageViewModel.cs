@@ -88,12 +88,12 @@ namespace MelbeVex.Ui.Odf.ViewModels
                 x => _selectedCompetitionDto != null);
 
             CommandGenerateScheduleUpdate = new AutoCanExecuteCommand<OdfModificationIndicatorTypeDto?>(x =>
-                    SendCompetitionMessage(OdfTableCompetition.Sched, x),
+                    SendCompetitionMessage(OdfTableCompetition.ScheduleUpdate, x),
                 x => _selectedCompetitionDto != null);
 
             // Same schedule message as above, with sessions included.
             CommandGenerateScheduleUpdateWithSession = new AutoCanExecuteCommand<OdfModificationIndicatorTypeDto?>(x =>
-                    SendCompetitionMessage(OdfTableCompetition.Sched, x, true),
+                    SendCompetitionMessage(OdfTableCompetition.ScheduleUpdate, x, true),
                 x => _selectedCompetitionDto != null);
         }
 

@@ -147,7 +147,7 @@ namespace MelbeVex.Ui.People.ViewModels
 
             // The TV list is shown for a world event or when the user has the Television
             // permission. If no setting is current, only the permission decides.
-            if (currentSelection?.CompetitionType == CompetitionType.World ||
+            if (currentSelection?.CompetitionType == CompetitionType.WorldChampionships ||
                 _permissionProvider.Permissions[PermissionForFeatureDto.Television])
             {
                 ShowCoachesTv = true;

@@ -231,7 +231,7 @@ namespace MelbeVex.Ui.Print.PreviewWindow
                 switch (dto.OutputId.OutputLevel())
                 {
                     case OutputLevel.Segment:
-                    case OutputLevel.Competitor:
+                    case OutputLevel.Skater:
                         outputEventArgs.SelectedCompetition = args.SelectedCompetition;
                         outputEventArgs.SelectedCategory = args.SelectedCategory;
                         outputEventArgs.SelectedSegment = args.SelectedSegment;
@@ -279,7 +279,7 @@ namespace MelbeVex.Ui.Print.PreviewWindow
 
         private void PreparePrinting()
         {
-            StatusBarHelper.ShowStatus(@"Preparing...", StatusBarDuration.Permanent, ProgressBarAppearance.Marquee);
+            StatusBarHelper.ShowStatus(@"Preparing...", StatusBarDuration.Keep, ProgressBarAppearance.Indeterminate);
         }
 
         private void PreviewPdf(CreatePdfResponse pdf, PrintActionEventArgs printSettings, int index, int numberOfDocuments)
@@ -307,7 +307,7 @@ namespace MelbeVex.Ui.Print.PreviewWindow
                 _printView.ShowPdfView();
             }
 
-            StatusBarHelper.ShowStatus($"Create {printSettings.PrintTable} ({index}/{numberOfDocuments})", StatusBarDuration.Permanent, ProgressBarAppearance.Visible);
+            StatusBarHelper.ShowStatus($"Create {printSettings.PrintTable} ({index}/{numberOfDocuments})", StatusBarDuration.Keep, ProgressBarAppearance.Visible);
             // Progress in percent: document 2 of 4 gives 100 / 4 * 2 = 50.
             StatusBarHelper.UpdateProgress(100d / numberOfDocuments * index);
             // Set after the preview so the response carries the flag when ProcessPdfEvent is

@@ -349,7 +349,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
         /// </summary>
         private async void OnFinishSegment()
         {
-            OnChangeStatus(RunSegmentActions.Finish);
+            OnChangeStatus(RunSegmentActions.FinishSegment);
 
             var okCommand = new UICommand { Id = "CommandOK", Caption = "OK", IsDefault = false, IsCancel = false };
             var cancelCommand = new UICommand { Id = "CommandCancel", Caption = "Cancel", IsDefault = true, IsCancel = true };

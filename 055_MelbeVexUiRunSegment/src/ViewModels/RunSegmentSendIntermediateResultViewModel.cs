@@ -44,7 +44,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
         {
             var request = new PresentResultRequest
             {
-                Screen = Screen.Rank,
+                Screen = Screen.IntermediateResults,
                 SegmentId = _segment?.Id ?? 0
             };
             // PermissionProvider is set by property, so it must be assigned before the command

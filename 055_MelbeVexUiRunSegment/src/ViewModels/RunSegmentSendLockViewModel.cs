@@ -48,7 +48,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
         {
             var message = new JudgeExpertGlobalMessageRequest
             {
-                Type = JudgeExpertMessageType.LockProgram,
+                Type = JudgeExpertMessageType.Lock,
                 CategoryType = _category.Type,
                 SegmentType = _segment.SegmentType
             };
@@ -62,7 +62,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
         {
             var message = new JudgeExpertGlobalMessageRequest
             {
-                Type = JudgeExpertMessageType.UnlockProgram,
+                Type = JudgeExpertMessageType.Unlock,
                 CategoryType = _category.Type,
                 SegmentType = _segment.SegmentType
             };

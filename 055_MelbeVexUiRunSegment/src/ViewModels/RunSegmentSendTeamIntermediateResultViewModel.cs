@@ -66,7 +66,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
             var request = new PresentResultTeamRequest
             {
                 SegmentId = _segment.Id,
-                Screen = Screen.TeamRank,
+                Screen = Screen.TeamIntermediateResult,
                 WithHighlight = true
             };
             if (PermissionProvider.Permissions[PermissionForFeatureDto.Scoreboard])

@@ -42,13 +42,13 @@ namespace MelbeVex.Ui.RunSegment.ViewModels {
         competitor => OnSetDsqStatus(competitor, CompetitorStatus.Disqualified));
 
       CmdSetStatusDqb = new Prism.Commands.DelegateCommand<CompetitorItem>(
-        competitor => OnSetDsqStatus(competitor, CompetitorStatus.Dqb));
+        competitor => OnSetDsqStatus(competitor, CompetitorStatus.Disqualified));
 
       CmdSetStatusActive = new Prism.Commands.DelegateCommand<CompetitorItem>(
         competitor => OnSetDsqStatus(competitor, CompetitorStatus.Active));
 
       CmdSetStatusWithDrawn = new Prism.Commands.DelegateCommand<CompetitorItem>(
-        competitor => OnSetDsqStatus(competitor, CompetitorStatus.Withdrawn));
+        competitor => OnSetDsqStatus(competitor, CompetitorStatus.WithDrawn));
     }
 
     public ICommand CmdSetStatusActive { get; }
@@ -122,7 +122,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels {
 
           break;
         case IceResurfacingItem _:
-          selectedItemRequest.SelectionType = StartListSelectionTypes.IceSurfacing;
+          selectedItemRequest.SelectionType = StartListSelectionTypes.IceResurfacing;
 
           break;
         default:
@@ -156,7 +156,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels {
     }
 
     private void OnTreeViewSelectionChanged(SelectedCompetitionTreeItemChangedArgs args) {
-      if (args.SelectedType == TreeViewSelectionTypes.Discipline) {
+      if (args.SelectedType == TreeViewSelectionTypes.Category) {
         StartList.Clear();
       }
     }

@@ -82,7 +82,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
             {
                 {
                     NavigationParameterNames.CompetitionTreeSelectionSpecifierName,
-                    CompetitionTreeSelectionSpecifier.Segments
+                    CompetitionTreeSelectionSpecifier.Segment
                 }
             };
             NavigationHelper.AddCompetitionTree(RegionManager, navigationParameters);

@@ -51,11 +51,11 @@ namespace MelbeVex.Ui.RunSegment.ViewModels {
       }
 
       // No active Segment
-      if (status == RunSegmentStatus.NotSet && action == RunSegmentActions.Finish) {
+      if (status == RunSegmentStatus.NotSet && action == RunSegmentActions.FinishSegment) {
         return true;
       }
 
-      if (status == RunSegmentStatus.NotSet && action == RunSegmentActions.PauseTimer) {
+      if (status == RunSegmentStatus.NotSet && action == RunSegmentActions.Pause) {
         return true;
       }
 
@@ -64,7 +64,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels {
         return true;
       }
 
-      if (status == RunSegmentStatus.Warmup && action == RunSegmentActions.Finish) {
+      if (status == RunSegmentStatus.Warmup && action == RunSegmentActions.FinishSegment) {
         return true;
       }
 
@@ -74,7 +74,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels {
       }
 
       // Start pressed
-      if (status == RunSegmentStatus.Started && action == RunSegmentActions.Finish) {
+      if (status == RunSegmentStatus.Started && action == RunSegmentActions.FinishSegment) {
         return true;
       }
 
@@ -83,7 +83,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels {
         return true;
       }
 
-      if (status == RunSegmentStatus.Paused && action == RunSegmentActions.Finish) {
+      if (status == RunSegmentStatus.Paused && action == RunSegmentActions.FinishSegment) {
         return true;
       }
 
@@ -96,12 +96,12 @@ namespace MelbeVex.Ui.RunSegment.ViewModels {
       }
 
       //Überzeit
-      if (status == RunSegmentStatus.LateTime && action == RunSegmentActions.PauseTimer) {
+      if (status == RunSegmentStatus.LateTime && action == RunSegmentActions.Pause) {
         return true;
       }
 
       //Abgeräumt ausstehend
-      if (status == RunSegmentStatus.Finished && action == RunSegmentActions.PauseTimer) {
+      if (status == RunSegmentStatus.Finished && action == RunSegmentActions.Pause) {
         return true;
       }
 
@@ -109,7 +109,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels {
         return true;
       }
 
-      if (status == RunSegmentStatus.Scheduled && action == RunSegmentActions.PauseTimer) {
+      if (status == RunSegmentStatus.Scheduled && action == RunSegmentActions.Pause) {
         return true;
       }
 

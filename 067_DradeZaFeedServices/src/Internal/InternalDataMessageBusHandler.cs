@@ -83,7 +83,7 @@ namespace DradeZa.Feed.Services.Internal
             return list.DistinctBy(p => p);
         }
 
-        private AbstractQosProfile GetQosProfile(QosProfile qosProfile, int multiCastGroup, PublicationPriorityKind priority = PublicationPriorityKind.Default)
+        private AbstractQosProfile GetQosProfile(QosProfile qosProfile, int multiCastGroup, PublicationPriorityKind priority = PublicationPriorityKind.Normal)
         {
             AbstractQosProfile qos;
             switch (qosProfile)

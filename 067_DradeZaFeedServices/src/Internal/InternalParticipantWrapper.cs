@@ -90,6 +90,11 @@ namespace DradeZa.Feed.Services.Internal
     /// <exception cref="System.ArgumentNullException">loggingApplicationHandler is null.</exception>
     private InternalParticipantWrapper()
     {
+      _syncRoot = new object();
+      _publishCallbacks = new List<IReceiveCallbackWrapper>();
+      _deleteCallbacks = new List<IReceiveCallbackWrapper>();
+      _timeBaseFilteringSubjects = new ConcurrentDictionary<InstanceHandle, Subject<DataInstanceUpdatedEventArgs<T>>>();
+      _sampleInfos = new ConcurrentDictionary<string, SampleCache<T>>();
     }
 
     protected InternalParticipantWrapper(ILoggingApplicationHandler loggingApplicationHandler) : this()
@@ -323,6 +328,7 @@ namespace DradeZa.Feed.Services.Internal
       // callback already sees the new sample.
       HandleDataInstanceUpdatedInternalCalls(sampleCache);
       HandleDataInstanceUpdatedApiCalls(sampleCache);
+      HandleDataInstanceReceivedGeneralEvent(sampleCache.GetSampleClone(), sampleCache.SampleInfoReader);
     }
 
     private void HandleDataInstanceUpdatedInternalCalls(SampleCache<T> sampleCache)
@@ -418,6 +424,7 @@ namespace DradeZa.Feed.Services.Internal
       // delete callback no longer replays it.
       HandleDataInstanceRemovedInternalCalls(sampleCache);
       HandleDataInstanceRemovedApiCalls(sampleCache);
+      HandleDataInstanceRemovedGeneralEvent(sampleCache.GetSampleClone(), sampleCache.SampleInfoReader);
     }
 
     IResult<ReceiveDelegate> IInternalParticipantWrapper.SubscribeRemoveCallBack(ReceiveDelegate removeCallbackDelegate,

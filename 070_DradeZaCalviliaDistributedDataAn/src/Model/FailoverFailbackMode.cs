@@ -17,5 +17,6 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Model
 		AutomaticFailoverManualFailback = 1,
 		ManualFailoverManualFailback = 2,
 		FailoverOnStartup = 3,
+		ActiveStandBy = 4,
 	}
 }

@@ -18,6 +18,5 @@ namespace ServiceContracts.Athletes
         Pair,
         Singles,
         Solo,
-        Single = Singles
     }
 }

@@ -63,11 +63,6 @@ namespace ServiceContracts.ExpertLegacy
 
         FinishScoring,
 
-        MessageJudgeOff = JudgeOff,
-        CheckCompenents = CheckComponents,
-        LockProgram = Lock,
-        UnlockProgram = Unlock,
-        RemoveHelpRequest = ResetHelpRequest,
         NewPostSegmentCalculation = 29,
     }
 }

@@ -32,9 +32,5 @@ namespace ServiceContracts.Names
         Scoreboard = 9,
         Scoreboard1 = 10,
         Scoreboard2 = 11,
-        Long = LongName,
-        Short = ShortName,
-        Surname = FamilyName,
-        Medium = MediumName,
     }
 }

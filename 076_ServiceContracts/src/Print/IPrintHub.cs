@@ -61,8 +61,6 @@ namespace ServiceContracts.Print
         Skater,
 
         Association,
-
-        Competitor = Skater,
     }
 
     /// <summary>
@@ -90,8 +88,6 @@ namespace ServiceContracts.Print
 
         [Description("Letter")]
         Letter,
-        Default = None,
-        FormatA4 = A4
     }
 
     /// <summary>

@@ -47,9 +47,6 @@ namespace ServiceContracts.Publisher
         Help,
         Invalid,
         UpdatePending,
-        HelpRequested = Help,
-        Approved = Complete,
-        Unapproved = SomethingIsMissing,
         NotDone = 7,
         Waiting = 8,
     }
@@ -67,14 +64,6 @@ namespace ServiceContracts.Publisher
         SkatingComponent3 = 4,
         SkatingComponent4 = 5,
         SkatingComponent5 = 6,
-        ElementsPointsSum = TechnicalElementScore,
-        ProgramComponentsSum = ProgramComponentScore,
-        ProgramComponents1 = SkatingComponent1,
-        ProgramComponents2 = SkatingComponent2,
-        ProgramComponents3 = SkatingComponent3,
-        ProgramComponents4 = SkatingComponent4,
-        ProgramComponents5 = SkatingComponent5,
-        TechnicalScore = TechnicalElementScore,
         Record1 = 7,
         Record2 = 8,
         Record3 = 9,
@@ -96,10 +85,6 @@ namespace ServiceContracts.Publisher.LiveScores
         RequestReviewAccept,
         RequestReviewReject,
         Cancelled,
-        Unknown = None,
-        Pending = Requested,
-        ReviewRequested = Requested,
-        ReviewFinished = Finished,
     }
 }
 

@@ -10,19 +10,5 @@ namespace DradeZa.Feed.DataImport.Infrastructure.Definitions
         CreateOrUpdate,
         Update,
         Delete,
-
-        // Names the importers give to the same three operations.
-        Create = CreateOrUpdate,
-        Add = CreateOrUpdate,
-        Created = CreateOrUpdate,
-        Insert = CreateOrUpdate,
-        New = CreateOrUpdate,
-        EAdd = CreateOrUpdate,
-        Upsert = CreateOrUpdate,
-        UpdateOrCreate = CreateOrUpdate,
-        Unknown = CreateOrUpdate,
-        Modify = Update,
-        Change = Update,
-        EDelete = Delete
     }
 }

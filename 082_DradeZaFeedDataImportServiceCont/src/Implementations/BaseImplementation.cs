@@ -64,9 +64,9 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Implementations
         /// Create and Update publish the record, Delete removes it; any other state throws, so a
         /// new CrudState value must be handled here before it is used.
         /// </summary>
-        public virtual void UpdateOrDelete<T>(MappingDelegateBuilder<T> builder, IDocumentImportResult importResult, CrudState crudState = CrudState.Create) where T : class, IDataTransportType, new()
+        public virtual void UpdateOrDelete<T>(MappingDelegateBuilder<T> builder, IDocumentImportResult importResult, CrudState crudState = CrudState.CreateOrUpdate) where T : class, IDataTransportType, new()
         {
-            if (new[] {CrudState.Update, CrudState.Create}.Any(p => p == crudState))
+            if (new[] {CrudState.Update, CrudState.CreateOrUpdate}.Any(p => p == crudState))
             {
                 PublishBuilder(builder, importResult, crudState);
             }
@@ -84,12 +84,12 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Implementations
         /// The record is published first and validated afterwards, so a validation failure never
         /// stops publishing; both outcomes travel together in one result.
         /// </summary>
-        protected void PublishBuilder<T>(MappingDelegateBuilder<T> builder, IDocumentImportResult importResult, CrudState crudState = CrudState.Create) where T : class, IDataTransportType, new()
+        protected void PublishBuilder<T>(MappingDelegateBuilder<T> builder, IDocumentImportResult importResult, CrudState crudState = CrudState.CreateOrUpdate) where T : class, IDataTransportType, new()
         {
             var newDatTransport = builder.CreateNew();
 
             IValidationResult validationResult = null;
-            if (crudState == CrudState.Create)
+            if (crudState == CrudState.CreateOrUpdate)
             {
                 // Create uses AddOrUpdate, so publishing a record that already exists does not
                 // fail, while Update goes through Update.

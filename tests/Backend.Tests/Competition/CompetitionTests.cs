@@ -87,7 +87,7 @@ public class CompetitionTests
         Assert.Equal("Oslo", details.Competition.Place);
     }
 
-    [Fact(Skip = "Needs IResultSystemCode (part 025) and IPrintNamesGenerator (part 028) installed in 011.")]
+    [Fact]
     public async Task Entries_and_a_segment_are_read_back_from_the_category()
     {
         var setup = await CreateCompetitionAsync(_fixture.Client, "Entry Cup");
@@ -129,7 +129,7 @@ public class CompetitionTests
         Assert.Equal("Segment with Id 987654 not found.", segment.ErrorMessage);
     }
 
-    [Fact(Skip = "Needs IResultSystemCode (part 025) and IPrintNamesGenerator (part 028) installed in 011.")]
+    [Fact]
     public async Task A_drawn_start_order_gives_the_start_list_and_the_schedule()
     {
         var setup = await CreateCompetitionAsync(_fixture.Client, "Draw Cup");
@@ -201,7 +201,7 @@ public class CompetitionTests
         Assert.StartsWith("Could not validate custom setup with setup definition schema", saved.ErrorMessage);
     }
 
-    [Fact(Skip = "Needs IResultSystemCode (part 025) and IPrintNamesGenerator (part 028) installed in 011.")]
+    [Fact]
     public async Task The_results_of_a_segment_are_cleared()
     {
         var setup = await CreateCompetitionAsync(_fixture.Client, "Clear Cup");

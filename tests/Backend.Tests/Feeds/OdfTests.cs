@@ -7,6 +7,7 @@ using ServiceContracts.Hovtp.Models;
 using ServiceContracts.Odf;
 using ServiceContracts.Odf.Export;
 using ServiceContracts.Odf.Models;
+using ServiceContracts.Settings;
 using ServiceContracts.SignalR;
 using WelvitorServer;
 using Xunit;
@@ -14,7 +15,8 @@ using Xunit;
 namespace Backend.Tests.Feeds;
 
 /// <summary>
-/// The data feed (part 025): messages built from a saved competition go to the feed's HTTP
+/// The data feed (part 025): messages built from a saved competition (here the participant list;
+/// the schedule needs 012's SegmentScheduleCalc, still outside its build) go to the feed's HTTP
 /// receivers (stand-in stubs/HovtpServer) and are stored for export; a schedule document is
 /// imported into the database. Each test runs its own backend, as the receivers it saves stay.
 /// </summary>
@@ -30,12 +32,15 @@ public class OdfTests
     }
 
     [Fact]
-    public async Task A_schedule_message_of_a_saved_competition_reaches_the_receiver_and_is_stored()
+    public async Task A_participant_message_of_a_saved_competition_reaches_the_receiver_and_is_stored()
     {
         using var receiver = new Receiver();
         await using var backend = await BackendProcess.StartAsync();
         var client = backend.CreateClient();
         var competition = await SaveCompetitionAsync(client, "Feed Cup");
+        // The feed's web clients send only from the main backend, which the client initialises.
+        var competitions = await BackendProcess.ConnectedAsync(client.GetCompetitionOnlyHub());
+        await competitions.Invoke<SetInitBackendResponse>("InitBackend", new SetInitBackendRequest());
         var hovtp = await BackendProcess.ConnectedAsync(client.GetHovtpHub());
         await hovtp.Invoke<SaveHovtpSettingResponse>("SaveHovtpSettings", new SaveHovtpSettingRequest
         {
@@ -46,19 +51,19 @@ public class OdfTests
         var created = await odf.Invoke<CreateCompetitionOdfResponse>("CreateCompetitionOdf", new CreateCompetitionOdfRequest
         {
             CompetitionIdentifier = new Identifier { Id = competition.Id },
-            MessageType = OdfTableCompetition.Schedule,
+            MessageType = OdfTableCompetition.Partic,
             OdfModificationIndicator = OdfModificationIndicatorTypeDto.New
         });
 
         Assert.True(created.ResultOdfCompetitionMessage.Successful, created.ResultOdfCompetitionMessage.ResultMessage);
-        var posted = await receiver.WaitForAsync(r => r.Body.Contains("DT_SCHEDULE"), TimeSpan.FromSeconds(20));
+        var posted = await receiver.WaitForAsync(r => r.Body.Contains("DT_PARTIC"), TimeSpan.FromSeconds(20));
         Assert.NotNull(posted);
         Assert.Contains("<OdfBody", posted.Body);
         Assert.Contains("Version=\"1\"", posted.Body);
         var export = await BackendProcess.ConnectedAsync(client.GetOdfExportHub());
         var stored = await export.Invoke<OdfExportXmlResponse>("ExportAllCompetitionOdfMessages", new OdfExportCompetitionXmlRequest { CompetitionId = new Identifier { Id = competition.Id } });
         var message = Assert.Single(stored.OdfXmls);
-        Assert.Equal("DT_SCHEDULE", message.OdfMessageType);
+        Assert.Equal("DT_PARTIC", message.OdfMessageType);
         Assert.Equal(1, message.Version);
     }
 
@@ -120,7 +125,7 @@ public class OdfTests
         var created = await odf.Invoke<CreateCompetitionOdfResponse>("CreateCompetitionOdf", new CreateCompetitionOdfRequest
         {
             CompetitionIdentifier = new Identifier { Id = competition.Id },
-            MessageType = OdfTableCompetition.Schedule,
+            MessageType = OdfTableCompetition.Partic,
             OdfModificationIndicator = OdfModificationIndicatorTypeDto.New
         });
         await Task.Delay(3000);

@@ -20,7 +20,7 @@ public class ScoringInterfaceTests
         await using var federation = await LanrotroApiServer.StartAsync("key");
         federation.Serve("/api/competition", """{"CompetitionId": 7, "Name": "Cup", "ShortName": "C", "Season": "2425", "Categories": []}""");
         federation.Serve("/api/competition/categories", """
-            [{"CategoryId": 8, "Name": "Senior Men", "CategoryType": "Men", "CategoryLevel": "Senior",
+            [{"CategoryId": 8, "Name": "Senior Pairs", "CategoryType": "Pairs", "CategoryLevel": "Senior",
               "Segments": [{"SegmentId": 81, "Name": "Free Skating", "SegmentType": "FreeSkating", "OrderWithinCategory": 1, "NumberOfJudges": 3}]}]
             """);
         federation.Serve("/api/competition/people", """[{"PersonId": 70, "FirstName": "Ben", "LastName": "Ott", "MainFunctionType": "Athlete"}]""");
@@ -48,7 +48,7 @@ public class ScoringInterfaceTests
         Assert.All(enabled.Values, Assert.False);
         Assert.True(status.IsMainMode);
         Assert.Equal(segmentId, eventDto.Id);
-        Assert.Equal("Senior Men Free Skating", eventDto.Name);
+        Assert.Equal("Senior Pairs Free Skating", eventDto.Name);
         Assert.Single(eventDto.StartList);
     }
 }

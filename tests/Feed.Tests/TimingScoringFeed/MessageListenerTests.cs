@@ -90,7 +90,7 @@ public class MessageListenerTests
     [Fact]
     public void An_unknown_scoreboard_screen_publishes_nothing()
     {
-        _events.GetEvent<ScoreboardScreenPublishEvent>().Publish(new ScoreboardScreenPublishEventArgs { SegmentId = 7, Type = ScoreboardScreenType.Unknown });
+        _events.GetEvent<ScoreboardScreenPublishEvent>().Publish(new ScoreboardScreenPublishEventArgs { SegmentId = 7, Type = ScoreboardScreenType.None });
 
         Thread.Sleep(300);
         Assert.Empty(Published);
@@ -99,12 +99,12 @@ public class MessageListenerTests
     [Fact]
     public void A_stopped_performance_clock_of_the_focused_competitor_publishes_the_finished_race_info()
     {
-        _events.GetEvent<ResultChanged>().Publish(new ResultInformation { Result = ResultType.FocusChanged, CompetitorResultId = 42, SegmentId = 7 });
+        _events.GetEvent<ResultChanged>().Publish(new ResultInformation { Result = ResultType.CurrentSkaterChanged, CompetitorResultId = 42, SegmentId = 7 });
         WaitFor("GetParticipantId", 1);
 
         _events.GetEvent<ClockChanged>().Publish(new ClockInformation
         {
-            ClockType = ClockType.PerformanceElapsedTime,
+            ClockType = ClockType.RunPerformance,
             IsRunning = false,
             RunningTimeSpan = TimeSpan.FromSeconds(161)
         });
@@ -113,16 +113,16 @@ public class MessageListenerTests
         Assert.Equal(new object[] { 42, ScheduleStatus.Performance, (TimeSpan?)TimeSpan.FromSeconds(161) }, raceInfo.Single().Args);
         Assert.Equal("PublishTime", ((Recorder)(object)_time).Calls.Single().Method);
         var tv = WaitFor("PublishTvCommandWithRsc", 1);
-        Assert.Equal(TvGraphicSceen.RaceClock, tv.Single().Args[1]);
+        Assert.Equal(TvGraphicSceen.Clock, tv.Single().Args[1]);
     }
 
     [Fact]
     public void A_running_clock_only_publishes_the_time()
     {
-        _events.GetEvent<ResultChanged>().Publish(new ResultInformation { Result = ResultType.FocusChanged, CompetitorResultId = 42, SegmentId = 7 });
+        _events.GetEvent<ResultChanged>().Publish(new ResultInformation { Result = ResultType.CurrentSkaterChanged, CompetitorResultId = 42, SegmentId = 7 });
         WaitFor("GetParticipantId", 1);
 
-        _events.GetEvent<ClockChanged>().Publish(new ClockInformation { ClockType = ClockType.PerformanceElapsedTime, IsRunning = true });
+        _events.GetEvent<ClockChanged>().Publish(new ClockInformation { ClockType = ClockType.RunPerformance, IsRunning = true });
 
         Thread.Sleep(300);
         Assert.DoesNotContain(Published, c => c.Method == "PublishRaceInfo");

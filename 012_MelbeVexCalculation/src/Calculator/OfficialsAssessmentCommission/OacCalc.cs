@@ -61,7 +61,7 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
             // Only OK performances take part. Sort orders are looked up within this filtered list,
             // and its count bounds the lower-ranked search.
             var segmentRanks2 =
-                segmentRanks.Where(rank => rank.Status == PerformanceStatus.Ok).ToList();
+                segmentRanks.Where(rank => rank.Status == PerformanceStatus.Active).ToList();
             var segmentRank =
                 segmentRanks2.FirstOrDefault(rank => rank.CompetitorResult.Id == _executedProgram.Result.Id);
             // A program without an OK rank gets no bias entries at all.
@@ -373,13 +373,13 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
 
         private decimal GetFallsDeduction(ExecutedProgram executedProgram)
         {
-            if (!executedProgram.Deductions.TryGetValue(DeductionType.Fall, out decimal deduction))
+            if (!executedProgram.Deductions.TryGetValue(DeductionType.Falls, out decimal deduction))
             {
                 return decimal.Zero;
             }
 
             var deductionCalc = MinorityDeductionCalcFactory.Create(executedProgram);
-            var result = deductionCalc.CalculateDeduction(deduction, DeductionType.Fall);
+            var result = deductionCalc.CalculateDeduction(deduction, DeductionType.Falls);
             MinorityDeductionCalcFactory.Dispose(deductionCalc);
             return result;
         }

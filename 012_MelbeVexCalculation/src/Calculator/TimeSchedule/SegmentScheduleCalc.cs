@@ -117,8 +117,8 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
     private bool CheckMaxParticipantMode(CompetitorResult competitorResult)
     {
       // Automated mode flags skaters with an IRM; manual mode keeps flags already set by hand.
-      bool irmModeAllow = _segmentSchedule.MaxParticipantCalcMode == SegmentScheduleCalculationMode.Automated && competitorResult?.HasIrm() == true;
-      bool manualModeAllow = _segmentSchedule.MaxParticipantCalcMode == SegmentScheduleCalculationMode.Manuell && competitorResult?.NoTimesCalculated == true;
+      bool irmModeAllow = _segmentSchedule.MaxParticipantCalcMode == SegmentScheduleCalculationMode.Auto && competitorResult?.HasIrm() == true;
+      bool manualModeAllow = _segmentSchedule.MaxParticipantCalcMode == SegmentScheduleCalculationMode.Manual && competitorResult?.NoTimesCalculated == true;
 
       return irmModeAllow || manualModeAllow;
     }
@@ -161,12 +161,12 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
       {
         if (i == 0)
         {
-          list[i].PositionInWarmupGroup |= TimeEntry.PositionTypeInWarmupGroup.FirstPerson;
+          list[i].PositionInWarmupGroup |= TimeEntry.PositionTypeInWarmupGroup.First;
         }
 
         if (i == list.Count - 1)
         {
-          list[i].PositionInWarmupGroup |= TimeEntry.PositionTypeInWarmupGroup.LastPerson;
+          list[i].PositionInWarmupGroup |= TimeEntry.PositionTypeInWarmupGroup.Last;
         }
       }
 
@@ -221,7 +221,7 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
 
             if (_segmentSchedule.JudgingDuringWarmupGroup)
             {
-              subtractJudgingTime = CanSubtractJudgingTime(numberOfGroup, timeEntry.PositionInWarmupGroup.HasFlag(TimeEntry.PositionTypeInWarmupGroup.LastPerson));
+              subtractJudgingTime = CanSubtractJudgingTime(numberOfGroup, timeEntry.PositionInWarmupGroup.HasFlag(TimeEntry.PositionTypeInWarmupGroup.Last));
             }
 
             _current = _current.Add(timeSpanBeforeJudgingSubtract);
@@ -294,7 +294,7 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
         {
           TimeEntry timeEntry = new TimeEntry
           {
-            Type = TimeEntry.Types.WarmupGroup,
+            Type = TimeEntry.Types.Warmup,
             WarmupGroup = warmupGroup.Key,
             IceResurfacing = numberOfIceResurfacings,
           };
@@ -407,7 +407,7 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
       if (category.Type == Category.Types.Couple ||
           category.Type == Category.Types.Single)
       {
-        if (competitionSetting.CompetitionType == CompetitionType.TeamCompetition)
+        if (competitionSetting.CompetitionType == CompetitionType.Team)
         {
           return new List<Competitor>()
           {
@@ -443,7 +443,7 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
 
     private double GetExtraTimeDuration()
     {
-      bool manualMode = _segmentSchedule.MaxParticipantCalcMode == SegmentScheduleCalculationMode.Manuell;
+      bool manualMode = _segmentSchedule.MaxParticipantCalcMode == SegmentScheduleCalculationMode.Manual;
 
       // Counts timed skaters among the first MaxParticipants who do not get extra time; in manual
       // mode untimed skaters are left out too.
@@ -629,7 +629,7 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
     {
       // In manual mode, untimed skaters among the first MaxParticipants by start number take no
       // performance or judging time.
-      int num = _segmentSchedule.MaxParticipantCalcMode == SegmentScheduleCalculationMode.Manuell ? _segmentSchedule.Segment.CompetitorResults.OrderBy(result => result.StartNumber).Take(_segmentSchedule.MaxParticipants).Count(result => result.NoTimesCalculated) : 0;
+      int num = _segmentSchedule.MaxParticipantCalcMode == SegmentScheduleCalculationMode.Manual ? _segmentSchedule.Segment.CompetitorResults.OrderBy(result => result.StartNumber).Take(_segmentSchedule.MaxParticipants).Count(result => result.NoTimesCalculated) : 0;
       return _segmentSchedule.MaxParticipants - num;
     }
 
@@ -706,14 +706,14 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
       _startNumber = 1;
 
       // Each count follows its own mode; manual values kept on the schedule are left untouched.
-      bool calculateMaxParticipants = _segmentSchedule.MaxParticipantCalcMode == SegmentScheduleCalculationMode.Automated;
+      bool calculateMaxParticipants = _segmentSchedule.MaxParticipantCalcMode == SegmentScheduleCalculationMode.Auto;
 
       if (calculateMaxParticipants)
       {
         _segmentSchedule.MaxParticipants = GetMaxParticipants();
       }
 
-      if (_segmentSchedule.WarmupGroupCalcMode == SegmentScheduleCalculationMode.Automated)
+      if (_segmentSchedule.WarmupGroupCalcMode == SegmentScheduleCalculationMode.Auto)
       {
         // Groups are sized on entries plus skaters already drawn, which can exceed
         // MaxParticipants.
@@ -722,7 +722,7 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
         _segmentSchedule.WarmupGroups = GetDefaultWarmupGroups(maxParticipants);
       }
 
-      bool calculateIceResurfacings = _segmentSchedule.IceResurfacingCalcMode == SegmentScheduleCalculationMode.Automated;
+      bool calculateIceResurfacings = _segmentSchedule.IceResurfacingCalcMode == SegmentScheduleCalculationMode.Auto;
 
       ISegmentRule segmentRuleBySegment = SegmentRuleFactory.FindRuleFrom(_segment);
 

@@ -84,7 +84,7 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
 
             switch (category.Type)
             {
-                case Category.Types.Juniors:
+                case Category.Types.Junior:
                     return 4;
                 case Category.Types.Seniors:
                     return 5;

@@ -28,6 +28,4 @@ public enum ConnectionStatus
 	Connected,
 	Disconnected,
 	Reconnected,
-	Connect = Connected,
-	Disconnect = Disconnected,
 }

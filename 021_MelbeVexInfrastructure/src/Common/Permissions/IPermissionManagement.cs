@@ -56,8 +56,7 @@ public enum PermissionForFeature
     Hovtp,
     ManageBroadcasting,
     ViewHideSetting,
-    OAC = Oac,
-    ArbiterDeviation = 31
+    ArbiterDeviation = 31,
 }
 
 /// <summary>

@@ -10,7 +10,4 @@ public enum EventGender
     [Description("Women")] Lady = 0,
     [Description("Men")] Man = 1,
     [Description("Mixed")] Mixed = 2,
-    Female = Lady,
-    Male = Man,
-    Coupled = Mixed,
 }

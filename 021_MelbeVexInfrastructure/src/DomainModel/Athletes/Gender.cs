@@ -9,6 +9,4 @@ public enum Gender
 {
     [Description("Female")] Female = 0,
     [Description("Male")] Male = 1,
-    LADIES = Female,
-    MEN = Male
 }

@@ -12,5 +12,4 @@ public enum AdditionalLanguage
     [Description("Japanese")] Japanese = 2,
     [Description("Custom")] Custom = 99,
     None = 0,
-    NotDefined = None
 }

@@ -253,10 +253,6 @@ namespace MelbeVex.Infrastructure.DomainModel.Competition
             Interclub,
             Championship,
             International = 118,
-            Championships = Championship,
-            CustomLevel = Custom,
-            Master = Masters,
-            Unknown = Undefined,
             Gold = 119,
             Silver = 120,
             Interskate = 121,
@@ -266,6 +262,8 @@ namespace MelbeVex.Infrastructure.DomainModel.Competition
             Regional = 125,
             Sectional = 126,
             Synchro = 127,
+            Bronze = 128,
+            Pre = 129,
         }
 
         public enum Types
@@ -338,19 +336,6 @@ namespace MelbeVex.Infrastructure.DomainModel.Competition
             TrialSkating,
             WOMEN_ALL_ROUND,
             WOMEN_COMPETITION,
-            Women = Ladies,
-            SingleSkater = Single,
-            Synchronized = SynchronizedSkating,
-            SynchronizedTeam = SynchronizedSkating,
-            SoloDance = SoloIceDance,
-            Ice_Dance = IceDance,
-            IceDanceSolo = SoloIceDance,
-            Senior_Ladies = Ladies,
-            Senior_Men = Men,
-            Senior_Pairs = Pairs,
-            UsfCouples = UsCouples,
-            UsfSingles = UsSingles,
-            UsfTeams = UsTeams,
             Age_Pairs = 68,
             Combination = 69,
             Curling = 70,
@@ -360,8 +345,7 @@ namespace MelbeVex.Infrastructure.DomainModel.Competition
             Singles = 74,
             SinglesJ = 75,
             SinglesS = 76,
-            Man = Men,
-            Lady = Ladies,
+            Seniors = 77,
         }
     }
 }

@@ -15,5 +15,6 @@ public enum DrawGroup
     [Description("Skaters Not Ranked|Couples Not Ranked|Teams Not Ranked")] EarlierGroupNotRanked = 5,
     [Description("Draw Group")] DrawGroup = 6,
     Master = 7,
-    New = 8
+    New = 8,
+    Withdrawn = 9
 }

@@ -32,16 +32,16 @@ public enum EntryStatus
     [Description("WD")]
     WithdrawnInClub = 7,
 
-    Ok = Active,
-    Withdrawn = EntryWithdrawn,
     Canceled = 8,
     Inactive = 9,
     Removed = 10,
     RANKED_COMPETITOR = 11,
-    Dsq = Disqualified,
-    Dqb = DisqualifiedForUnsportsmanlike,
     Accredited = 12,
     Cancelled = 13,
     Deleted = 14,
-    OutDueToRankingGroup = 15
+    OutDueToRankingGroup = 15,
+    Advanced = 16,
+    Eliminated = 17,
+    EventSelectedTeam = 18,
+    TOP_HEAT = 19,
 }

@@ -18,10 +18,6 @@ public enum Season
     Season2425 = 9,
     Season2526 = 10,
     Season2627 = 11,
-    Olympic21to22 = Season2122,
-    Season_20_21 = Season2021,
-    Season2024_2025_ = Season2425,
     Season04 = -2,
     Season09 = -1,
-    Season2022 = Season2223,
 }

@@ -8,5 +8,4 @@ public enum VerificationRule
     Isu = 0,
     None = 1,
     Custom = 2,
-    ISU = Isu
 }

@@ -135,7 +135,6 @@ public enum DeductionType
     UnderrotOver1QuarterShortProgram = 133,
     Undertime = 134,
     VulgarOrObscene = 135,
-    Fall = Falls,
 }
 
 /// <summary>

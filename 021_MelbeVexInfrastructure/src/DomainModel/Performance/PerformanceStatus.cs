@@ -28,21 +28,10 @@ public enum PerformanceStatus
     [Description("Upcoming")]
     Upcoming = 7,
 
-    Ok = Active,
-    NotPerformed = Active,
-    Withdrawn = WithDrawn,
-    OK = Active,
-    WD = WithDrawn,
-    DSQ = Disqualified,
-    DNS = NoPerf,
-    Scheduled = Planned,
-    Normal = Active,
-    DisqualifiedForUnsportsmanlikeBehaviour = DisqualifiedForUnsportsmanlike,
     CR = 8,
     DisQualifiedForViolationIe47 = 9,
     NotSubmitted = 10,
     Official = 11,
     SegmentNotPerformed = 12,
     WR = 13,
-    Performed = Active,
 }

@@ -52,23 +52,9 @@ namespace MelbeVex.Infrastructure.DomainModel.TimeSchedule
 			Competitor = 0,
 			Warmup = 1,
 			IceResurfacing = 2,
-			// Other names the run segment uses for the same three kinds of entry.
-			Entry = Competitor,
-			Performance = Competitor,
-			Exit = Competitor,
-			Twizzle = Warmup,
-			Group = Warmup,
-			TeamWarmupGroup = Warmup,
-			Ice = IceResurfacing,
-			RinkPreparation = IceResurfacing,
-			Proposed = IceResurfacing,
 			WarmUp = 3,
-			WarmupStart = Warmup,
-			WarmupAndCompetitionStart = Warmup,
-			SheetOfice = 3,
+			SheetOfice = 5,
 			WarmupGroupSwap = 4,
-			Skate = Competitor,
-			WarmupGroup = Warmup
 		}
 	}
 }

@@ -32,15 +32,5 @@ namespace MelbeVex.Infrastructure.Event.Scoreboard
         LiveClock,
         NetTimeClock,
         RealClock,
-        // Names the timing and scoring feed uses for the screens above.
-        Unknown = None,
-        PresentSkater = ShowName,
-        Score = CompleteScore,
-        ScoreIndividual = IntermediateResults,
-        ScoreIndividualTeam = TeamIntermediateResult,
-        Startlist = StartList,
-        ScoreResult = SegmentResult,
-        ScoreResultTeam = TeamResult,
-        Skaters = SkaterNames
     }
 }

@@ -12,7 +12,6 @@ namespace MelbeVex.Infrastructure.Event.Segments
         SegmentPropertiesChanged,
         SegmentScheduleHasChanged,
         PositionsHaveChanged,
-        ScheduleStatus = ScheduleStatusChanged,
         Generate = 6,
         Decide = 7,
         Undecide = 8,

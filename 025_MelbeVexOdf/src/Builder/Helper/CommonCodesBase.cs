@@ -32,7 +32,7 @@ namespace MelbeVex.Odf.Builder.Helper
             // Level and category-order characters are masked first so one case covers every level
             // and category order of the same discipline and phase.
             var code = RemoveAllFrom(resultSystemCode);
-            if (competitionEvent.CompetitionSetting.Season >= SeasonEnum.Season2022)
+            if (competitionEvent.CompetitionSetting.Season >= SeasonEnum.Season2223)
             {
                 switch (code)
                 {
@@ -127,7 +127,7 @@ namespace MelbeVex.Odf.Builder.Helper
         public virtual string GetEventUnitShortName(CompetitionEvent competitionEvent, string resultSystemCode)
         {
             var code = RemoveAllFrom(resultSystemCode);
-            if (competitionEvent.CompetitionSetting.Season >= SeasonEnum.Season2022)
+            if (competitionEvent.CompetitionSetting.Season >= SeasonEnum.Season2223)
             {
                 switch (code)
                 {

@@ -19,12 +19,12 @@ namespace MelbeVex.Odf.Builder.Helper
             // Types not listed, including future ones, go to the regular championship set.
             return competitionType switch
             {
-	            CompetitionType.Europeans or CompetitionType.World or CompetitionType.Grandfinal => "CommonCodesServiceEvent",
-	            CompetitionType.WorldUniversiade => "CommonCodesUniversiade",
-	            CompetitionType.EYOF          => "CommonCodesEuropeanYouthOlympic",
-	            CompetitionType.Junior or CompetitionType.Championship  or CompetitionType.Open     => "CommonCodesServiceEvent",
-	            CompetitionType.OG            => "CommonCodesOlympic",
-	            CompetitionType.YoungOlympic  => "CommonCodesYouthOlympic",
+	            CompetitionType.EuropeanChampionships or CompetitionType.WorldChampionships or CompetitionType.Grandfinal => "CommonCodesServiceEvent",
+	            CompetitionType.WinterUniversiade => "CommonCodesUniversiade",
+	            CompetitionType.EuropeanYouthOlympicGames          => "CommonCodesEuropeanYouthOlympic",
+	            CompetitionType.WorldJuniorChampionships or CompetitionType.NationalChampionship  or CompetitionType.InternationalCompetition     => "CommonCodesServiceEvent",
+	            CompetitionType.OlympicWinterGames            => "CommonCodesOlympic",
+	            CompetitionType.YouthOlympicWinterGames  => "CommonCodesYouthOlympic",
 	            _                             => "CommonCodesServiceEvent",
             };
         }

@@ -24,13 +24,13 @@ public class CompetitorResultFinder : ICompetitorResultFinder
     {
         switch (segmentCompetitorResult)
         {
-            case SegmentCompetitorResult.NextCompetitor:
+            case SegmentCompetitorResult.Next:
                 return GetNext();
-            case SegmentCompetitorResult.LastScoredCompetitor:
+            case SegmentCompetitorResult.LastScored:
                 return GetLastScored();
-            case SegmentCompetitorResult.CurrentCompetitor:
+            case SegmentCompetitorResult.Current:
                 return GetCurrent();
-            case SegmentCompetitorResult.LastCompetitor:
+            case SegmentCompetitorResult.Last:
                 return GetLast();
         }
         // Unlisted enum values fall back to the current competitor rather than failing.
@@ -83,7 +83,7 @@ public class CompetitorResultFinder : ICompetitorResultFinder
 
         return _segment
             .CompetitorResults
-            .Where(result => result.Status == PerformanceStatus.Scheduled)
+            .Where(result => result.Status == PerformanceStatus.Planned)
             .OrderBy(result => result.StartNumber)
             .FirstOrDefault(result => result.StartNumber > competitorResult.StartNumber);
     }

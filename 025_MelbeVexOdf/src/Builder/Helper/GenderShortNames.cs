@@ -12,9 +12,9 @@ public class GenderShortNames : IGenderShortNames
     {
         switch (gender)
         {
-            case EventGender.Female:
+            case EventGender.Lady:
                 return "W";
-            case EventGender.Male:
+            case EventGender.Man:
                 return "M";
             default:
                 return "X";

@@ -179,12 +179,12 @@ public class ResultSystemCode : ResultSystemCodeBase, IResultSystemCode
                             ? "TEAM"
                             : category.Type switch
                               {
-                                  Category.Types.SingleSkater => "SINGLES",
+                                  Category.Types.Single => "SINGLES",
                                   Category.Types.Cat003ClassicCategory => "SINGLES",
-                                  Category.Types.SoloDance => "SOLDANCE",
+                                  Category.Types.SoloIceDance => "SOLDANCE",
                                   Category.Types.Ice => "ICEDANCE",
                                   Category.Types.Pair => "PAIRS",
-                                  Category.Types.Synchronized => "SYNCHRON",
+                                  Category.Types.SynchronizedSkating => "SYNCHRON",
                                   Category.Types.Cat003FreestyleCategory => category.CalculatorType switch
                                                                             {
                                                                                 Category.CalculatorTypes.Cat003FreestyleSingles => "SINGLES",
@@ -225,12 +225,12 @@ public class ResultSystemCode : ResultSystemCodeBase, IResultSystemCode
         // take gender from the event.
         return category.Type switch
                {
-                   Category.Types.SingleSkater => "M",
+                   Category.Types.Single => "M",
                    Category.Types.Cat003ClassicCategory => "W",
                    Category.Types.Pair => "X",
                    Category.Types.Ice => "X",
-                   Category.Types.Synchronized => "X",
-                   Category.Types.SoloDance => GetGenderByEvent(category),
+                   Category.Types.SynchronizedSkating => "X",
+                   Category.Types.SoloIceDance => GetGenderByEvent(category),
                    Category.Types.Cat003FreestyleCategory => GetGenderByEvent(category),
                    Category.Types.Cat003Category => GetGenderByEvent(category),
                    Category.Types.Cat003SynchronizedCategory => GetGenderByEvent(category),
@@ -242,8 +242,8 @@ public class ResultSystemCode : ResultSystemCodeBase, IResultSystemCode
     {
         return category.GetEventGender() switch
                {
-                   EventGender.Female => "W",
-                   EventGender.Male => "M",
+                   EventGender.Lady => "W",
+                   EventGender.Man => "M",
                    EventGender.Mixed => "X",
                    _ => "-"
                };
@@ -255,7 +255,7 @@ public class ResultSystemCode : ResultSystemCodeBase, IResultSystemCode
                           {
                               Segment.Types.Final => "FNL",
                               Segment.Types.Qualification => "QUAL",
-                              Segment.Types.FreeSkating => "QUAL",
+                              Segment.Types.Free => "QUAL",
                               Segment.Types.CompulsoryDance => "QUAL",
                               _ => string.Empty
                           };
@@ -274,7 +274,7 @@ public class ResultSystemCode : ResultSystemCodeBase, IResultSystemCode
         
         var unitNumber = GetUnitNumber(segment);
 
-        var unitType = segment.SegmentType == Segment.Types.FreeSkating ? "PK" :
+        var unitType = segment.SegmentType == Segment.Types.Free ? "PK" :
                        segment.SegmentType == Segment.Types.CompulsoryDance ? "PD" : "00";
 
         // Number padded to four digits plus a two-letter type, then to eight; the second free
@@ -295,7 +295,7 @@ public class ResultSystemCode : ResultSystemCodeBase, IResultSystemCode
         }
         
         var unitType = segment.ParentCategory.Type switch {
-            Category.Types.SingleSkater => "0001MN",
+            Category.Types.Single => "0001MN",
             Category.Types.Cat003ClassicCategory => "0002LD",
             Category.Types.Pair => "0003PR",
             Category.Types.Ice => "0004DC",

@@ -25,9 +25,9 @@ public class ResultSystemCodeBase
 
         switch (category.Level)
         {
-            case Category.Levels.Unknown:
+            case Category.Levels.Undefined:
                 return "------";
-            case Category.Levels.Championships:
+            case Category.Levels.Championship:
                 // In youth competitions the championship level has no level name and is coded as
                 // dashes.
                 return youthCompetition ? "------" : "JUNIOR";
@@ -43,9 +43,9 @@ public class ResultSystemCodeBase
                 return "MIXAGE";
             case Category.Levels.Neli:
                 return "SENELI";
-            case Category.Levels.Master:
+            case Category.Levels.Masters:
                 return "MASTER";
-            case Category.Levels.CustomLevel:
+            case Category.Levels.Custom:
                 var customCategory = SetupManager.GetCustomLevel(category);
                 // Custom level codes are cut or padded to exactly six characters; a missing custom
                 // level gives six dashes.
@@ -62,16 +62,16 @@ public class ResultSystemCodeBase
     {
         return rscName switch
                {
-                   "------" => Category.Levels.Unknown,
-                   "JUNIOR" => Category.Levels.Championships,
+                   "------" => Category.Levels.Undefined,
+                   "JUNIOR" => Category.Levels.Championship,
                    "BASNOV" => Category.Levels.BasicNovice,
                    "ADVNOV" => Category.Levels.AdvancedNovice,
                    "INTNOV" => Category.Levels.IntermediateNovice,
                    "ADULT-" => Category.Levels.Senior,
                    "MIXAGE" => Category.Levels.Interskate,
                    "SENELI" => Category.Levels.Neli,
-                   "MASTER" => Category.Levels.Master,
-                   _ => Category.Levels.CustomLevel,
+                   "MASTER" => Category.Levels.Masters,
+                   _ => Category.Levels.Custom,
                };
     }
 }

@@ -152,7 +152,7 @@ namespace MelbeVex.Odf.Builder.SubElements
                 {
                     switch (timeEntry.Type)
                     {
-                        case TimeEntry.Types.Group:
+                        case TimeEntry.Types.Warmup:
                             if (_firstCompetitorInGroup)
                             {
                                 firstGroupItem = AddGroup(timeEntry);

@@ -23,7 +23,7 @@ namespace MelbeVex.Odf.Builder.SubElements.Entries
             List<EntriesEntry> result = [];
 
             // Withdrawn entries are left out of both the ranking and the output.
-            List<MelbeVex.Infrastructure.DomainModel.Competition.Entry> entries = category.Entries.Where(x => x.Status != EntryStatus.Withdrawn).ToList();
+            List<MelbeVex.Infrastructure.DomainModel.Competition.Entry> entries = category.Entries.Where(x => x.Status != EntryStatus.EntryWithdrawn).ToList();
 
             ISeasonBestRankingCalc calc = SeasonBestRankingCalcFactory.Create();
             List<Competitor> competitors = entries.Select(entry => entry.Competitor).ToList();
@@ -40,7 +40,7 @@ namespace MelbeVex.Odf.Builder.SubElements.Entries
 
             // Entry information and status are added only for the Men and Women categories.
             List<EntriesEntry> entriesEntries = GetSortedList(GetEntries(category, sortedPeople, entries,
-                category.Type == Category.Types.Men || category.Type == Category.Types.Women)).ToList();
+                category.Type == Category.Types.Men || category.Type == Category.Types.Ladies)).ToList();
             // SortOrder is 1-based and follows the final NOC/gender/name order, not the ranking
             // order.
             int sortOrder = 1;

@@ -142,7 +142,7 @@ namespace MelbeVex.Odf.Builder.SubElements
                 };
 
                 // Fall bzw. Fall out hinzufügen falls benötigt
-                if (deduction.Key == DeductionType.Fall && deduction.Value > 0)
+                if (deduction.Key == DeductionType.Falls && deduction.Value > 0)
                 {
                     var fallInCount = ipMinorityDeductionCalc.CalculateFallsInDeduction();
                     // The fall out count is derived from the already calculated fall deduction.

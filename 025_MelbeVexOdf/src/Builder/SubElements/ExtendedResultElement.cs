@@ -92,9 +92,9 @@ public class ExtendedResultElement : IExtendedResult
     /// </summary>
     private static string GetReviewStatus(ReviewStatus status) => status switch
     {
-        ReviewStatus.ReviewRequested => "REVIEW_REQUESTED",
+        ReviewStatus.Requested => "REVIEW_REQUESTED",
         ReviewStatus.UnderReview => "UNDER_REVIEW",
-        ReviewStatus.ReviewFinished => "REVIEW_FINISHED",
+        ReviewStatus.Finished => "REVIEW_FINISHED",
         _ => string.Empty,
     };
 
@@ -271,7 +271,7 @@ public class ExtendedResultElement : IExtendedResult
                 // execution time.
                 int index2 = competitorResult.ExecutedProgram.Units.IndexOf(gradeOfExecutionUnit.Unit);
                 ReviewStatus reviewStatus = RunSegmentCache.GetElementReviewStatus(index2);
-                if (reviewStatus != ReviewStatus.Unknown)
+                if (reviewStatus != ReviewStatus.None)
                 {
                     extendList.Add(new extensionType("REVIEW_STATUS", GetReviewStatus(reviewStatus)));
                 }

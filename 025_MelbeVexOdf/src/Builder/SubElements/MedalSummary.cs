@@ -83,7 +83,7 @@ namespace MelbeVex.Odf.Builder.SubElements
       // Built the same way as the men's row, but for the women's category, and written with type
       // W.
       var womenCategory =
-        competitionSetting.GetNonTeamCompetition()?.Categories.FirstOrDefault(x => x.Type == Category.Types.Women);
+        competitionSetting.GetNonTeamCompetition()?.Categories.FirstOrDefault(x => x.Type == Category.Types.Ladies);
 
       if (womenCategory != null && medalStandingsReadOnly.Where(x => x.CategoryMedals.ContainsKey(womenCategory)).Sum(x => x.CategoryMedals[womenCategory].Total) > 0)
       {

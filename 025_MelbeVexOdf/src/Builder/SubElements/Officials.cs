@@ -63,8 +63,8 @@ namespace MelbeVex.Odf.Builder.SubElements
     {
       switch (function)
       {
-        case SegmentOfficialFunction.TS:
-        case SegmentOfficialFunction.TC:
+        case SegmentOfficialFunction.TechnicalSpecialist:
+        case SegmentOfficialFunction.TechnicalController:
           return "OPERATOR";
 
         case SegmentOfficialFunction.J1:
@@ -72,8 +72,8 @@ namespace MelbeVex.Odf.Builder.SubElements
           return "JUDGE";
 
         case SegmentOfficialFunction.TLC:
-        case SegmentOfficialFunction.RE:
-        case SegmentOfficialFunction.DT:
+        case SegmentOfficialFunction.Referee:
+        case SegmentOfficialFunction.DataOperator:
           return "TECH";
 
         default :

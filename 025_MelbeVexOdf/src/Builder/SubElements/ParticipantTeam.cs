@@ -225,7 +225,7 @@ namespace MelbeVex.Odf.Builder.SubElements
                         Code = accreditationId,
                         Composition = TeamOfTeamAthleteResult.GetTeamMember(couple, _competitionEvent),
                         Name = PrintNamesGenerator.GetNameLongFrom(couple),
-                        Gender = GenderNames.GetEventGender(EventGender.Coupled),
+                        Gender = GenderNames.GetEventGender(EventGender.Mixed),
                         Number = GetNumber(accreditationId),
                         NumberSpecified = false,
                         Bib = null,
@@ -247,7 +247,7 @@ namespace MelbeVex.Odf.Builder.SubElements
                 Current = true,
                 CurrentSpecified = false,
                 Code = couppleAccreditation?.AccreditationId,
-                Gender = GenderNames.GetEventGender(EventGender.Coupled),
+                Gender = GenderNames.GetEventGender(EventGender.Mixed),
                 Name = PrintNamesGenerator.GetNameLongFrom(couple),
                 ShortName = PrintNamesGenerator.GetNameShortFrom(couple),
                 TVTeamName = TelevisionNamesGenerator.GetTeamNameFrom(couple),
@@ -332,7 +332,7 @@ namespace MelbeVex.Odf.Builder.SubElements
         {
             SelectAccreditedSynchronizedTeams();
 
-            var synchronizedTeamCategories = competitionSetting.GetAllCategories().Where(x => x.Type == Category.Types.SynchronizedTeam);
+            var synchronizedTeamCategories = competitionSetting.GetAllCategories().Where(x => x.Type == Category.Types.SynchronizedSkating);
             var seasonBestRankingCalc = SeasonBestRankingCalcFactory.Create();
             foreach (var category in synchronizedTeamCategories)
             {
@@ -372,7 +372,7 @@ namespace MelbeVex.Odf.Builder.SubElements
                 Current = true,
                 CurrentSpecified = false,
                 Code = synchronizedTeam.GetAccreditation(_competitionEvent.CompetitionSetting)?.AccreditationId,
-                Gender = GenderNames.GetEventGender(EventGender.Coupled),
+                Gender = GenderNames.GetEventGender(EventGender.Mixed),
                 Name = PrintNamesGenerator.GetNameLongFrom(synchronizedTeam),
                 ShortName = PrintNamesGenerator.GetNameShortFrom(synchronizedTeam),
                 TVTeamName = TelevisionNamesGenerator.GetTeamNameFrom(synchronizedTeam),
@@ -432,7 +432,7 @@ namespace MelbeVex.Odf.Builder.SubElements
             team.NumberSpecified = false;
             team.Current = true;
             team.CurrentSpecified = false;
-            team.Gender = GenderNames.GetEventGender(EventGender.Coupled);
+            team.Gender = GenderNames.GetEventGender(EventGender.Mixed);
             team.Organisation = accreditation.Key.GetNocCode();
             team.Name = PrintNamesGenerator.GetNameLongFrom(accreditation.Key);
             team.ShortName = PrintNamesGenerator.GetNameShortFrom(accreditation.Key);

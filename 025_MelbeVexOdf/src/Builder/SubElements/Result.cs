@@ -128,7 +128,7 @@ public class Result : IResult
 		string value;
 		switch (cr.Status)
 		{
-			case PerformanceStatus.OK:
+			case PerformanceStatus.Active:
 				// Es ist das Team qualifiziert
 				if (segmentRank.Rank > 0 && segmentRank.TeamPoints > 0)
 				{
@@ -160,11 +160,11 @@ public class Result : IResult
 				}
 
 				break;
-			case PerformanceStatus.WD:
-			case PerformanceStatus.DNS:
+			case PerformanceStatus.WithDrawn:
+			case PerformanceStatus.NoPerf:
 			// Withdrawn, not started or disqualified performances still carry team points next to
 			// the mark; an empty points string becomes null.
-			case PerformanceStatus.DSQ:
+			case PerformanceStatus.Disqualified:
 				// Es ist das Team nicht qualifiziert oder ein Mitglied disqualifiziert
 				irm = OutputNames.GetInvalidResultMarkName(cr.Status);
 				value = segmentRank.TeamPoints.ToOdfPoints();
@@ -236,7 +236,7 @@ public class Result : IResult
 			resultType.ResultType = "POINTS";
 			resultType.Result = segmentRank.TotalScore.ToOdfScore();
 			// Q is only set when the segment actually qualifies competitors onward.
-			resultType.QualificationMark = segmentRank.QualifiedForNextRound == QualificationMark.NextRoundQualified && segmentRank.Segment.NumberQualified > 0 ? "Q" : null;
+			resultType.QualificationMark = segmentRank.QualifiedForNextRound == QualificationMark.Qualified && segmentRank.Segment.NumberQualified > 0 ? "Q" : null;
 			// Record indicators are left out of current (live) messages.
 			if (_odfMessageParameter.MessageType != documentTypeType.DT_CURRENT)
 			{
@@ -287,7 +287,7 @@ public class Result : IResult
 
 		// Start lists and any invalid result keep only the team entry; detailed scores follow only
 		// for valid performances.
-		if (_isStartList || cr.Status != PerformanceStatus.OK || hasParticipatingTM || hasPerformanceIrm)
+		if (_isStartList || cr.Status != PerformanceStatus.Active || hasParticipatingTM || hasPerformanceIrm)
 		{
 			return extendedResults.Count == 0 ? null : extendedResults.ToArray();
 		}

@@ -43,7 +43,7 @@ public partial class ResultCumulative : IResult
             // neutralized, cancelled or suspended.
             var needToCalculateWithPreviousSegment = segment.CompetitorResults.All(result => result.NeedsToRun());
             if (needToCalculateWithPreviousSegment && segment.SegmentStatus != Segment.ScheduleStatus.Neutralized &&
-                segment.SegmentStatus != Segment.ScheduleStatus.Cancelled && segment.SegmentStatus != Segment.ScheduleStatus.Canceled &&
+                segment.SegmentStatus != Segment.ScheduleStatus.Cancelled && segment.SegmentStatus != Segment.ScheduleStatus.Cancelled &&
                 segment.SegmentStatus != Segment.ScheduleStatus.Suspended)
             {
                 // still optional and in case of nothing previous it will use the current again.
@@ -116,17 +116,17 @@ public partial class ResultCumulative : IResult
 
         switch (segmentRank.Status)
         {
-            case PerformanceStatus.Ok:
+            case PerformanceStatus.Active:
                 break;
 
-            case PerformanceStatus.Withdrawn:
+            case PerformanceStatus.WithDrawn:
                 SetWithdrawnInformation(segmentRank, categoryRank, resultType);
                 break;
 
             default:
                 // The first condition is always true here because Ok is handled above; any status
                 // other than Ok and Withdrawn is written as an IRM.
-                if (segmentRank.Status != PerformanceStatus.Ok || categoryRank.SegmentReached)
+                if (segmentRank.Status != PerformanceStatus.Active || categoryRank.SegmentReached)
                 {
                     resultType.ResultType = "IRM";
                     resultType.IRM = OutputNames.GetInvalidResultMarkName(segmentRank.Status);
@@ -184,7 +184,7 @@ public partial class ResultCumulative : IResult
         {
             // A non-Ok status from an earlier segment leaves the points and rank as they are, with
             // no extended result.
-            if (segmentRank.Status != PerformanceStatus.Ok)
+            if (segmentRank.Status != PerformanceStatus.Active)
             {
                 return resultType;
             }

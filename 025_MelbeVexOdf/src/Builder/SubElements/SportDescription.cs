@@ -79,7 +79,7 @@ namespace MelbeVex.Odf.Builder.SubElements
             {
                 case Category.Types.Men:
                     return "M";
-                case Category.Types.Women:
+                case Category.Types.Ladies:
                     return "W";
                 default:
                     // Any type other than Men or Women, such as pairs or dance, is reported as

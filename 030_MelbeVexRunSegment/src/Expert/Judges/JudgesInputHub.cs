@@ -259,7 +259,7 @@ namespace MelbeVex.RunSegment.Expert.Judges
             var segmentId = RunSegmentCache.GetSegmentId();
             var resultInformation = new ResultInformation
             {
-                Result = ResultType.TemporaryResult,
+                Result = ResultType.JudgesInput,
                 CompetitorResultId = competitorResultId,
                 SegmentId = segmentId
             };
@@ -267,7 +267,7 @@ namespace MelbeVex.RunSegment.Expert.Judges
 
             var resultInformationNext = new ResultInformation
             {
-                Result = ResultType.FinalResult,
+                Result = ResultType.CompleteScore,
                 CompetitorResultId = competitorResultId,
                 SegmentId = segmentId,
             };

@@ -697,7 +697,7 @@ public partial class TechnicalPanelHub : Hub, ITechnicalPanelInput, IExpertUnitI
 
     private void PublishProgram()
     {
-        ResultInformation resultInformation = new ResultInformation { Result = ResultType.Component, CompetitorResultId = _runSegmentCache.GetCurrentCompetitorResultId(), SegmentId = _runSegmentCache.GetSegmentId() };
+        ResultInformation resultInformation = new ResultInformation { Result = ResultType.TechnicalPanelInput, CompetitorResultId = _runSegmentCache.GetCurrentCompetitorResultId(), SegmentId = _runSegmentCache.GetSegmentId() };
 
         _eventAggregator.GetEvent<ResultChanged>().Publish(resultInformation);
     }

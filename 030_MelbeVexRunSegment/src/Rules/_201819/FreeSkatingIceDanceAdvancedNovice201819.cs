@@ -37,11 +37,11 @@ namespace MelbeVex.RunSegment.Rules._201819
             // share the one segment factor.
             var factors = new Dictionary<SkatingComponent, decimal>
             {
-                [SkatingComponent.Composition] = factor,
-                [SkatingComponent.Interpretation] = 0.0m,
-                [SkatingComponent.Skating] = factor,
-                [SkatingComponent.Timing] = factor,
-                [SkatingComponent.Variety] = factor
+                [SkatingComponent.SkatingComponent4] = factor,
+                [SkatingComponent.SkatingComponent5] = 0.0m,
+                [SkatingComponent.SkatingComponent1] = factor,
+                [SkatingComponent.SkatingComponent2] = factor,
+                [SkatingComponent.SkatingComponent3] = factor
             };
 
             return CreateSegmentSkatingComponentRules(factors);

@@ -35,11 +35,11 @@ namespace MelbeVex.RunSegment.Rules._201819
             // Variety are weighted 0.
             var factors = new Dictionary<SkatingComponent, decimal>
             {
-                [SkatingComponent.Composition] = factor,
-                [SkatingComponent.Interpretation] = 0.0m,
-                [SkatingComponent.Skating] = factor,
-                [SkatingComponent.Timing] = factor,
-                [SkatingComponent.Variety] = 0.0m
+                [SkatingComponent.SkatingComponent4] = factor,
+                [SkatingComponent.SkatingComponent5] = 0.0m,
+                [SkatingComponent.SkatingComponent1] = factor,
+                [SkatingComponent.SkatingComponent2] = factor,
+                [SkatingComponent.SkatingComponent3] = 0.0m
             };
 
             return CreateSegmentSkatingComponentRules(factors);

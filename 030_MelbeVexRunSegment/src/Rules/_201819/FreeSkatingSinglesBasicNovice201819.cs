@@ -33,11 +33,11 @@ namespace MelbeVex.RunSegment.Rules._201819
             // Only Composition and Timing carry the factor, matching the basic novice pairs rule.
             var factors = new Dictionary<SkatingComponent, decimal>
             {
-                [SkatingComponent.Composition] = factor,
-                [SkatingComponent.Interpretation] = 0.0m,
-                [SkatingComponent.Skating] = 0.0m,
-                [SkatingComponent.Timing] = factor,
-                [SkatingComponent.Variety] = 0.0m
+                [SkatingComponent.SkatingComponent4] = factor,
+                [SkatingComponent.SkatingComponent5] = 0.0m,
+                [SkatingComponent.SkatingComponent1] = 0.0m,
+                [SkatingComponent.SkatingComponent2] = factor,
+                [SkatingComponent.SkatingComponent3] = 0.0m
             };
 
             return CreateSegmentSkatingComponentRules(factors);

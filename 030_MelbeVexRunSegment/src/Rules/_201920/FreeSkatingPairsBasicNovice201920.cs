@@ -33,11 +33,11 @@ public class FreeSkatingPairsBasicNovice201920(Segment segment) : GeneralRule(se
         var factor = ComponentFactor.GetComponentFactor(_segment);
         var components = new Dictionary<SkatingComponent, decimal>
         {
-            { SkatingComponent.SkatingSkills, factor },
-            { SkatingComponent.ChoiceOfMusic, decimal.Zero },
-            { SkatingComponent.Interpretation, decimal.Zero },
-            { SkatingComponent.ChoreographyComposition, factor },
-            { SkatingComponent.PresentationCrowdAppeal, decimal.Zero }
+            { SkatingComponent.SkatingComponent1, factor },
+            { SkatingComponent.SkatingComponent4, decimal.Zero },
+            { SkatingComponent.SkatingComponent5, decimal.Zero },
+            { SkatingComponent.SkatingComponent3, factor },
+            { SkatingComponent.SkatingComponent2, decimal.Zero }
         };
         // All five components are passed, with the unjudged ones set to zero instead of removed.
         return CreateSegmentSkatingComponentRules(components);

@@ -34,11 +34,11 @@ public class FreeSkatingSinglesAndPairsAdvancedNovice201920(Segment segment) : G
         var factor = ComponentFactor.GetComponentFactor(_segment);
         var components = new Dictionary<SkatingComponent, decimal>
         {
-            { SkatingComponent.SkatingSkills, factor },
-            { SkatingComponent.ChoiceOfMusic, decimal.Zero },
-            { SkatingComponent.Interpretation, factor },
-            { SkatingComponent.ChoreographyComposition, factor },
-            { SkatingComponent.PresentationCrowdAppeal, factor }
+            { SkatingComponent.SkatingComponent1, factor },
+            { SkatingComponent.SkatingComponent4, decimal.Zero },
+            { SkatingComponent.SkatingComponent5, factor },
+            { SkatingComponent.SkatingComponent3, factor },
+            { SkatingComponent.SkatingComponent2, factor }
         };
         // The weights map passes straight to the base helper, which builds the per-component
         // rules.

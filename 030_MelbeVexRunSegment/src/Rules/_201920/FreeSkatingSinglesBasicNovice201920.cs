@@ -33,11 +33,11 @@ public class FreeSkatingSinglesBasicNovice201920(Segment segment) : GeneralRule(
         var factor = ComponentFactor.GetComponentFactor(_segment);
         var components = new Dictionary<SkatingComponent, decimal>
         {
-            { SkatingComponent.SkatingSkills, factor },
-            { SkatingComponent.ChoiceOfMusic, decimal.Zero },
-            { SkatingComponent.Interpretation, decimal.Zero },
-            { SkatingComponent.ChoreographyComposition, factor },
-            { SkatingComponent.PresentationCrowdAppeal, decimal.Zero }
+            { SkatingComponent.SkatingComponent1, factor },
+            { SkatingComponent.SkatingComponent4, decimal.Zero },
+            { SkatingComponent.SkatingComponent5, decimal.Zero },
+            { SkatingComponent.SkatingComponent3, factor },
+            { SkatingComponent.SkatingComponent2, decimal.Zero }
         };
         // Unjudged components stay in the map with zero weight, so the result always covers all
         // five.

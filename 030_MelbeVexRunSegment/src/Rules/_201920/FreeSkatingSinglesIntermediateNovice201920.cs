@@ -33,11 +33,11 @@ public class FreeSkatingSinglesIntermediateNovice201920(Segment segment) : Gener
         var factor = ComponentFactor.GetComponentFactor(_segment);
         var components = new Dictionary<SkatingComponent, decimal>
         {
-            { SkatingComponent.SkatingSkills, factor },
-            { SkatingComponent.ChoiceOfMusic, decimal.Zero },
-            { SkatingComponent.Interpretation, factor },
-            { SkatingComponent.ChoreographyComposition, factor },
-            { SkatingComponent.PresentationCrowdAppeal, decimal.Zero }
+            { SkatingComponent.SkatingComponent1, factor },
+            { SkatingComponent.SkatingComponent4, decimal.Zero },
+            { SkatingComponent.SkatingComponent5, factor },
+            { SkatingComponent.SkatingComponent3, factor },
+            { SkatingComponent.SkatingComponent2, decimal.Zero }
         };
         // Three components share the factor. For example, a factor of 1.6 gives each of them a
         // weight of 1.6.

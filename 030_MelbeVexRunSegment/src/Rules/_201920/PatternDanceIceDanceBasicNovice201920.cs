@@ -43,11 +43,11 @@ public class PatternDanceIceDanceBasicNovice201920(Segment segment) : GeneralRul
         var factor = ComponentFactor.GetComponentFactor(_segment);
         var components = new Dictionary<SkatingComponent, decimal>
         {
-            { SkatingComponent.SkatingSkills, factor },
-            { SkatingComponent.ChoiceOfMusic, decimal.Zero },
-            { SkatingComponent.Interpretation, decimal.Zero },
-            { SkatingComponent.ChoreographyComposition, factor },
-            { SkatingComponent.PresentationCrowdAppeal, factor }
+            { SkatingComponent.SkatingComponent1, factor },
+            { SkatingComponent.SkatingComponent4, decimal.Zero },
+            { SkatingComponent.SkatingComponent5, decimal.Zero },
+            { SkatingComponent.SkatingComponent3, factor },
+            { SkatingComponent.SkatingComponent2, factor }
         };
         // Zero-weight entries are kept, so all five components appear in the result.
         return CreateSegmentSkatingComponentRules(components);

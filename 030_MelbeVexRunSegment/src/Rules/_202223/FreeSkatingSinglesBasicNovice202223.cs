@@ -29,11 +29,11 @@ namespace MelbeVex.RunSegment.Rules._202223
             // nothing.
             var componentFactors = new Dictionary<SkatingComponent, decimal>
             {
-                { SkatingComponent.SkatingSkills, factor },
-                { SkatingComponent.Presentation, factor },
-                { SkatingComponent.Choreography, factor },
-                { SkatingComponent.Showmanship, 0.0m },
-                { SkatingComponent.Timing, 0.0m }
+                { SkatingComponent.SkatingComponent1, factor },
+                { SkatingComponent.SkatingComponent3, factor },
+                { SkatingComponent.SkatingComponent4, factor },
+                { SkatingComponent.SkatingComponent5, 0.0m },
+                { SkatingComponent.SkatingComponent2, 0.0m }
         };
 
             return CreateSegmentSkatingComponentRules(componentFactors);

@@ -21,11 +21,11 @@ public class PatternDanceIceDanceBasicNovice202223(Segment segment) : _201920.Pa
         var factor = ComponentFactor.GetComponentFactor(_segment);
         var components = new Dictionary<SkatingComponent, decimal>
         {
-            { SkatingComponent.SkatingSkills, factor },
-            { SkatingComponent.ChoreographyComposition, factor },
-            { SkatingComponent.Interpretation, factor },
-            { SkatingComponent.PresentationCrowdAppeal, decimal.Zero },
-            { SkatingComponent.ChoiceOfMusic, decimal.Zero }
+            { SkatingComponent.SkatingComponent1, factor },
+            { SkatingComponent.SkatingComponent3, factor },
+            { SkatingComponent.SkatingComponent5, factor },
+            { SkatingComponent.SkatingComponent2, decimal.Zero },
+            { SkatingComponent.SkatingComponent4, decimal.Zero }
         };
         // All five components are passed, with the unjudged ones set to zero rather than left out.
         return CreateSegmentSkatingComponentRules(components);

@@ -21,11 +21,11 @@ public class PatternDanceIceDanceIntermediateNovice202223(Segment segment) : _20
         var factor = ComponentFactor.GetComponentFactor(_segment);
         var components = new Dictionary<SkatingComponent, decimal>
         {
-            { SkatingComponent.SkatingSkills, factor },
-            { SkatingComponent.ChoreographyComposition, factor },
-            { SkatingComponent.Interpretation, factor },
-            { SkatingComponent.PresentationCrowdAppeal, decimal.Zero },
-            { SkatingComponent.ChoiceOfMusic, decimal.Zero }
+            { SkatingComponent.SkatingComponent1, factor },
+            { SkatingComponent.SkatingComponent3, factor },
+            { SkatingComponent.SkatingComponent5, factor },
+            { SkatingComponent.SkatingComponent2, decimal.Zero },
+            { SkatingComponent.SkatingComponent4, decimal.Zero }
         };
         // The unjudged components stay in the map with zero weight, so callers always see five
         // entries.

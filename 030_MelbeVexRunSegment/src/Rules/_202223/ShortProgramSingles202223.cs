@@ -20,11 +20,11 @@ public class ShortProgramSingles202223(Segment segment) : _201718.ShortProgramSi
         var factor = ComponentFactor.GetComponentFactor(_segment);
         var components = new Dictionary<SkatingComponent, decimal>
         {
-            { SkatingComponent.SkatingSkills, factor },
-            { SkatingComponent.ChoreographyComposition, factor },
-            { SkatingComponent.Interpretation, factor },
-            { SkatingComponent.PresentationCrowdAppeal, decimal.Zero },
-            { SkatingComponent.ChoiceOfMusic, decimal.Zero }
+            { SkatingComponent.SkatingComponent1, factor },
+            { SkatingComponent.SkatingComponent3, factor },
+            { SkatingComponent.SkatingComponent5, factor },
+            { SkatingComponent.SkatingComponent2, decimal.Zero },
+            { SkatingComponent.SkatingComponent4, decimal.Zero }
         };
         // Three components carry the same factor. Presentation and music are kept at zero weight.
         return CreateSegmentSkatingComponentRules(components);

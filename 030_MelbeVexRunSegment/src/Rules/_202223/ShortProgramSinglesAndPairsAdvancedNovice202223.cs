@@ -20,11 +20,11 @@ public class ShortProgramSinglesAndPairsAdvancedNovice202223(Segment segment) : 
         var factor = ComponentFactor.GetComponentFactor(_segment);
         var components = new Dictionary<SkatingComponent, decimal>
         {
-            { SkatingComponent.SkatingSkills, factor },
-            { SkatingComponent.ChoreographyComposition, factor },
-            { SkatingComponent.Interpretation, factor },
-            { SkatingComponent.PresentationCrowdAppeal, decimal.Zero },
-            { SkatingComponent.ChoiceOfMusic, decimal.Zero }
+            { SkatingComponent.SkatingComponent1, factor },
+            { SkatingComponent.SkatingComponent3, factor },
+            { SkatingComponent.SkatingComponent5, factor },
+            { SkatingComponent.SkatingComponent2, decimal.Zero },
+            { SkatingComponent.SkatingComponent4, decimal.Zero }
         };
         // The other three components keep the factor, and music stays at zero.
         return CreateSegmentSkatingComponentRules(components);

@@ -60,7 +60,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
             // model reacting to its own reset.
             _eventAggregator.GetEvent<TreeViewSelectionChangedEvent>().Publish(new SelectedCompetitionTreeItemChangedArgs
             {
-                SelectedType = TreeViewSelectionTypes.Empty
+                SelectedType = TreeViewSelectionTypes.None
             });
             // Runs on every OnNavigatedTo and nothing here unsubscribes, so each new arrival adds
             // another subscription; repeat visits make one selection navigate more than once.
@@ -103,7 +103,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
                     });
 
                     break;
-                case TreeViewSelectionTypes.Empty:
+                case TreeViewSelectionTypes.None:
                     RegionManager.RequestNavigate(CompetitionRegionNames.CompetitionPropertiesRegion, "EmptySelectionView");
                     break;
             }

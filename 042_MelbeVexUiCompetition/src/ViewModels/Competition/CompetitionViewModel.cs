@@ -119,7 +119,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
                             if ( isNskUser ) returnValue.Add(GetEnumWrapper(value));
                             break;
                         case CompetitionType.Custom:
-                        case CompetitionType.Open:
+                        case CompetitionType.InternationalCompetition:
                         case CompetitionType.Qualifying:
                         case CompetitionType.QualifyingNations:
                         case CompetitionType.WorldChampionship:

@@ -43,7 +43,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
             NavigationHelper.AddCompetitionTree(RegionManager, new NavigationParameters
             {
                 { NavigationParameterNames.CompetitionTreeSelectionSpecifierName, CompetitionTreeSelectionSpecifier.CompetitionsSingleOnly },
-                { NavigationParameterNames.TeamCompetitionTreeSelectionSpecifierName,CompetitionTreeSelectionSpecifier.TeamCompetitionsOnly }
+                { NavigationParameterNames.TeamCompetitionTreeSelectionSpecifierName,CompetitionTreeSelectionSpecifier.Competition }
             });
             // Subscribing after the tree is added means the first selection event is handled with
             // the tree already in place.
@@ -52,7 +52,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
 
         private void HandleSelectedCategoryChanged(SelectedCompetitionTreeItemChangedArgs args)
         {
-            if (args.SelectedType == TreeViewSelectionTypes.Organisation)
+            if (args.SelectedType == TreeViewSelectionTypes.Competition)
             {
                 RegionManager.RequestNavigate(CompetitionRegionNames.CompetitionEntryMainRegion, "EmptyEntrySelectionView");
                 NavigationHelper.RemoveGlobalActions(RegionManager);

@@ -19,7 +19,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Navigation
         public EntriesNavigationViewModel(IEventAggregator eventAggregator) : base(eventAggregator)
         {
             Name = Properties.Entries;
-            TopLevel = TopLevelMenu.Competition;
+            TopLevel = TopLevelMenu.EventData;
             // First in the competition menu; officials, start list and time schedule follow as 2
             // to 4.
             Order = 1;

@@ -19,7 +19,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Navigation
         public OfficialsNavigationViewModel(IEventAggregator eventAggregator) : base(eventAggregator)
         {
             Name = Properties.Officials;
-            TopLevel = TopLevelMenu.Competition;
+            TopLevel = TopLevelMenu.EventData;
             // Second in the competition menu, after entries and before the start list at 3.
             Order = 2;
         }

@@ -24,7 +24,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Navigation
         public ScheduleNavigationViewModel(IEventAggregator eventAggregator) : base(eventAggregator)
         {
             Name = Properties.Competition;
-            TopLevel = TopLevelMenu.Competition;
+            TopLevel = TopLevelMenu.EventData;
             Order = 0;
 
             // The selection is cached on every tree change, so navigating later reuses whatever

@@ -18,7 +18,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Navigation
         public StartListNavigationViewModel(IEventAggregator eventAggregator) : base(eventAggregator)
         {
             Name = Properties.StartingOrder;
-            TopLevel = TopLevelMenu.Competition;
+            TopLevel = TopLevelMenu.EventData;
             // Third in the competition menu, after entries and officials and before the time
             // schedule.
             Order = 3;

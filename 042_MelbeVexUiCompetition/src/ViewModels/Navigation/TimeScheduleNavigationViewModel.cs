@@ -19,7 +19,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Navigation
         public TimeScheduleNavigationViewModel(IEventAggregator eventAggregator) : base(eventAggregator)
         {
             Name = Properties.TimeSchedule;
-            TopLevel = TopLevelMenu.Competition;
+            TopLevel = TopLevelMenu.EventData;
             // Order puts the entry among the other competition entries: entries 1, officials 2,
             // start list 3, time schedule 4.
             Order = 4;

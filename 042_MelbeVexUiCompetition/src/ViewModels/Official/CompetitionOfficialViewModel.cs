@@ -194,7 +194,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Official
         {
             // A segments folder has no competition, so the assigned list is emptied and only the
             // person list is refreshed.
-            if (obj.SelectedType == TreeViewSelectionTypes.SegmentsFolder)
+            if (obj.SelectedType == TreeViewSelectionTypes.Category)
             {
                 _selectedCompetition = null;
                 Officials.Clear();

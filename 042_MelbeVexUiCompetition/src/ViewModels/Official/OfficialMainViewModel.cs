@@ -63,13 +63,13 @@ namespace MelbeVex.Ui.Competition.ViewModels.Official
                 // Competitions and segment folders each get their own officials view plus the
                 // shared Save/Cancel actions; the tree args are passed on as the navigation
                 // parameter the target reads.
-                case TreeViewSelectionTypes.CompetitionViewModel:
+                case TreeViewSelectionTypes.Competition:
                     RegionManager.RequestNavigate(CompetitionRegionNames.CompetitionOfficialMainRegion,
                         "CompetitionOfficialView", new NavigationParameters {
                             { "SelectedCompetitionTreeItemChangedArgs", args }});
                     RegionManager.RequestNavigate("GlobalActionsRegion", "OfficialGlobalActionsView");
                     break;
-                case TreeViewSelectionTypes.SegmentViewModelFolder:
+                case TreeViewSelectionTypes.Segment:
                     RegionManager.RequestNavigate(CompetitionRegionNames.CompetitionOfficialMainRegion,
                         "SegmentOfficialView", new NavigationParameters {
                             { "SelectedCompetitionTreeItemChangedArgs", args }});
@@ -77,7 +77,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Official
                     break;
                 // Nothing to edit here, so the content goes back to empty and the actions are
                 // removed.
-                case TreeViewSelectionTypes.SegmentsFolder:
+                case TreeViewSelectionTypes.Category:
                     RegionManager.RequestNavigate(CompetitionRegionNames.CompetitionOfficialMainRegion,
                         "EmptyOfficialSelectionView");
                     NavigationHelper.RemoveGlobalActions(RegionManager);

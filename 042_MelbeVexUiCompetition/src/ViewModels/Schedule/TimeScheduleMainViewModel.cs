@@ -170,8 +170,8 @@ namespace MelbeVex.Ui.Competition.ViewModels.Schedule
             RegionManager.RequestNavigate("GlobalActionsRegion", "ScheduleGlobalActionsView");
             var navigationParameters = new NavigationParameters
             {
-                { NavigationParameterNames.CompetitionTreeSelectionSpecifierName, CompetitionTreeSelectionSpecifier.Segments },
-                { NavigationParameterNames.TeamCompetitionTreeSelectionSpecifierName, CompetitionTreeSelectionSpecifier.Segments }
+                { NavigationParameterNames.CompetitionTreeSelectionSpecifierName, CompetitionTreeSelectionSpecifier.Segment },
+                { NavigationParameterNames.TeamCompetitionTreeSelectionSpecifierName, CompetitionTreeSelectionSpecifier.Segment }
             };
             NavigationHelper.AddCompetitionTree(RegionManager, navigationParameters);
         }

@@ -15,7 +15,7 @@ namespace MelbeVex.Ui.Hovtp.ViewModels.Navigation
         public HovtpSettingsNavigationViewModel(IEventAggregator eventAggregator) : base(eventAggregator)
         {
             Name = Resources.HovtpSettings;
-            TopLevel = TopLevelMenu.FederationZero;
+            TopLevel = TopLevelMenu.Settings;
             // Position of this entry within its top-level menu.
             Order = 2;
         }

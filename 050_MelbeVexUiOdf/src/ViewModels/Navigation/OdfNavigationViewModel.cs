@@ -14,7 +14,7 @@ namespace MelbeVex.Ui.Odf.ViewModels.Navigation
         {
             // Label and placement of the module's entry in the top-level menu.
             Name = Resources.Odf;
-            TopLevel = TopLevelMenu.Odf;
+            TopLevel = TopLevelMenu.Outputs;
             Order = 1;
         }
 

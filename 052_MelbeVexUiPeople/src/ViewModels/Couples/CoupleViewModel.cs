@@ -313,7 +313,7 @@ namespace MelbeVex.Ui.People.ViewModels.Couples
                 case DialogResult.Yes:
                     // A null import option is sent as ImportInformation.None.
                     importInformation = importInformation ?? ImportInformation.None;
-                    StatusBarHelper.ShowStatus("Importing Couples...", StatusBarDuration.Indefinite, ProgressBarAppearance.Marquee);
+                    StatusBarHelper.ShowStatus("Importing Couples...", StatusBarDuration.Keep, ProgressBarAppearance.Indeterminate);
 
                     var xml = File.ReadAllText(openFileDialog.FileName);
                     // The continuation runs on the UI context so the status bar update happens on
@@ -335,14 +335,14 @@ namespace MelbeVex.Ui.People.ViewModels.Couples
             {
                 case DialogResult.OK:
                 case DialogResult.Yes:
-                    StatusBarHelper.ShowStatus("Importing Planned Elements and Music...", StatusBarDuration.Indefinite, ProgressBarAppearance.Marquee);
+                    StatusBarHelper.ShowStatus("Importing Planned Elements and Music...", StatusBarDuration.Keep, ProgressBarAppearance.Indeterminate);
 
                     var xml = File.ReadAllText(openFileDialog.FileName);
                     // Unlike the couple import this has no failure handler, so an error escapes
                     // the async void method and the "done" status is not shown.
                     await _isuCalcFsLegacyHub.Invoke<Response>("ImportFromIsuCalcFs", new ImportFromXmlRequest { ImportXml = xml });
 
-                    StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Long, ProgressBarAppearance.Normal);
+                    StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Deferred, ProgressBarAppearance.Visible);
 
                     await GetAllItems();
                     break;
@@ -364,9 +364,9 @@ namespace MelbeVex.Ui.People.ViewModels.Couples
         private void HandleImportCompleted(Task<Response> t)
         {
             if (t.IsCanceled || t.IsFaulted)
-                StatusBarHelper.ShowStatus("Import failed: " + t.Exception?.InnerExceptions.FirstOrDefault()?.Message, StatusBarDuration.Long, ProgressBarAppearance.Normal);
+                StatusBarHelper.ShowStatus("Import failed: " + t.Exception?.InnerExceptions.FirstOrDefault()?.Message, StatusBarDuration.Deferred, ProgressBarAppearance.Visible);
             else
-                StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Long, ProgressBarAppearance.Normal);
+                StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Deferred, ProgressBarAppearance.Visible);
         }
     }
 }

@@ -15,7 +15,7 @@ namespace MelbeVex.Ui.People.ViewModels.Navigation
         public CoupleNavigationViewModel(IEventAggregator eventAggregator) : base(eventAggregator)
         {
             Name = Properties.Couples;
-            TopLevel = TopLevelMenu.Skaters;
+            TopLevel = TopLevelMenu.BasicData;
             Order = 1;
         }
         protected override void OnNavigate(object parameter) => RegionManager.RequestNavigate("MainAreaRegion", "CoupleView");

@@ -15,7 +15,7 @@ namespace MelbeVex.Ui.People.ViewModels.Navigation
         public PeopleNavigationViewModel(IEventAggregator eventAggregator) : base(eventAggregator)
         {
             Name = Properties.People;
-            TopLevel = TopLevelMenu.Skaters;
+            TopLevel = TopLevelMenu.BasicData;
             Order = 0;
         }
         protected override void OnNavigate(object parameter) => RegionManager.RequestNavigate("MainAreaRegion", "PeopleView");

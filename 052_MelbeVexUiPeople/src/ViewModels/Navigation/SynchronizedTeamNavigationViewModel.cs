@@ -15,7 +15,7 @@ namespace MelbeVex.Ui.People.ViewModels.Navigation
         public SynchronizedTeamNavigationViewModel(IEventAggregator eventAggregator) : base(eventAggregator)
         {
             Name = Properties.SynchronizedTeams;
-            TopLevel = TopLevelMenu.Skaters;
+            TopLevel = TopLevelMenu.BasicData;
             Order = 3;
         }
         protected override void OnNavigate(object parameter) => RegionManager.RequestNavigate("MainAreaRegion", "SynchronizedTeamsView");

@@ -15,7 +15,7 @@ namespace MelbeVex.Ui.People.ViewModels.Navigation
         public TeamNavigationViewModel(IEventAggregator eventAggregator) : base(eventAggregator)
         {
             Name = Properties.Teams;
-            TopLevel = TopLevelMenu.Skaters;
+            TopLevel = TopLevelMenu.BasicData;
             Order = 2;
         }
         protected override void OnNavigate(object parameter) => RegionManager.RequestNavigate("MainAreaRegion", "TeamsView");

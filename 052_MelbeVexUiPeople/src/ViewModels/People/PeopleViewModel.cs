@@ -372,9 +372,9 @@ namespace MelbeVex.Ui.People.ViewModels.People
                     // still runs after a failed import.
                     if (t.IsCanceled || t.IsFaulted)
                         StatusBarHelper.ShowStatus($"Import failed: {t.Exception?.InnerExceptions.FirstOrDefault()?.Message}",
-                            StatusBarDuration.Wait, ProgressBarAppearance.Hide);
+                            StatusBarDuration.Keep, ProgressBarAppearance.Hidden);
                     else
-                        StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Wait, ProgressBarAppearance.Hide);
+                        StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Keep, ProgressBarAppearance.Hidden);
                 }, TaskScheduler.FromCurrentSynchronizationContext());
 
             // Only an athletes import can bring new nations and clubs, so the lookups are reloaded
@@ -398,7 +398,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
 
                     await _isuCalcFsLegacyHub.Invoke<Response>("ImportFromIsuCalcFs", new ImportFromXmlRequest { ImportXml = file });
 
-                    StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Wait, ProgressBarAppearance.Hide);
+                    StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Keep, ProgressBarAppearance.Hidden);
                     await GetAllItems();
                     break;
                 default: return;

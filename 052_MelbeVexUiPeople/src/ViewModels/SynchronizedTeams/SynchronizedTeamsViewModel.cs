@@ -214,7 +214,7 @@ namespace MelbeVex.Ui.People.ViewModels.SynchronizedTeams
                 case DialogResult.OK:
                 case DialogResult.Yes:
                     // A permanent marquee status until the server call returns.
-                    StatusBarHelper.ShowStatus("Importing Planned Elements and Music...", StatusBarDuration.Permanent, ProgressBarAppearance.Marquee);
+                    StatusBarHelper.ShowStatus("Importing Planned Elements and Music...", StatusBarDuration.Keep, ProgressBarAppearance.Indeterminate);
                     // The whole file is read into memory and sent as one string.
                     var fileContent = File.ReadAllText(openFileDialog1.FileName);
                     // A failure here skips the done message and the reload, leaving the permanent
@@ -225,7 +225,7 @@ namespace MelbeVex.Ui.People.ViewModels.SynchronizedTeams
                             ImportXml = fileContent
                         });
                     // The list is reloaded afterwards so imported data appears.
-                    StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Short, ProgressBarAppearance.Hidden);
+                    StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
                     await GetAllItems();
                     break;
             }
@@ -251,7 +251,7 @@ namespace MelbeVex.Ui.People.ViewModels.SynchronizedTeams
                     {
                         importInformation = ImportInformation.Complete;
                     }
-                    StatusBarHelper.ShowStatus("Importing Synchronized Teams...", StatusBarDuration.Permanent, ProgressBarAppearance.Marquee);
+                    StatusBarHelper.ShowStatus("Importing Synchronized Teams...", StatusBarDuration.Keep, ProgressBarAppearance.Indeterminate);
                     var fileContent = File.ReadAllText(openFileDialog1.FileName);
                     // The continuation handles cancel and failure itself, so the await does not
                     // throw and the reload always runs.
@@ -266,10 +266,10 @@ namespace MelbeVex.Ui.People.ViewModels.SynchronizedTeams
                             {
                                 // Shows only the first inner exception's message; empty if none is
                                 // available.
-                                StatusBarHelper.ShowStatus($"Import failed: {t.Exception?.InnerExceptions.FirstOrDefault()?.Message}", StatusBarDuration.Short, ProgressBarAppearance.Hidden);
+                                StatusBarHelper.ShowStatus($"Import failed: {t.Exception?.InnerExceptions.FirstOrDefault()?.Message}", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
                                 return;
                             }
-                            StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Short, ProgressBarAppearance.Hidden);
+                            StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
                         }, TaskScheduler.FromCurrentSynchronizationContext());
                     await GetAllItems();
                     break;

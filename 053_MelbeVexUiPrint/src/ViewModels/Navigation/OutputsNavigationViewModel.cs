@@ -13,7 +13,7 @@ namespace MelbeVex.Ui.Print.ViewModels.Navigation
             : base(eventAggregator)
         {
             Name = Resources.Pdf;
-            TopLevel = TopLevelMenu.Output;
+            TopLevel = TopLevelMenu.Outputs;
             // Order 0 puts this entry first within the Output menu.
             Order = 0;
         }

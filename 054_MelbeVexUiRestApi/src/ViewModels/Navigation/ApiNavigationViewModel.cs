@@ -24,7 +24,7 @@ namespace MelbeVex.Ui.RestApi.ViewModels.Navigation
             _serviceFactory = serviceFactory;
 
             this.Name = "LANROTRO API";
-            this.TopLevel = TopLevelMenu.More;
+            this.TopLevel = TopLevelMenu.Settings;
             this.Order = 100;
         }
 

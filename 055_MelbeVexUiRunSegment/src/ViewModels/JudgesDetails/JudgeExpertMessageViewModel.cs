@@ -149,7 +149,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.JudgesDetails
                                                   new JudgeExpertMessageRequest
                                                   {
                                                       JudgeIndex = judgeIndex,
-                                                      Type = JudgeExpertMessageType.CheckCompenents
+                                                      Type = JudgeExpertMessageType.CheckComponents
                                                   });
         }
 
@@ -199,7 +199,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.JudgesDetails
                                                   new JudgeExpertMessageRequest
                                                   {
                                                       JudgeIndex = judgeIndex,
-                                                      Type = JudgeExpertMessageType.RemoveHelpRequest
+                                                      Type = JudgeExpertMessageType.ResetHelpRequest
                                                   });
         }
 

@@ -151,7 +151,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.JudgesDetails
     {
       // Free and short segments both allow 16 element rows. Example: 12 existing rows in a free
       // skate gives 4 new blank rows.
-      int remainagElements = (_selectedSegment.SegmentType.Equals(SegmentTypeDto.Freeskating))
+      int remainagElements = (_selectedSegment.SegmentType.Equals(SegmentTypeDto.Free))
                                ? MAX_ELEMENTS_FOR_FREE - ElementScores.Count
                                : MAX_ELEMENTS_FOR_SHORT - ElementScores.Count;
 
@@ -183,7 +183,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.JudgesDetails
       GetPerformanceDetailsResponse response = await _performanceDetailsHub.Invoke<GetPerformanceDetailsResponse>("GetPlannedElements", request);
       // The segment comes from the last tree selection event. It stays null until the first
       // selection arrives.
-      IEnumerable<string> newUnits = UpdateElements(_selectedSegment.SegmentType == SegmentTypeDto.Freeskating ? response.PlannedElementsFree : response.PlannedElementsShort);
+      IEnumerable<string> newUnits = UpdateElements(_selectedSegment.SegmentType == SegmentTypeDto.Free ? response.PlannedElementsFree : response.PlannedElementsShort);
 
       AddNewElements(newUnits);
     }

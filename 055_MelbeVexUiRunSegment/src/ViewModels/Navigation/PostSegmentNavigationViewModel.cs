@@ -31,7 +31,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.Navigation
         public PostSegmentNavigationViewModel(IEventAggregator eventAggregator) : base(eventAggregator)
         {
             Name = Resources.PostSegment;
-            TopLevel = TopLevelMenu.Technical;
+            TopLevel = TopLevelMenu.RunSegment;
             Order = 2;
             // Both subscriptions use Prism's default weak reference, so they live only as long as
             // this menu entry is held elsewhere.

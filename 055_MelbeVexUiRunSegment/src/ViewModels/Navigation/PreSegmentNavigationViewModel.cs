@@ -20,7 +20,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.Navigation
         public PreSegmentNavigationViewModel(IEventAggregator eventAggregator):base(eventAggregator)
         {
             Name = Resources.PreSegment;
-            TopLevel = TopLevelMenu.Segment;
+            TopLevel = TopLevelMenu.RunSegment;
             Order = 0;
 
             eventAggregator.GetEvent<TreeViewSelectionChangedEvent>().Subscribe(CompetitionTreeSelectionChangedHandler);

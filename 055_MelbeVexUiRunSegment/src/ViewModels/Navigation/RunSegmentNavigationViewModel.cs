@@ -19,7 +19,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.Navigation
         public RunSegmentNavigationViewModel(IEventAggregator eventAggregator) : base(eventAggregator)
         {
             Name = Resources.RunSegment;
-            TopLevel = TopLevelMenu.Technical;
+            TopLevel = TopLevelMenu.RunSegment;
             Order = 1;
             eventAggregator.GetEvent<TreeViewSelectionChangedEvent>().Subscribe(CompetitionTreeSelectionChangedHandler);
         }

@@ -185,11 +185,11 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.Result
                     {
                         new Dictionary<SegmentPointsType, decimal>
                         {
-                            { SegmentPointsType.TechnicalScore, athlete.TechnicalElementsScore },
+                            { SegmentPointsType.TechnicalElementScore, athlete.TechnicalElementsScore },
                             { SegmentPointsType.ProgramComponentScore, athlete.ProgramComponentScore }
                         }
                     },
-                    SegmentStatus = new[] { CompetitorStatus.Normal },
+                    SegmentStatus = new[] { CompetitorStatus.Active },
                     SegmentQualificationMarks = new[] { QualificationMark.None },
                     SegmentTeamPoints = new[] { string.Empty }
                 };
@@ -204,7 +204,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.Result
                 ShortNames = new[] { segmentName, string.Empty, string.Empty, string.Empty },
                 SkatingComponentShortNames = new Dictionary<SegmentPointsType, string>
                 {
-                    { SegmentPointsType.TechnicalScore, "TES" },
+                    { SegmentPointsType.TechnicalElementScore, "TES" },
                     { SegmentPointsType.ProgramComponentScore, "PCS" },
                     { SegmentPointsType.Record1, string.Empty },
                     { SegmentPointsType.Record2, string.Empty },

@@ -115,7 +115,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.WarmupGroup
         /// </summary>
         private async void SendAction(RunSegmentActions action)
         {
-            var request = new ChangeSegmentStateRequest { Action = action, SelectionType = StartListSelectionTypes.Group };
+            var request = new ChangeSegmentStateRequest { Action = action, SelectionType = StartListSelectionTypes.WarmupGroup };
             await _runSegment.Invoke<Response>("ChangeSegmentState", request);
         }
     }

@@ -81,7 +81,7 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.General
     public class SendSegmentTitleViewModel : ScoreBoardAutomaticScreen
     {
 
-        protected override ScoreBoard.Screen Screen => ScoreBoard.Screen.SegmentTitle;
+        protected override ScoreBoard.Screen Screen => ScoreBoard.Screen.CompetitionTitle;
 
         public SendSegmentTitleViewModel(IEventAggregator eventAggregator,
             IServiceFactory factory) : base(eventAggregator, factory)

@@ -55,9 +55,9 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.PostSegment
 
         private async void OnSendPodium()
         {
-            // Place.First selects the podium view of the ceremony, unlike Place.Title used for
+            // Place.Gold selects the podium view of the ceremony, unlike Place.Title used for
             // the title.
-            var request = new PresentVictoryCeremonyRequest { PlaceToShow = ServiceContracts.ScoreBoard.Place.First, SegmentId = _segment.Id };
+            var request = new PresentVictoryCeremonyRequest { PlaceToShow = ServiceContracts.ScoreBoard.Place.Gold, SegmentId = _segment.Id };
             await _scoreBoardControlHub.Invoke("ShowVictoryCeremony", request);
         }
     }

@@ -195,7 +195,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Club
             {
                 case System.Windows.Forms.DialogResult.Yes:
                 case System.Windows.Forms.DialogResult.OK:
-                    StatusBarHelper.ShowStatus(Properties.ExportingClubs, StatusBarDuration.Medium, ProgressBarAppearance.Indeterminate);
+                    StatusBarHelper.ShowStatus(Properties.ExportingClubs, StatusBarDuration.Deferred, ProgressBarAppearance.Indeterminate);
                     var response = await _clubHub.Invoke<ExportClubsResponse>("ExportClubs",
                                                                               new ExportClubsRequest
                                                                               {
@@ -204,7 +204,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Club
                     // The server builds the XML from the clubs as they are now in memory,
                     // including unsaved edits. Those edits go into the file as they are.
                     File.WriteAllText(saveFileDialog.FileName, response.ImportXml);
-                    StatusBarHelper.ShowStatus(Properties.ExportDone, StatusBarDuration.Long, ProgressBarAppearance.Off);
+                    StatusBarHelper.ShowStatus(Properties.ExportDone, StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
                     break;
             }
         }
@@ -228,10 +228,10 @@ namespace MelbeVex.Ui.Settings.ViewModels.Club
                 case ActionType.Cancel:
                     Cancel();
                     break;
-                case ActionType.Import:
+                case ActionType.ImportXml:
                     ImportClubs();
                     break;
-                case ActionType.Export:
+                case ActionType.ExportXml:
                     ExportClubs();
                     break;
                 default:
@@ -251,7 +251,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Club
                 case System.Windows.Forms.DialogResult.OK:
                     var xml = fileBrowser.FileName;
                     StatusBarHelper.ShowStatus(Properties.ImportingClubs,
-                                               StatusBarDuration.Medium,
+                                               StatusBarDuration.Deferred,
                                                ProgressBarAppearance.Indeterminate);
 
                     // The whole file is read on the UI thread and sent as a single string. The
@@ -260,8 +260,8 @@ namespace MelbeVex.Ui.Settings.ViewModels.Club
                     await _clubHub.Invoke<Response>("ImportClubs", new ImportClubsRequest{ImportXml = fileContent});
 
                     StatusBarHelper.ShowStatus(Properties.ImportDone,
-                                               StatusBarDuration.Long,
-                                               ProgressBarAppearance.Off);
+                                               StatusBarDuration.Deferred,
+                                               ProgressBarAppearance.Hidden);
 
                     // Reload screen
                     ReloadClubs();

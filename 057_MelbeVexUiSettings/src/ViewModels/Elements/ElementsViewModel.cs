@@ -473,7 +473,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
                 return;
             }
 
-            this.StatusBarHelper.ShowStatus("Importing...", StatusBarDuration.ShowUntilCommand, ProgressBarAppearance.Indeterminate);
+            this.StatusBarHelper.ShowStatus("Importing...", StatusBarDuration.Keep, ProgressBarAppearance.Indeterminate);
             var pdf = File.ReadAllBytes(this.OpenFileDialogService.File.GetFullName());
 
             // The PDF is sent over plain HTTP rather than the hub; the status and reload wait for
@@ -483,7 +483,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
             await task.ContinueWith(
                 oldTask =>
                 {
-                    this.StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.ShowAndFadeOut, ProgressBarAppearance.NotVisible);
+                    this.StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
 
                     this.PrismMessageBox.ShowUserNotification(Properties.Resources.Information, Properties.Resources.UploadedPdf);
                     this.ReloadElements();
@@ -500,7 +500,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
                 return;
             }
 
-            this.StatusBarHelper.ShowStatus("Importing...", StatusBarDuration.ShowUntilCommand, ProgressBarAppearance.Indeterminate);
+            this.StatusBarHelper.ShowStatus("Importing...", StatusBarDuration.Keep, ProgressBarAppearance.Indeterminate);
 
             var xmlAsString = File.ReadAllText(this.OpenFileDialogService.File.GetFullName());
             var request = new ImportFromXmlRequest { ImportXml = xmlAsString };
@@ -510,13 +510,13 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
             // have added or updated elements.
             if (result.HasErrors)
             {
-                this.StatusBarHelper.ShowStatus("Import Error.", StatusBarDuration.ShowAndFadeOut, ProgressBarAppearance.NotVisible);
+                this.StatusBarHelper.ShowStatus("Import Error.", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
                 this.PrismMessageBox.ShowUserNotification(Infrastructure.Properties.Properties.Error, result.ErrorMessage);
                 ShowElementImportedInfo(result);
             }
             else
             {
-                this.StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.ShowAndFadeOut, ProgressBarAppearance.NotVisible);
+                this.StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
                 ShowElementImportedInfo(result);
                 this.PrismMessageBox.ShowUserNotification(Properties.Resources.Information, Properties.Resources.UploadedXml);
             }

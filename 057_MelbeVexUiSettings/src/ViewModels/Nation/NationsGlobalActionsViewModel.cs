@@ -105,7 +105,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Nation
 
         private void HandleImportXml()
         {
-            EventAggregator.GetEvent<GlobalActionsSettings>().Publish(ActionType.Import);
+            EventAggregator.GetEvent<GlobalActionsSettings>().Publish(ActionType.ImportXml);
         }
 
         private void HandleNew()

@@ -297,7 +297,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Nation
         {
             switch (actionType)
             {
-                case ActionType.Import:
+                case ActionType.ImportXml:
                     ImportNation();
                     break;
                 case ActionType.Save:
@@ -331,7 +331,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Nation
                 // Any other result, such as Cancel, does nothing.
                 case System.Windows.Forms.DialogResult.OK:
                 case System.Windows.Forms.DialogResult.Yes:
-                    StatusBarHelper.ShowStatus(Properties.ImportingNations, StatusBarDuration.Manual, ProgressBarAppearance.Manual);
+                    StatusBarHelper.ShowStatus(Properties.ImportingNations, StatusBarDuration.Keep, ProgressBarAppearance.Visible);
                 
                     // The whole file is sent as text; the server does the parsing.
                     var xmlData = File.ReadAllText(openFileDialog.FileName);
@@ -343,7 +343,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Nation
 
                     await _settingsHub.Invoke<Response>("ImportFromMasterData", importRequest);
 
-                    StatusBarHelper.ShowStatus(Properties.ImportDone, StatusBarDuration.ManualMedium, ProgressBarAppearance.Visible);
+                    StatusBarHelper.ShowStatus(Properties.ImportDone, StatusBarDuration.Deferred, ProgressBarAppearance.Visible);
                     ReloadNations();
                     break;
             }
@@ -422,7 +422,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Nation
             {
                 // Sharing violations are reported in the status bar instead of failing the
                 // command.
-                StatusBarHelper.ShowStatus("File is in use: " + e.Message, StatusBarDuration.ManualMedium, ProgressBarAppearance.Visible);
+                StatusBarHelper.ShowStatus("File is in use: " + e.Message, StatusBarDuration.Deferred, ProgressBarAppearance.Visible);
             }
             
         }

@@ -10,7 +10,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Navigation
         {
             // This is entry 5 of the main menu.
             Name = Properties.Resources.Clubs;
-            TopLevel = TopLevelMenu.Main;
+            TopLevel = TopLevelMenu.BasicData;
             Order = 5;
         }
 

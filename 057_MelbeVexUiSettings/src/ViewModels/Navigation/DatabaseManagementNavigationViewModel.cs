@@ -10,7 +10,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Navigation
         {
             // This is entry 4 of the options menu.
             Name = Properties.Resources.DatabaseManagement;
-            TopLevel = TopLevelMenu.Options;
+            TopLevel = TopLevelMenu.Settings;
             Order = 4;
         }
 

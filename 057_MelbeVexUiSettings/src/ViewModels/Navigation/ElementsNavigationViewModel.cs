@@ -10,7 +10,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Navigation
         {
             // This is entry 6 of the main menu.
             Name = Properties.Resources.Elements;
-            TopLevel = TopLevelMenu.Main;
+            TopLevel = TopLevelMenu.BasicData;
             Order = 6;
         }
 

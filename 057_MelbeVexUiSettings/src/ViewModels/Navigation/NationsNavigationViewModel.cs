@@ -14,7 +14,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Navigation
             : base(eventAggregator)
         {
             Name = Resources.Nations;
-            TopLevel = TopLevelMenu.MasterData;
+            TopLevel = TopLevelMenu.BasicData;
             // Position of this entry within the master data menu.
             Order = 4;
         }

@@ -10,7 +10,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Navigation
         {
             // This is entry 3 of the options menu.
             Name = Properties.Resources.OutputGroups;
-            TopLevel = TopLevelMenu.Options;
+            TopLevel = TopLevelMenu.Settings;
             Order = 3;
         }
 

@@ -7,7 +7,7 @@ namespace MelbeVex.Ui.Television.ViewModels.General
 {
     public class TvSendSegmentTitleViewModel : TelevisionAutomaticScreen
     {
-        protected override Screen Screen => Screen.SegmentTitle;
+        protected override Screen Screen => Screen.CompetitionTitle;
 
         public TvSendSegmentTitleViewModel(IEventAggregator eventAggregator, IServiceFactory factory) : base(eventAggregator, factory)
         {

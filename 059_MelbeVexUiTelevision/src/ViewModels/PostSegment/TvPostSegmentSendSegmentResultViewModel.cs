@@ -78,7 +78,7 @@ namespace MelbeVex.Ui.Television.ViewModels.PostSegment
 			// Always the Results screen, even for an unfinished segment.
 			var request = new PresentAutomaticScreenRequest
 			{
-				Screen = Screen.Results,
+				Screen = Screen.SegmentResult,
 				SegmentId = _segment.Id
 			};
             await _televisionControlHub.Invoke(nameof(ServiceContracts.Television.ITelevisionControlHub.PresentAutomaticScreens), request);

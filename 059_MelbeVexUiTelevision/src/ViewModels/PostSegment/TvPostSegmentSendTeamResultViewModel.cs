@@ -96,7 +96,7 @@ namespace MelbeVex.Ui.Television.ViewModels.PostSegment
         {
 	        var request = new PresentResultTeamRequest
 			{
-				Screen = _segment.IsMedalSegment? Screen.ResultsTeamMedal : Screen.ResultsTeam,
+				Screen = _segment.IsMedalSegment? Screen.ResultsTeamMedal : Screen.TeamResult,
 				SegmentId = _segment.Id,
 				WithHighlight = false
 			};

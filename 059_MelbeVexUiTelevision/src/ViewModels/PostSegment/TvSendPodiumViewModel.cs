@@ -76,7 +76,7 @@ namespace MelbeVex.Ui.Television.ViewModels.PostSegment
         {
 	        var request = new PresentVictoryCeremonyRequest
 	        {
-		        PlaceToShow = Place.First,
+		        PlaceToShow = Place.Gold,
 		        SegmentId = _segment.Id
 	        };
 

@@ -14,7 +14,7 @@ namespace MelbeVex.Ui.Television.ViewModels.RunSegment
     public class TvRunSegmentSendCurrentResultViewModel : TelevisionAutomaticScreen
     {
         /// <inheritdoc />
-        protected override Screen Screen => Segment?.SegmentStatus == ScheduleStatusDto.Finished ? Screen.Results : Screen.RankLineThrower;
+        protected override Screen Screen => Segment?.SegmentStatus == ScheduleStatusDto.Finished ? Screen.SegmentResult : Screen.RankLineThrower;
 
         /// <inheritdoc />
         public TvRunSegmentSendCurrentResultViewModel(IEventAggregator eventAggregator, IServiceFactory serviceFactory) : base(eventAggregator, serviceFactory)

@@ -74,7 +74,7 @@ namespace MelbeVex.Ui.Television.ViewModels.RunSegment
 			// unfinished medal segment, shows the plain team result.
 			var screen = _segment.IsMedalSegment && _segment.SegmentStatus == ScheduleStatusDto.Finished
 				? Screen.ResultsTeamMedal
-				: Screen.ResultsTeam;
+				: Screen.TeamResult;
 
 			// Throws if the tree selection has no segment, because _segment is used without a null
 			// check.

@@ -31,8 +31,5 @@ namespace ServiceContracts.Events.Segments
         ScratchedFromEvent,
 
         Start,
-        Withdrawn = WithDrawn,
-        Normal = Active,
-        Dqb = Disqualified,
     }
 }

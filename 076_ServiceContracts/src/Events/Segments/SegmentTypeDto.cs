@@ -30,7 +30,5 @@ namespace ServiceContracts.Events.Segments
         Competition,
 
         Result,
-
-        Freeskating = Free,
     }
 }

@@ -12,9 +12,6 @@ namespace ServiceContracts.Odf.Models
         Change,
         Pending,
         Reset,
-        N = New,
-        U = Update,
-        C = Change,
         Start = 5,
     }
 }

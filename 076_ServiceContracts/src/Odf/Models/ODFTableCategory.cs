@@ -13,6 +13,5 @@ namespace ServiceContracts.Odf.Models
 
         Entries,
         DtStartlist,
-        Ranking = FinalRanking,
     }
 }

@@ -116,7 +116,7 @@ public class CombinedResultLists : IDataAthleteSectionCreator
     /// </summary>
     private static bool EntryDsqOrDqb(CategoryRank categoryRank)
     {
-        return categoryRank.EntryStatus == EntryStatus.Dsq || categoryRank.EntryStatus == EntryStatus.Dqb;
+        return categoryRank.EntryStatus == EntryStatus.Disqualified || categoryRank.EntryStatus == EntryStatus.DisqualifiedForUnsportsmanlike;
     }
 
     private void FillDataAthleteDetailsFrom(Infrastructure.DomainModel.Athletes.Competitor competitor)
@@ -146,7 +146,7 @@ public class CombinedResultLists : IDataAthleteSectionCreator
 
             // A positive rank prints only when the status is Normal; otherwise the status mark is
             // printed and added to the legend.
-            if (segmentRank.Rank > 0 && segmentRank.Status == PerformanceStatus.Normal)
+            if (segmentRank.Rank > 0 && segmentRank.Status == PerformanceStatus.Active)
             {
                 resultText = segmentRank.Rank.ToPrintRank();
             }
@@ -181,7 +181,7 @@ public class CombinedResultLists : IDataAthleteSectionCreator
             dataUnit.Rank = resultText;
             // "Final Not Reached" only applies to a Normal result of a competitor who didn't reach
             // the later segment.
-            dataUnit.FinalNotReached = categoryRank.SegmentReached == false && segmentRank.Status == PerformanceStatus.Normal ? "Final Not Reached" : string.Empty;
+            dataUnit.FinalNotReached = categoryRank.SegmentReached == false && segmentRank.Status == PerformanceStatus.Active ? "Final Not Reached" : string.Empty;
             _dataUnitCache!.AddUnit(dataUnit);
         }
     }
@@ -196,7 +196,7 @@ public class CombinedResultLists : IDataAthleteSectionCreator
         }
 
         // Before season 20/21, competitors who didn't reach the final segment print no total rank.
-        if (!categoryRank.SegmentReached && (int)categoryRank.Category!.ParentEvent!.CompetitionSetting!.Season < (int)Season.Season_20_21)
+        if (!categoryRank.SegmentReached && (int)categoryRank.Category!.ParentEvent!.CompetitionSetting!.Season < (int)Season.Season2021)
         {
             _dataAthlete.Rank = string.Empty;
         }

@@ -35,7 +35,7 @@ public class DrawList : IDataAthleteSectionCreator
         var category = _segment.ParentCategory;
         var parentEvent = category!.ParentEvent;
         _isOpenDraw = parentEvent!.IsOpenDraw;
-        foreach (var entry in category.Entries.Where(entry => entry.Status != EntryStatus.Withdrawn))
+        foreach (var entry in category.Entries.Where(entry => entry.Status != EntryStatus.EntryWithdrawn))
         {
             var competitorDataAthlete = Factory!.CreateFor(entry.Competitor!, category!);
             var dataAthlete = competitorDataAthlete.CreateFor();

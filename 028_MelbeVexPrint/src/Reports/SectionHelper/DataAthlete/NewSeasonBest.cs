@@ -61,7 +61,7 @@ public class NewSeasonBest : IDataAthleteSectionCreator
 
     private void CreateNonTeam(Category category)
     {
-        foreach (var entry in category.Entries.Where(entry => entry.Status != EntryStatus.Withdrawn))
+        foreach (var entry in category.Entries.Where(entry => entry.Status != EntryStatus.EntryWithdrawn))
         {
             var s = Factory.CreateFor(entry.Competitor, category);
             var item = s.CreateFor();

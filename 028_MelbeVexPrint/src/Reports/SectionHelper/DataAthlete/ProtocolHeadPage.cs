@@ -34,7 +34,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataAthlete
                 // Entries are merged across all categories of the event and deduplicated, so a
                 // team appearing in several categories is handled once.
                 var allEntries = _category.ParentEvent.Categories.SelectMany(x => x.Entries).Distinct(new EntryComparer()).ToList();
-                var result = GetWithDrawnEntries(allEntries.Where(x => x.Status == EntryStatus.Withdrawn));
+                var result = GetWithDrawnEntries(allEntries.Where(x => x.Status == EntryStatus.EntryWithdrawn));
                 var withdrawTeamMembers = new List<KeyValuePair<Competitor, Category.Types>>();
                 foreach (var entry in allEntries)
                 {
@@ -43,7 +43,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataAthlete
                         // Members are read from every team entry, withdrawn or not, since a member
                         // can withdraw while the team competes.
                         withdrawTeamMembers.AddRange(team.Members.Where(teamMember =>
-                                teamMember.Value.Status == EntryStatus.Withdrawn)
+                                teamMember.Value.Status == EntryStatus.EntryWithdrawn)
                                 .Select(teamMember => new KeyValuePair<Competitor, Category.Types>(teamMember.Key, teamMember.Value.ParticipationType)));
                     }
                 }
@@ -52,7 +52,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataAthlete
                 result.AddRange(GetWithDrawnTeamMembers(withdrawTeamMembers));
                 return result;
             }
-            var entries = _category.Entries.Where(x => x.Status == EntryStatus.Withdrawn);
+            var entries = _category.Entries.Where(x => x.Status == EntryStatus.EntryWithdrawn);
             return GetWithDrawnEntries(entries);
         }
 

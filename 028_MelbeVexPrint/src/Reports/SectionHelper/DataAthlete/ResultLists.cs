@@ -371,7 +371,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataAthlete
             // The numeric total prints when the status is Normal or the rank is positive. An entry
             // IRM without the dash codes prints an empty string, and any other case prints the
             // invalid-result mark and adds its status to the legend.
-            if (segmentRank.Status == PerformanceStatus.Normal || segmentRank.Rank > 0)
+            if (segmentRank.Status == PerformanceStatus.Active || segmentRank.Rank > 0)
             {
                 if (teamMemberHasParticipatedInRun || hasEntryIndividualIrm)
                 {
@@ -430,7 +430,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataAthlete
                 }
             }
 
-            if (segmentRank.Status != PerformanceStatus.Normal)
+            if (segmentRank.Status != PerformanceStatus.Active)
             {
                 dataAthlete.Status = OutputNames.GetInvalidResultMarkName(segmentRank.Status);
             }

@@ -79,7 +79,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataAthlete
         {
             var data = new List<KeyValuePair<int, dataAthlete>>();
             // Withdrawn entries get no row and therefore take no rank number.
-            foreach (var entry in category.Entries.Where(entry => entry.Status != EntryStatus.Withdrawn))
+            foreach (var entry in category.Entries.Where(entry => entry.Status != EntryStatus.EntryWithdrawn))
             {
                 var csaFactory = Factory.CreateFor(entry.Competitor, category);
 

@@ -145,7 +145,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataAthlete
             var competitionSetting = competitionEvent.CompetitionSetting;
             // Youth team competitions from the 2021/22 Olympic season on leave out the team name
             // on the MSA start list.
-            var showTeamName = competitionSetting.IsYouthCompetition() && competitionSetting.Season >= Season.Olympic21to22;
+            var showTeamName = competitionSetting.IsYouthCompetition() && competitionSetting.Season >= Season.Season2122;
             
             tu.TeamName = showTeamName && _orisCode == PrintTable.CompleteStartListsMsa ? null : result.Entry.Competitor.GetName();
             return tu;
@@ -159,7 +159,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataAthlete
                 dataAthlete.ID = competitorResult.Entry.Competitor.Id.ToPrintId();
             }
 
-            if (competitorResult.Status == PerformanceStatus.Withdrawn)
+            if (competitorResult.Status == PerformanceStatus.WithDrawn)
             {
                 // Withdrawn performers stay in the list, marked "WD" in place of a start number,
                 // and the withdrawn legend entry is added.

@@ -83,7 +83,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataAthlete
             // The filter applies only to youth competitions from the 2024/25 season on, and only
             // if at least one member is flagged. Otherwise all members are listed, so a team with
             // no flags never prints empty.
-            var showOfTeamMemberParticipationType = competitionSetting.IsYouthCompetition() && (int)competitionSetting.Season >= (int)Season.Season2024_2025_;
+            var showOfTeamMemberParticipationType = competitionSetting.IsYouthCompetition() && (int)competitionSetting.Season >= (int)Season.Season2425;
             var anyTeamMemberHasParticipation = competitors.Any(pair => pair.Value.IsInQualification || pair.Value.IsInFinal);
             if (showOfTeamMemberParticipationType && anyTeamMemberHasParticipation)
             {

@@ -171,16 +171,16 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataElements
               return ElementGroup.PairLong;
             case Segment.Types.RhythmicalSkating:
               return ElementGroup.PairRhythm;
-            case Segment.Types.Freestyle:
+            case Segment.Types.FreestyleSkating:
               return ElementGroup.PairFree;
             default:
-              return ElementGroup.NoGroup;
+              return ElementGroup.None;
           }
-        case Category.Types.Ice_Dance:
-          return (segmentType == Segment.Types.Short) ? ElementGroup.DanceShort : ElementGroup.DanceFree;
+        case Category.Types.IceDance:
+          return (segmentType == Segment.Types.Short) ? ElementGroup.DanceShort : ElementGroup.FreeDance;
 
         default:
-          return ElementGroup.NoGroup;
+          return ElementGroup.None;
       }
     }
 

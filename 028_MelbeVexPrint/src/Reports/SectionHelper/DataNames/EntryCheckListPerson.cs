@@ -124,11 +124,11 @@ public class EntryCheckListPerson : IDataNamesSectionCreator, ICompetitorVisitor
         dataName.NOC_Sort = person.Nation?.SortCode;
         // Only ladies and men get a federation number. Any other gender leaves both ISUNoLad and
         // ISUNoMan unset.
-        if (person.Gender == Gender.LADIES)
+        if (person.Gender == Gender.Female)
         {
             dataName.ISUNoLad = person.FederationId;
         }
-        else if (person.Gender == Gender.MEN)
+        else if (person.Gender == Gender.Male)
         {
             dataName.ISUNoMan = person.FederationId;
         }

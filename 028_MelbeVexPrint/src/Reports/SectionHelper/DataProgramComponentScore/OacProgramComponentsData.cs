@@ -50,7 +50,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataProgramComponentScore
         {
             // Without the OAC feature the section is returned empty rather than failing, so the
             // report prints with no officials-assessment rows.
-            if (!PermissionManagement.IsFeaturePurchased(PermissionForFeature.OAC))
+            if (!PermissionManagement.IsFeaturePurchased(PermissionForFeature.Oac))
                 return _dataPcsList;
 
             foreach (var competitorResult in _segment.CompetitorResults)

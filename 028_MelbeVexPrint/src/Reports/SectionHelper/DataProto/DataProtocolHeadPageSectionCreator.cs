@@ -59,7 +59,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataProto
                              ArenaSize = _category.ParentEvent.CompetitionSetting.RinkSize,
                              IceCond = _category.ParentEvent.CompetitionSetting.IceCondition,
                              NoEntries = _category.Entries.Count.ToString(),
-                             NoParti = _category.Entries.Count(x => x.Status != EntryStatus.Withdrawn).ToString(),
+                             NoParti = _category.Entries.Count(x => x.Status != EntryStatus.EntryWithdrawn).ToString(),
                              Event = segment?.Name
                          };
             // This writes SegmentFac from the looked-up segment, but the Set* calls below replace
@@ -75,9 +75,9 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataProto
                 // Each of these calls overwrites SegmentFac, so the value that stays is the one
                 // from the last call. Here that is the Senior_Pairs segment, and in the else
                 // branch the Age_Pairs segment.
-                SetMen(scheduleCalc, result, Category.Types.Senior_Men, segmentType);
-                SetLady(scheduleCalc, result, Category.Types.Senior_Ladies, segmentType);
-                SetPair(scheduleCalc, result, Category.Types.Senior_Pairs, segmentType);
+                SetMen(scheduleCalc, result, Category.Types.Men, segmentType);
+                SetLady(scheduleCalc, result, Category.Types.Ladies, segmentType);
+                SetPair(scheduleCalc, result, Category.Types.Pairs, segmentType);
             }
             else
             {
@@ -107,7 +107,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataProto
                                     ArenaSize = _category.ParentEvent.CompetitionSetting.RinkSize,
                                     IceCond = _category.ParentEvent.CompetitionSetting.IceCondition,
                                     NoEntries = _category.Entries.Count.ToString(),
-                                    NoParti = _category.Entries.Count(x => x.Status != EntryStatus.Withdrawn).ToString(),
+                                    NoParti = _category.Entries.Count(x => x.Status != EntryStatus.EntryWithdrawn).ToString(),
                                     Duration = schedule.Performance.ToPrintMinutesSeconds()
                                 };
                 GetComponentNames(dataProto, segment);
@@ -124,27 +124,27 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataProto
 
             // The order of these checks fixes the order of sections: FS, SP, then KB and KP. Each
             // of KB and KP adds two sections, men first, then pairs.
-            if (CategoryHasSegmentType(Segment.Types.FS))
+            if (CategoryHasSegmentType(Segment.Types.Free))
             {
-                result.Add(CreateDataProto(Category.Types.Age_Pairs, Segment.Types.FS));
+                result.Add(CreateDataProto(Category.Types.Age_Pairs, Segment.Types.Free));
             }
 
-            if (CategoryHasSegmentType(Segment.Types.SP))
+            if (CategoryHasSegmentType(Segment.Types.Short))
             {
-                result.Add(CreateDataProto(Category.Types.Age_Pairs, Segment.Types.SP));
+                result.Add(CreateDataProto(Category.Types.Age_Pairs, Segment.Types.Short));
             }
 
             // The check looks only at this category's segments. The sections themselves are built
             // from whichever event categories have the requested type.
             if (CategoryHasSegmentType(Segment.Types.KB))
             {
-                result.Add(CreateDataProto(Category.Types.Senior_Men, Segment.Types.KB));
+                result.Add(CreateDataProto(Category.Types.Men, Segment.Types.KB));
                 result.Add(CreateDataProto(Category.Types.Age_Pairs, Segment.Types.KB));
             }
 
             if (CategoryHasSegmentType(Segment.Types.KP))
             {
-                result.Add(CreateDataProto(Category.Types.Senior_Men, Segment.Types.KP));
+                result.Add(CreateDataProto(Category.Types.Men, Segment.Types.KP));
                 result.Add(CreateDataProto(Category.Types.Age_Pairs, Segment.Types.KP));
             }
 
@@ -198,31 +198,31 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataProto
             // while in use.
             ISegmentRule segmentRule = SegmentRuleFactory.FindRuleFrom(segment);
             string segmentComponentName =
-                segmentRule.GetSkatingComponentNameFor(SkatingComponent.Pc1);
+                segmentRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent1);
             if (!string.IsNullOrEmpty(segmentComponentName))
             {
                 result.Add(segmentComponentName);
             }
 
-            segmentComponentName = segmentRule.GetSkatingComponentNameFor(SkatingComponent.Pc2);
+            segmentComponentName = segmentRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent2);
             if (!string.IsNullOrEmpty(segmentComponentName))
             {
                 result.Add(segmentComponentName);
             }
 
-            segmentComponentName = segmentRule.GetSkatingComponentNameFor(SkatingComponent.Pc3);
+            segmentComponentName = segmentRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent3);
             if (!string.IsNullOrEmpty(segmentComponentName))
             {
                 result.Add(segmentComponentName);
             }
 
-            segmentComponentName = segmentRule.GetSkatingComponentNameFor(SkatingComponent.Pc4);
+            segmentComponentName = segmentRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent4);
             if (!string.IsNullOrEmpty(segmentComponentName))
             {
                 result.Add(segmentComponentName);
             }
 
-            segmentComponentName = segmentRule.GetSkatingComponentNameFor(SkatingComponent.Pc5);
+            segmentComponentName = segmentRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent5);
             if (!string.IsNullOrEmpty(segmentComponentName))
             {
                 result.Add(segmentComponentName);
@@ -253,34 +253,34 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataProto
         {
             IList<decimal?> result = new List<decimal?>();
             ISegmentRule segmentRule = SegmentRuleFactory.FindRuleFrom(segment);
-            string segmentComponentNameFor = segmentRule.GetSkatingComponentNameFor(SkatingComponent.Pc1);
+            string segmentComponentNameFor = segmentRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent1);
             if (!string.IsNullOrEmpty(segmentComponentNameFor))
             {
-                result.Add(segmentRule.GetTotalSkatingComponentFactorFor(SkatingComponent.Pc1));
+                result.Add(segmentRule.GetTotalSkatingComponentFactorFor(SkatingComponent.SkatingComponent1));
             }
 
-            segmentComponentNameFor = segmentRule.GetSkatingComponentNameFor(SkatingComponent.Pc2);
+            segmentComponentNameFor = segmentRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent2);
             if (!string.IsNullOrEmpty(segmentComponentNameFor))
             {
-                result.Add(segmentRule.GetTotalSkatingComponentFactorFor(SkatingComponent.Pc2));
+                result.Add(segmentRule.GetTotalSkatingComponentFactorFor(SkatingComponent.SkatingComponent2));
             }
 
-            segmentComponentNameFor = segmentRule.GetSkatingComponentNameFor(SkatingComponent.Pc3);
+            segmentComponentNameFor = segmentRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent3);
             if (!string.IsNullOrEmpty(segmentComponentNameFor))
             {
-                result.Add(segmentRule.GetTotalSkatingComponentFactorFor(SkatingComponent.Pc3));
+                result.Add(segmentRule.GetTotalSkatingComponentFactorFor(SkatingComponent.SkatingComponent3));
             }
 
-            segmentComponentNameFor = segmentRule.GetSkatingComponentNameFor(SkatingComponent.Pc4);
+            segmentComponentNameFor = segmentRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent4);
             if (!string.IsNullOrEmpty(segmentComponentNameFor))
             {
-                result.Add(segmentRule.GetTotalSkatingComponentFactorFor(SkatingComponent.Pc4));
+                result.Add(segmentRule.GetTotalSkatingComponentFactorFor(SkatingComponent.SkatingComponent4));
             }
 
-            segmentComponentNameFor = segmentRule.GetSkatingComponentNameFor(SkatingComponent.Pc5);
+            segmentComponentNameFor = segmentRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent5);
             if (!string.IsNullOrEmpty(segmentComponentNameFor))
             {
-                result.Add(segmentRule.GetTotalSkatingComponentFactorFor(SkatingComponent.Pc5));
+                result.Add(segmentRule.GetTotalSkatingComponentFactorFor(SkatingComponent.SkatingComponent5));
             }
             SegmentRuleFactory.Dispose(segmentRule);
             return result;

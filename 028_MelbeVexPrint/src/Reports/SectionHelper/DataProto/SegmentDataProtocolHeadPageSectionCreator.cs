@@ -121,31 +121,31 @@ public class SegmentDataProtocolHeadPageSectionCreator : IDataProtocolHeadPageSe
         var segRule = SegmentRuleFactory.FindRuleFrom(segment);
 
         //fetch component names, but only those which are set
-        var skCompName = segRule.GetSkatingComponentNameFor(SkatingComponent.First);
+        var skCompName = segRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent1);
         if (!string.IsNullOrEmpty(skCompName))
         {
             names.Add(skCompName);
         }
 
-        skCompName = segRule.GetSkatingComponentNameFor(SkatingComponent.Second);
+        skCompName = segRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent2);
         if (!string.IsNullOrEmpty(skCompName))
         {
             names.Add(skCompName);
         }
 
-        skCompName = segRule.GetSkatingComponentNameFor(SkatingComponent.Third);
+        skCompName = segRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent3);
         if (!string.IsNullOrEmpty(skCompName))
         {
             names.Add(skCompName);
         }
 
-        skCompName = segRule.GetSkatingComponentNameFor(SkatingComponent.Fourth);
+        skCompName = segRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent4);
         if (!string.IsNullOrEmpty(skCompName))
         {
             names.Add(skCompName);
         }
 
-        skCompName = segRule.GetSkatingComponentNameFor(SkatingComponent.Fifth);
+        skCompName = segRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent5);
         if (!string.IsNullOrEmpty(skCompName))
         {
             names.Add(skCompName);
@@ -163,28 +163,28 @@ public class SegmentDataProtocolHeadPageSectionCreator : IDataProtocolHeadPageSe
         var segRule = SegmentRuleFactory.FindRuleFrom(segment);
 
         //fetch total skating component factors, but only those which are set
-        if (!string.IsNullOrEmpty(segRule.GetSkatingComponentNameFor(SkatingComponent.First)))
+        if (!string.IsNullOrEmpty(segRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent1)))
         {
             // A component is kept or skipped by its name, not by its factor. A named component
             // with a null factor still takes its slot and prints as null, which keeps this list
             // the same length and order as GetComponentNames.
-            components.Add(segRule.GetTotalSkatingComponentFactorFor(SkatingComponent.First));
+            components.Add(segRule.GetTotalSkatingComponentFactorFor(SkatingComponent.SkatingComponent1));
         }
-        if (!string.IsNullOrEmpty(segRule.GetSkatingComponentNameFor(SkatingComponent.Second)))
+        if (!string.IsNullOrEmpty(segRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent2)))
         {
-            components.Add(segRule.GetTotalSkatingComponentFactorFor(SkatingComponent.Second));
+            components.Add(segRule.GetTotalSkatingComponentFactorFor(SkatingComponent.SkatingComponent2));
         }
-        if (!string.IsNullOrEmpty(segRule.GetSkatingComponentNameFor(SkatingComponent.Third)))
+        if (!string.IsNullOrEmpty(segRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent3)))
         {
-            components.Add(segRule.GetTotalSkatingComponentFactorFor(SkatingComponent.Third));
+            components.Add(segRule.GetTotalSkatingComponentFactorFor(SkatingComponent.SkatingComponent3));
         }
-        if (!string.IsNullOrEmpty(segRule.GetSkatingComponentNameFor(SkatingComponent.Fourth)))
+        if (!string.IsNullOrEmpty(segRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent4)))
         {
-            components.Add(segRule.GetTotalSkatingComponentFactorFor(SkatingComponent.Fourth));
+            components.Add(segRule.GetTotalSkatingComponentFactorFor(SkatingComponent.SkatingComponent4));
         }
-        if (!string.IsNullOrEmpty(segRule.GetSkatingComponentNameFor(SkatingComponent.Fifth)))
+        if (!string.IsNullOrEmpty(segRule.GetSkatingComponentNameFor(SkatingComponent.SkatingComponent5)))
         {
-            components.Add(segRule.GetTotalSkatingComponentFactorFor(SkatingComponent.Fifth));
+            components.Add(segRule.GetTotalSkatingComponentFactorFor(SkatingComponent.SkatingComponent5));
         }
 
         SegmentRuleFactory.Dispose(segRule);

@@ -73,7 +73,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataSchedule
       foreach (var scheduleEntry in scheduleEntries)
         switch (scheduleEntry.Type)
         {
-          case TimeEntry.Types.Performance:
+          case TimeEntry.Types.Competitor:
             dataSchedules.Add(DataCompetitorDummy(scheduleEntry, segment));
             break;
           case TimeEntry.Types.IceResurfacing:

@@ -49,7 +49,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataSchedule
       foreach (var scheduleEntry in segmentSchedule.Times)
         switch (scheduleEntry.Type)
         {
-          case TimeEntry.Types.Performance:
+          case TimeEntry.Types.Competitor:
             if (_orisCode == PrintTable.dataScheduleCompetitor)
             {
               dataSchedules.Add(DataCompetitorDummy(scheduleEntry));
@@ -115,7 +115,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataSchedule
         Name = dataAthlete.Name,
         NOC = dataAthlete.NOC,
         Nation = dataAthlete.Nation,
-        StartNo = scheduleEntry.CompetitorResult.Status == PerformanceStatus.Withdrawn
+        StartNo = scheduleEntry.CompetitorResult.Status == PerformanceStatus.WithDrawn
           ? "WD"
           : scheduleEntry.StartNumber.ToString()
       };

@@ -46,7 +46,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataTeams
             // Trophy_of_Nations hides the second pair and dance columns and the Q flag; OWG hides
             // every second-entry column.
             bool isTeams = cp.CompetitionType == CompetitionType.Trophy_of_Nations;
-            bool isArtistic = cp.CompetitionType == CompetitionType.OWG;
+            bool isArtistic = cp.CompetitionType == CompetitionType.OlympicWinterGames;
 
             foreach (TeamRank teamRank in teamRanks)
             {
@@ -171,8 +171,8 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataTeams
                     }
                     break;
                 case Infrastructure.DomainModel.Performance.PerformanceStatus.Disqualified:
-                case Infrastructure.DomainModel.Performance.PerformanceStatus.DisqualifiedForUnsportsmanlikeBehaviour:
-                case Infrastructure.DomainModel.Performance.PerformanceStatus.Withdrawn:
+                case Infrastructure.DomainModel.Performance.PerformanceStatus.DisqualifiedForUnsportsmanlike:
+                case Infrastructure.DomainModel.Performance.PerformanceStatus.WithDrawn:
                     // A status mark prints only for an accredited entry; otherwise the cell stays
                     // blank.
                     if (rankCalcResult.CompetitorResult.Entry.Status != EntryStatus.Accredited)

@@ -26,7 +26,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.Legend
         public IList<legend> CreateLegendSection()
         {
             var legends = new List<legend>();
-            var isOwg = _segment.ParentCategory.ParentEvent.CompetitionSetting.CompetitionType == CompetitionType.OWG;
+            var isOwg = _segment.ParentCategory.ParentEvent.CompetitionSetting.CompetitionType == CompetitionType.OlympicWinterGames;
 
             // Both conditions are needed: a short segment or a non-OWG team event never shows the
             // Fin./Qual. entries.

@@ -47,8 +47,8 @@ namespace MelbeVex.Print.Reports.SectionHelper.PrintNames
         {
             return new List<OutputName>
             {
-                new OutputName{Content = GetNameShortFrom(person), OutputType = OutputNamesType.Short},
-                new OutputName{Content = GetNameLongFrom(person), OutputType = OutputNamesType.Long}
+                new OutputName{Content = GetNameShortFrom(person), OutputType = OutputNamesType.ShortName},
+                new OutputName{Content = GetNameLongFrom(person), OutputType = OutputNamesType.LongName}
 
             };
         }
@@ -57,8 +57,8 @@ namespace MelbeVex.Print.Reports.SectionHelper.PrintNames
         {
             return new List<OutputName>
             {
-                new OutputName{Content = GetNameShortFrom(competitor), OutputType = OutputNamesType.Short},
-                new OutputName{Content = GetNameLongFrom(competitor), OutputType = OutputNamesType.Long}
+                new OutputName{Content = GetNameShortFrom(competitor), OutputType = OutputNamesType.ShortName},
+                new OutputName{Content = GetNameLongFrom(competitor), OutputType = OutputNamesType.LongName}
             };
         }
 

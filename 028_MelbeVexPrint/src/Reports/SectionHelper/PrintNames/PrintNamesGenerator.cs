@@ -61,12 +61,12 @@ public class PrintNamesGenerator : IPrintNamesGenerator, INamesGenerator
             new()
             {
                 Content = GetNameShortFrom(person),
-                OutputType = OutputNamesType.Short
+                OutputType = OutputNamesType.ShortName
             },
             new()
             {
                 Content = GetNameLongFrom(person),
-                OutputType = OutputNamesType.Long
+                OutputType = OutputNamesType.LongName
             }
         };
     }
@@ -78,12 +78,12 @@ public class PrintNamesGenerator : IPrintNamesGenerator, INamesGenerator
             new()
             {
                 Content = GetNameShortFrom(competitor),
-                OutputType = OutputNamesType.Short
+                OutputType = OutputNamesType.ShortName
             },
             new()
             {
                 Content = GetNameLongFrom(competitor),
-                OutputType = OutputNamesType.Long
+                OutputType = OutputNamesType.LongName
             }
         };
     }

@@ -53,7 +53,7 @@ public class DataCalculationCreator : IDataCalculationCreator
             _dataRow.StartTime2ndHalf = segment.StartSecondHalf.ToPrintMinutesSeconds();
 
             // ISU is printed as a fixed label; any other rule prints its enum name.
-            _dataRow.VerificationRule = segment.VerificationRule == VerificationRule.ISU
+            _dataRow.VerificationRule = segment.VerificationRule == VerificationRule.Isu
                 ? "ISU Rules"
                 : segment.VerificationRule.ToString();
 
@@ -66,30 +66,30 @@ public class DataCalculationCreator : IDataCalculationCreator
             // Only components present in the rule get a factor; a missing component leaves its
             // column unset rather than zero.
             var skatingComponentRules = segmentRule.GetSkatingComponentRules();
-            if (skatingComponentRules.ContainsKey(SkatingComponent.SkatingSkills))
+            if (skatingComponentRules.ContainsKey(SkatingComponent.SkatingComponent1))
             {
-                _dataRow.SkatingSkills = skatingComponentRules[SkatingComponent.SkatingSkills].Factor.ToFactor();
+                _dataRow.SkatingSkills = skatingComponentRules[SkatingComponent.SkatingComponent1].Factor.ToFactor();
             }
 
-            if (skatingComponentRules.ContainsKey(SkatingComponent.Transition))
+            if (skatingComponentRules.ContainsKey(SkatingComponent.SkatingComponent2))
             {
-                _dataRow.Transistions = skatingComponentRules[SkatingComponent.Transition].Factor.ToFactor();
+                _dataRow.Transistions = skatingComponentRules[SkatingComponent.SkatingComponent2].Factor.ToFactor();
 
             }
 
-            if (skatingComponentRules.ContainsKey(SkatingComponent.Performance))
+            if (skatingComponentRules.ContainsKey(SkatingComponent.SkatingComponent3))
             {
-                _dataRow.Performance = skatingComponentRules[SkatingComponent.Performance].Factor.ToFactor();
+                _dataRow.Performance = skatingComponentRules[SkatingComponent.SkatingComponent3].Factor.ToFactor();
             }
 
-            if (skatingComponentRules.ContainsKey(SkatingComponent.Composition))
+            if (skatingComponentRules.ContainsKey(SkatingComponent.SkatingComponent4))
             {
-                _dataRow.Composition = skatingComponentRules[SkatingComponent.Composition].Factor.ToFactor();
+                _dataRow.Composition = skatingComponentRules[SkatingComponent.SkatingComponent4].Factor.ToFactor();
             }
 
-            if (skatingComponentRules.ContainsKey(SkatingComponent.InterpretationOfMusic))
+            if (skatingComponentRules.ContainsKey(SkatingComponent.SkatingComponent5))
             {
-                _dataRow.InterpretationOfMusic = skatingComponentRules[SkatingComponent.InterpretationOfMusic].Factor.ToFactor();
+                _dataRow.InterpretationOfMusic = skatingComponentRules[SkatingComponent.SkatingComponent5].Factor.ToFactor();
             }
 
             _dataRow.CheckSumElemTable = ChecksumCalc.GetElementChecksum(segment.GetElementGroup());
@@ -127,15 +127,15 @@ public class DataCalculationCreator : IDataCalculationCreator
                 return "Pairs";
             case Category.Types.IceDance:
                 return "Ice Dance";
-            case Category.Types.IceDanceSolo:
+            case Category.Types.SoloIceDance:
                 return "Solo Ice Dance";
-            case Category.Types.Synchronized:
+            case Category.Types.SynchronizedSkating:
                 return "Synchronized Skating";
-            case Category.Types.UsfSingles:
+            case Category.Types.UsSingles:
                 return "LANROTRO Singles";
-            case Category.Types.UsfCouples:
+            case Category.Types.UsCouples:
                 return "LANROTRO Couples";
-            case Category.Types.UsfTeams:
+            case Category.Types.UsTeams:
                 return "LANROTRO Teams";
         }
 

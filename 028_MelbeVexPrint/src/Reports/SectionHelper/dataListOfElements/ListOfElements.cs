@@ -70,7 +70,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.dataListOfElements
                     case Category.Types.IceDance:
                         // For multi-group categories the groups are appended in this order, so the
                         // report keeps the same sequence.
-                        allElements.AddRange(CreateForElementGroup(ElementGroup.IceDanceFs));
+                        allElements.AddRange(CreateForElementGroup(ElementGroup.FreeDance));
                         allElements.AddRange(CreateForElementGroup(ElementGroup.IceDanceChlTw));
                         allElements.AddRange(CreateForElementGroup(ElementGroup.IceDancePD));
                         allElements.AddRange(CreateForElementGroup(ElementGroup.IceDanceOD));
@@ -84,7 +84,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.dataListOfElements
                     case Category.Types.SoloIceDance:
                         allElements.AddRange(CreateForElementGroup(ElementGroup.SoloIceDance_OD));
                         allElements.AddRange(CreateForElementGroup(ElementGroup.SoloIceDance_PD));
-                        allElements.AddRange(CreateForElementGroup(ElementGroup.SoloIceDance_FS));
+                        allElements.AddRange(CreateForElementGroup(ElementGroup.SoloFreeDance));
                         allElements.AddRange(CreateForElementGroup(ElementGroup.SoloIceDance_CH));
                         return allElements;
 
@@ -111,13 +111,13 @@ namespace MelbeVex.Print.Reports.SectionHelper.dataListOfElements
 
             allElements.AddRange(CreateForElementGroup(ElementGroup.Singles));
             allElements.AddRange(CreateForElementGroup(ElementGroup.Pairs));
-            allElements.AddRange(CreateForElementGroup(ElementGroup.IceDanceFs));
+            allElements.AddRange(CreateForElementGroup(ElementGroup.FreeDance));
             allElements.AddRange(CreateForElementGroup(ElementGroup.IceDanceChlTw));
             allElements.AddRange(CreateForElementGroup(ElementGroup.IceDancePD));
             allElements.AddRange(CreateForElementGroup(ElementGroup.IceDanceOD));
             allElements.AddRange(CreateForElementGroup(ElementGroup.SoloIceDance_OD));
             allElements.AddRange(CreateForElementGroup(ElementGroup.SoloIceDance_PD));
-            allElements.AddRange(CreateForElementGroup(ElementGroup.SoloIceDance_FS));
+            allElements.AddRange(CreateForElementGroup(ElementGroup.SoloFreeDance));
             allElements.AddRange(CreateForElementGroup(ElementGroup.SoloIceDance_CH));
             allElements.AddRange(CreateForElementGroup(ElementGroup.SyncSkatingLines));
             allElements.AddRange(CreateForElementGroup(ElementGroup.SyncSkatingCircles));
@@ -152,7 +152,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.dataListOfElements
                     }));
                     break;
 
-                case ElementGroup.IceDanceFs:
+                case ElementGroup.FreeDance:
                 case ElementGroup.IceDanceChlTw:
                 case ElementGroup.IceDancePD:
                 case ElementGroup.IceDanceOD:
@@ -210,7 +210,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.dataListOfElements
 
                 case ElementGroup.SoloIceDance_OD:
                 case ElementGroup.SoloIceDance_PD:
-                case ElementGroup.SoloIceDance_FS:
+                case ElementGroup.SoloFreeDance:
                 case ElementGroup.SoloIceDance_CH:
 
                     foreach (ElementSoloIceDance soloElement in ElementCache.GetSoloIceDanceElements().Where(x => x.Group == elementGroup).OrderBy(x => x.SortCode))
@@ -228,9 +228,9 @@ namespace MelbeVex.Print.Reports.SectionHelper.dataListOfElements
                 // throws.
                 case 0:
                 case ElementGroup.Singles | ElementGroup.Pairs:
-                case ElementGroup.IceDanceFs | ElementGroup.IceDanceChlTw | ElementGroup.IceDancePD | ElementGroup.IceDanceOD:
+                case ElementGroup.FreeDance | ElementGroup.IceDanceChlTw | ElementGroup.IceDancePD | ElementGroup.IceDanceOD:
                 case ElementGroup.SyncSkatingLines | ElementGroup.SyncSkatingCircles:
-                case ElementGroup.SoloIceDance_OD | ElementGroup.SoloIceDance_PD | ElementGroup.SoloIceDance_FS | ElementGroup.SoloIceDance_CH:
+                case ElementGroup.SoloIceDance_OD | ElementGroup.SoloIceDance_PD | ElementGroup.SoloFreeDance | ElementGroup.SoloIceDance_CH:
                     break;
 
                 default:

@@ -21,11 +21,11 @@ public class FreeSkatingSynchronizedSkatingBasicNovice202223(Segment segment) : 
         var factor = ComponentFactor.GetComponentFactor(_segment);
         var components = new Dictionary<SkatingComponent, decimal>
         {
-            { SkatingComponent.SkatingSkills, factor },
-            { SkatingComponent.ChoreographyComposition, factor },
-            { SkatingComponent.Interpretation, factor },
-            { SkatingComponent.PresentationCrowdAppeal, decimal.Zero },
-            { SkatingComponent.ChoiceOfMusic, decimal.Zero }
+            { SkatingComponent.SkatingComponent1, factor },
+            { SkatingComponent.SkatingComponent3, factor },
+            { SkatingComponent.SkatingComponent5, factor },
+            { SkatingComponent.SkatingComponent2, decimal.Zero },
+            { SkatingComponent.SkatingComponent4, decimal.Zero }
         };
         // Presentation and music are listed with zero weight, so every component is still present
         // in the result.

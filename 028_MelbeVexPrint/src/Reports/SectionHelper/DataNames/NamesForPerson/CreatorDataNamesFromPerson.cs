@@ -38,8 +38,8 @@ public class CreatorDataNamesFromPerson : ICreatorDataNamesFromPerson
             scoreBoardName2 = scoreBoardName2?[..^1];
         }
         
-        var scoreBoardName3 = scoreboardName.FirstOrDefault(x => x.OutputType == OutputNamesType.Surname)?.Content;
-        var scoreBoardNameCut3 = scoreboardName.FirstOrDefault(x => x.OutputType == OutputNamesType.Surname)?.Content.LastOrDefault() == '*';
+        var scoreBoardName3 = scoreboardName.FirstOrDefault(x => x.OutputType == OutputNamesType.FamilyName)?.Content;
+        var scoreBoardNameCut3 = scoreboardName.FirstOrDefault(x => x.OutputType == OutputNamesType.FamilyName)?.Content.LastOrDefault() == '*';
 
         if (scoreBoardNameCut3)
         {

@@ -57,6 +57,8 @@ public sealed class BackendProcess : IAsyncDisposable
         psi.ArgumentList.Add("--urls=" + baseUrl);
         psi.ArgumentList.Add("--SettingsFile=" + settingsFile);
         psi.Environment["PATH"] = Path.Combine(AppDirectory, "stubs-cmd") + ":" + Environment.GetEnvironmentVariable("PATH");
+        // No file watchers on the settings: many backends run at once and inotify instances are few.
+        psi.Environment["DOTNET_hostBuilder__reloadConfigOnChange"] = "false";
 
         var backend = new BackendProcess(Process.Start(psi)!, baseUrl, settingsFile, databaseName);
         backend._process.OutputDataReceived += (_, e) => backend.Collect(e.Data);

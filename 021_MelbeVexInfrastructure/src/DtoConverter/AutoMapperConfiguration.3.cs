@@ -99,7 +99,9 @@ public partial class AutoMapperConfiguration : Profile
 
         CreateMap<Segment, SegmentDto>().ForMember(dto => dto.ExternalSegmentId, un =>
                 un.MapFrom(segment => segment.ExternalSegmentId));
-        CreateMap<Segment, SegmentDetailDto>().IncludeBase<Segment, SegmentDto>();
+        // A segment without a stored parameter still gets one, filled from the segment's own fields.
+        CreateMap<Segment, SegmentDetailDto>().IncludeBase<Segment, SegmentDto>()
+            .AfterMap((segment, dto, context) => dto.SegmentParameter ??= context.Mapper.Map<SegmentParameterDto>(segment));
         // An unset date (DateTime.MinValue) is stored as null; the mapped parameter points back to its segment.
         CreateMap<SegmentDetailDto, Segment>().AfterMap((dto, segment) =>
         {
@@ -109,6 +111,7 @@ public partial class AutoMapperConfiguration : Profile
 
         CreateMap<Segment, SegmentParameterDto>()
             .ForMember(dto => dto.Id, un => un.Ignore());
+        CreateMap<AccreditationDto, Accreditation>();
 
         CreateMap<ISA.Person, PersonDto>()
             .ForMember(dto => dto.Accreditations, un => un.Ignore())

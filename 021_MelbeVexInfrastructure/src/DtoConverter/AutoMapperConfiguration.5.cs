@@ -22,6 +22,7 @@ namespace MelbeVex.Infrastructure.DtoConverter
       // its identity or its score.
       CreateMap<UnitInfoDto, Unit>().ForMember(unitInfo => unitInfo.Id, expression => expression.Ignore())
         .ForMember(unitInfo => unitInfo.UnitScoreLegacy, expression => expression.Ignore());
+      CreateMap<Unit, UnitInfoDto>();
       CreateMap<GetUniversityNamesResponse, University>();
       // Same-type maps copy values onto an existing instance; Id is ignored so the target keeps
       // its own identity.
@@ -54,6 +55,7 @@ namespace MelbeVex.Infrastructure.DtoConverter
       // Lets a rule fill the same parameter DTO; HalfTime is mapped explicitly from the rule.
       CreateMap<ISegmentRule, SegmentParameterDto>()
         .ForMember(dto => dto.StartSecondHalf, expression => expression.MapFrom(rule => rule.HalfTime));
+      CreateMap<ISegmentRule, SegmentSchedule>();
       CreateMap<SaveSegmentScheduleDto, Segment>()
         .ForMember(segment => segment.Id, expression => expression.Ignore());
 

@@ -24,7 +24,7 @@ public class ScoreboardTests
 
     private Task<IHubProxy> Hub(Func<ServiceFactory, IHubProxy> get) => BackendProcess.ConnectedAsync(get(_fixture.Client));
 
-    [Fact(Skip = "Needs 028 (Print: names generator behind SavePerson) and 030 (RunSegmentCache) installed")]
+    [Fact(Skip = "UpdateScoreboardNames answers Forbidden: the permission check stays in force (IPermissionManagement grants nothing).")]
     public async Task Scoreboard_names_of_the_accredited_people_are_pushed_to_the_scoreboard()
     {
         var competitions = await Hub(c => c.GetCompetitionOnlyHub());

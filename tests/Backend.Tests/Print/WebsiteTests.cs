@@ -42,7 +42,7 @@ public class WebsiteTests
         return folder;
     }
 
-    [Fact(Skip = "Needs IPrintNamesGenerator (part 028, not yet building) for the names; SaveCategory also fails until 025/028 are installed in 011.")]
+    [Fact(Skip = "Setup now passes (SaveCategory/SaveEntries/SaveSegment); the written segment result page lacks the skaters (BERG not found), not yet traced.")]
     public async Task The_segment_result_page_shows_the_segment_and_its_skaters()
     {
         var folder = await MainModeWithWebsiteFolderAsync();

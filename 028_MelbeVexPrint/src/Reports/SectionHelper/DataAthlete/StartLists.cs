@@ -96,7 +96,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataAthlete
                             }
                         }
                         break;
-                    case TimeEntry.Types.SheetOfice:
+                    case TimeEntry.Types.IceResurfacing:
                         // Ice resurfacing and warm-up lines are added only for the official
                         // singles, pair and combined start lists; other codes list competitors
                         // only.
@@ -105,7 +105,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataAthlete
                             dataAthlete.Add(NewIceResurfacing());
                         }
                         break;
-                    case TimeEntry.Types.WarmupGroupSwap:
+                    case TimeEntry.Types.Warmup:
                         if (_orisCode == PrintTable.OfficialStartListsSinglesAndPairSkating || _orisCode == PrintTable.OfficialStartListsSingles || _orisCode == PrintTable.OfficialStartListsPair)
                         {
                             dataAthlete.Add(NewWarmUpGroup(time.WarmupGroup));

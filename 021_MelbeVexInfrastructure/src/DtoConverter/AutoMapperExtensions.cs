@@ -77,6 +77,12 @@ namespace MelbeVex.Infrastructure.DtoConverter
     }
 
     /// <summary>
+    /// The music group of a category type, as callers read it from the type itself.
+    /// </summary>
+    public static MusicGroup GetMusicGroupFromCategoryType(this Category.Types categoryType) =>
+      GetMusicGroupFromCategoryType((Category.Types?)categoryType);
+
+    /// <summary>
     /// Music group per category; null or unlisted types give None.
     /// </summary>
     public static MusicGroup GetMusicGroupFromCategoryType(Category.Types? categoryType)

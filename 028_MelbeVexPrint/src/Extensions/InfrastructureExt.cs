@@ -21,11 +21,6 @@ namespace MelbeVex.Print
             return value.GetDescription();
         }
 
-        public static MusicGroup GetMusicGroupFromCategoryType(this Category.Types categoryType)
-        {
-            return AutoMapperExtensions.GetMusicGroupFromCategoryType(categoryType);
-        }
-
         /// <summary>
         /// The invalid result mark (WD, DSQ, ...) as printed; empty for an active status.
         /// </summary>

@@ -1,4 +1,3 @@
-using MelbeVex.Infrastructure.BasicComponents;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DtoConverter;
 
@@ -9,9 +8,6 @@ namespace MelbeVex.Odf.Builder.Helper;
 /// </summary>
 public static class OdfCategoryExtension
 {
-    public static MusicGroup GetMusicGroupFromCategoryType(this Category.Types categoryType) =>
-        AutoMapperExtensions.GetMusicGroupFromCategoryType(categoryType);
-
     /// <summary>
     /// The level's description text; no level gives an empty text.
     /// </summary>

@@ -920,9 +920,9 @@ namespace MelbeVex.Print
 
         private void UpdateAdditionalLanguage(ISession session, AdditionalLanguage additionalLanguage)
         {
-            // NotDefined leaves the current layout font as it is, so a font set for an earlier
+            // English (no additional language) leaves the current layout font as it is, so a font set for an earlier
             // event stays in use.
-            if (additionalLanguage == AdditionalLanguage.None) return;
+            if (additionalLanguage == AdditionalLanguage.English) return;
 
             bool isIsu = CheckIsIsu(session);
             CPDocument.Next.Document layout = GetLayoutDocument(isIsu);

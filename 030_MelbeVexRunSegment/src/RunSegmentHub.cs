@@ -172,7 +172,7 @@ namespace MelbeVex.RunSegment
                         {
                             case MelbeVex.Infrastructure.DomainModel.Athletes.Single singleSkater:
                                 response.Id = singleSkater.Person.Id;
-                                response.CompetitorType = CompetitorType.Singles;
+                                response.CompetitorType = CompetitorType.Person;
                                 break;
                             case Couple:
                                 response.Id = participatingCompetitor.Id;
@@ -610,7 +610,7 @@ namespace MelbeVex.RunSegment
 
                         var eventArgs = new StateMachineEventArgs(result, request.OrderId);
 
-                        StateMachine.Fire(Actions.Irm, eventArgs);
+                        StateMachine.Fire(Actions.SetStatus, eventArgs);
                     }
                     else
                     {

@@ -35,7 +35,7 @@ namespace MelbeVex.Ui.Competition
             : this(personDto)
         {
             _peopleHub = factory.GetPeopleHub();
-            ShowAdditionalLanguage = additionalLanguage != AdditionalLanguage.None;
+            ShowAdditionalLanguage = additionalLanguage != AdditionalLanguage.English;
         }
 
         public EntryWrapper(PersonDto personDto)

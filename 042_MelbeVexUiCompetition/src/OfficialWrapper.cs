@@ -59,7 +59,7 @@ namespace MelbeVex.Ui.Competition
         {
             // Only this constructor sets the hub that SavePerson calls.
             _peopleHub = factory.GetPeopleHub();
-            ShowAdditionalLanguage = additionalLanguage != AdditionalLanguage.None;
+            ShowAdditionalLanguage = additionalLanguage != AdditionalLanguage.English;
         }
 
         public OfficialWrapper(PersonDto personDto, IPermissionProvider permissionProvider)

@@ -1,4 +1,5 @@
 using System;
+using MelbeVex.Ui.Infrastructure.Controls;
 using MelbeVex.Ui.Infrastructure.Permissions;
 using MelbeVex.Ui.Scoreboard.Views;
 using MelbeVex.Ui.Scoreboard.Views.General;

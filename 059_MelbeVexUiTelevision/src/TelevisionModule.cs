@@ -1,5 +1,6 @@
 namespace MelbeVex.Ui.Television
 {
+    using MelbeVex.Ui.Infrastructure.Controls;
     using MelbeVex.Ui.Infrastructure.Permissions;
     using MelbeVex.Ui.Television.Views;
     using Prism.Modularity;

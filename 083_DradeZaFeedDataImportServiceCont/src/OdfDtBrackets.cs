@@ -118,7 +118,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             var x = comp?.ExtendedInfos?.Progress?.UnitsComplete;
             var y = comp?.ExtendedInfos?.Progress?.UnitsTotal;
 
-            var status = BaseXOfYStatusKind.Undefined;
+            var status = BaseXOfYStatusKind.UNDEFINED;
             // The feed status is matched to BaseXOfYStatusKind by enum member name. A name with no
             // match leaves the status Undefined, and then the existing status is not overwritten.
             if (odfBrackets.ResultStatus.HasValue
@@ -137,11 +137,11 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // The ranking result id is built from the full document code, for example "RANKING-"
             // followed by that code.
             var resultId = $"RANKING-{odfBrackets.DocumentCode}";
-            mappingResult.MapString(p => p.ResultId, resultId).MapUnchecked(p => p.Type = ResultTypeKind.Ranking).MapIf(p => p.Status == null, p => p.Status = new BaseXOfY())
+            mappingResult.MapString(p => p.ResultId, resultId).MapUnchecked(p => p.Type = ResultTypeKind.RANKING).MapIf(p => p.Status == null, p => p.Status = new BaseXOfY())
                 .MapString(p => p.Status.Last, comp?.ExtendedInfos?.Progress?.LastUnit)
                 .MapIf(p => x.HasValue, p => p.Status.X = x.Value)
                 .MapIf(p => y.HasValue, p => p.Status.Y = y.Value)
-                .MapIf(p => status != BaseXOfYStatusKind.Undefined, p => p.Status.Status = status)
+                .MapIf(p => status != BaseXOfYStatusKind.UNDEFINED, p => p.Status.Status = status)
             .MapUnchecked(p => p.Status.TimeStamp = timeStamp);
 
             // EventPhase | Bracket
@@ -161,7 +161,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                     // again in the document is removed from this list by ImportResult, so whatever
                     // is left afterwards has dropped out of the bracket.
                     var unitsInBracket =
-                        PublisherManager.QueryHandler.Where<TournamentNode>(tn => tn.Type == TournamentNodeType.Unit).Where(
+                        PublisherManager.QueryHandler.Where<TournamentNode>(tn => tn.Type == TournamentNodeType.UNIT).Where(
                             tn => tn.Bracket?.Code == bracketCode && tn.ResultSystemCode != null && tn.ResultSystemCode.StartsWith(eventRscPart))
                             .ToList();
 
@@ -286,11 +286,11 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             UpdateOrDelete(mappingRelResultTn, documentImportResult);
 
             mappingResult.MapString(x => x.ResultId, resultId)
-                         .MapIf(x => x.Type == ResultTypeKind.Undefined, x => x.Type = ResultTypeKind.RuleBased)
-                         .MapIf(x => x.Status.Status.In(new[] { BaseXOfYStatusKind.Undefined, BaseXOfYStatusKind.StartList }), res =>
+                         .MapIf(x => x.Type == ResultTypeKind.UNDEFINED, x => x.Type = ResultTypeKind.RANKING)
+                         .MapIf(x => x.Status.Status.In(new[] { BaseXOfYStatusKind.UNDEFINED, BaseXOfYStatusKind.STARTLIST }), res =>
                          {
 
-                             res.Status.Status = BaseXOfYStatusKind.StartList;
+                             res.Status.Status = BaseXOfYStatusKind.STARTLIST;
                              res.Status.TimeStamp = dateTime;
                              
                              // Removals are gathered first because the Results collection cannot

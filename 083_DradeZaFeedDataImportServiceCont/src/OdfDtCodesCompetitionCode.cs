@@ -98,7 +98,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // "ABC"; a code starting with a digit gives an empty string.
             string code = new string(codeSet.Code.TakeWhile(p => !char.IsDigit(p)).ToArray());
             builder.MapString(p => p.TournamentNodeId, tournamentNodeId)
-                .MapUnchecked(p => p.Type = TournamentNodeTypeKind.Tournament)
+                .MapUnchecked(p => p.Type = TournamentNodeTypeKind.TOURNAMENT)
                 .MapIf(p => p.Name == null, p => p.Name = new BaseFormattedName())
                 .MapString(p => p.Name.Name, tournament)
                 .MapString(p => p.Name.ShortName, tournament)
@@ -116,7 +116,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
             builder = new MappingDelegateBuilder<TournamentNode>(Log);
             builder.MapString(p => p.TournamentNodeId, tournamentNodeId)
-                .MapUnchecked(p => p.Type = TournamentNodeTypeKind.Season)
+                .MapUnchecked(p => p.Type = TournamentNodeTypeKind.SEASON)
                 .MapIf(p => p.Name == null, p => p.Name = new BaseFormattedName())
                 .MapString(p => p.Code, Event.Season.ToString())
                 .MapString(p => p.Name.Name, Event.Season.ToString())
@@ -133,7 +133,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // the hierarchy.
             relationtBuilder.MapString(p => p.TournamentNodeId, tournamentNodeId)
                 .MapString(p => p.ParentTournamentNodeId, parentTournamentNodeId)
-                .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.ParentChild);
+                .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.HIERARCHY);
 
             UpdateOrDelete(relationtBuilder, importResult, CrudState.CreateOrUpdate);
 
@@ -149,7 +149,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // The competition node takes its name from the English description and its code from
             // Event.CompetitionCode, not from the code set's own code.
             builder.MapString(p => p.TournamentNodeId, tournamentNodeId)
-                .MapUnchecked(p => p.Type = TournamentNodeTypeKind.Competition)
+                .MapUnchecked(p => p.Type = TournamentNodeTypeKind.COMPETITION)
                 .MapIf(p => p.Name == null, p => p.Name = new BaseFormattedName())
                 .MapString(p => p.Name.Name, lang.Description)
                 .MapString(p => p.Name.ShortName, lang.Description)
@@ -164,7 +164,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // competition.
             relationtBuilder.MapString(p => p.TournamentNodeId, tournamentNodeId)
                 .MapString(p => p.ParentTournamentNodeId, parentTournamentNodeId)
-                .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.ParentChild);
+                .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.HIERARCHY);
 
             UpdateOrDelete(relationtBuilder, importResult, CrudState.CreateOrUpdate);
         }

@@ -155,7 +155,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
       }
 
       nodeBuilder.MapString(p => p.TournamentNodeId, disciplineId)
-                 .MapUnchecked(p => p.Type = TournamentNodeTypeKind.DISCIPLINE_EVENT)
+                 .MapUnchecked(p => p.Type = TournamentNodeTypeKind.DISCIPLINE)
                  .MapString(p => p.ResultSystemCode, codeSet.Code)
                  .MapString(p => p.Code, codeSet.Discipline)
                  .MapIf(p => p.Name == null, p => p.Name = new BaseFormattedName())
@@ -180,7 +180,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
         tournamentNodeRelationBuilder.MapString(p => p.TournamentNodeId, _nodeIdBuilder.ToEnhancedTournamentNodeId(codeSet.Code, this.Event))
                                      .MapString(p => p.ParentTournamentNodeId, _nodeIdBuilder.GetCompetitionId(Event))
                                      .MapUnchecked(p => p.Order = 1)
-                                     .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.DOCUMENT_NODE_RELATION);
+                                     .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.HIERARCHY);
 
         UpdateOrDelete(tournamentNodeRelationBuilder, importResult);
       }

@@ -112,7 +112,7 @@ public class OdfDtCodesDisciplineFunction : OdfImplementation<OdfDtCodesDiscipli
 
         builderRegistrationRole.MapString(p => p.RegistrationRoleId, codeSet.Code)
                                .MapString(p => p.Name, codeSetLang.Description)
-                               .MapUnchecked(p => p.TypeId = RegistrationRoleTypeIdKind.Custom)
+                               .MapUnchecked(p => p.TypeId = RegistrationRoleTypeIdKind.DISCIPLINE_FUNCTION)
                                .MapListBaseCodeValue(p => p.Details, BaseCode.Parse("FUNCTION"), BaseValue.Parse(codeSet.Function))
                                .MapListBaseCodeValue(p => p.Details, BaseCode.Parse("TYPE"), BaseValue.Parse(codeSet.Type))
                                .MapListBaseCodeValue(p => p.Details, BaseCode.Parse("ORDER"), BaseValue.Parse(codeSet.Order));

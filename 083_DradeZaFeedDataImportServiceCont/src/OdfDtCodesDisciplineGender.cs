@@ -98,13 +98,13 @@ public class OdfDtCodesDisciplineGender : OdfImplementation<OdfDtCodesDiscipline
         // Node ids are scoped to the current event, so the same gender code gives distinct nodes
         // in different events.
         var tournamentNodeId = _nodeIdBuilder.ToEnhancedTournamentNodeId(codeSet.Code, Event);
-        var parentNodeId = _nodeIdBuilder.BuildParentTournamentNodeId(codeSet.Code, TournamentNodeTypeKind.EventPersonNodeCategory.ToString(), codeSet.Code);
+        var parentNodeId = _nodeIdBuilder.BuildParentTournamentNodeId(codeSet.Code, TournamentNodeTypeKind.GENDER.ToString(), codeSet.Code);
         // The parent id gets the same event scoping as the child id, so the link below refers to
         // ids built the same way.
         parentNodeId = _nodeIdBuilder.ToEnhancedTournamentNodeId(parentNodeId, Event);
 
         builderNode.MapString(p => p.TournamentNodeId, tournamentNodeId)
-                   .MapUnchecked(p => p.Type = TournamentNodeTypeKind.EventPersonNodeCategory)
+                   .MapUnchecked(p => p.Type = TournamentNodeTypeKind.GENDER)
                    .MapString(p => p.ResultSystemCode, codeSet.Code)
                    .MapString(p => p.Code, codeSet.Gender)
                    .MapIf(p => p.Name == null, p => p.Name = new())
@@ -121,7 +121,7 @@ public class OdfDtCodesDisciplineGender : OdfImplementation<OdfDtCodesDiscipline
         builderRel1.MapString(p => p.TournamentNodeId, tournamentNodeId)
                    .MapString(p => p.ParentTournamentNodeId, parentNodeId)
                    .MapUnchecked(p => p.Order = 1)
-                   .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.PartOf);
+                   .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.HIERARCHY);
 
         UpdateOrDelete(builderRel1, importResult, CrudState.CreateOrUpdate);
 

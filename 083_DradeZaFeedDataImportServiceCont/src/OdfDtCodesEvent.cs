@@ -65,8 +65,8 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // the categories below always have a type to refer to.
             if (OdfDtCodesDisciplineClass.GetParaClasses().Count > 0)
             {
-                bodyEntryCategoryTypeBuilder.MapString(p => p.CategoryTypeId, "GEN_PARA_CLASS").MapListBaseCodeValue(p => p.Codes, Extensions.BaseCode.Parse("DESCRIPTION"),
-                    Extensions.BaseValue.Parse("General Para Class"));
+                bodyEntryCategoryTypeBuilder.MapString(p => p.CategoryTypeId, "GEN_PARA_CLASS").MapListBaseCodeValue(p => p.Codes, BaseCode.Parse("DESCRIPTION"),
+                    BaseValue.Parse("General Para Class"));
                 UpdateOrDelete(bodyEntryCategoryTypeBuilder, result);
             }
 
@@ -78,7 +78,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 // created further down use the same form; for a key "X" both give "Class.X".
                 bodyEntryCategoryBuilder.MapString(p => p.CategoryId, "Class." + paraClass)
                     .MapString(p => p.CategoryTypeId, "GEN_PARA_CLASS")
-                    .MapListBaseCodeValue(p => p.Codes, Extensions.BaseCode.Parse("DESCRIPTION"), Extensions.BaseValue.Parse($"Para Class.{paraClass} group"));
+                    .MapListBaseCodeValue(p => p.Codes, BaseCode.Parse("DESCRIPTION"), BaseValue.Parse($"Para Class.{paraClass} group"));
 
                 UpdateOrDelete(bodyEntryCategoryBuilder, result);
             }
@@ -94,7 +94,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 // code and the current event, so the same code in another event yields a different
                 // node.
                 var codeSetId = tournamentNodeIdHelper.ToEnhancedTournamentNodeId(codeSet.Code, Event);
-                var group = TournamentNodeTypeKind.DisciplineClass;
+                var group = TournamentNodeTypeKind.EVENT;
                 // The English entry supplies the name; with no ENG language entry the description
                 // is null and is passed to the name mappings as null.
                 var description = codeSet.Language.FirstOrDefault(l => l.Language == "ENG")?.Description;
@@ -107,7 +107,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                     .MapString(p => p.Name.Name, description)
                     .MapString(p => p.Name.ShortName, description)
                     .MapString(p => p.Name.LongName, longDescription)
-                    .MapListBaseExtension(p => p.Details, Extensions.BaseCode.Parse("SEQ"), BaseType.Null(), BaseUnit.Null(), Extensions.BaseValue.Parse(codeSet.Group));
+                    .MapListBaseExtension(p => p.Details, BaseCode.Parse("SEQ"), BaseType.Null(), BaseUnit.Null(), BaseValue.Parse(codeSet.Group));
                 UpdateOrDelete(bodyEntryTournamentNodeBuilder, result);
 			
                 // The parent id is built from the code set's code and the DisciplineClass node
@@ -118,7 +118,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 bodyEntryRelTournamentNodeBuilder.MapString(p => p.TournamentNodeId, codeSetId)
                     .MapString(p => p.ParentTournamentNodeId, parentCodeSetId)
                     .MapUnchecked(p => p.Order = int.TryParse(codeSet.Order, out var order) ? order : 0)
-                    .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.Det);
+                    .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.HIERARCHY);
 
                 UpdateOrDelete(bodyEntryRelTournamentNodeBuilder, result);
 

@@ -159,17 +159,17 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // listed group becomes Unit. The comparison ignores case, so "session" also maps to
             // Session.
             var nodeTypeId = suitableEuTypesForTournamentNodeCreation.Contains(codeSet.Group, StringComparer.OrdinalIgnoreCase) ? 
-                codeSet.Group.Equals("SESSION", StringComparison.InvariantCultureIgnoreCase) ? TournamentNodeTypeKind.Session :
-                TournamentNodeTypeKind.Unit : TournamentNodeTypeKind.Undefined;
+                codeSet.Group.Equals("SESSION", StringComparison.InvariantCultureIgnoreCase) ? TournamentNodeTypeKind.SESSION :
+                TournamentNodeTypeKind.UNIT : TournamentNodeTypeKind.UNDEFINED;
             
             var tournamentNodeId = _tournamentNodeIdBuilder.ToEnhancedTournamentNodeId(codeSet.Code, Event);
             var parentTournamentNodeEnhancedId = _tournamentNodeIdBuilder.ToEnhancedTournamentNodeId(parentTournamentNode, Event);
 
             mapping.MapString(p => p.TournamentNodeId, tournamentNodeId)
-                .MapIf(p => p.Status == TournamentNodeStatusKind.Undefined && p.Type == TournamentNodeTypeKind.Unit && (p.ResultSystemCode?.Contains("VICT") ?? false),
+                .MapIf(p => p.Status == TournamentNodeStatusKind.UNDEFINED && p.Type == TournamentNodeTypeKind.UNIT && (p.ResultSystemCode?.Contains("VICT") ?? false),
                     p =>
                     {
-                        p.Status = TournamentNodeStatusKind.InProcess;
+                        p.Status = TournamentNodeStatusKind.RUNNING;
                     })
                 .MapUnchecked(p => p.Type = nodeTypeId)
                 .MapIf(p => p.Name == null, p => p.Name = new BaseFormattedName())
@@ -178,7 +178,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapString(p => p.Name.LongName, codeLanguage.LongDescription)
                 //ResultSystemCode
                 .MapString(p => p.ResultSystemCode, codeSet.Code)
-                .MapIf(p => nodeTypeId == TournamentNodeTypeKind.Discipline && string.IsNullOrEmpty(p.Code),
+                .MapIf(p => nodeTypeId == TournamentNodeTypeKind.DISCIPLINE && string.IsNullOrEmpty(p.Code),
                     p => p.Code = codeSet.Discipline)
                 .MapListBaseExtension(p => p.Details,
                     BaseCode.Parse("SCHEDULE"),
@@ -213,7 +213,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapString(p => p.TournamentNodeId, tournamentNodeId)
                 .MapString(p => p.ParentTournamentNodeId, parentTournamentNodeEnhancedId)
                 .MapUnchecked(p => p.Order = int.TryParse(codeSet.Order, out var order) ? order : 0)
-                .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.IsChildOf);
+                .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.HIERARCHY);
             UpdateOrDelete(unitMapping, importResult);
 
             var categoryType = new MappingDelegateBuilder<Rel_TournamentNode_Category>(Log)
@@ -263,12 +263,12 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 // already set by another document is never overwritten.
                 var parent = new MappingDelegateBuilder<TournamentNode>(Log);
                 parent.MapString(p => p.TournamentNodeId, parentTournamentNodeEnhancedId)
-                    .MapIf(p => p.Status == TournamentNodeStatusKind.Undefined,
+                    .MapIf(p => p.Status == TournamentNodeStatusKind.UNDEFINED,
                         p =>
                         {
-                            p.Status = TournamentNodeStatusKind.InProcess;
+                            p.Status = TournamentNodeStatusKind.RUNNING;
                         })
-                    .MapUnchecked(p => p.Type = TournamentNodeTypeKind.Subunit);
+                    .MapUnchecked(p => p.Type = TournamentNodeTypeKind.SUBUNIT);
                 UpdateOrDelete(parent, importResult);
 
                 // The medal parent id is the ceremony parent's id with every VICT part blanked
@@ -284,7 +284,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 var unitMedalMapping = new MappingDelegateBuilder<Rel_TournamentNode_TournamentNode>(Log)
                     .MapString(p => p.TournamentNodeId, parentTournamentNodeEnhancedId)
                     .MapString(p => p.ParentTournamentNodeId, medalParent)
-                    .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.IsChildOf);
+                    .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.HIERARCHY);
                 UpdateOrDelete(unitMedalMapping, importResult);
             }
         }

@@ -91,7 +91,7 @@ public class OdfDtCodesHorseBreed : OdfImplementation<OdfDtCodesHorseBreed>, IBa
         // Every entry is filed as a horse under the fixed BREED category, with the feed code as
         // its code id.
         mappingDelegate
-            .MapUnchecked(p => p.SpecieId = AnimalSpecieKind.Horse)
+            .MapUnchecked(p => p.SpecieId = AnimalSpecieKind.HORSE)
             .MapString(p => p.CategoryId, "BREED")
             .MapString(p => p.CodeId, codeSet.Code)
             .MapString(p => p.Description, description.Description);

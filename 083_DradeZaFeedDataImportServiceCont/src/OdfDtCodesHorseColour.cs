@@ -70,7 +70,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // Species and category are fixed here, so the code alone tells colour entries apart
             // within this category.
             collection
-                .MapUnchecked(p => p.SpecieId = AnimalSpecieKind.Horse)
+                .MapUnchecked(p => p.SpecieId = AnimalSpecieKind.HORSE)
                 .MapString(p => p.CategoryId, "COLOR")
                 .MapString(p => p.CodeId, codeSet.Code)
                 .MapString(p => p.Description, lang.Description);

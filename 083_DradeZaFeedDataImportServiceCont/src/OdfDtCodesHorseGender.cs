@@ -69,7 +69,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // Only the category value differs from the colour importer, so both share one species
             // and a single code space per category.
             collection
-                .MapUnchecked(p => p.SpecieId = AnimalSpecieKind.Horse)
+                .MapUnchecked(p => p.SpecieId = AnimalSpecieKind.HORSE)
                 .MapString(p => p.CategoryId, "GENDER")
                 .MapString(p => p.CodeId, codeSet.Code)
                 .MapString(p => p.Description, lang.Description);

@@ -92,7 +92,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapString(p => p.Name.Name, lang.Description)
                 .MapString(p => p.Name.ShortName, lang.ShortDescription)
                 .MapString(p => p.Name.LongName, lang.LongDescription)
-                .MapUnchecked(p => p.Type = VenueLocationTypeKind.Other)
+                .MapUnchecked(p => p.Type = VenueLocationTypeKind.LOCATION)
                 .MapUnchecked(p => p.IsCompetition = codeSet.Competition.IsTruth())
                 .MapListBaseExtension(p => p.Details, BaseCode.Parse("DISCIPLINE"), BaseType.Null(), BaseUnit.Null(), BaseValue.Parse(codeSet.Discipline))
                 .MapListBaseExtension(p => p.Details, BaseCode.Parse("SOURCE"), BaseType.Null(), BaseUnit.Null(), BaseValue.Parse(codeSet.Note));
@@ -108,7 +108,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapString(p => p.ParentVenueLocationId, OdfDtCodesVenue.AddVenue(codeSet.VenueCode));
             UpdateOrDelete(relVenueLocVenueLoc, importResult, CrudState.CreateOrUpdate);
 
-            IList<string> disciplines = codeSet.Discipline.SeparateBy(',');
+            IList<string> disciplines = codeSet.Discipline.SeparateBy(',').ToList();
             foreach (string discipline in disciplines)
             {
                 // This comparison is exact and untrimmed, unlike the filter above, so a list like

@@ -76,7 +76,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapString(p => p.Name.ShortName, lang.Description)
                 .MapString(p => p.Name.LongName, lang.LongDescription)
                 .MapUnchecked(p => p.IsHistoric = "H".Equals(codeSet.Note, StringComparison.InvariantCultureIgnoreCase))
-                .MapUnchecked(p => p.Type = documentSubType == "NPC" ? OrganizationTypeKind.NationalCommittee : OrganizationTypeKind.National)
+                .MapUnchecked(p => p.Type = documentSubType == "NPC" ? OrganizationTypeKind.NPC : OrganizationTypeKind.NOC)
                 .MapString(p => p.CountryId, codeSet.Country);
             // Only the exact notes "P" and "NP" are kept as participation; "H" and other notes
             // produce no entry.

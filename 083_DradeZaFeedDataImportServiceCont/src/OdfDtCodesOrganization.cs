@@ -94,7 +94,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapString(p => p.Name.Name, codeSetLanguage.Description)
                 .MapString(p => p.Name.ShortName, codeSetLanguage.Description)
                 .MapString(p => p.Name.LongName, codeSetLanguage.LongDescription)
-                .MapUnchecked(p => p.Type = OrganizationTypeKind.OtherAffiliation);
+                .MapUnchecked(p => p.Type = OrganizationTypeKind.OTHERAFFILIATION);
 
             // The update state is passed explicitly here, unlike the other code imports, which use
             // the default.

@@ -102,7 +102,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 codeSet.Code, Event, null);
 
             mapping1.MapString(p => p.TournamentNodeId, tournamentNodeId)
-                    .MapUnchecked(p => p.Type = TournamentNodeTypeKind.RankHandover)
+                    .MapUnchecked(p => p.Type = TournamentNodeTypeKind.PHASE)
                     .MapIf(p => p.Name == null, p => p.Name = new BaseFormattedName())
                     .MapString(p => p.Name.Name, codeSetLanguage.Description)
                     .MapString(p => p.Name.ShortName, codeSetLanguage.ShortDescription)
@@ -118,7 +118,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             var mapping2 = new MappingDelegateBuilder<Rel_TournamentNode_TournamentNode>(Log);
             // Must stay the same type as the node written above, because it takes part in building
             // the parent id.
-            var tournamentNodeType = TournamentNodeTypeKind.RankHandover;
+            var tournamentNodeType = TournamentNodeTypeKind.PHASE;
 
             // The parent id is built from the node type and the code set code, then enhanced with
             // the event the same way as the child id, so both ids share one event scope.
@@ -134,7 +134,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             mapping2.MapString(p => p.TournamentNodeId, tournamentNodeId)
                 .MapString(p => p.ParentTournamentNodeId, parentEnhancedTournamentNodeId)
                 .MapUnchecked(p => p.Order = int.TryParse(codeSet.Order, out var order) ? order : 0)
-                .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.TournamentNode);
+                .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.HIERARCHY);
             UpdateOrDelete(mapping2, importResult);
 
             // One builder is reused for three category links: type, competition format type and

@@ -1,5 +1,6 @@
 using EnsureThat;
 using DradeZa.Feed.DataImport.Builders;
+using DradeZa.Feed.DataImport.Extensions;
 using DradeZa.Feed.DataImport.Infrastructure.Definitions;
 using DradeZa.Feed.DataImport.Infrastructure.Extensions;
 using DradeZa.Feed.DataImport.Infrastructure.Interfaces;
@@ -66,7 +67,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             var importResult = new DocumentImportResult(document);
             var categoryType = new MappingDelegateBuilder<CategoryType>(Log);
             categoryType.MapString(p => p.CategoryTypeId, "GEN_PHASE_TYPES")
-                .MapListBaseCodeValue(p => p.Codes, "DESCRIPTION".Parse(), "General Phase Types".Parse());
+                .MapListBaseCodeValue(p => p.Codes, BaseCode.Parse("DESCRIPTION"), BaseValue.Parse("General Phase Types"));
 
             // The parent category type is published before any category so every category's type
             // id already has a record to point at.
@@ -93,8 +94,8 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // the same Codes list.
             category.MapString(p => p.CategoryId, codeSet.Code)
                 .MapString(p => p.CategoryTypeId, "GEN_PHASE_TYPES")
-                .MapListBaseCodeValue(p => p.Codes, "DESCRIPTION".Parse(), codeSetLanguage.Description.Parse())
-                .MapListBaseCodeValue(p => p.Codes, "SCHEDULE".Parse(), codeSet.Type.Parse());
+                .MapListBaseCodeValue(p => p.Codes, BaseCode.Parse("DESCRIPTION"), BaseValue.Parse(codeSetLanguage.Description))
+                .MapListBaseCodeValue(p => p.Codes, BaseCode.Parse("SCHEDULE"), BaseValue.Parse(codeSet.Type));
 
             UpdateOrDelete(category, importResult, CrudState.CreateOrUpdate);
         }

@@ -1,5 +1,6 @@
 using EnsureThat;
 using DradeZa.Feed.DataImport.Builders;
+using DradeZa.Feed.DataImport.Extensions;
 using DradeZa.Feed.DataImport.Infrastructure.Definitions;
 using DradeZa.Feed.DataImport.Infrastructure.Extensions;
 using DradeZa.Feed.DataImport.Infrastructure.Interfaces;
@@ -81,9 +82,9 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
             var registrationRole = new MappingDelegateBuilder<RegistrationRole>(Log);
             registrationRole.MapString(p => p.RegistrationRoleId, codeSet.Code)
-                .MapUnchecked(p => p.TypeId = RegistrationRoleTypeIdKind.Official)
+                .MapUnchecked(p => p.TypeId = RegistrationRoleTypeIdKind.POSITION)
                 .MapString(p => p.Name, codeSetLanguage.Description)
-                .MapListBaseCodeValue(p => p.Details, "ORDER".Parse(), codeSet.Order.Parse());
+                .MapListBaseCodeValue(p => p.Details, BaseCode.Parse("ORDER"), BaseValue.Parse(codeSet.Order));
 
             UpdateOrDelete(registrationRole, importResult, CrudState.CreateOrUpdate);
         }

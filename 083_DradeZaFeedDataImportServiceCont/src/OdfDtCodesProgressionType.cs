@@ -1,5 +1,6 @@
 using EnsureThat;
 using DradeZa.Feed.DataImport.Builders;
+using DradeZa.Feed.DataImport.Extensions;
 using DradeZa.Feed.DataImport.Infrastructure.Definitions;
 using DradeZa.Feed.DataImport.Infrastructure.Extensions;
 using DradeZa.Feed.DataImport.Infrastructure.Interfaces;
@@ -66,7 +67,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
             var categoryType = new MappingDelegateBuilder<CategoryType>(Log);
             categoryType.MapString(p => p.CategoryTypeId, "GEN_PROGRESSION_TYPES")
-                .MapListBaseCodeValue(p => p.Codes, "DESCRIPTION".Parse(), "General PROGRESSION Types".Parse());
+                .MapListBaseCodeValue(p => p.Codes, BaseCode.Parse("DESCRIPTION"), BaseValue.Parse("General PROGRESSION Types"));
 
             // Published before the categories so each category's GEN_PROGRESSION_TYPES type id
             // resolves to an existing category type.
@@ -91,8 +92,8 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             var category = new MappingDelegateBuilder<Category>(Log);
             category.MapString(p => p.CategoryId, codeSet.Code)
                 .MapString(p => p.CategoryTypeId, "GEN_PROGRESSION_TYPES")
-                .MapListBaseCodeValue(p => p.Codes, "DESCRIPTION".Parse(), codeSetLanguage.Description.Parse())
-                .MapListBaseCodeValue(p => p.Codes, "NOTE".Parse(), codeSet.Note.Parse());
+                .MapListBaseCodeValue(p => p.Codes, BaseCode.Parse("DESCRIPTION"), BaseValue.Parse(codeSetLanguage.Description))
+                .MapListBaseCodeValue(p => p.Codes, BaseCode.Parse("NOTE"), BaseValue.Parse(codeSet.Note));
 
             UpdateOrDelete(category, importResult, CrudState.CreateOrUpdate);
         }

@@ -140,7 +140,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // same value, which has no effect.
             tournamentNodes.MapIf(
                 p => p.Details.Any(d=>d.Type == RECORDS && d.Code == CODES && d.Pos == codeSet.Order),
-                p => p.Details.Find(d => d.Type == RECORDS && d.Code == CODES && d.Pos == codeSet.Order).Value = codeSet.Code);
+                p => p.Details.First(d => d.Type == RECORDS && d.Code == CODES && d.Pos == codeSet.Order).Value = codeSet.Code);
 
             // Sent as an update so that only the node's details change and the node itself is not
             // created anew.

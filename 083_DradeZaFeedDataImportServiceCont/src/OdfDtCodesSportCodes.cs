@@ -102,7 +102,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                         {
                             // Every role read from this table is stored as an official, whatever
                             // its code.
-                            p.TypeId = RegistrationRoleTypeIdKind.Official;
+                            p.TypeId = RegistrationRoleTypeIdKind.OFFICIAL;
                         })
                         .MapString(p => p.Name, languageType.Description)
                         .MapListBaseCodeValue(p => p.Details, BaseCode.Parse("ORDER"), BaseValue.Parse(codeSet.Order));
@@ -152,7 +152,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapString(p => p.VenueLocationId, OdfDtCodesVenue.AddWeatherPoint(codeSet.Code))
                 .MapUnchecked(p =>
                 {
-                    p.Type = VenueLocationTypeKind.WeatherPoint;
+                    p.Type = VenueLocationTypeKind.WEATHERPOINT;
                 })
                 .MapIf(p => p.Name == null, p =>
                 {

@@ -1,3 +1,4 @@
+using EnsureThat;
 using System;
 using System.IO;
 using System.Linq;
@@ -57,9 +58,9 @@ public class OdfDtCodesVenue : OdfImplementation<OdfDtCodesVenue>, IBaseDocument
     {
         // These checks throw before any record is built. Root itself is not checked, so the
         // Competition check assumes Root is present.
-        document.Param(nameof(document)).IsNotNull();
-        document.Data.Param(nameof(document.Data)).IsNotNull();
-        document.Data.Root.Competition.Param(nameof(document.Data.Root.Competition)).IsNotNull();
+        Ensure.That(document, nameof(document)).IsNotNull();
+        Ensure.That(document.Data, nameof(document.Data)).IsNotNull();
+        Ensure.That(document.Data.Root.Competition, nameof(document.Data.Root.Competition)).IsNotNull();
 
         var importResult = new DocumentImportResult(document);
 
@@ -96,7 +97,7 @@ public class OdfDtCodesVenue : OdfImplementation<OdfDtCodesVenue>, IBaseDocument
            .MapString(p => p.Name.ShortName, target.Description)
            .MapString(p => p.Name.LongName, target.LongDescription)
            .MapUnchecked(p => p.IsOutdoor = "O".Equals(codeSet.Type, StringComparison.InvariantCultureIgnoreCase))
-           .MapUnchecked(p => p.Type = VenueLocationTypeKind.Venue)
+           .MapUnchecked(p => p.Type = VenueLocationTypeKind.VENUE)
            .MapUnchecked(p => p.IsCompetition = codeSet.Competition.IsTruth())
             ;
 

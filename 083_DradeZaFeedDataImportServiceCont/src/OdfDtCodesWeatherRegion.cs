@@ -1,3 +1,4 @@
+using EnsureThat;
 using System.IO;
 using System.Linq;
 using DradeZa.Feed.DataImport.Builders;
@@ -54,9 +55,9 @@ public class OdfDtCodesWeatherRegion : OdfImplementation<OdfDtCodesWeatherRegion
     public override IDocumentImportResult ImportDocument(OdfDtCodesWeatherRegion document)
     {
         // These checks throw before any record is built. Root itself is not checked.
-        document.Param(nameof(document)).IsNotNull();
-        document.Data.Param(nameof(document.Data)).IsNotNull();
-        document.Data.Root.Competition.Param(nameof(document.Data.Root.Competition)).IsNotNull();
+        Ensure.That(document, nameof(document)).IsNotNull();
+        Ensure.That(document.Data, nameof(document.Data)).IsNotNull();
+        Ensure.That(document.Data.Root.Competition, nameof(document.Data.Root.Competition)).IsNotNull();
 
         var importResult = new DocumentImportResult(document);
 
@@ -80,7 +81,7 @@ public class OdfDtCodesWeatherRegion : OdfImplementation<OdfDtCodesWeatherRegion
         // not used.
         var venueLocation = new MappingDelegateBuilder<VenueLocation>(Log)
            .MapString(p => p.VenueLocationId, OdfDtCodesVenue.AddRegion(codeSet.Code))
-           .MapUnchecked(p => p.Type = VenueLocationTypeKind.Region)
+           .MapUnchecked(p => p.Type = VenueLocationTypeKind.REGION)
            .MapIf(p => null == p.Name, p => p.Name = new BaseFormattedName())
            .MapString(p => p.Name.ShortName, target.Description)
            .MapString(p => p.Name.Name, target.Description)

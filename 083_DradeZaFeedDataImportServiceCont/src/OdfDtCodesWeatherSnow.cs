@@ -1,3 +1,4 @@
+using EnsureThat;
 using System.IO;
 using System.Linq;
 using DradeZa.Feed.DataImport.Builders;
@@ -55,9 +56,9 @@ public class OdfDtCodesWeatherSnow : OdfImplementation<OdfDtCodesWeatherSnow>, I
     public override IDocumentImportResult ImportDocument(OdfDtCodesWeatherSnow document)
     {
         // These checks throw before any record is built. Root itself is not checked.
-        document.Param(nameof(document)).IsNotNull();
-        document.Data.Param(nameof(document.Data)).IsNotNull();
-        document.Data.Root.Competition.Param(nameof(document.Data.Root.Competition)).IsNotNull();
+        Ensure.That(document, nameof(document)).IsNotNull();
+        Ensure.That(document.Data, nameof(document.Data)).IsNotNull();
+        Ensure.That(document.Data.Root.Competition, nameof(document.Data.Root.Competition)).IsNotNull();
 
         var importResult = new DocumentImportResult(document);
 

@@ -69,7 +69,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
            
             // An empty competition deletes the alert, keyed the same way Import builds it, so a
             // notice can be withdrawn by sending it without content.
-            if (document.Data.Root.Competition.Items.AsEmptyInsteadOfNull().Count == 0)
+            if (document.Data.Root.Competition._Items.AsEmptyInsteadOfNull().Count == 0)
             {
                 var delegateBuilder = new MappingDelegateBuilder<Alert>(Log);
                 // This id format must stay identical to the one in Import, otherwise the delete
@@ -86,7 +86,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             {
                 // Items of other types are ignored; each OfficialCommunicationType becomes an
                 // update of the same alert id.
-                foreach (var codeSet in document.Data.Root.Competition.Items.AsEmptyInsteadOfNull().OfType<OfficialCommunicationType>())
+                foreach (var codeSet in document.Data.Root.Competition._Items.AsEmptyInsteadOfNull().OfType<OfficialCommunicationType>())
                 {
                     Import(codeSet, document.Data.Root, importResult, CrudState.Update);
                 }
@@ -107,7 +107,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             var delegateBuilder = new MappingDelegateBuilder<Alert>(Log);
             delegateBuilder.MapString(p => p.AlertId,
                                     id)
-                           .MapUnchecked(p => p.Type = AlertTypeKind.GeneralInfo)
+                           .MapUnchecked(p => p.Type = AlertTypeKind.COMMUNICATION)
                            .MapUnchecked(p =>
                            {
                                // The time is added only when both date and time parse; a missing

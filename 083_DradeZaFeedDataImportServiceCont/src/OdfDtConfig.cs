@@ -158,7 +158,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 				.MapString(p => p.Name.Name, name)
 				.MapString(p => p.Name.ShortName, name)
 				.MapString(p => p.Name.LongName, name)
-				.MapUnchecked(p => p.Type = TournamentNodeTypeKind.Intermediate)
+				.MapUnchecked(p => p.Type = TournamentNodeTypeKind.INTERMEDIATE)
 				.MapListBaseExtension(p => p.Details, BaseCode.Parse("ORDER"), BaseType.Null(), BaseUnit.Null(), BaseValue.Parse(pos));
 
 			// Update or Delete
@@ -170,7 +170,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 				.MapString(p => p.TournamentNodeId, tournamentNodeId)
 				.MapString(p => p.ParentTournamentNodeId, parentTournamentNodeId)
 				.MapUnchecked(p => p.Order = order)
-				.MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.Direct);
+				.MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.HIERARCHY);
 
 			// Update or Delete
 			UpdateOrDelete(relTournamentNodeMapping, importResult);

@@ -81,7 +81,7 @@ public class OdfDtCumulativeResult(
         var resultId = $"CUMRESULT-{root.Competition.ExtendedInfos.Progress.LastUnit}";
         resultBuilder
             .MapString(p => p.ResultId, resultId)
-            .MapUnchecked(p => p.Type = ResultTypeKind.CompetitionCumulativeResult)
+            .MapUnchecked(p => p.Type = ResultTypeKind.CUMULATIVE)
             .MapIf(p => p.Status == null, p => p.Status = new BaseXOfY())
 
             // Status properties
@@ -201,7 +201,7 @@ public class OdfDtCumulativeResult(
 
             bcr.Result.Rank.Rank = result.Rank;
             // A missing RankEqual counts as not equal.
-            bcr.Result.Rank.IsEqual = result.RankEqual.HasValue && result.RankEqual.Value == RankEqualType.Equal;
+            bcr.Result.Rank.IsEqual = result.RankEqual.HasValue && result.RankEqual.Value == RankEqualType.Y;
             // Rank order and result order are only overwritten when SortOrder parses; otherwise
             // earlier values stay.
             if (int.TryParse(result.SortOrder ?? string.Empty, out int order))

@@ -35,7 +35,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
         public override IBaseDocumentDetectionResult Detect(string fileName, string header)
         {
-            return DetectOdfDocumentType(header, this, OdfDocumentType.DT_CURRENT.ToString());
+            return DetectOdfDocumentType(header, this, DocumentTypeEnum.DT_CURRENT.ToString());
         }
 
         public OdfDtCurrent Deserialize(Stream documentData)
@@ -66,11 +66,11 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
                 switch (root.Competition.Clock.Running)
                 {
-                    case ClockRunningType.Stop:
-                        raceInfoMappingBuilder.MapUnchecked(p => p.Status = RaceInfoStatusKind.paused);
+                    case ClockRunningType.N:
+                        raceInfoMappingBuilder.MapUnchecked(p => p.Status = RaceInfoStatusKind.STOPPED);
                         break;
-                    case ClockRunningType.Search:
-                        raceInfoMappingBuilder.MapUnchecked(p => p.Status = RaceInfoStatusKind.running);
+                    case ClockRunningType.Y:
+                        raceInfoMappingBuilder.MapUnchecked(p => p.Status = RaceInfoStatusKind.STARTED);
                         break;
                     default:
                         // An unknown running value is only logged. The RaceInfo is still
@@ -157,17 +157,17 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
                     switch (result.Competitor.Type)
                     {
-                        case CompetitorTypeType.Athlete:
+                        case CompetitorTypeType.A:
                             participantId = result.Competitor.Code;
                             break;
-                        case CompetitorTypeType.Team:
+                        case CompetitorTypeType.T:
                             isCodeT = true;
                             // A team is keyed by its first athlete's code. With no composition or
                             // no athletes this yields empty or null, and the fallback below uses
                             // the team code instead.
                             participantId = result.Competitor.Composition?.Athlete.Select(p => p.Code).DefaultIfEmpty(string.Empty).FirstOrDefault();
                             break;
-                        case CompetitorTypeType.Other:
+                        case CompetitorTypeType.H:
                             Log.Warn($"Could not import BaseCurrent for competitor code '{result.Competitor.Code}'.");
                             // Skips the rest of this iteration, so "Other" competitors produce no
                             // Progress entry at all.
@@ -223,7 +223,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
                         // The type is reset on every mapping, so a competitor who is no longer
                         // named as next drops back from the warming type.
-                        progress.Type = BaseCurrentTypeKind.basicresulttested;
+                        progress.Type = BaseCurrentTypeKind.CURRENT;
 
                         // A DISPLAY/NEXT extended info whose value equals this competitor's code
                         // marks them as the one on deck. The match uses the competitor code, not
@@ -231,12 +231,12 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                         var extensionInfo = root.Competition.ExtendedInfos?.ExtendedInfo.FirstOrDefault(r => r.Type == "DISPLAY" && r.Code == "NEXT" && r.Value == result.Competitor.Code);
                         if (extensionInfo != null)
                         {
-                            progress.Type = BaseCurrentTypeKind.basicresulttestedwarming;
+                            progress.Type = BaseCurrentTypeKind.NEXT;
                         }
 
                         // Keeps three states: true for Yes, false for any other value, and null
                         // when the feed omits RankEqual.
-                        progress.Result.Rank.IsEqual = result.RankEqual != null ? result.RankEqual == RankEqualType.Yes : (bool?) null;
+                        progress.Result.Rank.IsEqual = result.RankEqual != null ? result.RankEqual == RankEqualType.Y : (bool?) null;
                         progress.Result.Result = result.Result;
                         progress.Result.Difference = result.Diff;
                         progress.Result.IRM = result.IRM;

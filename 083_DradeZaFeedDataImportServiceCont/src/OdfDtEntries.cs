@@ -115,21 +115,21 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             var mappingBuilder = new MappingDelegateBuilder<Registration>(Log);
             // The switch below overrides the substitute status. For example, Substitute "Y" with
             // status "DSQ" ends up as DSQ, not SUB. Any other status keeps REG or SUB.
-            var status = substitute ? RegistrationStatusKind.SUB : RegistrationStatusKind.REG;
+            var status = substitute ? RegistrationStatusKind.RESERVE : RegistrationStatusKind.ENTERED;
             switch (entry.EntryStatus?.ToUpper())
             {
                 case "NU":
-                    status = RegistrationStatusKind.NST;
+                    status = RegistrationStatusKind.NOT_DRESSED;
                     break;
                 case "NCF":
-                    status = RegistrationStatusKind.WIT;
+                    status = RegistrationStatusKind.WITHDRAWN;
                     break;
                 case "DSQ":
                 case "DQB":
-                    status = RegistrationStatusKind.DSQ;
+                    status = RegistrationStatusKind.DISQUALIFIED;
                     break;
                 case "SUS":
-                    status = RegistrationStatusKind.SUS;
+                    status = RegistrationStatusKind.SUSPENDED;
                     break;
             }
 
@@ -142,11 +142,11 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                           .MapString(p => p.RegistrationRoleId, parentRegistration.RegistrationRoleId)
                           .MapIf(_ => entry.Type == CompetitorTypeType.A, p =>
                           {
-                              p.Type = RegistrationTypeKind.Athlete;
+                              p.Type = RegistrationTypeKind.ATHLETE;
                           })
                           .MapIf(_ => entry.Type == CompetitorTypeType.T, p =>
                           {
-                              p.Type = RegistrationTypeKind.Team;
+                              p.Type = RegistrationTypeKind.TEAM;
                           })
                           .MapUnchecked(p =>
                           {
@@ -191,10 +191,10 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
                     .MapString(p => p.ParticipantId, coachType.Code)
                     .MapUnchecked(p => p.Order = int.TryParse(coachType.Order, out var value) ? value : 0)
-                    .MapUnchecked(p => p.Type = ParticipantTypeKind.Athlete)
+                    .MapUnchecked(p => p.Type = ParticipantTypeKind.PERSON)
                     .MapUnchecked(p => p.ParticipantRoleId = coachType.Function)
                     .MapUnchecked(p => p.FederationCode = coachType.Description.IFId)
-                    .MapUnchecked(p => p.Status = ParticipantStatusKind.Active);
+                    .MapUnchecked(p => p.Status = ParticipantStatusKind.ACTIVE);
 
                 // The coach link is keyed by coach code and parent entry code. Its function is the
                 // coach's own function, which is what keeps it out of the ATHLETE and TEAM filter
@@ -260,10 +260,10 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 mappingBuilder
                     .MapString(p => p.ParticipantId, athleteResultsType.Code)
                     .MapUnchecked(p => p.Order = p.Order)
-                    .MapUnchecked(p => p.Type = ParticipantTypeKind.Athlete)
+                    .MapUnchecked(p => p.Type = ParticipantTypeKind.PERSON)
                     .MapIf(p => !string.IsNullOrEmpty(athleteResultsType.Bib), p => p.Number = athleteResultsType.Bib)
                     .MapUnchecked(p => p.FederationCode = athleteResultsType.Description?.IFId)
-                    .MapIf(p => GetParticipantStatus(entry.EntryStatus, entry.Substitute) != ParticipantStatusKind.Unknown, p => p.Status = GetParticipantStatus(entry.EntryStatus, entry.Substitute));
+                    .MapIf(p => GetParticipantStatus(entry.EntryStatus, entry.Substitute) != ParticipantStatusKind.UNDEFINED, p => p.Status = GetParticipantStatus(entry.EntryStatus, entry.Substitute));
 
                 UpdateOrDelete(mappingBuilder, importResult, CrudState.CreateOrUpdate);
 
@@ -286,21 +286,21 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 entryEntryStatus?.StartsWith("RES", StringComparison.InvariantCultureIgnoreCase) == true ||
                 entryEntryStatus?.Equals("SUB", StringComparison.InvariantCultureIgnoreCase) == true)
             {
-                return ParticipantStatusKind.SUB;
+                return ParticipantStatusKind.SUBSTITUTE;
             }
             switch (entryEntryStatus)
             {
                 case "CF":
-                    return ParticipantStatusKind.SUB;
+                    return ParticipantStatusKind.SUBSTITUTE;
                 case "DQB":
                 case "DSQ":
-                    return ParticipantStatusKind.DSQ;
+                    return ParticipantStatusKind.DISQUALIFIED;
                 case "SUS":
-                    return ParticipantStatusKind.SUS;
+                    return ParticipantStatusKind.SUSPENDED;
                 case "NCF":
-                    return ParticipantStatusKind.WIT;
+                    return ParticipantStatusKind.WITHDRAWN;
                 default:
-                    return ParticipantStatusKind.Unknown;
+                    return ParticipantStatusKind.UNDEFINED;
             }
         }
 

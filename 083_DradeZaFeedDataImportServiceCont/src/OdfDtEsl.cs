@@ -108,7 +108,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
           {
             // Only participant results carry per-competitor entries; other result kinds are left
             // unchanged by this mapping.
-            if (p.Type != ResultTypeKind.Participant)
+            if (p.Type != ResultTypeKind.RESULT)
             {
               return;
             }
@@ -181,7 +181,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
           .MapString(p => p.ResultId, resultId)
           .MapUnchecked(p =>
           {
-            if (p.Type != ResultTypeKind.Participant)
+            if (p.Type != ResultTypeKind.RESULT)
             {
               return;
             }

@@ -105,7 +105,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // relation produces no update.
             var relations = relTournamentNodes.Where(r =>
                 r.TournamentNodeId == eventUnitId &&
-                r.Type == Rel_TournamentNode_TournamentNodeTypeKind.Position);
+                r.Type == Rel_TournamentNode_TournamentNodeTypeKind.HIERARCHY);
             foreach (var relation in relations)
             {
                 var mappingDelegate = new MappingDelegateBuilder<Rel_TournamentNode_TournamentNode>(Log);

@@ -75,7 +75,7 @@ public class OdfDtMedalLists : OdfImplementation<OdfDtMedalLists>, IBaseDocument
         var root = document.Data.Root;
         var competition = root.Competition!;
         var builder = new MappingDelegateBuilder<Result>(Log);
-        var status = BaseXOfYStatusKind.Unknown;
+        var status = BaseXOfYStatusKind.UNDEFINED;
         if (root.ResultStatus != null)
         {
             // Maps by enum member name. A ResultStatusType name with no matching
@@ -88,9 +88,9 @@ public class OdfDtMedalLists : OdfImplementation<OdfDtMedalLists>, IBaseDocument
         var resultId = $"RANKING-{root.DocumentCode}";
         builder
             .MapString(p => p.ResultId, resultId)
-            .MapUnchecked(p => p.Type = ResultTypeKind.Ranked)
+            .MapUnchecked(p => p.Type = ResultTypeKind.RANKING)
             .MapIf(p => p.Status == null, p => p.Status = new BaseXOfY())
-            .MapIf(p => status != BaseXOfYStatusKind.Unknown, p => p.Status.Status = status)
+            .MapIf(p => status != BaseXOfYStatusKind.UNDEFINED, p => p.Status.Status = status)
             .MapUnchecked(p =>
             {
                 // The timestamp is the document date plus the parsed time. A missing or
@@ -109,7 +109,7 @@ public class OdfDtMedalLists : OdfImplementation<OdfDtMedalLists>, IBaseDocument
                     // Runs before any medal mapping, because delegates apply in the order they are
                     // added. Every existing result first loses its medal, so a competitor who is
                     // no longer in this document ends with None rather than a stale medal.
-                    cr.Medal = BaseCompleteResultMedalKind.None;
+                    cr.Medal = BaseCompleteResultMedalKind.UNDEFINED;
                 }
             });
 
@@ -169,16 +169,16 @@ public class OdfDtMedalLists : OdfImplementation<OdfDtMedalLists>, IBaseDocument
 
             switch (medal.Code)
             {
-                case Bronze:
-                    participant.Medal = BaseCompleteResultMedalKind.Bronze;
+                case ME_BRONZE:
+                    participant.Medal = BaseCompleteResultMedalKind.BRONZE;
                     participant.Result.Rank.Rank = "3";
                     break;
-                case Silver:
-                    participant.Medal = BaseCompleteResultMedalKind.Silver;
+                case ME_SILVER:
+                    participant.Medal = BaseCompleteResultMedalKind.SILVER;
                     participant.Result.Rank.Rank = "2";
                     break;
-                case Gold:
-                    participant.Medal = BaseCompleteResultMedalKind.Gold;
+                case ME_GOLD:
+                    participant.Medal = BaseCompleteResultMedalKind.GOLD;
                     participant.Result.Rank.Rank = "1";
                     break;
                 // An unknown code keeps the None set by the earlier reset and leaves the rank
@@ -198,7 +198,7 @@ public class OdfDtMedalLists : OdfImplementation<OdfDtMedalLists>, IBaseDocument
             {
                 // DT has actual official composition data
                 var od = OdfDtRanking.GetOrCreate(participant.Members, official.Code);
-                od.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.Coach;
+                od.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.TEAMOFFICIAL;
                 if (od.Start == null)
                 {
                     od.Start = new BaseStart();
@@ -230,7 +230,7 @@ public class OdfDtMedalLists : OdfImplementation<OdfDtMedalLists>, IBaseDocument
             {
                 // DT has actual athlete composition data
                 var ad = OdfDtRanking.GetOrCreate(participant.Members, a.Code);
-                ad.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.Athlete;
+                ad.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.ATHLETE;
                 if (ad.Start == null)
                 {
                     ad.Start = new BaseStart();
@@ -261,7 +261,7 @@ public class OdfDtMedalLists : OdfImplementation<OdfDtMedalLists>, IBaseDocument
             {
                 // DT has actual team composition data
                 var td = OdfDtRanking.GetOrCreate(participant.Members, t.Code);
-                td.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.Multi;
+                td.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.TEAM;
                 if (td.Start == null)
                 {
                     td.Start = new BaseStart();
@@ -287,7 +287,7 @@ public class OdfDtMedalLists : OdfImplementation<OdfDtMedalLists>, IBaseDocument
                 {
                     // DT has actual team composition data
                     var d = OdfDtRanking.GetOrCreate(participant.Members, a.Code);
-                    d.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.Athlete;
+                    d.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.ATHLETE;
                     if (d.Start == null)
                     {
                         d.Start = new BaseStart();

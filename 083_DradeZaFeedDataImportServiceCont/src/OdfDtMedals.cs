@@ -98,7 +98,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
                 mappingResultBuilder
                     .MapString(p => p.ResultId, resultId)
-                    .MapUnchecked(p => p.Type = ResultTypeKind.Medal)
+                    .MapUnchecked(p => p.Type = ResultTypeKind.MEDAL)
                     .MapIf(p => p.Status == null, p => p.Status = new BaseXOfY())
                     .MapUnchecked(p => p.Status.X = codeSet.FinishedEvents.ParseInt())
                     .MapUnchecked(p => p.Status.Y = codeSet.TotalEvents.ParseInt())
@@ -139,7 +139,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                         // Only details whose code is one of the four medal codes and whose type
                         // matches this summary's type are replaced, so summaries of other types
                         // stay on the result.
-                        p.Details.RemoveAll(key => codes.Contains(key.Code) && key.Type == medalSummary.Type);
+                        p.Details.FilterByPredicate(key => codes.Contains(key.Code) && key.Type == medalSummary.Type);
 
                         p.Details.AddRange(details);
                     });

@@ -142,16 +142,16 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 switch (he.Value)
                 {
                     case "L":
-                        builder.MapUnchecked(p => p.Handedness = PersonHandednessKind.Left);
+                        builder.MapUnchecked(p => p.Handedness = PersonHandednessKind.LEFT);
                         break;
                     case "R":
-                        builder.MapUnchecked(p => p.Handedness = PersonHandednessKind.Right);
+                        builder.MapUnchecked(p => p.Handedness = PersonHandednessKind.RIGHT);
                         break;
                     // "B" and "S" both map to both hands. Any other value leaves handedness as it
                     // was.
                     case "B":
                     case "S":
-                        builder.MapUnchecked(p => p.Handedness = PersonHandednessKind.Both);
+                        builder.MapUnchecked(p => p.Handedness = PersonHandednessKind.BOTH);
                         break;
                 }
             }
@@ -181,20 +181,20 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 var participantBuilder = new MappingDelegateBuilder<Participant>(Log);
                 // Unknown statuses keep None and are only logged. The participant is still written
                 // with that status.
-                var status = ParticipantStatusKind.None;
+                var status = ParticipantStatusKind.UNDEFINED;
                 switch (codeSet.Status)
                 {
                     case "ENT":
-                        status = ParticipantStatusKind.Entered;
+                        status = ParticipantStatusKind.ENTERED;
                         break;
                     case "CNF":
-                        status = ParticipantStatusKind.Confirmed;
+                        status = ParticipantStatusKind.CONFIRMED;
                         break;
                     case "HIS":
-                        status = ParticipantStatusKind.Passive;
+                        status = ParticipantStatusKind.HISTORICAL;
                         break;
                     case "NPR":
-                        status = ParticipantStatusKind.Deleted;
+                        status = ParticipantStatusKind.NOT_PARTICIPATING;
                         break;
                     default:
                         _loggingApplicationHandler.Warn($"DT_PARTIC Import: Participant {codeSet.Code} - {codeSet.FamilyName}, {codeSet.GivenName} has invalid status {codeSet.Status}. [valid: {string.Join(", ", Enum.GetNames(typeof(ParticipantStatusKind)))}]");
@@ -208,25 +208,25 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                     .MapString(p => p.OrganizationId, codeSet.Organisation)
                     .MapString(p => p.ParticipantRoleId, codeSet.MainFunctionId)
                     .MapString(p => p.FederationCode, codeSet.Discipline?.IFId)
-                    .MapUnchecked(p => p.Type = ParticipantTypeKind.Person);
+                    .MapUnchecked(p => p.Type = ParticipantTypeKind.PERSON);
                 UpdateOrDelete(participantBuilder, importResult, crudState);
 
                 var regBuilder = new MappingDelegateBuilder<Registration>(Log);
-                var regType = RegistrationTypeKind.None;
+                var regType = RegistrationTypeKind.UNDEFINED;
                 // The athlete function code wins over the organisation. An "IF" or "NOC"
                 // organisation applies only when the function is not "AA01". Otherwise the type
                 // stays None.
                 if (codeSet.MainFunctionId == "AA01")
                 {
-                    regType = RegistrationTypeKind.Athlete;
+                    regType = RegistrationTypeKind.ATHLETE;
                 }
                 else if (codeSet.Organisation == "IF")
                 {
-                    regType = RegistrationTypeKind.International;
+                    regType = RegistrationTypeKind.OFFICIAL;
                 }
                 else if (codeSet.Organisation == "NOC")
                 {
-                    regType = RegistrationTypeKind.Country;
+                    regType = RegistrationTypeKind.TEAMOFFICIAL;
                 }
 
                 regBuilder
@@ -234,7 +234,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                     .MapString(p => p.ParticipantId, codeSet.Code)
                     .MapString(p => p.RegistrationRoleId, codeSet.MainFunctionId)
                     .MapUnchecked(p => p.Type = regType)
-                    .MapUnchecked(p => p.Status = RegistrationStatusKind.Active);
+                    .MapUnchecked(p => p.Status = RegistrationStatusKind.ACTIVE);
                 UpdateOrDelete(regBuilder, importResult, crudState);
             }
 
@@ -247,7 +247,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 var tag = des.FirstOrDefault(e => e.Type == "ENTRY" && e.Code == "CLUB_LEAGUE")?.Value;
                 cBuilder
                     .MapString(p => p.OrganizationId, "ORG_" + clubName.Value)
-                    .MapUnchecked(p => p.Type = OrganizationTypeKind.Club)
+                    .MapUnchecked(p => p.Type = OrganizationTypeKind.CLUB)
                     .MapIf(p => p.Name == null, p => p.Name = new BaseFormattedName())
                     .MapString(p => p.Name.Name, clubName.Value)
                     .MapString(p => p.Name.LongName, clubName.Value)

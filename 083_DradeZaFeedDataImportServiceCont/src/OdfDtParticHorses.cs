@@ -117,7 +117,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                         {
                             // The type is set on every import so that the participant always reads
                             // as a horse, whatever was stored before.
-                            p.Type = ParticipantTypeKind.Horse;
+                            p.Type = ParticipantTypeKind.ANIMAL;
                         }
                 );
             UpdateOrDelete(mappingParticipant, importResult, crudState);

@@ -98,25 +98,25 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
             var mappingParticipant = new MappingDelegateBuilder<Participant>(Log);
 
-            var participantStatus = ParticipantStatusKind.Unknown;
+            var participantStatus = ParticipantStatusKind.UNDEFINED;
             // Status matching is case-sensitive. Anything other than these four codes, including
             // null, stays Unknown and only logs a warning; the import still goes ahead.
             switch (codeSet.Status)
             {
                 case "ENT":
-                    participantStatus = ParticipantStatusKind.Entered;
+                    participantStatus = ParticipantStatusKind.ENTERED;
                     break;
 
                 case "CNF":
-                    participantStatus = ParticipantStatusKind.Confirmed;
+                    participantStatus = ParticipantStatusKind.CONFIRMED;
                     break;
 
                 case "HIS":
-                    participantStatus = ParticipantStatusKind.Historical;
+                    participantStatus = ParticipantStatusKind.HISTORICAL;
                     break;
 
                 case "NPR":
-                    participantStatus = ParticipantStatusKind.Non_Participating;
+                    participantStatus = ParticipantStatusKind.NOT_PARTICIPATING;
                     break;
 
                 default:
@@ -139,7 +139,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapString(p => p.FederationCode, codeSet.Discipline?.IFId)
                 .MapUnchecked(p =>
                     {
-                        p.Type = ParticipantTypeKind.Team;
+                        p.Type = ParticipantTypeKind.TEAM;
                     }
                 );
             UpdateOrDelete(mappingParticipant, importResult, crudState);
@@ -157,12 +157,12 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 {
                     // The registration is always Entered, whatever the entry status; an "NPR"
                     // entry deletes it instead of updating it.
-                    p.Status = RegistrationStatusKind.Entered;
+                    p.Status = RegistrationStatusKind.ENTERED;
                 }
                 )
                 .MapUnchecked(p =>
                 {
-                    p.Type = RegistrationTypeKind.Team;
+                    p.Type = RegistrationTypeKind.TEAM;
                 }
                 );
             // Teams, participants and registrations are written in that order under one crud

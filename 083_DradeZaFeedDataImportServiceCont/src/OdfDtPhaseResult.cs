@@ -90,7 +90,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // stored X or Y untouched.
             var x = (int?)item?.ExtendedInfos?.Progress?.UnitsComplete;
             var y = (int?)item?.ExtendedInfos?.Progress?.UnitsTotal;
-            var status = BaseXOfYStatusKind.Unknown;
+            var status = BaseXOfYStatusKind.UNDEFINED;
             if (root.ResultStatus != null)
             {
                 BaseXOfYStatusKind result;
@@ -104,12 +104,12 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             var resultId = $"PHASE-{root.DocumentCode}";
             builder
                 .MapString(p => p.ResultId, resultId)
-                .MapUnchecked(p => p.Type = ResultTypeKind.Phase)
+                .MapUnchecked(p => p.Type = ResultTypeKind.PHASE)
                 .MapIf(p => p.Status == null, (p) => p.Status = new BaseXOfY())
                 .MapString(p => p.Status.Last, item?.ExtendedInfos?.Progress?.LastUnit)
                 .MapIf(p => x != null, p => p.Status.X = x.Value)
                 .MapIf(p => y != null, p => p.Status.Y = y.Value)
-                .MapIf(p => status != BaseXOfYStatusKind.Unknown, p => p.Status.Status = status)
+                .MapIf(p => status != BaseXOfYStatusKind.UNDEFINED, p => p.Status.Status = status)
                 .MapUnchecked(p => p.Status.TimeStamp = root.Date
                     .ToDateTime()
                     ?.Add(_odfTimeBuilder.ParseOfTime(root.Time))

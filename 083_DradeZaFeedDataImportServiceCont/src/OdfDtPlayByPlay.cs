@@ -112,7 +112,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                                 Lead = new BaseScore(action.LeadH, action.LeadA),
                                 ShootOut = new BaseScore(action.SO_H, action.SO_A),
                                 Location = new BaseLocation(action.X, action.Y, action.Z, action.Loc),
-                                Rally = new BaseRally(action.Rally, action.Line, action.Win),
+                                Rally = new BaseRally(action.Rally, action.Line, action.Win, false, false),
                                 Speed = action.Speed,
                                 TimeStamp = action.TimeStamp?.ToBaseDateTimeTransport()
                             };

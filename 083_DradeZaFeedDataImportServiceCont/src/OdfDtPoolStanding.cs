@@ -178,7 +178,7 @@ public class OdfDtPoolStanding : OdfImplementation<OdfDtPoolStanding>, IBaseDocu
             // IsEqual is written only when RankEqual is present. An absent flag keeps the previous
             // value.
             if (result.RankEqual != null)
-                bcr.Result.Rank.IsEqual  = result.RankEqual == RankEqualType.Yes;
+                bcr.Result.Rank.IsEqual  = result.RankEqual == RankEqualType.Y;
 
             bcr.Result.Result           = result.Result;
             bcr.Result.Difference       = result.Diff;
@@ -222,7 +222,7 @@ public class OdfDtPoolStanding : OdfImplementation<OdfDtPoolStanding>, IBaseDocu
                 foreach (var member in result.Competitor?.Composition?.Athlete.AsEmptyInsteadOfNull())
                 {
                     var mcr = OdfDtRanking.GetOrCreate(bcr.Members, member.Code);
-                    mcr.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.Athlete;
+                    mcr.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.ATHLETE;
                     mcr.Start  ??= new();
                     mcr.Result ??= new();
 
@@ -238,7 +238,7 @@ public class OdfDtPoolStanding : OdfImplementation<OdfDtPoolStanding>, IBaseDocu
                 foreach (var member in result.Competitor?.Composition?.Team.AsEmptyInsteadOfNull())
                 {
                     var mcr = OdfDtRanking.GetOrCreate(bcr.Members, member.Code);
-                    mcr.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.Team;
+                    mcr.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.TEAM;
                     mcr.Start  ??= new();
                     mcr.Result ??= new();
 
@@ -254,7 +254,7 @@ public class OdfDtPoolStanding : OdfImplementation<OdfDtPoolStanding>, IBaseDocu
                     foreach (var athleteMember in member.Composition)
                     {
                         var amcr = OdfDtRanking.GetOrCreate(mcr.Members, athleteMember.Code);
-                        amcr.ParticipantType = BaseDetailedResultParticipantTypeKind.Athlete;
+                        amcr.ParticipantType = BaseDetailedResultParticipantTypeKind.ATHLETE;
                         amcr.Start  ??= new();
                         amcr.Result ??= new();
 

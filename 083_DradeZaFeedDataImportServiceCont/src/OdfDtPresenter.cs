@@ -125,7 +125,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
       participantBuilder
         .MapString(p => p.ParticipantId, codeSet.Code)
         .MapString(p => p.ForeignId, codeSet.Code)
-        .MapUnchecked(p => p.Type = ParticipantTypeKind.Individual)
+        .MapUnchecked(p => p.Type = ParticipantTypeKind.PERSON)
         .MapString(p => p.ParticipantRoleId, string.IsNullOrWhiteSpace(codeSet.Function) ? "PRESENTER" : codeSet.Function)
         .MapUnchecked(p => p.Number = codeSet.MedalRank.HasValue ? codeSet.MedalRank.Value.ToString() : null);
       UpdateOrDelete(participantBuilder, importResult, crudState);

@@ -251,7 +251,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
           ILoggingApplicationHandler log)
         {
             BaseTeamMembersDetailedResult orCreate = GetOrCreate(list, guide.GuideID);
-            orCreate.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.Guide;
+            orCreate.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.GUIDE;
             if (orCreate.Start == null)
                 orCreate.Start = new BaseStart();
             int result;
@@ -271,7 +271,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
           ILoggingApplicationHandler log)
         {
             BaseTeamMembersDetailedResult orCreate = GetOrCreate(list, coach.Code);
-            orCreate.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.Coach;
+            orCreate.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.TEAMOFFICIAL;
             if (orCreate.Start == null)
                 orCreate.Start = new BaseStart();
             if (orCreate.Result == null)
@@ -296,7 +296,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
           ILoggingApplicationHandler log)
         {
             BaseTeamMembersDetailedResult orCreate = GetOrCreate(list, athlete.Code);
-            orCreate.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.Athlete;
+            orCreate.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.ATHLETE;
             if (orCreate.Start == null)
                 orCreate.Start = new BaseStart();
             if (orCreate.Result == null)
@@ -321,7 +321,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
         {
             BaseTeamMembersDetailedResult orCreate = GetOrCreate(list, team.Code);
             // Teams inside a composition are stored with the GuideAsTeam participant type.
-            orCreate.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.GuideAsTeam;
+            orCreate.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.TEAM;
             if (orCreate.Start == null)
                 orCreate.Start = new BaseStart();
             if (orCreate.Result == null)
@@ -345,7 +345,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
           ILoggingApplicationHandler log)
         {
             BaseTeamMembersDetailedResult orCreate = GetOrCreate(list, athlete.Code);
-            orCreate.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.Athlete;
+            orCreate.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.ATHLETE;
             if (orCreate.Start == null)
                 orCreate.Start = new BaseStart();
             if (orCreate.Result == null)

@@ -165,13 +165,13 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             {
                 // A broken record belongs to the first Event node whose details contain a
                 // RECORDS/CODES entry whose value equals the record code.
-                string tournamentNodeId = PublisherManager.QueryHandler.Where<ServiceContract.TournamentNode>(tn => tn.Type == ServiceContract.TournamentNodeTypeKind.Event)
+                string tournamentNodeId = PublisherManager.QueryHandler.Where<ServiceContract.TournamentNode>(tn => tn.Type == ServiceContract.TournamentNodeTypeKind.EVENT)
                     .FirstOrDefault(tn => tn.Details.Any(d => d.Type == RECORDS && d.Code == CODES && d.Value == brokenRecord.Code))
                     ?.TournamentNodeId;
 
                 if (string.IsNullOrEmpty(tournamentNodeId))
                 {
-                    importResult.ErrorDescription = $"The tournament node type {ServiceContract.TournamentNodeTypeKind.Event} where this record {brokenRecord.Code} belongs to could not be found.";
+                    importResult.ErrorDescription = $"The tournament node type {ServiceContract.TournamentNodeTypeKind.EVENT} where this record {brokenRecord.Code} belongs to could not be found.";
                     importResult.Success = false;
                     // When an event cannot be found, the loop stops and the result is returned as
                     // failed. Records already imported for earlier broken records in the same

@@ -81,7 +81,7 @@ public class OdfDtResult : OdfImplementation<OdfDtResult>, IBaseDocumentDeserial
         // --- Transformation START ---
         MappingDelegateBuilder<Result> resultMappingDelegateBuilder = new(Log);
 
-        var status = BaseXOfYStatusKind.NotSpecified;
+        var status = BaseXOfYStatusKind.UNDEFINED;
         if (root.ResultStatus is not null)
         {
             // The feed status is converted by enum member name; a name with no matching
@@ -98,12 +98,12 @@ public class OdfDtResult : OdfImplementation<OdfDtResult>, IBaseDocumentDeserial
         var resultId = $"RESULT-{documentCode}";
         resultMappingDelegateBuilder
             .MapString(p => p.ResultId, resultId)
-            .MapUnchecked(p => p.Type = ResultTypeKind.Custom)
+            .MapUnchecked(p => p.Type = ResultTypeKind.RESULT)
 
             // Status
             .MapIf(p => p.Status == null, p => p.Status = new BaseXOfY())
             .MapString(p => p.Status.Last, item.ExtendedInfos?.Progress?.LastUnit)
-            .MapIf(_ => status != BaseXOfYStatusKind.NotSpecified, p => p.Status.Status = status)
+            .MapIf(_ => status != BaseXOfYStatusKind.UNDEFINED, p => p.Status.Status = status)
             .MapUnchecked(p =>
             {
                 var date = root.Date.ToDateTime();
@@ -186,7 +186,7 @@ public class OdfDtResult : OdfImplementation<OdfDtResult>, IBaseDocumentDeserial
             // removed first; this only happens when the document carries an Officials list, so a
             // document without one leaves existing officials untouched.
             var existingRegistrations = PublisherManager.QueryHandler.Where<Registration>(r => r.TournamentNodeId == tournamentNodeId
-                                                                                               && r.Type == RegistrationTypeKind.Official).Where(r => item.Officials.Official.None(o => o.Code == r.ParticipantId));
+                                                                                               && r.Type == RegistrationTypeKind.OFFICIAL).Where(r => item.Officials.Official.None(o => o.Code == r.ParticipantId));
             foreach (var registration in existingRegistrations)
             {
                 var result = PublisherManager.PublishHandler.Remove(registration);
@@ -198,7 +198,7 @@ public class OdfDtResult : OdfImplementation<OdfDtResult>, IBaseDocumentDeserial
                 registrationMappingDelegateBuilder
                     .MapString(p => p.ParticipantId, official.Code)
                     .MapString(p => p.TournamentNodeId!, tournamentNodeId)
-                    .MapUnchecked(p => p.Type = RegistrationTypeKind.Official)
+                    .MapUnchecked(p => p.Type = RegistrationTypeKind.OFFICIAL)
                     .MapString(p => p.RegistrationRoleId, official.Function);
                 // A missing or non-numeric order leaves the stored Order unchanged rather than
                 // resetting it.
@@ -206,7 +206,7 @@ public class OdfDtResult : OdfImplementation<OdfDtResult>, IBaseDocumentDeserial
                 {
                     registrationMappingDelegateBuilder.MapUnchecked(p => p.Order = order);
                 }
-                registrationMappingDelegateBuilder.MapUnchecked(p => p.Status = RegistrationStatusKind.Accredited);
+                registrationMappingDelegateBuilder.MapUnchecked(p => p.Status = RegistrationStatusKind.ACTIVE);
 
                 // Each official is upserted inside the loop because the same builder is reused and
                 // re-mapped for every official.
@@ -243,7 +243,7 @@ public class OdfDtResult : OdfImplementation<OdfDtResult>, IBaseDocumentDeserial
 
             // A team without its own bib takes the bib of its first listed athlete, which may be
             // null.
-            if (string.IsNullOrWhiteSpace(result.Competitor?.Bib) && result.Competitor?.Type == CompetitorTypeType.Team)
+            if (string.IsNullOrWhiteSpace(result.Competitor?.Bib) && result.Competitor?.Type == CompetitorTypeType.T)
             {
                 bcr.Start.Bib = result.Competitor?.Composition?.Athlete?.FirstOrDefault()?.Bib;
             }
@@ -274,7 +274,7 @@ public class OdfDtResult : OdfImplementation<OdfDtResult>, IBaseDocumentDeserial
 
             // A missing rank is stored as an empty string, not null.
             bcr.Result.Rank.Rank = result.Rank ?? "";
-            bcr.Result.Rank.IsEqual = result.RankEqual is not null && result.RankEqual.Value == RankEqualType.i;
+            bcr.Result.Rank.IsEqual = result.RankEqual is not null && result.RankEqual.Value == RankEqualType.Y;
 
             if (int.TryParse(result.SortOrder ?? string.Empty, out var rankOrder))
             {
@@ -291,7 +291,7 @@ public class OdfDtResult : OdfImplementation<OdfDtResult>, IBaseDocumentDeserial
             bcr.Result.Penalty = result.Pty;
             bcr.Result.WLT = result.WLT;
 
-            bcr.Result.IsPending = result.Unchecked is not null && result.Unchecked.Value == UncheckedType.U;
+            bcr.Result.IsPending = result.Unchecked is not null && result.Unchecked.Value == UncheckedType.Y;
 
             bcr.Result.QualificationMark = result.QualificationMark;
 

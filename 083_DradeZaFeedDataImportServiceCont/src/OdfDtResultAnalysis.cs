@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using EnsureThat;
 using Omg.Types;
 using DradeZa.Feed.DataImport.Builders;
 using DradeZa.Feed.DataImport.Infrastructure.Definitions;
@@ -39,7 +40,7 @@ public class OdfDtResultAnalysis : OdfImplementation<OdfDtResultAnalysis>,
                                IEventContext?          eventContext,
                                ILoggingApplicationHandler loggingApplicationHandler)
         : base(publisherManager: publisherManager,
-               messageValidator: messageValidator,
+               validator: messageValidator,
                odfDeserializer: odfDeserializer,
                eventContext: eventContext,
                loggingApplicationHandler: loggingApplicationHandler)
@@ -117,7 +118,7 @@ public class OdfDtResultAnalysis : OdfImplementation<OdfDtResultAnalysis>,
     {
         // A status name missing from BaseXOfYStatusKind leaves None. The conversion goes by enum
         // name, not by numeric value.
-        var status = BaseXOfYStatusKind.None;
+        var status = BaseXOfYStatusKind.UNDEFINED;
         if (root.ResultStatus.HasValue)
         {
             if (Enum.TryParse(Enum.GetName(typeof(ResultStatusType),
@@ -134,7 +135,7 @@ public class OdfDtResultAnalysis : OdfImplementation<OdfDtResultAnalysis>,
                           GetResultId(root))
                .MapUnchecked(p =>
                 {
-                    p.Type = ResultTypeKind.Competition;
+                    p.Type = ResultTypeKind.RESULT;
                 })
                .MapIf(p => p.Status is null,
                       p =>
@@ -266,10 +267,10 @@ public class OdfDtResultAnalysis : OdfImplementation<OdfDtResultAnalysis>,
                 {
                     foreach (CoachType? coach in result.Competitor.Coaches)
                     {
-                        OdfDtRanking.HandleCoaches(participants: baseCompleteResult.Members,
+                        OdfDtRanking.HandleCoaches(list: baseCompleteResult.Members,
                                                    coach: coach,
                                                    isTest: _isTest ?? false,
-                                                   logger: Log);
+                                                   log: Log);
                     }
                 }
 
@@ -277,19 +278,19 @@ public class OdfDtResultAnalysis : OdfImplementation<OdfDtResultAnalysis>,
                 {
                     foreach (AthleteResultsType? athlete in result.Competitor.Composition.Athlete)
                     {
-                        OdfDtRanking.HandleAthletes(participants: baseCompleteResult.Members,
-                                                    detail: athlete,
+                        OdfDtRanking.HandleAthletes(list: baseCompleteResult.Members,
+                                                    athlete: athlete,
                                                     isTest: _isTest ?? false,
-                                                    logger: Log);
+                                                    log: Log);
 
                         // Guides are handled in ascending Order. int.Parse throws when a guide's
                         // Order is missing or not numeric.
                         foreach (GuideType? guide in athlete._Items.AsEmptyInsteadOfNull().OrderBy(x => int.Parse(x.Order)))
                         {
-                            OdfDtRanking.HandleGuides(participants: baseCompleteResult.Members,
-                                                      detail: guide,
+                            OdfDtRanking.HandleGuides(list: baseCompleteResult.Members,
+                                                      guide: guide,
                                                       isTest: _isTest ?? false,
-                                                      logger: Log);
+                                                      log: Log);
                         }
                     }
                 }
@@ -298,17 +299,17 @@ public class OdfDtResultAnalysis : OdfImplementation<OdfDtResultAnalysis>,
                 {
                     foreach (TeamofteamscompositionType? team in result.Competitor.Composition.Team)
                     {
-                        OdfDtRanking.HandleTeams(participants: baseCompleteResult.Members,
-                                                 detail: team,
+                        OdfDtRanking.HandleTeams(list: baseCompleteResult.Members,
+                                                 team: team,
                                                  isTest: _isTest ?? false,
-                                                 logger: Log);
+                                                 log: Log);
 
                         foreach (TeamofteamsathleteResultsType? teamAthlete in team.Composition.AsEmptyInsteadOfNull())
                         {
-                            OdfDtRanking.HandleTeamAthletes(participants: baseCompleteResult.Members,
-                                                            detail: teamAthlete,
+                            OdfDtRanking.HandleTeamAthletes(list: baseCompleteResult.Members,
+                                                            athlete: teamAthlete,
                                                             isTest: _isTest ?? false,
-                                                            logger: Log);
+                                                            log: Log);
                         }
                     }
                 }
@@ -374,8 +375,8 @@ public class OdfDtResultAnalysis : OdfImplementation<OdfDtResultAnalysis>,
 
             tournamentNodeBuilder.MapString(p => p.TournamentNodeId,
                                             id)
-                                 .MapUnchecked(p => p.Type = TournamentNodeTypeKind.Intermediate)
-                                 .MapUnchecked(p => p.Status = TournamentNodeStatusKind.Official)
+                                 .MapUnchecked(p => p.Type = TournamentNodeTypeKind.INTERMEDIATE)
+                                 .MapUnchecked(p => p.Status = TournamentNodeStatusKind.FINISHED)
                                  .MapString(p => p.Code,
                                             extendedInfo.Pos)
                                  .MapString(p => p.ResultSystemCode,
@@ -407,14 +408,14 @@ public class OdfDtResultAnalysis : OdfImplementation<OdfDtResultAnalysis>,
                                    parentTournamentNodeId)
                         .MapString(p => p.TournamentNodeId,
                                    id)
-                        .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.Intermediate)
+                        .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.HIERARCHY)
                         .MapIf(p => order is not null,
                                p =>
                         {
                             p.Order = order.Value;
                         });
 
-            var resultStatus = BaseXOfYStatusKind.None;
+            var resultStatus = BaseXOfYStatusKind.UNDEFINED;
 
             if (root.ResultStatus.HasValue)
             {
@@ -447,7 +448,7 @@ public class OdfDtResultAnalysis : OdfImplementation<OdfDtResultAnalysis>,
 
             resultBuilder.MapString(p => p.ResultId,
                                     resultId)
-                         .MapUnchecked(p => p.Type = ResultTypeKind.Competition)
+                         .MapUnchecked(p => p.Type = ResultTypeKind.RESULT)
                          .MapIf(p => p.Status is null,
                                 p => p.Status = new BaseXOfY())
                          .MapUnchecked(p => p.Status.Status = resultStatus)
@@ -522,10 +523,10 @@ public class OdfDtResultAnalysis : OdfImplementation<OdfDtResultAnalysis>,
                     {
                         foreach (AthleteResultsType? athlete in intermediateSortedResult.Competitor.Composition.Athlete)
                         {
-                            OdfDtRanking.HandleAthletes(participants: baseCompleteResult.Members,
-                                                        detail: athlete,
+                            OdfDtRanking.HandleAthletes(list: baseCompleteResult.Members,
+                                                        athlete: athlete,
                                                         isTest: _isTest ?? false,
-                                                        logger: Log);
+                                                        log: Log);
                         }
                     }
 
@@ -533,17 +534,17 @@ public class OdfDtResultAnalysis : OdfImplementation<OdfDtResultAnalysis>,
                     {
                         foreach (TeamofteamscompositionType? team in intermediateSortedResult.Competitor.Composition.Team)
                         {
-                            OdfDtRanking.HandleTeams(participants: baseCompleteResult.Members,
-                                                     detail: team,
+                            OdfDtRanking.HandleTeams(list: baseCompleteResult.Members,
+                                                     team: team,
                                                      isTest: _isTest ?? false,
-                                                     logger: Log);
+                                                     log: Log);
 
                             foreach (TeamofteamsathleteResultsType? teamAthlete in team.Composition.AsEmptyInsteadOfNull())
                             {
-                                OdfDtRanking.HandleTeamAthletes(participants: baseCompleteResult.Members,
-                                                                detail: teamAthlete,
+                                OdfDtRanking.HandleTeamAthletes(list: baseCompleteResult.Members,
+                                                                athlete: teamAthlete,
                                                                 isTest: _isTest ?? false,
-                                                                logger: Log);
+                                                                log: Log);
                             }
                         }
                     }
@@ -627,7 +628,7 @@ public class OdfDtResultAnalysis : OdfImplementation<OdfDtResultAnalysis>,
                                                               { TournamentNodeId = rnTnTn.TournamentNodeId });
 
             if (childTn is not null
-                && childTn.Type == TournamentNodeTypeKind.Intermediate
+                && childTn.Type == TournamentNodeTypeKind.INTERMEDIATE
                 && intermediatesList.None(i => i == childTn.TournamentNodeId))
             {
                 Log.Error(

@@ -131,7 +131,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             var tournamentNodeId = _tournamentNodeIdBuilder.ToEnhancedSessionCode(codeSet.SessionCode, Event);
             builder
                 .MapString(p => p.TournamentNodeId, tournamentNodeId)
-                .MapUnchecked(p => p.Type = TournamentNodeTypeKind.Session)
+                .MapUnchecked(p => p.Type = TournamentNodeTypeKind.SESSION)
                 .MapIf(p => p.Name == null, p => p.Name = new BaseFormattedName())
                 .MapString(p => p.Name.Name, sessionName)
                 .MapString(p => p.Name.ShortName, sessionName)
@@ -217,7 +217,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // id part.
             var parentTournamentNodeId = _tournamentNodeIdBuilder.ToEnhancedTournamentNodeId(BodyType.DocumentCode, Event, null);
             parentBuilder
-                .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.ParentChild)
+                .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.HIERARCHY)
                 .MapString(p => p.TournamentNodeId, relTournamentNodeId)
                 .MapString(p => p.ParentTournamentNodeId, parentTournamentNodeId)
                 ;
@@ -260,14 +260,14 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             //---------------------
             var builder = new MappingDelegateBuilder<TournamentNode>(Log);
 
-            var tournamentNodeType = TournamentNodeTypeKind.Ceremony;
+            var tournamentNodeType = TournamentNodeTypeKind.CEREMONY;
             if (!string.IsNullOrEmpty(codeSet.Code) && codeSet.Code.Length == 34)
             {
                 // A 34-character unit code carries its event part in the last two characters; "--"
                 // there marks a ceremony rather than a competition unit. Codes of any other
                 // length, or empty, stay typed as Ceremony.
                 var detailEvent = codeSet.Code.Substring(32, 2);
-                tournamentNodeType = detailEvent.Equals("--") ? TournamentNodeTypeKind.Ceremony : TournamentNodeTypeKind.Discipline;
+                tournamentNodeType = detailEvent.Equals("--") ? TournamentNodeTypeKind.CEREMONY : TournamentNodeTypeKind.UNIT;
             }
 
             builder
@@ -325,7 +325,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapString(p => p.TournamentNodeId, tournamentNodeId)
                 ;
 
-            if (codeSet._MedalSpecified && codeSet.Medal != UnitMedalType.Nil)
+            if (codeSet._MedalSpecified && codeSet.Medal != UnitMedalType.Item0)
             {
                 // A medal value absent from the dictionary is still linked, under the category id
                 // "undefined", rather than dropped.
@@ -343,7 +343,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
             // Without a medal, or with Nil, the link is sent as a delete carrying only the node
             // id, since no category id was mapped above.
-            if (!codeSet._MedalSpecified || codeSet.Medal == UnitMedalType.Nil)
+            if (!codeSet._MedalSpecified || codeSet.Medal == UnitMedalType.Item0)
             {
                 UpdateOrDelete(categoryBuilder, importResult, CrudState.Delete);
             }
@@ -359,7 +359,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 var parentBuilder = new MappingDelegateBuilder<Rel_TournamentNode_TournamentNode>(Log);
                 var parentTournamentNodeId = _tournamentNodeIdBuilder.ToEnhancedSessionCode(codeSet.SessionCode, Event);
                 parentBuilder
-                    .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.ParentChild)
+                    .MapUnchecked(p => p.Type = Rel_TournamentNode_TournamentNodeTypeKind.HIERARCHY)
                     .MapUnchecked(p => p.TournamentNodeId = tournamentNodeId)
                     .MapUnchecked(p => p.ParentTournamentNodeId = parentTournamentNodeId)
                     .MapUnchecked(p => p.Order = unitOrder)
@@ -368,7 +368,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 // Only parent-child links to a different session are removed, so a unit moved
                 // between sessions ends up with exactly one parent; the link to the current
                 // session is left for the update below.
-                foreach (var m in PublisherManager.QueryHandler.Where<Rel_TournamentNode_TournamentNode>(r => r.TournamentNodeId == tournamentNodeId && r.ParentTournamentNodeId != parentTournamentNodeId && r.Type == Rel_TournamentNode_TournamentNodeTypeKind.ParentChild).ToList())
+                foreach (var m in PublisherManager.QueryHandler.Where<Rel_TournamentNode_TournamentNode>(r => r.TournamentNodeId == tournamentNodeId && r.ParentTournamentNodeId != parentTournamentNodeId && r.Type == Rel_TournamentNode_TournamentNodeTypeKind.HIERARCHY).ToList())
                 {
                     PublisherManager.PublishHandler.Remove(m);
                 }
@@ -418,7 +418,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 case ScheduleStatusType.FINISHED:
                     return TournamentNodeStatusKind.FINISHED;
                 case ScheduleStatusType.GETTING_READY:
-                    return TournamentNodeStatusKind.GETTING_READY;
+                    return TournamentNodeStatusKind.GETTINGREADY;
                 case ScheduleStatusType.INTERRUPTED:
                     return TournamentNodeStatusKind.INTERRUPTED;
                 case ScheduleStatusType.POSTPONED:
@@ -430,7 +430,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 case ScheduleStatusType.SCHEDULED:
                     return TournamentNodeStatusKind.SCHEDULED;
                 case ScheduleStatusType.SCHEDULED_BREAK:
-                    return TournamentNodeStatusKind.SCHEDULED_BREAK;
+                    return TournamentNodeStatusKind.SCHEDULEDBREAK;
                 case ScheduleStatusType.UNSCHEDULED:
                     return TournamentNodeStatusKind.UNSCHEDULED;
                 default:

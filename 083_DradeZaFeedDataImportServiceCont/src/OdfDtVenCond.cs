@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DradeZa.Feed.DataImport.Builders;
 using DradeZa.Feed.DataImport.Infrastructure.Definitions;
+using DradeZa.Feed.DataImport.Extensions;
 using DradeZa.Feed.DataImport.Infrastructure.Extensions;
 using DradeZa.Feed.DataImport.Infrastructure.Interfaces;
 using DradeZa.Feed.DataImport.Interfaces;
@@ -91,8 +92,8 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             var builder = new MappingDelegateBuilder<Weather>(Log);
             var forecastConditions = new System.Collections.Generic.Dictionary<string, WeatherPrecipitationTypeKind>
             {
-                { "R", WeatherPrecipitationTypeKind.UMBRELLA },
-                { "S", WeatherPrecipitationTypeKind.SNOWFLAKE },
+                { "R", WeatherPrecipitationTypeKind.RAIN },
+                { "S", WeatherPrecipitationTypeKind.SNOW },
             };
 
             // Only the first Conditions entry of a forecast slot is mapped; any further entries
@@ -110,7 +111,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             if (string.IsNullOrWhiteSpace(condition.Prec_Type) ||
                 forecastConditions.ContainsKey(condition.Prec_Type.ToUpperInvariant()) == false)
             {
-                precipitationType = WeatherPrecipitationTypeKind.NONE;
+                precipitationType = WeatherPrecipitationTypeKind.UNDEFINED;
             }
             else
             {
@@ -123,11 +124,11 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             var snowIceCondition = condition.Condition.Code == "SNOW" ? condition.Condition.Value : null;
 
             // The feed code is prefixed to match the enum names, e.g. "H24" becomes FORECAST_H24.
-            // A code with no matching member falls back to FORECAST_NONE instead of failing the
+            // A code with no matching member falls back to UNDEFINED instead of failing the
             // record.
             if (!Enum.TryParse($"FORECAST_{codeSet.Code}", out WeatherReportTypeIdKind reportTypeKind))
             {
-                reportTypeKind = WeatherReportTypeIdKind.FORECAST_NONE;
+                reportTypeKind = WeatherReportTypeIdKind.UNDEFINED;
             }
 
             builder
@@ -203,11 +204,11 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                         string.IsNullOrWhiteSpace(weatherTemperature.Code) == false &&
                         Enum.TryParse(weatherTemperature.Code, out BaseTemperatureCodeKind baseTemperatureCodeKind)
                             ? baseTemperatureCodeKind
-                            : BaseTemperatureCodeKind.NONE,
+                            : BaseTemperatureCodeKind.UNDEFINED,
                         string.IsNullOrWhiteSpace(weatherTemperature.Unit) == false &&
                         Enum.TryParse(weatherTemperature.Unit, out BaseTemperatureUnitKind baseTemperatureUnitKind)
                             ? baseTemperatureUnitKind
-                            : BaseTemperatureUnitKind.NONE,
+                            : BaseTemperatureUnitKind.UNDEFINED,
                         DataImport_Extensions_BaseValue.Parse(weatherTemperature.Value),
                         weatherTemperature.Type);
                 }
@@ -231,7 +232,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             {
                 // Existing SUNRISE details are removed first, so repeated imports keep a single
                 // entry per code; the same pattern is used for SUNSET and LIGHTNING.
-                builder.MapUnchecked(p => p.Details.RemoveAll(d => d.Code == "SUNRISE"));
+                builder.MapUnchecked(p => p.Details.FilterByPredicate(d => d.Code == "SUNRISE"));
                 builder.MapListBaseExtension(p => p.Details,
                     DataImport_Extensions_BaseCode.Parse("SUNRISE"),
                     DataImport_Extensions_BaseType.Null(),
@@ -242,7 +243,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // Create Sunset
             if (condition.Sunset != null)
             {
-                builder.MapUnchecked(p => p.Details.RemoveAll(d => d.Code == "SUNSET"));
+                builder.MapUnchecked(p => p.Details.FilterByPredicate(d => d.Code == "SUNSET"));
                 builder.MapListBaseExtension(p => p.Details,
                     DataImport_Extensions_BaseCode.Parse("SUNSET"),
                     DataImport_Extensions_BaseType.Null(),
@@ -253,7 +254,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // Create Lightning
             if (condition.Lightning != null)
             {
-                builder.MapUnchecked(p => p.Details.RemoveAll(d => d.Code == "LIGHTNING"));
+                builder.MapUnchecked(p => p.Details.FilterByPredicate(d => d.Code == "LIGHTNING"));
                 builder.MapListBaseExtension(p => p.Details,
                     DataImport_Extensions_BaseCode.Parse("LIGHTNING"),
                     DataImport_Extensions_BaseType.Null(),

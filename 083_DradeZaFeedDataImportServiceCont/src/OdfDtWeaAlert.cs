@@ -87,7 +87,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
             mapper
                 .MapString(p => p.AlertId, id)
-                .MapUnchecked(p => p.Type = AlertTypeKind.Open)
+                .MapUnchecked(p => p.Type = AlertTypeKind.WEATHER)
                 .MapUnchecked(p =>
                 {
                     var date = codeSet.ValidFrom.Date.ToDateTime();

@@ -91,7 +91,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
             mapper.MapString(p => p.VenueLocationId, venueLocationId)
                 .MapUnchecked(p => p.DateTimeId = weather.Date.ToBaseMeasurementDateTimeTransport())
-                .MapUnchecked(p => p.ReportTypeId = WeatherReportTypeIdKind.Instantaneous)
+                .MapUnchecked(p => p.ReportTypeId = WeatherReportTypeIdKind.CURRENT)
                 .MapUnchecked(p => p.Humidity = humidity)
                 .MapIf(p => precipitationType.HasValue, p => p.PrecipitationType = precipitationType.Value)
                 .MapString(p => p.WindDirectionId, conditionsType.Wind_Direction);
@@ -106,13 +106,13 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 );
             }
 
-            // Codes other than WEATHER, SNOW, ICE and WATER are ignored. SNOW and ICE both write
+            // Codes other than SKY, SNOW, ICE and WATER are ignored. SNOW and ICE both write
             // to SnowIceConditionId.
             foreach (var item in conditionsType.Condition.AsEmptyInsteadOfNull())
             {
                 switch (item.Code)
                 {
-                    case WeatherConditionsType.WEATHER:
+                    case WeatherConditionsType.SKY:
                         mapper.MapString(p => p.WeatherConditionId, item.Value);
                         break;
                     case WeatherConditionsType.SNOW:
@@ -140,8 +140,8 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 // of failing.
                 mapper.MapListBaseTemperature(
                     p => p.Temperatures,
-                    !string.IsNullOrWhiteSpace(weatherTemperatureType.Code) && Enum.TryParse(weatherTemperatureType.Code, true, out BaseTemperatureCodeKind codeKind) ? codeKind : BaseTemperatureCodeKind.Undefined,
-                    !string.IsNullOrWhiteSpace(weatherTemperatureType.Unit) && Enum.TryParse(weatherTemperatureType.Unit, true, out BaseTemperatureUnitKind unitKind) ? unitKind : BaseTemperatureUnitKind.Undefined,
+                    !string.IsNullOrWhiteSpace(weatherTemperatureType.Code) && Enum.TryParse(weatherTemperatureType.Code, true, out BaseTemperatureCodeKind codeKind) ? codeKind : BaseTemperatureCodeKind.UNDEFINED,
+                    !string.IsNullOrWhiteSpace(weatherTemperatureType.Unit) && Enum.TryParse(weatherTemperatureType.Unit, true, out BaseTemperatureUnitKind unitKind) ? unitKind : BaseTemperatureUnitKind.UNDEFINED,
                     BaseValue.Parse(weatherTemperatureType.Value),
                     weatherTemperatureType.Type
                 );
@@ -180,7 +180,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             }
 
             venueLocationMapper.MapString(p => p.VenueLocationId, venueLocationId)
-                .MapUnchecked(p => p.Type = VenueLocationTypeKind.WeatherPoint)
+                .MapUnchecked(p => p.Type = VenueLocationTypeKind.WEATHERPOINT)
                 .MapIf(p => p.Name == null, p => p.Name = new BaseFormattedName())
                 .MapString(p => p.Name.Name,
                     fakeWeatherPoint?.Name?.Name ?? ""

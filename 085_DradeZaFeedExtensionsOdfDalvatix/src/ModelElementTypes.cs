@@ -28,6 +28,8 @@ public class ExtendedDescriptionType
 [XmlType(TypeName="unitActionsType")]
 public class UnitActionsType
 {
+    [XmlElement("Action")]
+    public Collection<UnitActionType> Action { get; set; }
 }
 
 [GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
@@ -49,6 +51,8 @@ public class ResultStatType
 [XmlType(TypeName="officialsType")]
 public class OfficialsType
 {
+    [XmlElement("Official")]
+    public Collection<OfficialType> Official { get; set; }
 }
 
 [GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
@@ -63,6 +67,29 @@ public class ICMSCategoryType
 [XmlType(TypeName="clockType")]
 public class ClockType
 {
+    /// <summary>Whether the clock runs; null when the attribute is absent.</summary>
+    [XmlIgnore]
+    public ClockRunningType? Running
+    {
+        get => _RunningSpecified ? _Running : null;
+        set
+        {
+            _RunningSpecified = value.HasValue;
+            _Running = value.GetValueOrDefault();
+        }
+    }
+
+    [XmlAttribute(AttributeName="Running")]
+    public ClockRunningType _Running { get; set; }
+
+    [XmlIgnore]
+    public bool _RunningSpecified { get; set; }
+
+    [XmlAttribute]
+    public string Time { get; set; }
+
+    [XmlAttribute]
+    public string Period { get; set; }
 }
 
 [GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
@@ -98,6 +125,14 @@ public class ExtendedCodeType
 [XmlType(TypeName="bracketPreviousUnitType")]
 public class BracketPreviousUnitType
 {
+    [XmlAttribute]
+    public string Unit { get; set; }
+
+    [XmlAttribute]
+    public string WLT { get; set; }
+
+    [XmlAttribute]
+    public string Value { get; set; }
 }
 
 [GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
@@ -105,6 +140,8 @@ public class BracketPreviousUnitType
 [XmlType(TypeName="officialCommunicationType")]
 public class OfficialCommunicationType
 {
+    [XmlElement("Decision")]
+    public OffComJuryDecisionType Decision { get; set; }
 }
 
 [GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
@@ -112,6 +149,20 @@ public class OfficialCommunicationType
 [XmlType(TypeName="flagBearerType")]
 public class FlagBearerType
 {
+    [XmlElement("Flagbearer")]
+    public Collection<FlagbearerType> Flagbearer { get; set; }
+
+    [XmlAttribute]
+    public string Organisation { get; set; }
+
+    [XmlAttribute(DataType="integer")]
+    public string Order { get; set; }
+
+    [XmlAttribute]
+    public string Volunteer { get; set; }
+
+    [XmlAttribute]
+    public string Comment { get; set; }
 }
 
 [GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
@@ -119,6 +170,8 @@ public class FlagBearerType
 [XmlType(TypeName="configsType")]
 public class ConfigsType
 {
+    [XmlElement("Config")]
+    public Collection<ConfigType> Config { get; set; }
 }
 
 [GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
@@ -126,6 +179,11 @@ public class ConfigsType
 [XmlType(TypeName="brokenRecordType")]
 public class BrokenRecordType
 {
+    [XmlElement("RecordType")]
+    public Collection<BrokenRecordTypeType> RecordType { get; set; }
+
+    [XmlAttribute]
+    public string Code { get; set; }
 }
 
 [GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
@@ -133,6 +191,44 @@ public class BrokenRecordType
 [XmlType(TypeName="bracketCompetitorPlaceType")]
 public class BracketCompetitorPlaceType
 {
+    [XmlElement("PreviousUnit")]
+    public BracketPreviousUnitType PreviousUnit { get; set; }
+
+    [XmlElement("Competitor")]
+    public CompetitorResultsType Competitor { get; set; }
+
+    [XmlAttribute]
+    public string Pos { get; set; }
+
+    [XmlAttribute]
+    public string Code { get; set; }
+
+    [XmlAttribute]
+    public string StartOrder { get; set; }
+
+    [XmlAttribute]
+    public string WLT { get; set; }
+
+    [XmlAttribute]
+    public string Rank { get; set; }
+
+    [XmlAttribute]
+    public string Result { get; set; }
+
+    [XmlAttribute]
+    public string Diff { get; set; }
+
+    [XmlAttribute]
+    public string QualificationMark { get; set; }
+
+    [XmlAttribute]
+    public string IRM { get; set; }
+
+    [XmlAttribute]
+    public string StrikeOut { get; set; }
+
+    [XmlAttribute]
+    public string PhotoFinish { get; set; }
 }
 
 [GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
@@ -140,6 +236,11 @@ public class BracketCompetitorPlaceType
 [XmlType(TypeName="configType")]
 public class ConfigType
 {
+    [XmlElement("ExtendedConfig")]
+    public Collection<ExtendedConfigType> ExtendedConfig { get; set; }
+
+    [XmlAttribute]
+    public string Unit { get; set; }
 }
 
 [GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
@@ -147,6 +248,14 @@ public class ConfigType
 [XmlType(TypeName="extendedConfigType")]
 public class ExtendedConfigType
 {
+    [XmlAttribute]
+    public string Type { get; set; }
+
+    [XmlAttribute]
+    public string Code { get; set; }
+
+    [XmlAttribute]
+    public string Pos { get; set; }
 }
 
 [GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
@@ -154,6 +263,47 @@ public class ExtendedConfigType
 [XmlType(TypeName="recordBrokenDataType")]
 public class RecordBrokenDataType
 {
+    [XmlElement("Competitor")]
+    public CompetitorRecordBrokenType Competitor { get; set; }
+
+    [XmlElement("Extension")]
+    public Collection<ExtendedDataType> Extension { get; set; }
+
+    [XmlAttribute(DataType="integer")]
+    public string Order { get; set; }
+
+    [XmlAttribute]
+    public string Equalled { get; set; }
+
+    [XmlAttribute]
+    public string Unconfirmed { get; set; }
+
+    [XmlAttribute]
+    public string Historical { get; set; }
+
+    [XmlAttribute]
+    public string Current { get; set; }
+
+    [XmlAttribute]
+    public string Reinstated { get; set; }
+
+    [XmlAttribute]
+    public string Date { get; set; }
+
+    [XmlAttribute]
+    public string Time { get; set; }
+
+    [XmlAttribute]
+    public string Result { get; set; }
+
+    [XmlAttribute]
+    public string Unit { get; set; }
+
+    [XmlAttribute]
+    public string Place { get; set; }
+
+    [XmlAttribute]
+    public string Competition { get; set; }
 }
 
 [GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
@@ -161,6 +311,38 @@ public class RecordBrokenDataType
 [XmlType(TypeName="presenterType")]
 public class PresenterType
 {
+    [XmlElement("Description")]
+    public PresenterDescriptionType Description { get; set; }
+
+    [XmlElement("Detail")]
+    public Collection<PresenterDetailType> Detail { get; set; }
+
+    [XmlAttribute]
+    public string Code { get; set; }
+
+    [XmlAttribute]
+    public string Function { get; set; }
+
+    [XmlAttribute(DataType="integer")]
+    public string Order { get; set; }
+
+    [XmlAttribute(AttributeName="MedalRank")]
+    public int _MedalRank { get; set; }
+
+    [XmlIgnore]
+    public bool _MedalRankSpecified { get; set; }
+
+    /// <summary>The medal rank; null when the attribute is absent.</summary>
+    [XmlIgnore]
+    public int? MedalRank
+    {
+        get => _MedalRankSpecified ? _MedalRank : null;
+        set
+        {
+            _MedalRankSpecified = value.HasValue;
+            _MedalRank = value.GetValueOrDefault();
+        }
+    }
 }
 
 [GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
@@ -168,6 +350,14 @@ public class PresenterType
 [XmlType(TypeName="competitorRecordBrokenType")]
 public class CompetitorRecordBrokenType
 {
+    [XmlElement("Composition")]
+    public CompositionRecordBrokenType Composition { get; set; }
+
+    [XmlAttribute]
+    public string Code { get; set; }
+
+    [XmlAttribute]
+    public string Type { get; set; }
 }
 
 [GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
@@ -175,5 +365,196 @@ public class CompetitorRecordBrokenType
 [XmlType(TypeName="brokenRecordTypeType")]
 public class BrokenRecordTypeType
 {
+    [XmlElement("RecordData")]
+    public Collection<RecordBrokenDataType> RecordData { get; set; }
+
+    [XmlAttribute]
+    public string RecordType { get; set; }
+
+    [XmlAttribute]
+    public string Subcode { get; set; }
+
+    [XmlAttribute]
+    public string Shared { get; set; }
+
+    [XmlAttribute]
+    public string NotEstablished { get; set; }
 }
 
+
+[GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
+[Serializable()]
+[XmlType(TypeName="officialType")]
+public class OfficialType
+{
+    [XmlAttribute]
+    public string Code { get; set; }
+
+    [XmlAttribute]
+    public string Function { get; set; }
+
+    [XmlAttribute(DataType="integer")]
+    public string Order { get; set; }
+}
+
+[GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
+[Serializable()]
+[XmlType(TypeName="flagbearerType")]
+public class FlagbearerType
+{
+    [XmlElement("Description")]
+    public AthleteDescriptionType Description { get; set; }
+
+    [XmlElement("Detail")]
+    public FlagbearerDetailType Detail { get; set; }
+
+    [XmlAttribute]
+    public string Code { get; set; }
+}
+
+[GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
+[Serializable()]
+[XmlType(TypeName="flagbearerDetailType")]
+public class FlagbearerDetailType
+{
+    [XmlAttribute]
+    public string Discipline { get; set; }
+}
+
+[GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
+[Serializable()]
+[XmlType(TypeName="presenterDescriptionType")]
+public class PresenterDescriptionType
+{
+    [XmlAttribute]
+    public string GivenName { get; set; }
+
+    [XmlAttribute]
+    public string FamilyName { get; set; }
+
+    [XmlAttribute]
+    public string Gender { get; set; }
+
+    [XmlAttribute]
+    public string Nationality { get; set; }
+}
+
+[GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
+[Serializable()]
+[XmlType(TypeName="presenterDetailType")]
+public class PresenterDetailType
+{
+    [XmlAttribute]
+    public string Language { get; set; }
+
+    [XmlAttribute]
+    public string PresenterName { get; set; }
+
+    [XmlAttribute]
+    public string LongPresenterName { get; set; }
+
+    [XmlAttribute]
+    public string Role { get; set; }
+
+    [XmlAttribute]
+    public string LongRole { get; set; }
+
+    [XmlAttribute]
+    public string Highlight { get; set; }
+}
+
+[GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
+[Serializable()]
+[XmlType(TypeName="compositionRecordBrokenType")]
+public class CompositionRecordBrokenType
+{
+    [XmlElement("Athlete")]
+    public Collection<AthleteRecordBrokenType> Athlete { get; set; }
+}
+
+[GeneratedCode("DradeZa.Stdk.OvrSpecific.OdfSerializer.Generator", "1.1.24277.1+c1bdb1bf929772bc225c4627c1db1a7868f2ffb0")]
+[Serializable()]
+[XmlType(TypeName="unitActionType")]
+public class UnitActionType
+{
+    [XmlArrayItem("Official", IsNullable=false)]
+    public Collection<OfficialType> Officials { get; set; }
+
+    [XmlElement("Competitor")]
+    public Collection<CompetitorResultsType> Competitor { get; set; }
+
+    [XmlAttribute]
+    public string Id { get; set; }
+
+    [XmlAttribute]
+    public string PId { get; set; }
+
+    [XmlAttribute]
+    public string Order { get; set; }
+
+    [XmlAttribute]
+    public string Period { get; set; }
+
+    [XmlAttribute]
+    public string When { get; set; }
+
+    [XmlAttribute]
+    public string Action { get; set; }
+
+    [XmlAttribute]
+    public string ActionAdd { get; set; }
+
+    [XmlAttribute]
+    public string ActionDesc { get; set; }
+
+    [XmlAttribute]
+    public string Comment { get; set; }
+
+    [XmlAttribute]
+    public string Result { get; set; }
+
+    [XmlAttribute]
+    public string ScoreH { get; set; }
+
+    [XmlAttribute]
+    public string ScoreA { get; set; }
+
+    [XmlAttribute]
+    public string LeadH { get; set; }
+
+    [XmlAttribute]
+    public string LeadA { get; set; }
+
+    [XmlAttribute]
+    public string SO_H { get; set; }
+
+    [XmlAttribute]
+    public string SO_A { get; set; }
+
+    [XmlAttribute]
+    public string X { get; set; }
+
+    [XmlAttribute]
+    public string Y { get; set; }
+
+    [XmlAttribute]
+    public string Z { get; set; }
+
+    [XmlAttribute]
+    public string Loc { get; set; }
+
+    [XmlAttribute]
+    public string Rally { get; set; }
+
+    [XmlAttribute]
+    public string Line { get; set; }
+
+    [XmlAttribute]
+    public string Win { get; set; }
+
+    [XmlAttribute]
+    public string Speed { get; set; }
+
+    [XmlAttribute]
+    public string TimeStamp { get; set; }
+}

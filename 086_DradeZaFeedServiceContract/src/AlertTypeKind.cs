@@ -1,7 +1,7 @@
 namespace DradeZa.Feed.ServiceContract
 {
     /// <summary>
-    /// Members without explicit values count up from 0, so WEATHER is 1 through COMMUNICATION 4.
+    /// Members without explicit values count up from 0, so WEATHER is 1 through CUSTOM 6.
     /// Reordering changes the numbers.
     /// </summary>
     public enum AlertTypeKind
@@ -29,6 +29,16 @@ namespace DradeZa.Feed.ServiceContract
         /// <summary>
         /// Messages, basic IdentificationInfo and Annotations for communication
         /// </summary>
-        COMMUNICATION
+        COMMUNICATION,
+
+        /// <summary>
+        /// Ticker messages
+        /// </summary>
+        TICKER,
+
+        /// <summary>
+        /// Alerts of any other subtype
+        /// </summary>
+        CUSTOM
     }
 }

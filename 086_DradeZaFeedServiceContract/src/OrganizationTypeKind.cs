@@ -3,7 +3,7 @@ using System;
 namespace DradeZa.Feed.ServiceContract
 {
     /// <summary>
-    /// Implicit values run from IF 1 to UNIVERSITY 5. The trailing comma adds no member.
+    /// Implicit values run from IF 1 to OTHERAFFILIATION 6. The trailing comma adds no member.
     /// </summary>
     public enum OrganizationTypeKind
     {
@@ -36,5 +36,10 @@ namespace DradeZa.Feed.ServiceContract
         /// University / college
         /// </summary>
         UNIVERSITY,
+
+        /// <summary>
+        /// Other affiliation
+        /// </summary>
+        OTHERAFFILIATION,
     }
 }

@@ -58,6 +58,16 @@ namespace DradeZa.Feed.ServiceContract
         /// <summary>
         /// NOT_PARTICIPATING
         /// </summary>
-        NOT_PARTICIPATING = 10
+        NOT_PARTICIPATING = 10,
+
+        /// <summary>
+        /// SUBSTITUTE
+        /// </summary>
+        SUBSTITUTE = 11,
+
+        /// <summary>
+        /// WITHDRAWN
+        /// </summary>
+        WITHDRAWN = 12
     }
 }

@@ -1,7 +1,7 @@
 namespace DradeZa.Feed.ServiceContract
 {
     /// <summary>
-    /// Values are explicit, from 1 to 4.
+    /// Values are explicit, from 1 to 5.
     /// </summary>
     public enum RegistrationRoleTypeIdKind
     {
@@ -28,6 +28,11 @@ namespace DradeZa.Feed.ServiceContract
         /// <summary>
         /// POSITIONGROUP RegistrationRoleTypeIdKind
         /// </summary>
-        POSITIONGROUP = 4
+        POSITIONGROUP = 4,
+
+        /// <summary>
+        /// OFFICIAL RegistrationRoleTypeIdKind
+        /// </summary>
+        OFFICIAL = 5
     }
 }

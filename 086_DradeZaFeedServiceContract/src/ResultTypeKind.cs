@@ -1,7 +1,7 @@
 namespace DradeZa.Feed.ServiceContract
 {
     /// <summary>
-    /// Implicit values run from RESULT 1 to PHASE 6. ADVANCE is 5.
+    /// Implicit values run from RESULT 1 to MEDAL 7. ADVANCE is 5.
     /// </summary>
     public enum ResultTypeKind
     {
@@ -38,6 +38,11 @@ namespace DradeZa.Feed.ServiceContract
         /// <summary>
         /// Phase
         /// </summary>
-        PHASE
+        PHASE,
+
+        /// <summary>
+        /// Medal standings
+        /// </summary>
+        MEDAL
     }
 }

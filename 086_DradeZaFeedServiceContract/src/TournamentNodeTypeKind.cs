@@ -72,6 +72,11 @@ namespace DradeZa.Feed.ServiceContract
         /// <summary>
         /// Session
         /// </summary>
-        SESSION = 12
+        SESSION = 12,
+
+        /// <summary>
+        /// Ceremony
+        /// </summary>
+        CEREMONY = 13
     }
 }

@@ -14,5 +14,6 @@ namespace DradeZa.Feed.ServiceContract
         CITY = 6,
         CLUSTER = 7,
         REGION = 8,
+        WEATHERPOINT = 9,
     }
 }

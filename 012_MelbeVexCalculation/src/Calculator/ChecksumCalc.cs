@@ -28,7 +28,7 @@ namespace MelbeVex.Calculation.Calculator
         {
             // Combination groups and None have no checksum of their own; their elements are folded
             // into the single groups below.
-            if (elementGroup == ElementGroup.SpinAndJumpCombination || elementGroup == ElementGroup.PairsLiftCombination || elementGroup == ElementGroup.SynchronizedSkatingStepCombination || elementGroup == ElementGroup.ChoreoCombination || elementGroup == ElementGroup.None)
+            if (elementGroup == ElementGroup.AllSinglesPairs || elementGroup == ElementGroup.AllIceDance || elementGroup == ElementGroup.AllSoloIceDance || elementGroup == ElementGroup.AllSynchronizedSkating || elementGroup == ElementGroup.None)
             {
                 return string.Empty;
             }
@@ -53,30 +53,30 @@ namespace MelbeVex.Calculation.Calculator
             IEnumerable<Element> modelElements;
             switch (elementGroup)
             {
-                case ElementGroup.SingleSpin:
-                case ElementGroup.SingleJump:
+                case ElementGroup.Singles:
+                case ElementGroup.Pairs:
                     // Combination elements are hashed together with each matching single group.
                     modelElements = sortedElements.Where(element => element.Group == elementGroup ||
-                                                                    element.Group == ElementGroup.SpinAndJumpCombination);
+                                                                    element.Group == ElementGroup.AllSinglesPairs);
                     break;
-                case ElementGroup.PairLift:
-                case ElementGroup.PairTwistLift:
-                case ElementGroup.PairThrow:
-                case ElementGroup.PairLinearLift:
+                case ElementGroup.PatternDanceWithKeyPoint:
+                case ElementGroup.PatternDanceWithoutKeyPoint:
+                case ElementGroup.RhythmDance:
+                case ElementGroup.FreeDance:
                     modelElements = sortedElements.Where(element => element.Group == elementGroup ||
-                                                                    element.Group == ElementGroup.PairsLiftCombination);
+                                                                    element.Group == ElementGroup.AllIceDance);
                     break;
-                case ElementGroup.ChoreoInPatternDance:
-                case ElementGroup.ChoreoDanceLift:
+                case ElementGroup.SynchronizedSkatingShortProgram:
+                case ElementGroup.SynchronizedSkatingFreeSkating:
                     modelElements = sortedElements.Where(element => element.Group == elementGroup ||
-                                                                    element.Group == ElementGroup.ChoreoCombination);
+                                                                    element.Group == ElementGroup.AllSynchronizedSkating);
                     break;
-                case ElementGroup.SynchronizedSkatingBasicMovement:
-                case ElementGroup.SynchronizedSkatingSimpleMovement:
-                case ElementGroup.SynchronizedSkatingComplexMovement:
-                case ElementGroup.SynchronizedSkatingSimpleArtisticMovement:
+                case ElementGroup.SoloPatternDanceWithKeyPoint:
+                case ElementGroup.SoloPatternDanceWithoutKeyPoint:
+                case ElementGroup.SoloRhythmDance:
+                case ElementGroup.SoloFreeDance:
                     modelElements = sortedElements.Where(element => element.Group == elementGroup ||
-                                                                    element.Group == ElementGroup.SynchronizedSkatingStepCombination);
+                                                                    element.Group == ElementGroup.AllSoloIceDance);
                     break;
                 // Any other group produces empty input and therefore an empty checksum.
                 default:

@@ -35,7 +35,7 @@ public class JudgePage : IJudgePage
         {
             // The Mr./Ms. prefix is added only when no additional language is configured; any
             // gender other than Male gets "Ms. ".
-            var title = setting.AdditionalLanguage != AdditionalLanguage.None
+            var title = setting.AdditionalLanguage != AdditionalLanguage.English
                 ? string.Empty
                 : (judge.Person.Gender == Gender.Male ? "Mr. " : "Ms. ");
 
@@ -63,7 +63,7 @@ public class JudgePage : IJudgePage
 
             if(officer != null)
             {
-                var title = setting.AdditionalLanguage != AdditionalLanguage.None
+                var title = setting.AdditionalLanguage != AdditionalLanguage.English
                     ? string.Empty
                     : (officer.Person.Gender == Gender.Male ? "Mr. " : "Ms. ");
 

@@ -23,7 +23,7 @@ namespace MelbeVex.Infrastructure.DtoConverter
       CreateMap<UnitInfoDto, Unit>().ForMember(unitInfo => unitInfo.Id, expression => expression.Ignore())
         .ForMember(unitInfo => unitInfo.UnitScoreLegacy, expression => expression.Ignore());
       CreateMap<Unit, UnitInfoDto>();
-      CreateMap<GetUniversityNamesResponse, University>();
+      CreateMap<SaveUniversityNamesRequest, University>();
       // Same-type maps copy values onto an existing instance; Id is ignored so the target keeps
       // its own identity.
       CreateMap<University, University>().ForMember(university => university.Id, expression => expression.Ignore());
@@ -65,6 +65,8 @@ namespace MelbeVex.Infrastructure.DtoConverter
         .ForMember(dto => dto.WarmupGroups, expression => expression.Ignore())
         .ForMember(dto => dto.IceResurfacings, expression => expression.Ignore())
         .AfterMap((a, dto) => dto.Times?.Clear()); // delete times that are still for the saving in the dto => workaround
+      // Lets the Times above be mapped (and so end as an empty list, not null) before they are cleared.
+      CreateMap<TimeEntry, TimeEntryDto>();
       // Times are ignored and then cleared, so a mapped schedule always ends with an empty Times
       // collection; nothing from the save DTO is kept there.
       CreateMap<SaveSegmentScheduleDto, SegmentSchedule>()
@@ -78,9 +80,11 @@ namespace MelbeVex.Infrastructure.DtoConverter
       // The name depends on the segment and competitor, so it goes through a resolver rather than
       // a member copy.
       CreateMap<Entry, StartListCompetitorDto>()
+        .ForMember(dto => dto.Id, expression => expression.MapFrom(new IdConverter<Entry>()))
         .ForMember(dto => dto.DisplayName,
           expression => expression.MapFrom(new DisplayedNameConverter<Entry>()));
       CreateMap<CompetitorResult, StartListCompetitorDto>()
+        .ForMember(dto => dto.Id, expression => expression.MapFrom(new IdConverter<CompetitorResult>()))
         .ForMember(dto => dto.DisplayName,
           expression => expression.MapFrom(new DisplayedNameConverter<CompetitorResult>()));
 

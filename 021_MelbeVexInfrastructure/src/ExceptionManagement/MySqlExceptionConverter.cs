@@ -46,7 +46,7 @@ public class MySqlExceptionConverter : ISQLExceptionConverter
             }
 
             ex?.Data.Add("Entity", entityName);
-            return ex;
+            return ex ?? sqlException;
         }
 
         // Without an entity name the raw MySqlException is returned unconverted.

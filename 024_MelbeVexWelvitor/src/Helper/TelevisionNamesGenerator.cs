@@ -161,7 +161,7 @@ public class TelevisionNamesGenerator : ITelevisionNamesGenerator
 
     public bool AdditionalLanguageMode()
     {
-        return _competitionPropertiesCache.AdditionalLanguage != MelbeVex.Infrastructure.DomainModel.Competition.AdditionalLanguage.None;
+        return _competitionPropertiesCache.AdditionalLanguage != MelbeVex.Infrastructure.DomainModel.Competition.AdditionalLanguage.English;
     }
 
     public AdditionalNamePerson GetAdditionalName(Person person)

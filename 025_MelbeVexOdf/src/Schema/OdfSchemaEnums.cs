@@ -36,6 +36,10 @@ namespace MelbeVex.Odf.Schema
 		PRELIMINARY = 9,
 
 		InProgress = 10,
+
+		Incomplete = 11,
+
+		Cancelled = 12,
 	}
 
 	[System.SerializableAttribute()]

@@ -1239,11 +1239,11 @@ namespace MelbeVex.RunSegment.Clock
         {
             // Judging left when there is a skater
             Machine.In(States.IceIsEmpty)
-                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IceIsEmpty)
+                .On(Actions.SetStatus).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IceIsEmpty)
                 .Execute<StateMachineEventArgs>(args => FinishSkater(args));
 
             Machine.In(States.SkaterIsPresenting)
-                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IceIsEmpty)
+                .On(Actions.SetStatus).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IceIsEmpty)
                 .Execute<StateMachineEventArgs>(args =>
                 {
                     FinishSkater(args);
@@ -1252,11 +1252,11 @@ namespace MelbeVex.RunSegment.Clock
                 });
 
             Machine.In(States.SkaterInPosition)
-                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IceIsEmpty)
+                .On(Actions.SetStatus).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IceIsEmpty)
                 .Execute<StateMachineEventArgs>(args => FinishSkater(args));
 
             Machine.In(States.SkaterPerforming)
-                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IceIsEmpty)
+                .On(Actions.SetStatus).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IceIsEmpty)
                 .Execute<StateMachineEventArgs>(args =>
                 {
                     FinishSkater(args);
@@ -1264,7 +1264,7 @@ namespace MelbeVex.RunSegment.Clock
                 });
 
             Machine.In(States.JudgesAreScoring)
-                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IceIsEmpty)
+                .On(Actions.SetStatus).If<StateMachineEventArgs>(IsCurrentSkater).Goto(States.IceIsEmpty)
                 .Execute<StateMachineEventArgs>(args =>
                 {
                     FinishSkater(args);
@@ -1274,7 +1274,7 @@ namespace MelbeVex.RunSegment.Clock
             // With a warm-up group running, the machine stays in the countdown and the next skater
             // is selected at once.
             Machine.In(States.WarmupGroupOnIce)
-                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(args => IsCurrentSkater(args) && ClockManager.ClockType == ClockType.WarmupGroup).Goto(States.WarmupGroupOnIce)
+                .On(Actions.SetStatus).If<StateMachineEventArgs>(args => IsCurrentSkater(args) && ClockManager.ClockType == ClockType.WarmupGroup).Goto(States.WarmupGroupOnIce)
                 .Execute<StateMachineEventArgs>(args =>
                 {
                     FinishSkater(args);
@@ -1283,11 +1283,11 @@ namespace MelbeVex.RunSegment.Clock
                 });
 
             Machine.In(States.ShowingScores)
-                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(args => IsCurrentSkater(args) && ClockManager.ClockType != ClockType.WarmupGroup).Goto(States.IceIsEmpty)
+                .On(Actions.SetStatus).If<StateMachineEventArgs>(args => IsCurrentSkater(args) && ClockManager.ClockType != ClockType.WarmupGroup).Goto(States.IceIsEmpty)
                 .Execute<StateMachineEventArgs>(args => FinishSkater(args));
 
             Machine.In(States.ShowingScores)
-                .On(Actions.RegisterPerformanceIsFinished).If<StateMachineEventArgs>(args => IsCurrentSkater(args) && ClockManager.ClockType == ClockType.WarmupGroup).Goto(States.WarmupGroupOnIce)
+                .On(Actions.SetStatus).If<StateMachineEventArgs>(args => IsCurrentSkater(args) && ClockManager.ClockType == ClockType.WarmupGroup).Goto(States.WarmupGroupOnIce)
                 .Execute<StateMachineEventArgs>(args =>
                 {
                     FinishSkater(args);

@@ -35,8 +35,8 @@ namespace MelbeVex.RunSegment.Helpers
             {
                 switch (category.Type)
                 {
-                    case Types.Male:
-                    case Types.Female:
+                    case Types.Men:
+                    case Types.Ladies:
                         return GetFactorForSingles(segment);
 
                     case Types.Pairs:
@@ -54,8 +54,8 @@ namespace MelbeVex.RunSegment.Helpers
             {
                 switch (category?.Type)
                 {
-                    case Types.Male:
-                    case Types.Female:
+                    case Types.Men:
+                    case Types.Ladies:
                         return GetFactorForSingles2223(segment);
 
                     case Types.Pairs:
@@ -109,8 +109,8 @@ namespace MelbeVex.RunSegment.Helpers
                     // every other level gets 1.
                     switch (segment.ParentCategory.Level)
                     {
-                        case Levels.Open:
-                        case Levels.J:
+                        case Levels.Senior:
+                        case Levels.Junior:
                             return 1.33M;
                     }
 
@@ -120,8 +120,8 @@ namespace MelbeVex.RunSegment.Helpers
 
                     switch (segment.ParentCategory.Level)
                     {
-                        case Levels.Open:
-                        case Levels.J:
+                        case Levels.Senior:
+                        case Levels.Junior:
                             return 2M;
 
                         case Levels.Pre_Championship:
@@ -177,8 +177,8 @@ namespace MelbeVex.RunSegment.Helpers
                 case Segment.Types.Short:
                     switch (level)
                     {
-                        case Levels.Open:
-                        case Levels.J:
+                        case Levels.Senior:
+                        case Levels.Junior:
                             return 1.33M;
 
                         case Levels.Pre_Championship:
@@ -190,8 +190,8 @@ namespace MelbeVex.RunSegment.Helpers
                 case Segment.Types.Free:
                     switch (level)
                     {
-                        case Levels.Open:
-                        case Levels.J:
+                        case Levels.Senior:
+                        case Levels.Junior:
                             return 2.67M;
 
                         case Levels.Novice:
@@ -220,7 +220,7 @@ namespace MelbeVex.RunSegment.Helpers
                     return 2.5M;
 
                 case Levels.Pre_Championship:
-                    if (segment.ParentCategory.Type == Types.Male)
+                    if (segment.ParentCategory.Type == Types.Men)
                     {
                         return segment.IsFreeSegment() ? 1.8M : 0.9M;
                     }
@@ -230,7 +230,7 @@ namespace MelbeVex.RunSegment.Helpers
                 case Levels.Intermediate:
                     // Under the older rules intermediate ladies get 1.7 whatever the segment,
                     // while men get 2 for free and 1 for short.
-                    if (segment.ParentCategory.Type == Types.Female)
+                    if (segment.ParentCategory.Type == Types.Ladies)
                     {
                         return 1.7M;
                     }
@@ -242,10 +242,10 @@ namespace MelbeVex.RunSegment.Helpers
                 case Levels.Interclub:
                     return 1M;
 
-                case Levels.Open:
-                case Levels.J:
+                case Levels.Senior:
+                case Levels.Junior:
                 case Levels.Teens:
-                    if (segment.ParentCategory.Type == Types.Male)
+                    if (segment.ParentCategory.Type == Types.Men)
                     {
                         return segment.IsFreeSegment() ? 2M : 1M;
                     }
@@ -265,14 +265,14 @@ namespace MelbeVex.RunSegment.Helpers
                 case Segment.Types.Short:
                     switch (segment.ParentCategory.Level)
                     {
-                        case Levels.Open:
-                        case Levels.J:
+                        case Levels.Senior:
+                        case Levels.Junior:
                             // Men are weighted above ladies at the same level, for example 1.67
                             // against 1.33 in Open or J short programs.
-                            return segment.ParentCategory.Type == Types.Male ? 1.67M : 1.33M;
+                            return segment.ParentCategory.Type == Types.Men ? 1.67M : 1.33M;
 
                         case Levels.Pre_Championship:
-                            return segment.ParentCategory.Type == Types.Male ? 1.2M : 1.07M;
+                            return segment.ParentCategory.Type == Types.Men ? 1.2M : 1.07M;
                     }
 
                     return DEFAULT_FACTOR;
@@ -281,12 +281,12 @@ namespace MelbeVex.RunSegment.Helpers
 
                     switch (segment.ParentCategory.Level)
                     {
-                        case Levels.Open:
-                        case Levels.J:
+                        case Levels.Senior:
+                        case Levels.Junior:
                             // In the newer rules the free factor is about twice the short one at
                             // the same level and gender, for example 3.33 against 1.67 for Open
                             // men.
-                            return segment.ParentCategory.Type == Types.Male ? 3.33M : 2.67M;
+                            return segment.ParentCategory.Type == Types.Men ? 3.33M : 2.67M;
 
                         case Levels.Novice:
                             // Novice singles have no short program factor here, so a novice short
@@ -294,10 +294,10 @@ namespace MelbeVex.RunSegment.Helpers
                             return 1.67M;
 
                         case Levels.Pre_Championship:
-                            return segment.ParentCategory.Type == Types.Male ? 2.4M : 2.13M;
+                            return segment.ParentCategory.Type == Types.Men ? 2.4M : 2.13M;
 
                         case Levels.Intermediate:
-                            return segment.ParentCategory.Type == Types.Male ? 2.0M : 1.7M;
+                            return segment.ParentCategory.Type == Types.Men ? 2.0M : 1.7M;
                     }
 
                     return DEFAULT_FACTOR;
@@ -346,8 +346,8 @@ namespace MelbeVex.RunSegment.Helpers
                     // levels get 1.
                     switch (segment.ParentCategory.Level)
                     {
-                        case Levels.Open:
-                        case Levels.J:
+                        case Levels.Senior:
+                        case Levels.Junior:
                         case Levels.Teens:
                             return 1.33M;
                     }
@@ -360,8 +360,8 @@ namespace MelbeVex.RunSegment.Helpers
                     // get lower values.
                     switch (segment.ParentCategory.Level)
                     {
-                        case Levels.Open:
-                        case Levels.J:
+                        case Levels.Senior:
+                        case Levels.Junior:
                         case Levels.Novice:
                         case Levels.Pre_Championship:
                         case Levels.Championship:

@@ -147,7 +147,7 @@ namespace MelbeVex.ScoreBoard.Helper
 
         public bool AdditionalLanguageMode()
         {
-	        return _competitionPropertiesCache.AdditionalLanguage != AdditionalLanguage.None;
+	        return _competitionPropertiesCache.AdditionalLanguage != AdditionalLanguage.English;
         }
 
         public bool OlympicNamesMode()

@@ -107,7 +107,7 @@ namespace MelbeVex.Website.Website
 
             // The "Ms. "/"Mr. " title is only added when no additional language is set; any other
             // setting shows the bare name.
-            var title = segment.ParentCategory.ParentEvent.CompetitionSetting.AdditionalLanguage != AdditionalLanguage.None
+            var title = segment.ParentCategory.ParentEvent.CompetitionSetting.AdditionalLanguage != AdditionalLanguage.English
                 ? string.Empty
                 : officialInSegment.Person.Gender == Gender.Female
                     ? "Ms. "

@@ -23,6 +23,66 @@ namespace MelbeVex.RestApi.Helpers
 		public static int CountAthletes(LanrotroCompetitionResultsDto package) =>
 			package?.Categories?.Sum(CountAthletes) ?? 0;
 
+		/// <summary>
+		/// Builds one category of the competition results file from its segment packages, in the
+		/// given order. Each athlete becomes one participant, matched across segments by
+		/// ResolveParticipantKey, with one performance per segment skated; the participant total is
+		/// the competitor's sum over the segments.
+		/// </summary>
+		public static LanrotroResultCategoryDto MapCategory(
+			Category category,
+			IReadOnlyList<LanrotroSegmentResultPackageDto> segmentPackages)
+		{
+			var result = new LanrotroResultCategoryDto
+			{
+				CategoryId = category.ExternalCategoryId > 0 ? category.ExternalCategoryId : null,
+				Gender = MapGender(category.Type),
+				InternalId = category.Id,
+				Name = category.Name ?? string.Empty
+			};
+
+			var cumulativeScoreByCompetitorId = segmentPackages
+				.SelectMany(package => package.Athletes ?? Enumerable.Empty<LanrotroAthleteResultDto>())
+				.Where(athlete => athlete.CompetitorId.GetValueOrDefault() != 0)
+				.GroupBy(athlete => athlete.CompetitorId.GetValueOrDefault())
+				.ToDictionary(group => group.Key, group => group.Sum(athlete => athlete.SegmentScore != 0m ? athlete.SegmentScore : athlete.TotalScore));
+			var participantsByKey = new Dictionary<int, LanrotroResultParticipantDto>();
+			var peopleByInternalId = new Dictionary<int, LanrotroPersonCatalogDto>();
+			var officialsByInternalId = new Dictionary<int, LanrotroOfficialCatalogDto>();
+
+			foreach (var segmentPackage in segmentPackages)
+			{
+				var officials = segmentPackage.Officials ?? new List<LanrotroSegmentOfficialDto>();
+				var judgingPanel = officials.Where(IsScoringOfficial).OrderBy(official => official.JudgeIndex).ToList();
+				result.Segments.Add(MapSegment(segmentPackage, officials));
+				CollectOfficials(segmentPackage, officialsByInternalId);
+
+				foreach (var athlete in segmentPackage.Athletes ?? Enumerable.Empty<LanrotroAthleteResultDto>())
+				{
+					var key = ResolveParticipantKey(athlete);
+					if (participantsByKey.TryGetValue(key, out var participant))
+					{
+						MergeParticipantIdentity(participant, athlete, cumulativeScoreByCompetitorId);
+						participant.Score.Irm = CombineIrm(participant.Score.Irm, MapIrm(athlete.Status));
+					}
+					else
+					{
+						participant = MapParticipant(athlete, result.CategoryId, category.Id, cumulativeScoreByCompetitorId);
+						participantsByKey[key] = participant;
+						result.Participants.Add(participant);
+					}
+
+					CollectPerson(athlete, peopleByInternalId);
+					if (HasSkated(athlete))
+						participant.Performances.Add(MapPerformance(athlete, segmentPackage, judgingPanel, category.Type));
+				}
+			}
+
+			result.Persons.AddRange(peopleByInternalId.Values);
+			result.Officials.AddRange(officialsByInternalId.Values);
+			return result;
+		}
+
 		public static string MapGender(Category.Types categoryType)
 		{
 			// Only Male and Female categories get a single-sex code. Every other category type

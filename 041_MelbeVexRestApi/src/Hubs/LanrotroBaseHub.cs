@@ -189,6 +189,57 @@ namespace MelbeVex.RestApi.Hubs
         }
 
         /// <summary>
+        /// Gets the results API key from the same settings row as the API key; null when none is
+        /// saved or the database fails.
+        /// </summary>
+        public async Task<string> GetResultsApiKeyAsync()
+        {
+            try
+            {
+                using (var session = this.SessionManager.GetSession())
+                {
+                    var settings = await session.GetAsync<LanrotroApiSettings>(1);
+                    return string.IsNullOrEmpty(settings?.ResultsApiKey) ? null : settings.ResultsApiKey;
+                }
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Stores the results API key in the Id 1 settings row, creating the row on first save;
+        /// any error gives false.
+        /// </summary>
+        public async Task<bool> SaveResultsApiKeyAsync(string resultsApiKey)
+        {
+            try
+            {
+                using (var session = this.SessionManager.GetSession())
+                using (var transaction = session.BeginTransaction())
+                {
+                    var settings = await session.GetAsync<LanrotroApiSettings>(1);
+                    if (settings == null)
+                    {
+                        await session.SaveAsync(new LanrotroApiSettings { Id = 1, ResultsApiKey = resultsApiKey });
+                    }
+                    else
+                    {
+                        settings.ResultsApiKey = resultsApiKey;
+                    }
+
+                    await transaction.CommitAsync();
+                    return true;
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
         /// Creates an HttpRequestMessage with the API key in the headers.
         /// </summary>
         protected async Task<HttpRequestMessage> CreateAuthenticatedRequestAsync(HttpMethod method, string requestUri)

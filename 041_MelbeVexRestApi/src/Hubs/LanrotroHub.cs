@@ -25,6 +25,7 @@ namespace MelbeVex.RestApi.Hubs
     /// - LanrotroOfficialsHub: Officials queries
     /// - LanrotroNationsHub: Nations queries
     /// - LanrotroElementsHub: Elements catalog queries
+    /// - LanrotroLayoutsHub: Custom scoring layout import
     /// - LanrotroCompetitorsHub: Competitor queries
     /// - LanrotroResultsHub: Results operations (import, ranking)
     /// </summary>
@@ -37,6 +38,7 @@ namespace MelbeVex.RestApi.Hubs
         private readonly LanrotroCompetitionHub _competitionHub;
         private readonly LanrotroCompetitorsHub _competitorsHub;
         private readonly LanrotroElementsHub _elementsHub;
+        private readonly LanrotroLayoutsHub _layoutsHub;
         private readonly LanrotroNationsHub _nationsHub;
         private readonly LanrotroOfficialsHub _officialsHub;
         private readonly LanrotroPeopleHub _peopleHub;
@@ -85,6 +87,7 @@ namespace MelbeVex.RestApi.Hubs
             _officialsHub = new LanrotroOfficialsHub(configurationHelper);
             _nationsHub = new LanrotroNationsHub(configurationHelper);
             _elementsHub = new LanrotroElementsHub(configurationHelper);
+            _layoutsHub = new LanrotroLayoutsHub(configurationHelper);
             _competitorsHub = new LanrotroCompetitorsHub(configurationHelper);
             _resultsHub = new LanrotroResultsHub(configurationHelper);
 
@@ -92,6 +95,14 @@ namespace MelbeVex.RestApi.Hubs
             // URL and stored key should be the same whichever one is asked. Settings and key
             // access therefore go through this single instance.
             _baseHub = _competitionHub; // Use any hub for base operations like settings
+        }
+
+        /// <summary>
+        /// Generate the results JSON of every category of the imported competition
+        /// </summary>
+        public async Task<GenerateCompetitionResultsFileResponse> GenerateCompetitionResultsFile(GenerateCompetitionResultsFileRequest request)
+        {
+            return await _resultsHub.GenerateCompetitionResultsFile(request);
         }
 
         /// <summary>
@@ -125,6 +136,7 @@ namespace MelbeVex.RestApi.Hubs
                     {
                         var apiKey = await task;
                         response.ApiKey = apiKey ?? string.Empty;
+                        response.ResultsApiKey = await _baseHub.GetResultsApiKeyAsync();
                         // A missing key and an empty key are both reported as unsuccessful. ApiKey
                         // is still set to an empty string so clients never receive null.
                         response.Success = !string.IsNullOrEmpty(apiKey);
@@ -281,6 +293,14 @@ namespace MelbeVex.RestApi.Hubs
         }
 
         /// <summary>
+        /// Import a custom scoring layout JSON into a segment
+        /// </summary>
+        public async Task<ImportCustomLayoutResponse> ImportCustomLayout(ImportCustomLayoutRequest request)
+        {
+            return await _layoutsHub.ImportCustomLayout(request);
+        }
+
+        /// <summary>
         /// Import segment results from GJU XML file
         /// </summary>
         public async Task<ImportSegmentResultsResponse> ImportSegmentResults(ImportSegmentResultsRequest request)
@@ -355,6 +375,30 @@ namespace MelbeVex.RestApi.Hubs
         }
 
         /// <summary>
+        /// Save the results API key
+        /// </summary>
+        public async Task<SaveResultsApiKeyResponse> SaveResultsApiKey(SaveResultsApiKeyRequest request)
+        {
+            var response = new SaveResultsApiKeyResponse();
+            if (string.IsNullOrWhiteSpace(request?.ResultsApiKey))
+            {
+                response.Success = false;
+                response.ErrorMessage = "Results API key cannot be empty";
+                return response;
+            }
+
+            if (await _baseHub.SaveResultsApiKeyAsync(request.ResultsApiKey))
+            {
+                response.Message = "Results API key saved successfully";
+                return response;
+            }
+
+            response.Success = false;
+            response.ErrorMessage = "Failed to save results API key";
+            return response;
+        }
+
+        /// <summary>
         /// Send segment results to LANROTRO API and save ranking back to database
         /// </summary>
         public async Task<SendSegmentResultsResponse> SendSegmentResults(SendSegmentResultsRequest request)
@@ -384,7 +428,7 @@ namespace MelbeVex.RestApi.Hubs
             if (loggingWrapper is null)
                 return;
 
-            // The logging wrapper goes to all eleven hubs. A new specialized hub must be added
+            // The logging wrapper goes to all twelve hubs. A new specialized hub must be added
             // here and in the mapper and session propagation, or it will run without that
             // dependency.
             _competitionHub.LoggingWrapper = loggingWrapper;
@@ -397,6 +441,7 @@ namespace MelbeVex.RestApi.Hubs
             _nationsHub.LoggingWrapper = loggingWrapper;
             _elementsHub.LoggingWrapper = loggingWrapper;
             _competitorsHub.LoggingWrapper = loggingWrapper;
+            _layoutsHub.LoggingWrapper = loggingWrapper;
             _resultsHub.LoggingWrapper = loggingWrapper;
         }
 
@@ -415,6 +460,7 @@ namespace MelbeVex.RestApi.Hubs
             _nationsHub.Mapper = mapper;
             _elementsHub.Mapper = mapper;
             _competitorsHub.Mapper = mapper;
+            _layoutsHub.Mapper = mapper;
             _resultsHub.Mapper = mapper;
         }
 
@@ -462,6 +508,7 @@ namespace MelbeVex.RestApi.Hubs
             _nationsHub.SessionManager = sessionManager;
             _elementsHub.SessionManager = sessionManager;
             _competitorsHub.SessionManager = sessionManager;
+            _layoutsHub.SessionManager = sessionManager;
             _resultsHub.SessionManager = sessionManager;
         }
 

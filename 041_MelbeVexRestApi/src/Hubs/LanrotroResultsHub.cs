@@ -12,6 +12,7 @@ using MelbeVex.Infrastructure.Common.Calculation;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Performance;
+using MelbeVex.RestApi.Helpers;
 using Newtonsoft.Json;
 using NHibernate.Linq;
 using ServiceContracts.Lanrotro;
@@ -32,6 +33,76 @@ namespace MelbeVex.RestApi.Hubs
         public IExecutedProgramCalcFactory ExecutedProgramCalcFactory { get; set; }
 
         public ISegmentRankingCalcFactory SegmentRankingCalcFactory { get; set; }
+
+        /// <summary>
+        /// The results of every segment of the latest imported competition (highest Id with an
+        /// external id), grouped by category; segments without results are left out.
+        /// </summary>
+        public async Task<GenerateCompetitionResultsFileResponse> GenerateCompetitionResultsFile(GenerateCompetitionResultsFileRequest request)
+        {
+            var response = new GenerateCompetitionResultsFileResponse();
+            try
+            {
+                CompetitionEvent competition;
+                List<Category> categories;
+                List<Segment> segments;
+                using (var session = SessionManager.GetSession())
+                {
+                    competition = await session.Query<CompetitionEvent>()
+                        .Where(competitionEvent => competitionEvent.ExternalCompetitionId != default(int?))
+                        .OrderByDescending(competitionEvent => competitionEvent.Id)
+                        .FirstOrDefaultAsync();
+                    if (competition == null)
+                    {
+                        response.Success = false;
+                        response.ErrorMessage = "No imported LANROTRO competition found. Please call Get Competition first.";
+                        return response;
+                    }
+
+                    categories = await session.Query<Category>()
+                        .Where(category => category.ParentEvent.Id == competition.Id)
+                        .OrderBy(category => category.SortOrder)
+                        .ToListAsync();
+                    segments = await session.Query<Segment>()
+                        .Where(segment => segment.ParentCategory.ParentEvent.Id == competition.Id)
+                        .OrderBy(segment => segment.SortOrder)
+                        .ToListAsync();
+                }
+
+                var results = new LanrotroCompetitionResultsDto();
+                foreach (var category in categories)
+                {
+                    var packages = new List<LanrotroSegmentResultPackageDto>();
+                    foreach (var segment in segments.Where(segment => segment.ParentCategory.Id == category.Id))
+                    {
+                        var package = await BuildResultPackageAsync(segment.Id);
+                        if (package != null)
+                        {
+                            packages.Add(package);
+                        }
+                    }
+
+                    if (packages.Count > 0)
+                    {
+                        results.Categories.Add(LanrotroCategoryResultMapper.MapCategory(category, packages));
+                        response.SegmentCount += packages.Count;
+                    }
+                }
+
+                response.CategoryCount = results.Categories.Count;
+                response.AthleteCount = LanrotroCategoryResultMapper.CountAthletes(results);
+                response.JsonContent = JsonConvert.SerializeObject(results, Formatting.Indented);
+                response.FileName = $"competition_results_{competition.ExternalCompetitionId}_{DateTime.UtcNow:yyyyMMdd_HHmmss}.json";
+                return response;
+            }
+            catch (Exception exc)
+            {
+                response.Success = false;
+                response.ErrorMessage = exc.Message;
+                LoggingWrapper?.Error(exc, "Failed to generate competition results file");
+                return response;
+            }
+        }
 
         public async Task<GenerateSegmentResultsFileResponse> GenerateSegmentResultsFile(GenerateSegmentResultsFileRequest request)
         {
@@ -317,6 +388,9 @@ namespace MelbeVex.RestApi.Hubs
                 {
                     SegmentName = segment.Name ?? string.Empty,
                     ExternalSegmentId = segment.ExternalSegmentId ?? segmentId.ToString(),
+                    InternalSegmentId = segmentId,
+                    ShortName = segment.ShortName,
+                    SortOrder = segment.SortOrder,
                     ExternalCategoryId = segment.ParentCategory?.ExternalCategoryId ?? 0,
                     GeneratedAt = DateTime.UtcNow.ToString("o"),
                     NumberOfJudges = segment.GetNumberOfJudges(false),

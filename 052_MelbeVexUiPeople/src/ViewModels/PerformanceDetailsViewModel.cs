@@ -29,6 +29,7 @@ namespace MelbeVex.Ui.People.ViewModels
     using ServiceContracts.Events.Categories;
     using ServiceContracts.Settings;
     using ServiceContracts.SignalR;
+    using ServiceContracts.SkatingScoreCalculation.Judges;
 
     /// <inheritdoc />
     public class PerformanceDetailsViewModel

@@ -17,8 +17,6 @@ namespace ServiceContracts.Events
         Japanese,
 
         [Description("Custom")]
-        Custom = 99,
-
-        None = 0
+        Custom = 99
     }
 }

@@ -386,6 +386,15 @@ namespace DradeZa.Feed.DataImport.Builders
     }
 
     /// <summary>
+    /// The same step for a list property typed as the sequence itself, so that the item type is
+    /// taken from the property and need not be named.
+    /// </summary>
+    public MappingDelegateBuilder<TDataTransportType> ClearListEntriesBeforeMapping<TItem>(Expression<Func<TDataTransportType, Omg.Types.ISequence<TItem>>> getList, Predicate<TItem> obsoleteFilterPredicate)
+    {
+      return ClearListEntriesBeforeMapping<Omg.Types.ISequence<TItem>, TItem>(getList, obsoleteFilterPredicate);
+    }
+
+    /// <summary>
     /// The returned delegate reads the step list when it runs, so steps added later are still
     /// included.
     /// </summary>

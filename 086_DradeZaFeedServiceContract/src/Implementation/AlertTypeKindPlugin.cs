@@ -33,6 +33,8 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     .AddMember(new EnumMember("CISTICKER", (Int32)2))
                     .AddMember(new EnumMember("RESULTS", (Int32)3))
                     .AddMember(new EnumMember("COMMUNICATION", (Int32)4))
+                    .AddMember(new EnumMember("TICKER", (Int32)5))
+                    .AddMember(new EnumMember("CUSTOM", (Int32)6))
                     .WithExtensibility(Omg.Types.ExtensibilityKind.Appendable)
                     .Create();
         }

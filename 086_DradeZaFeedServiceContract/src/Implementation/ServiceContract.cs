@@ -373,7 +373,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation
 namespace DradeZa.Feed.ServiceContract.Implementation
 {
     /// <summary>
-    /// Type plugin for the organization type, with ordinals 0 through 5.
+    /// Type plugin for the organization type, with ordinals 0 through 6.
     /// </summary>
     internal class OrganizationTypeKindPlugin : Renlarex.Dds.NativeInterface.TypePlugin.EnumTypePlugin
     {
@@ -406,6 +406,9 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     .AddMember(new EnumMember(
                         "UNIVERSITY",
                         5))
+                    .AddMember(new EnumMember(
+                        "OTHERAFFILIATION",
+                        6))
                     .WithExtensibility(ExtensibilityKind.Appendable).Create();
         }
     }
@@ -414,8 +417,8 @@ namespace DradeZa.Feed.ServiceContract.Implementation
 namespace DradeZa.Feed.ServiceContract.Implementation
 {
     /// <summary>
-    /// Type plugin for participant status. It holds eleven ordinals, 0 through 10, and the next
-    /// appended member would be 11.
+    /// Type plugin for participant status. It holds thirteen ordinals, 0 through 12, and the next
+    /// appended member would be 13.
     /// </summary>
     internal class ParticipantStatusKindPlugin : Renlarex.Dds.NativeInterface.TypePlugin.EnumTypePlugin
     {
@@ -463,6 +466,12 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     .AddMember(new EnumMember(
                         "NOT_PARTICIPATING",
                         10))
+                    .AddMember(new EnumMember(
+                        "SUBSTITUTE",
+                        11))
+                    .AddMember(new EnumMember(
+                        "WITHDRAWN",
+                        12))
                     .WithExtensibility(ExtensibilityKind.Appendable).Create();
         }
     }
@@ -615,6 +624,9 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     .AddMember(new EnumMember(
                         "POSITIONGROUP",
                         4))
+                    .AddMember(new EnumMember(
+                        "OFFICIAL",
+                        5))
                     .WithExtensibility(ExtensibilityKind.Appendable).Create();
         }
     }
@@ -760,7 +772,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation
 namespace DradeZa.Feed.ServiceContract.Implementation
 {
     /// <summary>
-    /// Type plugin for result type, with ordinals 0 through 6.
+    /// Type plugin for result type, with ordinals 0 through 7.
     /// </summary>
     internal class ResultTypeKindPlugin : Renlarex.Dds.NativeInterface.TypePlugin.EnumTypePlugin
     {
@@ -796,6 +808,9 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     .AddMember(new EnumMember(
                         "PHASE",
                         6))
+                    .AddMember(new EnumMember(
+                        "MEDAL",
+                        7))
                     .WithExtensibility(ExtensibilityKind.Appendable).Create();
         }
     }
@@ -898,7 +913,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation
 namespace DradeZa.Feed.ServiceContract.Implementation
 {
     /// <summary>
-    /// Type plugin for tournament node type. It holds thirteen ordinals, 0 through 12.
+    /// Type plugin for tournament node type. It holds fourteen ordinals, 0 through 13.
     /// </summary>
     internal class TournamentNodeTypeKindPlugin : Renlarex.Dds.NativeInterface.TypePlugin.EnumTypePlugin
     {
@@ -952,6 +967,9 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     .AddMember(new EnumMember(
                         "SESSION",
                         12))
+                    .AddMember(new EnumMember(
+                        "CEREMONY",
+                        13))
                     .WithExtensibility(ExtensibilityKind.Appendable).Create();
         }
     }

@@ -36,6 +36,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                         .AddMember(new EnumMember("CITY", 6))
                         .AddMember(new EnumMember("CLUSTER", 7))
                         .AddMember(new EnumMember("REGION", 8))
+                        .AddMember(new EnumMember("WEATHERPOINT", 9))
                 .WithExtensibility(Omg.Types.ExtensibilityKind.Extensible)
                 .Create();
             // Returned type is what the plugin registers with the bus.

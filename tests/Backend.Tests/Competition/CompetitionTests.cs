@@ -129,7 +129,7 @@ public class CompetitionTests
         Assert.Equal("Segment with Id 987654 not found.", segment.ErrorMessage);
     }
 
-    [Fact(Skip = "SetStartOrder: SetStartNumber matches the entry by Competitor.Id against the start list row Id, finds none and saves a CompetitorResult without Entry (NHibernate not-null); not yet traced whether the row Id or the match is wrong.")]
+    [Fact]
     public async Task A_drawn_start_order_gives_the_start_list_and_the_schedule()
     {
         var setup = await CreateCompetitionAsync(_fixture.Client, "Draw Cup");

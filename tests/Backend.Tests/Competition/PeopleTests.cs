@@ -2,6 +2,7 @@ using Microsoft.AspNetCore.SignalR;
 using ServiceContracts;
 using ServiceContracts.Athletes;
 using ServiceContracts.Athletes.PerformanceDetails;
+using ServiceContracts.Athletes.UniversityFields;
 using ServiceContracts.Events;
 using ServiceContracts.Settings;
 using ServiceContracts.SignalR;
@@ -89,6 +90,27 @@ public class PeopleTests
         Assert.False(response.HasErrors, response.ErrorMessage);
         Assert.Equal("1", Sql("SELECT COUNT(*) FROM Competitor WHERE CoachesString = 'Coach Ivarsen'"));
         Assert.Equal("Coach Ivarsen", Sql("SELECT CoachesStringTv FROM Competitor WHERE CoachesString = 'Coach Ivarsen'"));
+        var planned = await details.Invoke<GetPerformanceDetailsResponse>("GetPlannedElements", new GetPerformanceDetailsRequest
+        {
+            CompetitorType = CompetitorType.Person, Identifier = personId, GroupShort = ElementGroupDto.Singles, GroupFree = ElementGroupDto.Singles, GroupMusic = MusicGroupDto.None
+        });
+        Assert.Equal(new[] { "3A", "4T+3T" }, planned.PlannedElementsShort.Select(e => e.UnitName));
+        Assert.Equal("4S", Assert.Single(planned.PlannedElementsFree).UnitName);
+    }
+
+    [Fact]
+    public async Task University_names_of_a_skater_are_saved_and_read_back()
+    {
+        // The import also stores the nation NOR that the university names.
+        var personId = await ImportSkaterAsync("Jon", "Kvam");
+        var hub = await Hub(c => c.GetUniversityNamesHub());
+
+        var saved = await hub.Invoke<GetUniversityNamesResponse>("SaveUniversityNames", new SaveUniversityNamesRequest { PersonId = personId, Name = "University of Oslo", ShortName = "UiO", City = "Oslo", Country = "Norway", NocCode = "NOR" });
+        var read = await hub.Invoke<GetUniversityNamesResponse>("GetUniversityNames", new GetUniversityNamesRequest { PersonId = personId });
+
+        Assert.Equal("UiO", saved.ShortName);
+        Assert.Equal(personId, read.PersonId);
+        Assert.Equal(new[] { "University of Oslo", "UiO", "Oslo", "Norway", "NOR" }, new[] { read.Name, read.ShortName, read.City, read.Country, read.NocCode });
     }
 
     [Fact]

@@ -69,7 +69,7 @@ public class LanrotroTests
         Assert.All(server.Requests, request => Assert.StartsWith("GET /api/competition", request));
     }
 
-    [Fact(Skip = "SendSegmentResults answers null through the hub here (no exception, no upload); cause not found yet")]
+    [Fact]
     public async Task Segment_results_are_sent_to_the_federation()
     {
         await using var server = await StartServerAsync();
@@ -90,6 +90,63 @@ public class LanrotroTests
         var package = Newtonsoft.Json.JsonConvert.DeserializeObject<LanrotroSegmentResultPackageDto>(Assert.Single(server.Results));
         Assert.Equal("311", package.ExternalSegmentId);
         Assert.Equal(new[] { 1, 2 }, package.Athletes.Select(athlete => athlete.StartNumber).OrderBy(n => n));
+    }
+
+    [Fact]
+    public async Task The_competition_results_file_holds_the_imported_category()
+    {
+        await using var server = await StartServerAsync();
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+        await hub.Invoke<GetCompetitionResponse>("GetCompetition");
+        await hub.Invoke<GetCategoriesResponse>("GetCategories");
+        await hub.Invoke<GetPeopleResponse>("GetPeople");
+        await hub.Invoke<GetCompetitorsResponse>("GetCompetitors", new GetCompetitorsRequest { CategoryId = 31 });
+
+        var file = await hub.Invoke<GenerateCompetitionResultsFileResponse>("GenerateCompetitionResultsFile", new GenerateCompetitionResultsFileRequest());
+
+        Assert.True(file.Success, file.ErrorMessage);
+        Assert.Equal((1, 1, 2), (file.CategoryCount, file.SegmentCount, file.AthleteCount));
+        var category = Assert.Single(Newtonsoft.Json.JsonConvert.DeserializeObject<LanrotroCompetitionResultsDto>(file.JsonContent).Categories);
+        Assert.Equal(31, category.CategoryId);
+        Assert.Equal(311, Assert.Single(category.Segments).SegmentId);
+        Assert.Equal(2, category.Participants.Count);
+    }
+
+    [Fact]
+    public async Task The_results_key_is_saved_beside_the_api_key_and_read_back()
+    {
+        await using var server = await StartServerAsync();
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+
+        var saved = await hub.Invoke<SaveResultsApiKeyResponse>("SaveResultsApiKey", new SaveResultsApiKeyRequest { ResultsApiKey = "results-key-1" });
+
+        Assert.True(saved.Success, saved.ErrorMessage);
+        var keys = await hub.Invoke<GetApiKeyResponse>("GetApiKey");
+        Assert.Equal((KEY, "results-key-1"), (keys.ApiKey, keys.ResultsApiKey));
+        Assert.Equal(KEY + "\tresults-key-1", Query(backend, "SELECT ApiKey, ResultsApiKey FROM LanrotroApiSettings"));
+    }
+
+    [Fact]
+    public async Task A_custom_layout_is_imported_into_a_segment_through_the_hub()
+    {
+        await using var server = await StartServerAsync();
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+        await hub.Invoke<GetCompetitionResponse>("GetCompetition");
+        await hub.Invoke<GetCategoriesResponse>("GetCategories");
+        var segmentId = int.Parse(Query(backend, "SELECT Id FROM Segment WHERE ExternalSegmentId = '311'"));
+
+        var imported = await hub.Invoke<ImportCustomLayoutResponse>("ImportCustomLayout",
+            new ImportCustomLayoutRequest { SegmentId = segmentId, JsonContent = "{\"panel\": {\"rows\": []}}" });
+
+        Assert.True(imported.Success, imported.ErrorMessage);
+        Assert.Equal("Short Program", imported.SegmentName);
+        Assert.Contains("\"panel\"", Query(backend, "SELECT CustomLayoutJson FROM Segment WHERE Id = " + segmentId));
     }
 
     [Fact]

@@ -68,6 +68,38 @@ public class OdfTests
     }
 
     [Fact]
+    public async Task An_accreditation_status_goes_out_as_its_feed_participant_code()
+    {
+        using var receiver = new Receiver();
+        await using var backend = await BackendProcess.StartAsync();
+        var client = backend.CreateClient();
+        var competition = await SaveCompetitionAsync(client, "Status Cup");
+        var competitions = await BackendProcess.ConnectedAsync(client.GetCompetitionOnlyHub());
+        await competitions.Invoke<SetInitBackendResponse>("InitBackend", new SetInitBackendRequest());
+        var hovtp = await BackendProcess.ConnectedAsync(client.GetHovtpHub());
+        await hovtp.Invoke<SaveHovtpSettingResponse>("SaveHovtpSettings", new SaveHovtpSettingRequest
+        {
+            SaveSettingDtoList = [new SettingDto { ConnectionName = "Feed", EndPointExtension = "hovtp", IpAddress = "127.0.0.1", Port = receiver.Port.ToString(), UseConnection = true }]
+        });
+        // An accredited person who does not take part (AccreditationStatus.NotParticipating = 2).
+        BackendProcess.MariaDb("USE `" + backend.DatabaseName + "`; INSERT INTO Person (Id, FirstName, LastName) VALUES (9001, 'Nora', 'Lund'); "
+            + "INSERT INTO AccreditationPerson (CompetitionSetting_Id, AccreditationId, AccreditationStatus, Person_Id) SELECT Setting_Id, 'A9001', 2, 9001 FROM Competition WHERE Id = " + competition.Id);
+        var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
+
+        var created = await odf.Invoke<CreateCompetitionOdfResponse>("CreateCompetitionOdf", new CreateCompetitionOdfRequest
+        {
+            CompetitionIdentifier = new Identifier { Id = competition.Id },
+            MessageType = OdfTableCompetition.Partic,
+            OdfModificationIndicator = OdfModificationIndicatorTypeDto.New
+        });
+
+        Assert.True(created.ResultOdfCompetitionMessage.Successful, created.ResultOdfCompetitionMessage.ResultMessage);
+        var posted = await receiver.WaitForAsync(r => r.Body.Contains("DT_PARTIC"), TimeSpan.FromSeconds(20));
+        Assert.NotNull(posted);
+        Assert.Contains("Status=\"NPR\"", posted.Body);
+    }
+
+    [Fact]
     public async Task An_unknown_modification_indicator_is_refused_and_nothing_is_sent()
     {
         using var receiver = new Receiver();

@@ -4,6 +4,7 @@ using Backend.Tests.Competition;
 using Microsoft.AspNetCore.SignalR;
 using ServiceContracts;
 using ServiceContracts.Events;
+using ServiceContracts.Events.Segments;
 using ServiceContracts.Print;
 using ServiceContracts.Settings;
 using ServiceContracts.SignalR;
@@ -20,8 +21,6 @@ namespace Backend.Tests.Print;
 [Collection("Backend")]
 public class PrintTests
 {
-    private const string SAVE_SEGMENT = "CreatePdfSegment: saving the PdfMessageSegment ends in a NullReferenceException inside NHibernate AbstractEntityPersister.Insert (joined subclass of PdfMessage) on commit; not yet traced.";
-
     private readonly BackendFixture _fixture;
 
     public PrintTests(BackendFixture fixture)
@@ -47,6 +46,19 @@ public class PrintTests
         CompetitionId = new Identifier { Id = setup.Competition.Id }
     };
 
+    /// <summary>Draws the start order (start numbers in entry order): a segment's start list rows and results are its competitor results, which only the draw creates.</summary>
+    internal static async Task DrawAsync(ServiceFactory client, Setup setup)
+    {
+        var competitionHub = await BackendProcess.ConnectedAsync(client.GetCompetitionHub());
+        var startList = await competitionHub.Invoke<GetStartListResponse>("GetStartList", new GetStartListRequest { SegmentId = setup.Segment.Id });
+        var drawn = await competitionHub.Invoke<StartOrderResponse>("SetStartOrder", new SetStartOrderRequest
+        {
+            SegmentId = setup.Segment.Id,
+            StartOrder = startList.Entries.Select((e, i) => new SetStartListCompetitorDto { Id = e.Id, CompetitorId = e.CompetitorId, StartNumber = i + 1, Status = CompetitorStatus.Active }).ToList()
+        });
+        Assert.False(drawn.HasErrors, drawn.ErrorMessage);
+    }
+
     private static string TextOf(byte[] pdf)
     {
         using var document = PdfDocument.Open(pdf);
@@ -63,7 +75,7 @@ public class PrintTests
         return saved.Detail;
     }
 
-    [Fact(Skip = "CreatePdfCompetition (Schedule) ends in a NullReferenceException on the server, not yet traced.")]
+    [Fact]
     public async Task A_competition_pdf_shows_the_saved_competition()
     {
         await using var backend = await StartWithListToolAsync();
@@ -82,12 +94,13 @@ public class PrintTests
         Assert.EndsWith(".pdf", response.PdfFileName);
     }
 
-    [Fact(Skip = SAVE_SEGMENT)]
+    [Fact]
     public async Task A_segment_pdf_shows_the_competition_the_segment_and_its_skaters()
     {
         await using var backend = await StartWithListToolAsync();
         var client = backend.CreateClient();
         var setup = await CompetitionTests.CreateCompetitionAsync(client, "Print Cup");
+        await DrawAsync(client, setup);
         var print = await BackendProcess.ConnectedAsync(client.GetPrintHub());
 
         var response = await print.Invoke<CreatePdfResponse>("CreatePdfSegment", SegmentRequest(setup, PrintTable.OfficialStartLists));
@@ -100,7 +113,7 @@ public class PrintTests
         Assert.EndsWith(".pdf", response.PdfFileName);
     }
 
-    [Fact(Skip = SAVE_SEGMENT)]
+    [Fact]
     public async Task The_result_book_binds_the_reports_of_the_competition()
     {
         await using var backend = await StartWithListToolAsync();

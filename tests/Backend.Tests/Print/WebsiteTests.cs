@@ -42,11 +42,12 @@ public class WebsiteTests
         return folder;
     }
 
-    [Fact(Skip = "Setup now passes (SaveCategory/SaveEntries/SaveSegment); the written segment result page lacks the skaters (BERG not found), not yet traced.")]
+    [Fact]
     public async Task The_segment_result_page_shows_the_segment_and_its_skaters()
     {
         var folder = await MainModeWithWebsiteFolderAsync();
         var setup = await CompetitionTests.CreateCompetitionAsync(_fixture.Client, "Website Cup");
+        await PrintTests.DrawAsync(_fixture.Client, setup);
         var website = await Hub(c => c.GetWebsiteHub());
 
         var response = await website.Invoke<Response>("CreateWebsite", new CreateWebsiteRequest { SegmentId = setup.Segment.Id, WebsiteType = WebsiteType.SegmentResults });

@@ -48,6 +48,44 @@ namespace Feed.Tests.OdfImport
             Assert.Equal("ISU", sport.OrganizationId);
         }
 
+        private const string ScheduleDocument =
+            "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+            "<OdfBody CompetitionCode=\"OWG2022\" DocumentCode=\"FSK-------------------------------\" DocumentType=\"DT_SCHEDULE\" Version=\"3\" FeedFlag=\"P\" Date=\"2022-02-01\" Time=\"120000000\" LogicalDate=\"2022-02-01\" Source=\"FSKOVR1\">\n" +
+            "  <Competition>\n" +
+            "    <Unit Code=\"FSKWSINGLES-----------FNL-00010001\" PhaseType=\"3\" UnitNum=\"1\" ScheduleStatus=\"GETTING_READY\" StartDate=\"2022-02-17T18:00:00+08:00\" EndDate=\"2022-02-17T21:30:00+08:00\" Order=\"7\" Medal=\"1\" Venue=\"CIS\" Location=\"ICE\" SessionCode=\"FSK07\">\n" +
+            "      <ItemName Language=\"ENG\" Value=\"Women Free Skating\" />\n" +
+            "    </Unit>\n" +
+            "  </Competition>\n" +
+            "</OdfBody>\n";
+
+        [Fact]
+        public void Schedule_document_is_imported_into_a_unit_node_with_its_session_medal_and_venue_links()
+        {
+            var publishHandler = new RecordingPublishHandler();
+            using var import = new DocumentImport(CreateConfiguration(publishHandler));
+
+            var result = import.Import("DT_SCHEDULE.xml", Encoding.UTF8.GetBytes(ScheduleDocument));
+
+            Assert.True(result.Success, result.ErrorDescription);
+            // The unit code does not end in "--", so the unit is a competition unit, not a ceremony.
+            var unit = Assert.Single(publishHandler.Published.OfType<TournamentNode>(), n => n.Type == TournamentNodeTypeKind.UNIT);
+            Assert.Equal("Women Free Skating", unit.Name.Name);
+            Assert.Equal("1", unit.Code);
+            Assert.Equal(TournamentNodeStatusKind.GETTINGREADY, unit.Status);
+            // The start is kept as local time text.
+            Assert.Equal(new DateTimeOffset(2022, 2, 17, 18, 0, 0, TimeSpan.FromHours(8)).LocalDateTime.ToString("yyyy-MM-ddTHH:mm:ss"), unit.ScheduledDate.Start.DateTime);
+            Assert.Contains(unit.Details, d => d.Code == "ORDER" && d.Value == "7");
+
+            // The unit hangs under its session with the document's order, and Medal="1" links it to gold.
+            var parent = Assert.Single(publishHandler.Published.OfType<Rel_TournamentNode_TournamentNode>(), r => r.TournamentNodeId == unit.TournamentNodeId);
+            Assert.Equal(Rel_TournamentNode_TournamentNodeTypeKind.HIERARCHY, parent.Type);
+            Assert.Equal(7, parent.Order);
+            Assert.Contains("FSK07", parent.ParentTournamentNodeId);
+            Assert.Contains(publishHandler.Published.OfType<Rel_TournamentNode_Category>(), r => r.TournamentNodeId == unit.TournamentNodeId && r.CategoryId == "GOLDMEDAL");
+            var venues = publishHandler.Published.OfType<Rel_TournamentNode_VenueLocation>().Where(r => r.TournamentNodeId == unit.TournamentNodeId).Select(r => r.VenueLocationId);
+            Assert.Equal(new[] { "Venue.CIS", "Location.ICE" }, venues);
+        }
+
         [Fact]
         public void Document_of_unknown_type_is_not_imported()
         {
@@ -97,7 +135,24 @@ namespace Feed.Tests.OdfImport
         {
             public Func<string, object> Answer { get; set; }
 
-            protected override object Invoke(MethodInfo targetMethod, object[] args) => Answer(targetMethod.Name);
+            // A query (Where<T>) finds nothing stored yet; other calls without an answer give a
+            // stand-in of the interface they return (e.g. an index specification) or the default value.
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name == "Where" && targetMethod.IsGenericMethod)
+                    return Array.CreateInstance(targetMethod.GetGenericArguments()[0], 0);
+                var answer = Answer(targetMethod.Name);
+                var returnType = targetMethod.ReturnType;
+                if (answer != null || returnType == typeof(void))
+                    return answer;
+                if (returnType.IsInterface)
+                {
+                    var proxy = (StandIn)DispatchProxy.Create(returnType, typeof(StandIn));
+                    proxy.Answer = _ => null;
+                    return proxy;
+                }
+                return returnType.IsValueType ? Activator.CreateInstance(returnType) : null;
+            }
         }
 
         private class TestEventContext : IEventContext

@@ -188,7 +188,8 @@ public class TcpClientHandler : ITcpClientHandler
         catch (SocketException)
         {
             // A failed connect retries at once with no delay, so an unreachable device is retried
-            // in a tight loop.
+            // in a tight loop. The failed client is closed first, so no socket is left behind.
+            client?.Close();
             Stop();
             ConnectToServer();
         }

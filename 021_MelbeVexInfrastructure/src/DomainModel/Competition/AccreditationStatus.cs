@@ -14,10 +14,5 @@ public enum AccreditationStatus
     LongList = 6,
     EligibleForLar = 7,
     Withdrawn = 8,
-    NotEntered = 9,
-    NotPresent = 10,
-    Alternate = 11,
-    CancelW = 12,
-    Locally = 13,
-    R = 14,
+    R = 9,
 }

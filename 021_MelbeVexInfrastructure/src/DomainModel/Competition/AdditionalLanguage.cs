@@ -10,6 +10,5 @@ public enum AdditionalLanguage
     [Description("English")] English = 0,
     [Description("Chinese")] Chinese = 1,
     [Description("Japanese")] Japanese = 2,
-    [Description("Custom")] Custom = 99,
-    None = 0,
+    [Description("Custom")] Custom = 99
 }

@@ -11,5 +11,10 @@ namespace MelbeVex.Infrastructure.DomainModel.Competition
         /// Received private API Key
         /// </summary>
         public virtual string ApiKey { get; set; } = string.Empty;
+
+        /// <summary>
+        /// Received private API Key for the results upload
+        /// </summary>
+        public virtual string ResultsApiKey { get; set; }
     }
 }

@@ -51,10 +51,7 @@ namespace MelbeVex.Infrastructure.DomainModel.TimeSchedule
 		{
 			Competitor = 0,
 			Warmup = 1,
-			IceResurfacing = 2,
-			WarmUp = 3,
-			SheetOfice = 5,
-			WarmupGroupSwap = 4,
+			IceResurfacing = 2
 		}
 	}
 }

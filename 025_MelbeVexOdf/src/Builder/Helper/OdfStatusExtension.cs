@@ -7,18 +7,18 @@ public static class OdfStatusExtension
     /// <summary>
     /// Unmapped statuses default to ACTIVE.
     /// </summary>
-    public static string GetParticipantStatus(AccreditationStatus accreditationStatus)
+    public static string GetParticipantStatus(this AccreditationStatus accreditationStatus)
     {
         switch (accreditationStatus)
         {
             case AccreditationStatus.Active: return "ACTIVE";
-            case AccreditationStatus.CancelW: return "CANCEL";
-            case AccreditationStatus.NotPresent: return "NPR";
-            case AccreditationStatus.Withdrawn: return "HIS";
-            case AccreditationStatus.NotEntered: return "ENT";
+            case AccreditationStatus.Canceled: return "CANCEL";
+            case AccreditationStatus.NotParticipating: return "NPR";
+            case AccreditationStatus.Historical: return "HIS";
+            case AccreditationStatus.Entered: return "ENT";
             case AccreditationStatus.Confirmed: return "CNF";
-            case AccreditationStatus.Locally: return "LGL";
-            case AccreditationStatus.Alternate: return "LAR";
+            case AccreditationStatus.LongList: return "LGL";
+            case AccreditationStatus.EligibleForLar: return "LAR";
         }
 
         return "ACTIVE";

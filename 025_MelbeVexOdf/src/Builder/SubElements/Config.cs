@@ -152,7 +152,7 @@ namespace MelbeVex.Odf.Builder.SubElements
                 {
                     switch (timeEntry.Type)
                     {
-                        case TimeEntry.Types.Warmup:
+                        case TimeEntry.Types.Competitor:
                             if (_firstCompetitorInGroup)
                             {
                                 firstGroupItem = AddGroup(timeEntry);
@@ -166,7 +166,7 @@ namespace MelbeVex.Odf.Builder.SubElements
                         case TimeEntry.Types.IceResurfacing:
                             result.Add(AddResurfacing(timeEntry));
                             break;
-                        case TimeEntry.Types.WarmUp:
+                        case TimeEntry.Types.Warmup:
                             result.Add(AddWarmUp(timeEntry));
                             break;
                     }

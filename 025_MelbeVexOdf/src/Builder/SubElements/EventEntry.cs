@@ -229,7 +229,7 @@ public class EventEntry
 
         // The third club entry, in the additional language, is only sent when the competition has
         // an additional language configured.
-        if (category.ParentEvent.CompetitionSetting.AdditionalLanguage == Infrastructure.DomainModel.Competition.AdditionalLanguage.None)
+        if (category.ParentEvent.CompetitionSetting.AdditionalLanguage == Infrastructure.DomainModel.Competition.AdditionalLanguage.English)
         {
             return;
         }

@@ -117,7 +117,7 @@ namespace MelbeVex.Odf.Builder.SubElements
 			}
 
 			// dritter Club nur wenn eine zusätzliche Sprache eingestellt ist
-			if (segment.ParentCategory.ParentEvent.CompetitionSetting.AdditionalLanguage == AdditionalLanguage.None)
+			if (segment.ParentCategory.ParentEvent.CompetitionSetting.AdditionalLanguage == AdditionalLanguage.English)
 			{
 				return;
 			}

@@ -34,15 +34,15 @@ public class TransportTime : TransportRealTimeBase, ITransportTime
 
     private static string GetTimeType(ClockInformation clockInformation)
     {
-        // Clock types map to feed type ids, PRACTICE being sent as "WARMUP"; any other type gives
+        // Clock types map to feed type ids, the warmup group being sent as "WARMUP"; any other type gives
         // an empty id.
         return clockInformation.ClockType switch
         {
-            ClockType.PRACTICE => "WARMUP",
-            ClockType.TRAVEL => "TRAVEL",
-            ClockType.RACE => "RACE",
-            ClockType.JUDGE => "JUDGE",
-            ClockType.BREAK => "BREAK",
+            ClockType.WarmupGroup => "WARMUP",
+            ClockType.Warmup => "TRAVEL",
+            ClockType.RunPerformance => "RACE",
+            ClockType.Judgement => "JUDGE",
+            ClockType.IceResurfacing => "BREAK",
             _ => string.Empty
         };
     }

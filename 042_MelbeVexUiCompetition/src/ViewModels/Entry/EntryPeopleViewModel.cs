@@ -115,7 +115,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
             }
         }
 
-        public bool ShowAdditionalLanguage => _additionalLanguage != AdditionalLanguage.None;
+        public bool ShowAdditionalLanguage => _additionalLanguage != AdditionalLanguage.English;
 
         public bool ShowDobAndGenderColumn
         {
@@ -132,7 +132,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
             People = new ObservableCollection<PersonDto>();
             IsLanrotroFeature = permissionProvider.Permissions[PermissionForFeatureDto.UsFederation];
             Entries = new ObservableCollection<EntryListWrapper>();
-            _additionalLanguage = AdditionalLanguage.None;
+            _additionalLanguage = AdditionalLanguage.English;
 
             _eventAggregator = eventAggregator;
             _competitionHub = factory.GetCompetitionHub();

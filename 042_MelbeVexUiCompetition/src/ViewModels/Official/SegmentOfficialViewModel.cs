@@ -99,7 +99,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Official
             _competitionHub = factory.GetCompetitionHub();
             _segmentHub = factory.GetSegmentHub();
 
-            _additionalLanguage = AdditionalLanguage.None;
+            _additionalLanguage = AdditionalLanguage.English;
 
             ShowFunctionColumn = true;
 

@@ -80,7 +80,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
                 RaisePropertyChanged();
             }
         }
-        public bool ShowAdditionalLanguage => _additionalLanguage != AdditionalLanguage.None;
+        public bool ShowAdditionalLanguage => _additionalLanguage != AdditionalLanguage.English;
         public IStatusBarHelper StatusBarHelper { get; set; }
 
         public PeopleViewModel()
@@ -91,7 +91,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
         public PeopleViewModel(IServiceFactory factory, IPersonGlobalActionsViewModel personGlobalActionsViewModel,
              IEventAggregator eventAggregator, IPermissionProvider permissionProvider = null) : this()
         {
-            _additionalLanguage = AdditionalLanguage.None;
+            _additionalLanguage = AdditionalLanguage.English;
             // Without a permission provider the feature counts as off.
             IsLanrotroFeature = permissionProvider?.Permissions[PermissionForFeatureDto.UsFederation] ?? false;
 
@@ -171,7 +171,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
         {
             var results = await _competitionHub.Invoke<GetCompetitionSettingsResponse>("GetCompetitionSettings", new Request());
             var settings = results.Settings?.FirstOrDefault();
-            _additionalLanguage = settings?.AdditionalLanguage ?? AdditionalLanguage.None;
+            _additionalLanguage = settings?.AdditionalLanguage ?? AdditionalLanguage.English;
             RaisePropertyChanged(nameof(ShowAdditionalLanguage));
 
 

@@ -63,7 +63,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
         public PersonWrapper(PersonDto personDto, AdditionalLanguage additionalLanguage, IPermissionProvider permissionProvider = null)
         {
             _initialPerson = personDto;
-            ShowAdditionalLanguage = additionalLanguage != AdditionalLanguage.None;
+            ShowAdditionalLanguage = additionalLanguage != AdditionalLanguage.English;
             var isUsfs = permissionProvider?.Permissions[PermissionForFeatureDto.UsFederation] ?? false;
             
             Mapper.Map(personDto, this);

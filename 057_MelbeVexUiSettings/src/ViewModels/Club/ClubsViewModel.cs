@@ -49,7 +49,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Club
             }
         }
 
-        public bool ShowAdditionalLanguage => _additionalLanguage != AdditionalLanguage.None;
+        public bool ShowAdditionalLanguage => _additionalLanguage != AdditionalLanguage.English;
 
         public IStatusBarHelper StatusBarHelper { get; set; }
         public IClubProvider ClubProvider { get; set; }
@@ -98,7 +98,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Club
             var settingsResponse = await _competitionHub.Invoke<GetCompetitionSettingsResponse>("GetCompetitionSettings", new Request());
             var settings = settingsResponse.Settings?.FirstOrDefault();
 
-            _additionalLanguage = settings?.AdditionalLanguage ?? AdditionalLanguage.None;
+            _additionalLanguage = settings?.AdditionalLanguage ?? AdditionalLanguage.English;
             RaisePropertyChanged("ShowAdditionalLanguage");
         }
 

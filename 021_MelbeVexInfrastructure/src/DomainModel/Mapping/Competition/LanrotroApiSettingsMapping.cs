@@ -27,6 +27,13 @@ namespace MelbeVex.Infrastructure.DomainModel.Mapping.Competition
                 mapper.Length(255);
                 mapper.NotNullable(false);
             });
+
+            Property(x => x.ResultsApiKey, mapper =>
+            {
+                mapper.Column("ResultsApiKey");
+                mapper.Length(255);
+                mapper.NotNullable(false);
+            });
         }
     }
 }

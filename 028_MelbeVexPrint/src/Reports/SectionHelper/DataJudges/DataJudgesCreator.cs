@@ -72,7 +72,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataJudges {
 
       // Titles are added only when no additional language is set, cities are not printed and the
       // competition is not multi-sport.
-      if (compSetting is not { AdditionalLanguage: AdditionalLanguage.None }) return false;
+      if (compSetting is not { AdditionalLanguage: AdditionalLanguage.English }) return false;
       if (compSetting.PdfUseOfficialCityState) return false;
       return !compSetting.IsMultiSportCompetition();
     }

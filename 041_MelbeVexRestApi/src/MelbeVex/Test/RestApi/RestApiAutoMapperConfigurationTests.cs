@@ -471,8 +471,8 @@ public class RestApiAutoMapperConfigurationTests
 
         Assert.IsNull(segment.StartTime);
         Assert.AreEqual(TimeSpan.Zero, segment.StartSecondHalf);
-        Assert.IsNull(segment.VerificationRule);
-        Assert.IsNull(segment.QualificationCriteria);
+        Assert.AreEqual(default(VerificationRule), segment.VerificationRule);
+        Assert.AreEqual(default(QualificationCriteria), segment.QualificationCriteria);
         // Collections may come out null or empty depending on how Segment sets them up, so either
         // is accepted.
         Assert.IsTrue(segment.CompetitorResults == null || segment.CompetitorResults.Count == 0);
@@ -535,8 +535,8 @@ public class RestApiAutoMapperConfigurationTests
 
         var segment = _mapper!.Map<Segment>(dto);
 
-        // SortOrder is ignored, so it stays 0; ordering must be assigned after mapping.
-        Assert.AreEqual(0, segment.SortOrder);
+        // SortOrder is ignored, so it stays at the Segment default 1; ordering must be assigned after mapping.
+        Assert.AreEqual(1, segment.SortOrder);
     }
 
     #endregion
@@ -745,8 +745,8 @@ public class RestApiAutoMapperConfigurationTests
 
         var nation = _mapper!.Map<Nation>(dto);
 
-        // The source ShortName is not mapped, so Name2 stays null.
-        Assert.IsNull(nation.Name2, "Name2 is intentionally not mapped from LANROTRO - Nation.Name is PK, LANROTRO uses ISO country code");
+        // The source ShortName is not mapped, so no field of the nation holds it.
+        CollectionAssert.DoesNotContain(new[] { nation.NocCode, nation.LongName, nation.SortCode }, "US", "ShortName is intentionally not mapped from LANROTRO - Nation.NocCode is the key, LANROTRO uses ISO country code");
     }
 
     [TestMethod]
@@ -885,8 +885,8 @@ public class RestApiAutoMapperConfigurationTests
 
         var setting = _mapper!.Map<CompetitionSetting>(dto);
 
-        // Season is ignored in the map, so it stays null here.
-        Assert.IsNull(setting.Season);
+        // Season is ignored in the map, so it keeps the CompetitionSetting default here.
+        Assert.AreEqual(new CompetitionSetting().Season, setting.Season);
     }
 
     [TestMethod]

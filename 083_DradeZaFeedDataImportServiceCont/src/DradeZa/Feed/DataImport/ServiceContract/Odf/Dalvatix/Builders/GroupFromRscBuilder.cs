@@ -21,12 +21,12 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Builders
             if (
                 new[]
                 {
-                    build.Get(RsCodePartition.Sport).HasValue,
+                    build.Get(RsCodePartition.Discipline).HasValue,
                     build.Get(RsCodePartition.Discipline).HasValue,
                     build.Get(RsCodePartition.Event).HasValue,
                     build.Get(RsCodePartition.Phase).HasValue,
-                    build.Get(RsCodePartition.Venue).HasValue,
-                    build.Get(RsCodePartition.VenueSuffix).HasValue,
+                    build.Get(RsCodePartition.Unit).HasValue,
+                    build.Get(RsCodePartition.SubUnit).HasValue,
                 }.All(p => p))
             {
                 // All six partitions are present, so the code names a sub-unit.
@@ -36,11 +36,11 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Builders
             if (
                 new[]
                 {
-                    build.Get(RsCodePartition.Sport).HasValue,
+                    build.Get(RsCodePartition.Discipline).HasValue,
                     build.Get(RsCodePartition.Discipline).HasValue,
                     build.Get(RsCodePartition.Event).HasValue,
                     build.Get(RsCodePartition.Phase).HasValue,
-                    build.Get(RsCodePartition.Venue).HasValue
+                    build.Get(RsCodePartition.Unit).HasValue
                 }.All(p => p))
             {
 	            // The phase is known to have a value here, because the enclosing check required
@@ -59,7 +59,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Builders
             if (
                 new[]
                 {
-                    build.Get(RsCodePartition.Sport).HasValue,
+                    build.Get(RsCodePartition.Discipline).HasValue,
                     build.Get(RsCodePartition.Discipline).HasValue,
                     build.Get(RsCodePartition.Event).HasValue,
                     build.Get(RsCodePartition.Phase).HasValue

@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 
-namespace MelbeVex.Ui.Television.Views
+namespace MelbeVex.Ui.Infrastructure.Controls
 {
 	public partial class VerticalButtonSeparator : UserControl
 	{

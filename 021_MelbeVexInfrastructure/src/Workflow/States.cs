@@ -16,11 +16,7 @@ namespace MelbeVex.Infrastructure.Workflow
         IceBreak,
         SegmentBegin,
         WorkInProgress,
-        RunningPerformance,
-        Warmup,
-        SetupTechPanel,
+        SetupTechPanel = 13,
         Unknow,
-        Time = 15,
-        Stop = 16,
     }
 }

@@ -54,8 +54,8 @@ namespace MelbeVex.Odf.OdfHandling
             // Clock ticks run on the publisher's thread, so the cached clock information stays set
             // until the clock message has been built.
             eventAggregator.GetEvent<Infrastructure.Event.Clock.ClockChanged>().Subscribe(HandleClockChanged, ThreadOption.PublisherThread);
-            stateMachine.In(States.Time).ExecuteOnEntry<StateMachineEventArgs>(HandleCurrentForBreaks);
-            stateMachine.In(States.Stop).ExecuteOnEntry<StateMachineEventArgs>(HandleCurrentForBreaks);
+            stateMachine.In(States.WarmupGroupOnIce).ExecuteOnEntry<StateMachineEventArgs>(HandleCurrentForBreaks);
+            stateMachine.In(States.IceMachineOnIce).ExecuteOnEntry<StateMachineEventArgs>(HandleCurrentForBreaks);
             // This start value is replaced by SetInterval before the timer is first started.
             this._liveTimes = new System.Timers.Timer(10000.0);
             this._liveTimes.Elapsed += HandleLiveTimerLapsed;
@@ -173,7 +173,7 @@ namespace MelbeVex.Odf.OdfHandling
         private void HandleCurrentForBreaks(StateMachineEventArgs args)
         {
             List<OdfMessageSegment> odfMessagesSegment = new List<OdfMessageSegment>();
-            // Runs when the state machine enters Time or Stop. The cached flag tells the
+            // Runs when the state machine enters WarmupGroupOnIce or IceMachineOnIce. The cached flag tells the
             // DT_CURRENT creator whether the break is ice resurfacing.
             OdfCache.IsIceResurfacing = args.TimeEntryType == TimeEntry.Types.IceResurfacing;
             OdfMessageParameter messageParameterCurrent = new OdfMessageParameter

@@ -68,6 +68,11 @@ namespace MelbeVex.Odf.Schema
     [System.SerializableAttribute()]
     public partial class clockType
     {
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public clockRunningType Running { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string Time { get; set; }
     }
 
     [System.SerializableAttribute()]

@@ -97,10 +97,10 @@ namespace MelbeVex.Osis.Mapper
       if (string.Equals(root.Action?.Command, RUNNING_TIME))
       {
         _runningTime = root.Action?.RunningTime;
-        // A tick only selects the run clock while the machine is in RunningPerformance; in other
+        // A tick only selects the run clock while the machine is in SkaterPerforming; in other
         // states the clock chosen earlier by a warm-up, ice-resurfacing or show-name command stays
         // in effect.
-        if (_currentStateExtension.CurrentState == States.RunningPerformance)
+        if (_currentStateExtension.CurrentState == States.SkaterPerforming)
         {
           SetCurrentClock(ClockType.RunPerformance);
         }
@@ -527,29 +527,29 @@ namespace MelbeVex.Osis.Mapper
       {
         case SHOW_NAME:
           SetCurrentClock(ClockType.Warmup);
-          _stateMachine.Fire(Actions.StartWarmup, args);
+          _stateMachine.Fire(Actions.PresentSkater, args);
           break;
 
         case TIME_STOP:
-          // The stop action depends on the current state: a stop in Warmup ends the warm-up, in
+          // The stop action depends on the current state: a stop in SkaterIsPresenting ends the warm-up, in
           // any other state it ends the run.
-          _stateMachine.Fire(_currentStateExtension.CurrentState == States.Warmup ? Actions.StopWarmup : Actions.StopRun, args);
+          _stateMachine.Fire(_currentStateExtension.CurrentState == States.SkaterIsPresenting ? Actions.SkaterStopped : Actions.StopPerformance, args);
           break;
 
         case TIME_FORWARD:
-          // Time-forward only starts the run while the machine is already in RunningPerformance;
+          // Time-forward only starts the run while the machine is already in SkaterPerforming;
           // otherwise it is ignored here.
-          if (_currentStateExtension.CurrentState == States.RunningPerformance)
+          if (_currentStateExtension.CurrentState == States.SkaterPerforming)
           {
             SetCurrentClock(ClockType.RunPerformance);
-            _stateMachine.Fire(Actions.StartRun, args);
+            _stateMachine.Fire(Actions.StartPerformance, args);
           }
 
           break;
 
         case LAST_RESULT_MESSAGE:
           AppLog.TraceMessage("Fire Show Scores");
-          _stateMachine.Fire(Actions.PublishLastResult, args);
+          _stateMachine.Fire(Actions.ShowScores, args);
           break;
 
         case NEXT:
@@ -581,7 +581,7 @@ namespace MelbeVex.Osis.Mapper
             _isRunningTimeStarted = true;
             SetCurrentClock(ClockType.WarmupGroup);
             AppLog.TraceMessage("Fire Start Warm-up Group");
-            _stateMachine.Fire(Actions.StartLineup, new StateMachineEventArgs(TimeEntry.Types.Warmup, Cache.GetSelectedStartListOrderId()));
+            _stateMachine.Fire(Actions.StartWarmupGroup, new StateMachineEventArgs(TimeEntry.Types.Warmup, Cache.GetSelectedStartListOrderId()));
           }
 
           if (_isIceResurfacingPeriod)

@@ -320,7 +320,7 @@ namespace MelbeVex.RunSegment.Clock
 
         public void Interrupt()
         {
-            // Handled in every state and always ends in IdleTechPanel.
+            // Handled in every state and always ends in IceIsEmpty.
             Machine.Fire(Actions.ForceToIdle, new StateMachineEventArgs());
         }
 

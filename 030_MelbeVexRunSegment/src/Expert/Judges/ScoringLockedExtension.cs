@@ -13,15 +13,15 @@ namespace MelbeVex.RunSegment.Expert.Judges {
         }
 
         private void TransitionBegin(object sender, TransitionEventArgs<States, Actions> eventArgs) {
-            if (eventArgs.EventId == Actions.ConfigureReady ||
-                eventArgs.EventId == Actions.Init ||
-                eventArgs.EventId == Actions.IceIsReady ||
-                eventArgs.EventId == Actions.CurrentCompetitorDone ||
-                eventArgs.EventId == Actions.ScoringDone) {
+            if (eventArgs.EventId == Actions.StartClocks ||
+                eventArgs.EventId == Actions.Stop ||
+                eventArgs.EventId == Actions.Pause ||
+                eventArgs.EventId == Actions.SelectSkaterWithoutClock ||
+                eventArgs.EventId == Actions.Reset) {
                 return;
             }
 
-            ScoringLocked = eventArgs.EventId == Actions.Perform;
+            ScoringLocked = eventArgs.EventId == Actions.ShowScores;
         }
     }
 }

@@ -144,7 +144,7 @@ namespace MelbeVex.Ui.RunSegment
             // action.
             var request = new ChangeSegmentStateRequest
             {
-                Action = IsRunning ? RunSegmentActions.Pause : RunSegmentActions.Start,
+                Action = IsRunning ? RunSegmentActions.Pause : RunSegmentActions.Continue,
                 SelectionType = GetStartListSelectionTypes(),
             };
 

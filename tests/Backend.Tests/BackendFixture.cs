@@ -40,6 +40,9 @@ public sealed class BackendProcess : IAsyncDisposable
         var settings = JsonNode.Parse(File.ReadAllText(Path.Combine(AppDirectory, "MelbeVexSettings.json")))!.AsObject();
         settings["DbName"] = databaseName;
         settings["LogPath"] = Path.Combine(directory, "Logs");
+        // No judging system at the default 127.0.0.1:1008 (the Simulator test listens there); the
+        // Expert test saves its stand-in's address.
+        settings["ExpertServerAddress"] = "";
         changeSettings?.Invoke(settings);
         var settingsFile = Path.Combine(directory, "MelbeVexSettings.json");
         File.WriteAllText(settingsFile, settings.ToJsonString());

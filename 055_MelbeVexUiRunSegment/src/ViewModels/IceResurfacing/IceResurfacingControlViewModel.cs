@@ -33,7 +33,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.IceResurfacing
 
         private void HandleStartIceResurfacingGroup()
         {
-            SendAction(RunSegmentActions.IceResurfacingGroupStarted);
+            SendAction(RunSegmentActions.StartIceResurfacing);
         }
 
         /// <summary>

@@ -35,7 +35,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.WarmupGroup
 
         private void HandleStartWarmupGroup()
         {
-            SendAction(RunSegmentActions.StartWarmup);
+            SendAction(RunSegmentActions.StartWarmupGroup);
         }
 
         /// <summary>

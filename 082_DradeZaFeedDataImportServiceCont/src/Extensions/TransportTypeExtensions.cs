@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using DradeZa.Feed.DataImport.Extensions;
 using Omg.Types;
 
 namespace DradeZa.Feed.DataImport.ServiceContract.Extensions
@@ -24,20 +25,8 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Extensions
                 return;
             }
 
-            var list = getList(target);
-            if (list == null)
-            {
-                return;
-            }
-
             var keys = new HashSet<TKey>(source.Select(getSourceKey));
-            for (var i = list.Count - 1; i >= 0; i--)
-            {
-                if (!keys.Contains(getKey(list[i])))
-                {
-                    list.RemoveAt(i);
-                }
-            }
+            getList(target).FilterByPredicate(item => !keys.Contains(getKey(item)));
         }
 
         /// <summary>

@@ -38,6 +38,7 @@ namespace MelbeVex.Backend.AutoStart
         private const string LOG_PATH = "LogPath";
         private static IWindsorContainer _container;
         private static LoggingManager _loggingManager;
+        private static Action<IWindsorContainer> _beforeModules;
 
         /// <summary>
         /// The module parts, in the older start's order. A part that compiles is added here with
@@ -88,7 +89,10 @@ namespace MelbeVex.Backend.AutoStart
             FromAssembly.Containing<ScoreBoardControlHub>(),
         ];
 
-        /// <summary>Installed only where TimingScoringFeed is purchased (TimingScoringFeedHub, 037).</summary>
+        /// <summary>
+        /// TimingScoringFeedHub (037): always served; its feed methods and the bus check the
+        /// TimingScoringFeed purchase themselves.
+        /// </summary>
         private static IWindsorInstaller[] TimingScoringFeedInstallers() =>
         [
             FromAssembly.Containing<MelbeVex.TimingScoringFeed.TimingScoringFeedHub>(),
@@ -96,6 +100,17 @@ namespace MelbeVex.Backend.AutoStart
 
         public static void Main(string[] args)
         {
+            Run(args, null);
+        }
+
+        /// <summary>
+        /// Starts the program. <paramref name="beforeModules"/> may register components before the
+        /// module parts install theirs (the first registration of a service is the one resolved);
+        /// Main passes none.
+        /// </summary>
+        public static void Run(string[] args, Action<IWindsorContainer> beforeModules)
+        {
+            _beforeModules = beforeModules;
             // appsettings.json is read beside the program, wherever it is started from.
             var builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ContentRootPath = AppContext.BaseDirectory });
 
@@ -198,6 +213,7 @@ namespace MelbeVex.Backend.AutoStart
 
         private static void InitModules()
         {
+            _beforeModules?.Invoke(_container);
             _container.Install(ModuleInstallers());
 
             var permission = _container.Resolve<IPermissionManagement>();
@@ -206,10 +222,7 @@ namespace MelbeVex.Backend.AutoStart
                 : OlympicScoreBoardInstallers());
 
             _container.Install(HubDispatcherInstallers());
-            if (permission.IsFeaturePurchased(PermissionForFeature.TimingScoringFeed))
-            {
-                _container.Install(TimingScoringFeedInstallers());
-            }
+            _container.Install(TimingScoringFeedInstallers());
             _container.Release(permission);
         }
 

@@ -2,6 +2,7 @@ using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.Json.Nodes;
+using MelbeVex.Infrastructure.Common.Permissions;
 using Microsoft.Extensions.Logging.Abstractions;
 using ServiceContracts.SignalR;
 using Xunit;
@@ -32,8 +33,12 @@ public sealed class BackendProcess : IAsyncDisposable
 
     public static string AppDirectory => AppContext.BaseDirectory;
 
-    /// <summary>Starts the program; <paramref name="changeSettings"/> may alter its settings file first.</summary>
-    public static async Task<BackendProcess> StartAsync(Action<JsonObject> changeSettings = null)
+    /// <summary>
+    /// Starts the program; <paramref name="changeSettings"/> may alter its settings file first.
+    /// With <paramref name="grant"/> (see <see cref="Grant"/>) it starts through the test host
+    /// tests/LicensedBackend, which brings the test's own IPermissionManagement.
+    /// </summary>
+    public static async Task<BackendProcess> StartAsync(Action<JsonObject> changeSettings = null, string[] grant = null)
     {
         var databaseName = "melbevex_test_" + Guid.NewGuid().ToString("N").Substring(0, 8);
         var directory = Directory.CreateTempSubdirectory("melbevex-backend-").FullName;
@@ -56,7 +61,9 @@ public sealed class BackendProcess : IAsyncDisposable
             RedirectStandardOutput = true,
             RedirectStandardError = true
         };
-        psi.ArgumentList.Add(Path.Combine(AppDirectory, "MelbeVex.Backend.AutoStart.dll"));
+        psi.ArgumentList.Add(Path.Combine(AppDirectory, grant == null ? "MelbeVex.Backend.AutoStart.dll" : "LicensedBackend.dll"));
+        foreach (var arg in grant ?? [])
+            psi.ArgumentList.Add(arg);
         psi.ArgumentList.Add("--urls=" + baseUrl);
         psi.ArgumentList.Add("--SettingsFile=" + settingsFile);
         psi.Environment["PATH"] = Path.Combine(AppDirectory, "stubs-cmd") + ":" + Environment.GetEnvironmentVariable("PATH");
@@ -71,6 +78,10 @@ public sealed class BackendProcess : IAsyncDisposable
         await backend.WaitUntilListeningAsync();
         return backend;
     }
+
+    /// <summary>The test host's arguments that grant a user mode and features.</summary>
+    public static string[] Grant(UserMode mode, params PermissionForFeature[] features) =>
+        ["--grant-mode=" + mode, "--grant=" + string.Join(",", features)];
 
     /// <summary>A client as the user interface builds it, on 076's ServiceFactory.</summary>
     public ServiceFactory CreateClient(string clientId = "UI")

@@ -37,12 +37,15 @@ public class BackendTests
     }
 
     [Fact]
-    public async Task Client_built_on_the_service_factory_connects()
+    public async Task Client_opening_every_hub_as_the_shell_does_is_connected()
     {
-        var hub = await SettingsHub();
+        await using var client = Backend.CreateClient();
+        // 040's ConfigurationHelper opens every hub the factory names; the shell leaves its
+        // splash screen when all of them are connected.
+        foreach (var hubName in client.GetAvailableHubNames())
+            await BackendProcess.ConnectedAsync(client.GetOrCreate(hubName));
 
-        Assert.True(hub.IsConnected);
-        Assert.Equal(HubConnectionState.Connected, _fixture.Client.CombinedState);
+        Assert.Equal(HubConnectionState.Connected, client.CombinedState);
     }
 
     [Fact]

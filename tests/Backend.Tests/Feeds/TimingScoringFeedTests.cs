@@ -1,11 +1,13 @@
-using System.Net;
+using Microsoft.AspNetCore.SignalR;
+using ServiceContracts;
+using ServiceContracts.TimingScoringFeed;
 using Xunit;
 
 namespace Backend.Tests.Feeds;
 
 /// <summary>
-/// The timing and scoring feed (part 037) is joined to the start but installed only where the
-/// TimingScoringFeed feature is purchased: without a licence its hub is not served.
+/// The timing and scoring feed (part 037) is always served, so the desktop client connects to
+/// every hub; its feed methods need the TimingScoringFeed purchase.
 /// </summary>
 [Collection("Backend")]
 public class TimingScoringFeedTests
@@ -18,16 +20,12 @@ public class TimingScoringFeedTests
     }
 
     [Fact]
-    public async Task Timing_scoring_feed_hub_is_not_served_without_the_purchase()
+    public async Task Timing_scoring_feed_hub_is_served_but_refuses_its_feed_without_the_purchase()
     {
-        // The backend with 037 joined is up and serves its other hubs.
-        await BackendProcess.ConnectedAsync(_fixture.Client.GetSettingsHub());
+        var hub = await BackendProcess.ConnectedAsync(_fixture.Client.GetTimingScoringFeedHub());
 
-        using var http = new HttpClient();
-        var feed = await http.PostAsync(_fixture.Backend.BaseUrl + "/signalr/timingScoringFeedHub/negotiate?negotiateVersion=1", null);
-        var settings = await http.PostAsync(_fixture.Backend.BaseUrl + "/signalr/settingsHub/negotiate?negotiateVersion=1", null);
+        var refused = await Assert.ThrowsAsync<HubException>(() => hub.Invoke<Response>("SendAllCompetitionTopics", new SendAllCompetitionTopicsRequest()));
 
-        Assert.Equal(HttpStatusCode.OK, settings.StatusCode);
-        Assert.Equal(HttpStatusCode.NotFound, feed.StatusCode);
+        Assert.Contains("Feature not purchased.", refused.Message);
     }
 }

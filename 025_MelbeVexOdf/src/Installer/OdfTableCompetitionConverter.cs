@@ -29,6 +29,8 @@ public class
                 return documentTypeType.DT_MEDALLISTS_DISCIPLINE;
             case OdfTableCompetition.ScheduleUpdate:
                 return documentTypeType.DT_SCHEDULE_UPDATE;
+            case OdfTableCompetition.DtOvWizard:
+                return documentTypeType.DT_CONFIG;
             default:
                 // Values whose names differ from the schema names are listed above; the rest must
                 // match "DT_" plus the uppercased name.

@@ -1,3 +1,4 @@
+using Backend.Tests.Competition;
 using HovtpServer;
 using Microsoft.AspNetCore.SignalR;
 using ServiceContracts;
@@ -15,10 +16,11 @@ using Xunit;
 namespace Backend.Tests.Feeds;
 
 /// <summary>
-/// The data feed (part 025): messages built from a saved competition (here the participant list;
-/// the schedule needs 012's SegmentScheduleCalc, still outside its build) go to the feed's HTTP
-/// receivers (stand-in stubs/HovtpServer) and are stored for export; a schedule document is
-/// imported into the database. Each test runs its own backend, as the receivers it saves stay.
+/// The data feed (part 025): messages built from a saved competition (here the participant list
+/// and a segment's detailed result) go to the feed's HTTP receivers (stand-in stubs/HovtpServer)
+/// and are stored for export; skating archive files are written into the export folder; a
+/// schedule document is imported into the database. Each test runs its own backend, as the
+/// receivers it saves stay.
 /// </summary>
 public class OdfTests
 {
@@ -31,14 +33,9 @@ public class OdfTests
         })).Detail;
     }
 
-    [Fact]
-    public async Task A_participant_message_of_a_saved_competition_reaches_the_receiver_and_is_stored()
+    /// <summary>The feed's web clients send only from the main backend, which the client initialises.</summary>
+    private static async Task SendToAsync(ServiceFactory client, Receiver receiver)
     {
-        using var receiver = new Receiver();
-        await using var backend = await BackendProcess.StartAsync();
-        var client = backend.CreateClient();
-        var competition = await SaveCompetitionAsync(client, "Feed Cup");
-        // The feed's web clients send only from the main backend, which the client initialises.
         var competitions = await BackendProcess.ConnectedAsync(client.GetCompetitionOnlyHub());
         await competitions.Invoke<SetInitBackendResponse>("InitBackend", new SetInitBackendRequest());
         var hovtp = await BackendProcess.ConnectedAsync(client.GetHovtpHub());
@@ -46,6 +43,16 @@ public class OdfTests
         {
             SaveSettingDtoList = [new SettingDto { ConnectionName = "Feed", EndPointExtension = "hovtp", IpAddress = "127.0.0.1", Port = receiver.Port.ToString(), UseConnection = true }]
         });
+    }
+
+    [Fact]
+    public async Task A_participant_message_of_a_saved_competition_reaches_the_receiver_and_is_stored()
+    {
+        using var receiver = new Receiver();
+        await using var backend = await BackendProcess.StartAsync();
+        var client = backend.CreateClient();
+        var competition = await SaveCompetitionAsync(client, "Feed Cup");
+        await SendToAsync(client, receiver);
         var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
 
         var created = await odf.Invoke<CreateCompetitionOdfResponse>("CreateCompetitionOdf", new CreateCompetitionOdfRequest
@@ -68,19 +75,50 @@ public class OdfTests
     }
 
     [Fact]
+    public async Task A_detailed_result_of_a_segment_goes_out_as_its_result_message()
+    {
+        using var receiver = new Receiver();
+        await using var backend = await BackendProcess.StartAsync();
+        var client = backend.CreateClient();
+        var setup = await CompetitionTests.CreateCompetitionAsync(client, "Detail Cup");
+        await SendToAsync(client, receiver);
+        var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
+
+        await odf.Invoke<Response>("CreateSegmentOdf", new CreateSegmentOdfRequest { SegmentIdentifier = new Identifier { Id = setup.Segment.Id }, MessageType = OdfTableSegment.DtDetailedResult });
+
+        var posted = await receiver.WaitForAsync(r => r.Body.Contains("DocumentType=\"DT_RESULT\""), TimeSpan.FromSeconds(20));
+        Assert.NotNull(posted);
+        Assert.Contains("SubEventName=\"Short Program\"", posted.Body);
+    }
+
+    [Fact]
+    public async Task A_skating_archive_detailed_result_writes_the_result_its_element_times_and_its_oac_values()
+    {
+        await using var backend = await BackendProcess.StartAsync();
+        var client = backend.CreateClient();
+        var setup = await CompetitionTests.CreateCompetitionAsync(client, "Osa Cup");
+        var folder = Path.Combine(BackendProcess.AppDirectory, "Export", setup.Competition.ShortName);
+        if (Directory.Exists(folder)) Directory.Delete(folder, true);
+        var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
+
+        await odf.Invoke<Response>("CreateSkatingArchiveOdf", new CreateSegmentOdfRequest { SegmentIdentifier = new Identifier { Id = setup.Segment.Id }, MessageType = OdfTableSegment.DtDetailedResult });
+
+        var files = Directory.GetFiles(folder, "*.xml", SearchOption.AllDirectories);
+        Assert.Equal(3, files.Length);
+        Assert.All(files, f => Assert.EndsWith("Skating Archive", Path.GetDirectoryName(f)));
+        Assert.All(files, f => Assert.Contains("DocumentType=\"DT_RESULT\"", File.ReadAllText(f)));
+        Assert.Contains(files, f => f.EndsWith("_Element_Time.xml"));
+        Assert.Contains(files, f => f.EndsWith("_OAC.xml"));
+    }
+
+    [Fact]
     public async Task An_accreditation_status_goes_out_as_its_feed_participant_code()
     {
         using var receiver = new Receiver();
         await using var backend = await BackendProcess.StartAsync();
         var client = backend.CreateClient();
         var competition = await SaveCompetitionAsync(client, "Status Cup");
-        var competitions = await BackendProcess.ConnectedAsync(client.GetCompetitionOnlyHub());
-        await competitions.Invoke<SetInitBackendResponse>("InitBackend", new SetInitBackendRequest());
-        var hovtp = await BackendProcess.ConnectedAsync(client.GetHovtpHub());
-        await hovtp.Invoke<SaveHovtpSettingResponse>("SaveHovtpSettings", new SaveHovtpSettingRequest
-        {
-            SaveSettingDtoList = [new SettingDto { ConnectionName = "Feed", EndPointExtension = "hovtp", IpAddress = "127.0.0.1", Port = receiver.Port.ToString(), UseConnection = true }]
-        });
+        await SendToAsync(client, receiver);
         // An accredited person who does not take part (AccreditationStatus.NotParticipating = 2).
         BackendProcess.MariaDb("USE `" + backend.DatabaseName + "`; INSERT INTO Person (Id, FirstName, LastName) VALUES (9001, 'Nora', 'Lund'); "
             + "INSERT INTO AccreditationPerson (CompetitionSetting_Id, AccreditationId, AccreditationStatus, Person_Id) SELECT Setting_Id, 'A9001', 2, 9001 FROM Competition WHERE Id = " + competition.Id);

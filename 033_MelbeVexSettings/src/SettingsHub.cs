@@ -360,6 +360,8 @@ namespace MelbeVex.Settings
             var stored = session.Query<Element>().ToList();
             foreach (var element in imported)
             {
+                element.GoePlus = StoredOrSaved(session, element.GoePlus);
+                element.GoeMinus = StoredOrSaved(session, element.GoeMinus);
                 var existing = stored.FirstOrDefault(e => e.GetType() == element.GetType() && e.Group == element.Group && e.Abbreviation == element.Abbreviation);
                 if (existing == null)
                 {
@@ -375,6 +377,23 @@ namespace MelbeVex.Settings
             }
             transaction.Commit();
             return response;
+        }
+
+        /// <summary>
+        /// Grade-of-execution scales are shared rows, unique on their five values (minus steps are
+        /// stored positive, so an element's plus and minus scale are often equal): an equal stored
+        /// row is reused, as 041's LanrotroElementsHub does, and a new one is saved and flushed so
+        /// that the next query finds it.
+        /// </summary>
+        private static ScaleOfValueGradeOfExecution StoredOrSaved(NHibernate.ISession session, ScaleOfValueGradeOfExecution goe)
+        {
+            var stored = session.Query<ScaleOfValueGradeOfExecution>()
+                .SingleOrDefault(row => row.One == goe.One && row.Two == goe.Two && row.Three == goe.Three && row.Four == goe.Four && row.Five == goe.Five);
+            if (stored != null)
+                return stored;
+            session.Save(goe);
+            session.Flush();
+            return goe;
         }
 
         private static NationDto ToDto(Nation nation)

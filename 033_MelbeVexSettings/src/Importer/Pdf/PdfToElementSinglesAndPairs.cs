@@ -100,18 +100,24 @@ namespace MelbeVex.Settings.Importer.Pdf
         }
 
         /// <summary>
-        /// The GOE objects are shared, not copied, so a change to one element's GOE affects all
-        /// copies; the abbreviation is left for the caller to set.
+        /// The copy gets its own GOE objects, as the scale of values recalculated afterwards
+        /// differs between an element and its variants; the abbreviation is left for the caller
+        /// to set.
         /// </summary>
         private static ElementSinglePair CreateCopyOf(Element element)
         {
             var elementCopy = new ElementSinglePair
             {
-                GoeMinus = element.GoeMinus,
-                GoePlus = element.GoePlus,
+                GoeMinus = CreateCopyOf(element.GoeMinus),
+                GoePlus = CreateCopyOf(element.GoePlus),
                 BaseValue = element.BaseValue
             };
             return elementCopy;
+        }
+
+        private static ScaleOfValueGradeOfExecution CreateCopyOf(ScaleOfValueGradeOfExecution goe)
+        {
+            return new ScaleOfValueGradeOfExecution { One = goe.One, Two = goe.Two, Three = goe.Three, Four = goe.Four, Five = goe.Five };
         }
 
         private static ElementSinglePair CreateElementFrom(Match match, out decimal lesserBaseValueV, out decimal lesserBaseValueV1)

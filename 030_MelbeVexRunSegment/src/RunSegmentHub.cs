@@ -64,7 +64,12 @@ namespace MelbeVex.RunSegment
             // Maps the contract action onto the workflow action the state machine understands; the
             // selected order id is read before the session so the response can locate the same
             // start list item afterwards.
-            var action = Mapper.Map<MelbeVex.Infrastructure.Workflow.Actions>(request.Action);
+            var action = Mapper.Map<MelbeVex.Infrastructure.Workflow.Actions?>(request.Action);
+            if (action == null)
+            {
+                LoggingWrapper.Error("No state machine action for " + request.Action);
+                return new ChangeSegmentStateResponse();
+            }
             
             var orderId = RunSegmentCache.GetSelectedStartListOrderId();
             
@@ -114,7 +119,9 @@ namespace MelbeVex.RunSegment
 
                             break;
 
+                        // The control view acts on the current skater.
                         case StartListSelectionTypes.Competitor:
+                        case StartListSelectionTypes.CurrentSkater:
 
                             if (competitorResult == null)
                             {
@@ -122,6 +129,13 @@ namespace MelbeVex.RunSegment
                                 transaction.Rollback();
                                 return new ChangeSegmentStateResponse();
                             }
+                            break;
+
+                        // The clock buttons need no start list item: the clock is the one of the
+                        // state the machine is in.
+                        case StartListSelectionTypes.None:
+                        case StartListSelectionTypes.Program:
+                        case StartListSelectionTypes.CompetitionSegment:
                             break;
                         default:
                             LoggingWrapper.Error("Start list item type not found.");
@@ -132,7 +146,7 @@ namespace MelbeVex.RunSegment
                     // The adjusted duration is copied onto whichever arguments the switch
                     // produced, so every selection type carries it to the state machine.
                     eventArgs.AdjustedDuration = request.AdjustedDuration;
-                    StateMachine.Fire(action, eventArgs);
+                    StateMachine.Fire(action.Value, eventArgs);
 
                     // The transaction is always rolled back, even after the state machine fires,
                     // so nothing this session loaded is committed from here.

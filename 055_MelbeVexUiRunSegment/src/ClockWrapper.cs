@@ -82,7 +82,7 @@ namespace MelbeVex.Ui.RunSegment
         }
 
         /// <summary>
-        /// Start, Good and Miss clocks send no start list selection; an unlisted type throws.
+        /// Clocks other than Program and CompetitionSegment send no start list selection.
         /// </summary>
         private StartListSelectionTypes GetStartListSelectionTypes()
         {
@@ -92,12 +92,8 @@ namespace MelbeVex.Ui.RunSegment
                     return StartListSelectionTypes.Program;
                 case ClockType.CompetitionSegment:
                     return StartListSelectionTypes.CompetitionSegment;
-                case ClockType.Start:
-                case ClockType.Good:
-                case ClockType.Miss:
-                    return StartListSelectionTypes.None;
                 default:
-                    throw new ArgumentOutOfRangeException();
+                    return StartListSelectionTypes.None;
             }
         }
 

@@ -14,8 +14,6 @@ namespace MelbeVex.Infrastructure.Workflow
         JudgesAreScoring,
         ShowingScores,
         IceBreak,
-        SegmentBegin,
-        WorkInProgress,
         SetupTechPanel = 13,
         Unknow,
     }

@@ -27,10 +27,11 @@ public class MessageListener
         eventAggregator.GetEvent<SkaterPresented>().Subscribe(information => HandleStateMachineIn(information.SegmentId), ThreadOption.BackgroundThread);
         eventAggregator.GetEvent<ResultFinished>().Subscribe(information => HandleStateMachineIn(information.SegmentId), ThreadOption.BackgroundThread);
 
-        // Entering SegmentBegin or WorkInProgress regenerates the same pages as a presented skater
-        // or a finished result.
-        stateMachine.In(States.SegmentBegin).ExecuteOnEntry((StateMachineEventArgs args) => HandleStateMachineIn(args.Segment.Id));
-        stateMachine.In(States.WorkInProgress).ExecuteOnEntry((StateMachineEventArgs args) => HandleStateMachineIn(args.Segment.Id));
+        // Entering IceIsEmpty (a selected segment) or ShowingScores regenerates the same pages as a
+        // presented skater or a finished result; IceIsEmpty is also entered without a segment, at
+        // start and when forced to idle.
+        stateMachine.In(States.IceIsEmpty).ExecuteOnEntry((StateMachineEventArgs args) => HandleStateMachineIn(args?.Segment));
+        stateMachine.In(States.ShowingScores).ExecuteOnEntry((StateMachineEventArgs args) => HandleStateMachineIn(args?.Segment));
     }
 
     void HandleResultChanged(ResultInformation resultInformation)
@@ -49,6 +50,14 @@ public class MessageListener
                              };
 
         RequestWebsiteCreation(requestedTypes, resultInformation.SegmentId);
+    }
+
+    void HandleStateMachineIn(MelbeVex.Infrastructure.DomainModel.Competition.Segment segment)
+    {
+        if (segment != null)
+        {
+            HandleStateMachineIn(segment.Id);
+        }
     }
 
     /// <summary>

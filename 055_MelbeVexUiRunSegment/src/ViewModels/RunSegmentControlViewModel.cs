@@ -311,7 +311,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
 
             // Resetting scores also needs a Yes; the dialog gets this view model as its content so
             // it can bind ResetScoresConfirmationMessage.
-            if (segmentStatus == RunSegmentActions.Reset)
+            if (segmentStatus == RunSegmentActions.ResetPerformance)
             {
                 var okCommand = new UICommand { Id = "CommandOK", Caption = "Yes", IsDefault = false, IsCancel = false };
                 var cancelCommand = new UICommand { Id = "CommandCancel", Caption = "No", IsDefault = true, IsCancel = true };
@@ -329,7 +329,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
 
             // Ending or resetting swaps the ranking region back to the ranking view; a warm-up
             // group view shown there earlier is replaced.
-            if (segmentStatus == RunSegmentActions.End || segmentStatus == RunSegmentActions.Reset)
+            if (segmentStatus == RunSegmentActions.End || segmentStatus == RunSegmentActions.ResetPerformance)
             {
                 RegionManager.RequestNavigate("RankingContainerRegion", "RankingContainerView");
             }

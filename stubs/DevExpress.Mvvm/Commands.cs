@@ -22,19 +22,41 @@ namespace DevExpress.Mvvm
     public abstract class CommandBase<T> : BindableBase, IDelegateCommand, ICommand<T>
     {
         private readonly Func<T, bool> canExecuteMethod;
+        private readonly bool useCommandManager;
+        private EventHandler canExecuteChanged;
 
-        protected CommandBase(Func<T, bool> canExecuteMethod)
+        /// <summary>With useCommandManager (the default), WPF asks CanExecute again on each CommandManager.RequerySuggested.</summary>
+        protected CommandBase(Func<T, bool> canExecuteMethod, bool? useCommandManager = null)
         {
             this.canExecuteMethod = canExecuteMethod;
+            this.useCommandManager = useCommandManager ?? true;
         }
 
-        public event EventHandler CanExecuteChanged;
+        public event EventHandler CanExecuteChanged
+        {
+            add
+            {
+                canExecuteChanged += value;
+#if WINDOWS
+                if (useCommandManager)
+                    CommandManager.RequerySuggested += value;
+#endif
+            }
+            remove
+            {
+                canExecuteChanged -= value;
+#if WINDOWS
+                if (useCommandManager)
+                    CommandManager.RequerySuggested -= value;
+#endif
+            }
+        }
 
         public virtual bool CanExecute(T parameter) => canExecuteMethod == null || canExecuteMethod(parameter);
 
         public abstract void Execute(T parameter);
 
-        public void RaiseCanExecuteChanged() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
+        public void RaiseCanExecuteChanged() => canExecuteChanged?.Invoke(this, EventArgs.Empty);
 
         bool ICommand.CanExecute(object parameter) => CanExecute(Convert(parameter));
 
@@ -59,11 +81,11 @@ namespace DevExpress.Mvvm
         {
         }
 
-        public DelegateCommand(Action<T> executeMethod, bool useCommandManager) : this(executeMethod, null)
+        public DelegateCommand(Action<T> executeMethod, bool useCommandManager) : this(executeMethod, null, useCommandManager)
         {
         }
 
-        public DelegateCommand(Action<T> executeMethod, Func<T, bool> canExecuteMethod, bool? useCommandManager = null) : base(canExecuteMethod)
+        public DelegateCommand(Action<T> executeMethod, Func<T, bool> canExecuteMethod, bool? useCommandManager = null) : base(canExecuteMethod, useCommandManager)
         {
             this.executeMethod = executeMethod;
         }
@@ -81,12 +103,12 @@ namespace DevExpress.Mvvm
         {
         }
 
-        public DelegateCommand(Action executeMethod, bool useCommandManager) : this(executeMethod, null)
+        public DelegateCommand(Action executeMethod, bool useCommandManager) : this(executeMethod, null, useCommandManager)
         {
         }
 
         public DelegateCommand(Action executeMethod, Func<bool> canExecuteMethod, bool? useCommandManager = null)
-            : base(_ => executeMethod(), canExecuteMethod == null ? (Func<object, bool>)null : _ => canExecuteMethod())
+            : base(_ => executeMethod(), canExecuteMethod == null ? (Func<object, bool>)null : _ => canExecuteMethod(), useCommandManager)
         {
         }
 
@@ -105,7 +127,7 @@ namespace DevExpress.Mvvm
         {
         }
 
-        public AsyncCommand(Func<T, Task> executeMethod, Func<T, bool> canExecuteMethod, bool? useCommandManager = null) : base(canExecuteMethod)
+        public AsyncCommand(Func<T, Task> executeMethod, Func<T, bool> canExecuteMethod, bool? useCommandManager = null) : base(canExecuteMethod, useCommandManager)
         {
             this.executeMethod = executeMethod;
             CancelCommand = new DelegateCommand(() => CancellationTokenSource?.Cancel(), () => IsExecuting);
@@ -160,7 +182,7 @@ namespace DevExpress.Mvvm
         }
 
         public AsyncCommand(Func<Task> executeMethod, Func<bool> canExecuteMethod, bool? useCommandManager = null)
-            : base(_ => executeMethod(), canExecuteMethod == null ? (Func<object, bool>)null : _ => canExecuteMethod())
+            : base(_ => executeMethod(), canExecuteMethod == null ? (Func<object, bool>)null : _ => canExecuteMethod(), useCommandManager)
         {
         }
 

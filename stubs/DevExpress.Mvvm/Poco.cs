@@ -1,7 +1,8 @@
 // Stand-in for DevExpress.Mvvm's POCO view model support (attributes, ViewModelSource, extension methods).
-// No runtime proxy is generated: the view model type itself is used.
+// ViewModelSource creates the generated subclass that PocoProxy.cs builds.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
 using DevExpress.Mvvm.Native;
@@ -72,9 +73,15 @@ namespace DevExpress.Mvvm.POCO
 
     public static class ViewModelSource
     {
-        public static T Create<T>() where T : class, new() => new T();
+        public static T Create<T>() where T : class, new() => (T)Create(typeof(T));
 
-        public static T Create<T>(Expression<Func<T>> constructorExpression) where T : class => constructorExpression.Compile()();
+        public static T Create<T>(Expression<Func<T>> constructorExpression) where T : class
+        {
+            var newExpression = (NewExpression)constructorExpression.Body;
+            var arguments = newExpression.Arguments.Select(a => Expression.Lambda(a).Compile().DynamicInvoke()).ToArray();
+            var types = newExpression.Constructor.GetParameters().Select(p => p.ParameterType).ToArray();
+            return (T)GetPOCOType(typeof(T)).GetConstructor(types).Invoke(arguments);
+        }
 
         public static object Create(Type type) => Activator.CreateInstance(ViewModelSourceHelper.GetProxyType(type));
 
@@ -99,7 +106,9 @@ namespace DevExpress.Mvvm.POCO
 
         public static void RaisePropertiesChanged<T>(this T viewModel)
         {
-            if ((object)viewModel is BindableBase bindable)
+            if ((object)viewModel is IPOCOViewModel poco)
+                poco.RaisePropertyChanged(string.Empty);
+            else if ((object)viewModel is BindableBase bindable)
                 bindable.RaisePropertyChangedInternal(string.Empty);
         }
 
@@ -128,7 +137,7 @@ namespace DevExpress.Mvvm.Native
 {
     public static class ViewModelSourceHelper
     {
-        public static Type GetProxyType(Type type) => type;
+        public static Type GetProxyType(Type type) => PocoProxyBuilder.GetProxyType(type);
     }
 
     public static class LinqExtensions

@@ -18,6 +18,7 @@ using MelbeVex.Ui.Csv;
 using MelbeVex.Ui.Draw;
 using MelbeVex.Ui.Expert;
 using MelbeVex.Ui.Hovtp;
+using MelbeVex.Ui.Infrastructure;
 using MelbeVex.Ui.Infrastructure.Config;
 using MelbeVex.Ui.Infrastructure.Converters;
 using MelbeVex.Ui.Infrastructure.Logging;
@@ -165,6 +166,9 @@ namespace MelbeVex.Ui.Shell
             // by key.
             Application.Current.Resources["DateEditMaskProvider"] = Container.Resolve<IDateEditMaskProvider>();
             base.InitializeShell();
+
+            // The modules' navigation items, through which every screen is opened.
+            Container.Resolve<IRegionManager>().RegisterViewWithRegion(RegionNames.Navigation, typeof(NavigationView));
 
             //AutoMapper base init
             var profiles = Container.ResolveAll<IProfileConfiguration>();

@@ -1,8 +1,10 @@
 // Stand-in for the DevExpress WPF data grid (DevExpress.Xpf.Grid): grid control, views and columns as plain WPF controls.
+// The grid shows its rows in a WPF DataGrid (its columns, or one per property) and reports the selection to its view.
 using System;
 using System.Collections;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 
 namespace DevExpress.Xpf.Grid
 {
@@ -49,6 +51,8 @@ namespace DevExpress.Xpf.Grid
         public event GridSelectionChangedEventHandler SelectionChanged;
 
         protected void OnSelectionChanged() => SelectionChanged?.Invoke(this, new GridSelectionChangedEventArgs());
+
+        internal void RaiseSelectionChanged() => OnSelectionChanged();
     }
 
     public class TableView : GridViewBase
@@ -64,6 +68,34 @@ namespace DevExpress.Xpf.Grid
             DependencyProperty.Register(nameof(SelectedItem), typeof(object), typeof(DataControlBase), null);
 
         private DataViewBase view;
+
+        static DataControlBase()
+        {
+            var grid = new FrameworkElementFactory(typeof(DataGrid), "PART_Grid");
+            grid.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(nameof(ItemsSource)) { RelativeSource = RelativeSource.TemplatedParent });
+            grid.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty,
+                new Binding(nameof(SelectedItem)) { RelativeSource = RelativeSource.TemplatedParent, Mode = BindingMode.TwoWay });
+            TemplateProperty.OverrideMetadata(typeof(DataControlBase), new FrameworkPropertyMetadata(new ControlTemplate(typeof(DataControlBase)) { VisualTree = grid }));
+        }
+
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            if (!(GetTemplateChild("PART_Grid") is DataGrid grid))
+                return;
+            grid.AutoGenerateColumns = Columns.Count == 0;
+            foreach (var column in Columns)
+                grid.Columns.Add(new DataGridTextColumn { Header = column.Header ?? column.FieldName, Binding = new Binding(column.FieldName) });
+            grid.SelectionChanged += (sender, args) =>
+            {
+                if (args.OriginalSource != grid)
+                    return;
+                SelectedItems.Clear();
+                foreach (var item in grid.SelectedItems)
+                    SelectedItems.Add(item);
+                (View as GridViewBase)?.RaiseSelectionChanged();
+            };
+        }
 
         public IEnumerable ItemsSource
         {

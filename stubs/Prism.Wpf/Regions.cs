@@ -426,12 +426,20 @@ namespace Prism.Regions
             this.regionManager = regionManager;
         }
 
-        public IRegion this[string regionName] => regions.FirstOrDefault(r => r.Name == regionName)
-            ?? throw new KeyNotFoundException($"The region manager does not contain the {regionName} region.");
+        /// <summary>Like Prism, looks up after creating the waiting regions (those of a view just navigated to).</summary>
+        public IRegion this[string regionName]
+        {
+            get
+            {
+                RegionManager.UpdateRegions();
+                return regions.FirstOrDefault(r => r.Name == regionName)
+                    ?? throw new KeyNotFoundException($"The region manager does not contain the {regionName} region.");
+            }
+        }
 
         public void Add(IRegion region)
         {
-            if (ContainsRegionWithName(region.Name))
+            if (regions.Any(r => r.Name == region.Name))
                 throw new ArgumentException($"Region with the given name is already registered: {region.Name}");
             regions.Add(region);
             region.RegionManager = regionManager;
@@ -447,7 +455,11 @@ namespace Prism.Regions
             return true;
         }
 
-        public bool ContainsRegionWithName(string regionName) => regions.Any(r => r.Name == regionName);
+        public bool ContainsRegionWithName(string regionName)
+        {
+            RegionManager.UpdateRegions();
+            return regions.Any(r => r.Name == regionName);
+        }
 
         public IEnumerator<IRegion> GetEnumerator() => regions.GetEnumerator();
 
@@ -516,7 +528,23 @@ namespace Prism.Regions
 
         public static object GetRegionContext(DependencyObject target) => target.GetValue(RegionContextProperty);
 
-        public static void UpdateRegions() => UpdatingRegions?.Invoke(null, EventArgs.Empty);
+        private static bool updatingRegions;
+
+        public static void UpdateRegions()
+        {
+            // A region created during the update looks itself up, which must not start another update.
+            if (updatingRegions)
+                return;
+            updatingRegions = true;
+            try
+            {
+                UpdatingRegions?.Invoke(null, EventArgs.Empty);
+            }
+            finally
+            {
+                updatingRegions = false;
+            }
+        }
 
         private static void OnRegionNameChanged(DependencyObject element, DependencyPropertyChangedEventArgs args)
         {

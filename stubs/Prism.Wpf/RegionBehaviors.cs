@@ -24,7 +24,7 @@ namespace Prism.Regions.Behaviors
         {
             RegionManager.UpdatingRegions += OnUpdatingRegions;
             if (TargetElement is FrameworkElement element)
-                element.Loaded += (s, e) => TryCreateRegion();
+                element.Loaded += (s, e) => RegionManager.UpdateRegions();
         }
 
         public void Detach() => RegionManager.UpdatingRegions -= OnUpdatingRegions;

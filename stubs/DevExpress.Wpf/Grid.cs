@@ -86,6 +86,9 @@ namespace DevExpress.Xpf.Grid
             grid.AutoGenerateColumns = Columns.Count == 0;
             foreach (var column in Columns)
                 grid.Columns.Add(new DataGridTextColumn { Header = column.Header ?? column.FieldName, Binding = new Binding(column.FieldName) });
+            // A cell of a property without a setter is not edited.
+            grid.BeginningEdit += (sender, args) => args.Cancel = args.Column is DataGridBoundColumn { Binding: Binding binding }
+                && args.Row.Item.GetType().GetProperty(binding.Path.Path)?.CanWrite != true;
             grid.SelectionChanged += (sender, args) =>
             {
                 if (args.OriginalSource != grid)

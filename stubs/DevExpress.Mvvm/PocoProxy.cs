@@ -131,7 +131,7 @@ namespace DevExpress.Mvvm.Native
         private static Type Build(Type type)
         {
             var info = new ProxyInfo();
-            var builder = Module.DefineType(type.FullName + "_" + Guid.NewGuid().ToString("N"), TypeAttributes.Public | TypeAttributes.Class, type);
+            var builder = Module.DefineType($"{type.Namespace}.{type.Name}_{Guid.NewGuid():N}", TypeAttributes.Public | TypeAttributes.Class, type);
             var state = builder.DefineField("__pocoState", typeof(PocoState), FieldAttributes.Private);
             var stateFor = typeof(PocoState).GetMethod(nameof(PocoState.For));
 

@@ -59,22 +59,29 @@ namespace DevExpress.Mvvm.UI.Interactivity
         protected new T AssociatedObject => (T)base.AssociatedObject;
     }
 
-    public class BehaviorCollection : ObservableCollection<Behavior>
+    /// <summary>
+    /// A freezable collection, so that its behaviours get the owner's inheritance context and
+    /// their bindings find the owner's DataContext.
+    /// </summary>
+    public class BehaviorCollection : FreezableCollection<Behavior>
     {
+        public BehaviorCollection()
+        {
+            ((INotifyCollectionChanged)this).CollectionChanged += (sender, args) =>
+            {
+                foreach (Behavior item in args.OldItems ?? new Behavior[0])
+                    item.Detach();
+                foreach (Behavior item in args.NewItems ?? new Behavior[0])
+                {
+                    if (Owner != null)
+                        item.Attach(Owner);
+                }
+            };
+        }
+
         internal DependencyObject Owner { get; set; }
 
-        protected override void InsertItem(int index, Behavior item)
-        {
-            base.InsertItem(index, item);
-            if (Owner != null)
-                item.Attach(Owner);
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            this[index].Detach();
-            base.RemoveItem(index);
-        }
+        protected override Freezable CreateInstanceCore() => new BehaviorCollection();
     }
 
     public static class Interaction

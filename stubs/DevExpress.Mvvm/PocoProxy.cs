@@ -178,8 +178,12 @@ namespace DevExpress.Mvvm.Native
                     parameters.Select(p => p.ParameterType).ToArray());
                 foreach (var parameter in parameters)
                 {
-                    var defined = constructor.DefineParameter(parameter.Position + 1, parameter.Attributes, parameter.Name);
-                    if (parameter.HasDefaultValue)
+                    // A struct parameter defaulting to default(T) has no constant to copy.
+                    var hasConstant = parameter.HasDefaultValue && (parameter.DefaultValue != null || !parameter.ParameterType.IsValueType
+                        || Nullable.GetUnderlyingType(parameter.ParameterType) != null);
+                    var attributes = hasConstant ? parameter.Attributes : parameter.Attributes & ~ParameterAttributes.HasDefault;
+                    var defined = constructor.DefineParameter(parameter.Position + 1, attributes, parameter.Name);
+                    if (hasConstant)
                         defined.SetConstant(parameter.DefaultValue);
                 }
                 var il = constructor.GetILGenerator();

@@ -6,8 +6,10 @@ using MelbeVex.Infrastructure.DomainModel.Odf;
 using MelbeVex.Infrastructure.DomainModel.Performance;
 using ServiceContracts.Athletes;
 using ServiceContracts.Athletes.Accreditation;
+using ServiceContracts.Athletes.Statistic;
 using ServiceContracts.Events;
 using ServiceContracts.Events.Categories;
+using ServiceContracts.Events.Ceremony;
 using ServiceContracts.Events.Categories.Parameter;
 using ServiceContracts.Events.Segments;
 using ServiceContracts.Events.Segments.Parameter;
@@ -31,15 +33,17 @@ public partial class AutoMapperConfiguration : Profile
             .ForMember(dto => dto.IsMultiSportCompetition, un => un.MapFrom(setting => setting.IsMultiSportCompetition()))
             .ForMember(dto => dto.IsInternationalCompetition, un => un.MapFrom(setting => setting.IsInternationalCompetition()))
             .ForMember(dto => dto.SettingsId, un => un.MapFrom(setting => setting.Id))
+            .ForMember(dto => dto.Id, un => un.Ignore())
             .MaxDepth(1);
 
         // AfterMap runs after the member mappings, so values mapped from CompetitionSetting
-        // overwrite any same-named members filled from the event itself, including SettingsId
-        // taken from the setting's Id.
+        // overwrite any same-named members filled from the event itself; the setting map ignores
+        // Id, so the event's own Id survives, while SettingsId is taken from the setting's Id.
+        // MaxDepth(2) lets the categories (with their segments) under the event be mapped.
         CreateMap<CompetitionEvent, CompetitionDto>()
             .AfterMap((@event, dto, context) => context.Mapper.Map(@event.CompetitionSetting, dto))
             .ForMember(dto => dto.CustomLevels, opt => opt.Ignore())
-            .MaxDepth(1);
+            .MaxDepth(2);
 
         CreateMap<CompetitionSetting, CompetitionDetailsDto>()
             .ForMember(dto => dto.Nation, un => un.Ignore())
@@ -111,7 +115,16 @@ public partial class AutoMapperConfiguration : Profile
 
         CreateMap<Segment, SegmentParameterDto>()
             .ForMember(dto => dto.Id, un => un.Ignore());
+        // A custom rule updates the segment it is applied to, which keeps its own Id.
+        CreateMap<SegmentParameterDto, Segment>()
+            .ForMember(segment => segment.Id, un => un.Ignore());
         CreateMap<AccreditationDto, Accreditation>();
+        CreateMap<Accreditation, AccreditationDto>()
+            .ForMember(dto => dto.SettingsId, un => un.MapFrom(accreditation => accreditation.Setting.Id));
+        CreateMap<Ceremony, CeremonyDto>();
+        CreateMap<CeremonyDto, Ceremony>();
+        CreateMap<ISA.Statistic, StatisticDto>();
+        CreateMap<StatisticDto, ISA.Statistic>();
 
         CreateMap<ISA.Person, PersonDto>()
             .ForMember(dto => dto.Accreditations, un => un.Ignore())

@@ -46,10 +46,11 @@ public partial class AutoMapperConfiguration : Profile
             .ForMember(dto => dto.Participation, expression => expression.MapFrom<ParticipationConverterForCouples>())
             .ForMember(t => t.Accreditations, expression => expression.Ignore());
 
-        // From save couple to couple entity
+        // From save couple to couple entity; coaches are saved through the coaches hub
         this.CreateMap<SaveCoupleDto, Couple>()
             .ForMember(t => t.Lady, expression => expression.Ignore())
             .ForMember(t => t.Man, expression => expression.Ignore())
+            .ForMember(t => t.Coaches, expression => expression.Ignore())
             .ForMember(t => t.Accreditations, expression => expression.Ignore());
     }
 

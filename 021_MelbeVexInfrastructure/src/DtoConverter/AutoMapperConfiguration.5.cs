@@ -5,10 +5,12 @@ using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.DomainModel.Parameters;
 using MelbeVex.Infrastructure.DomainModel.Performance;
+using MelbeVex.Infrastructure.DomainModel.Print;
 using MelbeVex.Infrastructure.DomainModel.TimeSchedule;
 using ServiceContracts.Athletes.UniversityFields;
 using ServiceContracts.Events.Segments;
 using ServiceContracts.Events.Segments.Parameter;
+using ServiceContracts.Print;
 using ServiceContracts.Publisher;
 using ServiceContracts.TimeSchedule;
 
@@ -48,6 +50,14 @@ namespace MelbeVex.Infrastructure.DtoConverter
       CreateMap<SegmentParameter, SegmentParameterDto>()
         .ForMember(dto => dto.ComponentFactors, expression => expression.MapFrom(parameter => parameter.SegmentSkatingComponents))
         .ForMember(dto => dto.DeductionFactors, expression => expression.MapFrom(parameter => parameter.SegmentDeductions));
+      CreateMap<SegmentSkatingComponentRule, ComponentFactorDto>();
+      CreateMap<ComponentFactorDto, SegmentSkatingComponent>();
+      CreateMap<SegmentSkatingComponent, ComponentFactorDto>();
+      CreateMap<SegmentSkatingComponentRule, SegmentSkatingComponent>();
+      CreateMap<SegmentDeductionRule, DeductionFactorDto>();
+      CreateMap<DeductionFactorDto, SegmentDeduction>();
+      CreateMap<SegmentDeduction, DeductionFactorDto>();
+      CreateMap<SegmentDeductionRule, SegmentDeduction>();
 
       //Schedule
       CreateMap<Segment, SegmentScheduleDto>()
@@ -68,9 +78,14 @@ namespace MelbeVex.Infrastructure.DtoConverter
       // Lets the Times above be mapped (and so end as an empty list, not null) before they are cleared.
       CreateMap<TimeEntry, TimeEntryDto>();
       // Times are ignored and then cleared, so a mapped schedule always ends with an empty Times
-      // collection; nothing from the save DTO is kept there.
+      // collection; nothing from the save DTO is kept there. Warm-up groups and ice resurfacings
+      // are stored by group number, so each group number may appear only once in the DTO lists.
       CreateMap<SaveSegmentScheduleDto, SegmentSchedule>()
         .ForMember(schedule => schedule.Times, expression => expression.Ignore())
+        .ForMember(schedule => schedule.WarmupGroups, expression => expression.MapFrom(dto => dto.WarmupGroups.ToDictionary(group => group.GroupNumber, group => group.GroupCount)))
+        .ForMember(schedule => schedule.IceResurfacings, expression => expression.MapFrom(dto => dto.IceResurfacings.ToDictionary(resurfacing => resurfacing.GroupNumber, resurfacing => resurfacing.Duration)))
+        .BeforeMap((dto, _) => dto.WarmupGroups ??= [])
+        .BeforeMap((dto, _) => dto.IceResurfacings ??= [])
         .AfterMap((a, schedule) => schedule.Times?.Clear());
       // Same rule as the save DTO: the target's Times are emptied after mapping.
       CreateMap<SegmentScheduleDto, SegmentSchedule>()
@@ -87,6 +102,15 @@ namespace MelbeVex.Infrastructure.DtoConverter
         .ForMember(dto => dto.Id, expression => expression.MapFrom(new IdConverter<CompetitorResult>()))
         .ForMember(dto => dto.DisplayName,
           expression => expression.MapFrom(new DisplayedNameConverter<CompetitorResult>()));
+
+      // PRINT
+      CreateMap<OutputGroup, OutputGroupDto>();
+      CreateMap<OutputGroupDto, OutputGroup>();
+      CreateMap<OutputInGroup, OutputInGroupDto>();
+      CreateMap<OutputInGroupDto, OutputInGroup>();
+      // A request is versioned against its wider owner; the caller sets the owner's ids.
+      CreateMap<CreatePdfRequest, CreatePdfCategoryRequest>();
+      CreateMap<CreatePdfRequest, CreatePdfCompetitionRequest>();
 
       // The maps kept in the other files of this class.
       HandleCompetitionsCategoriesPeopleAndElements();

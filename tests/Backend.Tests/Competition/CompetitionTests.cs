@@ -88,6 +88,22 @@ public class CompetitionTests
     }
 
     [Fact]
+    public async Task The_competition_list_gives_each_competition_its_own_id_and_categories()
+    {
+        var setup = await CreateCompetitionAsync(_fixture.Client, "Tree Cup");
+        var hub = await Hub(c => c.GetCompetitionOnlyHub());
+
+        var list = await hub.Invoke<GetCompetitionListResponse>("GetCompetitionList", new GetCompetitionListRequest { SettingsId = setup.Competition.SettingsId });
+
+        var listed = Assert.Single(list.Competitions);
+        Assert.Equal(setup.Competition.Id, listed.Id);
+        Assert.Equal(setup.Competition.SettingsId, listed.SettingsId);
+        var category = Assert.Single(listed.Categories);
+        Assert.Equal(setup.Category.Id, category.Id);
+        Assert.Equal(setup.Segment.Id, Assert.Single(category.Segments).Id);
+    }
+
+    [Fact]
     public async Task Entries_and_a_segment_are_read_back_from_the_category()
     {
         var setup = await CreateCompetitionAsync(_fixture.Client, "Entry Cup");

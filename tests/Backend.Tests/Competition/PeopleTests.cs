@@ -1,6 +1,7 @@
 using Microsoft.AspNetCore.SignalR;
 using ServiceContracts;
 using ServiceContracts.Athletes;
+using ServiceContracts.Athletes.Accreditation;
 using ServiceContracts.Athletes.PerformanceDetails;
 using ServiceContracts.Athletes.UniversityFields;
 using ServiceContracts.Events;
@@ -96,6 +97,24 @@ public class PeopleTests
         });
         Assert.Equal(new[] { "3A", "4T+3T" }, planned.PlannedElementsShort.Select(e => e.UnitName));
         Assert.Equal("4S", Assert.Single(planned.PlannedElementsFree).UnitName);
+    }
+
+    [Fact]
+    public async Task Accreditations_of_a_skater_are_saved_and_read_back()
+    {
+        var setup = await CompetitionTests.CreateCompetitionAsync(_fixture.Client, "Accreditation Cup");
+        var hub = await Hub(c => c.GetAccreditationHub());
+
+        await hub.Invoke<Response>("SaveAccreditations", new SaveAccreditationsRequest
+        {
+            CompetitorId = setup.First.Id, Type = CompetitorType.Person,
+            Accreditations = new List<AccreditationDto> { new() { AccreditationId = "A-17", AccreditationStatus = AccreditationStatusDto.NotParticipating, MainFunctionId = "AA", SettingsId = setup.Competition.SettingsId } }
+        });
+        var read = await hub.Invoke<GetAccreditationResponse>("GetAccreditations", new GetAccreditationsRequest { CompetitorType = CompetitorType.Person, Identifier = new Identifier { Id = setup.First.Id } });
+
+        var accreditation = Assert.Single(read.Accreditations);
+        Assert.Equal(("A-17", AccreditationStatusDto.NotParticipating, "AA", setup.Competition.SettingsId),
+            (accreditation.AccreditationId, accreditation.AccreditationStatus, accreditation.MainFunctionId, accreditation.SettingsId));
     }
 
     [Fact]

@@ -141,6 +141,26 @@ public class PrintTests
     }
 
     [Fact]
+    public async Task Output_groups_are_saved_and_read_back()
+    {
+        var print = await BackendProcess.ConnectedAsync(_fixture.Client.GetPrintHub());
+        var outputs = new List<OutputInGroupDto>
+        {
+            new() { OutputId = PrintTable.Schedule, Mode = OutputMode.Pdf, NumberOfCopies = 2, SortOrder = 1 },
+            new() { OutputId = PrintTable.EntryListByEvent, Mode = OutputMode.Print, NumberOfCopies = 1, SortOrder = 2, Distribute = true }
+        };
+
+        var saved = await print.Invoke<Response>("SaveOutputGroups", new SaveOutputGroupsRequest { OutputGroups = new List<OutputGroupDto> { new() { Name = "Morning", Outputs = outputs } } });
+        var group = Assert.Single((await print.Invoke<GetOutputGroupsResponse>("GetOutputGroups", new GetOutputGroupsRequest())).OutputGroups);
+        var byId = await print.Invoke<GetOutputGroupByIdResponse>("GetOutputGroupById", new GetOutputGroupByIdRequest { GroupId = group.Id });
+
+        Assert.False(saved.HasErrors, saved.ErrorMessage);
+        Assert.Equal("Morning", byId.OutputGroup.Name);
+        Assert.Equal(outputs.Select(o => (o.OutputId, o.Mode, o.NumberOfCopies, o.Distribute)),
+            byId.OutputGroup.Outputs.OrderBy(o => o.SortOrder).Select(o => (o.OutputId, o.Mode, o.NumberOfCopies, o.Distribute)));
+    }
+
+    [Fact]
     public async Task Without_a_list_tool_output_folder_no_pdf_is_made()
     {
         // The shared backend's settings name no list tool output folder.

@@ -1,6 +1,9 @@
 using System.Diagnostics;
 using ServiceContracts;
+using ServiceContracts.Events.Ceremony;
+using ServiceContracts.Events.Segments;
 using ServiceContracts.ExpertLegacy;
+using ServiceContracts.Settings;
 using ServiceContracts.SignalR;
 using ServiceContracts.Validator;
 using Xunit;
@@ -23,24 +26,71 @@ public class ValidatorAndExpertTests
 
     private Task<IHubProxy> Hub(Func<ServiceFactory, IHubProxy> get) => BackendProcess.ConnectedAsync(get(_fixture.Client));
 
+    private string Sql(string sql) => BackendProcess.MariaDb($"USE `{_fixture.Backend.DatabaseName}`; {sql}").Trim();
+
+    /// <summary>A free skating segment of the 2026/27 season in a new competition's senior men category.</summary>
+    private async Task<int> FreeSegmentAsync(string competition)
+    {
+        var setup = await Competition.CompetitionTests.CreateCompetitionAsync(_fixture.Client, competition);
+        var segments = await Hub(client => client.GetSegmentHub());
+        var saved = await segments.Invoke<SaveSegmentResponse>("SaveSegment", new SaveSegmentRequest
+        {
+            Setting = new SegmentDetailDto { ParentCategoryId = setup.Category.Id, Name = "Free Skating", ShortName = "FS", SegmentType = SegmentTypeDto.Free, NumberOfJudges = 9, StartTime = new DateTime(2026, 3, 2, 10, 0, 0), ValidationYear = ValidationYear.Year2627 }
+        });
+        return saved.Detail.Id;
+    }
+
+    private async Task<string> VerificationNameAsync(int segmentId)
+    {
+        var segments = await Hub(client => client.GetSegmentHub());
+        var info = await segments.Invoke<GetSegmentRuleInfoResponse>("GetSegmentRuleInfo", new SegmentRequest { Segment = new Identifier { Id = segmentId } });
+        Assert.False(info.HasErrors, info.ErrorMessage);
+        return info.VerificationName;
+    }
+
+    [Fact]
+    public async Task A_segment_takes_its_rule_from_the_built_in_rules_of_its_season()
+    {
+        var segmentId = await FreeSegmentAsync("Rule Cup");
+
+        Assert.Equal("Senior Men Free Skating (ISU)", await VerificationNameAsync(segmentId));
+    }
+
     /// <summary>
     /// A custom validation set is checked against the rule definition schema before it is stored;
-    /// the schema is not in the repository, so every set is refused and none is stored.
+    /// a segment set to it takes its rule from the stored set.
     /// </summary>
     [Fact]
-    public async Task Custom_validation_that_fails_the_schema_check_is_refused_and_not_stored()
+    public async Task A_custom_validation_set_passing_the_schema_is_stored_and_applied()
+    {
+        var validation = await Hub(client => client.GetValidationHub());
+        var segmentId = await FreeSegmentAsync("Custom Rule Cup");
+
+        var save = await validation.Invoke<Response>("SaveCustomValidation", new SaveValidationRequest
+        {
+            Xml = "<Validations xmlns=\"http://tempuri.org/RuleDefinition.xsd\" Title=\"Club\" Version=\"1\"><Year Value=\"2627\">"
+                + "<ValidationFree Name=\"Club Free\" Category=\"Men\" Difficulty=\"Senior\"><JumpBox NoOfJumps=\"5\" /></ValidationFree></Year></Validations>"
+        });
+        var list = await validation.Invoke<GetValidationsResponse>("GetCustomValidations", new Request());
+        Sql($"UPDATE Segment SET VerificationRule = 2, CustomValidationName = 'Club v1' WHERE Id = {segmentId}");
+
+        Assert.False(save.HasErrors, save.ErrorMessage);
+        Assert.Contains(list.CustomValidations, v => v.Name == "Club v1");
+        Assert.Equal("Club Free (CUSTOM)", await VerificationNameAsync(segmentId));
+    }
+
+    [Fact]
+    public async Task A_custom_validation_set_outside_the_schema_is_refused()
     {
         var validation = await Hub(client => client.GetValidationHub());
 
         var save = await validation.Invoke<Response>("SaveCustomValidation", new SaveValidationRequest
         {
-            Xml = "<Validations Title=\"Club\" Version=\"1\"><Year Value=\"2526\" /></Validations>"
+            Xml = "<Validations xmlns=\"http://tempuri.org/RuleDefinition.xsd\" Title=\"Club\" Version=\"2\"><Year /></Validations>"
         });
-        var list = await validation.Invoke<GetValidationsResponse>("GetCustomValidations", new Request());
 
         Assert.True(save.HasErrors);
-        Assert.Equal("Could not parse rule definition schema", save.ErrorMessage);
-        Assert.Empty(list.CustomValidations);
+        Assert.StartsWith("Could not validate custom validation with rule definition schema", save.ErrorMessage);
     }
 
     /// <summary>

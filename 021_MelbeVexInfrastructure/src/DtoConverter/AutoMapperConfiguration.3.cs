@@ -27,8 +27,8 @@ public partial class AutoMapperConfiguration : Profile
     /// </summary>
     private void HandleCompetitionsCategoriesPeopleAndElements()
     {
-        // MaxDepth(1) limits how deep nested members of the same types are mapped, which keeps
-        // back-references between settings and events from recursing.
+        // MaxDepth counts every nesting level below the mapped object (MaxDepth(1) maps no nested
+        // object at all), which keeps back-references between settings and events from recursing.
         CreateMap<CompetitionSetting, CompetitionDto>()
             .ForMember(dto => dto.IsMultiSportCompetition, un => un.MapFrom(setting => setting.IsMultiSportCompetition()))
             .ForMember(dto => dto.IsInternationalCompetition, un => un.MapFrom(setting => setting.IsInternationalCompetition()))

@@ -37,18 +37,14 @@ namespace DevExpress.Mvvm
             add
             {
                 canExecuteChanged += value;
-#if WINDOWS
                 if (useCommandManager)
                     CommandManager.RequerySuggested += value;
-#endif
             }
             remove
             {
                 canExecuteChanged -= value;
-#if WINDOWS
                 if (useCommandManager)
                     CommandManager.RequerySuggested -= value;
-#endif
             }
         }
 

@@ -9,10 +9,16 @@ public class OdfTableCategoryConverter : ITypeConverter<OdfTableCategory, docume
 {
     public documentTypeType Convert(OdfTableCategory source, documentTypeType destination, ResolutionContext context)
     {
-        // Ranking is mapped explicitly; every other value goes by name.
+        // Ranking and the entry list (OdfHub.SendEntryList) are mapped explicitly; every other
+        // value goes by name.
         if (source == OdfTableCategory.FinalRanking)
         {
             return documentTypeType.DT_RANKING;
+        }
+
+        if (source == OdfTableCategory.DtStartlist)
+        {
+            return documentTypeType.DT_ENTRIES;
         }
 
         // Every other value needs a matching DT_ member, or Enum.Parse throws.

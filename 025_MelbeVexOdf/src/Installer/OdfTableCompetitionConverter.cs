@@ -31,6 +31,8 @@ public class
                 return documentTypeType.DT_SCHEDULE_UPDATE;
             case OdfTableCompetition.DtOvWizard:
                 return documentTypeType.DT_CONFIG;
+            case OdfTableCompetition.DtSchedule:
+                return documentTypeType.DT_SCHEDULE;
             default:
                 // Values whose names differ from the schema names are listed above; the rest must
                 // match "DT_" plus the uppercased name.

@@ -55,7 +55,7 @@ public class CompetitionTests
         Assert.False(entries.HasErrors, entries.ErrorMessage);
         var segment = (await segmentHub.Invoke<SaveSegmentResponse>("SaveSegment", new SaveSegmentRequest
         {
-            Setting = new SegmentDetailDto { ParentCategoryId = category.Id, Name = "Short Program", ShortName = "SP", SegmentType = SegmentTypeDto.Short, NumberOfJudges = 9, StartTime = new DateTime(2026, 3, 1, 10, 0, 0) }
+            Setting = new SegmentDetailDto { ParentCategoryId = category.Id, Name = "Short Program", ShortName = "SP", SegmentType = SegmentTypeDto.Short, SegmentStatus = ScheduleStatusDto.Scheduled, NumberOfJudges = 9, StartTime = new DateTime(2026, 3, 1, 10, 0, 0) }
         })).Detail;
         return new Setup(competition, category, segment, first, second);
     }

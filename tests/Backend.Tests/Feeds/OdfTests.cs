@@ -75,7 +75,7 @@ public class OdfTests
     }
 
     [Fact]
-    public async Task A_detailed_result_of_a_segment_goes_out_as_its_result_message()
+    public async Task Segment_and_category_messages_go_out_as_the_document_types_their_screens_mean()
     {
         using var receiver = new Receiver();
         await using var backend = await BackendProcess.StartAsync();
@@ -89,6 +89,16 @@ public class OdfTests
         var posted = await receiver.WaitForAsync(r => r.Body.Contains("DocumentType=\"DT_RESULT\""), TimeSpan.FromSeconds(20));
         Assert.NotNull(posted);
         Assert.Contains("SubEventName=\"Short Program\"", posted.Body);
+
+        // The run segment's start list opens with the segment's configuration; the ODF screen
+        // sends the category's entry list.
+        await odf.Invoke<Response>("SendStartList", new SendStartListRequest { SegmentId = setup.Segment.Id });
+        await odf.Invoke<Response>("SendEntryList", new SendEntryListRequest { CategoryId = setup.Category.Id });
+
+        var config = await receiver.WaitForAsync(r => r.Body.Contains("DocumentType=\"DT_CONFIG\""), TimeSpan.FromSeconds(20));
+        Assert.NotNull(config);
+        Assert.Contains("Code=\"JUDGES\"", config.Body);
+        Assert.NotNull(await receiver.WaitForAsync(r => r.Body.Contains("DocumentType=\"DT_ENTRIES\""), TimeSpan.FromSeconds(20)));
     }
 
     [Fact]

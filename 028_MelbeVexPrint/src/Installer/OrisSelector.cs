@@ -7,6 +7,7 @@ using Castle.MicroKernel;
 using Castle.MicroKernel.Context;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
+using MelbeVex.Print.Extensions;
 using ServiceContracts.Print;
 
 namespace MelbeVex.Print.Installer
@@ -14,7 +15,8 @@ namespace MelbeVex.Print.Installer
     /// <summary>
     /// Resolves the section creators of a report. A report is created with its PrintTable and the
     /// object it is built for (competition event, category, segment, competitor); for every section
-    /// interface the creator whose OrisCode attribute lists the PrintTable is built with those
+    /// interface the creator whose OrisCode attribute lists the PrintTable, else the first of the
+    /// table's section codes for that object (PrintTableExt.GetSectionCodes), is built with those
     /// arguments. Without such a creator, a creator without OrisCode attribute whose constructor
     /// takes the given arguments is the default. With neither, the section stays unset (null).
     /// </summary>
@@ -52,20 +54,26 @@ namespace MelbeVex.Print.Installer
                 .Where(TakesReportArguments)
                 .Where(type => CanConstructFrom(type, arguments))
                 .ToList();
-            Type chosen = implementations.FirstOrDefault(type => GetOrisCodes(type).Contains(printTable))
+            // The requested table first, then the codes its sections are made with for the
+            // report's subject (PrintTableExt.GetSectionCodes).
+            PrintTable chosenCode = printTable.GetSectionCodes(arguments)
+                .Prepend(printTable)
+                .FirstOrDefault(code => implementations.Any(type => GetOrisCodes(type).Contains(code)), printTable);
+            Type chosen = implementations.FirstOrDefault(type => GetOrisCodes(type).Contains(chosenCode))
                           ?? implementations.FirstOrDefault(type => type.GetCustomAttribute<OrisCodeAttribute>() == null);
             if (chosen == null) return null;
 
             // The arguments go by name as given to the report factory, and by type for
-            // constructors that name them otherwise.
+            // constructors that name them otherwise; a creator chosen by a section code gets that
+            // code as its table.
             var resolveArguments = new Arguments();
             foreach (KeyValuePair<object, object> argument in context.AdditionalArguments)
             {
-                resolveArguments.Add(argument.Key, argument.Value);
+                resolveArguments.Add(argument.Key, argument.Value is PrintTable ? chosenCode : argument.Value);
             }
             foreach (Type subjectType in SubjectTypes)
             {
-                object value = arguments.FirstOrDefault(subjectType.IsInstanceOfType);
+                object value = subjectType == typeof(PrintTable) ? chosenCode : arguments.FirstOrDefault(subjectType.IsInstanceOfType);
                 if (value != null && !resolveArguments.Contains(subjectType)) resolveArguments.Add(subjectType, value);
             }
             return _kernel.Resolve(chosen, resolveArguments);

@@ -5,6 +5,7 @@ using MelbeVex.Print.Reports.SectionHelper.DataAthlete;
 using MelbeVex.Print.Reports.SectionHelper.DataDeductionDescription;
 using MelbeVex.Print.Reports.SectionHelper.DataDeduction;
 using MelbeVex.Print.Reports.SectionHelper.DataElements;
+using MelbeVex.Print.Reports.SectionHelper.DataGoe;
 using MelbeVex.Print.Reports.SectionHelper.DataJudges;
 using MelbeVex.Print.Reports.SectionHelper.DataLength;
 using MelbeVex.Print.Reports.SectionHelper.dataListOfElements;
@@ -14,6 +15,7 @@ using MelbeVex.Print.Reports.SectionHelper.DataNames;
 using MelbeVex.Print.Reports.SectionHelper.DataNoEntries;
 using MelbeVex.Print.Reports.SectionHelper.DataProgramComponentScore;
 using MelbeVex.Print.Reports.SectionHelper.DataProto;
+using MelbeVex.Print.Reports.SectionHelper.DataPts;
 using MelbeVex.Print.Reports.SectionHelper.DataRecords;
 using MelbeVex.Print.Reports.SectionHelper.DataRhythm;
 using MelbeVex.Print.Reports.SectionHelper.DataScheduleNotes;
@@ -51,6 +53,7 @@ namespace MelbeVex.Print.Reports
         public IDataDeductionsDescriptionSectionCreator DataDeductionsDescriptionSectionCreator { get; set; }
         public IDataDeductionSectionCreator DataDeductionSectionCreator { get; set; }
         public IDataElementsSectionCreator DataElementsSectionCreator { get; set; }
+        public IDataGoeSectionCreator DataGoeSectionCreator { get; set; }
         public IDataJudgesCreator DataJudgesCreator { get; set; }
         public IDataLengthCreator DataLengthCreator { get; set; }
         public IDataListOfElementsSectionCreator DataListOfElementsSectionCreator { get; set; }
@@ -60,6 +63,7 @@ namespace MelbeVex.Print.Reports
         public IDataNocEntriesSectionCreator DataNoEntriesSectionCreator { get; set; }
         public IDataProgramComponentScoreSectionCreator DataProgramComponentScoreSectionCreator { get; set; }
         public IDataProtocolHeadPageSectionCreator DataProtoSectionCreator { get; set; }
+        public IDataPtsSectionCreator DataPtsSectionCreator { get; set; }
         public IDataRecordsCreator DataRecordsCreator { get; set; }
         public IDataRhythmSectionCreator DataRhythmSectionCreator { get; set; }
         public IDataScheduleNotesSectionCreator DataScheduleNotesSectionCreator { get; set; }
@@ -99,6 +103,8 @@ namespace MelbeVex.Print.Reports
                 dataSchedule = DataScheduleSectionCreator?.CreateScheduleFrom(),
                 dataScheduleNotes = DataScheduleNotesSectionCreator?.CreateScheduleNotes(),
                 dataElements = DataElementsSectionCreator?.CreateDataElementsFrom(),
+                dataGOE = DataGoeSectionCreator?.CreateDataGoe(),
+                dataPts = DataPtsSectionCreator?.CreateDataPts(),
                 dataProto = DataProtoSectionCreator?.CreateDataProtocols(),
                 dataNames = DataNamesSectionCreator?.CreateNames(),
                 dataDeductions = DataDeductionSectionCreator?.CreateDataDeductions(),

@@ -1,11 +1,16 @@
-using System.Text.Json.Nodes;
+using System.Data;
 using System.Diagnostics;
+using System.Text;
+using System.Text.Json.Nodes;
+using Backend.Tests.RunSegment;
+using CPDocument.Next.Operations;
 using Backend.Tests.Competition;
 using Microsoft.AspNetCore.SignalR;
 using ServiceContracts;
 using ServiceContracts.Events;
 using ServiceContracts.Events.Segments;
 using ServiceContracts.Print;
+using ServiceContracts.RunPerformance;
 using ServiceContracts.Settings;
 using ServiceContracts.SignalR;
 using UglyToad.PdfPig;
@@ -65,6 +70,14 @@ public class PrintTests
         return string.Join("\n", document.GetPages().Select(page => page.Text));
     }
 
+    /// <summary>The rows of a section of the report's CP document.</summary>
+    private static DataTable Section(CreatePdfResponse response, string name)
+    {
+        var file = Path.GetTempFileName();
+        File.WriteAllBytes(file, response.CpData);
+        return DocumentLoader.Load(file, Encoding.UTF8).GetSection(name);
+    }
+
     private static async Task<CompetitionDetailsDto> SaveCompetitionAsync(ServiceFactory client, string name)
     {
         var competitions = await BackendProcess.ConnectedAsync(client.GetCompetitionOnlyHub());
@@ -111,6 +124,67 @@ public class PrintTests
         Assert.Contains("BERG", text, StringComparison.OrdinalIgnoreCase);
         Assert.Contains("DAHL", text, StringComparison.OrdinalIgnoreCase);
         Assert.EndsWith(".pdf", response.PdfFileName);
+    }
+
+    [Fact]
+    public async Task After_a_scored_skater_the_judges_details_and_the_segment_results_hold_the_skater_and_the_score()
+    {
+        await using var backend = await StartWithListToolAsync();
+        RunSegmentTests.SeedShortProgram(backend);
+        await using var client = backend.CreateClient();
+        var runSegment = await BackendProcess.ConnectedAsync(client.GetRunSegmentHub());
+        await RunSegmentTests.ScoreFirstSkaterAsync(runSegment, await BackendProcess.ConnectedAsync(client.GetTechnicalPanelHub()), await BackendProcess.ConnectedAsync(client.GetJudgesInputHub()));
+        await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = RunSegmentActions.ShowScores, SelectionType = StartListSelectionTypes.Competitor });
+        await RunSegmentTests.StateWhenAsync(runSegment, state => state.Status == RunSegmentStatus.ShowingScores);
+        var print = await BackendProcess.ConnectedAsync(client.GetPrintHub());
+        var request = new CreatePdfSegmentRequest { SegmentId = new Identifier { Id = RunSegmentTests.SegmentId }, CategoryId = new Identifier { Id = RunSegmentTests.CategoryId } };
+
+        request.PrintThat = PrintTable.JudgesDetailsPerSkater;
+        var details = await print.Invoke<CreatePdfResponse>("CreatePdfSegment", request);
+        request.PrintThat = PrintTable.SegmentResults;
+        var results = await print.Invoke<CreatePdfResponse>("CreatePdfSegment", request);
+
+        // 3T: base value 4.20, GOE +2 from each of the three judges (0.84), 5.04 points; three components of 8.00.
+        var skater = Assert.Single(Section(details, "dataAthlete").Rows.Cast<DataRow>());
+        Assert.Equal(("Anders BERG", "5.04", "40.08", "8.00", "45.12"), ((string)skater["Name"], (string)skater["Tot_Element_Score"], (string)skater["Factored_Tot_Comp_Score"], (string)skater["Unfac_component1"], (string)skater["Tot_Segment_Score"]));
+        var element = Assert.Single(Section(details, "dataElements").Rows.Cast<DataRow>());
+        Assert.Equal(("3T", "2", "2", "2"), ((string)element["ElementName"], (string)element["J1"], (string)element["J2"], (string)element["J3"]));
+        Assert.Equal("0.84", Assert.Single(Section(details, "dataGOE").Rows.Cast<DataRow>())["GOE"]);
+        var points = Assert.Single(Section(details, "dataPts").Rows.Cast<DataRow>());
+        Assert.Equal(("4.20", "5.04"), ((string)points["BaseValue"], (string)points["Pts"]));
+        Assert.Contains("Grade of Execution", TextOf(details.PdfData));
+        // Only the skater who has skated is ranked.
+        var ranked = Assert.Single(Section(results, "dataAthlete").Rows.Cast<DataRow>());
+        Assert.Equal(("1", "Anders BERG", "45.12"), ((string)ranked["Rank"], (string)ranked["Name"], (string)ranked["Tot_Segment_Score"]));
+        Assert.Contains("45.12", TextOf(results.PdfData));
+    }
+
+    [Fact]
+    public async Task The_entry_lists_of_a_category_and_of_the_competition_hold_the_entered_skaters()
+    {
+        await using var backend = await StartWithListToolAsync();
+        var client = backend.CreateClient();
+        var setup = await CompetitionTests.CreateCompetitionAsync(client, "Entry Cup");
+        var print = await BackendProcess.ConnectedAsync(client.GetPrintHub());
+
+        var byEvent = await print.Invoke<CreatePdfResponse>("CreatePdfCategory", new CreatePdfCategoryRequest
+        {
+            PrintThat = PrintTable.EntryListByEvent,
+            CategoryId = new Identifier { Id = setup.Category.Id },
+            CompetitionId = new Identifier { Id = setup.Competition.Id }
+        });
+        var all = await print.Invoke<CreatePdfResponse>("CreatePdfCompetition", new CreatePdfCompetitionRequest
+        {
+            PrintThat = PrintTable.EntriesAll,
+            CompetitionId = new Identifier { Id = setup.Competition.Id }
+        });
+
+        foreach (var text in new[] { TextOf(byEvent.PdfData), TextOf(all.PdfData) })
+        {
+            Assert.Contains("Entry Cup", text);
+            Assert.Contains("Anders BERG", text);
+            Assert.Contains("Carl DAHL", text);
+        }
     }
 
     [Fact]

@@ -45,7 +45,9 @@ namespace MelbeVex.Print.Extensions
         /// creator that carries the table itself, else the first of these codes that a creator of
         /// that section carries, else by the section's default creator (see OrisSelector). The
         /// judges' details name their segment (SP, FS, PD, else RD for a short and FS for a free
-        /// segment); the entry list of a category names its discipline.
+        /// segment), whose short name (Segment.GetDefaultShortName) follows the category type; the
+        /// entry list of a category names its discipline. Print and legend creators that carry
+        /// several variants of a code (short, Arabic) build the same section for each of them.
         /// </summary>
         public static IEnumerable<PrintTable> GetSectionCodes(this PrintTable printTable, IEnumerable<object> subjects)
         {
@@ -53,8 +55,6 @@ namespace MelbeVex.Print.Extensions
             Category category = segment?.ParentCategory ?? subjects.OfType<Category>().FirstOrDefault();
             switch (printTable)
             {
-                case PrintTable.SegmentResults:
-                    return new[] { PrintTable.famsegrllist, PrintTable.ocQuWettkampf, PrintTable.AllSegmentResults };
                 case PrintTable.JudgesDetailsPerSkater:
                 case PrintTable.JudgesDetailsPerSkaterGray:
                 case PrintTable.JudgesDetailsPerSkaterGrayBarWithoutReferee:
@@ -63,11 +63,62 @@ namespace MelbeVex.Print.Extensions
                     return segment == null ? Array.Empty<PrintTable>() : new[] { GetJudgesDetailsCode(segment), PrintTable.ResultsDetailedSPandFS, PrintTable.famsegrllist };
                 case PrintTable.EntryListByEvent:
                     return category == null ? Array.Empty<PrintTable>() : new[] { PrintTable.EntryList, PrintTable.EntryByEvent, PrintTable.AthleteEntriesByEvent, GetEntryListCode(category) };
-                case PrintTable.EntriesAll:
-                    return new[] { PrintTable.EntryByEventAll, PrintTable.OfficialProtocolsAllEvents };
+                case PrintTable.EntriesWithBirthdate:
+                    return category == null ? Array.Empty<PrintTable>() : new[] { PrintTable.EntryList_DoB, PrintTable.EntryByEvent, GetEntryListCode(category) };
+                case PrintTable.EntriesWithMusic:
+                    return category == null ? Array.Empty<PrintTable>() : new[] { PrintTable.EntryByEventMusic, GetEntryListCode(category) };
             }
-            return Array.Empty<PrintTable>();
+            return SectionCodes.TryGetValue(printTable, out PrintTable[] codes) ? codes : Array.Empty<PrintTable>();
         }
+
+        /// <summary>
+        /// The section codes of the tables whose sections do not depend on the subject.
+        /// </summary>
+        private static readonly Dictionary<PrintTable, PrintTable[]> SectionCodes = new Dictionary<PrintTable, PrintTable[]>
+        {
+            [PrintTable.SegmentResults] = new[] { PrintTable.famsegrllist, PrintTable.ocQuWettkampf, PrintTable.AllSegmentResults },
+            [PrintTable.EntriesAll] = new[] { PrintTable.EntryByEventAll, PrintTable.OfficialProtocolsAllEvents },
+            [PrintTable.Entries] = new[] { PrintTable.EntriesMaster, PrintTable.AthleteEntriesNoc, PrintTable.C31A, PrintTable.OfficialProtocolsAllEvents },
+            [PrintTable.EntriesWithBirthdateAll] = new[] { PrintTable.EntryList_DoB, PrintTable.EntryByEventAll, PrintTable.OfficialProtocolsAllEvents },
+            [PrintTable.EntryListByEventTeam] = new[] { PrintTable.EntryByEventTeam, PrintTable.AthleteEntries, PrintTable.C21, PrintTable.TEAMS },
+            [PrintTable.EntriesWorldRank] = new[] { PrintTable.EntryList_WorldRank, PrintTable.EntryByWorldRank, PrintTable.EntryByEvent },
+            [PrintTable.NumberOfEntriesByNoc] = new[] { PrintTable.NationsEntered },
+            [PrintTable.CompetitionOfficials] = new[] { PrintTable.officials, PrintTable.CompetitionOfficialList },
+            [PrintTable.StartList] = new[] { PrintTable.OfficialStartLists, PrintTable.ocSgSegmentStartlist },
+            [PrintTable.StartListWithTime] = new[] { PrintTable.DetailedStartList, PrintTable.OfficialStartLists, PrintTable.ocSgSegmentStartlist },
+            [PrintTable.DrawList] = new[] { PrintTable.DRAW_LIST },
+            [PrintTable.CoverSheet] = new[] { PrintTable.CoverSheetStartList, PrintTable.OfficialStartLists },
+            [PrintTable.PlannedProgram] = new[] { PrintTable.ShortProgram, PrintTable.html011, PrintTable.OfficialStartLists },
+            [PrintTable.ProtocolHeadPage] = new[] { PrintTable.protocol_head, PrintTable.Datens1Db },
+            [PrintTable.Results] = new[] { PrintTable.CategoryResults, PrintTable.C520, PrintTable.COMBINED_SF_PART },
+            [PrintTable.ResultDetail] = new[] { PrintTable.ProtocolCategoryResultDetail, PrintTable.OC1111, PrintTable.ResultsDetails, PrintTable.famsegrllist },
+            [PrintTable.SkaterResult] = new[] { PrintTable.ProtocolCategoryResultDetail, PrintTable.OC1111, PrintTable.ResultsDetails, PrintTable.famsegrllist },
+            [PrintTable.NewPersonalBest] = new[] { PrintTable.PersonalBestErmittlung },
+            [PrintTable.PersonalBest] = new[] { PrintTable.Report_List_Personal_Top_Scorer_1, PrintTable.SeasonBest },
+            [PrintTable.SeasonBest] = new[] { PrintTable.Report_List_Season_Best_49, PrintTable.CompetitionStatisticSeasonBestScore },
+            [PrintTable.MedalList] = new[] { PrintTable.MedalLists, PrintTable.MedalData },
+            [PrintTable.MedalListsByEvent] = new[] { PrintTable.MedalListByEvent, PrintTable.MedalDataEvent },
+            [PrintTable.MedalListByEvent] = new[] { PrintTable.MedalDataEvent },
+            [PrintTable.MedalStandings] = new[] { PrintTable.MedalStanding, PrintTable.Seite30, PrintTable.OUC18A, PrintTable.CompetitionMedalist, PrintTable.WorldStanding },
+            [PrintTable.FigureSkatingMedalStandings] = new[] { PrintTable.MedalStanding, PrintTable.Seite30, PrintTable.OUC18A, PrintTable.CompetitionMedalist, PrintTable.WorldStanding },
+            [PrintTable.DeductionProtocol] = new[] { PrintTable.DEDUCTION_PROTOCOL },
+            [PrintTable.RefereeSheet] = new[] { PrintTable.Referee, PrintTable.RefereeSheetStyle },
+            [PrintTable.TechnicalControllerSheet] = new[] { PrintTable.Specialist },
+            [PrintTable.FirstTechnicalSpecialistSheet] = new[] { PrintTable.Specialist },
+            [PrintTable.SecondTechnicalSpecialistSheet] = new[] { PrintTable.Specialist2 },
+            [PrintTable.IsuTechnicalPanel] = new[] { PrintTable.TechnicalPanel1 },
+            [PrintTable.Schedule] = new[] { PrintTable.CompetitionSchedule, PrintTable.dataSchedule, PrintTable.TimeSchedule, PrintTable.dataScheduleCompetition },
+            [PrintTable.TimeScheduleWithoutNames] = new[] { PrintTable.PreliminaryTimeScheduleWithoutNames, PrintTable.dataSchedule },
+            [PrintTable.TimeScheduleWithoutNamesAll] = new[] { PrintTable.dataSchedule },
+            [PrintTable.CalculationSetupVerificationForReferee] = new[] { PrintTable.CalculationSetupVerification, PrintTable.SetupVerification },
+            [PrintTable.ListOfElementsSov] = new[] { PrintTable.ProtokollISUListofElementsMen, PrintTable.xdatalistofelements, PrintTable.TechnicalElementsDetailsAndScores },
+            [PrintTable.PlannedProgramContentChecklist] = new[] { PrintTable.html044 },
+            [PrintTable.EntryDataCheckList] = new[] { PrintTable.EntryDataChecklist, PrintTable.C21C1 },
+            [PrintTable.EntryDataCheckListCouples] = new[] { PrintTable.EntryDataChecklistCouples, PrintTable.EntryDataCheckList },
+            [PrintTable.EntryDataCheckListTeam] = new[] { PrintTable.EntryDataChecklistTeams },
+            [PrintTable.EntryDataCheckListHeadShot] = new[] { PrintTable.EntryDataChecklistHeadShot, PrintTable.EntryDataCheckList },
+            [PrintTable.EntryDataCheckListOfficials] = new[] { PrintTable.EntryDataChecklistOfficials, PrintTable.officials, PrintTable.OUC41 },
+        };
 
         private static PrintTable GetJudgesDetailsCode(Segment segment)
         {

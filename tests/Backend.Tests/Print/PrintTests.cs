@@ -116,7 +116,7 @@ public class PrintTests
         await DrawAsync(client, setup);
         var print = await BackendProcess.ConnectedAsync(client.GetPrintHub());
 
-        var response = await print.Invoke<CreatePdfResponse>("CreatePdfSegment", SegmentRequest(setup, PrintTable.OfficialStartLists));
+        var response = await print.Invoke<CreatePdfResponse>("CreatePdfSegment", SegmentRequest(setup, PrintTable.StartList));
 
         var text = TextOf(response.PdfData);
         Assert.Contains("Print Cup", text);

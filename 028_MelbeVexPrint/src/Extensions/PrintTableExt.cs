@@ -60,8 +60,9 @@ namespace MelbeVex.Print.Extensions
                 case PrintTable.JudgesDetailsPerSkaterGrayBarWithoutReferee:
                 case PrintTable.JudgesDetailsPerSkaterSingle:
                 case PrintTable.JudgesDetailsPerSkaterSingleGray:
-                    return segment == null ? Array.Empty<PrintTable>() : new[] { GetJudgesDetailsCode(segment), PrintTable.ResultsDetailedSPandFS, PrintTable.famsegrllist };
+                    return segment == null ? Array.Empty<PrintTable>() : new[] { GetJudgesDetailsCode(segment), PrintTable.ResultsDetailedSPandFS, PrintTable.famsegrllist, PrintTable.TSA };
                 case PrintTable.EntryListByEvent:
+                case PrintTable.ListOfEntries:
                     return category == null ? Array.Empty<PrintTable>() : new[] { PrintTable.EntryList, PrintTable.EntryByEvent, PrintTable.AthleteEntriesByEvent, GetEntryListCode(category) };
                 case PrintTable.EntriesWithBirthdate:
                     return category == null ? Array.Empty<PrintTable>() : new[] { PrintTable.EntryList_DoB, PrintTable.EntryByEvent, GetEntryListCode(category) };
@@ -106,7 +107,8 @@ namespace MelbeVex.Print.Extensions
             [PrintTable.TechnicalControllerSheet] = new[] { PrintTable.Specialist },
             [PrintTable.FirstTechnicalSpecialistSheet] = new[] { PrintTable.Specialist },
             [PrintTable.SecondTechnicalSpecialistSheet] = new[] { PrintTable.Specialist2 },
-            [PrintTable.IsuTechnicalPanel] = new[] { PrintTable.TechnicalPanel1 },
+            [PrintTable.IsuTechnicalPanel] = new[] { PrintTable.TechnicalPanel1, PrintTable.TSA },
+            [PrintTable.Judges] = new[] { PrintTable.TSA },
             [PrintTable.Schedule] = new[] { PrintTable.CompetitionSchedule, PrintTable.dataSchedule, PrintTable.TimeSchedule, PrintTable.dataScheduleCompetition },
             [PrintTable.TimeScheduleWithoutNames] = new[] { PrintTable.PreliminaryTimeScheduleWithoutNames, PrintTable.dataSchedule },
             [PrintTable.TimeScheduleWithoutNamesAll] = new[] { PrintTable.dataSchedule },
@@ -114,7 +116,7 @@ namespace MelbeVex.Print.Extensions
             [PrintTable.ListOfElementsSov] = new[] { PrintTable.ProtokollISUListofElementsMen, PrintTable.xdatalistofelements, PrintTable.TechnicalElementsDetailsAndScores },
             [PrintTable.PlannedProgramContentChecklist] = new[] { PrintTable.html044 },
             [PrintTable.EntryDataCheckList] = new[] { PrintTable.EntryDataChecklist, PrintTable.C21C1 },
-            [PrintTable.EntryDataCheckListCouples] = new[] { PrintTable.EntryDataChecklistCouples, PrintTable.EntryDataCheckList },
+            [PrintTable.EntryDataCheckListCouples] = new[] { PrintTable.EntryDataChecklistCouples },
             [PrintTable.EntryDataCheckListTeam] = new[] { PrintTable.EntryDataChecklistTeams },
             [PrintTable.EntryDataCheckListHeadShot] = new[] { PrintTable.EntryDataChecklistHeadShot, PrintTable.EntryDataCheckList },
             [PrintTable.EntryDataCheckListOfficials] = new[] { PrintTable.EntryDataChecklistOfficials, PrintTable.officials, PrintTable.OUC41 },

@@ -11,7 +11,7 @@ using ServiceContracts.Print;
 
 namespace MelbeVex.Print.Reports.SectionHelper.DataAthlete
 {
-	[OrisCode(PrintTable.EntryDataCheckList)]
+	[OrisCode(PrintTable.EntryDataCheckListCouples)]
   public class EntryDataCheckListCouples : IDataAthleteSectionCreator, ICompetitorVisitor<int, CheckListInformation>
   {
     private readonly CompetitionEvent _competitionEvent;

@@ -10,7 +10,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.Print
     /// <summary>
     /// Layout template for the figure skating medal standings report.
     /// </summary>
-    [OrisCode(PrintTable.MedalStanding)]
+    [OrisCode(PrintTable.FigureSkatingMedalStandings)]
     public class FigureSkatingMedalStanding : IPrintSectionCreator
     {
         public IList<Print> CreatePrintSection()

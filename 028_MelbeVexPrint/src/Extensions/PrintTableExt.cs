@@ -61,6 +61,9 @@ namespace MelbeVex.Print.Extensions
                 case PrintTable.JudgesDetailsPerSkaterSingle:
                 case PrintTable.JudgesDetailsPerSkaterSingleGray:
                     return segment == null ? Array.Empty<PrintTable>() : new[] { GetJudgesDetailsCode(segment), PrintTable.ResultsDetailedSPandFS, PrintTable.famsegrllist, PrintTable.TSA };
+                case PrintTable.JudgesScoresWithReferee:
+                case PrintTable.JudgesScoresWithRefereeGray:
+                    return segment == null ? Array.Empty<PrintTable>() : new[] { GetJudgesDetailsCode(segment), PrintTable.JudgingScores_long, PrintTable.famsegrllist, PrintTable.TSA };
                 case PrintTable.EntryListByEvent:
                 case PrintTable.ListOfEntries:
                     return category == null ? Array.Empty<PrintTable>() : new[] { PrintTable.EntryList, PrintTable.EntryByEvent, PrintTable.AthleteEntriesByEvent, GetEntryListCode(category) };

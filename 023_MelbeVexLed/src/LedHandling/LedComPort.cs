@@ -32,12 +32,12 @@ namespace MelbeVex.Led.LedHandling
 		}
 
 		/// <summary>
-		/// The port is opened only in Maintenance mode. In any other mode it is stopped, so it is
-		/// never left open.
+		/// The port is opened only in Olympic mode, the mode in which the port handler opens it. In
+		/// any other mode it is stopped, so it is never left open.
 		/// </summary>
 		public void Start()
 		{
-			if (_permissionManagement.GetUserMode() != UserMode.Maintenance)
+			if (_permissionManagement.GetUserMode() != UserMode.Olympic)
 			{
 				Stop();
 				return;

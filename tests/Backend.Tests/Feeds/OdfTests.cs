@@ -1,8 +1,10 @@
 using Backend.Tests.Competition;
 using HovtpServer;
+using MelbeVex.Infrastructure.Common.Permissions;
 using Microsoft.AspNetCore.SignalR;
 using ServiceContracts;
 using ServiceContracts.Events;
+using ServiceContracts.ExpertLegacy;
 using ServiceContracts.Hovtp;
 using ServiceContracts.Hovtp.Models;
 using ServiceContracts.Odf;
@@ -33,6 +35,23 @@ public class OdfTests
         })).Detail;
     }
 
+    /// <summary>The participant message of a competition, created through OdfHub.</summary>
+    private static Task<CreateCompetitionOdfResponse> CreateParticipantMessageAsync(IHubProxy odf, int competitionId) =>
+        odf.Invoke<CreateCompetitionOdfResponse>("CreateCompetitionOdf", new CreateCompetitionOdfRequest
+        {
+            CompetitionIdentifier = new Identifier { Id = competitionId },
+            MessageType = OdfTableCompetition.Partic,
+            OdfModificationIndicator = OdfModificationIndicatorTypeDto.New
+        });
+
+    /// <summary>Accredits a new person (with the given accreditation status and main function) in the competition.</summary>
+    internal static void Accredit(BackendProcess backend, int competitionId, int personId, string lastName, int status, string mainFunctionId = null)
+    {
+        BackendProcess.MariaDb("USE `" + backend.DatabaseName + "`; INSERT INTO Person (Id, FirstName, LastName) VALUES (" + personId + ", 'Ida', '" + lastName + "'); "
+            + "INSERT INTO AccreditationPerson (CompetitionSetting_Id, AccreditationId, AccreditationStatus, MainFunctionId, Person_Id) SELECT Setting_Id, 'A" + personId + "', " + status + ", "
+            + (mainFunctionId == null ? "NULL" : "'" + mainFunctionId + "'") + ", " + personId + " FROM Competition WHERE Id = " + competitionId);
+    }
+
     /// <summary>The feed's web clients send only from the main backend, which the client initialises.</summary>
     private static async Task SendToAsync(ServiceFactory client, Receiver receiver)
     {
@@ -55,12 +74,7 @@ public class OdfTests
         await SendToAsync(client, receiver);
         var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
 
-        var created = await odf.Invoke<CreateCompetitionOdfResponse>("CreateCompetitionOdf", new CreateCompetitionOdfRequest
-        {
-            CompetitionIdentifier = new Identifier { Id = competition.Id },
-            MessageType = OdfTableCompetition.Partic,
-            OdfModificationIndicator = OdfModificationIndicatorTypeDto.New
-        });
+        var created = await CreateParticipantMessageAsync(odf, competition.Id);
 
         Assert.True(created.ResultOdfCompetitionMessage.Successful, created.ResultOdfCompetitionMessage.ResultMessage);
         var posted = await receiver.WaitForAsync(r => r.Body.Contains("DT_PARTIC"), TimeSpan.FromSeconds(20));
@@ -120,16 +134,10 @@ public class OdfTests
         var competition = await SaveCompetitionAsync(client, "Status Cup");
         await SendToAsync(client, receiver);
         // An accredited person who does not take part (AccreditationStatus.NotParticipating = 2).
-        BackendProcess.MariaDb("USE `" + backend.DatabaseName + "`; INSERT INTO Person (Id, FirstName, LastName) VALUES (9001, 'Nora', 'Lund'); "
-            + "INSERT INTO AccreditationPerson (CompetitionSetting_Id, AccreditationId, AccreditationStatus, Person_Id) SELECT Setting_Id, 'A9001', 2, 9001 FROM Competition WHERE Id = " + competition.Id);
+        Accredit(backend, competition.Id, 9001, "Lund", 2);
         var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
 
-        var created = await odf.Invoke<CreateCompetitionOdfResponse>("CreateCompetitionOdf", new CreateCompetitionOdfRequest
-        {
-            CompetitionIdentifier = new Identifier { Id = competition.Id },
-            MessageType = OdfTableCompetition.Partic,
-            OdfModificationIndicator = OdfModificationIndicatorTypeDto.New
-        });
+        var created = await CreateParticipantMessageAsync(odf, competition.Id);
 
         Assert.True(created.ResultOdfCompetitionMessage.Successful, created.ResultOdfCompetitionMessage.ResultMessage);
         var posted = await receiver.WaitForAsync(r => r.Body.Contains("DT_PARTIC"), TimeSpan.FromSeconds(20));
@@ -191,17 +199,44 @@ public class OdfTests
         var client = backend.CreateClient();
         var competition = await SaveCompetitionAsync(client, "Link Cup");
         var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
-
-        var created = await odf.Invoke<CreateCompetitionOdfResponse>("CreateCompetitionOdf", new CreateCompetitionOdfRequest
+        // Saving the address reconnects only a link that the mode let start.
+        await odf.Invoke<OdfConnectionResponse>("SaveOdfConnectionSettings", new OdfConnectionRequest
         {
-            CompetitionIdentifier = new Identifier { Id = competition.Id },
-            MessageType = OdfTableCompetition.Partic,
-            OdfModificationIndicator = OdfModificationIndicatorTypeDto.New
+            Connection = new ClientConnectionInformation { Address = server.Address, Port = server.Port.ToString() },
+            ConnectionBackup = new ClientConnectionInformation { Address = string.Empty, Port = string.Empty }
         });
+
+        var created = await CreateParticipantMessageAsync(odf, competition.Id);
         await Task.Delay(3000);
 
         Assert.True(created.ResultOdfCompetitionMessage.Successful);
         Assert.Equal(0, server.ConnectionCount);
         Assert.Empty(server.Messages);
+    }
+
+    [Fact]
+    public async Task In_the_performance_mode_a_participant_message_goes_to_the_feed_server_over_tcp()
+    {
+        using var server = new FramedTcpServer();
+        await using var backend = await BackendProcess.StartAsync(settings =>
+        {
+            settings["OdfServerAddress"] = server.Address;
+            settings["OdfServerPort"] = server.Port.ToString();
+        }, BackendProcess.Grant(UserMode.Performance));
+        var client = backend.CreateClient();
+        var competition = await SaveCompetitionAsync(client, "Tcp Cup");
+        Accredit(backend, competition.Id, 9002, "Moe", 0);
+        var competitions = await BackendProcess.ConnectedAsync(client.GetCompetitionOnlyHub());
+        await competitions.Invoke<SetInitBackendResponse>("InitBackend", new SetInitBackendRequest());
+        for (var i = 0; i < 100 && server.ConnectionCount == 0; i++)
+            await Task.Delay(100);
+        var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
+
+        var created = await CreateParticipantMessageAsync(odf, competition.Id);
+
+        Assert.True(created.ResultOdfCompetitionMessage.Successful, created.ResultOdfCompetitionMessage.ResultMessage);
+        var sent = await server.WaitForAsync(m => m.Contains("DT_PARTIC"), TimeSpan.FromSeconds(20));
+        Assert.NotNull(sent);
+        Assert.Contains("MOE", sent.ToUpperInvariant());
     }
 }

@@ -1,4 +1,7 @@
+using Backend.Tests.Competition;
+using MelbeVex.Infrastructure.Common.Permissions;
 using Microsoft.AspNetCore.SignalR;
+using ServiceContracts.Events;
 using ServiceContracts.Settings;
 using ServiceContracts.Welvitor;
 using WelvitorServer;
@@ -50,5 +53,34 @@ public class WelvitorStartTests
 
         Assert.Equal(0, server.ConnectionCount);
         Assert.Empty(server.Messages);
+    }
+
+    [Fact]
+    public async Task With_the_licence_the_initial_broadcast_message_of_a_segment_reaches_the_server()
+    {
+        using var server = new FramedTcpServer();
+        await using var backend = await BackendProcess.StartAsync(settings =>
+        {
+            settings["WelvitorServerAddress"] = server.Address;
+            settings["WelvitorServerPort"] = server.Port.ToString();
+        }, BackendProcess.Grant(UserMode.NotAllowed, PermissionForFeature.Welvitor));
+        var client = backend.CreateClient();
+        var setup = await CompetitionTests.CreateCompetitionAsync(client, "Broadcast Cup");
+        // An accredited athlete (main function AA01) of the competition.
+        OdfTests.Accredit(backend, setup.Competition.Id, 9003, "Moe", 0, "AA01");
+        var competitions = await BackendProcess.ConnectedAsync(client.GetCompetitionOnlyHub());
+        await competitions.Invoke<SetInitBackendResponse>("InitBackend", new SetInitBackendRequest());
+        var hub = await BackendProcess.ConnectedAsync(client.GetOlympicBroadcastServiceHub());
+        for (var i = 0; i < 100 && server.ConnectionCount == 0; i++)
+            await Task.Delay(100);
+
+        var initial = await hub.Invoke<WelvitorInitialResponse>("StartInitialWelvitorMessage",
+            new WelvitorInitialRequest { CurrentSegmentIdentifier = new Identifier { Id = setup.Segment.Id } });
+
+        Assert.True(initial.IsWelvitorWritten);
+        var participants = await server.WaitForAsync(m => m.Contains("tv_participants.csv"), TimeSpan.FromSeconds(20));
+        Assert.Contains("MOE", participants?.ToUpperInvariant());
+        // The segment's files go under its start date (1 March).
+        Assert.NotNull(await server.WaitForAsync(m => m.StartsWith("UPD1\u00bf0301 session") && m.Contains("tv_event_info.csv"), TimeSpan.FromSeconds(20)));
     }
 }

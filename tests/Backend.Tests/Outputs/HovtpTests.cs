@@ -1,4 +1,5 @@
 using HovtpServer;
+using MelbeVex.Infrastructure.Common.Permissions;
 using ServiceContracts.Hovtp;
 using ServiceContracts.Hovtp.Models;
 using ServiceContracts.SignalR;
@@ -21,7 +22,7 @@ public class HovtpTests
 
     private Task<IHubProxy> Hub() => BackendProcess.ConnectedAsync(_fixture.Client.GetHovtpHub());
 
-    private static SettingDto Setting(Receiver receiver, string endPoint) => new()
+    internal static SettingDto Setting(Receiver receiver, string endPoint) => new()
     {
         ConnectionName = "Arena",
         EndPointExtension = endPoint,
@@ -48,6 +49,19 @@ public class HovtpTests
         Assert.Contains("\"Hovtp1\": \"Arena;hovtp;127.0.0.1;" + receiver.Port, File.ReadAllText(_fixture.Backend.SettingsFile));
     }
 
+    /// <summary>More receivers are licensed: the Free user mode or the GreenroomSocialXData feature.</summary>
+    [Fact]
+    public async Task Without_a_licence_only_the_first_saved_receiver_is_kept()
+    {
+        using var first = new Receiver();
+        using var second = new Receiver();
+        var hub = await Hub();
+
+        var saved = await hub.Invoke<SaveHovtpSettingResponse>("SaveHovtpSettings", new SaveHovtpSettingRequest { SaveSettingDtoList = [Setting(first, "hovtp"), Setting(second, "hovtp")] });
+
+        Assert.Equal(first.Port.ToString(), Assert.Single(saved.SaveSettingDtoList).Port);
+    }
+
     [Fact]
     public async Task A_rest_receiver_is_polled_and_its_state_is_pushed_to_the_clients()
     {
@@ -65,5 +79,28 @@ public class HovtpTests
         var state = await pushed.Task.WaitAsync(TimeSpan.FromSeconds(20));
         Assert.Equal(Assert.Single(saved.SaveSettingDtoList).Id, state.Id);
         Assert.Contains(receiver.Requests, r => r.Method == "GET" && r.Path == "/api/results/status");
+    }
+}
+
+public class HovtpLicensedTests
+{
+    [Theory]
+    [InlineData(UserMode.Free)]
+    [InlineData(UserMode.NotAllowed, PermissionForFeature.GreenroomSocialXData)]
+    public async Task With_the_free_mode_or_the_greenroom_feature_every_saved_receiver_is_connected(UserMode mode, params PermissionForFeature[] features)
+    {
+        using var first = new Receiver();
+        using var second = new Receiver();
+        await using var backend = await BackendProcess.StartAsync(grant: BackendProcess.Grant(mode, features));
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetHovtpHub());
+
+        var saved = await hub.Invoke<SaveHovtpSettingResponse>("SaveHovtpSettings", new SaveHovtpSettingRequest
+        {
+            SaveSettingDtoList = [HovtpTests.Setting(first, "hovtp"), HovtpTests.Setting(second, "hovtp")]
+        });
+
+        Assert.Equal(2, saved.SaveSettingDtoList.Count);
+        Assert.NotNull(await first.WaitForAsync(r => r.Headers["KeepAlive"] == "true", TimeSpan.FromSeconds(10)));
+        Assert.NotNull(await second.WaitForAsync(r => r.Headers["KeepAlive"] == "true", TimeSpan.FromSeconds(10)));
     }
 }

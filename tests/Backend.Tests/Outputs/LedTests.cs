@@ -1,10 +1,6 @@
 using System.Drawing;
-using System.IO.Ports;
 using LedDevice;
-using MelbeVex.Infrastructure.Common.Connections;
-using MelbeVex.Led;
-using MelbeVex.Settings.Configuration;
-using Prism.Events;
+using MelbeVex.Infrastructure.Common.Permissions;
 using ServiceContracts;
 using ServiceContracts.Led;
 using ServiceContracts.SignalR;
@@ -14,7 +10,8 @@ namespace Backend.Tests.Outputs;
 
 /// <summary>
 /// The LED (part 023): LedHub keeps the colour in the settings and writes "WR ..." frames to the
-/// serial port, here a pseudo-terminal whose other end the stand-in in stubs/LedDevice reads.
+/// serial port, here a pseudo-terminal whose other end the stand-in in stubs/LedDevice reads. The
+/// port is opened only in the Olympic user mode.
 /// </summary>
 [Collection("Backend")]
 public class LedTests
@@ -54,40 +51,29 @@ public class LedTests
         var settings = await hub.Invoke<ComConnectionResponse>("GetComConnectionSettings", new Request());
         Assert.Equal(device.PortName, settings.Connection.PortName);
     }
+}
 
-    /// <summary>
-    /// Begins behind the licence check: the port is opened here, as the backend opens it in a
-    /// licensed mode, and LedHub sends through it.
-    /// </summary>
+public class LedStartTests
+{
     [Fact]
-    public async Task Switching_the_led_on_and_off_writes_colour_frames_to_the_serial_port()
+    public async Task In_the_olympic_mode_switching_the_led_on_and_off_writes_colour_frames_to_the_saved_port()
     {
         using var device = new Device();
-        using var port = new OpenedPort(device.PortName);
-        var settingsFile = Path.Combine(Directory.CreateTempSubdirectory("led-settings-").FullName, "MelbeVexSettings.json");
-        File.WriteAllText(settingsFile, "{ \"LedColor\": \"255,0,30\" }");
-        var hub = new LedHub(new EventAggregator()) { ConfigurationHelper = new ConfigurationHelper(settingsFile), Sender = port };
+        await using var backend = await BackendProcess.StartAsync(grant: BackendProcess.Grant(UserMode.Olympic));
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLedHub());
 
-        hub.SwitchOnLed(new Request());
-        Assert.True(await device.WaitForAsync("WR 00 64 01 30\r", TimeSpan.FromSeconds(5)), device.Received);
-        hub.SwitchOffLed(new Request());
-        Assert.True(await device.WaitForAsync("WR 00 01 01 01\r", TimeSpan.FromSeconds(5)), device.Received);
-    }
-
-    private sealed class OpenedPort : ILedComPort, IDisposable
-    {
-        private readonly SerialPort _port;
-
-        public OpenedPort(string portName)
+        await hub.Invoke<ComConnectionResponse>("SaveComConnectionSettings", new ComConnectionRequest { Connection = new ComConnectionInformation { PortName = device.PortName, BaudRate = 9600 } });
+        await hub.Invoke<Response>("SaveLedColor", new SaveLedColorRequest { LedColor = Color.FromArgb(255, 0, 30) });
+        // The saved port is reopened on a background thread.
+        var switchedOn = false;
+        for (var i = 0; i < 10 && !switchedOn; i++)
         {
-            _port = new SerialPort(portName, 9600);
-            _port.Open();
+            await hub.Invoke<Response>("SwitchOnLed", new Request());
+            switchedOn = await device.WaitForAsync("WR 00 64 01 30\r", TimeSpan.FromSeconds(1));
         }
+        await hub.Invoke<Response>("SwitchOffLed", new Request());
 
-        public IList<string> GetAvailablePortNames() => [_port.PortName];
-
-        public void Send(string message) => _port.Write(message);
-
-        public void Dispose() => _port.Dispose();
+        Assert.True(switchedOn, device.Received);
+        Assert.True(await device.WaitForAsync("WR 00 01 01 01\r", TimeSpan.FromSeconds(5)), device.Received);
     }
 }

@@ -1,5 +1,6 @@
 using DradeZa.FigureSkating.Scoring.ServiceContracts;
 using LanrotroServer;
+using MelbeVex.Infrastructure.Common.Permissions;
 using Microsoft.Extensions.Logging.Abstractions;
 using ServiceContracts.Lanrotro;
 using ServiceContracts.SignalR;
@@ -14,6 +15,16 @@ namespace Backend.Tests.RunSegment;
 /// </summary>
 public class ScoringInterfaceTests
 {
+    /// <summary>Connects the device's hub and returns it with the features the backend enables on connection.</summary>
+    private static async Task<(IHubProxy Hub, Dictionary<PermissionForScoringFeatureDto, bool> Enabled)> ConnectAsync(ServiceFactory device)
+    {
+        var features = new TaskCompletionSource<Dictionary<PermissionForScoringFeatureDto, bool>>();
+        var hub = device.GetScoringInterfaceHub();
+        using var subscription = hub.On<Dictionary<PermissionForScoringFeatureDto, bool>>("EnableFeatures", f => features.TrySetResult(f));
+        await BackendProcess.ConnectedAsync(hub);
+        return (hub, await features.Task.WaitAsync(TimeSpan.FromSeconds(30)));
+    }
+
     [Fact]
     public async Task Scoring_device_loads_the_event_of_a_segment_and_gets_no_licensed_features()
     {
@@ -35,12 +46,7 @@ public class ScoringInterfaceTests
         var segmentId = int.Parse(BackendProcess.MariaDb("SELECT Id FROM `" + backend.DatabaseName + "`.Segment WHERE ExternalSegmentId = '81'").Trim());
 
         await using var device = new ServiceFactory(NullLoggerProvider.Instance, backend.BaseUrl, "Scoring", "Scoring", false);
-        var features = new TaskCompletionSource<Dictionary<PermissionForScoringFeatureDto, bool>>();
-        var hub = device.GetScoringInterfaceHub();
-        using var subscription = hub.On<Dictionary<PermissionForScoringFeatureDto, bool>>("EnableFeatures", f => features.TrySetResult(f));
-        await BackendProcess.ConnectedAsync(hub);
-
-        var enabled = await features.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        var (hub, enabled) = await ConnectAsync(device);
         var status = await hub.Invoke<FsmStatusDto>("GetFsmStatus");
         var eventDto = await hub.Invoke<EventDto>("GetEventInformation", segmentId);
 
@@ -50,5 +56,19 @@ public class ScoringInterfaceTests
         Assert.Equal(segmentId, eventDto.Id);
         Assert.Equal("Senior Pairs Free Skating", eventDto.Name);
         Assert.Single(eventDto.StartList);
+    }
+
+    [Fact]
+    public async Task Scoring_device_is_told_which_of_the_purchased_features_it_may_show()
+    {
+        await using var backend = await BackendProcess.StartAsync(grant: BackendProcess.Grant(UserMode.NotAllowed,
+            PermissionForFeature.ScoringExternalServices, PermissionForFeature.ScoringTechnicalCues));
+        await using var device = new ServiceFactory(NullLoggerProvider.Instance, backend.BaseUrl, "Scoring", "Scoring", false);
+
+        var (_, enabled) = await ConnectAsync(device);
+
+        Assert.True(enabled[PermissionForScoringFeatureDto.ShowExternalServices]);
+        Assert.False(enabled[PermissionForScoringFeatureDto.ShowComponentMarks]);
+        Assert.True(enabled[PermissionForScoringFeatureDto.ShowTechnicalCuesGrid]);
     }
 }

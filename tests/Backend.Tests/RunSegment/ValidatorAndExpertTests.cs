@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using MelbeVex.Infrastructure.Common.Permissions;
 using ServiceContracts;
 using ServiceContracts.ExpertLegacy;
 using ServiceContracts.SignalR;
@@ -51,12 +52,13 @@ public class ValidatorAndExpertTests
     public async Task Saved_expert_server_address_is_connected_and_kept_alive()
     {
         using var server = ExpertServerStandIn.Start();
+        using var backup = ExpertServerStandIn.Start();
         var expert = await Hub(client => client.GetExpertLegacyHub());
 
         var saved = await expert.Invoke<ExpertConnectionSettingsResponse>("SaveExpertConnectionSettings", new SaveExpertConnectionSettingsRequest
         {
             Main = new ClientConnectionInformation { Address = "127.0.0.1", Port = server.Port.ToString() },
-            Backup = new ClientConnectionInformation { Address = string.Empty, Port = string.Empty }
+            Backup = new ClientConnectionInformation { Address = "127.0.0.1", Port = backup.Port.ToString() }
         });
         var read = await expert.Invoke<ExpertConnectionSettingsResponse>("GetExpertConnectionSettings", new Request());
 
@@ -64,6 +66,28 @@ public class ValidatorAndExpertTests
         Assert.Equal("127.0.0.1", read.Main.Address);
         Assert.True(await server.WaitForAsync("CONNECTED", TimeSpan.FromSeconds(20)), server.Output);
         Assert.True(await server.WaitForAsync("RECV ?", TimeSpan.FromSeconds(25)), server.Output);
+        // The backup line is licensed (TwoServers mode or ExpertBackup).
+        Assert.False(await backup.WaitForAsync("CONNECTED", TimeSpan.Zero), backup.Output);
+    }
+}
+
+public class ExpertBackupTests
+{
+    [Fact]
+    public async Task In_the_two_servers_mode_the_saved_backup_line_is_connected_and_kept_alive()
+    {
+        using var backup = ExpertServerStandIn.Start();
+        await using var backend = await BackendProcess.StartAsync(grant: BackendProcess.Grant(UserMode.TwoServers));
+        var expert = await BackendProcess.ConnectedAsync(backend.CreateClient().GetExpertLegacyHub());
+
+        await expert.Invoke<ExpertConnectionSettingsResponse>("SaveExpertConnectionSettings", new SaveExpertConnectionSettingsRequest
+        {
+            Main = new ClientConnectionInformation { Address = string.Empty, Port = string.Empty },
+            Backup = new ClientConnectionInformation { Address = "127.0.0.1", Port = backup.Port.ToString() }
+        });
+
+        Assert.True(await backup.WaitForAsync("CONNECTED", TimeSpan.FromSeconds(20)), backup.Output);
+        Assert.True(await backup.WaitForAsync("RECV ?", TimeSpan.FromSeconds(25)), backup.Output);
     }
 }
 

@@ -24,6 +24,7 @@ public class TcpClientHandler : ITcpClientHandler
     private TcpClient _client;
     private ClientConnectionInformation _connectionInformation;
     private bool _isTestMode;
+    private bool _isStarted;
     public IConfigurationHelper? ConfigurationHelper { get; set; }
     public string ConnectionId => _connectionResponse.ConnectionId;
     public ConnectionType ConnectionType { get; set; }
@@ -119,6 +120,7 @@ public class TcpClientHandler : ITcpClientHandler
 
     public void Start()
     {
+        _isStarted = true;
         _connectionInformation = _connectionSettingObtainer.GetConnectionSettings();
         SetPortAndIpInResponse();
         ConnectToServer();
@@ -242,7 +244,8 @@ public class TcpClientHandler : ITcpClientHandler
 
     private void HandleConnectionChanged(ConnectionType connection)
     {
-        if (connection != ConnectionType)
+        // Only a link its owner started (past the owner's licence check) is reconnected.
+        if (connection != ConnectionType || !_isStarted)
         {
             return;
         }

@@ -1,13 +1,16 @@
 using System;
+using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.Infrastructure.Common.Parameter;
 
 namespace MelbeVex.Odf.Builder.Helper;
 
 /// <summary>
-/// Maps category levels to six-character level names used in result codes and back.
+/// Maps category levels to six-character level names used in result codes and back, and reads
+/// level, type, code index and segment type back from a code that ResultSystemCode built
+/// (3 discipline, 1 gender, 8 event type, 8 level, 2 index, 4 phase, 8 unit characters).
 /// </summary>
-public class ResultSystemCodeBase
+public class ResultSystemCodeBase : IResultSystemCodeConverter
 {
     private static string Truncate(string value, int maxLength)
     {
@@ -73,5 +76,59 @@ public class ResultSystemCodeBase
                    "MASTER" => Category.Levels.Masters,
                    _ => Category.Levels.Custom,
                };
+    }
+
+    public Category.Levels? ConvertToCategoryLevel(string resultSystemCode)
+    {
+        var levelRsc = GetLevelRscCode(resultSystemCode);
+        return levelRsc == null ? null : GetCategoryLevel(levelRsc);
+    }
+
+    /// <summary>
+    /// The inverse of ResultSystemCode's event type and gender; null for an unmatched event type.
+    /// </summary>
+    public Category.Types? ConvertToCategoryType(string resultSystemCode)
+    {
+        return Part(resultSystemCode, 4, 8)?.TrimEnd('-') switch
+        {
+            "SINGLES" => resultSystemCode[3] == 'W' ? Category.Types.Cat003ClassicCategory : Category.Types.Single,
+            "PAIRS" => Category.Types.Pair,
+            "ICEDANCE" => Category.Types.Ice,
+            "SOLDANCE" => Category.Types.SoloIceDance,
+            "SYNCHRON" => Category.Types.SynchronizedSkating,
+            _ => null
+        };
+    }
+
+    /// <summary>
+    /// The inverse of ResultSystemCode's phase and unit type; null for the all-dash phase, which
+    /// several segment types share.
+    /// </summary>
+    public Segment.Types? ConvertToSegmentType(string resultSystemCode)
+    {
+        return (Part(resultSystemCode, 22, 4), Part(resultSystemCode, 30, 2)) switch
+        {
+            (_, "PK") => Segment.Types.Free,
+            (_, "PD") => Segment.Types.CompulsoryDance,
+            ("FNL-", _) => Segment.Types.Final,
+            ("QUAL", _) => Segment.Types.Qualification,
+            _ => null
+        };
+    }
+
+    /// <summary>0 for the dashes of a category without code index.</summary>
+    public int GetCategoryCodeIndex(string resultSystemCode)
+    {
+        return int.TryParse(Part(resultSystemCode, 20, 2), out var codeIndex) ? codeIndex : 0;
+    }
+
+    public string GetLevelRscCode(string resultSystemCode)
+    {
+        return Part(resultSystemCode, 12, 6);
+    }
+
+    private static string Part(string resultSystemCode, int start, int length)
+    {
+        return resultSystemCode?.Length >= start + length ? resultSystemCode.Substring(start, length) : null;
     }
 }

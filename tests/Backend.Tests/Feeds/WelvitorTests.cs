@@ -2,6 +2,7 @@ using Backend.Tests.Competition;
 using MelbeVex.Infrastructure.Common.Permissions;
 using Microsoft.AspNetCore.SignalR;
 using ServiceContracts.Events;
+using ServiceContracts.ExpertLegacy;
 using ServiceContracts.Settings;
 using ServiceContracts.Welvitor;
 using WelvitorServer;
@@ -53,6 +54,24 @@ public class WelvitorStartTests
 
         Assert.Equal(0, server.ConnectionCount);
         Assert.Empty(server.Messages);
+    }
+
+    /// <summary>The Television licence opens the hub, not the Welvitor link.</summary>
+    [Fact]
+    public async Task Saving_the_server_address_opens_no_link_without_the_welvitor_licence()
+    {
+        using var server = new FramedTcpServer();
+        await using var backend = await BackendProcess.StartAsync(grant: BackendProcess.Grant(UserMode.NotAllowed, PermissionForFeature.Television));
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetOlympicBroadcastServiceHub());
+
+        await hub.Invoke<WelvitorConnectionResponse>("SaveWelvitorConnectionSettings", new WelvitorConnectionRequest
+        {
+            Connection = new ClientConnectionInformation { Address = server.Address, Port = server.Port.ToString() },
+            ConnectionBackup = new ClientConnectionInformation { Address = string.Empty, Port = string.Empty }
+        });
+        await Task.Delay(3000);
+
+        Assert.Equal(0, server.ConnectionCount);
     }
 
     [Fact]

@@ -486,7 +486,8 @@ public class BusWrapper : IBusWrapper
     }
 
     /// <summary>
-    /// This throws when _publisherManager is null; OnMainBackupChanged asks only when there is one.
+    /// This throws when _publisherManager is null; OnMainBackupChanged checks that first, so a
+    /// switch to main without a licence only logs the restart hint.
     /// </summary>
     public bool IsMainPublisher()
     {
@@ -815,9 +816,8 @@ public class BusWrapper : IBusWrapper
         _isMainMode = isMainMode;
 
         // Takeover is requested only when this instance becomes main while the feed still
-        // considers it a backup. Losing main mode does not release mastership. Without the
-        // feed (no licence, so no publisher manager) there is nothing to take over.
-        if (isMainMode && _publisherManager != null && !IsMainPublisher()) SetToMain();
+        // considers it a backup. Losing main mode does not release mastership.
+        if (isMainMode && PublisherManagerFound() && !IsMainPublisher()) SetToMain();
     }
 
     private bool PermissionFound()

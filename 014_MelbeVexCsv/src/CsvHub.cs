@@ -129,7 +129,7 @@ public class CsvHub : Hub, ICsvHub
                 AddAnomalyCount(segment, ref text, ref anomalyCountPerJudgeAndReferee);
                 AddFooter(ref text);
                 AddTotalDeviationFooter(ref biasCombinationTotalDeviation);
-                fileName = ExportFolderNameCreator.GetFileName(segment, ExportType.OAC);
+                fileName = ExportFolderNameCreator.GetFileName(segment, ExportType.CSV);
                 fileNameBias = ExportFolderNameCreator.GetFileName(segment, ExportType.OacBias);
                 var rootDirectory = ExportFolderNameCreator.GetRoot();
                 exportFolderDirectory = Path.Combine(rootDirectory, ExportFolderNameCreator.GetExportFolderDirectory(segment, ExportType.OAC, false));

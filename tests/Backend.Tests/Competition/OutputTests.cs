@@ -1,5 +1,8 @@
+using Backend.Tests.RunSegment;
+using MelbeVex.Infrastructure.Common.Permissions;
 using Microsoft.AspNetCore.SignalR;
 using ServiceContracts;
+using ServiceContracts.RunPerformance;
 using ServiceContracts.Csv;
 using ServiceContracts.Settings;
 using ServiceContracts.SignalR;
@@ -43,6 +46,38 @@ public class OutputTests
         var error = await Assert.ThrowsAsync<HubException>(() => text.Invoke<Response>("CreateStartListTextFile", new CreateStartListTextFileRequest { SegmentIdentifier = new Identifier { Id = 1 } }));
 
         Assert.Contains("Forbidden", error.Message);
+    }
+
+    [Fact]
+    public async Task With_their_licences_the_officials_assessment_csv_and_the_start_list_file_carry_the_segment()
+    {
+        await using var backend = await BackendProcess.StartAsync(grant: BackendProcess.Grant(UserMode.NotAllowed, PermissionForFeature.Oac, PermissionForFeature.TextOutput));
+        RunSegmentTests.SeedShortProgram(backend);
+        var name = "Oac" + backend.DatabaseName[^8..];
+        BackendProcess.MariaDb($"UPDATE `{backend.DatabaseName}`.Competition SET Name = '{name}', ShortName = '{name}'");
+        var folder = Path.Combine(BackendProcess.AppDirectory, "Export", name);
+        await using var client = backend.CreateClient();
+        var runSegment = await BackendProcess.ConnectedAsync(client.GetRunSegmentHub());
+        await RunSegmentTests.SelectSegmentAndFirstSkaterAsync(runSegment);
+        // Judge 3 grades the 3T three steps below the others: an anomaly of the GOE ranges.
+        await RunSegmentTests.MarkFirstSkaterAsync(await BackendProcess.ConnectedAsync(client.GetTechnicalPanelHub()), await BackendProcess.ConnectedAsync(client.GetJudgesInputHub()), "3", "3", "-3");
+        await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = RunSegmentActions.ShowScores, SelectionType = StartListSelectionTypes.Competitor });
+        var segment = new Identifier { Id = RunSegmentTests.SegmentId };
+
+        await (await BackendProcess.ConnectedAsync(client.GetTextOutputHub())).Invoke<Response>("CreateStartListTextFile", new CreateStartListTextFileRequest { SegmentIdentifier = segment });
+        await (await BackendProcess.ConnectedAsync(client.GetCsvHub())).Invoke<Response>("CreateSegmentOacCsv", new CreateSegmentOacCsvRequest { SegmentIdentifier = segment });
+        var files = new Dictionary<string, string>();
+        for (var i = 0; i < 100 && !files.Values.Any(text => text.Contains("Combination Total Deviation")); i++, await Task.Delay(200))
+            files = Directory.Exists(folder) ? Directory.EnumerateFiles(folder, "*", SearchOption.AllDirectories).ToDictionary(Path.GetFileName, File.ReadAllText) : files;
+        Directory.Delete(folder, true);
+
+        Assert.True(files.Count >= 3, string.Join("\n----\n", files.Values) + backend.Output);
+        Assert.Contains(files.Values, text => text.StartsWith("01 ") && text.Contains("Berg", StringComparison.OrdinalIgnoreCase) && text.Contains("Dahl", StringComparison.OrdinalIgnoreCase));
+        var oac = Assert.Single(files.Values, text => text.Contains("Judge;;Deviation;Skater(s)/Couple(s)"));
+        Assert.Contains("Men" + Environment.NewLine + "Short Program", oac);
+        Assert.Contains("S;3;-3;;3T;;;", oac);
+        var bias = Assert.Single(files.Values, text => text.Contains("Combination Total Deviation"));
+        Assert.Contains($"{name.ToUpper()}  MEN SHORT PROGRAM;;;", bias);
     }
 
     [Fact]

@@ -319,7 +319,7 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
                 // A component the judge did not mark reads as zero and is then left out of the
                 // averages below, though its error flag is still recorded.
                 var judgementScore = judgement.SkatingComponents.TryGetValue(skatingComponent, out result) ? result : decimal.Zero;
-                if (season >= Season.TwentyTwenty)
+                if (season >= Season.Season1920)
                 {
                     var flag = ComponentHasPcsError(judgement, skatingComponent);
                     deviationPoints.CaseOfPcsErrorPerComponent.Add(skatingComponent, flag);
@@ -338,12 +338,12 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
                 // Before 14/15 the flag needs a deviation of at least 1.5. From 14/15 until 17/18
                 // it needs strictly more than 1.5. From 17/18 on it is never set.
                 var caseOfEvaluation = season >= Season.FourteenFifteen
-                    ? season < Season.SeventeenEighteen && componentScoreAbs > 1.5m
+                    ? season < Season.Season1718 && componentScoreAbs > 1.5m
                     : componentScoreAbs >= 1.5m;
 
                 deviationPoints.CaseOfEvaluationPerComponent.Add(skatingComponent, caseOfEvaluation);
                 deviationPoints.AcceptableScoreRangePerComponent.Add(skatingComponent,
-                    season < Season.SeventeenEighteen && componentScoreAbs > 1.5m);
+                    season < Season.Season1718 && componentScoreAbs > 1.5m);
                 total += componentScore;
                 noOfComponents++;
             }
@@ -351,7 +351,7 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
             // Before 17/18 the mean deviation is checked against 1.5. Later the signed sum is
             // checked against 4.5. Example: five components each marked 1.0 below average give a
             // total of 5.0, which is flagged.
-            if (season < Season.SeventeenEighteen)
+            if (season < Season.Season1718)
             {
                 deviationPoints.Total = Average(total, noOfComponents);
                 if (Math.Abs(deviationPoints.Total) > 1.5m)
@@ -436,7 +436,7 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
                 goeDeviationPoints.CaseOfEvaluationPerUnit.Add(false);
                 goeDeviationPoints.CaseOfEvaluationPerUnit2526.Add(false);
                 goeDeviationPoints.CaseOfGoeErrorPerUnit.Add(false);
-                if (season >= Season.TwentyTwenty)
+                if (season >= Season.Season1920)
                 {
                     goeDeviationPoints.CaseOfGoeErrorPerUnit[i] = UnitHasGoeError(segment, judgement, i);
                 }
@@ -467,7 +467,7 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
                 var caseOfEvaluation = season >= Season.FourteenFifteen ? unitPoints > unit : unitPoints >= unit;
 
                 goeDeviationPoints.CaseOfEvaluationPerUnit[i] = caseOfEvaluation;
-                if (season >= Season.TwentyTwenty)
+                if (season >= Season.Season1920)
                 {
                     // A unit is flagged when the panel's lowest and highest grades are four or
                     // more apart. A missing min or max counts as zero.
@@ -622,7 +622,7 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
             var category = segment.ParentCategory;
             var competitionSetting = category.ParentEvent.CompetitionSetting;
             // Open categories are never flagged for GOE errors.
-            if (category.Type == Category.Types.OPEN)
+            if (category.Level == Category.Levels.Open)
             {
                 return false;
             }
@@ -644,7 +644,7 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
             {
                 // Novice categories may go one step lower (-4) before being flagged; all others
                 // are capped at -3.
-                if (category.Type != Category.Types.NOVICE)
+                if (category.Level != Category.Levels.Novice)
                 {
                     return IsGoeHigherThan(judgement, unitIndex, -3);
                 }
@@ -658,7 +658,7 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
                 return IsGoeHigherThan(judgement, unitIndex, -3);
             }
 
-            if (category.Type == Category.Types.NOVICE || category.Type == Category.Types.BASIC_NOVICE)
+            if (category.Level == Category.Levels.Novice || category.Level == Category.Levels.BasicNovice)
             {
                 // For choreographic elements in novice and basic novice categories, '!' caps the
                 // GOE at 3 and 'e' caps it at 4. '!' is checked first.
@@ -685,16 +685,16 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
             {
                 var array2 = UnitErrorInformation.GetUnitInfo2(unit.ElementName, unit.Info, category).Split(',');
                 // More than one info entry (a comma-separated list) caps the GOE at -1. Before
-                // 2021 that is always the cap. From then on it is -2 when two or more entries
+                // 2020/21 that is always the cap. From then on it is -2 when two or more entries
                 // carry '<' or 'e', unless the category is advanced novice and an entry is 'e'.
                 if (array2.Length > 1)
                 {
-                    if (competitionSetting.Season < Season.TwentyTwentyOne)
+                    if (competitionSetting.Season < Season.Season2021)
                     {
                         return IsGoeHigherThan(judgement, unitIndex, -1);
                     }
 
-                    if (category.Type == Category.Types.ADVANCED_NOVICE && array2.Contains('e'.ToString()))
+                    if (category.Level == Category.Levels.AdvancedNovice && array2.Contains('e'.ToString()))
                     {
                         return IsGoeHigherThan(judgement, unitIndex, -1);
                     }
@@ -731,8 +731,8 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
                     return IsGoeHigherThan(judgement, unitIndex, -1);
                 }
 
-                if (category.Type == Category.Types.JUNIOR ||
-                    category.Type == Category.Types.SENIOR)
+                if (category.Level == Category.Levels.Junior ||
+                    category.Level == Category.Levels.Senior)
                 {
                     if (segment.IsFreeSegment())
                     {
@@ -743,11 +743,11 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
                                          .RemoveJumpSequenceFlag().Split('+'))
                             {
                                 // In free segments, a combination or sequence part that is a
-                                // no-value element but not invalid caps the GOE at 0 from 2021,
+                                // no-value element but not invalid caps the GOE at 0 from 2020/21,
                                 // and at -1 before that.
                                 if (TypeFinder.IsNoValueElement(unitElement, segment) && !unitElement.IsInvalid())
                                 {
-                                    if (competitionSetting.Season >= Season.TwentyTwentyOne)
+                                    if (competitionSetting.Season >= Season.Season2021)
                                     {
                                         return IsGoeHigherThan(judgement, unitIndex, 0);
                                     }

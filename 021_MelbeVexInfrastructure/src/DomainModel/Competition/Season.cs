@@ -2,7 +2,8 @@ namespace MelbeVex.Infrastructure.DomainModel.Competition;
 
 /// <summary>
 /// The numbers are stored values and differ from ValidationYear: Season1617 is 1 while Year1617 is
-/// 2.
+/// 2. Seasons before 2016/17 are negative, so they compare below Season1617; between -1 and 1 there
+/// was no room left, so ThirteenFourteen and FourteenFifteen also compare below Season04/Season09.
 /// </summary>
 public enum Season
 {
@@ -20,4 +21,6 @@ public enum Season
     Season2627 = 11,
     Season04 = -2,
     Season09 = -1,
+    ThirteenFourteen = -4,
+    FourteenFifteen = -3,
 }

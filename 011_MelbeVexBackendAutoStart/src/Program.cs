@@ -262,6 +262,9 @@ namespace MelbeVex.Backend.AutoStart
         /// </summary>
         private static void RegisterHubContexts(WebApplication app)
         {
+            // One batch: the startables waiting for hub contexts start only once every context is
+            // there, so none of them builds a singleton that misses a later hub's context.
+            var registrations = new List<IRegistration>();
             foreach (var hubType in HubTypes())
             {
                 var contextTypes = new List<Type> { typeof(IHubContext<>).MakeGenericType(hubType) };
@@ -274,10 +277,11 @@ namespace MelbeVex.Backend.AutoStart
                 }
                 foreach (var contextType in contextTypes.Where(contextType => !_container.Kernel.HasComponent(contextType)))
                 {
-                    _container.Register(Component.For(contextType)
+                    registrations.Add(Component.For(contextType)
                         .UsingFactoryMethod(() => app.Services.GetRequiredService(contextType)).LifestyleSingleton());
                 }
             }
+            _container.Register(registrations.ToArray());
         }
 
         private static void MapHubs(WebApplication app)

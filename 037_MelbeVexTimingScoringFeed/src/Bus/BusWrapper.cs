@@ -486,8 +486,8 @@ public class BusWrapper : IBusWrapper
     }
 
     /// <summary>
-    /// This throws when _publisherManager is null. OnMainBackupChanged calls it, so a switch to
-    /// main without a licence throws.
+    /// This throws when _publisherManager is null; OnMainBackupChanged checks that first, so a
+    /// switch to main without a licence only logs the restart hint.
     /// </summary>
     public bool IsMainPublisher()
     {
@@ -817,7 +817,7 @@ public class BusWrapper : IBusWrapper
 
         // Takeover is requested only when this instance becomes main while the feed still
         // considers it a backup. Losing main mode does not release mastership.
-        if (isMainMode && !IsMainPublisher()) SetToMain();
+        if (isMainMode && PublisherManagerFound() && !IsMainPublisher()) SetToMain();
     }
 
     private bool PermissionFound()

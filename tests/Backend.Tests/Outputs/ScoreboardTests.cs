@@ -1,3 +1,5 @@
+using Backend.Tests.RunSegment;
+using MelbeVex.Infrastructure.Common.Permissions;
 using ServiceContracts;
 using ServiceContracts.Events;
 using ServiceContracts.ScoreBoard;
@@ -8,7 +10,8 @@ namespace Backend.Tests.Outputs;
 
 /// <summary>
 /// The arena scoreboard (part 031). Its control hub is behind the scoreboard licence (the refusal is
-/// FederationScoreboardTests'); its settings hub keeps the name lengths of a competition.
+/// FederationScoreboardTests'), its screens go to clients connected as SCB in the Olympic user mode;
+/// its settings hub keeps the name lengths of a competition.
 /// </summary>
 [Collection("Backend")]
 public class ScoreboardTests
@@ -37,5 +40,28 @@ public class ScoreboardTests
         Assert.Null(unsaved.ScoreboardShortNameLength);
         Assert.Equal(saved.Detail.Id, stored.CompetitionId);
         Assert.Equal(("8", "14", "22"), (stored.ScoreboardShortNameLength, stored.ScoreboardMediumNameLength, stored.ScoreboardLongNameLength));
+    }
+
+    [Fact]
+    public async Task With_the_scoreboard_licence_in_the_olympic_mode_a_client_connected_as_SCB_receives_the_screens()
+    {
+        await using var backend = await BackendProcess.StartAsync(grant: BackendProcess.Grant(UserMode.Olympic, PermissionForFeature.Scoreboard));
+        RunSegmentTests.SeedShortProgram(backend);
+        await using var client = backend.CreateClient();
+        await using var scoreboard = backend.CreateClient("SCB");
+        var screens = await BackendProcess.ConnectedAsync(scoreboard.GetOrCreate("ScoreBoardHub"));
+        var warmup = new TaskCompletionSource<ShowWarmupGroupRequest>(TaskCreationOptions.RunContinuationsAsynchronously);
+        var clock = new TaskCompletionSource<ShowClockRequest>(TaskCreationOptions.RunContinuationsAsynchronously);
+        screens.On<ShowWarmupGroupRequest>("ShowWarmupGroup", screen => warmup.TrySetResult(screen));
+        screens.On<ShowClockRequest>("ShowClock", screen => clock.TrySetResult(screen));
+        await (await BackendProcess.ConnectedAsync(client.GetCompetitionOnlyHub())).Invoke<SetInitBackendResponse>("InitBackend", new SetInitBackendRequest());
+
+        await (await BackendProcess.ConnectedAsync(client.GetScoreBoardControlHub())).Invoke<Response>("PresentAllAthletesOfWarmupGroup", new PresentWarmupGroupRequest { SegmentId = RunSegmentTests.SegmentId, WarmupGroupNumber = 1 });
+        // The SCB client itself passes the Olympic mode check of the scoreboard hub.
+        await screens.Invoke<object>("ShowClock", new ShowClockRequest { IsVisible = true });
+
+        var shown = await warmup.Task.WaitAsync(TimeSpan.FromSeconds(20));
+        Assert.Equal((1, 1), (shown.WarmupGroupNumber, shown.StartNumber));
+        Assert.True((await clock.Task.WaitAsync(TimeSpan.FromSeconds(20))).IsVisible);
     }
 }

@@ -43,7 +43,11 @@ namespace MelbeVex.Settings
         #region Properties
 
         public IConfigurationHelper ConfigurationHelper { get; set; }
-        public IConnectionHandling ConnectionHandling { get; set; }
+        /// <summary>
+        /// Resolved when called: this singleton is built while the modules install (the clock
+        /// manager's legacy setting), before the connection handling can be.
+        /// </summary>
+        public Func<IConnectionHandling> ConnectionHandling { get; set; }
         public IDrawSettings DrawSettings { get; set; }
         public IEventAggregator EventAggregator { get; set; }
         public IMapper Mapper { get; set; }
@@ -312,7 +316,7 @@ namespace MelbeVex.Settings
         /// </summary>
         public Response UpdateAllConnectionStatus(Request request)
         {
-            ConnectionHandling?.UpdateAllConnectionStatus();
+            ConnectionHandling?.Invoke().UpdateAllConnectionStatus();
             return new Response();
         }
 

@@ -1,5 +1,8 @@
+using Backend.Tests.RunSegment;
+using MelbeVex.Infrastructure.Common.Permissions;
 using Microsoft.AspNetCore.SignalR;
 using ServiceContracts;
+using ServiceContracts.RunPerformance;
 using ServiceContracts.ScoreBoard;
 using Xunit;
 
@@ -8,7 +11,8 @@ namespace Backend.Tests.Outputs;
 /// <summary>
 /// The federation scoreboard (part 017) writes its pages into wwwroot/SCB beside the program and is
 /// installed only for the federation user mode, which no licence here grants: the start installs
-/// the arena scoreboard (part 031) instead, and the unlicensed scoreboard control is refused.
+/// the arena scoreboard (part 031) instead, and the unlicensed scoreboard control is refused. With the
+/// mode and the scoreboard licence the control hub and the run of the segment write its pages.
 /// </summary>
 [Collection("Backend")]
 public class FederationScoreboardTests
@@ -31,5 +35,41 @@ public class FederationScoreboardTests
 
         Assert.Contains("Forbidden", refused.Message);
         Assert.False(Directory.Exists(pages) && Directory.EnumerateFiles(pages).Any(), "The federation scoreboard wrote pages.");
+    }
+
+    [Fact]
+    public async Task In_the_federation_mode_with_the_scoreboard_licence_the_warm_up_group_and_the_presented_skater_are_written_as_pages()
+    {
+        var page = Path.Combine(BackendProcess.AppDirectory, "wwwroot", "SCB", "scb.htm");
+        await using var backend = await BackendProcess.StartAsync(grant: BackendProcess.Grant(UserMode.Federation, PermissionForFeature.Scoreboard));
+        RunSegmentTests.SeedShortProgram(backend);
+        await using var client = backend.CreateClient();
+        var runSegment = await BackendProcess.ConnectedAsync(client.GetRunSegmentHub());
+        await RunSegmentTests.SelectSegmentAndFirstSkaterAsync(runSegment);
+        async Task<string> PageWithAsync(string text)
+        {
+            var content = "";
+            for (var i = 0; i < 100 && !content.Contains(text, StringComparison.OrdinalIgnoreCase); i++, await Task.Delay(200))
+                content = File.Exists(page) ? File.ReadAllText(page) : "";
+            return content;
+        }
+
+        try
+        {
+            await (await BackendProcess.ConnectedAsync(client.GetScoreBoardControlHub())).Invoke<Response>("PresentAllAthletesOfWarmupGroup", new PresentWarmupGroupRequest { SegmentId = RunSegmentTests.SegmentId, WarmupGroupNumber = 1 });
+            var warmup = await PageWithAsync("Dahl");
+            await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = RunSegmentActions.PresentSkater, SelectionType = StartListSelectionTypes.Competitor });
+            var presented = await PageWithAsync("MEN - SHORT PROGRAM");
+
+            Assert.Contains("Berg", warmup, StringComparison.OrdinalIgnoreCase);
+            Assert.Contains("Dahl", warmup, StringComparison.OrdinalIgnoreCase);
+            Assert.Contains("MEN - SHORT PROGRAM", presented);
+            Assert.Contains("Berg", presented, StringComparison.OrdinalIgnoreCase);
+        }
+        finally
+        {
+            // The refusal test above finds no page in the folder it shares with this test.
+            Directory.Delete(Path.GetDirectoryName(page)!, true);
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System.Text.Json.Nodes;
 using System.Diagnostics;
 using Backend.Tests.Competition;
+using MelbeVex.Infrastructure.Common.Permissions;
 using Microsoft.AspNetCore.SignalR;
 using ServiceContracts;
 using ServiceContracts.Events;
@@ -31,11 +32,11 @@ public class PrintTests
     private static string ListTool => Path.Combine(BackendProcess.AppDirectory, OperatingSystem.IsWindows() ? "ListTool.exe" : "ListTool");
 
     /// <summary>A backend whose list tool output folder exists and whose list tool is the stand-in.</summary>
-    private static Task<BackendProcess> StartWithListToolAsync()
+    private static Task<BackendProcess> StartWithListToolAsync(string[] grant = null)
     {
         Environment.SetEnvironmentVariable("StListtool", ListTool);
         var output = Directory.CreateTempSubdirectory("melbevex-listtool-").FullName;
-        return BackendProcess.StartAsync(settings => settings["ListToolOutputPath"] = output);
+        return BackendProcess.StartAsync(settings => settings["ListToolOutputPath"] = output, grant);
     }
 
     private static CreatePdfSegmentRequest SegmentRequest(Setup setup, PrintTable printTable) => new()
@@ -111,6 +112,30 @@ public class PrintTests
         Assert.Contains("BERG", text, StringComparison.OrdinalIgnoreCase);
         Assert.Contains("DAHL", text, StringComparison.OrdinalIgnoreCase);
         Assert.EndsWith(".pdf", response.PdfFileName);
+    }
+
+    [Fact]
+    public async Task In_the_federation_mode_with_feature_d_a_segment_pdf_takes_one_athlete_per_page_and_no_versioned_copy()
+    {
+        await using var backend = await StartWithListToolAsync(BackendProcess.Grant(UserMode.Federation, PermissionForFeature.FeatureD));
+        var client = backend.CreateClient();
+        var setup = await CompetitionTests.CreateCompetitionAsync(client, "Fed" + backend.DatabaseName[^6..]);
+        await DrawAsync(client, setup);
+        var settingId = int.Parse(BackendProcess.MariaDb($"SELECT Setting_Id FROM `{backend.DatabaseName}`.Competition WHERE Id = {setup.Competition.Id}").Trim());
+        var print = await BackendProcess.ConnectedAsync(client.GetPrintHub());
+        await print.Invoke<Response>("SetPdfHeaderFooterSettings", new SetPdfHeaderFooterSettingsRequest { CompetitionSettingsId = settingId, PdfUseHeader = true, PdfUseFooter = true, OneAthletePerPage = true });
+
+        var response = await print.Invoke<CreatePdfResponse>("CreatePdfSegment", SegmentRequest(setup, PrintTable.OfficialStartLists));
+
+        Assert.Contains("DAHL", TextOf(response.PdfData), StringComparison.OrdinalIgnoreCase);
+        var cp = File.ReadAllText(Directory.EnumerateFiles(JsonNode.Parse(File.ReadAllText(backend.SettingsFile))!["ListToolOutputPath"]!.GetValue<string>(), "*.cpjson").Single());
+        // The CP document names the config columns in its definition and gives their values below [config].
+        var lines = cp.Split('\n').Select(line => line.TrimEnd('\r')).ToList();
+        var config = lines.First(line => line.StartsWith("config=")).Substring(7).Split(';').Zip(lines[lines.IndexOf("[config]") + 1].Split(';')).ToDictionary(pair => pair.First, pair => pair.Second);
+        Assert.Equal("y", config["yn_OneAthletePerPage"]);
+        var pdfs = Path.Combine(BackendProcess.AppDirectory, "Export", setup.Competition.ShortName, "PDF");
+        Assert.Contains(Directory.EnumerateFiles(pdfs, "*.pdf", SearchOption.AllDirectories), file => Path.GetFileName(file) == response.PdfFileName);
+        Assert.DoesNotContain(Directory.EnumerateDirectories(pdfs, "*", SearchOption.AllDirectories), folder => Path.GetFileName(folder) == "Version");
     }
 
     [Fact]

@@ -1,6 +1,8 @@
 using System.Text.Json.Nodes;
 using System.Diagnostics;
 using Backend.Tests.Competition;
+using Backend.Tests.RunSegment;
+using ServiceContracts.RunPerformance;
 using MelbeVex.Infrastructure.Common.Permissions;
 using Microsoft.AspNetCore.SignalR;
 using ServiceContracts;
@@ -136,6 +138,62 @@ public class PrintTests
         var pdfs = Path.Combine(BackendProcess.AppDirectory, "Export", setup.Competition.ShortName, "PDF");
         Assert.Contains(Directory.EnumerateFiles(pdfs, "*.pdf", SearchOption.AllDirectories), file => Path.GetFileName(file) == response.PdfFileName);
         Assert.DoesNotContain(Directory.EnumerateDirectories(pdfs, "*", SearchOption.AllDirectories), folder => Path.GetFileName(folder) == "Version");
+    }
+
+    [Fact]
+    public async Task With_the_judges_sheet_licences_a_category_with_several_athletes_per_page_takes_their_layouts()
+    {
+        await using var backend = await StartWithListToolAsync(BackendProcess.Grant(UserMode.NotAllowed, PermissionForFeature.MultipleAthletesPerJudgesPage, PermissionForFeature.LanrotroFeatures, PermissionForFeature.PrintingScoreJudgesProtocolMultiple));
+        var client = backend.CreateClient();
+        var setup = await CompetitionTests.CreateCompetitionAsync(client, "Judges Cup");
+        await DrawAsync(client, setup);
+        BackendProcess.MariaDb($"UPDATE `{backend.DatabaseName}`.Category SET MultipleAthletesPerJudgesPage = 1 WHERE Id = {setup.Category.Id}");
+        var print = await BackendProcess.ConnectedAsync(client.GetPrintHub());
+        var output = JsonNode.Parse(File.ReadAllText(backend.SettingsFile))!["ListToolOutputPath"]!.GetValue<string>();
+        async Task<string> CpOfAsync(PrintTable printTable)
+        {
+            await print.Invoke<CreatePdfResponse>("CreatePdfSegment", SegmentRequest(setup, printTable));
+            return File.ReadAllText(Directory.EnumerateFiles(output, "*.cpjson").Single());
+        }
+
+        var single = await CpOfAsync(PrintTable.ProtokollSingleJudgeMale);
+        var all = await CpOfAsync(PrintTable.JudgesSheetsForSingleJudgeAllOneWithLineups);
+        var multiple = await CpOfAsync(PrintTable._54_Mehrfach_Protokolle_Wertung);
+
+        Assert.Contains("JL_SingleJudge_all_lanrotro_1_skater.fmt", single);
+        Assert.Contains("JL_SingleJudge_all_lanrotro.fmt", all);
+        // The several-protocols code is printed as the protocol of the judges' sheets.
+        Assert.Contains(";_55_Protokoll_fur_Feldrichterblatter;", multiple);
+    }
+
+    [Fact]
+    public async Task With_the_officials_assessment_licences_its_reports_list_the_officials_and_the_deviations()
+    {
+        await using var backend = await StartWithListToolAsync(BackendProcess.Grant(UserMode.NotAllowed, PermissionForFeature.Oac, PermissionForFeature.ArbiterDeviation, PermissionForFeature.ExtendedCustomTemplates));
+        RunSegmentTests.SeedShortProgram(backend);
+        var client = backend.CreateClient();
+        var runSegment = await BackendProcess.ConnectedAsync(client.GetRunSegmentHub());
+        await RunSegmentTests.SelectSegmentAndFirstSkaterAsync(runSegment);
+        await RunSegmentTests.MarkFirstSkaterAsync(await BackendProcess.ConnectedAsync(client.GetTechnicalPanelHub()), await BackendProcess.ConnectedAsync(client.GetJudgesInputHub()), "3", "3", "-3");
+        await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = RunSegmentActions.ShowScores, SelectionType = StartListSelectionTypes.Competitor });
+        var print = await BackendProcess.ConnectedAsync(client.GetPrintHub());
+        var output = JsonNode.Parse(File.ReadAllText(backend.SettingsFile))!["ListToolOutputPath"]!.GetValue<string>();
+        var request = new CreatePdfSegmentRequest { SegmentId = new Identifier { Id = RunSegmentTests.SegmentId }, CategoryId = new Identifier { Id = 900201 }, CompetitionId = new Identifier { Id = 900111 } };
+        async Task<string> CpOfAsync(PrintTable printTable)
+        {
+            request.PrintThat = printTable;
+            await print.Invoke<CreatePdfResponse>("CreatePdfSegment", request);
+            return File.ReadAllText(Directory.EnumerateFiles(output, "*.cpjson").Single());
+        }
+
+        var officials = await CpOfAsync(PrintTable.OAC);
+        var elements = await CpOfAsync(PrintTable.html010);
+        var components = await CpOfAsync(PrintTable.DataProgramComponentScore);
+
+        Assert.Contains(";Judge;;;;Ms. Joe THREE;", officials);
+        // Judge 3 (column J3, then its flag) graded the 3T 2.67 below the panel: a flagged negative deviation.
+        Assert.Contains(elements.Split('\n'), line => line.StartsWith("; (-);;900451;") && line.Contains(";n;0.00;n;2.67;y;"));
+        Assert.Contains(components.Split('\n'), line => line.StartsWith("900451;") && line.Contains("Skating Skills"));
     }
 
     [Fact]

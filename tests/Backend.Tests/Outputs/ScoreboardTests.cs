@@ -2,6 +2,7 @@ using Backend.Tests.RunSegment;
 using MelbeVex.Infrastructure.Common.Permissions;
 using ServiceContracts;
 using ServiceContracts.Events;
+using ServiceContracts.Publisher;
 using ServiceContracts.ScoreBoard;
 using ServiceContracts.SignalR;
 using Xunit;
@@ -11,6 +12,7 @@ namespace Backend.Tests.Outputs;
 /// <summary>
 /// The arena scoreboard (part 031). Its control hub is behind the scoreboard licence (the refusal is
 /// FederationScoreboardTests'), its screens go to clients connected as SCB in the Olympic user mode;
+/// in the scoreboard user mode the connection list names the scoreboard instead of the television;
 /// its settings hub keeps the name lengths of a competition.
 /// </summary>
 [Collection("Backend")]
@@ -63,5 +65,26 @@ public class ScoreboardTests
         var shown = await warmup.Task.WaitAsync(TimeSpan.FromSeconds(20));
         Assert.Equal((1, 1), (shown.WarmupGroupNumber, shown.StartNumber));
         Assert.True((await clock.Task.WaitAsync(TimeSpan.FromSeconds(20))).IsVisible);
+    }
+
+    [Fact]
+    public async Task In_the_scoreboard_mode_the_connections_list_the_scoreboard_and_not_the_television()
+    {
+        await using var backend = await BackendProcess.StartAsync(grant: BackendProcess.Grant(UserMode.Scb, PermissionForFeature.TelevisionScreen));
+        await using var client = backend.CreateClient();
+        var live = await BackendProcess.ConnectedAsync(client.GetLiveHub());
+        var names = new List<string>();
+        var scoreboard = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+        live.On<ConnectionResponse>("ConnectionChanged", changed =>
+        {
+            lock (names) names.Add(changed.Name);
+            if (changed.Name == "Scoreboard") scoreboard.TrySetResult();
+        });
+
+        await (await BackendProcess.ConnectedAsync(client.GetSettingsHub())).Invoke<Response>("UpdateAllConnectionStatus", new Request());
+
+        // The scoreboard entry comes last, after the television entry when there is one.
+        await scoreboard.Task.WaitAsync(TimeSpan.FromSeconds(20));
+        lock (names) Assert.DoesNotContain("TV", names);
     }
 }

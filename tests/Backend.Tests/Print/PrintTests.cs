@@ -68,6 +68,13 @@ public class PrintTests
         return string.Join("\n", document.GetPages().Select(page => page.Text));
     }
 
+    /// <summary>The CP document names the config columns in its definition and gives their values below [config].</summary>
+    private static Dictionary<string, string> ConfigOf(string cp)
+    {
+        var lines = cp.Split('\n').Select(line => line.TrimEnd('\r')).ToList();
+        return lines.First(line => line.StartsWith("config=")).Substring(7).Split(';').Zip(lines[lines.IndexOf("[config]") + 1].Split(';')).ToDictionary(pair => pair.First, pair => pair.Second);
+    }
+
     private static async Task<CompetitionDetailsDto> SaveCompetitionAsync(ServiceFactory client, string name)
     {
         var competitions = await BackendProcess.ConnectedAsync(client.GetCompetitionOnlyHub());
@@ -131,19 +138,16 @@ public class PrintTests
 
         Assert.Contains("DAHL", TextOf(response.PdfData), StringComparison.OrdinalIgnoreCase);
         var cp = File.ReadAllText(Directory.EnumerateFiles(JsonNode.Parse(File.ReadAllText(backend.SettingsFile))!["ListToolOutputPath"]!.GetValue<string>(), "*.cpjson").Single());
-        // The CP document names the config columns in its definition and gives their values below [config].
-        var lines = cp.Split('\n').Select(line => line.TrimEnd('\r')).ToList();
-        var config = lines.First(line => line.StartsWith("config=")).Substring(7).Split(';').Zip(lines[lines.IndexOf("[config]") + 1].Split(';')).ToDictionary(pair => pair.First, pair => pair.Second);
-        Assert.Equal("y", config["yn_OneAthletePerPage"]);
+        Assert.Equal("y", ConfigOf(cp)["yn_OneAthletePerPage"]);
         var pdfs = Path.Combine(BackendProcess.AppDirectory, "Export", setup.Competition.ShortName, "PDF");
         Assert.Contains(Directory.EnumerateFiles(pdfs, "*.pdf", SearchOption.AllDirectories), file => Path.GetFileName(file) == response.PdfFileName);
         Assert.DoesNotContain(Directory.EnumerateDirectories(pdfs, "*", SearchOption.AllDirectories), folder => Path.GetFileName(folder) == "Version");
     }
 
     [Fact]
-    public async Task With_the_judges_sheet_licences_a_category_with_several_athletes_per_page_takes_their_layouts()
+    public async Task In_the_basic_mode_with_the_judges_sheet_licences_a_category_with_several_athletes_per_page_takes_their_layouts()
     {
-        await using var backend = await StartWithListToolAsync(BackendProcess.Grant(UserMode.NotAllowed, PermissionForFeature.MultipleAthletesPerJudgesPage, PermissionForFeature.LanrotroFeatures, PermissionForFeature.PrintingScoreJudgesProtocolMultiple));
+        await using var backend = await StartWithListToolAsync(BackendProcess.Grant(UserMode.Basic, PermissionForFeature.MultipleAthletesPerJudgesPage, PermissionForFeature.LanrotroFeatures, PermissionForFeature.PrintingScoreJudgesProtocolMultiple));
         var client = backend.CreateClient();
         var setup = await CompetitionTests.CreateCompetitionAsync(client, "Judges Cup");
         await DrawAsync(client, setup);
@@ -164,6 +168,7 @@ public class PrintTests
         Assert.Contains("JL_SingleJudge_all_lanrotro.fmt", all);
         // The several-protocols code is printed as the protocol of the judges' sheets.
         Assert.Contains(";_55_Protokoll_fur_Feldrichterblatter;", multiple);
+        Assert.Equal("n", ConfigOf(single)["UserMode"]);
     }
 
     [Fact]

@@ -5,6 +5,9 @@ using System.Text.Json.Nodes;
 using Backend.Tests.RunSegment;
 using CPDocument.Next.Operations;
 using Backend.Tests.Competition;
+using Backend.Tests.RunSegment;
+using ServiceContracts.RunPerformance;
+using MelbeVex.Infrastructure.Common.Permissions;
 using Microsoft.AspNetCore.SignalR;
 using ServiceContracts;
 using ServiceContracts.Events;
@@ -36,11 +39,11 @@ public class PrintTests
     private static string ListTool => Path.Combine(BackendProcess.AppDirectory, OperatingSystem.IsWindows() ? "ListTool.exe" : "ListTool");
 
     /// <summary>A backend whose list tool output folder exists and whose list tool is the stand-in.</summary>
-    private static Task<BackendProcess> StartWithListToolAsync()
+    private static Task<BackendProcess> StartWithListToolAsync(string[] grant = null)
     {
         Environment.SetEnvironmentVariable("StListtool", ListTool);
         var output = Directory.CreateTempSubdirectory("melbevex-listtool-").FullName;
-        return BackendProcess.StartAsync(settings => settings["ListToolOutputPath"] = output);
+        return BackendProcess.StartAsync(settings => settings["ListToolOutputPath"] = output, grant);
     }
 
     private static CreatePdfSegmentRequest SegmentRequest(Setup setup, PrintTable printTable) => new()
@@ -76,6 +79,13 @@ public class PrintTests
         var file = Path.GetTempFileName();
         File.WriteAllBytes(file, response.CpData);
         return DocumentLoader.Load(file, Encoding.UTF8).GetSection(name);
+    }
+
+    /// <summary>The CP document names the config columns in its definition and gives their values below [config].</summary>
+    private static Dictionary<string, string> ConfigOf(string cp)
+    {
+        var lines = cp.Split('\n').Select(line => line.TrimEnd('\r')).ToList();
+        return lines.First(line => line.StartsWith("config=")).Substring(7).Split(';').Zip(lines[lines.IndexOf("[config]") + 1].Split(';')).ToDictionary(pair => pair.First, pair => pair.Second);
     }
 
     private static async Task<CompetitionDetailsDto> SaveCompetitionAsync(ServiceFactory client, string name)
@@ -134,7 +144,7 @@ public class PrintTests
         await using var client = backend.CreateClient();
         var runSegment = await BackendProcess.ConnectedAsync(client.GetRunSegmentHub());
         await RunSegmentTests.SelectSegmentAndFirstSkaterAsync(runSegment);
-        await RunSegmentTests.ScoreFirstSkaterAsync(await BackendProcess.ConnectedAsync(client.GetTechnicalPanelHub()), await BackendProcess.ConnectedAsync(client.GetJudgesInputHub()));
+        await RunSegmentTests.MarkFirstSkaterAsync(await BackendProcess.ConnectedAsync(client.GetTechnicalPanelHub()), await BackendProcess.ConnectedAsync(client.GetJudgesInputHub()), "2", "2", "2");
         await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = RunSegmentActions.ShowScores, SelectionType = StartListSelectionTypes.Competitor });
         await RunSegmentTests.StateWhenAsync(runSegment, state => state.Status == RunSegmentStatus.ShowingScores);
         var print = await BackendProcess.ConnectedAsync(client.GetPrintHub());
@@ -186,6 +196,84 @@ public class PrintTests
             Assert.Contains("Anders BERG", text);
             Assert.Contains("Carl DAHL", text);
         }
+    }
+
+    [Fact]
+    public async Task In_the_federation_mode_with_feature_d_a_segment_pdf_takes_one_athlete_per_page_and_no_versioned_copy()
+    {
+        await using var backend = await StartWithListToolAsync(BackendProcess.Grant(UserMode.Federation, PermissionForFeature.FeatureD));
+        var client = backend.CreateClient();
+        var setup = await CompetitionTests.CreateCompetitionAsync(client, "Fed" + backend.DatabaseName[^6..]);
+        await DrawAsync(client, setup);
+        var settingId = int.Parse(BackendProcess.MariaDb($"SELECT Setting_Id FROM `{backend.DatabaseName}`.Competition WHERE Id = {setup.Competition.Id}").Trim());
+        var print = await BackendProcess.ConnectedAsync(client.GetPrintHub());
+        await print.Invoke<Response>("SetPdfHeaderFooterSettings", new SetPdfHeaderFooterSettingsRequest { CompetitionSettingsId = settingId, PdfUseHeader = true, PdfUseFooter = true, OneAthletePerPage = true });
+
+        var response = await print.Invoke<CreatePdfResponse>("CreatePdfSegment", SegmentRequest(setup, PrintTable.OfficialStartLists));
+
+        Assert.Contains("DAHL", TextOf(response.PdfData), StringComparison.OrdinalIgnoreCase);
+        var cp = File.ReadAllText(Directory.EnumerateFiles(JsonNode.Parse(File.ReadAllText(backend.SettingsFile))!["ListToolOutputPath"]!.GetValue<string>(), "*.cpjson").Single());
+        Assert.Equal("y", ConfigOf(cp)["yn_OneAthletePerPage"]);
+        var pdfs = Path.Combine(BackendProcess.AppDirectory, "Export", setup.Competition.ShortName, "PDF");
+        Assert.Contains(Directory.EnumerateFiles(pdfs, "*.pdf", SearchOption.AllDirectories), file => Path.GetFileName(file) == response.PdfFileName);
+        Assert.DoesNotContain(Directory.EnumerateDirectories(pdfs, "*", SearchOption.AllDirectories), folder => Path.GetFileName(folder) == "Version");
+    }
+
+    [Fact]
+    public async Task In_the_basic_mode_with_the_judges_sheet_licences_a_category_with_several_athletes_per_page_takes_their_layouts()
+    {
+        await using var backend = await StartWithListToolAsync(BackendProcess.Grant(UserMode.Basic, PermissionForFeature.MultipleAthletesPerJudgesPage, PermissionForFeature.LanrotroFeatures, PermissionForFeature.PrintingScoreJudgesProtocolMultiple));
+        var client = backend.CreateClient();
+        var setup = await CompetitionTests.CreateCompetitionAsync(client, "Judges Cup");
+        await DrawAsync(client, setup);
+        BackendProcess.MariaDb($"UPDATE `{backend.DatabaseName}`.Category SET MultipleAthletesPerJudgesPage = 1 WHERE Id = {setup.Category.Id}");
+        var print = await BackendProcess.ConnectedAsync(client.GetPrintHub());
+        var output = JsonNode.Parse(File.ReadAllText(backend.SettingsFile))!["ListToolOutputPath"]!.GetValue<string>();
+        async Task<string> CpOfAsync(PrintTable printTable)
+        {
+            await print.Invoke<CreatePdfResponse>("CreatePdfSegment", SegmentRequest(setup, printTable));
+            return File.ReadAllText(Directory.EnumerateFiles(output, "*.cpjson").Single());
+        }
+
+        var single = await CpOfAsync(PrintTable.ProtokollSingleJudgeMale);
+        var all = await CpOfAsync(PrintTable.JudgesSheetsForSingleJudgeAllOneWithLineups);
+        var multiple = await CpOfAsync(PrintTable._54_Mehrfach_Protokolle_Wertung);
+
+        Assert.Contains("JL_SingleJudge_all_lanrotro_1_skater.fmt", single);
+        Assert.Contains("JL_SingleJudge_all_lanrotro.fmt", all);
+        // The several-protocols code is printed as the protocol of the judges' sheets.
+        Assert.Contains(";_55_Protokoll_fur_Feldrichterblatter;", multiple);
+        Assert.Equal("n", ConfigOf(single)["UserMode"]);
+    }
+
+    [Fact]
+    public async Task With_the_officials_assessment_licences_its_reports_list_the_officials_and_the_deviations()
+    {
+        await using var backend = await StartWithListToolAsync(BackendProcess.Grant(UserMode.NotAllowed, PermissionForFeature.Oac, PermissionForFeature.ArbiterDeviation, PermissionForFeature.ExtendedCustomTemplates));
+        RunSegmentTests.SeedShortProgram(backend);
+        var client = backend.CreateClient();
+        var runSegment = await BackendProcess.ConnectedAsync(client.GetRunSegmentHub());
+        await RunSegmentTests.SelectSegmentAndFirstSkaterAsync(runSegment);
+        await RunSegmentTests.MarkFirstSkaterAsync(await BackendProcess.ConnectedAsync(client.GetTechnicalPanelHub()), await BackendProcess.ConnectedAsync(client.GetJudgesInputHub()), "3", "3", "-3");
+        await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = RunSegmentActions.ShowScores, SelectionType = StartListSelectionTypes.Competitor });
+        var print = await BackendProcess.ConnectedAsync(client.GetPrintHub());
+        var output = JsonNode.Parse(File.ReadAllText(backend.SettingsFile))!["ListToolOutputPath"]!.GetValue<string>();
+        var request = new CreatePdfSegmentRequest { SegmentId = new Identifier { Id = RunSegmentTests.SegmentId }, CategoryId = new Identifier { Id = RunSegmentTests.CategoryId }, CompetitionId = new Identifier { Id = 900111 } };
+        async Task<string> CpOfAsync(PrintTable printTable)
+        {
+            request.PrintThat = printTable;
+            await print.Invoke<CreatePdfResponse>("CreatePdfSegment", request);
+            return File.ReadAllText(Directory.EnumerateFiles(output, "*.cpjson").Single());
+        }
+
+        var officials = await CpOfAsync(PrintTable.OAC);
+        var elements = await CpOfAsync(PrintTable.html010);
+        var components = await CpOfAsync(PrintTable.DataProgramComponentScore);
+
+        Assert.Contains(";Judge;;;;Ms. Joe THREE;", officials);
+        // Judge 3 (column J3, then its flag) graded the 3T 2.67 below the panel: a flagged negative deviation.
+        Assert.Contains(elements.Split('\n'), line => line.StartsWith("; (-);;900451;") && line.Contains(";n;0.00;n;2.67;y;"));
+        Assert.Contains(components.Split('\n'), line => line.StartsWith("900451;") && line.Contains("Skating Skills"));
     }
 
     [Fact]

@@ -1,7 +1,7 @@
 namespace DradeZa.Feed.ServiceContract
 {
     /// <summary>
-    /// Implicit values: GOLD 1, SILVER 2, BRONZE 3.
+    /// Implicit values: GOLD 1, SILVER 2, BRONZE 3, and the appended M 4, NN 5.
     /// </summary>
     public enum BaseCompleteResultMedalKind
     {
@@ -23,6 +23,16 @@ namespace DradeZa.Feed.ServiceContract
         /// <summary>
         /// Bronze Medal
         /// </summary>
-        BRONZE
+        BRONZE,
+
+        /// <summary>
+        /// Medal awarded
+        /// </summary>
+        M,
+
+        /// <summary>
+        /// No medal awarded
+        /// </summary>
+        NN
     }
 }

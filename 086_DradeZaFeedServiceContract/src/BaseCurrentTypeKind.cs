@@ -1,7 +1,7 @@
 namespace DradeZa.Feed.ServiceContract
 {
     /// <summary>
-    /// LAST, CURRENT and NEXT are numbered 1 to 3 in that order.
+    /// LAST, CURRENT and NEXT are numbered 1 to 3 in that order; the appended RANK1 and RANK3 are 4 and 5.
     /// </summary>
     public enum BaseCurrentTypeKind
     {
@@ -23,6 +23,16 @@ namespace DradeZa.Feed.ServiceContract
         /// <summary>
         /// Next Current
         /// </summary>
-        NEXT = 3
+        NEXT = 3,
+
+        /// <summary>
+        /// Leader
+        /// </summary>
+        RANK1 = 4,
+
+        /// <summary>
+        /// Third-placed
+        /// </summary>
+        RANK3 = 5
     }
 }

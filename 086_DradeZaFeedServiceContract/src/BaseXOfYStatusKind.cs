@@ -1,7 +1,7 @@
 namespace DradeZa.Feed.ServiceContract
 {
     /// <summary>
-    /// Implicit values run from STARTLIST 1 to PROJECTED 10, the same as BaseCupInfoStatusKind.
+    /// Implicit values run from STARTLIST 1 to PROJECTED 10, the same as BaseCupInfoStatusKind; the appended NOTPRESELECTED to DELETION are 11 to 15.
     /// Inserting a member shifts every later value.
     /// </summary>
     public enum BaseXOfYStatusKind
@@ -59,6 +59,31 @@ namespace DradeZa.Feed.ServiceContract
         /// <summary>
         /// Projected
         /// </summary>
-        PROJECTED
+        PROJECTED,
+
+        /// <summary>
+        /// Not preselected
+        /// </summary>
+        NOTPRESELECTED,
+
+        /// <summary>
+        /// Preselected
+        /// </summary>
+        PRESELECTED,
+
+        /// <summary>
+        /// Correction
+        /// </summary>
+        CORRECTION,
+
+        /// <summary>
+        /// Modification
+        /// </summary>
+        MODIFICATION,
+
+        /// <summary>
+        /// Deletion
+        /// </summary>
+        DELETION
     }
 }

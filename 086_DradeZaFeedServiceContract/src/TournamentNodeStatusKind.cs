@@ -1,7 +1,7 @@
 namespace DradeZa.Feed.ServiceContract
 {
     /// <summary>
-    /// Values are explicit from 1 to 11, so they are fixed on the wire regardless of member order.
+    /// Values are explicit from 1 to 18, so they are fixed on the wire regardless of member order.
     /// </summary>
     public enum TournamentNodeStatusKind
     {
@@ -63,6 +63,41 @@ namespace DradeZa.Feed.ServiceContract
         /// <summary>
         /// Rescheduled
         /// </summary>
-        RESCHEDULED = 11
+        RESCHEDULED = 11,
+
+        /// <summary>
+        /// Waiting
+        /// </summary>
+        WAITING = 12,
+
+        /// <summary>
+        /// Shortened
+        /// </summary>
+        SHORTENED = 13,
+
+        /// <summary>
+        /// Unofficial
+        /// </summary>
+        UNOFFICIAL = 14,
+
+        /// <summary>
+        /// Final
+        /// </summary>
+        FINAL = 15,
+
+        /// <summary>
+        /// Informal
+        /// </summary>
+        INFORMAL = 16,
+
+        /// <summary>
+        /// Inofficial
+        /// </summary>
+        INOFFICIAL = 17,
+
+        /// <summary>
+        /// Official
+        /// </summary>
+        OFFICIAL = 18
     }
 }

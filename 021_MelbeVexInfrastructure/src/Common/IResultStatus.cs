@@ -29,4 +29,9 @@ public enum ResultStatusType
 	Running,
 	Incomplete,
 	Cancelled,
+	NotPreSelected,
+	Corrected,
+	Modified,
+	Deleted,
+	FinalPreselection,
 }

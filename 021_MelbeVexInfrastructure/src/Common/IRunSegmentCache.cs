@@ -78,4 +78,6 @@ public enum SegmentCompetitorResult
 	Free = 4,
 	CurrentRun = 5,
 	HighestScoringRun = 6,
+	Rank1 = 7,
+	Rank3 = 8,
 }

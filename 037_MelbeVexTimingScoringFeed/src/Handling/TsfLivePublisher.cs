@@ -340,11 +340,11 @@ namespace MelbeVex.TimingScoringFeed.Handling
                     // last, after all the data it refers to.
                     var marker = new DradeZa.Feed.DataModel.Marker
                     {
-                        Type = DradeZa.Feed.DataModel.MarkerTypeKind.Official,
-                        Code = DradeZa.Feed.DataModel.MarkerCodeKind.ActionOrder,
+                        Type = DradeZa.Feed.DataModel.MarkerTypeKind.UNIT,
+                        Code = DradeZa.Feed.DataModel.MarkerCodeKind.OFFICIAL,
                         Value = TournamentNodeIdGenerator.GetTournamentNodeFrom(
                             segment,
-                            DradeZa.Feed.ServiceContract.TournamentNodeTypeKind.Unit)
+                            DradeZa.Feed.ServiceContract.TournamentNodeTypeKind.UNIT)
                     };
                     BusWrapper.PublishMarker(marker);
                     transaction.Rollback();

@@ -108,7 +108,7 @@ namespace MelbeVex.TimingScoringFeed.Helper
                         ShortName = p.sessionShortName,
                         LongName = p.sessionName
                     },
-                    Type = TournamentNodeTypeKind.Session,
+                    Type = TournamentNodeTypeKind.SESSION,
                     ScheduledDate = new BaseStartEndDate
                     {
                         Start = new BaseDateTime
@@ -154,9 +154,9 @@ namespace MelbeVex.TimingScoringFeed.Helper
                 })
                 .Select(p => new Rel_TournamentNode_TournamentNode
                 {
-                    TournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(p.segment, TournamentNodeTypeKind.Segment),
+                    TournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(p.segment, TournamentNodeTypeKind.PHASE),
                     ParentTournamentNodeId = p.sessionTournamentNodeId,
-                    Type = Rel_TournamentNode_TournamentNodeTypeKind.IsContainedBy,
+                    Type = Rel_TournamentNode_TournamentNodeTypeKind.SESSION,
                     Order = order++
                 })
                 .ToList();
@@ -189,7 +189,7 @@ namespace MelbeVex.TimingScoringFeed.Helper
             // Any trailing semicolons are trimmed from the event id before one separator is added.
             // For example, "E1;" and "E1" both give "E1;FSK" followed by the formatted session
             // number.
-            return TournamentNodeIdGenerator.GetTournamentNodeFrom(competitionSetting, TournamentNodeTypeKind.Event)
+            return TournamentNodeIdGenerator.GetTournamentNodeFrom(competitionSetting, TournamentNodeTypeKind.EVENT)
                        .TrimEnd(';') + ";" + GetSessionNumber(sessionNumber);
         }
 
@@ -230,7 +230,7 @@ namespace MelbeVex.TimingScoringFeed.Helper
             // With one segment in progress and the rest scheduled, the session is in progress.
             var statusesFromImportantToUnImportant = new List<Segment.ScheduleStatus>
             {
-                Segment.ScheduleStatus.InProgress,
+                Segment.ScheduleStatus.Running,
                 Segment.ScheduleStatus.RunningOrder,
                 Segment.ScheduleStatus.StartList,
                 Segment.ScheduleStatus.DrawSet,

@@ -27,29 +27,29 @@ public class TsfAutoMapperConfiguration : Profile
     private static BaseXOfYStatusKind TsfResultStatusTypeConverter(ResultStatusType resultStatusType, BaseXOfYStatusKind baseXofYStatusKind)
     {
         // Any state without a case here, including values added to ResultStatusType later, maps to
-        // None instead of failing.
+        // UNDEFINED instead of failing.
         switch (resultStatusType)
         {
             case ResultStatusType.NotPreSelected:
-                return BaseXOfYStatusKind.NotPreselected;
-            // Internal names differ from feed names, so Preliminary becomes Provisional and
-            // FinalPreselection becomes Preselected; keep pairs aligned by meaning, not spelling.
-            case ResultStatusType.Preliminary:
-                return BaseXOfYStatusKind.Provisional;
+                return BaseXOfYStatusKind.NOTPRESELECTED;
+            // Internal names differ from feed names, so FinalPreselection becomes PRESELECTED and
+            // Corrected becomes CORRECTION; keep pairs aligned by meaning, not spelling.
+            case ResultStatusType.PROVISIONAL:
+                return BaseXOfYStatusKind.PROVISIONAL;
             case ResultStatusType.OFFICIAL:
-                return BaseXOfYStatusKind.Official;
-            case ResultStatusType.ProtestBeingProcessed:
-                return BaseXOfYStatusKind.Protest;
+                return BaseXOfYStatusKind.OFFICIAL;
+            case ResultStatusType.PROTESTED:
+                return BaseXOfYStatusKind.PROTESTED;
             case ResultStatusType.Corrected:
-                return BaseXOfYStatusKind.Correction;
+                return BaseXOfYStatusKind.CORRECTION;
             case ResultStatusType.Modified:
-                return BaseXOfYStatusKind.Modification;
+                return BaseXOfYStatusKind.MODIFICATION;
             case ResultStatusType.Deleted:
-                return BaseXOfYStatusKind.Deletion;
+                return BaseXOfYStatusKind.DELETION;
             case ResultStatusType.FinalPreselection:
-                return BaseXOfYStatusKind.Preselected;
+                return BaseXOfYStatusKind.PRESELECTED;
             default:
-                return BaseXOfYStatusKind.None;
+                return BaseXOfYStatusKind.UNDEFINED;
         }
     }
 
@@ -62,31 +62,31 @@ public class TsfAutoMapperConfiguration : Profile
         switch (scheduleStatus)
         {
             case ScheduleStatus.Scheduled:
-                return TournamentNodeStatusKind.Scheduled;
+                return TournamentNodeStatusKind.SCHEDULED;
             case ScheduleStatus.Waiting:
-                return TournamentNodeStatusKind.Waiting;
+                return TournamentNodeStatusKind.WAITING;
             case ScheduleStatus.Shortened:
-                return TournamentNodeStatusKind.Shortened;
+                return TournamentNodeStatusKind.SHORTENED;
             case ScheduleStatus.Unofficial:
-                return TournamentNodeStatusKind.Unofficial;
+                return TournamentNodeStatusKind.UNOFFICIAL;
             case ScheduleStatus.Rescheduled:
-                return TournamentNodeStatusKind.Rescheduled;
+                return TournamentNodeStatusKind.RESCHEDULED;
             case ScheduleStatus.Final:
-                return TournamentNodeStatusKind.Final;
+                return TournamentNodeStatusKind.FINAL;
             case ScheduleStatus.Postponed:
-                return TournamentNodeStatusKind.Postponed;
+                return TournamentNodeStatusKind.POSTPONED;
             case ScheduleStatus.Informal:
-                return TournamentNodeStatusKind.Informal;
+                return TournamentNodeStatusKind.INFORMAL;
             // Inofficial and Unofficial are separate states on both sides and must not be merged.
             case ScheduleStatus.Inofficial:
-                return TournamentNodeStatusKind.Inofficial;
+                return TournamentNodeStatusKind.INOFFICIAL;
             case ScheduleStatus.Official:
-                return TournamentNodeStatusKind.Official;
+                return TournamentNodeStatusKind.OFFICIAL;
             case ScheduleStatus.Cancelled:
-                return TournamentNodeStatusKind.Canceled;
-            // Unlisted schedule states fall back to None.
+                return TournamentNodeStatusKind.CANCELLED;
+            // Unlisted schedule states fall back to UNDEFINED.
             default:
-                return TournamentNodeStatusKind.None;
+                return TournamentNodeStatusKind.UNDEFINED;
         }
     }
 }

@@ -70,7 +70,7 @@ public class TransportDisciplineParticipants : TransportParticipantBase, ITransp
             {
                 ParticipantId = participant.ParticipantId,
                 TournamentNodeId = tournamentNodeId,
-                Type = RegistrationTypeKind.Discipline,
+                Type = RegistrationTypeKind.ATHLETE,
                 Status = GetRegistrationStatus(competitor.Accreditations[competitionSetting].AccreditationStatus),
                 Details =
                 {
@@ -123,7 +123,7 @@ public class TransportDisciplineParticipants : TransportParticipantBase, ITransp
             {
                 ParticipantId = participant.ParticipantId,
                 TournamentNodeId = tournamentNodeId,
-                Type = RegistrationTypeKind.TeamCompetitor,
+                Type = RegistrationTypeKind.TEAM,
                 Status = GetRegistrationStatus(competitor.GetAccreditation(competitionSetting)?.AccreditationStatus),
                 Details =
                 {
@@ -145,7 +145,7 @@ public class TransportDisciplineParticipants : TransportParticipantBase, ITransp
 
             // The call dispatches to the Visit overload for the competitor's type. It returns an
             // empty array for singles and synchronized teams.
-            var members = competitor.Accept(this, parameter);
+            var members = competitor.Accept<Rel_Participant_Participant[], ParticipantParameter>(this, parameter);
 
             relationsList.Add((members, participant.ParticipantId));
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using DradeZa.Feed.Infrastructure.Extensions;
 using MelbeVex.Infrastructure.Common.Calculation;
 using DomainModel_Athletes = MelbeVex.Infrastructure.DomainModel.Athletes;
 using DomainModel_Competition = MelbeVex.Infrastructure.DomainModel.Competition;
@@ -102,8 +103,8 @@ public class TransportEventParticipants : TransportParticipantBase, ITransportEv
           ParticipantId = participant.ParticipantId,
           TournamentNodeId = eventId,
           Type = entry.Competitor is DomainModel_Athletes.Single
-            ? ServiceContract.RegistrationTypeKind.Person
-            : ServiceContract.RegistrationTypeKind.Couple,
+            ? ServiceContract.RegistrationTypeKind.ATHLETE
+            : ServiceContract.RegistrationTypeKind.TEAM,
           Status = GetEntryStatus(entry.Status)
         };
 
@@ -114,7 +115,7 @@ public class TransportEventParticipants : TransportParticipantBase, ITransportEv
 
         var parameters = new ParticipantParameter { CompetitionSetting = competitionSetting };
         ServiceContract.Rel_Participant_Participant[] relations =
-          entry.Competitor.Accept(this, parameters);
+          entry.Competitor.Accept<ServiceContract.Rel_Participant_Participant[], ParticipantParameter>(this, parameters);
 
         if (relations.Length != 0)
         {
@@ -176,7 +177,7 @@ public class TransportEventParticipants : TransportParticipantBase, ITransportEv
           {
             ParticipantId = participant.ParticipantId,
             TournamentNodeId = eventId,
-            Type = ServiceContract.RegistrationTypeKind.Couple,
+            Type = ServiceContract.RegistrationTypeKind.TEAM,
             Status = GetEntryStatus(entry.Status)
           };
           registration.Details.Add(new ServiceContract.BaseExtension
@@ -189,7 +190,7 @@ public class TransportEventParticipants : TransportParticipantBase, ITransportEv
 
           var parameters = new ParticipantParameter { CompetitionSetting = competitionSetting };
           ServiceContract.Rel_Participant_Participant[] relations =
-            competitor.Accept(this, parameters);
+            competitor.Accept<ServiceContract.Rel_Participant_Participant[], ParticipantParameter>(this, parameters);
 
           if (relations.Length != 0)
           {
@@ -233,8 +234,8 @@ public class TransportEventParticipants : TransportParticipantBase, ITransportEv
             ParticipantId = teamMemberParticipant.ParticipantId,
             TournamentNodeId = eventId,
             Type = teamMemberCompetitor is DomainModel_Athletes.Single
-              ? ServiceContract.RegistrationTypeKind.Person
-              : ServiceContract.RegistrationTypeKind.Couple,
+              ? ServiceContract.RegistrationTypeKind.ATHLETE
+              : ServiceContract.RegistrationTypeKind.TEAM,
             Status = GetEntryStatus(teamMember.Status)
           };
 
@@ -246,7 +247,7 @@ public class TransportEventParticipants : TransportParticipantBase, ITransportEv
           var teamMemberParameters = new ParticipantParameter
             { CompetitionSetting = competitionSetting };
           ServiceContract.Rel_Participant_Participant[] relations =
-            teamMemberCompetitor.Accept(this, teamMemberParameters);
+            teamMemberCompetitor.Accept<ServiceContract.Rel_Participant_Participant[], ParticipantParameter>(this, teamMemberParameters);
           if (relations.Length != 0)
           {
             allTeamMemberRelations.Add(Tuple.Create(relations, teamMemberParticipant.ParticipantId));
@@ -340,9 +341,9 @@ public class TransportEventParticipants : TransportParticipantBase, ITransportEv
         {
           ParticipantId = participant.ParticipantId,
           TournamentNodeId = eventId,
-          Type = ServiceContract.RegistrationTypeKind.EventOfficial,
+          Type = ServiceContract.RegistrationTypeKind.OFFICIAL,
           RegistrationRoleId = GetParticipantRoleId(competitionSetting, person),
-          Status = ServiceContract.RegistrationStatusKind.Participating
+          Status = ServiceContract.RegistrationStatusKind.ACTIVE
         };
 
         registration.Details.Add(new ServiceContract.BaseExtension
@@ -394,9 +395,9 @@ public class TransportEventParticipants : TransportParticipantBase, ITransportEv
       {
         ParticipantId = participant.ParticipantId,
         TournamentNodeId = eventId,
-        Type = ServiceContract.RegistrationTypeKind.EventOfficial,
+        Type = ServiceContract.RegistrationTypeKind.OFFICIAL,
         RegistrationRoleId = GetParticipantRoleId(competitionSetting, person),
-        Status = ServiceContract.RegistrationStatusKind.Participating
+        Status = ServiceContract.RegistrationStatusKind.ACTIVE
       };
 
       registration.Details.Add(new ServiceContract.BaseExtension

@@ -1,3 +1,4 @@
+using System.Linq;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using DradeZa.Feed.ServiceContract;
@@ -87,7 +88,7 @@ public class TransportOrganizations : TransportStateInfoBase, ITransportOrganiza
     /// </summary>
     private Organization GetClubTransport(string clubName, string clubShortName) => new()
     {
-        Type = OrganizationTypeKind.OTHER,
+        Type = OrganizationTypeKind.OTHERAFFILIATION,
         OrganizationId = GetClubId(clubName),
         Name = new BaseFormattedName
         {
@@ -105,7 +106,7 @@ public class TransportOrganizations : TransportStateInfoBase, ITransportOrganiza
         var universityName = university.Name;
         return new Organization
         {
-            Type = OrganizationTypeKind.ORGANISATION,
+            Type = OrganizationTypeKind.UNIVERSITY,
             OrganizationId = GetUniversityId(universityName),
             Name = new BaseFormattedName
             {

@@ -69,7 +69,7 @@ public class TransportParticipantBase : TransportStateInfoBase, ICompetitorVisit
             ForeignId = foreignId,
             Type = ParticipantTypeKind.TEAM,
             OrganizationId = competitor.GetNocCode(),
-            Status = ParticipantStatusKind.ACT,
+            Status = ParticipantStatusKind.ACTIVE,
             ParticipantRoleId = GetParticipantRoleId(competitionSetting, competitor),
             Number = number,
             FederationCode = competitor.GetFederationId()

@@ -1,8 +1,11 @@
+using System.Linq;
 using MelbeVex.Infrastructure.Common.NamesGenerators;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
 using MelbeVex.Infrastructure.DomainModel.Competition;
 using MelbeVex.TimingScoringFeed.Helper;
 using DradeZa.Feed.ServiceContract;
+using Gender = MelbeVex.Infrastructure.DomainModel.Athletes.Gender;
+using Person = DradeZa.Feed.ServiceContract.Person;
 
 namespace MelbeVex.TimingScoringFeed.Transport;
 

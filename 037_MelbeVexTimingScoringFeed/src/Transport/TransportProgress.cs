@@ -8,6 +8,7 @@ using MelbeVex.TimingScoringFeed.Helper;
 using ServiceContracts.Publisher.LiveScores;
 using DradeZa.Feed.DataModel;
 using DradeZa.Feed.ServiceContract;
+using DradeZa.Feed.Infrastructure.Extensions;
 using ScoringFeedProgress = DradeZa.Feed.ServiceContract.Progress;
 
 namespace MelbeVex.TimingScoringFeed.Transport
@@ -78,7 +79,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                     // so position 1 reads index 0.
                     var elementReviewStatus = RunSegmentCache.GetElementReviewStatus(pos - 1);
                     // Inactive elements get no review detail at all rather than an empty one.
-                    if (elementReviewStatus != ReviewStatus.Inactive)
+                    if (elementReviewStatus != ReviewStatus.None)
                     {
                         var detail = new BaseExtension
                         {
@@ -129,7 +130,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
             // when nobody holds that rank yet.
             var current = new BaseCurrent
             {
-                Type = BaseCurrentTypeKind.Current,
+                Type = BaseCurrentTypeKind.RANK3,
                 ParticipantId = GetParticipantId(competitionSetting, rank3Competitor?.GetParticipatingCompetitor(segment, classifRank3.Competitor)),
                 TeamId = string.Empty
             };
@@ -140,7 +141,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
 
             var current2 = new BaseCurrent
             {
-                Type = BaseCurrentTypeKind.Current2,
+                Type = BaseCurrentTypeKind.CURRENT,
                 ParticipantId = participantId,
                 TeamId = string.Empty,
                 Status = competitorStatus,
@@ -152,7 +153,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
 
             var current3 = new BaseCurrent
             {
-                Type = BaseCurrentTypeKind.Current3,
+                Type = BaseCurrentTypeKind.RANK1,
                 ParticipantId = GetParticipantId(competitionSetting, rank1Competitor?.GetParticipatingCompetitor(segment, classifRank1.Competitor)),
                 TeamId = string.Empty,
             };
@@ -213,13 +214,13 @@ namespace MelbeVex.TimingScoringFeed.Transport
         {
             switch (status)
             {
-                case ReviewStatus.Request:
+                case ReviewStatus.Requested:
                     return "REVIEW REQUESTED";
-                case ReviewStatus.Working:
+                case ReviewStatus.UnderReview:
                     return "UNDER REVIEW";
                 case ReviewStatus.Finished:
                     return "REVIEW FINISHED";
-                case ReviewStatus.Inactive:
+                case ReviewStatus.None:
                 default:
                     return string.Empty;
             }

@@ -36,18 +36,18 @@ namespace MelbeVex.TimingScoringFeed.Transport
             // marker; both go in one bulk update so the marker and status arrive together.
             switch (raceStatus)
             {
-                case RaceInfoStatusKind.Active:
-                    var markerStart = new Marker {Type = MarkerTypeKind.Marker, Code = MarkerCodeKind.Athleteon, Value = raceinfo.ParticipantId };
+                case RaceInfoStatusKind.STARTED:
+                    var markerStart = new Marker {Type = MarkerTypeKind.COMPETITOR, Code = MarkerCodeKind.START, Value = raceinfo.ParticipantId };
                     // The marker comes before the race info on start and after it on finish.
                     var markerStartUpdate = new List<IDataTransportType> {(IDataTransportType) markerStart, raceinfo };
                     BusWrapper.BulkUpdate(markerStartUpdate);
                     break;
-                case RaceInfoStatusKind.Finished:
+                case RaceInfoStatusKind.FINISHED:
                     var actualDuration = competitorResult.ExecutedProgram.Duration;
                     // A zero or negative recorded duration keeps the stopped time passed in.
                     if (actualDuration > TimeSpan.Zero)
                         raceinfo.Clock.Time = actualDuration.ToTsfRunningTime();
-                    var markerFinish = new Marker {Type = MarkerTypeKind.Marker, Code = MarkerCodeKind.Athleteoff, Value = raceinfo.ParticipantId };
+                    var markerFinish = new Marker {Type = MarkerTypeKind.COMPETITOR, Code = MarkerCodeKind.FINISH, Value = raceinfo.ParticipantId };
                     var markerFinishUpdate = new List<IDataTransportType> { raceinfo, (IDataTransportType)markerFinish };
                     BusWrapper.BulkUpdate(markerFinishUpdate);
                     break;
@@ -127,7 +127,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
             return new RaceInfo
             {
                 ParticipantId = participantId,
-                TournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(segment, TournamentNodeTypeKind.Subclass)
+                TournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(segment, TournamentNodeTypeKind.SUBUNIT)
             };
         }
 
@@ -148,15 +148,15 @@ namespace MelbeVex.TimingScoringFeed.Transport
                 case Segment.ScheduleStatus.PrepareWarmupGroup:
                 case Segment.ScheduleStatus.InspectionWarmupGroup:
                 case Segment.ScheduleStatus.TechnicalDelay:
-                    return RaceInfoStatusKind.Ready;
+                    return RaceInfoStatusKind.SCHEDULED;
                 case Segment.ScheduleStatus.Live:
-                    return RaceInfoStatusKind.Active;
+                    return RaceInfoStatusKind.STARTED;
                 case Segment.ScheduleStatus.Footnote:
-                    return RaceInfoStatusKind.Finished;
+                    return RaceInfoStatusKind.FINISHED;
                 case Segment.ScheduleStatus.Pause:
-                    return RaceInfoStatusKind.Suspended;
+                    return RaceInfoStatusKind.STOPPED;
                 default:
-                    return RaceInfoStatusKind.Ready;
+                    return RaceInfoStatusKind.SCHEDULED;
             }
         }
 

@@ -8,10 +8,12 @@ namespace MelbeVex.TimingScoringFeed.Transport
     using Infrastructure.DomainModel.Athletes;
     using Infrastructure.DomainModel.Competition;
     using Category = MelbeVex.Infrastructure.DomainModel.Competition.Category;
+    using Team = MelbeVex.Infrastructure.DomainModel.Athletes.Team;
     using Infrastructure.DomainModel.Performance;
     using Infrastructure.DomainModel.TimeSchedule;
     using Infrastructure.DtoConverter;
     using DradeZa.Feed.ServiceContract;
+    using DradeZa.Feed.Infrastructure.Extensions;
     using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;
     using System;
     using System.Collections.Generic;
@@ -187,9 +189,9 @@ namespace MelbeVex.TimingScoringFeed.Transport
             PublishCumulativeResult(competitionEvent, segment, true);
             DradeZa.Feed.DataModel.Marker event2Report = new DradeZa.Feed.DataModel.Marker
                                       {
-                                          Type = DradeZa.Feed.DataModel.MarkerTypeKind.Orevent2report,
-                                          Code = DradeZa.Feed.DataModel.MarkerCodeKind.New,
-                                          Value = TournamentNodeIdGenerator.GetTournamentNodeFrom(segment, TournamentNodeTypeKind.Segment)
+                                          Type = DradeZa.Feed.DataModel.MarkerTypeKind.UNIT,
+                                          Code = DradeZa.Feed.DataModel.MarkerCodeKind.STARTLIST,
+                                          Value = TournamentNodeIdGenerator.GetTournamentNodeFrom(segment, TournamentNodeTypeKind.PHASE)
                                       };
             // Published after both results are on the bus, so the marker never points at a segment
             // that has no data.
@@ -206,7 +208,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
         /// </summary>
         private static bool CanAddMedals(BaseXOfYStatusKind baseXofYStatusKind)
         {
-            return baseXofYStatusKind == BaseXOfYStatusKind.Closed;
+            return baseXofYStatusKind == BaseXOfYStatusKind.OFFICIAL;
         }
 
         /// <summary>
@@ -296,7 +298,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                     baseResult.QualificationMark = GetQualificationMark(segmentRank);
                     previousRank = tsfRank;
                 }
-                else if (segmentRank == null || segmentRank.Status != PerformanceStatus.Valid)
+                else if (segmentRank == null || segmentRank.Status != PerformanceStatus.Active)
                 {
                     // The competitor has no entry for this segment; fall back to the first segment
                     // they have, to get an id and a status.
@@ -308,7 +310,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                             CompetitorResult firstCompetitorResult = firstSegmentRank?.CompetitorResult;
                             participantId = GetParticipantId(competitionSetting, firstSegmentRank.Competitor.GetParticipatingCompetitor(firstSegmentRank.Segment, firstCompetitorResult.Competitor));
 
-                            if (firstSegmentRank.Status == PerformanceStatus.Valid)
+                            if (firstSegmentRank.Status == PerformanceStatus.Active)
                             {
                                 baseResult.Rank = new BaseRank
                                 {
@@ -327,7 +329,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                             }
                         }
                     }
-                    else if (segmentRank.Status == PerformanceStatus.NotStarted)
+                    else if (segmentRank.Status == PerformanceStatus.WithDrawn)
                     {
                         baseResult.IRM = GetInvalidResultMarkName(segmentRank.Status);
                         baseResult.Rank = new BaseRank
@@ -342,7 +344,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                             baseResult.Result = score;
                         }
                     }
-                    else if (segmentRank.Status != PerformanceStatus.Valid || rank.SegmentReached)
+                    else if (segmentRank.Status != PerformanceStatus.Active || rank.SegmentReached)
                     {
                         baseResult.IRM = GetInvalidResultMarkName(segmentRank.Status);
                         baseResult.Rank = new BaseRank
@@ -367,7 +369,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                     result.Members.Add(new BaseTeamMembersDetailedResult
                     {
                         ParticipantId = GetParticipantId(competitionSetting, couple.Lady),
-                        ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.Single,
+                        ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.ATHLETE,
                         Start = new BaseStart
                         {
                             Order = 1
@@ -376,7 +378,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                     result.Members.Add(new BaseTeamMembersDetailedResult
                     {
                         ParticipantId = GetParticipantId(competitionSetting, couple.Man),
-                        ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.Single,
+                        ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.ATHLETE,
                         Start = new BaseStart()
                         {
                             Order = 2
@@ -463,13 +465,13 @@ namespace MelbeVex.TimingScoringFeed.Transport
             switch (rank)
             {
                 case 1:
-                    return BaseCompleteResultMedalKind.Gold;
+                    return BaseCompleteResultMedalKind.GOLD;
                 case 2:
-                    return BaseCompleteResultMedalKind.Silver;
+                    return BaseCompleteResultMedalKind.SILVER;
                 case 3:
-                    return BaseCompleteResultMedalKind.Bronze;
+                    return BaseCompleteResultMedalKind.BRONZE;
                 default:
-                    return BaseCompleteResultMedalKind.None;
+                    return BaseCompleteResultMedalKind.UNDEFINED;
             }
         }
 
@@ -514,7 +516,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
             return new Result
             {
                 ResultId = CUMULATIVE_RESULT_ID + phaseResultId,
-                Type = ResultTypeKind.Cum
+                Type = ResultTypeKind.CUMULATIVE
             };
         }
 
@@ -594,7 +596,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
         private static string GetQualificationMark(SegmentRank segmentRank)
         {
             Segment segment = segmentRank.Segment;
-            if (segmentRank.QualifiedForNextRound != QualificationMark.Yes || segment.NumberQualified <= 0)
+            if (segmentRank.QualifiedForNextRound != QualificationMark.Qualified || segment.NumberQualified <= 0)
             {
                 return string.Empty;
             }
@@ -608,7 +610,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
             return new Result
             {
                 ResultId = RANKING_ID + unitResultId,
-                Type = ResultTypeKind.Category
+                Type = ResultTypeKind.RANKING
             };
         }
 
@@ -660,7 +662,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                     unitCompleteResult.Members.Add(new BaseTeamMembersDetailedResult
                     {
                         ParticipantId = GetParticipantId(competitionSetting, couple.Lady),
-                        ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.Single,
+                        ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.ATHLETE,
                         Start = new BaseStart
                         {
                             Order = 1
@@ -669,7 +671,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                     unitCompleteResult.Members.Add(new BaseTeamMembersDetailedResult
                     {
                         ParticipantId = GetParticipantId(competitionSetting, couple.Man),
-                        ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.Single,
+                        ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.ATHLETE,
                         Start = new BaseStart()
                         {
                             Order = 2
@@ -690,7 +692,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
             return new Result
             {
                 ResultId = RESULT_ID + unitResultId,
-                Type = ResultTypeKind.Segment
+                Type = ResultTypeKind.RESULT
             };
         }
 
@@ -826,7 +828,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                     baseResult.Result = points;
                     previousRank = tsfRank;
                 }
-                else if (rank.EntryStatus != EntryStatus.Valid)
+                else if (rank.EntryStatus != EntryStatus.Active)
                 {
                     baseResult.IRM = GetInvalidResultMarkName(rank.EntryStatus);
                     baseResult.Rank = new BaseRank
@@ -834,7 +836,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                         RankOrder = currentSortOrder
                     };
                 }
-                else if (segmentRanks.Any(segmentRank => segmentRank.Status != PerformanceStatus.Valid))
+                else if (segmentRanks.Any(segmentRank => segmentRank.Status != PerformanceStatus.Active))
                 {
                     baseResult.Rank = new BaseRank
                     {
@@ -878,7 +880,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                         var teamMemberResult = new BaseTeamMembersDetailedResult
                         {
                             ParticipantId = GetParticipantId(competitionSetting, competitor),
-                            ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.Couple,
+                            ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.TEAM,
                             Start = new BaseStart
                             {
                                 Order = order++,
@@ -890,7 +892,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                         teamMemberResult.Members.Add(new BaseDetailedResult
                         {
                             ParticipantId = GetParticipantId(competitionSetting, couple.Lady),
-                            ParticipantType = BaseDetailedResultParticipantTypeKind.Single,
+                            ParticipantType = BaseDetailedResultParticipantTypeKind.ATHLETE,
                             Start = new BaseStart
                             {
                                 Order = 1
@@ -899,7 +901,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                         teamMemberResult.Members.Add(new BaseDetailedResult
                         {
                             ParticipantId = GetParticipantId(competitionSetting, couple.Man),
-                            ParticipantType = BaseDetailedResultParticipantTypeKind.Single,
+                            ParticipantType = BaseDetailedResultParticipantTypeKind.ATHLETE,
                             Start = new BaseStart()
                             {
                                 Order = 2
@@ -913,7 +915,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                         var teamMemberResult = new BaseTeamMembersDetailedResult
                         {
                             ParticipantId = GetParticipantId(competitionSetting, competitor),
-                            ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.Single,
+                            ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.ATHLETE,
                             Start = new BaseStart
                             {
                                 Order = order++,
@@ -974,7 +976,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
             return new Result
             {
                 ResultId = CUMULATIVE_RESULT_ID + unitResultId,
-                Type = ResultTypeKind.Cum
+                Type = ResultTypeKind.CUMULATIVE
             };
         }
 
@@ -1044,11 +1046,11 @@ namespace MelbeVex.TimingScoringFeed.Transport
                 }
                 else if (segmentRank.CompetitorResult.HasTeamIrm(segmentRank.Segment.ParentCategory.ParentEvent.IsTeamCompetition))
                 {
-                    baseResult.Value = OutputNames.GetInvalidResultMarkName(segmentRank.Status);
+                    baseResult.Value = GetInvalidResultMarkName(segmentRank.Status);
                 }
                 else if (teamMember != null && teamMember.HasTeamMemberIrm())
                 {
-                    baseResult.Value = OutputNames.GetInvalidResultMarkName(teamMember.Status);
+                    baseResult.Value = GetInvalidResultMarkName(teamMember.Status);
                 }
 
                 IEnumerable<BaseRecord> recordIndicators = GetUnitRecordIndicators(segmentRank.BestPerformance);
@@ -1206,14 +1208,14 @@ namespace MelbeVex.TimingScoringFeed.Transport
                 Helper.ITsfResultStatusCumulative tsfResultStatusCumulative = TsfResultStatusCumulativeFactory.GetTsfResultStatusCumulativeTeam();
                 // A start list forces status Starting. Otherwise the cumulative status comes from
                 // the team or non-team strategy, and each is released right after use.
-                BaseXOfYStatusKind baseXofYStatusKind = isStartList ? BaseXOfYStatusKind.Starting : Mapper.Map<BaseXOfYStatusKind>(tsfResultStatusCumulative.GetResultStatus(segment, timeSchedule));
+                BaseXOfYStatusKind baseXofYStatusKind = isStartList ? BaseXOfYStatusKind.STARTLIST : Mapper.Map<BaseXOfYStatusKind>(tsfResultStatusCumulative.GetResultStatus(segment, timeSchedule));
                 TsfResultStatusCumulativeFactory.Release(tsfResultStatusCumulative);
                 PublishTeamCumulativeResult(competitionEvent, segment, baseXofYStatusKind);
             }
             else
             {
                 Helper.ITsfResultStatusCumulative tsfResultStatusCumulative = TsfResultStatusCumulativeFactory.GetTsfResultStatusCumulativeNonTeam();
-                BaseXOfYStatusKind baseXofYStatusKind = isStartList ? BaseXOfYStatusKind.Starting : Mapper.Map<BaseXOfYStatusKind>(tsfResultStatusCumulative.GetResultStatus(segment, timeSchedule));
+                BaseXOfYStatusKind baseXofYStatusKind = isStartList ? BaseXOfYStatusKind.STARTLIST : Mapper.Map<BaseXOfYStatusKind>(tsfResultStatusCumulative.GetResultStatus(segment, timeSchedule));
                 TsfResultStatusCumulativeFactory.Release(tsfResultStatusCumulative);
                 // The previous-segment fallback is enabled for start lists and post-segment
                 // events.
@@ -1340,7 +1342,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                     RemoveProgressInfoEventArgs(segment);
                 }
 
-                BaseXOfYStatusKind baseXofYStatusKind = isStartList ? BaseXOfYStatusKind.Starting :
+                BaseXOfYStatusKind baseXofYStatusKind = isStartList ? BaseXOfYStatusKind.STARTLIST :
                                                             Mapper.Map<BaseXOfYStatusKind>(ResultStatus.GetResultStatus(segment, timeSchedule));
                 IEnumerable<BaseCompleteResult> results = GetResults(competitionSetting, segment, timeSchedule);
                 unitResultTransport.Results.AddRange(results);
@@ -1527,8 +1529,8 @@ namespace MelbeVex.TimingScoringFeed.Transport
                     if (lastSegmentWithFinalScore.IsFinished())
                     {
                         status = lastSegmentWithFinalScore.IsOfficial()
-                                     ? lastSegmentWithFinalScore.ResultStatus == MelbeVex.Infrastructure.DomainModel.Competition.ResultStatus.Provisional ? BaseXOfYStatusKind.Preliminary : BaseXOfYStatusKind.Closed
-                                     : BaseXOfYStatusKind.Unofficial;
+                                     ? lastSegmentWithFinalScore.ResultStatus == MelbeVex.Infrastructure.DomainModel.Competition.ResultStatus.Provisional ? BaseXOfYStatusKind.PROVISIONAL : BaseXOfYStatusKind.OFFICIAL
+                                     : BaseXOfYStatusKind.UNOFFICIAL;
                     }
 
                     phaseCumulativeResult.Status.Status = status;
@@ -1666,7 +1668,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
         {
             RemoveRaceInfoEventArgs eventArgs = new RemoveRaceInfoEventArgs
             {
-                Type = TimeEntry.Types.Race,
+                Type = TimeEntry.Types.Competitor,
                 SegmentId = segment.Id
             };
             EventAggregator.GetEvent<RemoveRaceInfoEvent>().Publish(eventArgs);
@@ -1681,7 +1683,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                 EventAggregator.GetEvent<RemoveRaceInfoEvent>().Publish(eventArgs);
             }
 
-            foreach (TimeEntry record in segmentSchedule.Times.Where(entry => entry.Type == TimeEntry.Types.Service))
+            foreach (TimeEntry record in segmentSchedule.Times.Where(entry => entry.Type == TimeEntry.Types.IceResurfacing))
             {
                 eventArgs = new RemoveRaceInfoEventArgs
                 {

@@ -13,12 +13,14 @@ using Prism.Events;
 using ServiceContracts.Publisher.LiveScores;
 using DradeZa.Feed.DataModel;
 using DradeZa.Feed.ServiceContract;
+using DradeZa.Feed.Infrastructure.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Single = MelbeVex.Infrastructure.DomainModel.Athletes.Single;
 using Person = MelbeVex.Infrastructure.DomainModel.Athletes.Person;
 using Team = MelbeVex.Infrastructure.DomainModel.Athletes.Team;
+using ParticipantTypeKind = DradeZa.Feed.ServiceContract.ParticipantTypeKind;
 
 namespace MelbeVex.TimingScoringFeed.Transport;
 
@@ -193,15 +195,15 @@ public class TransportStateInfoBase : TransportRealTimeBase
         switch (status)
         {
             case EntryStatus.Active:
-                return RegistrationStatusKind.ACCREDITED;
+                return RegistrationStatusKind.CONFIRMED;
             case EntryStatus.InPreEntryInformation:
-                return RegistrationStatusKind.INFO;
+                return RegistrationStatusKind.ENTERED;
             case EntryStatus.InMemberCheck:
-                return RegistrationStatusKind.ACCREDITED;
+                return RegistrationStatusKind.CONFIRMED;
             case EntryStatus.InReinstateCheck:
-                return RegistrationStatusKind.ACCREDITED;
+                return RegistrationStatusKind.CONFIRMED;
             default:
-                return RegistrationStatusKind.NONE;
+                return RegistrationStatusKind.UNDEFINED;
         }
     }
 
@@ -313,9 +315,9 @@ public class TransportStateInfoBase : TransportRealTimeBase
         {
             ParticipantId = participantId,
             ForeignId = ipcId,
-            Type = ParticipantTypeKind.SINGLE,
+            Type = ParticipantTypeKind.PERSON,
             OrganizationId = person.Nation?.NocCode,
-            Status = ParticipantStatusKind.ACTIVE_ACTIVE,
+            Status = ParticipantStatusKind.ACTIVE,
             ParticipantRoleId = GetParticipantRoleId(competitionSetting, person),
             FederationCode = person.FederationId,
         };
@@ -376,24 +378,24 @@ public class TransportStateInfoBase : TransportRealTimeBase
     {
         if (status == null)
         {
-            return RegistrationStatusKind.NONE;
+            return RegistrationStatusKind.UNDEFINED;
         }
 
         // Accredited, withdrawn and deleted are all sent as ACCREDITED; every other status maps to
         // NONE.
         switch (status)
         {
-            case AccreditationStatus.Accredited:
+            case AccreditationStatus.Active:
             case AccreditationStatus.Withdrawn:
             case AccreditationStatus.Deleted:
-                return RegistrationStatusKind.ACCREDITED;
+                return RegistrationStatusKind.CONFIRMED;
 
             case AccreditationStatus.InProgress:
             case AccreditationStatus.Invited:
             case AccreditationStatus.TechnicalOfficial:
             case AccreditationStatus.Disqualified:
             default:
-                return RegistrationStatusKind.NONE;
+                return RegistrationStatusKind.UNDEFINED;
         }
     }
 
@@ -682,7 +684,7 @@ public class TransportStateInfoBase : TransportRealTimeBase
         // passed in must be the same one used for the unit values.
         var elementStatus = RunSegmentCache.GetElementReviewStatus(index);
 
-        if (elementStatus == ReviewStatus.Reviewed ||
+        if (elementStatus == ReviewStatus.Finished ||
             elementStatus == ReviewStatus.ResultReviewed)
         {
             // In a multi-sport competition a reviewed element is flagged by colour (yellow) only;

@@ -96,7 +96,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
         /// </summary>
         public void UpdateTournamentNodes(Segment segment)
         {
-            var tournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(segment, TournamentNodeTypeKind.Unit);
+            var tournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(segment, TournamentNodeTypeKind.UNIT);
             DradeZa.Feed.ServiceContract.TournamentNode tournamentNode = BusWrapper.GetTournamentNodeById(tournamentNodeId);
             // Nothing is published for a unit that has never been sent. Its sessions are not sent
             // either, because the session list is built only after this check.
@@ -112,21 +112,21 @@ namespace MelbeVex.TimingScoringFeed.Transport
             // published.
             switch (tournamentNode.Status)
             {
-                case DradeZa.Feed.ServiceContract.TournamentNodeStatusKind.Unstarted:
+                case DradeZa.Feed.ServiceContract.TournamentNodeStatusKind.SCHEDULED:
                     // A node still Unstarted on the bus whose segment is now Official gets an
                     // Official status marker.
                     if (segment.SegmentStatus == Segment.ScheduleStatus.Official)
                     {
-                        DradeZa.Feed.DataModel.Marker marker = new DradeZa.Feed.DataModel.Marker { Type = (DradeZa.Feed.DataModel.MarkerTypeKind)(int)MarkerTypeKind.Status, Code = (DradeZa.Feed.DataModel.MarkerCodeKind)(int)MarkerCodeKind.Official, Value = tournamentNodeId };
+                        DradeZa.Feed.DataModel.Marker marker = new DradeZa.Feed.DataModel.Marker { Type = DradeZa.Feed.DataModel.MarkerTypeKind.UNIT, Code = DradeZa.Feed.DataModel.MarkerCodeKind.OFFICIAL, Value = tournamentNodeId };
                         BusWrapper.PublishMarker(marker);
                     }
                     break;
-                case DradeZa.Feed.ServiceContract.TournamentNodeStatusKind.Unofficial:
+                case DradeZa.Feed.ServiceContract.TournamentNodeStatusKind.UNOFFICIAL:
                     // A node stored as Unofficial whose segment is now InProgress gets a Started
                     // marker.
-                    if (segment.SegmentStatus == Segment.ScheduleStatus.InProgress)
+                    if (segment.SegmentStatus == Segment.ScheduleStatus.Running)
                     {
-                        DradeZa.Feed.DataModel.Marker marker = new DradeZa.Feed.DataModel.Marker { Type = (DradeZa.Feed.DataModel.MarkerTypeKind)(int)MarkerTypeKind.Status, Code = (DradeZa.Feed.DataModel.MarkerCodeKind)(int)MarkerCodeKind.Started, Value = tournamentNodeId };
+                        DradeZa.Feed.DataModel.Marker marker = new DradeZa.Feed.DataModel.Marker { Type = DradeZa.Feed.DataModel.MarkerTypeKind.UNIT, Code = DradeZa.Feed.DataModel.MarkerCodeKind.START, Value = tournamentNodeId };
                         BusWrapper.PublishMarker(marker);
                     }
                     break;
@@ -156,7 +156,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
         /// </summary>
         public void UpdateWarmupGroupTournamentNode(Segment segment, int number, Segment.ScheduleStatus scheduleStatus)
         {
-            string tournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(segment, TournamentNodeTypeKind.Unit);
+            string tournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(segment, TournamentNodeTypeKind.UNIT);
             var code = WARMUP_GROUP_CODE + number.ToString();
             string periodId = GetPeriodId(code, tournamentNodeId);
             DradeZa.Feed.ServiceContract.TournamentNode tournamentNode = BusWrapper.GetTournamentNodeById(periodId);
@@ -186,15 +186,15 @@ namespace MelbeVex.TimingScoringFeed.Transport
             foreach (var category in categories)
             {
                 DradeZa.Feed.ServiceContract.TournamentNode genderTransport = AddGenderToTransport(category, disciplineTransport);
-                string eventCode = ResultSystemCode.GetFrom(category);
+                string eventCode = ResultSystemCode.GetFrom(category, Level.Event);
                 CompetitionEvent competitionEvent = category.ParentEvent;
                 bool isTeamPhase = competitionEvent.IsTeamCompetition;
                 string categoryName = isTeamPhase ? competitionEvent.Name : category.Name;
                 string categoryShortName = isTeamPhase ? competitionEvent.ShortName : category.Name;
                 var phase = new DradeZa.Feed.ServiceContract.TournamentNode
                 {
-                    Type = TournamentNodeTypeKind.Phase,
-                    TournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(category, TournamentNodeTypeKind.Phase),
+                    Type = TournamentNodeTypeKind.EVENT,
+                    TournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(category, TournamentNodeTypeKind.EVENT),
                     Name = new DradeZa.Feed.ServiceContract.BaseFormattedName
                     {
                         Name = categoryName,
@@ -220,8 +220,8 @@ namespace MelbeVex.TimingScoringFeed.Transport
                     string segmentShortName = isTeamPhase ? categoryShortName + endCode : segment.Name;
                     var unit = new DradeZa.Feed.ServiceContract.TournamentNode
                     {
-                        Type = TournamentNodeTypeKind.Segment,
-                        TournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(segment, TournamentNodeTypeKind.Segment),
+                        Type = TournamentNodeTypeKind.PHASE,
+                        TournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(segment, TournamentNodeTypeKind.PHASE),
                         Name = new DradeZa.Feed.ServiceContract.BaseFormattedName
                         {
                             Name = segmentName,
@@ -257,7 +257,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                 {
                     TournamentNodeId = sessionTransport.TournamentNodeId,
                     ParentTournamentNodeId = disciplineId,
-                    Type = DradeZa.Feed.ServiceContract.Rel_TournamentNode_TournamentNodeTypeKind.AT_TOURNAMENT,
+                    Type = DradeZa.Feed.ServiceContract.Rel_TournamentNode_TournamentNodeTypeKind.HIERARCHY,
                     Order = order++
                 };
                 _tournamentNodeTransportList.Add(sessionTransport);
@@ -276,11 +276,11 @@ namespace MelbeVex.TimingScoringFeed.Transport
         private DradeZa.Feed.ServiceContract.TournamentNode AddDisciplineTransport(CompetitionSetting competitionSetting, string competitionId)
         {
             string name = _commonCodes.GetDisciplineName();
-            string eventCode = ResultSystemCode.GetFrom(competitionSetting.GetNonTeamCompetition());
+            string eventCode = ResultSystemCode.GetFrom(competitionSetting.GetNonTeamCompetition(), Level.Discipline);
             var transport = new DradeZa.Feed.ServiceContract.TournamentNode
             {
-                Type = TournamentNodeTypeKind.Discipline,
-                TournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(competitionSetting, TournamentNodeTypeKind.Discipline),
+                Type = TournamentNodeTypeKind.DISCIPLINE,
+                TournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(competitionSetting, TournamentNodeTypeKind.DISCIPLINE),
                 Name = new DradeZa.Feed.ServiceContract.BaseFormattedName
                 {
                     Name = name,
@@ -305,11 +305,11 @@ namespace MelbeVex.TimingScoringFeed.Transport
         private DradeZa.Feed.ServiceContract.TournamentNode AddGenderToTransport(Category category, DradeZa.Feed.ServiceContract.TournamentNode disciplineTransport)
         {
             string eventCode = ResultSystemCode.GetFrom(category, Level.Gender);
-            string name = category.GetEventGender().GetDescriptionValue();
+            string name = category.GetEventGender().GetDescription();
             var transport = new DradeZa.Feed.ServiceContract.TournamentNode
             {
-                Type = TournamentNodeTypeKind.EventByGender,
-                TournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(category, TournamentNodeTypeKind.EventByGender),
+                Type = TournamentNodeTypeKind.GENDER,
+                TournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(category, TournamentNodeTypeKind.GENDER),
                 Name = new DradeZa.Feed.ServiceContract.BaseFormattedName
                 {
                     Name = name,
@@ -331,8 +331,8 @@ namespace MelbeVex.TimingScoringFeed.Transport
             string shortName = competitionSetting.GetShortName();
             var competition = new DradeZa.Feed.ServiceContract.TournamentNode
             {
-                Type = TournamentNodeTypeKind.Competition,
-                TournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(competitionSetting, TournamentNodeTypeKind.Competition),
+                Type = TournamentNodeTypeKind.COMPETITION,
+                TournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(competitionSetting, TournamentNodeTypeKind.COMPETITION),
                 Name = new DradeZa.Feed.ServiceContract.BaseFormattedName
                 {
                     Name = name,
@@ -347,7 +347,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
         {
             var transport = new DradeZa.Feed.ServiceContract.TournamentNode
             {
-                Type = TournamentNodeTypeKind.Period,
+                Type = TournamentNodeTypeKind.PERIOD,
                 TournamentNodeId = periodId,
                 Code = code
             };
@@ -364,7 +364,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
             {
                 TournamentNodeId = id,
                 ParentTournamentNodeId = parentId,
-                Type = DradeZa.Feed.ServiceContract.Rel_TournamentNode_TournamentNodeTypeKind.AT_TOURNAMENT,
+                Type = DradeZa.Feed.ServiceContract.Rel_TournamentNode_TournamentNodeTypeKind.HIERARCHY,
                 Order = order
             };
             return transport;
@@ -383,11 +383,11 @@ namespace MelbeVex.TimingScoringFeed.Transport
         private DradeZa.Feed.ServiceContract.TournamentNode GetSeason(CompetitionSetting competitionSetting)
         {
             // The season name is the description of the mapped Season enum value.
-            var season = Mapper.Map<ServiceContracts.Events.Season>(competitionSetting.Season).GetDescriptionValue();
+            var season = Mapper.Map<ServiceContracts.Events.Season>(competitionSetting.Season).GetDescription();
             var seasonTransport = new DradeZa.Feed.ServiceContract.TournamentNode
             {
-                Type = TournamentNodeTypeKind.Season,
-                TournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(competitionSetting, TournamentNodeTypeKind.Season),
+                Type = TournamentNodeTypeKind.SEASON,
+                TournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(competitionSetting, TournamentNodeTypeKind.SEASON),
                 Name = new DradeZa.Feed.ServiceContract.BaseFormattedName
                 {
                     Name = season,
@@ -404,8 +404,8 @@ namespace MelbeVex.TimingScoringFeed.Transport
             var shortName = competitionSetting.GetShortName();
             var tournamentTransport = new DradeZa.Feed.ServiceContract.TournamentNode
             {
-                Type = TournamentNodeTypeKind.Tournament,
-                TournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(competitionSetting, TournamentNodeTypeKind.Tournament),
+                Type = TournamentNodeTypeKind.TOURNAMENT,
+                TournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(competitionSetting, TournamentNodeTypeKind.TOURNAMENT),
                 Code = TournamentNodeIdGenerator.GetTournamentId(competitionSetting.CompetitionType).Replace(";", string.Empty),
                 ScheduledDate = new DradeZa.Feed.ServiceContract.BaseStartEndDate
                 {
@@ -471,7 +471,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
         /// </summary>
         private void PublishUnit(CompetitionEvent competitionEvent, Segment segment, string phaseId)
         {
-            var tournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(segment, TournamentNodeTypeKind.Unit);
+            var tournamentNodeId = TournamentNodeIdGenerator.GetTournamentNodeFrom(segment, TournamentNodeTypeKind.UNIT);
             var code = ResultSystemCode.GetFrom(segment, Level.Segment);
             var name = GetUnitName(segment);
             var longName = GetUnitLongName(segment);
@@ -487,7 +487,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                                   DradeZa.Feed.ServiceContract.BaseCompleteResultMedalKind.NN;
             var unit = new DradeZa.Feed.ServiceContract.TournamentNode
             {
-                Type = TournamentNodeTypeKind.Unit,
+                Type = TournamentNodeTypeKind.UNIT,
                 TournamentNodeId = tournamentNodeId,
                 ScheduledDate = new DradeZa.Feed.ServiceContract.BaseStartEndDate
                 {
@@ -532,7 +532,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
             {
                 switch (groups.Key)
                 {
-                    case TimeEntry.Types.SKATER:
+                    case TimeEntry.Types.Competitor:
                         {
                             // Skater entries are grouped by warm-up group number. That number
                             // becomes the period code suffix, the Extra sort value and the
@@ -557,11 +557,11 @@ namespace MelbeVex.TimingScoringFeed.Transport
                             }
                             break;
                         }
-                    case TimeEntry.Types.WARM_UP:
+                    case TimeEntry.Types.Warmup:
                         {
                             // Skater entries are taken from the whole schedule, not from the
                             // warm-up grouping, so each warm-up group can check its own skaters.
-                            var times = segmentSchedule.Times.Where(entry => entry.Type == TimeEntry.Types.SKATER).ToList();
+                            var times = segmentSchedule.Times.Where(entry => entry.Type == TimeEntry.Types.Competitor).ToList();
                             foreach (TimeEntry timeEntry in groups)
                             {
                                 // Warm-up periods use the same WARMUP_GROUP_CODE plus number
@@ -585,8 +585,8 @@ namespace MelbeVex.TimingScoringFeed.Transport
                                 DradeZa.Feed.ServiceContract.TournamentNodeStatusKind status = times
                                     .Where(entry => entry.WarmupGroup == timeEntry.WarmupGroup)
                                     .Any(item => item.CompetitorResult?.CompletedSuccessfully() ?? false)
-                                                  ? DradeZa.Feed.ServiceContract.TournamentNodeStatusKind.Finished
-                                                  : DradeZa.Feed.ServiceContract.TournamentNodeStatusKind.Unstarted;
+                                                  ? DradeZa.Feed.ServiceContract.TournamentNodeStatusKind.FINISHED
+                                                  : DradeZa.Feed.ServiceContract.TournamentNodeStatusKind.SCHEDULED;
 
                                 var nodeId = RunSegmentCache.GetSelectedStartListOrderId();
                                 // This is a 1-based position in the full Times list, which
@@ -601,9 +601,9 @@ namespace MelbeVex.TimingScoringFeed.Transport
                                     // the workflow's last state is Started, is reported as
                                     // Unofficial. This overrides the Finished or Unstarted value
                                     // computed above.
-                                    if (RunSegmentCache.LastState == MelbeVex.Infrastructure.Workflow.States.Started)
+                                    if (RunSegmentCache.LastState == MelbeVex.Infrastructure.Workflow.States.WarmupGroupOnIce)
                                     {
-                                        status = DradeZa.Feed.ServiceContract.TournamentNodeStatusKind.Unofficial;
+                                        status = DradeZa.Feed.ServiceContract.TournamentNodeStatusKind.UNOFFICIAL;
                                     }
                                 }
                                 warmupGroupNode.Status = status;
@@ -615,7 +615,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                             }
                             break;
                         }
-                    case TimeEntry.Types.ICE_RESURFACING:
+                    case TimeEntry.Types.IceResurfacing:
                         {
                             var times = groups.ToList();
                             foreach (TimeEntry entry in times)

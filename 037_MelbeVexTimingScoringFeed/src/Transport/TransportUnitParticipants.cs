@@ -48,7 +48,7 @@ public class TransportUnitParticipants : TransportStateInfoBase, ITransportUnitP
             {
                 ParticipantId = participantTransport.ParticipantId,
                 TournamentNodeId = unitId,
-                Type = RegistrationTypeKind.Official,
+                Type = RegistrationTypeKind.OFFICIAL,
                 RegistrationRoleId = GetRegistrationRoleId(competitionSetting, segmentOfficial),
                 RegistrationRoleModifier =
                     segmentOfficial.Function == SegmentOfficialFunction.Judge

@@ -85,6 +85,7 @@ namespace ServiceContracts.Publisher.LiveScores
         RequestReviewAccept,
         RequestReviewReject,
         Cancelled,
+        ResultReviewed,
     }
 }
 

@@ -31,6 +31,8 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     .AddMember(new EnumMember("GOLD", (Int32)1))
                     .AddMember(new EnumMember("SILVER", (Int32)2))
                     .AddMember(new EnumMember("BRONZE", (Int32)3))
+                    .AddMember(new EnumMember("M", (Int32)4))
+                    .AddMember(new EnumMember("NN", (Int32)5))
                     .WithExtensibility(Omg.Types.ExtensibilityKind.Appendable)
                     .Create();
         }

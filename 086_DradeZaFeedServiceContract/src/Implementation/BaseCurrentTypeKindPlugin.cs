@@ -31,6 +31,8 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     .AddMember(new EnumMember("LAST", (Int32)1))
                     .AddMember(new EnumMember("CURRENT", (Int32)2))
                     .AddMember(new EnumMember("NEXT", (Int32)3))
+                    .AddMember(new EnumMember("RANK1", (Int32)4))
+                    .AddMember(new EnumMember("RANK3", (Int32)5))
                     .WithExtensibility(Omg.Types.ExtensibilityKind.Appendable)
                     .Create();
         }

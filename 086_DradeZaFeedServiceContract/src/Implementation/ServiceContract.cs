@@ -247,7 +247,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation
 namespace DradeZa.Feed.ServiceContract.Implementation
 {
     /// <summary>
-    /// Type plugin for the X-of-Y status kind. It holds eleven ordinals, 0 through 10.
+    /// Type plugin for the X-of-Y status kind. It holds sixteen ordinals, 0 through 15.
     /// </summary>
     internal class BaseXOfYStatusKindPlugin : Renlarex.Dds.NativeInterface.TypePlugin.EnumTypePlugin
     {
@@ -295,6 +295,21 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     .AddMember(new EnumMember(
                         "PROJECTED",
                         10))
+                    .AddMember(new EnumMember(
+                        "NOTPRESELECTED",
+                        11))
+                    .AddMember(new EnumMember(
+                        "PRESELECTED",
+                        12))
+                    .AddMember(new EnumMember(
+                        "CORRECTION",
+                        13))
+                    .AddMember(new EnumMember(
+                        "MODIFICATION",
+                        14))
+                    .AddMember(new EnumMember(
+                        "DELETION",
+                        15))
                     .WithExtensibility(ExtensibilityKind.Appendable).Create();
         }
     }
@@ -854,7 +869,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation
 namespace DradeZa.Feed.ServiceContract.Implementation
 {
     /// <summary>
-    /// Type plugin for tournament node status. It holds twelve ordinals, 0 through 11.
+    /// Type plugin for tournament node status. It holds nineteen ordinals, 0 through 18.
     /// </summary>
     internal class TournamentNodeStatusKindPlugin : Renlarex.Dds.NativeInterface.TypePlugin.EnumTypePlugin
     {
@@ -905,6 +920,27 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     .AddMember(new EnumMember(
                         "RESCHEDULED",
                         11))
+                    .AddMember(new EnumMember(
+                        "WAITING",
+                        12))
+                    .AddMember(new EnumMember(
+                        "SHORTENED",
+                        13))
+                    .AddMember(new EnumMember(
+                        "UNOFFICIAL",
+                        14))
+                    .AddMember(new EnumMember(
+                        "FINAL",
+                        15))
+                    .AddMember(new EnumMember(
+                        "INFORMAL",
+                        16))
+                    .AddMember(new EnumMember(
+                        "INOFFICIAL",
+                        17))
+                    .AddMember(new EnumMember(
+                        "OFFICIAL",
+                        18))
                     .WithExtensibility(ExtensibilityKind.Appendable).Create();
         }
     }

@@ -15,4 +15,9 @@ public enum AccreditationStatus
     EligibleForLar = 7,
     Withdrawn = 8,
     R = 9,
+    Deleted = 10,
+    InProgress = 11,
+    Invited = 12,
+    TechnicalOfficial = 13,
+    Disqualified = 14,
 }

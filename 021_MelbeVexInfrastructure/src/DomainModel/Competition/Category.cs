@@ -346,6 +346,8 @@ namespace MelbeVex.Infrastructure.DomainModel.Competition
             SinglesJ = 75,
             SinglesS = 76,
             Seniors = 77,
+            TEAM_ENTRY_PHASE = 78,
+            TEAM_FINAL_PHASE = 79,
         }
     }
 }

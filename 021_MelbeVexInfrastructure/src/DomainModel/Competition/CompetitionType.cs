@@ -55,4 +55,5 @@ public enum CompetitionType
     TeamFigureSkating = 45,
     Teams = 46,
     Trophy_of_Nations = 47,
+    JudgingFigureSkating = 48,
 }

@@ -44,4 +44,7 @@ public enum EntryStatus
     Eliminated = 17,
     EventSelectedTeam = 18,
     TOP_HEAT = 19,
+    InPreEntryInformation = 20,
+    InMemberCheck = 21,
+    InReinstateCheck = 22,
 }

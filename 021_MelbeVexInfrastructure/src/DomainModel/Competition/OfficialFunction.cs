@@ -63,5 +63,7 @@ public enum OfficialFunction
     Physiotherapist = 26,
     TeamLeader = 27,
     TechnicalDelegateWorlds = 28,
-    TechnicalEntourageWorlds = 29
+    TechnicalEntourageWorlds = 29,
+    SkGirlsSynchJudge = 30,
+    SkJudgeSynchronized = 31
 }

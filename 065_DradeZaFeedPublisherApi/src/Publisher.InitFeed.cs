@@ -45,6 +45,8 @@ namespace DradeZa.Feed.Publisher.Api
                 }
 
                 services.InternalDataMessageBusHandler.InitializeBus(participantConfiguration);
+                // The connection handler follows the bus it wraps; Connect needs it initialized.
+                GetInstance<IInternalConnectionHandler>().Initialize();
                 services.TransportChannelManager.Initialize(participantConfiguration);
                 services.MonitoringEndpointManager?.Initialize(participantConfiguration);
                 GetInstance<IHeartbeatPublisher>()?.Initialize(participantConfiguration);

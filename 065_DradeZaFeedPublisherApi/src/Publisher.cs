@@ -198,6 +198,14 @@ namespace DradeZa.Feed.Publisher.Api
 
             container.RegisterSingleton<DradeZa.Feed.Infrastructure.Interfaces.HealthState.IHealthStateHandler, DradeZa.Feed.Services.External.HealthStateHandler>();
 
+            // As in the base: the meta-channel handler is initialized with the participant id and
+            // then connects.
+            container.RegisterInitializer<IMetaChannelHandler>(x =>
+            {
+                x.Initialize(ParticipantId);
+                x.Connect();
+            });
+
             // The ping service is initialized with ParticipantId, so ParticipantId must be set
             // before the extended services are initialized.
             RegisterExtendedServiceInitializer<IPingService>((x) => x.Initialize(ParticipantId));

@@ -36,9 +36,10 @@ public sealed class BackendProcess : IAsyncDisposable
     /// <summary>
     /// Starts the program; <paramref name="changeSettings"/> may alter its settings file first.
     /// With <paramref name="grant"/> (see <see cref="Grant"/>) it starts through the test host
-    /// tests/LicensedBackend, which brings the test's own IPermissionManagement.
+    /// tests/LicensedBackend, which brings the test's own IPermissionManagement; <paramref name="environment"/>
+    /// adds variables to the program's environment.
     /// </summary>
-    public static async Task<BackendProcess> StartAsync(Action<JsonObject> changeSettings = null, string[] grant = null)
+    public static async Task<BackendProcess> StartAsync(Action<JsonObject> changeSettings = null, string[] grant = null, IDictionary<string, string> environment = null)
     {
         var databaseName = "melbevex_test_" + Guid.NewGuid().ToString("N").Substring(0, 8);
         var directory = Directory.CreateTempSubdirectory("melbevex-backend-").FullName;
@@ -69,6 +70,8 @@ public sealed class BackendProcess : IAsyncDisposable
         psi.Environment["PATH"] = Path.Combine(AppDirectory, "stubs-cmd") + ":" + Environment.GetEnvironmentVariable("PATH");
         // No file watchers on the settings: many backends run at once and inotify instances are few.
         psi.Environment["DOTNET_hostBuilder__reloadConfigOnChange"] = "false";
+        foreach (var variable in environment ?? new Dictionary<string, string>())
+            psi.Environment[variable.Key] = variable.Value;
 
         var backend = new BackendProcess(Process.Start(psi)!, baseUrl, settingsFile, databaseName);
         backend._process.OutputDataReceived += (_, e) => backend.Collect(e.Data);

@@ -36,7 +36,7 @@ internal class ParticipantConfigurationBuilder : IParticipantConfigurationBuilde
 
 	/// <summary>
 	/// Decides whether a new topic may join the list. Distributors and V2 adapters accept any
-	/// topic; Feed and V1 adapters allow a transport type more than once only in distinct topic
+	/// topic; Feed, Standard and V1 adapters allow a transport type more than once only in distinct topic
 	/// groups. Throws rather than returning false, so the false branch in the caller is never
 	/// reached.
 	/// </summary>
@@ -52,6 +52,7 @@ internal class ParticipantConfigurationBuilder : IParticipantConfigurationBuilde
 				return true;
 
 			case ParticipantType.Feed:
+			case ParticipantType.Standard:
 			case ParticipantType.V1Adapter :
 				var topicsOfSameTypenameSpace = topics.Where(x => x.TransportTypeName.Equals(topicConfiguration.TransportTypeName, StringComparison.InvariantCultureIgnoreCase)).ToList();
 				// can register as many topics, which are compatible to any others as possible

@@ -62,8 +62,9 @@ internal class MetaChannelHandler : IInternalMetaChannelHandler
     }
 
     /// <summary>
-    /// Only ContinuousData and StateData map to a bus QoS profile; any other value throws
-    /// ArgumentException.
+    /// The meta-channel services' profiles map onto the bus's two QoS profiles: best-effort
+    /// ones (continuous data, bursts, metrics) onto continuous data, reliable ones onto state
+    /// information; any other value throws ArgumentException.
     /// </summary>
     private AbstractQosProfile GetQos(Infrastructure.Models.QosProfile qosProfile, int multiCastGroup)
     {
@@ -72,9 +73,17 @@ internal class MetaChannelHandler : IInternalMetaChannelHandler
         switch (qosProfile)
         {
             case Infrastructure.Models.QosProfile.ContinuousData:
+            case Infrastructure.Models.QosProfile.Burst:
+            case Infrastructure.Models.QosProfile.Metrics:
+            case Infrastructure.Models.QosProfile.BestEffortKeepLastShortLifeAndMinimalHistory:
                 result = _busNetworkManager!.QosParser.CreateContinuousDataQosProfile();
                 break;
             case Infrastructure.Models.QosProfile.StateData:
+            case Infrastructure.Models.QosProfile.Reliable:
+            case Infrastructure.Models.QosProfile.AcknowledgedInOrder:
+            case Infrastructure.Models.QosProfile.ReliableKeepLastLongLiveAndHistory:
+            case Infrastructure.Models.QosProfile.Reliable_with_transient_local_durability:
+            case Infrastructure.Models.QosProfile.TsfDefaultQos:
                 result = _busNetworkManager!.QosParser.CreateStateInformationQosProfile();
                 break;
             default:

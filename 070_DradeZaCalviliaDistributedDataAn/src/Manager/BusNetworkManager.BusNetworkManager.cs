@@ -2179,7 +2179,9 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
                     case FailoverFailbackMode.AutomaticFailoverManualFailback:
                         _failoverFailbackManager = new AutoFailoverManualFailbackManager(this, _managerName);
                         break;
+                    // Active/standby: the standby becomes master only through an explicit takeover.
                     case FailoverFailbackMode.ManualFailoverManualFailback:
+                    case FailoverFailbackMode.ActiveStandBy:
                         _failoverFailbackManager = new ManualFailoverManualFailbackManager(this, _managerName);
                         break;
                     // An undefined mode falls back to the manager that performs no failover.

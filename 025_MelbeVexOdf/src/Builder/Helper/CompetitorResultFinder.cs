@@ -7,13 +7,16 @@ namespace MelbeVex.Odf.Builder.Helper;
 
 /// <summary>
 /// Finds competitor results within one segment; RunSegmentCache must be set before any lookup,
-/// since every path except GetLastScored reads the current competitor id from it.
+/// since every path except GetLastScored and the rank lookups reads the current competitor id
+/// from it.
 /// </summary>
 public class CompetitorResultFinder : ICompetitorResultFinder
 {
     private readonly Segment _segment;
 
     public IRunSegmentCache RunSegmentCache { get; set; }
+
+    public ISegmentRankingCalcFactory SegmentRankingCalcFactory { get; set; }
 
     public CompetitorResultFinder(Segment segment)
     {
@@ -32,6 +35,10 @@ public class CompetitorResultFinder : ICompetitorResultFinder
                 return GetCurrent();
             case SegmentCompetitorResult.Last:
                 return GetLast();
+            case SegmentCompetitorResult.Rank1:
+                return GetRanked(1);
+            case SegmentCompetitorResult.Rank3:
+                return GetRanked(3);
         }
         // Unlisted enum values fall back to the current competitor rather than failing.
         return GetCurrent();
@@ -86,6 +93,17 @@ public class CompetitorResultFinder : ICompetitorResultFinder
             .Where(result => result.Status == PerformanceStatus.Planned)
             .OrderBy(result => result.StartNumber)
             .FirstOrDefault(result => result.StartNumber > competitorResult.StartNumber);
+    }
+
+    /// <summary>
+    /// The result holding the given segment rank, or null while nobody holds it.
+    /// </summary>
+    private CompetitorResult GetRanked(int rank)
+    {
+        var calc = SegmentRankingCalcFactory.Create();
+        var segmentRank = calc.CalculateRank(_segment).FirstOrDefault(x => x.Rank == rank);
+        SegmentRankingCalcFactory.Dispose(calc);
+        return segmentRank?.CompetitorResult;
     }
 
     /// <summary>

@@ -126,7 +126,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
 
             var progress = new ScoringFeedProgress { TournamentNodeId = GetUnitId(segment) };
 
-            // Current carries the third-placed competitor and Current3 the leader; both stay empty
+            // RANK3 carries the third-placed competitor and RANK1 the leader; both stay empty
             // when nobody holds that rank yet.
             var current = new BaseCurrent
             {

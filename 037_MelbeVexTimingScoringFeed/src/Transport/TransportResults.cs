@@ -181,7 +181,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
         public void PublishStartList(CompetitionEvent competitionEvent, Segment segment)
         {
             // The start list is the segment result and the cumulative result published with status
-            // Starting. It ends with a "new" marker so the feed opens the segment node.
+            // STARTLIST. It ends with a start-list marker so the feed opens the segment node.
             CompetitionSetting competitionSetting = competitionEvent.CompetitionSetting;
             PublishResult(competitionSetting, segment, true);
             // Passing true for the start list also turns on the previous-segment fallback in the
@@ -203,7 +203,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
         #region Private methods
 
         /// <summary>
-        /// Medals are only attached once the result status is Closed. A preliminary or unofficial
+        /// Medals are only attached once the result status is OFFICIAL. A provisional or unofficial
         /// standing never carries a medal.
         /// </summary>
         private static bool CanAddMedals(BaseXOfYStatusKind baseXofYStatusKind)
@@ -1206,7 +1206,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
             if (isTeamCompetition)
             {
                 Helper.ITsfResultStatusCumulative tsfResultStatusCumulative = TsfResultStatusCumulativeFactory.GetTsfResultStatusCumulativeTeam();
-                // A start list forces status Starting. Otherwise the cumulative status comes from
+                // A start list forces status STARTLIST. Otherwise the cumulative status comes from
                 // the team or non-team strategy, and each is released right after use.
                 BaseXOfYStatusKind baseXofYStatusKind = isStartList ? BaseXOfYStatusKind.STARTLIST : Mapper.Map<BaseXOfYStatusKind>(tsfResultStatusCumulative.GetResultStatus(segment, timeSchedule));
                 TsfResultStatusCumulativeFactory.Release(tsfResultStatusCumulative);

@@ -190,8 +190,8 @@ public class TransportStateInfoBase : TransportRealTimeBase
     /// <returns>The corresponding feed registration status kind.</returns>
     protected RegistrationStatusKind GetEntryStatus(EntryStatus status)
     {
-        // Active, member check and reinstate check all map to ACCREDITED, pre-entry information
-        // maps to INFO, and every other status, including any added later, maps to NONE.
+        // Active, member check and reinstate check all map to CONFIRMED, pre-entry information
+        // maps to ENTERED, and every other status, including any added later, maps to UNDEFINED.
         switch (status)
         {
             case EntryStatus.Active:
@@ -381,8 +381,8 @@ public class TransportStateInfoBase : TransportRealTimeBase
             return RegistrationStatusKind.UNDEFINED;
         }
 
-        // Accredited, withdrawn and deleted are all sent as ACCREDITED; every other status maps to
-        // NONE.
+        // Active, withdrawn and deleted are all sent as CONFIRMED; every other status maps to
+        // UNDEFINED.
         switch (status)
         {
             case AccreditationStatus.Active:

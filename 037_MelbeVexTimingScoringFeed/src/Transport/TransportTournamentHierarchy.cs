@@ -113,8 +113,8 @@ namespace MelbeVex.TimingScoringFeed.Transport
             switch (tournamentNode.Status)
             {
                 case DradeZa.Feed.ServiceContract.TournamentNodeStatusKind.SCHEDULED:
-                    // A node still Unstarted on the bus whose segment is now Official gets an
-                    // Official status marker.
+                    // A node still SCHEDULED on the bus whose segment is now Official gets an
+                    // OFFICIAL unit marker.
                     if (segment.SegmentStatus == Segment.ScheduleStatus.Official)
                     {
                         DradeZa.Feed.DataModel.Marker marker = new DradeZa.Feed.DataModel.Marker { Type = DradeZa.Feed.DataModel.MarkerTypeKind.UNIT, Code = DradeZa.Feed.DataModel.MarkerCodeKind.OFFICIAL, Value = tournamentNodeId };
@@ -122,7 +122,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                     }
                     break;
                 case DradeZa.Feed.ServiceContract.TournamentNodeStatusKind.UNOFFICIAL:
-                    // A node stored as Unofficial whose segment is now InProgress gets a Started
+                    // A node stored as UNOFFICIAL whose segment is now Running gets a START
                     // marker.
                     if (segment.SegmentStatus == Segment.ScheduleStatus.Running)
                     {
@@ -581,7 +581,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                                 // in the same warm-up group has a result that completed
                                 // successfully. An entry with a null CompetitorResult counts as
                                 // not completed, and a group with no skater entries stays
-                                // Unstarted.
+                                // SCHEDULED.
                                 DradeZa.Feed.ServiceContract.TournamentNodeStatusKind status = times
                                     .Where(entry => entry.WarmupGroup == timeEntry.WarmupGroup)
                                     .Any(item => item.CompetitorResult?.CompletedSuccessfully() ?? false)
@@ -599,7 +599,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                                 {
                                     // Only the warm-up at the selected position, and only while
                                     // the workflow's last state is Started, is reported as
-                                    // Unofficial. This overrides the Finished or Unstarted value
+                                    // UNOFFICIAL. This overrides the FINISHED or SCHEDULED value
                                     // computed above.
                                     if (RunSegmentCache.LastState == MelbeVex.Infrastructure.Workflow.States.WarmupGroupOnIce)
                                     {

@@ -1,6 +1,10 @@
 using MelbeVex.Infrastructure.Common.Permissions;
+using Backend.Tests.Competition;
+using Backend.Tests.Print;
+using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.SignalR;
 using ServiceContracts;
+using ServiceContracts.Events.Segments;
 using ServiceContracts.MainBackup;
 using ServiceContracts.TimingScoringFeed;
 using Xunit;
@@ -63,5 +67,65 @@ public class TimingScoringFeedTests
         {
             Directory.Delete(directory, true);
         }
+    }
+
+    [Fact]
+    public async Task With_the_purchase_a_competition_and_its_start_list_are_published_with_their_names_and_start_order()
+    {
+        var directory = Directory.CreateTempSubdirectory("melbevex-feed-").FullName;
+        var record = Path.Combine(directory, "samples.txt");
+        try
+        {
+            await using var backend = await BackendProcess.StartAsync(
+                settings => { settings["TsfEventCode"] = "T20"; settings["TsfConfigPath"] = directory; },
+                BackendProcess.Grant(UserMode.Olympic, PermissionForFeature.TimingScoringFeed),
+                new Dictionary<string, string> { ["NDDS_STANDIN_RECORD"] = record });
+            await using var client = backend.CreateClient();
+            var setup = await CompetitionTests.CreateCompetitionAsync(client, "Feed Cup");
+            await PrintTests.DrawAsync(client, setup);
+            var competitionHub = await BackendProcess.ConnectedAsync(client.GetCompetitionHub());
+            var startList = await competitionHub.Invoke<GetStartListResponse>("GetStartList", new GetStartListRequest { SegmentId = setup.Segment.Id });
+            var feed = await BackendProcess.ConnectedAsync(client.GetTimingScoringFeedHub());
+            var backup = await BackendProcess.ConnectedAsync(client.GetBackupConfigurationHub());
+            await backup.Invoke<SaveBackupStateResponse>("SaveBackupState", new SaveBackupStateRequest { IsMain = true });
+
+            // The hub publishes on a task of its own: each send is awaited in the record.
+            await feed.Invoke<Response>("SendAllCompetitionTopics", new SendAllCompetitionTopicsRequest { CompetitionId = setup.Competition.Id });
+            await RecordedAsync(record, line => line.StartsWith("STF-T20-FSK-TournamentNode\t"), backend);
+            await feed.Invoke<Response>("SendSegmentStartListTopics", new SendSegmentStartListTopicsRequest { SegmentId = setup.Segment.Id });
+            var lines = await RecordedAsync(record, line => line.StartsWith("STF-T20-FSK-Marker\t"), backend);
+            var nodes = lines.Where(line => line.StartsWith("STF-T20-FSK-TournamentNode\t")).ToList();
+            var starts = Regex.Matches(lines.Last(line => line.StartsWith("STF-T20-FSK-Result\t") && line.Contains("Start={")),
+                "ParticipantId=\"([^\"]+)\", Start=\\{[^}]*?Order=(\\d+)");
+            var publishedOrder = starts.OrderBy(start => int.Parse(start.Groups[2].Value))
+                .Select(start => lines.Single(line => line.StartsWith("STF-T20-FSK-Person\t") && line.Contains($"PersonId=\"{start.Groups[1].Value}\"")));
+            var drawnOrder = startList.Entries.OrderBy(entry => entry.StartNumber).Select(entry => entry.DisplayName.Contains("Berg", StringComparison.OrdinalIgnoreCase) ? "Berg" : "Dahl");
+
+            Assert.Contains(nodes, node => node.Contains("Name=\"Feed Cup\""));
+            Assert.Contains(nodes, node => node.Contains("Name=\"Men - Short Program\""));
+            Assert.Equal(drawnOrder, publishedOrder.Select(person => person.Contains("\"Berg\"", StringComparison.OrdinalIgnoreCase) ? "Berg" : "Dahl"));
+        }
+        finally
+        {
+            Directory.Delete(directory, true);
+        }
+    }
+
+    /// <summary>The feed's samples in the record once one of them matches and no more come for a second (within 30 s).</summary>
+    private static async Task<string[]> RecordedAsync(string record, Func<string, bool> match, BackendProcess backend)
+    {
+        var lines = Array.Empty<string>();
+        for (var wait = 0; wait < 30; wait++)
+        {
+            var before = lines.Length;
+            // Only the feed's topics; the bus's own liveliness samples go on meanwhile.
+            lines = File.Exists(record) ? File.ReadLines(record).Where(line => line.StartsWith("STF-T20-FSK-")).ToArray() : Array.Empty<string>();
+            if (lines.Length == before && lines.Any(match))
+            {
+                return lines;
+            }
+            await Task.Delay(1000);
+        }
+        throw new Xunit.Sdk.XunitException("No such sample was recorded.\n" + backend.Output);
     }
 }

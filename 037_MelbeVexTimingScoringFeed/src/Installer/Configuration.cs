@@ -37,6 +37,8 @@ namespace MelbeVex.TimingScoringFeed.Installer
 
         private const string SPORT = "SKT";
 
+        private const string STATE_INFO_COHERENT_GROUP = "FSK-StateInfo";
+
         private const string TSF_CONFIG_PATH = "TsfConfigPath";
 
         private const string TSF_OVER_WRITE_CONFIGURATION = "TsfOverwriteConfiguration";
@@ -315,8 +317,9 @@ namespace MelbeVex.TimingScoringFeed.Installer
         }
 
         /// <summary>
-        /// This differs from GetStateInfoTopicConfiguration only in the QoS profile. Both set
-        /// MulticastGroup to -1 and take the assembly's full name as AssemblyString.
+        /// This differs from GetStateInfoTopicConfiguration only in the QoS profile and the coherent
+        /// group, which real-time topics have none of. Both set MulticastGroup to -1 and take the
+        /// assembly's full name as AssemblyString.
         /// </summary>
         private static TopicConfiguration GetRealTimeTopicConfiguration(string topicName, string transportTypeName, AssemblyName stfContract, bool enable = true, bool suppressReplication = false)
         {
@@ -342,7 +345,9 @@ namespace MelbeVex.TimingScoringFeed.Installer
                 TopicName = topicName,
                 TransportTypeName = transportTypeName,
                 AssemblyString = stfContract.FullName,
-                SuppressReplication = suppressReplication
+                SuppressReplication = suppressReplication,
+                // The bus wrapper publishes state information in bulks, which go out as coherent sets.
+                CoherentGroupName = STATE_INFO_COHERENT_GROUP
             };
         }
 

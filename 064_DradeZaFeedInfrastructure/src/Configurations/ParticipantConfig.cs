@@ -136,9 +136,12 @@ public class ParticipantConfig : IParticipantConfig, IConfiguration
 
     /// <summary>
     /// One channel per enabled topic whose transport type is among the exported types (matched
-    /// by full name, then by name). Publishers get data publishers; subscribers, recorders and
-    /// players data subscribers; replicators data replicators, except standalone ones, which have
-    /// nothing to replicate for and subscribe instead.
+    /// by full name, then by name). Subscribers, recorders and players (and an undefined kind) get
+    /// data subscribers; replicators data replicators, except standalone ones, which have nothing
+    /// to replicate for and subscribe instead; publishers and the other kinds, which publish (such
+    /// as the Standard participant of the timing-and-scoring feed), data publishers. A topic
+    /// without a group name is in the default group, whose name is empty, as the publisher keys
+    /// its managers.
     /// </summary>
     public IEnumerable<TransportChannelConfig> GetBusConfigurations(IEnumerable<Type> exportedTypes, bool standalone)
     {
@@ -154,7 +157,8 @@ public class ParticipantConfig : IParticipantConfig, IConfiguration
 
             Type participantType;
             Type participantConfigType;
-            if (ParticipantType == ParticipantType.Publisher)
+            if (ParticipantType is not (ParticipantType.Undefined or ParticipantType.Subscriber or ParticipantType.Player
+                or ParticipantType.Recorder or ParticipantType.Replicator))
             {
                 participantType = typeof(DataPublisher<>).MakeGenericType(transportType);
                 participantConfigType = typeof(DataPublisherConfig);
@@ -173,7 +177,7 @@ public class ParticipantConfig : IParticipantConfig, IConfiguration
             yield return new TransportChannelConfig
             {
                 TopicName = topic.TopicName,
-                TopicGroupName = topic.TopicGroupName,
+                TopicGroupName = topic.TopicGroupName ?? string.Empty,
                 QoS = topic.QosProfile,
                 MultiCastGroup = topic.MulticastGroup,
                 CoherentGroupName = topic.CoherentGroupName,

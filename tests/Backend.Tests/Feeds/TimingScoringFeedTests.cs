@@ -4,6 +4,9 @@ using Backend.Tests.Print;
 using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.SignalR;
 using ServiceContracts;
+using ServiceContracts.Athletes;
+using ServiceContracts.Athletes.Accreditation;
+using ServiceContracts.Events;
 using ServiceContracts.Events.Segments;
 using ServiceContracts.MainBackup;
 using ServiceContracts.TimingScoringFeed;
@@ -83,6 +86,19 @@ public class TimingScoringFeedTests
             await using var client = backend.CreateClient();
             var setup = await CompetitionTests.CreateCompetitionAsync(client, "Feed Cup");
             await PrintTests.DrawAsync(client, setup);
+            // The feed names its participants by their accreditation ids.
+            var competitionOnly = await BackendProcess.ConnectedAsync(client.GetCompetitionOnlyHub());
+            var setting = (await competitionOnly.Invoke<GetCompetitionSettingsResponse>("GetCompetitionSettings", new Request())).Settings.Single();
+            var accreditations = await BackendProcess.ConnectedAsync(client.GetAccreditationHub());
+            foreach (var person in new[] { setup.First, setup.Second })
+            {
+                await accreditations.Invoke<Response>("SaveAccreditations", new SaveAccreditationsRequest
+                {
+                    CompetitorId = person.Id,
+                    Type = CompetitorType.Person,
+                    Accreditations = new List<AccreditationDto> { new() { AccreditationId = "T20-" + person.LastName, SettingsId = setting.SettingsId.Id, AccreditationStatus = AccreditationStatusDto.Active } }
+                });
+            }
             var competitionHub = await BackendProcess.ConnectedAsync(client.GetCompetitionHub());
             var startList = await competitionHub.Invoke<GetStartListResponse>("GetStartList", new GetStartListRequest { SegmentId = setup.Segment.Id });
             var feed = await BackendProcess.ConnectedAsync(client.GetTimingScoringFeedHub());
@@ -95,15 +111,17 @@ public class TimingScoringFeedTests
             await feed.Invoke<Response>("SendSegmentStartListTopics", new SendSegmentStartListTopicsRequest { SegmentId = setup.Segment.Id });
             var lines = await RecordedAsync(record, line => line.StartsWith("STF-T20-FSK-Marker\t"), backend);
             var nodes = lines.Where(line => line.StartsWith("STF-T20-FSK-TournamentNode\t")).ToList();
-            var starts = Regex.Matches(lines.Last(line => line.StartsWith("STF-T20-FSK-Result\t") && line.Contains("Start={")),
-                "ParticipantId=\"([^\"]+)\", Start=\\{[^}]*?Order=(\\d+)");
-            var publishedOrder = starts.OrderBy(start => int.Parse(start.Groups[2].Value))
-                .Select(start => lines.Single(line => line.StartsWith("STF-T20-FSK-Person\t") && line.Contains($"PersonId=\"{start.Groups[1].Value}\"")));
-            var drawnOrder = startList.Entries.OrderBy(entry => entry.StartNumber).Select(entry => entry.DisplayName.Contains("Berg", StringComparison.OrdinalIgnoreCase) ? "Berg" : "Dahl");
+            var unitResult = lines.Last(line => line.StartsWith("STF-T20-FSK-Result\t") && line.Contains("ResultId=\"RE_"));
+            var publishedOrder = unitResult.Split("ParticipantId=\"T20-").Skip(1)
+                .OrderBy(result => int.Parse(Regex.Match(result, "\\bOrder=(\\d+)").Groups[1].Value))
+                .Select(result => result.Substring(0, result.IndexOf('"')));
+            var drawnOrder = startList.Entries.OrderBy(entry => entry.StartNumber)
+                .Select(entry => new[] { "Berg", "Dahl" }.Single(name => entry.DisplayName.Contains(name, StringComparison.OrdinalIgnoreCase)));
 
             Assert.Contains(nodes, node => node.Contains("Name=\"Feed Cup\""));
             Assert.Contains(nodes, node => node.Contains("Name=\"Men - Short Program\""));
-            Assert.Equal(drawnOrder, publishedOrder.Select(person => person.Contains("\"Berg\"", StringComparison.OrdinalIgnoreCase) ? "Berg" : "Dahl"));
+            Assert.Contains(lines, line => line.StartsWith("STF-T20-FSK-Person\t") && line.Contains("PersonId=\"T20-Dahl\"") && line.Contains("LastName=\"Dahl\""));
+            Assert.Equal(drawnOrder, publishedOrder);
         }
         finally
         {

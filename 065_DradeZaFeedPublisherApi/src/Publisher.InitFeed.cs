@@ -6,6 +6,7 @@ using DradeZa.Feed.Infrastructure.Exceptions;
 using DradeZa.Feed.Infrastructure.Interfaces;
 using DradeZa.Feed.Infrastructure.Interfaces.RemoteAdmin;
 using DradeZa.Feed.Publisher.Infrastructure.Interfaces.ExternalServices;
+using DradeZa.Feed.Publisher.Infrastructure.Interfaces.InternalServices;
 
 namespace DradeZa.Feed.Publisher.Api
 {
@@ -38,7 +39,9 @@ namespace DradeZa.Feed.Publisher.Api
                 _participantType = participantConfiguration.ParticipantType;
 
                 var services = GetInstance<IInternalServiceFactory>();
-                services.AssemblyServiceContractManager.SetDataModels(participantConfiguration.Configuration.DataModelAssemblies);
+                // The bus registers the data models when it initializes; the manager loads them
+                // through the registered load contexts.
+                services.AssemblyServiceContractManager.Initialize(GetInstance<IList<ITsfAssemblyLoadContext>>());
                 if (participantConfiguration.NetworkSettings != null)
                 {
                     services.DdsNetworkSettings.Initialize(participantConfiguration.NetworkSettings);
@@ -47,7 +50,13 @@ namespace DradeZa.Feed.Publisher.Api
                 services.InternalDataMessageBusHandler.InitializeBus(participantConfiguration);
                 // The connection handler follows the bus it wraps; Connect needs it initialized.
                 GetInstance<IInternalConnectionHandler>().Initialize();
+                // The time injectors listen on the time-code multicast group; the transport
+                // channels ask the factory for them.
+                GetInstance<IInjectorServiceFactory>().Initialize(participantConfiguration.TimeCodeMultiCastGroup ?? -1);
                 services.TransportChannelManager.Initialize(participantConfiguration);
+                // The channels have registered the maps of their time injections; the mapper is
+                // built from them.
+                GetInstance<IMapperService>().Resolve();
                 services.MonitoringEndpointManager?.Initialize(participantConfiguration);
                 GetInstance<IHeartbeatPublisher>()?.Initialize(participantConfiguration);
                 GetInstance<IParticipantRemoteAdminManager>()?.Initialize(ParticipantId, _participantName, participantConfiguration.RemoteAdminSettings);

@@ -127,6 +127,8 @@ SEQUENCE(Tag, sizeof(struct DDS_Tag))
 SEQUENCE(EndpointGroup, sizeof(struct DDS_EndpointGroup_t))
 SEQUENCE(ChannelSettings, sizeof(struct DDS_ChannelSettings_t))
 SEQUENCE(StructMember, sizeof(struct DDS_StructMember))
+SEQUENCE(EnumMember, sizeof(struct DDS_EnumMember))
+SEQUENCE(UnsignedLong, sizeof(uint32_t))
 SEQUENCE(DataWriter, sizeof(void *))
 SEQUENCE(DataReader, sizeof(void *))
 SEQUENCE(ReadCondition, sizeof(void *))
@@ -993,6 +995,68 @@ EXPORT uint32_t DDS_TypeCode_add_member_ex(TypeCode *tc, const char *name, int i
     return tc->member_count - 1;
 }
 
+EXPORT TypeCode *DDS_TypeCodeFactory_create_enum_tc_ex(void *f, const char *name, int extensibility, const struct DDS_OctetSeq *members, DDS_ExceptionCode_t *ex)
+{
+    (void)f;
+    TypeCode *tc = tc_new(TK_ENUM, name, ex);
+    tc->extensibility = extensibility;
+    for (uint32_t i = 0; i < members->_length; i++) {
+        struct DDS_EnumMember *m = (struct DDS_EnumMember *)members->_contiguous_buffer + i;
+        add_member(tc, m->name, m->ordinal, NULL, 2, 0);
+    }
+    return tc;
+}
+
+EXPORT TypeCode *DDS_TypeCodeFactory_create_enum_tc(void *f, const char *name, const struct DDS_OctetSeq *members, DDS_ExceptionCode_t *ex)
+{
+    return DDS_TypeCodeFactory_create_enum_tc_ex(f, name, 1 /* extensible */, members, ex);
+}
+
+EXPORT uint32_t DDS_TypeCode_add_member_to_enum(TypeCode *tc, const char *name, int ordinal, DDS_ExceptionCode_t *ex)
+{
+    if (tc->kind != TK_ENUM) {
+        *ex = BADKIND;
+        return 0;
+    }
+    add_member(tc, name, ordinal, NULL, 2, 0);
+    *ex = 0;
+    return tc->member_count - 1;
+}
+
+EXPORT TypeCode *DDS_TypeCodeFactory_create_sequence_tc(void *f, uint32_t bound, TypeCode *element, DDS_ExceptionCode_t *ex)
+{
+    (void)f;
+    TypeCode *tc = tc_new(TK_SEQUENCE, NULL, ex);
+    tc->bound = bound;
+    tc->content = element;
+    return tc;
+}
+
+EXPORT TypeCode *DDS_TypeCodeFactory_create_array_tc(void *f, const struct DDS_OctetSeq *dimensions, TypeCode *element, DDS_ExceptionCode_t *ex)
+{
+    (void)f;
+    TypeCode *tc = tc_new(TK_ARRAY, NULL, ex);
+    tc->bound = 1;
+    for (uint32_t i = 0; i < dimensions->_length; i++)
+        tc->bound *= ((uint32_t *)dimensions->_contiguous_buffer)[i];
+    tc->content = element;
+    return tc;
+}
+
+EXPORT TypeCode *DDS_TypeCodeFactory_create_alias_tc(void *f, const char *name, TypeCode *original, DDS_Boolean is_pointer, DDS_ExceptionCode_t *ex)
+{
+    (void)f; (void)is_pointer;
+    TypeCode *tc = tc_new(TK_ALIAS, name, ex);
+    tc->content = original;
+    return tc;
+}
+
+EXPORT const char *DDS_TypeCode_name(TypeCode *tc, DDS_ExceptionCode_t *ex) { *ex = 0; return tc->name; }
+EXPORT uint32_t DDS_TypeCode_length(TypeCode *tc, DDS_ExceptionCode_t *ex) { *ex = 0; return tc->bound; }
+EXPORT TypeCode *DDS_TypeCode_content_type(TypeCode *tc, DDS_ExceptionCode_t *ex) { *ex = tc->content ? 0 : BADKIND; return tc->content; }
+/* Sequences are laid out as DDS sequences; nothing more to note. */
+EXPORT void DDS_TypeCode_set_sequence_saiI(TypeCode *tc) { (void)tc; }
+
 EXPORT void DDS_TypeCode_set_is_copyableI(TypeCode *tc, DDS_Boolean copyable) { tc->copyable = copyable; }
 EXPORT void DDS_TypeCode_set_sample_access_infoI(TypeCode *tc, struct RTIXCdrSampleAccessInfo *info) { tc->access_info = info; }
 EXPORT void DDS_TypeCode_set_type_pluginI(TypeCode *tc, void *plugin) { tc->type_plugin = plugin; }
@@ -1011,7 +1075,7 @@ EXPORT uint32_t DDS_TypeCode_member_count(TypeCode *tc, DDS_ExceptionCode_t *ex)
 
 static Member *member(TypeCode *tc, uint32_t index, DDS_ExceptionCode_t *ex)
 {
-    if (tc->kind != TK_STRUCT) {
+    if (tc->kind != TK_STRUCT && tc->kind != TK_ENUM) {
         *ex = BADKIND;
         return NULL;
     }
@@ -1067,6 +1131,7 @@ static size_t value_size(TypeCode *tc)
     case TK_LONGLONG: case TK_ULONGLONG: case TK_DOUBLE: return 8;
     case TK_STRING: case TK_WSTRING: return sizeof(char *);
     case TK_SEQUENCE: return sizeof(struct DDS_OctetSeq);
+    case TK_ARRAY: return tc->bound * value_size(tc->content);
     case TK_STRUCT: case TK_UNION: return tc->access_info ? tc->access_info->typeSize : 0;
     case TK_ALIAS: return value_size(tc->content);
     default: return 4;
@@ -1078,7 +1143,28 @@ static void put_value(Text *t, TypeCode *tc, const void *p, int keys_only)
     switch (tc->kind) {
     case TK_SHORT: put(t, "%d", *(const int16_t *)p); break;
     case TK_USHORT: put(t, "%u", *(const uint16_t *)p); break;
-    case TK_LONG: case TK_ENUM: put(t, "%d", *(const int32_t *)p); break;
+    case TK_LONG: put(t, "%d", *(const int32_t *)p); break;
+    case TK_ENUM: {
+        const char *name = NULL;
+        for (int i = 0; i < tc->member_count && !name; i++)
+            if (tc->members[i].id == *(const int32_t *)p)
+                name = tc->members[i].name;
+        if (name)
+            put(t, "%s", name);
+        else
+            put(t, "%d", *(const int32_t *)p);
+        break;
+    }
+    case TK_ARRAY: {
+        size_t size = value_size(tc->content);
+        put(t, "[");
+        for (uint32_t i = 0; i < tc->bound; i++) {
+            put(t, i ? ", " : "");
+            put_value(t, tc->content, (const char *)p + i * size, 0);
+        }
+        put(t, "]");
+        break;
+    }
     case TK_ULONG: put(t, "%u", *(const uint32_t *)p); break;
     case TK_LONGLONG: put(t, "%lld", (long long)*(const int64_t *)p); break;
     case TK_ULONGLONG: put(t, "%llu", (unsigned long long)*(const uint64_t *)p); break;

@@ -136,7 +136,8 @@ public class ParticipantConfig : IParticipantConfig, IConfiguration
 
     /// <summary>
     /// One channel per enabled topic whose transport type is among the exported types (matched
-    /// by full name, then by name). Publishers get data publishers; subscribers, recorders and
+    /// by full name, then by name). Publishers and standard participants (a feed that publishes
+    /// its own topics) get data publishers; subscribers, recorders and
     /// players data subscribers; replicators data replicators, except standalone ones, which have
     /// nothing to replicate for and subscribe instead.
     /// </summary>
@@ -154,7 +155,7 @@ public class ParticipantConfig : IParticipantConfig, IConfiguration
 
             Type participantType;
             Type participantConfigType;
-            if (ParticipantType == ParticipantType.Publisher)
+            if (ParticipantType is ParticipantType.Publisher or ParticipantType.Standard)
             {
                 participantType = typeof(DataPublisher<>).MakeGenericType(transportType);
                 participantConfigType = typeof(DataPublisherConfig);

@@ -88,10 +88,18 @@ namespace DradeZa.Feed.Services.Internal
             AbstractQosProfile qos;
             switch (qosProfile)
             {
+                // Profiles that are sent at once and not kept for late joiners map onto
+                // continuous data, the ones kept for late joiners onto state information.
                 case QosProfile.ContinuousDataDefault:
+                case QosProfile.RealTime:
+                case QosProfile.Telemetry:
                     qos = _busNetworkManager.QosParser.CreateContinuousDataQosProfile(priority);
                     break;
                 case QosProfile.StateInformation:
+                case QosProfile.StateInfo:
+                case QosProfile.ControlState:
+                case QosProfile.RenlarexBuiltinProfilesDefaultProfileKeepAll:
+                case QosProfile.RenlarexBuiltinProfilesDefaultStateProfileKeepAll:
                     qos = _busNetworkManager.QosParser.CreateStateInformationQosProfile(priority);
                     break;
                 // Undefined is rejected explicitly so a channel config left at its default value

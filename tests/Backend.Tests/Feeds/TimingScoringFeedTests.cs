@@ -1,7 +1,9 @@
 using MelbeVex.Infrastructure.Common.Permissions;
 using Microsoft.AspNetCore.SignalR;
 using ServiceContracts;
+using Backend.Tests.RunSegment;
 using ServiceContracts.MainBackup;
+using ServiceContracts.RunPerformance;
 using ServiceContracts.TimingScoringFeed;
 using Xunit;
 
@@ -33,8 +35,13 @@ public class TimingScoringFeedTests
         Assert.Contains("Feature not purchased.", refused.Message);
     }
 
+    /// <summary>
+    /// The feed starts as 011 installs it, connects, takes over as main when the backend is made
+    /// main, and publishes the performance clock as the feed's Time topic (named after the test's
+    /// event code) once the run segment starts the performance.
+    /// </summary>
     [Fact]
-    public async Task With_the_purchase_the_feed_starts_connects_takes_over_as_main_and_publishes_the_clock()
+    public async Task With_the_purchase_the_feed_takes_over_as_main_and_publishes_the_running_performance_clock()
     {
         var directory = Directory.CreateTempSubdirectory("melbevex-feed-").FullName;
         var record = Path.Combine(directory, "samples.txt");
@@ -44,24 +51,35 @@ public class TimingScoringFeedTests
                 settings => { settings["TsfEventCode"] = "T20"; settings["TsfConfigPath"] = directory; },
                 BackendProcess.Grant(UserMode.Olympic, PermissionForFeature.TimingScoringFeed),
                 new Dictionary<string, string> { ["NDDS_STANDIN_RECORD"] = record });
+            RunSegmentTests.SeedShortProgram(backend);
             await using var client = backend.CreateClient();
             var feed = await BackendProcess.ConnectedAsync(client.GetTimingScoringFeedHub());
             var backup = await BackendProcess.ConnectedAsync(client.GetBackupConfigurationHub());
-            var live = await BackendProcess.ConnectedAsync(client.GetLiveHub());
+            var runSegment = await BackendProcess.ConnectedAsync(client.GetRunSegmentHub());
 
             await backup.Invoke<SaveBackupStateResponse>("SaveBackupState", new SaveBackupStateRequest { IsMain = true });
             var mode = await feed.Invoke<GetPublisherModeResponse>("GetPublisherMode", new Request());
-            await live.Invoke<object>("ResendDataToClock");
+            await RunSegmentTests.SelectSegmentAndFirstSkaterAsync(runSegment);
+            foreach (var action in new[] { RunSegmentActions.PresentSkater, RunSegmentActions.SkaterStopped, RunSegmentActions.StartPerformance })
+                await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = action, SelectionType = StartListSelectionTypes.Competitor });
 
-            Assert.True(mode.IsMaster, backend.Output);
-            var time = File.ReadLines(record).Single(line => line.StartsWith("STF-T20-FSK-Time\t"));
-            Assert.Contains("\twrite\t{", time);
-            Assert.Contains("TournamentNodeId=\"\", ParticipantId=\"\"", time);
-            Assert.Contains("RunningTime={Time=\"00:00", time);
+            Assert.True(mode.IsMaster);
+            var time = await RecordedAsync(record, "STF-T20-FSK-Time\tDradeZa::Feed::ServiceContract::Time\twrite\t");
+            Assert.Contains("RunningTime={Time=\"00:0", time);
+            Assert.Contains("TypeId=\"RACE\"", time);
+            Assert.DoesNotContain("StoppedTime", time);
         }
         finally
         {
             Directory.Delete(directory, true);
         }
+    }
+
+    /// <summary>The stand-in's line for the topic, once the feed has written it (10 s at most).</summary>
+    private static async Task<string> RecordedAsync(string record, string topic)
+    {
+        for (var i = 0; i < 50 && !(File.Exists(record) && File.ReadLines(record).Any(line => line.StartsWith(topic))); i++)
+            await Task.Delay(200);
+        return File.ReadLines(record).First(line => line.StartsWith(topic));
     }
 }

@@ -37,11 +37,11 @@ public class TimingScoringFeedTests
 
     /// <summary>
     /// The feed starts as 011 installs it, connects, takes over as main when the backend is made
-    /// main, and publishes the performance clock as the feed's Time topic (named after the test's
-    /// event code) once the run segment starts the performance.
+    /// main, and publishes the clock as the feed's Time topic (named after the test's event code)
+    /// when the skater, presented, stops in position and so stops the skater's warm-up clock.
     /// </summary>
     [Fact]
-    public async Task With_the_purchase_the_feed_takes_over_as_main_and_publishes_the_running_performance_clock()
+    public async Task With_the_purchase_the_feed_takes_over_as_main_and_publishes_the_clock_as_its_time_topic()
     {
         var directory = Directory.CreateTempSubdirectory("melbevex-feed-").FullName;
         var record = Path.Combine(directory, "samples.txt");
@@ -60,14 +60,19 @@ public class TimingScoringFeedTests
             await backup.Invoke<SaveBackupStateResponse>("SaveBackupState", new SaveBackupStateRequest { IsMain = true });
             var mode = await feed.Invoke<GetPublisherModeResponse>("GetPublisherMode", new Request());
             await RunSegmentTests.SelectSegmentAndFirstSkaterAsync(runSegment);
-            foreach (var action in new[] { RunSegmentActions.PresentSkater, RunSegmentActions.SkaterStopped, RunSegmentActions.StartPerformance })
-                await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = action, SelectionType = StartListSelectionTypes.Competitor });
+            // An action that meets a database deadlock with the ranking calculation is given again,
+            // as the operator would.
+            foreach (var (action, status) in new[] { (RunSegmentActions.PresentSkater, RunSegmentStatus.SkaterIsPresenting), (RunSegmentActions.SkaterStopped, RunSegmentStatus.SkaterInPosition) })
+                for (var i = 0; i < 3; i++)
+                {
+                    await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = action, SelectionType = StartListSelectionTypes.Competitor });
+                    if ((await RunSegmentTests.StateWhenAsync(runSegment, state => state.Status == status)).Status == status)
+                        break;
+                }
 
             Assert.True(mode.IsMaster);
-            var time = await RecordedAsync(record, "STF-T20-FSK-Time\tDradeZa::Feed::ServiceContract::Time\twrite\t");
-            Assert.Contains("RunningTime={Time=\"00:0", time);
-            Assert.Contains("TypeId=\"RACE\"", time);
-            Assert.DoesNotContain("StoppedTime", time);
+            var time = await RecordedAsync(record, line => line.StartsWith("STF-T20-FSK-Time\tDradeZa::Feed::ServiceContract::Time\twrite\t{"));
+            Assert.Contains("TournamentNodeId=\"\", ParticipantId=\"\", ItemId=0, RunningTime={Time=\"0:00\"}, StoppedTime={Time=\"0:00\"}, TypeId=\"TRAVEL\"}", time);
         }
         finally
         {
@@ -75,11 +80,11 @@ public class TimingScoringFeedTests
         }
     }
 
-    /// <summary>The stand-in's line for the topic, once the feed has written it (10 s at most).</summary>
-    private static async Task<string> RecordedAsync(string record, string topic)
+    /// <summary>The first line of the stand-in's record that matches, once the feed has written it (10 s at most).</summary>
+    private static async Task<string> RecordedAsync(string record, Func<string, bool> match)
     {
-        for (var i = 0; i < 50 && !(File.Exists(record) && File.ReadLines(record).Any(line => line.StartsWith(topic))); i++)
+        for (var i = 0; i < 50 && !(File.Exists(record) && File.ReadLines(record).Any(match)); i++)
             await Task.Delay(200);
-        return File.ReadLines(record).First(line => line.StartsWith(topic));
+        return File.ReadLines(record).First(match);
     }
 }

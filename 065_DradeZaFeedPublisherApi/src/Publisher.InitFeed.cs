@@ -5,6 +5,8 @@ using EnsureThat;
 using DradeZa.Feed.Infrastructure.Exceptions;
 using DradeZa.Feed.Infrastructure.Interfaces;
 using DradeZa.Feed.Infrastructure.Interfaces.RemoteAdmin;
+using DradeZa.Feed.Publisher.Api.ExternalServices;
+using DradeZa.Feed.Infrastructure.Interfaces.ExternalServices;
 using DradeZa.Feed.Publisher.Infrastructure.Interfaces.ExternalServices;
 using DradeZa.Feed.Publisher.Infrastructure.Interfaces.InternalServices;
 
@@ -54,6 +56,11 @@ namespace DradeZa.Feed.Publisher.Api
                 // channels ask the factory for them.
                 GetInstance<IInjectorServiceFactory>().Initialize(participantConfiguration.TimeCodeMultiCastGroup ?? -1);
                 services.TransportChannelManager.Initialize(participantConfiguration);
+                // The remote command channels of the configuration get their publishers on the bus.
+                ((RemoteCommandPublishHandler)GetInstance<IRemoteCommandPublishHandler>()).Initialize(
+                    services.InternalDataMessageBusHandler,
+                    participantConfiguration.Configuration.RemoteCommandChannels.ToArray(),
+                    _participantType);
                 // The channels have registered the maps of their time injections; the mapper is
                 // built from them.
                 GetInstance<IMapperService>().Resolve();

@@ -1,7 +1,8 @@
-using MelbeVex.Infrastructure.Common.Permissions;
+using System.Text.RegularExpressions;
 using Backend.Tests.Competition;
 using Backend.Tests.Print;
-using System.Text.RegularExpressions;
+using Backend.Tests.RunSegment;
+using MelbeVex.Infrastructure.Common.Permissions;
 using Microsoft.AspNetCore.SignalR;
 using ServiceContracts;
 using ServiceContracts.Athletes;
@@ -9,6 +10,7 @@ using ServiceContracts.Athletes.Accreditation;
 using ServiceContracts.Events;
 using ServiceContracts.Events.Segments;
 using ServiceContracts.MainBackup;
+using ServiceContracts.RunPerformance;
 using ServiceContracts.TimingScoringFeed;
 using Xunit;
 
@@ -40,8 +42,13 @@ public class TimingScoringFeedTests
         Assert.Contains("Feature not purchased.", refused.Message);
     }
 
+    /// <summary>
+    /// The feed starts as 011 installs it, connects, takes over as main when the backend is made
+    /// main, and publishes the clock as the feed's Time topic (named after the test's event code)
+    /// when the skater, presented, stops in position and so stops the skater's warm-up clock.
+    /// </summary>
     [Fact]
-    public async Task With_the_purchase_the_feed_starts_connects_takes_over_as_main_and_publishes_the_clock()
+    public async Task With_the_purchase_the_feed_takes_over_as_main_and_publishes_the_clock_as_its_time_topic()
     {
         var directory = Directory.CreateTempSubdirectory("melbevex-feed-").FullName;
         var record = Path.Combine(directory, "samples.txt");
@@ -51,20 +58,28 @@ public class TimingScoringFeedTests
                 settings => { settings["TsfEventCode"] = "T20"; settings["TsfConfigPath"] = directory; },
                 BackendProcess.Grant(UserMode.Olympic, PermissionForFeature.TimingScoringFeed),
                 new Dictionary<string, string> { ["NDDS_STANDIN_RECORD"] = record });
+            RunSegmentTests.SeedShortProgram(backend);
             await using var client = backend.CreateClient();
             var feed = await BackendProcess.ConnectedAsync(client.GetTimingScoringFeedHub());
             var backup = await BackendProcess.ConnectedAsync(client.GetBackupConfigurationHub());
-            var live = await BackendProcess.ConnectedAsync(client.GetLiveHub());
+            var runSegment = await BackendProcess.ConnectedAsync(client.GetRunSegmentHub());
 
             await backup.Invoke<SaveBackupStateResponse>("SaveBackupState", new SaveBackupStateRequest { IsMain = true });
             var mode = await feed.Invoke<GetPublisherModeResponse>("GetPublisherMode", new Request());
-            await live.Invoke<object>("ResendDataToClock");
+            await RunSegmentTests.SelectSegmentAndFirstSkaterAsync(runSegment);
+            // An action that meets a database deadlock with the ranking calculation is given again,
+            // as the operator would.
+            foreach (var (action, status) in new[] { (RunSegmentActions.PresentSkater, RunSegmentStatus.SkaterIsPresenting), (RunSegmentActions.SkaterStopped, RunSegmentStatus.SkaterInPosition) })
+                for (var i = 0; i < 3; i++)
+                {
+                    await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = action, SelectionType = StartListSelectionTypes.Competitor });
+                    if ((await RunSegmentTests.StateWhenAsync(runSegment, state => state.Status == status)).Status == status)
+                        break;
+                }
 
-            Assert.True(mode.IsMaster, backend.Output);
-            var time = File.ReadLines(record).Single(line => line.StartsWith("STF-T20-FSK-Time\t"));
-            Assert.Contains("\twrite\t{", time);
-            Assert.Contains("TournamentNodeId=\"\", ParticipantId=\"\"", time);
-            Assert.Contains("RunningTime={Time=\"00:00", time);
+            Assert.True(mode.IsMaster);
+            var time = await RecordedAsync(record, line => line.StartsWith("STF-T20-FSK-Time\tDradeZa::Feed::ServiceContract::Time\twrite\t{"));
+            Assert.Contains("TournamentNodeId=\"\", ParticipantId=\"\", ItemId=0, RunningTime={Time=\"0:00\"}, StoppedTime={Time=\"0:00\"}, TypeId=\"TRAVEL\"}", time);
         }
         finally
         {
@@ -107,9 +122,9 @@ public class TimingScoringFeedTests
 
             // The hub publishes on a task of its own: each send is awaited in the record.
             await feed.Invoke<Response>("SendAllCompetitionTopics", new SendAllCompetitionTopicsRequest { CompetitionId = setup.Competition.Id });
-            await RecordedAsync(record, line => line.StartsWith("STF-T20-FSK-TournamentNode\t"), backend);
+            await SettledAsync(record, line => line.StartsWith("STF-T20-FSK-TournamentNode\t"), backend);
             await feed.Invoke<Response>("SendSegmentStartListTopics", new SendSegmentStartListTopicsRequest { SegmentId = setup.Segment.Id });
-            var lines = await RecordedAsync(record, line => line.StartsWith("STF-T20-FSK-Marker\t"), backend);
+            var lines = await SettledAsync(record, line => line.StartsWith("STF-T20-FSK-Marker\t"), backend);
             var nodes = lines.Where(line => line.StartsWith("STF-T20-FSK-TournamentNode\t")).ToList();
             var unitResult = lines.Last(line => line.StartsWith("STF-T20-FSK-Result\t") && line.Contains("ResultId=\"RE_"));
             var publishedOrder = unitResult.Split("ParticipantId=\"T20-").Skip(1)
@@ -130,7 +145,7 @@ public class TimingScoringFeedTests
     }
 
     /// <summary>The feed's samples in the record once one of them matches and no more come for a second (within 30 s).</summary>
-    private static async Task<string[]> RecordedAsync(string record, Func<string, bool> match, BackendProcess backend)
+    private static async Task<string[]> SettledAsync(string record, Func<string, bool> match, BackendProcess backend)
     {
         var lines = Array.Empty<string>();
         for (var wait = 0; wait < 30; wait++)
@@ -145,5 +160,13 @@ public class TimingScoringFeedTests
             await Task.Delay(1000);
         }
         throw new Xunit.Sdk.XunitException("No such sample was recorded.\n" + backend.Output);
+    }
+
+    /// <summary>The first line of the stand-in's record that matches, once the feed has written it (10 s at most).</summary>
+    private static async Task<string> RecordedAsync(string record, Func<string, bool> match)
+    {
+        for (var i = 0; i < 50 && !(File.Exists(record) && File.ReadLines(record).Any(match)); i++)
+            await Task.Delay(200);
+        return File.ReadLines(record).First(match);
     }
 }

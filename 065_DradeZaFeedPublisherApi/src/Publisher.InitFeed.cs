@@ -5,7 +5,10 @@ using EnsureThat;
 using DradeZa.Feed.Infrastructure.Exceptions;
 using DradeZa.Feed.Infrastructure.Interfaces;
 using DradeZa.Feed.Infrastructure.Interfaces.RemoteAdmin;
+using DradeZa.Feed.Publisher.Api.ExternalServices;
+using DradeZa.Feed.Infrastructure.Interfaces.ExternalServices;
 using DradeZa.Feed.Publisher.Infrastructure.Interfaces.ExternalServices;
+using DradeZa.Feed.Publisher.Infrastructure.Interfaces.InternalServices;
 
 namespace DradeZa.Feed.Publisher.Api
 {
@@ -38,14 +41,29 @@ namespace DradeZa.Feed.Publisher.Api
                 _participantType = participantConfiguration.ParticipantType;
 
                 var services = GetInstance<IInternalServiceFactory>();
-                services.AssemblyServiceContractManager.SetDataModels(participantConfiguration.Configuration.DataModelAssemblies);
+                // The bus registers the data models when it initializes; the manager loads them
+                // through the registered load contexts.
+                services.AssemblyServiceContractManager.Initialize(GetInstance<IList<ITsfAssemblyLoadContext>>());
                 if (participantConfiguration.NetworkSettings != null)
                 {
                     services.DdsNetworkSettings.Initialize(participantConfiguration.NetworkSettings);
                 }
 
                 services.InternalDataMessageBusHandler.InitializeBus(participantConfiguration);
+                // The connection handler follows the bus it wraps; Connect needs it initialized.
+                GetInstance<IInternalConnectionHandler>().Initialize();
+                // The time injectors listen on the time-code multicast group; the transport
+                // channels ask the factory for them.
+                GetInstance<IInjectorServiceFactory>().Initialize(participantConfiguration.TimeCodeMultiCastGroup ?? -1);
                 services.TransportChannelManager.Initialize(participantConfiguration);
+                // The remote command channels of the configuration get their publishers on the bus.
+                ((RemoteCommandPublishHandler)GetInstance<IRemoteCommandPublishHandler>()).Initialize(
+                    services.InternalDataMessageBusHandler,
+                    participantConfiguration.Configuration.RemoteCommandChannels.ToArray(),
+                    _participantType);
+                // The channels have registered the maps of their time injections; the mapper is
+                // built from them.
+                GetInstance<IMapperService>().Resolve();
                 services.MonitoringEndpointManager?.Initialize(participantConfiguration);
                 GetInstance<IHeartbeatPublisher>()?.Initialize(participantConfiguration);
                 GetInstance<IParticipantRemoteAdminManager>()?.Initialize(ParticipantId, _participantName, participantConfiguration.RemoteAdminSettings);

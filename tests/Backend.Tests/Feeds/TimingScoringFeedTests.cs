@@ -1,5 +1,16 @@
+using System.Text.RegularExpressions;
+using Backend.Tests.Competition;
+using Backend.Tests.Print;
+using Backend.Tests.RunSegment;
+using MelbeVex.Infrastructure.Common.Permissions;
 using Microsoft.AspNetCore.SignalR;
 using ServiceContracts;
+using ServiceContracts.Athletes;
+using ServiceContracts.Athletes.Accreditation;
+using ServiceContracts.Events;
+using ServiceContracts.Events.Segments;
+using ServiceContracts.MainBackup;
+using ServiceContracts.RunPerformance;
 using ServiceContracts.TimingScoringFeed;
 using Xunit;
 
@@ -7,7 +18,9 @@ namespace Backend.Tests.Feeds;
 
 /// <summary>
 /// The timing and scoring feed (part 037) is always served, so the desktop client connects to
-/// every hub; its feed methods need the TimingScoringFeed purchase.
+/// every hub; its feed methods need the TimingScoringFeed purchase. With the purchase (the test's
+/// own grant) the feed starts on the DDS bus, whose native libraries are the stand-in of
+/// stubs/nddsc: it records each sample written in the file that NDDS_STANDIN_RECORD names.
 /// </summary>
 [Collection("Backend")]
 public class TimingScoringFeedTests
@@ -27,5 +40,133 @@ public class TimingScoringFeedTests
         var refused = await Assert.ThrowsAsync<HubException>(() => hub.Invoke<Response>("SendAllCompetitionTopics", new SendAllCompetitionTopicsRequest()));
 
         Assert.Contains("Feature not purchased.", refused.Message);
+    }
+
+    /// <summary>
+    /// The feed starts as 011 installs it, connects, takes over as main when the backend is made
+    /// main, and publishes the clock as the feed's Time topic (named after the test's event code)
+    /// when the skater, presented, stops in position and so stops the skater's warm-up clock.
+    /// </summary>
+    [Fact]
+    public async Task With_the_purchase_the_feed_takes_over_as_main_and_publishes_the_clock_as_its_time_topic()
+    {
+        var directory = Directory.CreateTempSubdirectory("melbevex-feed-").FullName;
+        var record = Path.Combine(directory, "samples.txt");
+        try
+        {
+            await using var backend = await BackendProcess.StartAsync(
+                settings => { settings["TsfEventCode"] = "T20"; settings["TsfConfigPath"] = directory; },
+                BackendProcess.Grant(UserMode.Olympic, PermissionForFeature.TimingScoringFeed),
+                new Dictionary<string, string> { ["NDDS_STANDIN_RECORD"] = record });
+            RunSegmentTests.SeedShortProgram(backend);
+            await using var client = backend.CreateClient();
+            var feed = await BackendProcess.ConnectedAsync(client.GetTimingScoringFeedHub());
+            var backup = await BackendProcess.ConnectedAsync(client.GetBackupConfigurationHub());
+            var runSegment = await BackendProcess.ConnectedAsync(client.GetRunSegmentHub());
+
+            await backup.Invoke<SaveBackupStateResponse>("SaveBackupState", new SaveBackupStateRequest { IsMain = true });
+            var mode = await feed.Invoke<GetPublisherModeResponse>("GetPublisherMode", new Request());
+            await RunSegmentTests.SelectSegmentAndFirstSkaterAsync(runSegment);
+            // An action that meets a database deadlock with the ranking calculation is given again,
+            // as the operator would.
+            foreach (var (action, status) in new[] { (RunSegmentActions.PresentSkater, RunSegmentStatus.SkaterIsPresenting), (RunSegmentActions.SkaterStopped, RunSegmentStatus.SkaterInPosition) })
+                for (var i = 0; i < 3; i++)
+                {
+                    await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = action, SelectionType = StartListSelectionTypes.Competitor });
+                    if ((await RunSegmentTests.StateWhenAsync(runSegment, state => state.Status == status)).Status == status)
+                        break;
+                }
+
+            Assert.True(mode.IsMaster);
+            var time = await RecordedAsync(record, line => line.StartsWith("STF-T20-FSK-Time\tDradeZa::Feed::ServiceContract::Time\twrite\t{"));
+            Assert.Contains("TournamentNodeId=\"\", ParticipantId=\"\", ItemId=0, RunningTime={Time=\"0:00\"}, StoppedTime={Time=\"0:00\"}, TypeId=\"TRAVEL\"}", time);
+        }
+        finally
+        {
+            Directory.Delete(directory, true);
+        }
+    }
+
+    [Fact]
+    public async Task With_the_purchase_a_competition_and_its_start_list_are_published_with_their_names_and_start_order()
+    {
+        var directory = Directory.CreateTempSubdirectory("melbevex-feed-").FullName;
+        var record = Path.Combine(directory, "samples.txt");
+        try
+        {
+            await using var backend = await BackendProcess.StartAsync(
+                settings => { settings["TsfEventCode"] = "T20"; settings["TsfConfigPath"] = directory; },
+                BackendProcess.Grant(UserMode.Olympic, PermissionForFeature.TimingScoringFeed),
+                new Dictionary<string, string> { ["NDDS_STANDIN_RECORD"] = record });
+            await using var client = backend.CreateClient();
+            var setup = await CompetitionTests.CreateCompetitionAsync(client, "Feed Cup");
+            await PrintTests.DrawAsync(client, setup);
+            // The feed names its participants by their accreditation ids.
+            var competitionOnly = await BackendProcess.ConnectedAsync(client.GetCompetitionOnlyHub());
+            var setting = (await competitionOnly.Invoke<GetCompetitionSettingsResponse>("GetCompetitionSettings", new Request())).Settings.Single();
+            var accreditations = await BackendProcess.ConnectedAsync(client.GetAccreditationHub());
+            foreach (var person in new[] { setup.First, setup.Second })
+            {
+                await accreditations.Invoke<Response>("SaveAccreditations", new SaveAccreditationsRequest
+                {
+                    CompetitorId = person.Id,
+                    Type = CompetitorType.Person,
+                    Accreditations = new List<AccreditationDto> { new() { AccreditationId = "T20-" + person.LastName, SettingsId = setting.SettingsId.Id, AccreditationStatus = AccreditationStatusDto.Active } }
+                });
+            }
+            var competitionHub = await BackendProcess.ConnectedAsync(client.GetCompetitionHub());
+            var startList = await competitionHub.Invoke<GetStartListResponse>("GetStartList", new GetStartListRequest { SegmentId = setup.Segment.Id });
+            var feed = await BackendProcess.ConnectedAsync(client.GetTimingScoringFeedHub());
+            var backup = await BackendProcess.ConnectedAsync(client.GetBackupConfigurationHub());
+            await backup.Invoke<SaveBackupStateResponse>("SaveBackupState", new SaveBackupStateRequest { IsMain = true });
+
+            // The hub publishes on a task of its own: each send is awaited in the record.
+            await feed.Invoke<Response>("SendAllCompetitionTopics", new SendAllCompetitionTopicsRequest { CompetitionId = setup.Competition.Id });
+            await SettledAsync(record, line => line.StartsWith("STF-T20-FSK-TournamentNode\t"), backend);
+            await feed.Invoke<Response>("SendSegmentStartListTopics", new SendSegmentStartListTopicsRequest { SegmentId = setup.Segment.Id });
+            var lines = await SettledAsync(record, line => line.StartsWith("STF-T20-FSK-Marker\t"), backend);
+            var nodes = lines.Where(line => line.StartsWith("STF-T20-FSK-TournamentNode\t")).ToList();
+            var unitResult = lines.Last(line => line.StartsWith("STF-T20-FSK-Result\t") && line.Contains("ResultId=\"RE_"));
+            var publishedOrder = unitResult.Split("ParticipantId=\"T20-").Skip(1)
+                .OrderBy(result => int.Parse(Regex.Match(result, "\\bOrder=(\\d+)").Groups[1].Value))
+                .Select(result => result.Substring(0, result.IndexOf('"')));
+            var drawnOrder = startList.Entries.OrderBy(entry => entry.StartNumber)
+                .Select(entry => new[] { "Berg", "Dahl" }.Single(name => entry.DisplayName.Contains(name, StringComparison.OrdinalIgnoreCase)));
+
+            Assert.Contains(nodes, node => node.Contains("Name=\"Feed Cup\""));
+            Assert.Contains(nodes, node => node.Contains("Name=\"Men - Short Program\""));
+            Assert.Contains(lines, line => line.StartsWith("STF-T20-FSK-Person\t") && line.Contains("PersonId=\"T20-Dahl\"") && line.Contains("LastName=\"Dahl\""));
+            Assert.Equal(drawnOrder, publishedOrder);
+        }
+        finally
+        {
+            Directory.Delete(directory, true);
+        }
+    }
+
+    /// <summary>The feed's samples in the record once one of them matches and no more come for a second (within 30 s).</summary>
+    private static async Task<string[]> SettledAsync(string record, Func<string, bool> match, BackendProcess backend)
+    {
+        var lines = Array.Empty<string>();
+        for (var wait = 0; wait < 30; wait++)
+        {
+            var before = lines.Length;
+            // Only the feed's topics; the bus's own liveliness samples go on meanwhile.
+            lines = File.Exists(record) ? File.ReadLines(record).Where(line => line.StartsWith("STF-T20-FSK-")).ToArray() : Array.Empty<string>();
+            if (lines.Length == before && lines.Any(match))
+            {
+                return lines;
+            }
+            await Task.Delay(1000);
+        }
+        throw new Xunit.Sdk.XunitException("No such sample was recorded.\n" + backend.Output);
+    }
+
+    /// <summary>The first line of the stand-in's record that matches, once the feed has written it (10 s at most).</summary>
+    private static async Task<string> RecordedAsync(string record, Func<string, bool> match)
+    {
+        for (var i = 0; i < 50 && !(File.Exists(record) && File.ReadLines(record).Any(match)); i++)
+            await Task.Delay(200);
+        return File.ReadLines(record).First(match);
     }
 }

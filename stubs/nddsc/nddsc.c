@@ -359,7 +359,7 @@ typedef struct Entity {
     List instances;
     void *endpoint_data;
     /* conditions and wait sets */
-    int trigger;
+    int trigger, iterator;
     uint32_t sample_states, view_states, instance_states;
 } Entity;
 
@@ -814,14 +814,14 @@ EXPORT int DDS_WaitSet_start_conditions_iteratorI(Entity *w, int active_only)
     int n = 0;
     for (int i = 0; i < w->children.count; i++)
         n += !active_only || ((Entity *)w->children.items[i])->trigger;
-    w->domain_id = 0; /* the iterator's position */
+    w->iterator = 0;
     return n;
 }
 
 EXPORT Entity *DDS_WaitSet_get_next_conditionI(Entity *w, int active_only)
 {
-    while (w->domain_id < w->children.count) {
-        Entity *c = w->children.items[w->domain_id++];
+    while (w->iterator < w->children.count) {
+        Entity *c = w->children.items[w->iterator++];
         if (!active_only || c->trigger)
             return c;
     }
@@ -1119,7 +1119,10 @@ static void put_string(Text *t, const char *s)
 {
     put(t, "\"");
     for (; s && *s; s++)
-        put(t, *s == '"' || *s == '\\' ? "\\%c" : *s == '\n' ? "\\n" : "%c", *s == '\n' ? 0 : *s);
+        if (*s == '\n')
+            put(t, "\\n");
+        else
+            put(t, *s == '"' || *s == '\\' ? "\\%c" : "%c", *s);
     put(t, "\"");
 }
 

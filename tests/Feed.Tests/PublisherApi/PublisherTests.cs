@@ -11,7 +11,7 @@ namespace Feed.Tests.PublisherApi;
 
 /// <summary>
 /// The publisher API (part 065) hands out publisher managers only once the feed is initialized;
-/// initializing it needs the native DDS library, so only the refusals run here.
+/// these are its refusals (the initialized feed runs in the backend's timing-and-scoring feed test).
 /// </summary>
 public class PublisherTests
 {

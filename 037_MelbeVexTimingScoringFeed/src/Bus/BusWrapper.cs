@@ -486,8 +486,8 @@ public class BusWrapper : IBusWrapper
     }
 
     /// <summary>
-    /// This throws when _publisherManager is null. OnMainBackupChanged calls it, so a switch to
-    /// main without a licence throws.
+    /// This throws when _publisherManager is null; OnMainBackupChanged asks only when the feed
+    /// was initialized.
     /// </summary>
     public bool IsMainPublisher()
     {
@@ -816,8 +816,9 @@ public class BusWrapper : IBusWrapper
         _isMainMode = isMainMode;
 
         // Takeover is requested only when this instance becomes main while the feed still
-        // considers it a backup. Losing main mode does not release mastership.
-        if (isMainMode && !IsMainPublisher()) SetToMain();
+        // considers it a backup. Losing main mode does not release mastership. Without the
+        // licence no feed was initialized, so there is nothing to take over.
+        if (isMainMode && _publisherManager != null && !IsMainPublisher()) SetToMain();
     }
 
     private bool PermissionFound()

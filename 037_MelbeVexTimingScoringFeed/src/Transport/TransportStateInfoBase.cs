@@ -316,7 +316,7 @@ public class TransportStateInfoBase : TransportRealTimeBase
             ParticipantId = participantId,
             ForeignId = ipcId,
             Type = ParticipantTypeKind.PERSON,
-            OrganizationId = person.Nation?.NocCode,
+            OrganizationId = person.Nation?.NocCode ?? string.Empty,
             Status = ParticipantStatusKind.ACTIVE,
             ParticipantRoleId = GetParticipantRoleId(competitionSetting, person),
             FederationCode = person.FederationId,

@@ -79,7 +79,8 @@ public class TimingScoringFeedTests
 
             Assert.True(mode.IsMaster);
             var time = await RecordedAsync(record, line => line.StartsWith("STF-T20-FSK-Time\tDradeZa::Feed::ServiceContract::Time\twrite\t{"));
-            Assert.Contains("TournamentNodeId=\"\", ParticipantId=\"\", ItemId=0, RunningTime={Time=\"0:00\"}, StoppedTime={Time=\"0:00\"}, TypeId=\"TRAVEL\"}", time);
+            // The clock belongs to the running segment's unit node.
+            Assert.Matches("TournamentNodeId=\"[^\"]+;UNIT;[^\"]+\", ParticipantId=\"\", ItemId=0, RunningTime=\\{Time=\"0:00\"\\}, StoppedTime=\\{Time=\"0:00\"\\}, TypeId=\"TRAVEL\"\\}", time);
         }
         finally
         {
@@ -101,8 +102,10 @@ public class TimingScoringFeedTests
             await using var client = backend.CreateClient();
             var setup = await CompetitionTests.CreateCompetitionAsync(client, "Feed Cup");
             await PrintTests.DrawAsync(client, setup);
-            // The feed names its participants by their accreditation ids.
+            // The feed names its venue by the rink and its participants by their accreditation ids.
             var competitionOnly = await BackendProcess.ConnectedAsync(client.GetCompetitionOnlyHub());
+            setup.Competition.RinkName = "Jordal Amfi";
+            await competitionOnly.Invoke<SaveEventResponse>("SaveCompetition", new SaveEventRequest { Setting = setup.Competition });
             var setting = (await competitionOnly.Invoke<GetCompetitionSettingsResponse>("GetCompetitionSettings", new Request())).Settings.Single();
             var accreditations = await BackendProcess.ConnectedAsync(client.GetAccreditationHub());
             foreach (var person in new[] { setup.First, setup.Second })
@@ -124,9 +127,9 @@ public class TimingScoringFeedTests
             await feed.Invoke<Response>("SendAllCompetitionTopics", new SendAllCompetitionTopicsRequest { CompetitionId = setup.Competition.Id });
             await SettledAsync(record, line => line.StartsWith("STF-T20-FSK-TournamentNode\t"), backend);
             await feed.Invoke<Response>("SendSegmentStartListTopics", new SendSegmentStartListTopicsRequest { SegmentId = setup.Segment.Id });
-            var lines = await SettledAsync(record, line => line.StartsWith("STF-T20-FSK-Marker\t"), backend);
+            var lines = await SettledAsync(record, IsStartList, backend);
             var nodes = lines.Where(line => line.StartsWith("STF-T20-FSK-TournamentNode\t")).ToList();
-            var unitResult = lines.Last(line => line.StartsWith("STF-T20-FSK-Result\t") && line.Contains("ResultId=\"RE_"));
+            var unitResult = lines.Single(IsStartList);
             var publishedOrder = unitResult.Split("ParticipantId=\"T20-").Skip(1)
                 .OrderBy(result => int.Parse(Regex.Match(result, "\\bOrder=(\\d+)").Groups[1].Value))
                 .Select(result => result.Substring(0, result.IndexOf('"')));
@@ -143,6 +146,10 @@ public class TimingScoringFeedTests
             Directory.Delete(directory, true);
         }
     }
+
+    /// <summary>The segment's result as its start list.</summary>
+    private static bool IsStartList(string line) =>
+        line.StartsWith("STF-T20-FSK-Result\t") && line.Contains("ResultId=\"RE_") && line.Contains("Status=STARTLIST}");
 
     /// <summary>The feed's samples in the record once one of them matches and no more come for a second (within 30 s).</summary>
     private static async Task<string[]> SettledAsync(string record, Func<string, bool> match, BackendProcess backend)

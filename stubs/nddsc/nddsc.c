@@ -358,6 +358,8 @@ typedef struct Entity {
     struct Entity *topic;
     List instances;
     void *endpoint_data;
+    /* publisher: how deep its coherent sets are open */
+    int coherent;
     /* conditions and wait sets */
     int trigger, iterator;
     uint32_t sample_states, view_states, instance_states;
@@ -674,6 +676,14 @@ EXPORT Entity *DDS_Publisher_create_datawriter_disabledI(Entity *pub, DDS_Boolea
 }
 
 EXPORT DDS_ReturnCode_t DDS_Publisher_delete_datawriter(Entity *pub, Entity *w) { (void)pub; return delete_empty(w); }
+EXPORT DDS_ReturnCode_t DDS_Publisher_begin_coherent_changes(Entity *pub) { pub->coherent++; return OK; }
+EXPORT DDS_ReturnCode_t DDS_Publisher_end_coherent_changes(Entity *pub)
+{
+    if (pub->coherent == 0)
+        return PRECONDITION_NOT_MET;
+    pub->coherent--;
+    return OK;
+}
 EXPORT DDS_ReturnCode_t DDS_Publisher_get_all_datawriters(Entity *pub, struct DDS_OctetSeq *s) { return children_of_kind(pub, K_WRITER, s); }
 
 EXPORT Entity *DDS_Subscriber_create_datareader_disabledI(Entity *sub, DDS_Boolean *need_enable, Entity *topic, const struct DDS_DataReaderQos *q, const struct DDS_DataReaderListener *l, uint32_t mask)
@@ -892,6 +902,8 @@ static struct { void *device; int verbosity[16]; } logger;
 EXPORT void *NDDS_Config_Logger_get_instance(void) { return &logger; }
 EXPORT void *NDDS_Config_Logger_get_output_device(void *l) { (void)l; return logger.device; }
 EXPORT DDS_Boolean NDDS_Config_Logger_set_output_device(void *l, void *device) { (void)l; logger.device = device; return 1; }
+/* Nothing sets another print format: the default (0). */
+EXPORT int NDDS_Config_Logger_get_print_format(void *l) { (void)l; return 0; }
 
 EXPORT void NDDS_Config_Logger_set_verbosity_by_category(void *l, int category, int verbosity)
 {

@@ -6,6 +6,7 @@ using Prism.Events;
 using Prism.Regions;
 using ServiceContracts.Events.Categories;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace MelbeVex.Ui.Competition.ViewModels.Entry
 {
@@ -69,7 +70,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
             // Sub-regions are navigated away from first so their views get OnNavigatedFrom before
             // the views are removed.
             NavigationHelper.RequestNavigateFromSubRegions(RegionManager, CompetitionRegionNames.CompetitionEntryMainRegion);
-            foreach (object item in RegionManager.Regions[CompetitionRegionNames.CompetitionEntryMainRegion].Views)
+            foreach (object item in RegionManager.Regions[CompetitionRegionNames.CompetitionEntryMainRegion].Views.ToList())
             {
                 RegionManager.Regions[CompetitionRegionNames.CompetitionEntryMainRegion].Remove(item);
             }
@@ -96,7 +97,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
                 // leaves the entry region empty and opens no view.
                 if (selectedmCategory == null)
                 {
-                    foreach (object item in RegionManager.Regions[CompetitionRegionNames.CompetitionEntryMainRegion].Views)
+                    foreach (object item in RegionManager.Regions[CompetitionRegionNames.CompetitionEntryMainRegion].Views.ToList())
                     {
                         RegionManager.Regions[CompetitionRegionNames.CompetitionEntryMainRegion].Remove(item);
                     }
@@ -114,7 +115,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
                     navigateToViewName = "EntrySynchronizedTeamsView";
                 }
             }
-            foreach (object item in RegionManager.Regions[CompetitionRegionNames.CompetitionEntryMainRegion].Views)
+            foreach (object item in RegionManager.Regions[CompetitionRegionNames.CompetitionEntryMainRegion].Views.ToList())
             {
                 RegionManager.Regions[CompetitionRegionNames.CompetitionEntryMainRegion].Remove(item);
             }

@@ -1,8 +1,12 @@
 // Stand-in for the DevExpress PDF viewer (DevExpress.Xpf.PdfViewer, DevExpress.Xpf.DocumentViewer) and
-// its printer settings (DevExpress.Pdf). The viewer loads no document and cannot print here.
+// its printer settings (DevExpress.Pdf). The viewer takes its document source and zoom through
+// bindings, as views bind them; it draws no document and cannot print here.
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Markup;
+
+[assembly: XmlnsDefinition("http://schemas.devexpress.com/winfx/2008/xaml/pdf", "DevExpress.Xpf.PdfViewer")]
 
 namespace DevExpress.Xpf.DocumentViewer
 {
@@ -51,26 +55,43 @@ namespace DevExpress.Xpf.PdfViewer
 
     public class PdfViewerControl : Control
     {
-        private object documentSource;
+        public static readonly DependencyProperty DocumentSourceProperty =
+            DependencyProperty.Register(nameof(DocumentSource), typeof(object), typeof(PdfViewerControl),
+                new PropertyMetadata(null, (d, e) => ((PdfViewerControl)d).OnDocumentSourceChanged(e.NewValue)));
+
+        public static readonly DependencyProperty ZoomModeProperty =
+            DependencyProperty.Register(nameof(ZoomMode), typeof(DevExpress.Xpf.DocumentViewer.ZoomMode), typeof(PdfViewerControl), null);
+
+        public static readonly DependencyProperty ZoomFactorProperty =
+            DependencyProperty.Register(nameof(ZoomFactor), typeof(double), typeof(PdfViewerControl), new PropertyMetadata(1d));
 
         public bool AsyncDocumentLoad { get; set; } = true;
 
-        public DevExpress.Xpf.DocumentViewer.ZoomMode ZoomMode { get; set; }
+        public DevExpress.Xpf.DocumentViewer.ZoomMode ZoomMode
+        {
+            get => (DevExpress.Xpf.DocumentViewer.ZoomMode)GetValue(ZoomModeProperty);
+            set => SetValue(ZoomModeProperty, value);
+        }
 
-        public double ZoomFactor { get; set; } = 1;
+        public double ZoomFactor
+        {
+            get => (double)GetValue(ZoomFactorProperty);
+            set => SetValue(ZoomFactorProperty, value);
+        }
 
         /// <summary>Raised once a document source is set.</summary>
         public event RoutedEventHandler DocumentLoaded;
 
         public object DocumentSource
         {
-            get => documentSource;
-            set
-            {
-                documentSource = value;
-                if (value != null)
-                    DocumentLoaded?.Invoke(this, new RoutedEventArgs());
-            }
+            get => GetValue(DocumentSourceProperty);
+            set => SetValue(DocumentSourceProperty, value);
+        }
+
+        private void OnDocumentSourceChanged(object value)
+        {
+            if (value != null)
+                DocumentLoaded?.Invoke(this, new RoutedEventArgs());
         }
 
         public void Print(DevExpress.Pdf.PdfPrinterSettings printerSettings, bool showPrintStatus)

@@ -53,8 +53,9 @@ namespace MelbeVex.Ui.Print.Helper
 
          // Save-only responses are excluded here, so they are written to disk but never printed.
          var onlyActionPrint = pdfList.Where(response =>
-            response.ActionType == PrintActionType.PrintOutput
-            || response.ActionType == PrintActionType.ReprintOutput).ToList();
+            response.ActionType == PrintActionType.Direct
+            || response.ActionType == PrintActionType.DirectInGroup
+            || response.ActionType == PrintActionType.DirectWithPreview).ToList();
 
          if (onlyActionPrint.Count <= 0) return;
 
@@ -74,7 +75,7 @@ namespace MelbeVex.Ui.Print.Helper
          // Save actions are always written; other actions only when SavePdfOnClient is on, and
          // never without an output path.
          if (!clientSettings.SavePdfOnClient &&
-             pdf.ActionType != PrintActionType.Save)
+             pdf.ActionType != PrintActionType.SaveAsFile)
             return;
 
          var pdfPath = Path.Combine(clientSettings.PdfClientOutputPath, pdf.PdfFileName);

@@ -250,12 +250,12 @@ namespace MelbeVex.Ui.Print.PreviewWindow
                 switch (dto.Mode)
                 {
                     case OutputMode.Print:
-                        outputEventArgs.ActionType = PrintActionType.PrintToPdf;
+                        outputEventArgs.ActionType = PrintActionType.DirectInGroup;
                         outputEventArgs.NumberOfCopies = dto.NumberOfCopies;
                         printActionEventArgsList.Add(outputEventArgs);
                         break;
                     case OutputMode.Preprint:
-                        outputEventArgs.ActionType = PrintActionType.PrintPreToPdf;
+                        outputEventArgs.ActionType = PrintActionType.SaveAsFile;
                         printActionEventArgsList.Add(outputEventArgs);
                         break;
                     default: throw new ArgumentOutOfRangeException();
@@ -271,7 +271,7 @@ namespace MelbeVex.Ui.Print.PreviewWindow
         /// </summary>
         private void HandleReprintEvent(CreatePdfResponse pdf)
         {
-            PreviewPdf(pdf, new PrintActionEventArgs { ActionType = PrintActionType.ReOpenSavedPdf, PrintTable = pdf.PrintThat }, 1, 1);
+            PreviewPdf(pdf, new PrintActionEventArgs { ActionType = PrintActionType.Preview, PrintTable = pdf.PrintThat }, 1, 1);
             List<CreatePdfResponse> list = new List<CreatePdfResponse> { pdf };
             ProcessPdfAll(list);
             RefreshReportHistory(new List<PrintTable>{pdf.PrintThat});
@@ -289,7 +289,7 @@ namespace MelbeVex.Ui.Print.PreviewWindow
                 throw new ArgumentNullException(nameof(pdf));
             }
 
-            if (printSettings.ActionType == PrintActionType.ReOpenSavedPdf)
+            if (printSettings.ActionType == PrintActionType.Preview)
             {
                 // A window that is no longer loaded (for example after being closed) cannot be
                 // shown again, so it is released and a new one created.

@@ -1,12 +1,14 @@
 using System.Windows;
+using MelbeVex.Ui.Print.ViewModels;
 
 namespace MelbeVex.Ui.Print.PreviewWindow
 {
     public partial class PrintWindow : Window, IPrintView
     {
-        public PrintWindow()
+        public PrintWindow(PrintPreviewPdfViewModel viewModel)
         {
             InitializeComponent();
+            DataContext = viewModel;
         }
         public string PdfName { get; set; }
 

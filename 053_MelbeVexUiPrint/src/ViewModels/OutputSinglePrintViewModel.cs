@@ -250,7 +250,7 @@ namespace MelbeVex.Ui.Print.ViewModels
         /// </summary>
         private PrintActionEventArgs GetPrintActionArgs()
         {
-            var result = new PrintActionEventArgs { PrintTable = Type, ActionType = PrintActionType.Print, CompetitorId = 0};
+            var result = new PrintActionEventArgs { PrintTable = Type, ActionType = PrintActionType.Preview, CompetitorId = 0};
 
             switch (Level)
             {
@@ -277,13 +277,13 @@ namespace MelbeVex.Ui.Print.ViewModels
         {
             SetIndicatorVisibility(true);
             var args = GetPrintActionArgs();
-            args.ActionType = PrintActionType.DirectPrint;
+            args.ActionType = PrintActionType.Direct;
 
             PrintActionEvent.Publish(args);
         }
 
         /// <summary>
-        /// The action type stays the default Print set in GetPrintActionArgs. Direct print and
+        /// The action type stays the default Preview set in GetPrintActionArgs. Direct print and
         /// print each override it.
         /// </summary>
         private void OnPreview()
@@ -297,14 +297,14 @@ namespace MelbeVex.Ui.Print.ViewModels
         private void OnPrint()
         {
             var args = GetPrintActionArgs();
-            args.ActionType = PrintActionType.PreviewPrint;
+            args.ActionType = PrintActionType.DirectWithPreview;
 
             PrintActionEvent.Publish(args);
         }
 
         /// <summary>
         /// This regenerates the latest stored version with that version's own version, correction,
-        /// revised, test and resize settings. The result is published as a preview print for
+        /// revised, test and resize settings. The result is published as a print with preview for
         /// reprinting. Without a loaded version, nothing happens.
         /// </summary>
         private async void OnRecreate()
@@ -323,9 +323,9 @@ namespace MelbeVex.Ui.Print.ViewModels
             };
 
             var result = await _printHub.Invoke<CreatePdfResponse>("ReCreatePdf", dto);
-            // The hub response carries no print intent of its own, so it is marked as a preview
-            // print before it is published.
-            result.ActionType = PrintActionType.PreviewPrint;
+            // The hub response carries no print intent of its own, so it is marked as a print with
+            // preview before it is published.
+            result.ActionType = PrintActionType.DirectWithPreview;
 
             _eventAggregator.GetEvent<ReprintEvent>().Publish(result);
         }

@@ -556,9 +556,9 @@ namespace MelbeVex.Ui.Print.ViewModels
     {
       foreach (var pdf in pdfList)
       {
-        // Only Printing and Idle responses replace the preview and refit it. Other action types
-        // only hide the indicator.
-        if (pdf.ActionType == PrintActionType.Printing || pdf.ActionType == PrintActionType.Idle)
+        // Only preview and print-with-preview responses replace the preview and refit it. Other
+        // action types only hide the indicator.
+        if (pdf.ActionType == PrintActionType.DirectWithPreview || pdf.ActionType == PrintActionType.Preview)
         {
           PdfDocument = StreamWrapper.WriteToMemory(pdf.PdfData);
           CommandZoomFitToView.Execute(null);

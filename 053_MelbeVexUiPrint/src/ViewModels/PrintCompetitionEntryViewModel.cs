@@ -71,7 +71,7 @@ namespace MelbeVex.Ui.Print.ViewModels
                     SelectedCompetition = _selectedCompetitionDto,
                     SelectedCategory = _selectedCategoryDto,
                     PrintTable = printTable.Value,
-                    ActionType = PrintActionType.ShowPreview
+                    ActionType = PrintActionType.Preview
                 });
         }
 
@@ -88,7 +88,7 @@ namespace MelbeVex.Ui.Print.ViewModels
             _printActionEvent.Publish(new PrintActionEventArgs {
                     SelectedCompetition = _selectedCompetitionDto,
                     PrintTable = printTable.Value,
-                    ActionType = PrintActionType.ShowPreview
+                    ActionType = PrintActionType.Preview
                 });
         }
         #endregion

@@ -117,7 +117,7 @@ namespace MelbeVex.Ui.Print.ViewModels
                     _printActionEvent.Publish(new PrintActionEventArgs {
                             SelectedCompetition = _selectedCompetitionDto,
                             PrintTable = printTable,
-                            ActionType = PrintActionType.ShowPreview
+                            ActionType = PrintActionType.Preview
                         });
                 },
                 () => _selectedCompetitionDto != null);
@@ -135,7 +135,7 @@ namespace MelbeVex.Ui.Print.ViewModels
                     _printActionEvent.Publish(new PrintActionEventArgs {
                             SelectedSegment = _selectedSegmentDto,
                             PrintTable = printTable,
-                            ActionType = PrintActionType.ShowPreview
+                            ActionType = PrintActionType.Preview
                         });
                 },
                 () => _selectedSegmentDto != null);
@@ -188,7 +188,7 @@ namespace MelbeVex.Ui.Print.ViewModels
                     CompetitorId = _selectedCompetitor?.Id ?? 0,
                     SelectedSegment = _selectedSegmentDto,
                     PrintTable = printTable.Value,
-                    ActionType = PrintActionType.ShowPreview
+                    ActionType = PrintActionType.Preview
                 });
         }
 
@@ -204,7 +204,7 @@ namespace MelbeVex.Ui.Print.ViewModels
             _printActionEvent.Publish(new PrintActionEventArgs {
                     SelectedCategory = _selectedCategoryDto,
                     PrintTable = printTable.Value,
-                    ActionType = PrintActionType.ShowPreview
+                    ActionType = PrintActionType.Preview
                 });
         }
         #endregion

@@ -67,7 +67,7 @@ namespace MelbeVex.Ui.Print.ViewModels
                     CompetitorId = 0,
                     SelectedSegment = _selectedSegment,
                     PrintTable = printTable.Value,
-                    ActionType = PrintActionType.ShowPreview
+                    ActionType = PrintActionType.Preview
                 });
         }
         #endregion

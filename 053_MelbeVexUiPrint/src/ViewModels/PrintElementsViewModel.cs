@@ -82,7 +82,7 @@ namespace MelbeVex.Ui.Print.ViewModels
                     SelectedCategory = printTable == PrintTable.ResultsForEntryOfMarks ? null : _selectedCategory,
                     SelectedCompetition = _selectedCompetition,
                     PrintTable = printTable.Value,
-                    ActionType = PrintActionType.ShowPreview
+                    ActionType = PrintActionType.Preview
                 });
         }
 

@@ -287,8 +287,9 @@ namespace MelbeVex.Ui.Print.ViewModels {
                                                  };
 
             var pdf = await _printHub.Invoke<CreatePdfResponse>("ReCreatePdf", request);
-            // The response is marked as a regeneration for every other ProcessPdfEvent subscriber.
-            pdf.ActionType = PrintActionType.Regenerate;
+            // The regenerated response is marked as a preview for every other ProcessPdfEvent
+            // subscriber.
+            pdf.ActionType = PrintActionType.Preview;
             var list = new List<CreatePdfResponse> {
                                                        pdf
                                                    };

@@ -93,7 +93,7 @@ namespace MelbeVex.Ui.Print.ViewModels {
                                                  _printActionEvent.Publish(new PrintActionEventArgs {
                                                                                                         SelectedSegment = _selectedSegmentDto,
                                                                                                         PrintTable      = printTable,
-                                                                                                        ActionType      = PrintActionType.Print
+                                                                                                        ActionType      = PrintActionType.Direct
                                                                                                     });
                                              }, () => _selectedSegmentDto != null);
         }
@@ -108,7 +108,7 @@ namespace MelbeVex.Ui.Print.ViewModels {
                                                  _printActionEvent.Publish(new PrintActionEventArgs {
                                                                                                         SelectedCategory = _selectedCategoryDto,
                                                                                                         PrintTable       = printTable,
-                                                                                                        ActionType       = PrintActionType.Print
+                                                                                                        ActionType       = PrintActionType.Direct
                                                                                                     });
                                              }, () => _selectedCategoryDto != null);
         }
@@ -123,7 +123,7 @@ namespace MelbeVex.Ui.Print.ViewModels {
                                                  _printActionEvent.Publish(new PrintActionEventArgs {
                                                                                                         SelectedCompetition = _selectedCompetitionDto,
                                                                                                         PrintTable          = printTable,
-                                                                                                        ActionType          = PrintActionType.Print
+                                                                                                        ActionType          = PrintActionType.Direct
                                                                                                     });
                                              }, () => _selectedCompetitionDto != null);
         }
@@ -139,7 +139,7 @@ namespace MelbeVex.Ui.Print.ViewModels {
                                                                                                         SelectedCategory    = _selectedCategoryDto,
                                                                                                         SelectedSegment     = _selectedSegmentDto,
                                                                                                         PrintTable          = printTable,
-                                                                                                        ActionType          = PrintActionType.Print
+                                                                                                        ActionType          = PrintActionType.Direct
                                                                                                     });
                                              }, () => _selectedSegmentDto != null);
         }
@@ -155,7 +155,7 @@ namespace MelbeVex.Ui.Print.ViewModels {
                                                                                                         SelectedCompetition = _selectedCompetitionDto,
                                                                                                         SelectedSegment     = _selectedSegmentDto,
                                                                                                         PrintTable          = printTable,
-                                                                                                        ActionType          = PrintActionType.Print
+                                                                                                        ActionType          = PrintActionType.Direct
                                                                                                     });
                                              }, () => _selectedSegmentDto != null && _selectedCompetitionDto != null && _selectedCompetitionDto.IsTeamCompetition);
         }
@@ -237,7 +237,7 @@ namespace MelbeVex.Ui.Print.ViewModels {
             _printActionEvent.Publish(new PrintActionEventArgs {
                                                                    SelectedSegment = _selectedSegmentDto,
                                                                    PrintTable      = printTable.Value,
-                                                                   ActionType      = PrintActionType.Print
+                                                                   ActionType      = PrintActionType.Direct
                                                                });
         }
 

@@ -64,7 +64,7 @@ namespace MelbeVex.Ui.Print.ViewModels
                 {
                     SelectedCompetition = _selectedCompetitionDto,
                     PrintTable = printTable.Value,
-                    ActionType = PrintActionType.Print
+                    ActionType = PrintActionType.Direct
                 });
         }
 
@@ -82,7 +82,7 @@ namespace MelbeVex.Ui.Print.ViewModels
                 {
                     SelectedSegment = _selectedSegment,
                     PrintTable = printTable.Value,
-                    ActionType = PrintActionType.Print
+                    ActionType = PrintActionType.Direct
                 });
         }
 

@@ -400,7 +400,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
                     Id = _segmentDto.Id,
                 },
                 PrintTable = (PrintTable)printTable,
-                ActionType = PrintActionType.Print,
+                ActionType = PrintActionType.Direct,
             });
         }
 

@@ -105,32 +105,6 @@ namespace ServiceContracts.Print
         DirectWithPreview,
 
         SaveAsFile,
-
-        Print,
-
-        DirectPrint,
-
-        PreviewPrint,
-
-        PrintOutput,
-
-        ReprintOutput,
-
-        Save,
-
-        PrintToPdf,
-
-        PrintPreToPdf,
-
-        ReOpenSavedPdf,
-
-        Idle,
-
-        Printing,
-
-        Regenerate,
-
-        ShowPreview,
     }
 
     /// <summary>

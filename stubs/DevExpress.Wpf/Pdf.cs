@@ -1,6 +1,7 @@
 // Stand-in for the DevExpress PDF viewer (DevExpress.Xpf.PdfViewer, DevExpress.Xpf.DocumentViewer) and
 // its printer settings (DevExpress.Pdf). The viewer takes its document source and zoom through
-// bindings, as views bind them; it draws no document and cannot print here.
+// bindings, as views bind them; it draws no document. Printing hands the document's bytes to the
+// print queue stand-in (stubs/RawPrint), once for each copy, under the print file's name.
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -96,7 +97,10 @@ namespace DevExpress.Xpf.PdfViewer
 
         public void Print(DevExpress.Pdf.PdfPrinterSettings printerSettings, bool showPrintStatus)
         {
-            throw new NotSupportedException("This viewer stand-in cannot print.");
+            var settings = printerSettings.Settings;
+            var stream = (System.IO.Stream)DocumentSource;
+            for (var copy = 0; copy < Math.Max((int)settings.Copies, 1); copy++)
+                new RawPrint.Printer().PrintRawStream(settings.PrinterName, stream, settings.PrintFileName, false);
         }
     }
 }

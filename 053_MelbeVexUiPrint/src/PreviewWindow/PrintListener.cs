@@ -254,7 +254,7 @@ namespace MelbeVex.Ui.Print.PreviewWindow
                         outputEventArgs.NumberOfCopies = dto.NumberOfCopies;
                         printActionEventArgsList.Add(outputEventArgs);
                         break;
-                    case OutputMode.Preprint:
+                    case OutputMode.Pdf:
                         outputEventArgs.ActionType = PrintActionType.SaveAsFile;
                         printActionEventArgsList.Add(outputEventArgs);
                         break;

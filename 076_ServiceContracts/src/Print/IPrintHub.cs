@@ -71,8 +71,6 @@ namespace ServiceContracts.Print
         Print,
 
         Pdf,
-
-        Preprint,
     }
 
     /// <summary>

@@ -193,7 +193,7 @@ namespace MelbeVex.Ui.Draw.ViewModels
         }
 
         /// <summary>
-        /// Unsubscribing stops this view model from reacting to Save and Reset once another screen
+        /// Unsubscribing stops this view model from reacting to Save and Cancel once another screen
         /// is shown.
         /// </summary>
         public void OnNavigatedFrom(NavigationContext navigationContext)
@@ -243,7 +243,7 @@ namespace MelbeVex.Ui.Draw.ViewModels
         }
 
         /// <summary>
-        /// Save and Reset from the shared action bar are ignored unless something has been edited
+        /// Save and Cancel from the shared action bar are ignored unless something has been edited
         /// since the last load or save.
         /// </summary>
         private void HandleGlobalActions(ActionType actionType)
@@ -255,7 +255,7 @@ namespace MelbeVex.Ui.Draw.ViewModels
                 case ActionType.Save:
                     SaveSettings();
                     break;
-                case ActionType.Reset:
+                case ActionType.Cancel:
                     LoadSettings();
                     break;
             }

@@ -114,10 +114,10 @@ namespace MelbeVex.Ui.Hovtp.ViewModels
                 case ActionType.Save:
                     SaveHovtpSettingsToBackend();
                     break;
-                case ActionType.Add:
+                case ActionType.New:
                     // Only basic users are capped. Their limit is 1 entry, or FEATURE_HOVTP (10)
                     // when they hold the Hovtp feature permission. With the permission and 10
-                    // entries, the eleventh Add is refused.
+                    // entries, the eleventh New is refused.
                     if (PermissionProvider.UserMode == UserModeDto.BasicMode)
                     {
                         var amountSetting = 1;
@@ -133,7 +133,7 @@ namespace MelbeVex.Ui.Hovtp.ViewModels
                         }
                     }
 
-                    // A new Guid per Add lets the duplicate-Id check in AddNewSetting pass.
+                    // A new Guid per New lets the duplicate-Id check in AddNewSetting pass.
                     // Entries created in one session never collide.
                     var settingDto = new SettingDto
                     {

@@ -18,7 +18,7 @@ namespace MelbeVex.Ui.Led.ViewModels
     using Ui.Infrastructure.ViewModels;
 
     /// <summary>
-    /// Navigating in subscribes to the global Save and Undo actions and navigating away
+    /// Navigating in subscribes to the global Save and Cancel actions and navigating away
     /// unsubscribes, so only a shown page reacts to them.
     /// </summary>
     public class LedSettingsViewModel : EditModeViewModelBase, INavigationAware
@@ -159,14 +159,14 @@ namespace MelbeVex.Ui.Led.ViewModels
         /// </summary>
         public async void OnNavigatedTo(NavigationContext navigationContext)
         {
-            // Subscribe before loading so a Save or Undo raised during the load is not lost.
+            // Subscribe before loading so a Save or Cancel raised during the load is not lost.
             _eventAggregator.GetEvent<GlobalActionsSettings>().Subscribe(ActionCalled);
 
             await LoadLedSettings();
         }
 
         /// <summary>
-        /// Save and Undo are ignored unless the page is in edit mode, so other pages' actions do
+        /// Save and Cancel are ignored unless the page is in edit mode, so other pages' actions do
         /// not touch the light.
         /// </summary>
         private async void ActionCalled(ActionType action)
@@ -181,8 +181,8 @@ namespace MelbeVex.Ui.Led.ViewModels
                 case ActionType.Save:
                     await SaveLedSettings();
                     break;
-                case ActionType.Undo:
-                    // Undo discards edits by reloading the values from the service, which also
+                case ActionType.Cancel:
+                    // Cancel discards edits by reloading the values from the service, which also
                     // leaves edit mode.
                     await LoadLedSettings();
                     break;

@@ -101,8 +101,8 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels
                     // failed.
                     await SaveScoreboardSettings().ContinueWith(t => { SetEditMode(false); }, TaskScheduler.FromCurrentSynchronizationContext());
                     break;
-                // Undo reloads the stored settings from the server, which throws away local edits.
-                case ActionType.Undo:
+                // Cancel reloads the stored settings from the server, which throws away local edits.
+                case ActionType.Cancel:
                     await LoadSettings().ContinueWith(t => { SetEditMode(false); }, TaskScheduler.FromCurrentSynchronizationContext());
                     break;
             }

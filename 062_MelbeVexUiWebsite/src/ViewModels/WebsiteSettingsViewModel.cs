@@ -66,7 +66,7 @@ namespace MelbeVex.Ui.Website.ViewModels
 
         public async void OnNavigatedTo(NavigationContext navigationContext)
         {
-            // Paired with the unsubscribe in OnNavigatedFrom so each global Save or Revert is
+            // Paired with the unsubscribe in OnNavigatedFrom so each global Save or Cancel is
             // handled once.
             _eventAggregator.GetEvent<GlobalActionsSettings>().Subscribe(ActionCalled);
 
@@ -117,8 +117,8 @@ namespace MelbeVex.Ui.Website.ViewModels
                 case ActionType.Save:
                     await SaveWebsiteSettings();
                     break;
-                case ActionType.Revert:
-                    // Revert reloads from the hub, which overwrites the folder and ends edit mode.
+                case ActionType.Cancel:
+                    // Cancel reloads from the hub, which overwrites the folder and ends edit mode.
                     await LoadWebsiteSettings();
                     break;
             }

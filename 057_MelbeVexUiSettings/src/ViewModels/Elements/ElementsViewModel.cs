@@ -441,11 +441,11 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
                     this.IsNew = false;
                     this.DeleteItem();
                     break;
-                case ActionType.Refresh:
+                case ActionType.Cancel:
                     this.IsNew = false;
                     this.ReloadElements();
                     break;
-                case ActionType.RefreshScale:
+                case ActionType.Calculate:
                     if (this.IsNew)
                     {
                         // A new element is saved first so the scale of value is calculated for a

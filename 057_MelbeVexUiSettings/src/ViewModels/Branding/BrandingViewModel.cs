@@ -57,9 +57,10 @@ namespace MelbeVex.Ui.Settings.ViewModels.Branding
             Brands = new ObservableCollection<Brand>();
 
             // Brands are only loaded after the hub reports Connected. Before that the list is
-            // empty.
+            // empty. The report can come from a hub thread, and the list is bound to the view, so
+            // the handler runs on the UI thread.
             eventAggregator.GetEvent<ConnectionStatusChangedEvent>().
-                Subscribe(OnConnectionChanged);
+                Subscribe(OnConnectionChanged, ThreadOption.UIThread);
         }
 
         private async void GetCurrentBackendState()

@@ -34,7 +34,7 @@ namespace MelbeVex.Ui.People.Installer {
                 .ConfigureFor<SynchronizedTeamsGlobalActionsViewModel>(r => r.LifestyleSingleton())
                 .ConfigureFor<CoachEditViewModel>(r => r.LifestyleSingleton())
                 .ConfigureFor<AccreditationViewModel>(r => r.LifestyleSingleton().Start())
-                .ConfigureFor<UniversityFieldsViewModel>(r => r.LifestyleSingleton())
+                .ConfigureFor<UniversityFieldsViewModel>(r => r.LifestyleSingleton().Start())
                 .ConfigureFor<PerformanceDetailsViewModel>(r => r.LifestyleSingleton().Start())
                 .ConfigureFor<AdditionalNamesViewModel>(r => r.LifestyleSingleton().Start())
                 .WithServiceAllInterfaces()

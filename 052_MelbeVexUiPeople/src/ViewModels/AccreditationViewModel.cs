@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
+using System.Windows.Input;
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.DataAnnotations;
 using DevExpress.Mvvm.Native;
@@ -62,6 +63,12 @@ namespace MelbeVex.Ui.People.ViewModels
 
         #region Public properties
         public ObservableCollection<AccreditationWrapper> Accreditations { get; }
+
+        /// <summary>
+        /// The commands of the [Command] methods, built in the constructor.
+        /// </summary>
+        public ICommand AddAccreditationCommand { get; }
+        public ICommand DeleteAccreditationCommand { get; }
         public IAccreditationWrapperFactory AccreditationWrapperFactory { get; set; }
 
         public ObservableCollection<CompetitionSettingsDto> CompetitionSettings { get; }
@@ -99,6 +106,8 @@ namespace MelbeVex.Ui.People.ViewModels
             // right after a load or a save.
             _save = new AsyncCommand(SaveAccreditations, () => IsDirty);
             _cancel = new AsyncCommand(Cancel, () => IsDirty);
+            AddAccreditationCommand = new DelegateCommand(AddAccreditation);
+            DeleteAccreditationCommand = new DelegateCommand(DeleteAccreditation, () => SelectedAccreditation != null);
 
             Accreditations = new ObservableCollection<AccreditationWrapper>();
             CompetitionSettings = new ObservableCollection<CompetitionSettingsDto>();
@@ -143,8 +152,8 @@ namespace MelbeVex.Ui.People.ViewModels
             if (competitor != null && competitor.CompetitorIdentifier.Id > 0)
             {
                 RaisePropertyChanged(() => ShowMainFunctionId);
-                // Settings come first because CreateWrapper uses the first setting as the default
-                // SettingsId of each wrapper.
+                // Settings come first because the accreditations name their competition setting, and
+                // a new accreditation takes the first one as its default SettingsId.
                 await LoadSettings();
                 await LoadAccreditations();
             }
@@ -159,7 +168,9 @@ namespace MelbeVex.Ui.People.ViewModels
         [Command]
         public void AddAccreditation()
         {
-            var newAccreditation = CreateWrapper(new AccreditationDto());
+            // A new accreditation starts in the first competition setting, or 0 when there are no
+            // settings.
+            var newAccreditation = CreateWrapper(new AccreditationDto { SettingsId = CompetitionSettings.Count > 0 ? CompetitionSettings.First().SettingsId.Id : 0 });
             Accreditations.Add(newAccreditation);
             SelectedAccreditation = newAccreditation;
             SetDirty();
@@ -186,9 +197,6 @@ namespace MelbeVex.Ui.People.ViewModels
         {
             var accreditation = AccreditationWrapperFactory.Create(responseAccreditation);
 
-            // Each wrapper, loaded ones too, gets the first competition setting's id, or 0 when
-            // there are no settings.
-            accreditation.SettingsId = CompetitionSettings.Count > 0 ? CompetitionSettings.First().SettingsId.Id : 0;
             if (accreditation is INotifyPropertyChanged accreditationNotify)
             {
                 // Any property change on a wrapper marks the whole view dirty; RemoveWrapper must

@@ -101,8 +101,8 @@ namespace MelbeVex.Ui.People.ViewModels
                 case ServiceContracts.Athletes.CompetitorType.Nsa:
                     request.CompetitorType = ServiceContracts.Athletes.CompetitorType.Nsa;
                     break;
-                case ServiceContracts.Athletes.CompetitorType.Athlete:
-                    request.CompetitorType = ServiceContracts.Athletes.CompetitorType.Athlete;
+                case ServiceContracts.Athletes.CompetitorType.Person:
+                    request.CompetitorType = ServiceContracts.Athletes.CompetitorType.Person;
                     break;
                 case ServiceContracts.Athletes.CompetitorType.Team:
                     request.CompetitorType = ServiceContracts.Athletes.CompetitorType.Team;

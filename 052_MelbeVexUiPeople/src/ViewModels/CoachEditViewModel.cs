@@ -29,7 +29,6 @@ namespace MelbeVex.Ui.People.ViewModels
             IPermissionProvider permissionProvider)
         {
             PeopleCache = cache;
-            PeopleCache.GetAllItems();
             _coachesHub = factory.GetCoachesHub();
             _competitionOnlyHub = factory.GetCompetitionOnlyHub();
             _eventAggregator = eventAggregator;

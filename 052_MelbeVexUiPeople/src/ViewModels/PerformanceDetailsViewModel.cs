@@ -447,8 +447,9 @@ namespace MelbeVex.Ui.People.ViewModels
                     break;
 
                 default:
-                    // A new competitor type fails loudly here until it has its own set of groups.
-                    throw new ArgumentOutOfRangeException(nameof(competitorType), competitorType, null);
+                    // Other competitor types (people, teams, synchronized teams) offer only None
+                    // here; their groups come from the category or from the server.
+                    break;
             }
         }
 

@@ -48,10 +48,10 @@ namespace MelbeVex.Ui.People.ViewModels.People
         private readonly List<PersonWrapper> _selectedPeople = new List<PersonWrapper>();
 
         /// <summary>
-        /// Set by the reset-modification-indicator event so the next navigation to this screen
-        /// reloads the list from the hub.
+        /// True at first, so the first navigation to this screen loads the list from the hub; set
+        /// again by the reset-modification-indicator event so the next navigation reloads it.
         /// </summary>
-        private bool _forceReload;
+        private bool _forceReload = true;
         public IClubProvider ClubProvider { get; set; }
         public bool IsLanrotroFeature { get; set; }
         public INationProvider NationProvider { get; set; }
@@ -137,8 +137,8 @@ namespace MelbeVex.Ui.People.ViewModels.People
             RegionManager.RequestNavigate("GlobalActionsRegion", "PeopleGlobalActionsView");
             _eventAggregator.GetEvent<SubViewsActivateEvent>().Publish(true);
 
-            // Settings are always refreshed on entry, but people are reloaded only when a reset
-            // was signalled since the last reload.
+            // Settings are always refreshed on entry, but people are loaded only on the first visit
+            // and when a reset was signalled since the last load.
             await UpdateSettings(true);
             if (!_forceReload) return;
 

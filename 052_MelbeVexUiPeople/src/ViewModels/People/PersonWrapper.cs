@@ -56,7 +56,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
         
         public bool ShowAdditionalLanguage { get; }
 
-        public CompetitorType Type => CompetitorType.Individual;
+        public CompetitorType Type => CompetitorType.Person;
 
         string ICompetitor.DisplayName => base.DisplayName;
 

@@ -8,7 +8,7 @@ namespace MelbeVex.Ui.People
 {
     /// <summary>
     /// Adds the basic data screens for people, couples, teams and synchronized teams to the
-    /// navigation.
+    /// navigation, and the person editors to the people screen's tab region.
     /// </summary>
     [Module(ModuleName = "PeopleModule")]
     public class PeopleModule : IModule

@@ -1,7 +1,9 @@
-// Stand-in for DevExpress.Mvvm's BindableBase and ViewModelBase (property change notification, services).
+// Stand-in for DevExpress.Mvvm's BindableBase and ViewModelBase (property change notification, services,
+// and an XxxCommand property, seen by bindings, for each method Xxx marked [Command]).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 
@@ -113,9 +115,10 @@ namespace DevExpress.Mvvm
         object ParentViewModel { get; set; }
     }
 
-    public abstract class ViewModelBase : BindableBase, ISupportServices, ISupportParameter, ISupportParentViewModel
+    public abstract class ViewModelBase : BindableBase, ISupportServices, ISupportParameter, ISupportParentViewModel, ICustomTypeDescriptor
     {
         private IServiceContainer serviceContainer;
+        private Native.PocoState commands;
         private object parameter;
         private object parentViewModel;
 
@@ -160,5 +163,42 @@ namespace DevExpress.Mvvm
         protected virtual T GetService<T>() where T : class => ServiceContainer.GetService<T>();
 
         protected virtual T GetService<T>(string key) where T : class => ServiceContainer.GetService<T>(key);
+
+        AttributeCollection ICustomTypeDescriptor.GetAttributes() => TypeDescriptor.GetAttributes(this, true);
+        string ICustomTypeDescriptor.GetClassName() => TypeDescriptor.GetClassName(this, true);
+        string ICustomTypeDescriptor.GetComponentName() => TypeDescriptor.GetComponentName(this, true);
+        TypeConverter ICustomTypeDescriptor.GetConverter() => TypeDescriptor.GetConverter(this, true);
+        EventDescriptor ICustomTypeDescriptor.GetDefaultEvent() => TypeDescriptor.GetDefaultEvent(this, true);
+        PropertyDescriptor ICustomTypeDescriptor.GetDefaultProperty() => TypeDescriptor.GetDefaultProperty(this, true);
+        object ICustomTypeDescriptor.GetEditor(Type editorBaseType) => TypeDescriptor.GetEditor(this, editorBaseType, true);
+        EventDescriptorCollection ICustomTypeDescriptor.GetEvents() => TypeDescriptor.GetEvents(this, true);
+        EventDescriptorCollection ICustomTypeDescriptor.GetEvents(Attribute[] attributes) => TypeDescriptor.GetEvents(this, attributes, true);
+        PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties() => ((ICustomTypeDescriptor)this).GetProperties(null);
+        object ICustomTypeDescriptor.GetPropertyOwner(PropertyDescriptor pd) => this;
+
+        PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties(Attribute[] attributes)
+        {
+            var properties = TypeDescriptor.GetProperties(this, attributes, true).Cast<PropertyDescriptor>().ToList();
+            properties.AddRange(Native.PocoState.ForCommands(this, ref commands).CommandNames
+                .Where(name => properties.All(p => p.Name != name)).Select(name => new CommandDescriptor(name)));
+            return new PropertyDescriptorCollection(properties.ToArray());
+        }
+
+        private sealed class CommandDescriptor : PropertyDescriptor
+        {
+            public CommandDescriptor(string name) : base(name, null)
+            {
+            }
+
+            public override Type ComponentType => typeof(ViewModelBase);
+            public override bool IsReadOnly => true;
+            public override Type PropertyType => typeof(System.Windows.Input.ICommand);
+            public override object GetValue(object component) =>
+                Native.PocoState.ForCommands(component, ref ((ViewModelBase)component).commands).GetCommand(Name);
+            public override bool CanResetValue(object component) => false;
+            public override void ResetValue(object component) { }
+            public override void SetValue(object component, object value) => throw new NotSupportedException();
+            public override bool ShouldSerializeValue(object component) => false;
+        }
     }
 }

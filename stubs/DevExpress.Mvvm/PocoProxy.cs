@@ -26,11 +26,15 @@ namespace DevExpress.Mvvm.Native
         private readonly Dictionary<string, ICommand> commands = new Dictionary<string, ICommand>();
         private PropertyChangedEventHandler propertyChanged;
 
-        private PocoState(object owner)
+        private PocoState(object owner, PocoProxyBuilder.ProxyInfo info = null)
         {
             this.owner = owner;
-            info = PocoProxyBuilder.Infos[owner.GetType()];
+            this.info = info ?? PocoProxyBuilder.Infos[owner.GetType()];
         }
+
+        /// <summary>Gives the commands of a view model base's [Command] methods, created on first use.</summary>
+        internal static PocoState ForCommands(object owner, ref PocoState state) =>
+            state ??= new PocoState(owner, PocoProxyBuilder.CommandMethods.GetOrAdd(owner.GetType(), PocoProxyBuilder.CommandMethodsOf));
 
         /// <summary>Gives the state of a generated instance, created on first use (the base constructor may already set properties).</summary>
         public static PocoState For(object owner, ref PocoState state) => state ??= new PocoState(owner);
@@ -48,6 +52,8 @@ namespace DevExpress.Mvvm.Native
             else
                 propertyChanged?.Invoke(owner, new PropertyChangedEventArgs(propertyName));
         }
+
+        internal IEnumerable<string> CommandNames => info.Commands.Keys;
 
         public ICommand GetCommand(string commandName)
         {
@@ -109,6 +115,7 @@ namespace DevExpress.Mvvm.Native
         }
 
         internal static readonly ConcurrentDictionary<Type, ProxyInfo> Infos = new ConcurrentDictionary<Type, ProxyInfo>();
+        internal static readonly ConcurrentDictionary<Type, ProxyInfo> CommandMethods = new ConcurrentDictionary<Type, ProxyInfo>();
         private static readonly ConcurrentDictionary<Type, Type> Proxies = new ConcurrentDictionary<Type, Type>();
         private static readonly ModuleBuilder Module = AssemblyBuilder
             .DefineDynamicAssembly(new AssemblyName("DevExpress.Mvvm.POCOProxies"), AssemblyBuilderAccess.Run)
@@ -287,6 +294,26 @@ namespace DevExpress.Mvvm.Native
                     return IsCallable(method) ? method : null;
             }
             return null;
+        }
+
+        /// <summary>The commands of a view model base: one for each public method marked [Command], with at most one parameter.</summary>
+        internal static ProxyInfo CommandMethodsOf(Type type)
+        {
+            var info = new ProxyInfo();
+            foreach (var method in type.GetMethods(BindingFlags.Public | BindingFlags.Instance))
+            {
+                var attribute = method.GetCustomAttribute<CommandAttribute>();
+                if (attribute == null || !attribute.IsCommand || method.GetParameters().Length > 1)
+                    continue;
+                var canExecute = FindMethod(type, attribute.CanExecuteMethodName ?? "Can" + method.Name, method.GetParameters().Select(p => p.ParameterType).ToArray());
+                info.Commands[attribute.Name ?? method.Name + "Command"] = new CommandInfo
+                {
+                    Method = method,
+                    CanExecute = canExecute?.ReturnType == typeof(bool) ? canExecute : null,
+                    UseCommandManager = attribute.UseCommandManager
+                };
+            }
+            return info;
         }
 
         /// <summary>An XxxCommand property for each public void or Task method Xxx with at most one parameter.</summary>

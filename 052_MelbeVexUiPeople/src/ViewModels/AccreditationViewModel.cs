@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
-using System.Windows.Input;
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.DataAnnotations;
 using DevExpress.Mvvm.Native;
@@ -64,11 +63,6 @@ namespace MelbeVex.Ui.People.ViewModels
         #region Public properties
         public ObservableCollection<AccreditationWrapper> Accreditations { get; }
 
-        /// <summary>
-        /// The commands of the [Command] methods, built in the constructor.
-        /// </summary>
-        public ICommand AddAccreditationCommand { get; }
-        public ICommand DeleteAccreditationCommand { get; }
         public IAccreditationWrapperFactory AccreditationWrapperFactory { get; set; }
 
         public ObservableCollection<CompetitionSettingsDto> CompetitionSettings { get; }
@@ -91,7 +85,7 @@ namespace MelbeVex.Ui.People.ViewModels
         /// Main function selection is shown only for athletes, so SetCompetitor raises this
         /// whenever a loaded competitor is set.
         /// </summary>
-        public virtual bool ShowMainFunctionId => _competitor?.Type == CompetitorType.Athlete;
+        public virtual bool ShowMainFunctionId => _competitor?.Type == CompetitorType.Person;
         #endregion
 
         #region Constructor
@@ -106,8 +100,6 @@ namespace MelbeVex.Ui.People.ViewModels
             // right after a load or a save.
             _save = new AsyncCommand(SaveAccreditations, () => IsDirty);
             _cancel = new AsyncCommand(Cancel, () => IsDirty);
-            AddAccreditationCommand = new DelegateCommand(AddAccreditation);
-            DeleteAccreditationCommand = new DelegateCommand(DeleteAccreditation, () => SelectedAccreditation != null);
 
             Accreditations = new ObservableCollection<AccreditationWrapper>();
             CompetitionSettings = new ObservableCollection<CompetitionSettingsDto>();

@@ -10,8 +10,6 @@ namespace ServiceContracts.Athletes
         Couple,
         Team,
         SynchronizedTeam,
-        Athlete,
-        Individual,
         Judge,
         Mix,
         Nsa,

@@ -192,12 +192,12 @@ namespace MelbeVex.Settings
         }
 
         /// <summary>
-        /// The user mode and every feature with whether it is purchased, named as the client names
-        /// them.
+        /// The user mode and every feature the client names with whether it is purchased; a feature
+        /// the licence does not name is not purchased.
         /// </summary>
         public UserModeResponse GetUserPermissions(UserModeRequest request)
         {
-            var permissions = new Dictionary<PermissionForFeatureDto, bool>();
+            var permissions = Enum.GetValues<PermissionForFeatureDto>().ToDictionary(dto => dto, _ => false);
             foreach (var permission in PermissionManagement.GetUserPermissions())
             {
                 if (Enum.TryParse(permission.Key.ToString(), out PermissionForFeatureDto dto))

@@ -65,16 +65,16 @@ namespace MelbeVex.Ui.RunSegment
             // The lock view is registered for every user once permissions have loaded.
             _regionManager.RegisterViewWithRegion("LockRegion", typeof(RunSegmentSendLockView));
 
-            // The backend sends no key for these three features, so a missing key is not permitted.
-            if (PermissionProvider.Permissions.TryGetValue(PermissionForFeatureDto.ProgramRankingDefinition, out var rankingDefinition) && rankingDefinition)
+            // Indexing Permissions assumes each checked feature key is present.
+            if (PermissionProvider.Permissions[PermissionForFeatureDto.ProgramRankingDefinition])
             {
                 _regionManager.RegisterViewWithRegion("PostSegmentOutputRegion", typeof(PostSegmentSendResultsView));
             }
 
             // Intermediate result views need either official or trial results permission; without
             // both, nothing more is registered.
-            if (!(PermissionProvider.Permissions.TryGetValue(PermissionForFeatureDto.OfficialResults, out var officialResults) && officialResults) &&
-                !(PermissionProvider.Permissions.TryGetValue(PermissionForFeatureDto.TrialResults, out var trialResults) && trialResults))
+            if (!PermissionProvider.Permissions[PermissionForFeatureDto.OfficialResults] &&
+                !PermissionProvider.Permissions[PermissionForFeatureDto.TrialResults])
             {
                 return;
             }

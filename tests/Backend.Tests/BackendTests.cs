@@ -3,6 +3,7 @@ using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.Extensions.DependencyInjection;
 using ServiceContracts;
 using ServiceContracts.Database;
+using ServiceContracts.Permissions;
 using ServiceContracts.Settings;
 using ServiceContracts.SignalR;
 using Xunit;
@@ -71,7 +72,7 @@ public class BackendTests
         var permissions = await hub.Invoke<UserModeResponse>("GetUserPermissions", new UserModeRequest());
 
         Assert.Equal(UserModeDto.NotAllowed, permissions.UserMode);
-        Assert.NotEmpty(permissions.Permissions);
+        Assert.Equal(Enum.GetValues<PermissionForFeatureDto>().Order(), permissions.Permissions.Keys.Order());
         Assert.All(permissions.Permissions.Values, Assert.False);
     }
 

@@ -123,6 +123,34 @@ public class ValidatorAndExpertTests
 
 public class ExpertBackupTests
 {
+    /// <summary>
+    /// Started as users start it, the link retries the default 127.0.0.1:1008 where nothing listens;
+    /// each save of the stand-in's address (after the default again) is connected and kept alive.
+    /// </summary>
+    [Fact]
+    public async Task The_saved_address_is_kept_alive_after_refused_connects_to_the_default_address()
+    {
+        using var server = ExpertServerStandIn.Start();
+        await using var backend = await BackendProcess.StartAsync(settings => settings.Remove("ExpertServerAddress"));
+        var expert = await BackendProcess.ConnectedAsync(backend.CreateClient().GetExpertLegacyHub());
+        var empty = new ClientConnectionInformation { Address = string.Empty, Port = string.Empty };
+
+        for (var save = 1; save <= 5; save++)
+        {
+            if (save > 1)
+                await expert.Invoke<ExpertConnectionSettingsResponse>("SaveExpertConnectionSettings", new SaveExpertConnectionSettingsRequest { Main = new ClientConnectionInformation { Address = "127.0.0.1", Port = "1008" }, Backup = empty });
+            var keptAlive = server.Count("RECV ?");
+            await expert.Invoke<ExpertConnectionSettingsResponse>("SaveExpertConnectionSettings", new SaveExpertConnectionSettingsRequest
+            {
+                Main = new ClientConnectionInformation { Address = "127.0.0.1", Port = server.Port.ToString() },
+                Backup = empty
+            });
+
+            Assert.True(await server.WaitForAsync("RECV ?", TimeSpan.FromSeconds(25), keptAlive + 1), $"Save {save}:\n{server.Output}");
+        }
+    }
+
+
     [Fact]
     public async Task In_the_two_servers_mode_the_saved_backup_line_is_connected_and_kept_alive()
     {
@@ -176,15 +204,18 @@ internal sealed class ExpertServerStandIn : IDisposable
         return standIn;
     }
 
-    public async Task<bool> WaitForAsync(string line, TimeSpan timeout)
+    public int Count(string line)
+    {
+        lock (_lines) return _lines.Count(l => l == line);
+    }
+
+    /// <summary>Whether the line has been printed <paramref name="times"/> times within the timeout.</summary>
+    public async Task<bool> WaitForAsync(string line, TimeSpan timeout, int times = 1)
     {
         var until = DateTime.UtcNow + timeout;
         while (DateTime.UtcNow < until)
         {
-            lock (_lines)
-            {
-                if (_lines.Contains(line)) return true;
-            }
+            if (Count(line) >= times) return true;
             await Task.Delay(100);
         }
         return false;

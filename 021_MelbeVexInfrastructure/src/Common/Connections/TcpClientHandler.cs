@@ -19,6 +19,7 @@ public class TcpClientHandler : ITcpClientHandler
     private readonly IConnectionHandling _connectionHandling;
     private readonly ConnectionResponse _connectionResponse;
     private readonly IConnectionSettingObtainer _connectionSettingObtainer;
+    private readonly object _connectLock = new();
 
     private byte[] _buffer;
     private TcpClient _client;
@@ -190,14 +191,24 @@ public class TcpClientHandler : ITcpClientHandler
         catch (SocketException)
         {
             // A failed connect retries at once with no delay, so an unreachable device is retried
-            // in a tight loop. The failed client is closed first, so no socket is left behind.
+            // in a tight loop. The failed client is closed first, so no socket is left behind; a
+            // client that Reconnect has replaced meanwhile leaves the current one alone.
             client?.Close();
-            Stop();
-            ConnectToServer();
+            lock (_connectLock)
+            {
+                if (!ReferenceEquals(_client, client))
+                    return;
+                Stop();
+                ConnectToServer();
+            }
         }
         catch (System.Exception exception)
         {
-            Stop();
+            lock (_connectLock)
+            {
+                if (ReferenceEquals(_client, client))
+                    Stop();
+            }
             Logger.Error(exception, exception.Message);
         }
     }
@@ -355,8 +366,11 @@ public class TcpClientHandler : ITcpClientHandler
 
     private void Reconnect()
     {
-        this.Stop();
-        this.Start();
+        lock (_connectLock)
+        {
+            this.Stop();
+            this.Start();
+        }
     }
 
     private void SendDataCallback(IAsyncResult? ar)

@@ -67,15 +67,11 @@ public class TimingScoringFeedTests
             await backup.Invoke<SaveBackupStateResponse>("SaveBackupState", new SaveBackupStateRequest { IsMain = true });
             var mode = await feed.Invoke<GetPublisherModeResponse>("GetPublisherMode", new Request());
             await RunSegmentTests.SelectSegmentAndFirstSkaterAsync(runSegment);
-            // An action that meets a database deadlock with the ranking calculation is given again,
-            // as the operator would.
             foreach (var (action, status) in new[] { (RunSegmentActions.PresentSkater, RunSegmentStatus.SkaterIsPresenting), (RunSegmentActions.SkaterStopped, RunSegmentStatus.SkaterInPosition) })
-                for (var i = 0; i < 3; i++)
-                {
-                    await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = action, SelectionType = StartListSelectionTypes.Competitor });
-                    if ((await RunSegmentTests.StateWhenAsync(runSegment, state => state.Status == status)).Status == status)
-                        break;
-                }
+            {
+                await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = action, SelectionType = StartListSelectionTypes.Competitor });
+                await RunSegmentTests.StateWhenAsync(runSegment, state => state.Status == status);
+            }
 
             Assert.True(mode.IsMaster);
             var time = await RecordedAsync(record, line => line.StartsWith("STF-T20-FSK-Time\tDradeZa::Feed::ServiceContract::Time\twrite\t{") && line.Contains("TypeId=\"TRAVEL\""));

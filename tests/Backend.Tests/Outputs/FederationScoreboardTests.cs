@@ -49,7 +49,7 @@ public class FederationScoreboardTests
         async Task<string> PageWithAsync(string text)
         {
             var content = "";
-            for (var i = 0; i < 50 && !content.Contains(text, StringComparison.OrdinalIgnoreCase); i++, await Task.Delay(200))
+            for (var i = 0; i < 100 && !content.Contains(text, StringComparison.OrdinalIgnoreCase); i++, await Task.Delay(200))
                 content = File.Exists(page) ? File.ReadAllText(page) : "";
             return content;
         }
@@ -58,13 +58,8 @@ public class FederationScoreboardTests
         {
             await (await BackendProcess.ConnectedAsync(client.GetScoreBoardControlHub())).Invoke<Response>("PresentAllAthletesOfWarmupGroup", new PresentWarmupGroupRequest { SegmentId = RunSegmentTests.SegmentId, WarmupGroupNumber = 1 });
             var warmup = await PageWithAsync("Dahl");
-            // Presenting may be lost to the ranking recalculation the selection starts (see RunSegmentTests); the operator presents again.
-            var presented = "";
-            for (var attempt = 0; attempt < 3 && !presented.Contains("MEN - SHORT PROGRAM"); attempt++)
-            {
-                await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = RunSegmentActions.PresentSkater, SelectionType = StartListSelectionTypes.Competitor });
-                presented = await PageWithAsync("MEN - SHORT PROGRAM");
-            }
+            await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = RunSegmentActions.PresentSkater, SelectionType = StartListSelectionTypes.Competitor });
+            var presented = await PageWithAsync("MEN - SHORT PROGRAM");
 
             Assert.Contains("Berg", warmup, StringComparison.OrdinalIgnoreCase);
             Assert.Contains("Dahl", warmup, StringComparison.OrdinalIgnoreCase);

@@ -60,12 +60,7 @@ public class TelevisionTests
         await RunSegmentTests.SelectSegmentAndFirstSkaterAsync(runSegment);
 
         await (await BackendProcess.ConnectedAsync(client.GetTelevisionControlHub())).Invoke<Response>("PresentAllAthletesOfWarmupGroup", new PresentWarmupGroupRequest { SegmentId = RunSegmentTests.SegmentId, WarmupGroupNumber = 2 });
-        // Presenting may be lost to the ranking recalculation the selection starts (see RunSegmentTests); the operator presents again.
-        for (var attempt = 0; attempt < 3 && !presented.Task.IsCompleted; attempt++)
-        {
-            await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = RunSegmentActions.PresentSkater, SelectionType = StartListSelectionTypes.Competitor });
-            await Task.WhenAny(presented.Task, Task.Delay(5000));
-        }
+        await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = RunSegmentActions.PresentSkater, SelectionType = StartListSelectionTypes.Competitor });
         await (await BackendProcess.ConnectedAsync(client.GetSettingsHub())).Invoke<Response>("UpdateAllConnectionStatus", new Request());
         // The TVG client itself passes the television check of the live hub.
         await tvLive.Invoke<object>("GetKeepAliveStatus", new KeepAliveStatus { ConnectionId = "Television", IsAlive = true });

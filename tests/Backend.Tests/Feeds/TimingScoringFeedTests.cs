@@ -74,7 +74,7 @@ public class TimingScoringFeedTests
             }
 
             Assert.True(mode.IsMaster);
-            var time = await RecordedAsync(record, line => line.StartsWith("STF-T20-FSK-Time\tDradeZa::Feed::ServiceContract::Time\twrite\t{") && line.Contains("TypeId=\"TRAVEL\""));
+            var time = await RecordedAsync(record, line => line.StartsWith("STF-T20-FSK-Time\tDradeZa::Feed::ServiceContract::Time\twrite\t{") && line.Contains("StoppedTime=") && line.Contains("TypeId=\"TRAVEL\""));
             // The clock belongs to the running segment's unit node.
             Assert.Matches("TournamentNodeId=\"[^\"]+;UNIT;[^\"]+\", ParticipantId=\"\", ItemId=0, RunningTime=\\{Time=\"0:00\"\\}, StoppedTime=\\{Time=\"0:00\"\\}, TypeId=\"TRAVEL\"\\}", time);
         }

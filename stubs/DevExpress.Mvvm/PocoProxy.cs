@@ -305,15 +305,21 @@ namespace DevExpress.Mvvm.Native
                 var attribute = method.GetCustomAttribute<CommandAttribute>();
                 if (attribute == null || !attribute.IsCommand || method.GetParameters().Length > 1)
                     continue;
-                var canExecute = FindMethod(type, attribute.CanExecuteMethodName ?? "Can" + method.Name, method.GetParameters().Select(p => p.ParameterType).ToArray());
-                info.Commands[attribute.Name ?? method.Name + "Command"] = new CommandInfo
-                {
-                    Method = method,
-                    CanExecute = canExecute?.ReturnType == typeof(bool) ? canExecute : null,
-                    UseCommandManager = attribute.UseCommandManager
-                };
+                info.Commands[attribute.Name ?? method.Name + "Command"] = CreateCommandInfo(type, method, attribute);
             }
             return info;
+        }
+
+        /// <summary>A command for the method, with its CanXxx (or the attribute's can-execute method) where one returns bool.</summary>
+        private static CommandInfo CreateCommandInfo(Type type, MethodInfo method, CommandAttribute attribute)
+        {
+            var canExecute = FindMethod(type, attribute?.CanExecuteMethodName ?? "Can" + method.Name, method.GetParameters().Select(p => p.ParameterType).ToArray());
+            return new CommandInfo
+            {
+                Method = method,
+                CanExecute = canExecute?.ReturnType == typeof(bool) ? canExecute : null,
+                UseCommandManager = attribute?.UseCommandManager ?? true
+            };
         }
 
         /// <summary>An XxxCommand property for each public void or Task method Xxx with at most one parameter.</summary>
@@ -331,13 +337,7 @@ namespace DevExpress.Mvvm.Native
                 var commandName = attribute?.Name ?? method.Name + "Command";
                 if (info.Commands.ContainsKey(commandName) || type.GetProperty(commandName, InstanceMembers) != null)
                     continue;
-                var canExecute = FindMethod(type, attribute?.CanExecuteMethodName ?? "Can" + method.Name, method.GetParameters().Select(p => p.ParameterType).ToArray());
-                info.Commands[commandName] = new CommandInfo
-                {
-                    Method = method,
-                    CanExecute = canExecute?.ReturnType == typeof(bool) ? canExecute : null,
-                    UseCommandManager = attribute?.UseCommandManager ?? true
-                };
+                info.Commands[commandName] = CreateCommandInfo(type, method, attribute);
 
                 var property = builder.DefineProperty(commandName, PropertyAttributes.None, typeof(ICommand), Type.EmptyTypes);
                 var getter = builder.DefineMethod("get_" + commandName, MethodAttributes.Public | MethodAttributes.HideBySig | MethodAttributes.SpecialName, typeof(ICommand), Type.EmptyTypes);

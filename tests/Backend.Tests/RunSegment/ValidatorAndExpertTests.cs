@@ -150,7 +150,6 @@ public class ExpertBackupTests
         }
     }
 
-
     [Fact]
     public async Task In_the_two_servers_mode_the_saved_backup_line_is_connected_and_kept_alive()
     {

@@ -1,6 +1,10 @@
 using MelbeVex.Ui.Competition.Navigation;
+using MelbeVex.Ui.Competition.Views.Competition;
+using MelbeVex.Ui.Competition.Views.Competition.Segments;
+using MelbeVex.Ui.Infrastructure;
 using MelbeVex.Ui.Infrastructure.Navigation;
 using Prism.Modularity;
+using Prism.Regions;
 
 namespace MelbeVex.Ui.Competition
 {
@@ -19,6 +23,8 @@ namespace MelbeVex.Ui.Competition
 
         public ICompetitionNavigationViewModelFactory CompetitionMenuItemFactory { get; set; }
 
+        public IRegionManager RegionManager { get; set; }
+
         public void Initialize()
         {
             NavigationProvider.AddMenuItem(CompetitionMenuItemFactory.CreateScheduleItem());
@@ -26,6 +32,10 @@ namespace MelbeVex.Ui.Competition
             NavigationProvider.AddMenuItem(CompetitionMenuItemFactory.CreateOfficialsItem());
             NavigationProvider.AddMenuItem(CompetitionMenuItemFactory.CreateStartListItem());
             NavigationProvider.AddMenuItem(CompetitionMenuItemFactory.CreateTimeScheduleItem());
+
+            // The clear buttons join the global actions of the competition and segment screens.
+            RegionManager.RegisterViewWithRegion(CompetitionRegionNames.CompetitionGlobalActionsItems, typeof(ClearCompetitionButtonView));
+            RegionManager.RegisterViewWithRegion(CompetitionRegionNames.CompetitionGlobalActionsItems, typeof(ClearSegmentButtonView));
         }
     }
 }

@@ -76,6 +76,9 @@ namespace MelbeVex.Ui.Competition.Installer
                 .ConfigureFor<OfficialGlobalActionsViewModel>(registration => registration.LifestyleSingleton())
                 .ConfigureFor<IFlexibleSegmentDataViewModel>(registration => registration.LifestyleSingleton().Start())
                 .ConfigureFor<IFlexibleCompetitionDataViewModel>(registration => registration.LifestyleSingleton().Start())
+                // Started with the container so they follow the tree before their buttons are shown.
+                .ConfigureFor<ClearCompetitionButtonViewModel>(registration => registration.LifestyleSingleton().Start())
+                .ConfigureFor<ClearSegmentButtonViewModel>(registration => registration.LifestyleSingleton().Start())
                 .WithServiceSelf()
                 .WithServiceAllInterfaces()
                 .LifestyleTransient()

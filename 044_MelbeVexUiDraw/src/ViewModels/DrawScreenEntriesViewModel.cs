@@ -229,7 +229,7 @@ namespace MelbeVex.Ui.Draw.ViewModels
             // With no category selected, the list is simply left empty.
             if (_selectedCategory != null)
             {
-                if (_selectedCategory.ParentEventType == ParentEventType.Competition)
+                if (_selectedCategory.ParentEventType == ParentEventType.Event)
                 {
                     var request = new GetEntriesRequest { CategoryId = _selectedCategory.Id };
 
@@ -247,7 +247,7 @@ namespace MelbeVex.Ui.Draw.ViewModels
 
                         await FillListIndividuals(validEntries, token).ContinueWith(task => { _cancellationTokenSource?.Dispose(); }, token);
                     }
-                    else if (_selectedCategory.Type == CategoryTypeDto.SynchronizedTeam)
+                    else if (_selectedCategory.Type == CategoryTypeDto.SynchronizedSkating)
                     {
                         var response = await _competitionHub.Invoke<GetEntriesSynchronizedTeamResponse>("GetEntriesSynchronizedTeam", request);
                         var validEntries = response.Entries.Where(e => e.Status == EntryStatusDto.Active).ToList();

@@ -19,7 +19,6 @@ namespace ServiceContracts.Athletes
         SkatingArchiveSeasonBest = 7,
         CustomParameter = 8,
         CustomVerification = 9,
-        Athletes = 10,
         Complete = 11,
         CustomSetup = 12,
         None = 13

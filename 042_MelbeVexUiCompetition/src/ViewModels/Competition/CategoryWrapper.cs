@@ -102,8 +102,8 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
         }
 
         /// <summary>
-        /// For Team, this is true only while the stored AllowMixedGender is null or false, because
-        /// the getter turns null into false.
+        /// For SoloIceDance, this is true only while the stored AllowMixedGender is null or false,
+        /// because the getter turns null into false.
         /// </summary>
         public bool CanUseMixedGender
         {
@@ -111,13 +111,12 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
             {
                 switch (Item.Type)
                 {
-                    case CategoryTypeDto.Single:
                     case CategoryTypeDto.Pairs:
-                    case CategoryTypeDto.RhythmDance:
-                    case CategoryTypeDto.IceDancing:
+                    case CategoryTypeDto.IceDance:
+                    case CategoryTypeDto.SynchronizedSkating:
                         return true;
 
-                    case CategoryTypeDto.Team:
+                    case CategoryTypeDto.SoloIceDance:
                         return AllowMixedGender.HasValue && !AllowMixedGender.Value;
 
                     default:

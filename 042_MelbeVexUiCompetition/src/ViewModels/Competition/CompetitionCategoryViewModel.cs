@@ -380,10 +380,10 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
             // values.
             switch (Detail.Type)
             {
-                case CategoryTypeDto.Single:
-                case CategoryTypeDto.SingleLimited:
-                case CategoryTypeDto.IceDance:
-                case CategoryTypeDto.TeamFreeSkating:
+                case CategoryTypeDto.Men:
+                case CategoryTypeDto.Ladies:
+                case CategoryTypeDto.SoloIceDance:
+                case CategoryTypeDto.UsSingles:
                     ICollection<PersonEntryDto> singleEntries;
                     {
                         var getEntriesSingleResult = await _competitionHub.Invoke<GetEntriesSingleResponse>("GetEntriesSingle", new GetEntriesRequest
@@ -403,9 +403,9 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
                     NumberOfNations = singleEntries.Select(e => e.NocCode).Distinct().Count();
                     break;
 
-                case CategoryTypeDto.Couple:
-                case CategoryTypeDto.CoupleLimited:
-                case CategoryTypeDto.PairDance:
+                case CategoryTypeDto.Pairs:
+                case CategoryTypeDto.IceDance:
+                case CategoryTypeDto.UsCouples:
                     ICollection<CoupleEntryDto> coupleEntries;
                     {
                         var getEntriesCoupleResult = await _competitionHub.Invoke<GetEntriesCoupleResponse>("GetEntriesCouple", new GetEntriesRequest
@@ -421,7 +421,8 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
                     NumberOfNations = coupleEntries.Select(e => e.NocCode).Distinct().Count();
                     break;
 
-                case CategoryTypeDto.SynchronizedTeam:
+                case CategoryTypeDto.SynchronizedSkating:
+                case CategoryTypeDto.UsTeams:
                     ICollection<SynchronizedTeamEntryDto> synchronizedTeamEntries;
                     {
                         var getEntriesSynchronizedTeamResponse = await _competitionHub.Invoke<GetEntriesSynchronizedTeamResponse>("GetEntriesSynchronizedTeam", new GetEntriesRequest

@@ -53,7 +53,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
 
         private void HandleSelectedCategoryChanged(SelectedCompetitionTreeItemChangedArgs args)
         {
-            if (args.SelectedType == TreeViewSelectionTypes.Competition)
+            if (args.SelectedType == TreeViewSelectionTypes.None)
             {
                 RegionManager.RequestNavigate(CompetitionRegionNames.CompetitionEntryMainRegion, "EmptyEntrySelectionView");
                 NavigationHelper.RemoveGlobalActions(RegionManager);
@@ -104,13 +104,13 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
                     return;
                 }
                 // Any category type not listed here or below keeps EntryPeopleView.
-                if (selectedmCategory.Type == CategoryTypeDto.SynchronizedCouple
-                    || selectedmCategory.Type == CategoryTypeDto.Couple
-                    || selectedmCategory.Type == CategoryTypeDto.Dance)
+                if (selectedmCategory.Type == CategoryTypeDto.Pairs
+                    || selectedmCategory.Type == CategoryTypeDto.IceDance
+                    || selectedmCategory.Type == CategoryTypeDto.UsCouples)
                 {
                     navigateToViewName = "EntryCoupleView";
                 }
-                if (selectedmCategory.Type == CategoryTypeDto.SynchronizedTeam || selectedmCategory.Type == CategoryTypeDto.Individual)
+                if (selectedmCategory.Type == CategoryTypeDto.SynchronizedSkating || selectedmCategory.Type == CategoryTypeDto.UsTeams)
                 {
                     navigateToViewName = "EntrySynchronizedTeamsView";
                 }

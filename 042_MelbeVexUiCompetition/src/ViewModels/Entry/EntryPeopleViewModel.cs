@@ -274,15 +274,15 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
                     peopleRequest.Filter = filter;
                     return peopleRequest;
                 case CategoryTypeDto.Pairs:
-                case CategoryTypeDto.IceDancing:
+                case CategoryTypeDto.IceDance:
                     filter.Gender = PersonGenderFilter.Ignore;
                     peopleRequest.Filter = filter;
                     return peopleRequest;
-                case CategoryTypeDto.Rinkside:
-                case CategoryTypeDto.Boy:
-                case CategoryTypeDto.Inline:
-                case CategoryTypeDto.Up5:
-                case CategoryTypeDto.Up6:
+                case CategoryTypeDto.SynchronizedSkating:
+                case CategoryTypeDto.SoloIceDance:
+                case CategoryTypeDto.UsSingles:
+                case CategoryTypeDto.UsCouples:
+                case CategoryTypeDto.UsTeams:
                     return peopleRequest;
                 default:
                     throw new ArgumentOutOfRangeException();

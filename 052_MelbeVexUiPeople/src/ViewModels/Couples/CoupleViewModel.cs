@@ -286,9 +286,9 @@ namespace MelbeVex.Ui.People.ViewModels.Couples
         private static CategoryTypeDto? GetCategoryType(string participation)
         {
             if (string.Equals(participation, "P"))
-                return CategoryTypeDto.Senior;
+                return CategoryTypeDto.Pairs;
 
-            return string.Equals(participation, "I") ? CategoryTypeDto.Junior : (CategoryTypeDto?)null;
+            return string.Equals(participation, "I") ? CategoryTypeDto.IceDance : (CategoryTypeDto?)null;
         }
 
         /// <summary>

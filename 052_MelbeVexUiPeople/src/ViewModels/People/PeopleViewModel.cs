@@ -326,7 +326,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
         private static CategoryTypeDto? GetCategoryType(string participation)
         {
             if (string.Equals(participation, "S"))
-                return CategoryTypeDto.Synchronized;
+                return CategoryTypeDto.SoloIceDance;
 
             if (string.Equals(participation, "M"))
                 return CategoryTypeDto.Men;
@@ -359,7 +359,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
             if (GetFileInformation(out var file))
                 return;
             // A null argument from the command is treated as an athletes import.
-            importInformation = importInformation ?? ImportInformation.Athletes;
+            importInformation = importInformation ?? ImportInformation.PersonCompetitor;
             StatusBarHelper.ShowStatus("Importing People...");
 
             await _peopleHub.Invoke<Response>("ImportFromXml", new ImportFromXmlRequest
@@ -379,7 +379,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
 
             // Only an athletes import can bring new nations and clubs, so the lookups are reloaded
             // only in that case.
-            if (importInformation == ImportInformation.Athletes)
+            if (importInformation == ImportInformation.PersonCompetitor)
             {
                 NationProvider.LoadNations();
                 ClubProvider.LoadClubs();

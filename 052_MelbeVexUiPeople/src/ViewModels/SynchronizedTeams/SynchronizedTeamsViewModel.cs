@@ -57,7 +57,7 @@ namespace MelbeVex.Ui.People.ViewModels.SynchronizedTeams
                 var competitorSetEvent = _eventAggregator.GetEvent<CompetitorSetEvent>();
                 // The category type is set on the shared event instance before publishing, so
                 // subscribers can tell this selection apart from a plain team.
-                competitorSetEvent.CategoryTypeDto = CategoryTypeDto.TeamSkatingSynchronized;
+                competitorSetEvent.CategoryTypeDto = CategoryTypeDto.SynchronizedSkating;
                 competitorSetEvent.Publish(value);
                 // Raised manually because the backing field is set directly.
                 RaisePropertyChanged();

@@ -32,50 +32,6 @@ namespace ServiceContracts.Events.Categories
         UsCouples,
 
         [Description("US Teams")]
-        UsTeams,
-
-        Boy,
-
-        Couple,
-
-        CoupleLimited,
-
-        Dance,
-
-        IceDancing,
-
-        Individual,
-
-        Inline,
-
-        Junior,
-
-        PairDance,
-
-        RhythmDance,
-
-        Rinkside,
-
-        Senior,
-
-        Single,
-
-        SingleLimited,
-
-        Synchronized,
-
-        SynchronizedCouple,
-
-        SynchronizedTeam,
-
-        Team,
-
-        TeamFreeSkating,
-
-        TeamSkatingSynchronized,
-
-        Up5,
-
-        Up6
+        UsTeams
     }
 }

@@ -34,7 +34,7 @@ namespace MelbeVex.Ui.Competition
                 return Level.IceDance;
             }
 
-            return Level.Default;
+            return Level.Senior;
         }
     }
 }

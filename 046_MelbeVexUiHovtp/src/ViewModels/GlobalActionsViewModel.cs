@@ -95,11 +95,11 @@ namespace MelbeVex.Ui.Hovtp.ViewModels
         {
             var request = new GetEnvironmentStateRequest();
             var response = await _odfHub.Invoke<GetEnvironmentStateResponse>("GetEnvironmentState", request);
-            // Users who are not in ODF user mode are always forced into OTDR mode, whatever the
+            // Users who are not in ODF user mode are always forced into test mode (T), whatever the
             // server reports; this assignment is also sent back through SetEnvironmentState.
             EnvironmentState = PermissionProvider.UserMode == UserModeDto.OdfUser
                 ? response.OdfEnviromentState
-                : EnvironmentState.OtdrMode;
+                : EnvironmentState.T;
         }
 
         private void OnRaisePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)

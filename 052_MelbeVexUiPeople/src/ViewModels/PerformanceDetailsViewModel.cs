@@ -319,8 +319,7 @@ namespace MelbeVex.Ui.People.ViewModels
             // instead of being loaded.
             if (competitor != null && competitor.CompetitorIdentifier.Id > 0)
             {
-                this.FillMusicGroups();
-                this.FillElementGroups(competitor.Type);
+                this.FillGroups(competitor.Type);
                 // Groups are fetched before planned elements because the load request sends the
                 // selected groups. Doing them in the other order would request elements for stale
                 // groups.
@@ -408,60 +407,32 @@ namespace MelbeVex.Ui.People.ViewModels
             this.CommandSaveAndValidate = new DelegateCommand(this.SaveAndValidate);
         }
 
-        private void FillElementGroups(CompetitorType competitorType)
+        private void FillGroups(CompetitorType competitorType)
         {
             this.ElementGroupsShort.Clear();
             this.ElementGroupsFree.Clear();
+            this.MusicGroups.Clear();
 
             // None is always the first entry, so every competitor type can leave a group unset.
             this.ElementGroupsShort.Add(GetEnumWrapper(ElementGroupDto.None));
             this.ElementGroupsFree.Add(GetEnumWrapper(ElementGroupDto.None));
-
-            switch (competitorType)
-            {
-                case CompetitorType.Singles:
-                    this.ElementGroupsShort.Add(GetEnumWrapper(ElementGroupDto.Solo));
-                    this.ElementGroupsShort.Add(GetEnumWrapper(ElementGroupDto.StraightTwist));
-                    this.ElementGroupsShort.Add(GetEnumWrapper(ElementGroupDto.Spin));
-                    this.ElementGroupsShort.Add(GetEnumWrapper(ElementGroupDto.Step));
-
-                    this.ElementGroupsFree.Add(GetEnumWrapper(ElementGroupDto.Solo));
-                    this.ElementGroupsFree.Add(GetEnumWrapper(ElementGroupDto.Pair));
-                    break;
-
-                case CompetitorType.Solo:
-                    this.ElementGroupsShort.Add(GetEnumWrapper(ElementGroupDto.Rhythm));
-                    this.ElementGroupsShort.Add(GetEnumWrapper(ElementGroupDto.Hydrobikini));
-                    this.ElementGroupsShort.Add(GetEnumWrapper(ElementGroupDto.DiveAndFlownPattern));
-                    this.ElementGroupsShort.Add(GetEnumWrapper(ElementGroupDto.Choreography));
-
-                    this.ElementGroupsFree.Add(GetEnumWrapper(ElementGroupDto.Rhythm));
-                    this.ElementGroupsFree.Add(GetEnumWrapper(ElementGroupDto.MusicalSolo));
-                    break;
-
-                case CompetitorType.Pair:
-                case CompetitorType.Mix:
-                    this.ElementGroupsShort.Add(GetEnumWrapper(ElementGroupDto.SyncKick));
-
-                    this.ElementGroupsFree.Add(GetEnumWrapper(ElementGroupDto.Free));
-                    break;
-
-                default:
-                    // Other competitor types (people, teams, synchronized teams) offer only None
-                    // here; their groups come from the category or from the server.
-                    break;
-            }
-        }
-
-        private void FillMusicGroups()
-        {
-            this.MusicGroups.Clear();
             this.MusicGroups.Add(GetEnumWrapper(MusicGroupDto.None));
-            this.MusicGroups.Add(GetEnumWrapper(MusicGroupDto.LiteBaby));
-            this.MusicGroups.Add(GetEnumWrapper(MusicGroupDto.LiteChild));
-            this.MusicGroups.Add(GetEnumWrapper(MusicGroupDto.Free));
-            this.MusicGroups.Add(GetEnumWrapper(MusicGroupDto.Short));
-            this.MusicGroups.Add(GetEnumWrapper(MusicGroupDto.Special));
+
+            // The groups of the category types this kind of competitor skates in; teams offer only
+            // None, their groups come from the category or from the server.
+            CategoryTypeDto?[] categoryTypes = competitorType switch
+            {
+                CompetitorType.Person => [CategoryTypeDto.Men, CategoryTypeDto.SoloIceDance],
+                CompetitorType.Couple => [CategoryTypeDto.Pairs, CategoryTypeDto.IceDance],
+                CompetitorType.SynchronizedTeam => [CategoryTypeDto.SynchronizedSkating],
+                _ => []
+            };
+            foreach (var categoryType in categoryTypes)
+            {
+                this.ElementGroupsShort.Add(GetEnumWrapper(categoryType.GetElementGroupShort()));
+                this.ElementGroupsFree.Add(GetEnumWrapper(categoryType.GetElementGroupFree()));
+                this.MusicGroups.Add(GetEnumWrapper(categoryType.GetMusicGroupFromCategoryType()));
+            }
         }
 
         private static EnumerationMember GetEnumWrapper(MusicGroupDto enumValue)

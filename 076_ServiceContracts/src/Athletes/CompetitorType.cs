@@ -13,8 +13,6 @@ namespace ServiceContracts.Athletes
         Judge,
         Mix,
         Nsa,
-        Pair,
-        Singles,
         Solo,
     }
 }

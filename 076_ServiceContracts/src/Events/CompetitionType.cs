@@ -64,46 +64,8 @@ namespace ServiceContracts.Events
 
         Age,
 
-        CBESTest,
+        IceDance = 25,
 
-        CBNovice,
-
-        CBSelect,
-
-        CBStar,
-
-        Custom,
-
-        EuropeanChampionship,
-
-        IceDance,
-
-        Minor,
-
-        NationsCup,
-
-        Open,
-
-        Qualifying,
-
-        QualifyingNations,
-
-        Sectional,
-
-        Team,
-
-        TeamChallenge,
-
-        TeamNations,
-
-        TeamSkating,
-
-        TeamTrophy,
-
-        University,
-
-        World,
-
-        WorldChampionship
+        University = 37,
     }
 }

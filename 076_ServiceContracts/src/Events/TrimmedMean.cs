@@ -19,7 +19,5 @@ namespace ServiceContracts.Events
 
         [Description("Starts with 7 Judges")]
         StartsWith7Judges,
-
-        Static,
     }
 }

@@ -17,11 +17,6 @@ namespace ServiceContracts.Settings
         [System.ComponentModel.Description("Solo Ice Dance")]
         SoloIceDance = 4,
         [System.ComponentModel.Description("Synchronized Skating")]
-        SynchronizedSkating = 5,
-        Free = 6,
-        LiteBaby = 7,
-        LiteChild = 8,
-        Short = 9,
-        Special = 10
+        SynchronizedSkating = 5
     }
 }

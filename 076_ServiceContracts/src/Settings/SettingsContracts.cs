@@ -99,17 +99,7 @@ namespace ServiceContracts.Settings
         [Description("For Ice Dance overall")]AllIceDance, 
         [Description("For Solo Ice Dance overall")]AllSoloIceDance, 
         [Description("For Synchronized Skating overall")]AllSynchronizedSkating,
-        Choreography,
-        DiveAndFlownPattern,
         Free,
-        Hydrobikini,
-        MusicalSolo,
-        Pair,
-        Rhythm,
-        Solo,
-        Spin,
-        Step,
-        StraightTwist,
         SyncKick
     }
     /// <summary>

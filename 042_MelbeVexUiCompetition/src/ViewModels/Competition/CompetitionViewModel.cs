@@ -100,31 +100,17 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
                 var values = Enum.GetValues(typeof(CompetitionType));
                 foreach ( CompetitionType value in values )
                 {
-                    // Team, minor, sectional and CB types are offered only to NSK users; any enum
-                    // value not listed in either group is never offered.
+                    // The sub-national (sectional) championship is offered only to NSK users; any
+                    // enum value not listed in either group is never offered.
                     switch ( value )
                     {
-                        case CompetitionType.Team:
-                        case CompetitionType.TeamChallenge:
-                        case CompetitionType.TeamNations:
-                        case CompetitionType.TeamSkating:
-                        case CompetitionType.TeamTrophy:
-                        case CompetitionType.Minor:
-                        case CompetitionType.Sectional:
-                        case CompetitionType.CBStar:
-                        case CompetitionType.CBSelect:
-                        case CompetitionType.CBNovice:
-                        case CompetitionType.CBESTest:
+                        case CompetitionType.SubNationalChampionship:
                             bool isNskUser = PermissionProvider.UserMode == UserModeDto.NSK;
                             if ( isNskUser ) returnValue.Add(GetEnumWrapper(value));
                             break;
-                        case CompetitionType.Custom:
                         case CompetitionType.InternationalCompetition:
-                        case CompetitionType.Qualifying:
-                        case CompetitionType.QualifyingNations:
-                        case CompetitionType.WorldChampionship:
-                        case CompetitionType.NationsCup:
-                        case CompetitionType.EuropeanChampionship:
+                        case CompetitionType.WorldChampionships:
+                        case CompetitionType.EuropeanChampionships:
                             returnValue.Add(GetEnumWrapper(value));
                             break;
                     }
@@ -301,7 +287,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
                     var seasons = Enum.GetValues(typeof(Season));
                     // The last enum member is taken as the default season.
                     if ( seasons.Length > 0 ) Detail.Season = seasons.Cast<Season>().Last();
-                    Detail.TrimmedMean = TrimmedMean.Static;
+                    Detail.TrimmedMean = TrimmedMean.StartsWith5Judges;
 
                     Detail.VenueCode = "FSK";
                     Detail.IceCondition = "very good";
@@ -312,7 +298,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
                     Detail.EndDate = startTime;
                     Detail.IsCurrent = true;
 
-                    Detail.CompetitionType = CompetitionType.Custom;
+                    Detail.CompetitionType = CompetitionType.None;
                     Detail.EventStatus = CompetitionEventStatus.Scheduled;
 
                     Detail.CustomSetupName = DEFAULT_SETUP_NAME;

@@ -66,7 +66,7 @@ namespace MelbeVex.Ui.People.ViewModels.Couples
 
         public virtual bool IsDirty { get; set; }
         public virtual bool IsOverallDirty { get; set; }
-        public CompetitorType Type => CompetitorType.Pair;
+        public CompetitorType Type => CompetitorType.Couple;
 
 
         private void DirtyHandlingOnPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs propertyChangedEventArgs)

@@ -38,8 +38,6 @@ namespace ServiceContracts.Events.Categories
         [Description("Custom")]
         Custom,
 
-        Default,
-
         IceDance,
     }
 }

@@ -41,9 +41,7 @@ namespace ServiceContracts.Events.Segments
         [Description("Unscheduled")]
         Unscheduled,
 
-        NewEntry,
-
-        Pending,
+        Pending = 12,
 
         MixedSkater,
 

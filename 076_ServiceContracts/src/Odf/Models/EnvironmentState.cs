@@ -12,8 +12,5 @@ namespace ServiceContracts.Odf.Models
 
         [Description("Test")]
         T,
-
-        [Description("OTDR")]
-        OtdrMode,
     }
 }

@@ -200,7 +200,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition.Segments
                 Detail = response.SegmentDetail ?? new SegmentDetailDto
                 {
                     ParentCategoryId = segment.ParentCategoryId,
-                    SegmentStatus = ScheduleStatusDto.NewEntry,
+                    SegmentStatus = ScheduleStatusDto.Scheduled,
                     ValidationYear = System.Enum.GetValues(typeof(ValidationYear))
                         .Cast<ValidationYear>()
                         .Last(),
@@ -341,7 +341,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition.Segments
                     Detail = new SegmentDetailDto()
                     {
                         ParentCategoryId = Detail.ParentCategoryId,
-                        SegmentStatus = ScheduleStatusDto.NewEntry
+                        SegmentStatus = ScheduleStatusDto.Scheduled
                     };
                     RegionManager.RequestNavigate(CompetitionRegionNames.CompetitionPropertiesRegion,
                         "CompetitionSegmentView",

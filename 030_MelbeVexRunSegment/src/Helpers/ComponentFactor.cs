@@ -88,8 +88,8 @@ namespace MelbeVex.RunSegment.Helpers
                     // Novice free dance keeps the neutral factor, and every other level gets 1.2.
                     return segment.ParentCategory.IsNoviceCategory() ? DEFAULT_FACTOR : 1.2M;
 
-                case Segment.Types.OriginalDance:
-                case Segment.Types.TechnoshowPresent:
+                case Segment.Types.PatternDanceWithKeyPoint:
+                case Segment.Types.PatternDanceWithoutKeyPoint:
                     return 0.7M;
 
                 default:
@@ -124,24 +124,24 @@ namespace MelbeVex.RunSegment.Helpers
                         case Levels.Junior:
                             return 2M;
 
-                        case Levels.Pre_Championship:
+                        case Levels.AdvancedNovice:
                             return 1.33M;
                     }
 
                     return DEFAULT_FACTOR;
 
-                case Segment.Types.OriginalDance:
-                case Segment.Types.TechnoshowPresent:
+                case Segment.Types.PatternDanceWithKeyPoint:
+                case Segment.Types.PatternDanceWithoutKeyPoint:
 
                     // The original dance and technoshow factors fall below 1 for the listed lower
                     // levels and are 1 elsewhere.
                     switch (segment.ParentCategory.Level)
                     {
-                        case Levels.Novice:
-                        case Levels.Intermediate:
+                        case Levels.BasicNovice:
+                        case Levels.IntermediateNovice:
                             return 0.7M;
 
-                        case Levels.Pre_Championship:
+                        case Levels.AdvancedNovice:
                             return 0.93M;
                     }
 
@@ -156,7 +156,7 @@ namespace MelbeVex.RunSegment.Helpers
         {
             // Under the older rules novice pairs get 2 for every segment type, and this check runs
             // before the free/short split, so it overrides it.
-            if (segment.ParentCategory.Level == Levels.Novice)
+            if (segment.ParentCategory.Level == Levels.BasicNovice)
             {
                 return 2M;
             }
@@ -181,7 +181,7 @@ namespace MelbeVex.RunSegment.Helpers
                         case Levels.Junior:
                             return 1.33M;
 
-                        case Levels.Pre_Championship:
+                        case Levels.AdvancedNovice:
                             return 1.07M;
                     }
 
@@ -194,17 +194,17 @@ namespace MelbeVex.RunSegment.Helpers
                         case Levels.Junior:
                             return 2.67M;
 
-                        case Levels.Novice:
+                        case Levels.BasicNovice:
                             return 1.33M;
 
-                        case Levels.Pre_Championship:
+                        case Levels.AdvancedNovice:
                             return 2.13M;
                     }
 
                     return DEFAULT_FACTOR;
 
-                case Segment.Types.OriginalDance:
-                case Segment.Types.TechnoshowPresent:
+                case Segment.Types.PatternDanceWithKeyPoint:
+                case Segment.Types.PatternDanceWithoutKeyPoint:
                     return DEFAULT_FACTOR;
 
                 default:
@@ -216,10 +216,10 @@ namespace MelbeVex.RunSegment.Helpers
         {
             switch (segment.ParentCategory!.Level)
             {
-                case Levels.Novice:
+                case Levels.BasicNovice:
                     return 2.5M;
 
-                case Levels.Pre_Championship:
+                case Levels.AdvancedNovice:
                     if (segment.ParentCategory.Type == Types.Men)
                     {
                         return segment.IsFreeSegment() ? 1.8M : 0.9M;
@@ -227,7 +227,7 @@ namespace MelbeVex.RunSegment.Helpers
 
                     return segment.IsFreeSegment() ? 1.6M : 0.8M;
 
-                case Levels.Intermediate:
+                case Levels.IntermediateNovice:
                     // Under the older rules intermediate ladies get 1.7 whatever the segment,
                     // while men get 2 for free and 1 for short.
                     if (segment.ParentCategory.Type == Types.Ladies)
@@ -271,7 +271,7 @@ namespace MelbeVex.RunSegment.Helpers
                             // against 1.33 in Open or J short programs.
                             return segment.ParentCategory.Type == Types.Men ? 1.67M : 1.33M;
 
-                        case Levels.Pre_Championship:
+                        case Levels.AdvancedNovice:
                             return segment.ParentCategory.Type == Types.Men ? 1.2M : 1.07M;
                     }
 
@@ -288,22 +288,22 @@ namespace MelbeVex.RunSegment.Helpers
                             // men.
                             return segment.ParentCategory.Type == Types.Men ? 3.33M : 2.67M;
 
-                        case Levels.Novice:
+                        case Levels.BasicNovice:
                             // Novice singles have no short program factor here, so a novice short
                             // program gets 1 and only the free skating gets 1.67.
                             return 1.67M;
 
-                        case Levels.Pre_Championship:
+                        case Levels.AdvancedNovice:
                             return segment.ParentCategory.Type == Types.Men ? 2.4M : 2.13M;
 
-                        case Levels.Intermediate:
+                        case Levels.IntermediateNovice:
                             return segment.ParentCategory.Type == Types.Men ? 2.0M : 1.7M;
                     }
 
                     return DEFAULT_FACTOR;
 
-                case Segment.Types.OriginalDance:
-                case Segment.Types.TechnoshowPresent:
+                case Segment.Types.PatternDanceWithKeyPoint:
+                case Segment.Types.PatternDanceWithoutKeyPoint:
                     return DEFAULT_FACTOR;
 
                 default:
@@ -318,15 +318,15 @@ namespace MelbeVex.RunSegment.Helpers
                 case Segment.Types.Short:
                     // Novice short programs get the higher factor, 1.2 against 0.8 for every other
                     // level.
-                    return segment.ParentCategory.Level == Levels.Novice ? 1.2M : 0.8M;
+                    return segment.ParentCategory.Level == Levels.BasicNovice ? 1.2M : 0.8M;
 
                 case Segment.Types.Free:
                     // Synchronized_1 free skating stays neutral, and every other level gets 1.6,
                     // Novice included.
                     return segment.ParentCategory.Level == Levels.Synchronized_1 ? DEFAULT_FACTOR : 1.6M;
 
-                case Segment.Types.OriginalDance:
-                case Segment.Types.TechnoshowPresent:
+                case Segment.Types.PatternDanceWithKeyPoint:
+                case Segment.Types.PatternDanceWithoutKeyPoint:
                     return DEFAULT_FACTOR;
 
                 default:
@@ -362,8 +362,8 @@ namespace MelbeVex.RunSegment.Helpers
                     {
                         case Levels.Senior:
                         case Levels.Junior:
-                        case Levels.Novice:
-                        case Levels.Pre_Championship:
+                        case Levels.BasicNovice:
+                        case Levels.AdvancedNovice:
                         case Levels.Championship:
                         case Levels.Teens:
                             return 2.67M;
@@ -377,8 +377,8 @@ namespace MelbeVex.RunSegment.Helpers
 
                     return DEFAULT_FACTOR;
 
-                case Segment.Types.OriginalDance:
-                case Segment.Types.TechnoshowPresent:
+                case Segment.Types.PatternDanceWithKeyPoint:
+                case Segment.Types.PatternDanceWithoutKeyPoint:
                     return DEFAULT_FACTOR;
 
                 default:

@@ -74,9 +74,9 @@ namespace MelbeVex.RunSegment.Rules
             return _subject.Level == Category.Levels.Custom
                        ? customLevel?.ShowBonusOption ?? false
                        : _subject.Level == Category.Levels.Adult
-                         && (_subject.Type == Category.Types.Individual
-                             || _subject.Type == Category.Types.Pair
-                             || _subject.Type == Category.Types.Dance);
+                         && (_subject.Type == Category.Types.Men || _subject.Type == Category.Types.Ladies
+                             || _subject.Type == Category.Types.Pairs
+                             || _subject.Type == Category.Types.IceDance);
         }
     }
 }

@@ -131,7 +131,6 @@ public enum DeductionType
     TimeLimitLessThan5s = 129,
     TimeLimitMoreThan10s = 130,
     TimeVariationStart = 131,
-    TooFewJumpElementTypes = 132,
     UnderrotOver1QuarterShortProgram = 133,
     Undertime = 134,
     VulgarOrObscene = 135,

@@ -15,16 +15,6 @@ public enum MajorityDeductionType
     [Description("Wrong number of footnotes")] WrongNumberOfFootnotes = 38,
     [Description("Wrong skating technique")] WrongSkatingTechnique = 39,
     [Description("Non count")] NonCount = 40,
-    ChoreographyInadaptedLevel = 200,
-    Costs = 201,
-    Costume = 202,
     DemonstratingPatternNotOnProgram = 203,
-    DownGrade00 = 204,
-    DownGrade2 = 205,
-    DownGradeFailureLevelOrElement = 206,
-    DownGradeS = 207,
-    HelpFrom = 208,
-    InadequateMusic_GoodAmpleCongested = 209,
-    Lateness = 210,
-    Marking = 211
+    DownGradeFailureLevelOrElement = 206
 }

@@ -14,7 +14,5 @@ public enum Responsible
     [Description("Automatic")]
     FsManager = 2,
     [Description("Majority")]
-    Majority = 3,
-    EC = 4,
-    JuryMember = 5
+    Majority = 3
 }

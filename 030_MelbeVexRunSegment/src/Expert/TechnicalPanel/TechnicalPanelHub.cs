@@ -228,7 +228,7 @@ public partial class TechnicalPanelHub : Hub, ITechnicalPanelInput, IExpertUnitI
                 string totalMessage = string.Empty;
                 string fallMessage = string.Empty;
 
-                if (deductionType == DeductionType.TooFewJumpElementTypes)
+                if (deductionType == DeductionType.Falls)
                 {
                     IMinorityDeductionCalc minorityDeductionCalc = MinorityDeductionCalcFactory.Create(executedProgram);
                     int fallIn = minorityDeductionCalc.CalculateFallsInDeduction();
@@ -250,11 +250,11 @@ public partial class TechnicalPanelHub : Hub, ITechnicalPanelInput, IExpertUnitI
                         value -= fallIn;
                     }
 
-                    decimal totalDeduction = minorityDeductionCalc.CalculateDeduction(value, DeductionType.TooFewJumpElementTypes);
+                    decimal totalDeduction = minorityDeductionCalc.CalculateDeduction(value, DeductionType.Falls);
                     // The calculator comes from the factory and goes back through it; every path
                     // that creates one here also disposes it before leaving the block.
                     MinorityDeductionCalcFactory.Dispose(minorityDeductionCalc);
-                    SetDeduction(executedProgram, DeductionType.TooFewJumpElementTypes, value);
+                    SetDeduction(executedProgram, DeductionType.Falls, value);
 
                     // Echoes fall-out plus fall-in negated, i.e. the raw request value after it
                     // was raised to at least fallIn but before DisableFallIn subtracted it.
@@ -363,12 +363,12 @@ public partial class TechnicalPanelHub : Hub, ITechnicalPanelInput, IExpertUnitI
                 decimal deduction;
                 // Falls back to 0 when no minority deduction is stored, since SetDeduction removes
                 // entries that are zero or below.
-                decimal deduction2 = executedProgram.Deductions.TryGetValue(DeductionType.TooFewJumpElementTypes, out decimal deductionTooFewJumpElementTypes) ? deductionTooFewJumpElementTypes : 0;
+                decimal deduction2 = executedProgram.Deductions.TryGetValue(DeductionType.Falls, out decimal deductionFalls) ? deductionFalls : 0;
                 IMinorityDeductionCalc minorityDeductionCalcTmp = MinorityDeductionCalcFactory.Create(executedProgram);
-                deduction = minorityDeductionCalcTmp.CalculateDeduction(deduction2, DeductionType.TooFewJumpElementTypes);
+                deduction = minorityDeductionCalcTmp.CalculateDeduction(deduction2, DeductionType.Falls);
                 // Fall-out is derived from the previously stored deduction before this request's
                 // fall-in is applied, so only the fall-in part changes here.
-                int fallOut = minorityDeductionCalcTmp.CalculateFallsOutDeduction(deduction, DeductionType.TooFewJumpElementTypes);
+                int fallOut = minorityDeductionCalcTmp.CalculateFallsOutDeduction(deduction, DeductionType.Falls);
 
                 // An index past the end of the unit list grows it with default units up to that
                 // index instead of failing.
@@ -388,8 +388,8 @@ public partial class TechnicalPanelHub : Hub, ITechnicalPanelInput, IExpertUnitI
                 // The stored total mirrors Deduction: with fall-in disabled only fall-out counts,
                 // otherwise both. Example: fallOut 1, fallIn 2 gives 3, or 1 when disabled.
                 int totalFall = minorityDeductionCalcTmp.DisableFallIn() ? fallOut : fallOut + fallIn;
-                deduction = minorityDeductionCalcTmp.CalculateDeduction(totalFall, DeductionType.TooFewJumpElementTypes);
-                SetDeduction(executedProgram, DeductionType.TooFewJumpElementTypes, totalFall);
+                deduction = minorityDeductionCalcTmp.CalculateDeduction(totalFall, DeductionType.Falls);
+                SetDeduction(executedProgram, DeductionType.Falls, totalFall);
 
                 session.SaveOrUpdate(executedProgram.Result);
                 MinorityDeductionCalcFactory.Dispose(minorityDeductionCalcTmp);
@@ -416,7 +416,7 @@ public partial class TechnicalPanelHub : Hub, ITechnicalPanelInput, IExpertUnitI
 
                 // Unlike the stored total, this echo always shows fall-out plus fall-in, whether
                 // or not fall-in is disabled.
-                EchoToExpert($"K{(int)DeductionType.TooFewJumpElementTypes:D2}" + ((fallOut + fallIn) * -1).ToString(System.Globalization.CultureInfo.InvariantCulture));
+                EchoToExpert($"K{(int)DeductionType.Falls:D2}" + ((fallOut + fallIn) * -1).ToString(System.Globalization.CultureInfo.InvariantCulture));
                 EchoToExpert($"K25{deduction * decimal.MinusOne}");
                 EchoToExpert($"K27{fallOut * -1}");
                 EchoToExpert($"K28{fallIn * -1}");

@@ -16,7 +16,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions
         public FreeIceDanceDeduction201819(Segment segment)
         {
             // Each deduction's number is unique within the table, 0 to 13. Majority deductions add
-            // a cap: 1 for Costume and Costs, 2 for Marking.
+            // a cap: 1 for the costume and choreography rules, 2 for music.
             this.Deductions = new List<SegmentDeductionRule>
             {
                 new SegmentDeductionRule(segment, DeductionType.LateStart, 7,
@@ -41,11 +41,11 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                     factor: 1M),
                 new SegmentDeductionRule(segment, DeductionType.Time, 10,
                     factor: 1M),
-                new SegmentDeductionRule(segment, MajorityDeductionType.Costume, 0,
+                new SegmentDeductionRule(segment, MajorityDeductionType.CostumePropViolation, 0,
                     factor: 1M, majorityValue: 1M),
-                new SegmentDeductionRule(segment, MajorityDeductionType.Marking, 8,
+                new SegmentDeductionRule(segment, MajorityDeductionType.MusicRequirementViolation, 8,
                     factor: 1M, majorityValue: 2M),
-                new SegmentDeductionRule(segment, MajorityDeductionType.Costs, 12,
+                new SegmentDeductionRule(segment, MajorityDeductionType.ViolationOfChoreographyRestriction, 12,
                     factor: 1M, majorityValue: 1M)
             };
         }

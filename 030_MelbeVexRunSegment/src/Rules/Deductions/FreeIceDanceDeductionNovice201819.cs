@@ -39,11 +39,11 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                     factor: 1M),
                 new SegmentDeductionRule(segment, DeductionType.TechnicalMistake, 6,
                     factor: 1M),
-                new SegmentDeductionRule(segment, MajorityDeductionType.Costume, 0,
+                new SegmentDeductionRule(segment, MajorityDeductionType.CostumePropViolation, 0,
                     factor: 1M, majorityValue: 1M),
-                new SegmentDeductionRule(segment, MajorityDeductionType.Marking, 8,
+                new SegmentDeductionRule(segment, MajorityDeductionType.MusicRequirementViolation, 8,
                     factor: 1M, majorityValue: 2M),
-                new SegmentDeductionRule(segment, MajorityDeductionType.Costs, 12,
+                new SegmentDeductionRule(segment, MajorityDeductionType.ViolationOfChoreographyRestriction, 12,
                     factor: 1M, majorityValue: 1M)
             };
         }

@@ -31,9 +31,9 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                 new SegmentDeductionRule(segment, DeductionType.TimeLimitMoreThan10s, 9, 1M),
                 new SegmentDeductionRule(segment, DeductionType.UnderrotOver1QuarterShortProgram, 6, 1M),
 
-                new SegmentDeductionRule(segment, MajorityDeductionType.Lateness, 0, 1M, 1),
-                new SegmentDeductionRule(segment, MajorityDeductionType.InadequateMusic_GoodAmpleCongested , 8, 1M, 2),
-                new SegmentDeductionRule(segment, MajorityDeductionType.ChoreographyInadaptedLevel , 12, 1M, 1),
+                new SegmentDeductionRule(segment, MajorityDeductionType.CostumePropViolation, 0, 1M, 1),
+                new SegmentDeductionRule(segment, MajorityDeductionType.MusicRequirementViolation , 8, 1M, 2),
+                new SegmentDeductionRule(segment, MajorityDeductionType.ViolationOfChoreographyRestriction , 12, 1M, 1),
             };
         }
     }

@@ -29,9 +29,9 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                 new SegmentDeductionRule(segment, DeductionType.TimeLimitMoreThan10s, 9, 0.5M),
                 new SegmentDeductionRule(segment, DeductionType.UnderrotOver1QuarterShortProgram, 6, 0.5M),
 
-                new SegmentDeductionRule(segment, MajorityDeductionType.Lateness, 0, 0.5M, 1),
-                new SegmentDeductionRule(segment, MajorityDeductionType.InadequateMusic_GoodAmpleCongested, 8, 0.5M, 2),
-                new SegmentDeductionRule(segment, MajorityDeductionType.ChoreographyInadaptedLevel, 12, 0.5M, 1)
+                new SegmentDeductionRule(segment, MajorityDeductionType.CostumePropViolation, 0, 0.5M, 1),
+                new SegmentDeductionRule(segment, MajorityDeductionType.MusicRequirementViolation, 8, 0.5M, 2),
+                new SegmentDeductionRule(segment, MajorityDeductionType.ViolationOfChoreographyRestriction, 12, 0.5M, 1)
             };
         }
     }

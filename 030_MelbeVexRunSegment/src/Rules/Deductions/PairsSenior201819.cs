@@ -12,7 +12,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions
     public class PairsSenior201819 : GeneralDeduction
     {
         /// <summary>
-        /// Every deduction steps by 1.0. Lateness is the only rule decided by a panel majority.
+        /// Every deduction steps by 1.0. CostumePropViolation is the only rule decided by a panel majority.
         /// </summary>
         public PairsSenior201819(Segment segment)
         {
@@ -27,7 +27,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                 new SegmentDeductionRule(segment, DeductionType.LessRequired , 5, 1M),
                 new SegmentDeductionRule(segment, DeductionType.TimeLimitLessThan5s, 6, 1M),
                 new SegmentDeductionRule(segment, DeductionType.TimeLimitMoreThan10s, 9, 1M),
-                new SegmentDeductionRule(segment, MajorityDeductionType.Lateness, 0, 1M, 1),
+                new SegmentDeductionRule(segment, MajorityDeductionType.CostumePropViolation, 0, 1M, 1),
             };
         }
     }

@@ -69,9 +69,9 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                                       new SegmentDeductionRule(
                                           segment, DeductionType.MusicTempo, 10, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, MajorityDeductionType.DownGrade00, 0, 0.5m, 1), 
+                                          segment, MajorityDeductionType.CostumePropViolation, 0, 0.5m, 1), 
                                       new SegmentDeductionRule(
-                                          segment, MajorityDeductionType.DownGrade2, 8, 0.5m, 2)
+                                          segment, MajorityDeductionType.MusicRequirementViolation, 8, 0.5m, 2)
                                   };
         }
 
@@ -80,7 +80,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions
 
     /// <summary>
     /// Covers the same categories and levels as the set above it, with the same penalties and
-    /// positions, except that it adds the S downgrade at position 12. Which of the two applies is
+    /// positions, except that it adds the choreography rule at position 12. Which of the two applies is
     /// decided by season, since both attribute lists are identical.
     /// </summary>
     [PatternDance(
@@ -112,7 +112,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions
 
         public PatternDanceSoloIceDanceDeductionNovice202526(Segment segment)
         {
-            // Identical to the earlier season's list apart from the last entry. The DownGrade2
+            // Identical to the earlier season's list apart from the last entry. The music requirements
             // rule carries weight 2 while the other majority rules carry weight 1, so it counts
             // double when majority deductions are weighed.
             this.Deductions = new System.Collections.Generic.List<SegmentDeductionRule>
@@ -138,11 +138,11 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                                       new SegmentDeductionRule(
                                           segment, DeductionType.MusicTempo, 10, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, MajorityDeductionType.DownGrade00, 0, 0.5m, 1), 
+                                          segment, MajorityDeductionType.CostumePropViolation, 0, 0.5m, 1), 
                                       new SegmentDeductionRule(
-                                          segment, MajorityDeductionType.DownGrade2, 8, 0.5m, 2), 
+                                          segment, MajorityDeductionType.MusicRequirementViolation, 8, 0.5m, 2), 
                                       new SegmentDeductionRule(
-                                          segment, MajorityDeductionType.DownGradeS, 12, 0.5m, 1)
+                                          segment, MajorityDeductionType.ViolationOfChoreographyRestriction, 12, 0.5m, 1)
                                   };
         }
 

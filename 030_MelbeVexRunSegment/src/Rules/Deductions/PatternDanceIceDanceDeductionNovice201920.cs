@@ -33,8 +33,8 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                 new SegmentDeductionRule(segment, DeductionType.UnderrotOver1QuarterShortProgram, 6, 1M),
                 new SegmentDeductionRule(segment, DeductionType.InadquatePrograme, 10, 1M),
 
-                new SegmentDeductionRule(segment, MajorityDeductionType.Lateness, 0, 1M, 1),
-                new SegmentDeductionRule(segment, MajorityDeductionType.InadequateMusic_GoodAmpleCongested, 8, 1M, 1),
+                new SegmentDeductionRule(segment, MajorityDeductionType.CostumePropViolation, 0, 1M, 1),
+                new SegmentDeductionRule(segment, MajorityDeductionType.MusicRequirementViolation, 8, 1M, 1),
             };
         }
     }

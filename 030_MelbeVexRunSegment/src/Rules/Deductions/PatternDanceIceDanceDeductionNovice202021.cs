@@ -10,7 +10,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions
     public class PatternDanceIceDanceDeductionNovice202021 : GeneralDeduction
     {
         /// <summary>
-        /// Compared with 2019-20, all steps are set to 0.5 and InadequateMusic moves to a 2-vote
+        /// Compared with 2019-20, all steps are set to 0.5 and MusicRequirementViolation moves to a 2-vote
         /// majority.
         /// </summary>
         public PatternDanceIceDanceDeductionNovice202021(Segment segment)
@@ -32,8 +32,8 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                 new SegmentDeductionRule(segment, DeductionType.UnderrotOver1QuarterShortProgram, 6, 0.5M),
                 new SegmentDeductionRule(segment, DeductionType.InadquatePrograme, 10, 0.5M),
 
-                new SegmentDeductionRule(segment, MajorityDeductionType.Lateness, 0, 0.5M, 1),
-                new SegmentDeductionRule(segment, MajorityDeductionType.InadequateMusic_GoodAmpleCongested, 8, 0.5M, 2)
+                new SegmentDeductionRule(segment, MajorityDeductionType.CostumePropViolation, 0, 0.5M, 1),
+                new SegmentDeductionRule(segment, MajorityDeductionType.MusicRequirementViolation, 8, 0.5M, 2)
             };
         }
     }

@@ -31,8 +31,8 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                 new SegmentDeductionRule(segment, DeductionType.UnderrotOver1QuarterShortProgram, 6, 0.5M),
                 new SegmentDeductionRule(segment, DeductionType.InadquatePrograme, 10, 0.5M),
 
-                new SegmentDeductionRule(segment, MajorityDeductionType.Lateness, 0, 0.5M, 1),
-                new SegmentDeductionRule(segment, MajorityDeductionType.InadequateMusic_GoodAmpleCongested, 8, 0.5M, 2)
+                new SegmentDeductionRule(segment, MajorityDeductionType.CostumePropViolation, 0, 0.5M, 1),
+                new SegmentDeductionRule(segment, MajorityDeductionType.MusicRequirementViolation, 8, 0.5M, 2)
             };
         }
     }

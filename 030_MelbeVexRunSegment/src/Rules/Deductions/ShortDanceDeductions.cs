@@ -69,11 +69,11 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                                       new SegmentDeductionRule(
                                           segment, DeductionType.MusicTempo, 10, 1), 
                                       new SegmentDeductionRule(
-                                          segment, MajorityDeductionType.DownGrade00, 0, 1, 1), 
+                                          segment, MajorityDeductionType.CostumePropViolation, 0, 1, 1), 
                                       new SegmentDeductionRule(
-                                          segment, MajorityDeductionType.DownGrade2, 8, 1, 2), 
+                                          segment, MajorityDeductionType.MusicRequirementViolation, 8, 1, 2), 
                                       new SegmentDeductionRule(
-                                          segment, MajorityDeductionType.DownGradeS, 12, 1, 1)
+                                          segment, MajorityDeductionType.ViolationOfChoreographyRestriction, 12, 1, 1)
                                   };
         }
 
@@ -140,11 +140,11 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                                       new SegmentDeductionRule(
                                           segment, DeductionType.MusicTempo, 10, 1), 
                                       new SegmentDeductionRule(
-                                          segment, MajorityDeductionType.DownGrade00, 0, 1, 1), 
+                                          segment, MajorityDeductionType.CostumePropViolation, 0, 1, 1), 
                                       new SegmentDeductionRule(
-                                          segment, MajorityDeductionType.DownGrade2, 8, 1, 2), 
+                                          segment, MajorityDeductionType.MusicRequirementViolation, 8, 1, 2), 
                                       new SegmentDeductionRule(
-                                          segment, MajorityDeductionType.DownGradeS, 12, 1, 1)
+                                          segment, MajorityDeductionType.ViolationOfChoreographyRestriction, 12, 1, 1)
                                   };
         }
 
@@ -218,11 +218,11 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                                       new SegmentDeductionRule(
                                           segment, DeductionType.MusicTempo, 10, 1), 
                                       new SegmentDeductionRule(
-                                          segment, MajorityDeductionType.DownGrade00, 0, 1, 1), 
+                                          segment, MajorityDeductionType.CostumePropViolation, 0, 1, 1), 
                                       new SegmentDeductionRule(
-                                          segment, MajorityDeductionType.DownGrade2, 8, 1, 2), 
+                                          segment, MajorityDeductionType.MusicRequirementViolation, 8, 1, 2), 
                                       new SegmentDeductionRule(
-                                          segment, MajorityDeductionType.DownGradeS, 12, 1, 1)
+                                          segment, MajorityDeductionType.ViolationOfChoreographyRestriction, 12, 1, 1)
                                   };
         }
 

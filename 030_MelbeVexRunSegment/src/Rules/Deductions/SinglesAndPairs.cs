@@ -50,7 +50,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                                       new SegmentDeductionRule(
                                           segment, DeductionType.CostumeFailure, 9, 1), 
                                       new SegmentDeductionRule(
-                                          segment, MajorityDeductionType.DownGrade00, 0, 1, 1)
+                                          segment, MajorityDeductionType.CostumePropViolation, 0, 1, 1)
                                   };
         }
 
@@ -104,7 +104,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                                       new SegmentDeductionRule(
                                           segment, DeductionType.CostumeFailure, 9, 1), 
                                       new SegmentDeductionRule(
-                                          segment, MajorityDeductionType.DownGrade00, 0, 1, 1)
+                                          segment, MajorityDeductionType.CostumePropViolation, 0, 1, 1)
                                   };
         }
 
@@ -158,7 +158,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                                       new SegmentDeductionRule(
                                           segment, DeductionType.CostumeFailure, 9, 0.5m), 
                                       new SegmentDeductionRule(
-                                          segment, MajorityDeductionType.DownGrade00, 0, 0.5m, 1)
+                                          segment, MajorityDeductionType.CostumePropViolation, 0, 0.5m, 1)
                                   };
         }
 
@@ -210,7 +210,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions
                                       new SegmentDeductionRule(
                                           segment, DeductionType.CostumeFailure, 9, 1), 
                                       new SegmentDeductionRule(
-                                          segment, MajorityDeductionType.DownGrade00, 0, 1, 1)
+                                          segment, MajorityDeductionType.CostumePropViolation, 0, 1, 1)
                                   };
         }
 

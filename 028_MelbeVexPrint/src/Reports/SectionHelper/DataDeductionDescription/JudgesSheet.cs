@@ -27,7 +27,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataDeductionDescription
         {
             var deductionRule = DeductionFactory.FindDeductionsFor(_segment);
             var list = deductionRule.Deductions
-                                    .Where(x => x.Responsible == Responsible.JuryMember).OrderBy(x => x.MapIndex)
+                                    .Where(x => x.Responsible == Responsible.Majority).OrderBy(x => x.MapIndex)
                                     .Select(segmentDeductionRule => new dataDeductionDescriptions
                                     {
                                         ID = _segment.Id.ToString(),

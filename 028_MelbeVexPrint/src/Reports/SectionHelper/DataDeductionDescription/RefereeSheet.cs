@@ -24,7 +24,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataDeductionDescription
         {
             var deductionRule = DeductionFactory.FindDeductionsFor(_segment);
             var list = deductionRule.Deductions
-                                    .Where(x => x.Responsible == Responsible.EC).OrderBy(x => x.MapIndex)
+                                    .Where(x => x.Responsible == Responsible.Referee).OrderBy(x => x.MapIndex)
                                     .Select(segmentDeductionRule => new dataDeductionDescriptions
                                     {
                                         ID = _segment.Id.ToString(),

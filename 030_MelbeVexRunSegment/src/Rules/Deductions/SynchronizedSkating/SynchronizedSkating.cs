@@ -66,7 +66,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions.SynchronizedSkating
                                       new SegmentDeductionRule(
                                           segment, DeductionType.StoppingInExcess, 14, 1), 
                                       new SegmentDeductionRule(
-                                          segment, MajorityDeductionType.DownGrade00, 0, 1, 1), 
+                                          segment, MajorityDeductionType.CostumePropViolation, 0, 1, 1), 
                                       new SegmentDeductionRule(
                                           segment, MajorityDeductionType.DownGradeFailureLevelOrElement, 5, 1.5m, 1)
                                   };

@@ -21,7 +21,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions.SynchronizedSkating
         public SynchronizedSkatingDeductionNovice202021(Segment segment) : base()
         {
             // Each rule lists its type, an optional step scale, its order on screen and its
-            // points. Order values need not follow list order, so 0 (HelpFrom) is shown first even
+            // points. Order values need not follow list order, so 0 (CostumePropViolation) is shown first even
             // though it is listed near the end. Where a scale string is given, judges pick one of
             // its steps; for example "0 -1.5 -3 -4.5 -6" offers five choices from none to -6.
             this.Deductions = new List<SegmentDeductionRule>()
@@ -41,7 +41,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions.SynchronizedSkating
                 new SegmentDeductionRule(segment, DeductionType.Item23, 6, 1),
                 new SegmentDeductionRule(segment, DeductionType.OfficialsWarning, 2, 1),
                 new SegmentDeductionRule(segment, DeductionType.HandInFreeSkateward15SecondsPerElement, 14, 1),
-                new SegmentDeductionRule(segment, MajorityDeductionType.HelpFrom, 0, 1, 1),
+                new SegmentDeductionRule(segment, MajorityDeductionType.CostumePropViolation, 0, 1, 1),
                 new SegmentDeductionRule(segment, MajorityDeductionType.DemonstratingPatternNotOnProgram, 5, 1.5M, 1)
             };
         }

@@ -33,7 +33,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions.SynchronizedSkating
                 new SegmentDeductionRule(segment, DeductionType.VulgarOrObscene, 13, 0.5M),
                 new SegmentDeductionRule(segment, DeductionType.Item23, 6, 1),
                 new SegmentDeductionRule(segment, DeductionType.OfficialsWarning, 2, 1),
-                new SegmentDeductionRule(segment, MajorityDeductionType.HelpFrom, 0, 1, 1)
+                new SegmentDeductionRule(segment, MajorityDeductionType.CostumePropViolation, 0, 1, 1)
             };
         }
     }

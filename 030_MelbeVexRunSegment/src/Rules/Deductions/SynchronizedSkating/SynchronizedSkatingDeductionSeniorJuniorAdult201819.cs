@@ -37,7 +37,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions.SynchronizedSkating
                 new SegmentDeductionRule(segment, DeductionType.Item23, 6, 1),
                 new SegmentDeductionRule(segment, DeductionType.OfficialsWarning, 2, 1),
                 new SegmentDeductionRule(segment, DeductionType.HandInFreeSkateward15SecondsPerElement, 14, 1),
-                new SegmentDeductionRule(segment, MajorityDeductionType.HelpFrom, 0, 1, 1),
+                new SegmentDeductionRule(segment, MajorityDeductionType.CostumePropViolation, 0, 1, 1),
                 new SegmentDeductionRule(segment, MajorityDeductionType.DemonstratingPatternNotOnProgram, 5, 1.5M, 1)
             };
         }

@@ -17,7 +17,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions.SynchronizedSkating
         /// </summary>
         public SynchronizedSkatingDeductionSeniorJuniorSeniorElite12Masters202425(Segment segment) : base()
         {
-            // This is the same as 2022-23 without the 3- to 4-ender contact penalty. HelpFrom
+            // This is the same as 2022-23 without the 3- to 4-ender contact penalty. CostumePropViolation
             // remains the only majority rule and keeps order 0, so it is shown first.
             this.Deductions = new List<SegmentDeductionRule>()
             {
@@ -30,7 +30,7 @@ namespace MelbeVex.RunSegment.Rules.Deductions.SynchronizedSkating
                 new SegmentDeductionRule(segment, DeductionType.VulgarOrObscene, 13, 1),
                 new SegmentDeductionRule(segment, DeductionType.Item23, 6, 1),
                 new SegmentDeductionRule(segment, DeductionType.OfficialsWarning, 2, 1),
-                new SegmentDeductionRule(segment, MajorityDeductionType.HelpFrom, 0, 1, 1)
+                new SegmentDeductionRule(segment, MajorityDeductionType.CostumePropViolation, 0, 1, 1)
             };
         }
     }

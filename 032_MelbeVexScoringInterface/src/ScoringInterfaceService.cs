@@ -1552,10 +1552,10 @@ namespace MelbeVex.ScoringInterface
                 case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.ShowScreenTechnical:
                     context.Clients.All.HideScreenAll(true, true);
                     break;
-                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.LockScreen:
+                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.Lock:
                     context.Clients.All.LockScreenAll(true);
                     break;
-                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.UnlockScreen:
+                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.Unlock:
                     context.Clients.All.LockScreenAll(false);
                     break;
                 case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.RequestElementsAcceptation:
@@ -1596,10 +1596,10 @@ namespace MelbeVex.ScoringInterface
                 case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.FinishScoring:
                     context.Clients.All.HelpResolved(judgeInfo.JudgeIndex);
                     break;
-                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.LockScreen:
+                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.Lock:
                     context.Clients.All.FreeTextMessage(judgeInfo.JudgeIndex, "Judges panel is locked");
                     break;
-                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.UnlockScreen:
+                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.Unlock:
                     context.Clients.All.FreeTextMessage(judgeInfo.JudgeIndex, "Judges panel is unlocked");
                     break;
                 case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.HideScreenScore:
@@ -1922,7 +1922,7 @@ namespace MelbeVex.ScoringInterface
         {
             HandleJudgeExpertGlobalMessage(new JudgeExpertGlobalMessageInfo
             {
-                MessageType = ServiceContracts.ExpertLegacy.JudgeExpertMessageType.UnlockScreen
+                MessageType = ServiceContracts.ExpertLegacy.JudgeExpertMessageType.Unlock
             });
         }
 

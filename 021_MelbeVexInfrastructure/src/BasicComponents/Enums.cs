@@ -46,25 +46,12 @@ namespace MelbeVex.Infrastructure.BasicComponents
     SoloIceDance_PD = 16777216,
     SyncSkatingCircles = 33554432,
     SyncSkatingLines = 67108864,
-    // Groups of the scoring interface's element lists (032): Required, Pattern and
-    // CreativeSequence are tested with HasFlag; the others are compared whole and kept negative so
-    // they stay clear of the flags above.
-    Required = 1 << 27,
-    Pattern = 1 << 28,
-    CreativeSequence = 1 << 29,
-    Lift = int.MinValue + 1,
-    Twist = int.MinValue + 2,
-    Choreography = int.MinValue + 3,
-    Move = int.MinValue + 4,
-    ChoreographyPairs = int.MinValue + 5,
-    ChoreographyPairsJump = int.MinValue + 6,
+    // Groups of the scoring interface's pattern dance lists (032), compared whole and kept
+    // negative so they stay clear of the flags above.
     PatternDanceStepSequence = int.MinValue + 7,
     PatternDanceStepSequenceSignFlag = int.MinValue + 8,
     PatternDanceTypeStepSequence = int.MinValue + 9,
     PatternDanceTypeStepSequenceSignFlag = int.MinValue + 10,
-    MandatorySoloDanceElementFirstSegment = int.MinValue + 11,
-    MandatorySoloDanceElementSecondSegment = int.MinValue + 12,
-    SoloIceDanceElement = int.MinValue + 13,
     }
 
     /// <summary>

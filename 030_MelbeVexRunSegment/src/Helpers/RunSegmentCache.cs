@@ -411,10 +411,10 @@ namespace MelbeVex.RunSegment.Helpers
             {
                 var reviewToCompare = reviewStatus;
 
-                // Cancelling a review that has not yet reached UnderReview resets it to Unknown
-                // instead of recording Cancelled. This comparison depends on the declared order of
-                // ReviewStatus.
-                if (elementReviews[elementIndex] < ReviewStatus.UnderReview && reviewToCompare == ReviewStatus.Cancelled)
+                // Finishing (withdrawing) a review that has not yet reached UnderReview resets it to
+                // None instead of recording Finished. This comparison depends on the declared order
+                // of ReviewStatus.
+                if (elementReviews[elementIndex] < ReviewStatus.UnderReview && reviewToCompare == ReviewStatus.Finished)
                 {
                     reviewToCompare = ReviewStatus.None;
                 }
@@ -423,7 +423,7 @@ namespace MelbeVex.RunSegment.Helpers
             }
             else
             {
-                // Only Pending or UnderReview may start tracking an element. Any other status for
+                // Only Requested or UnderReview may start tracking an element. Any other status for
                 // an untracked element is ignored.
                 if ((reviewStatus == ReviewStatus.Requested || reviewStatus == ReviewStatus.UnderReview) &&
                     elementReviews != null)

@@ -13,16 +13,17 @@ namespace MelbeVex.ScoringInterface.Helpers
     public partial class ElementGroupCreator : IElementGroupCreator
     {
         /// <summary>
-        /// Builds one element group per base name and Group flag for ice dance. Only Required and
-        /// Pattern elements take part, and an empty result is returned rather than an error when
-        /// none match.
+        /// Builds one element group per base name and Group flag for ice dance. Only rhythm, free
+        /// and pattern dance elements take part, and an empty result is returned rather than an
+        /// error when none match.
         /// </summary>
         public IList<ElementGroupDto> GetElementGroupsIceDance(Segment segment)
         {
             List<ElementGroupDto> dtoList = new List<ElementGroupDto>();
 
             List<ElementIceDance> allIceDanceElements = ElementCache.GetIceDanceElements()
-                .Where(dance => dance.Group.HasFlag(ElementGroup.Required) || dance.Group.HasFlag(ElementGroup.Pattern))
+                .Where(dance => dance.Group.HasFlag(ElementGroup.RhythmDance) || dance.Group.HasFlag(ElementGroup.FreeDance) ||
+                    dance.Group.HasFlag(ElementGroup.PatternDanceWithKeyPoint) || dance.Group.HasFlag(ElementGroup.PatternDanceWithoutKeyPoint))
                 .ToList();
 
             // Holds every abbreviation still unaccounted for. Each branch below removes what it
@@ -33,7 +34,7 @@ namespace MelbeVex.ScoringInterface.Helpers
 
             // Key pattern entries (abbreviations starting with "KP", compared case-insensitively)
             // never get a group here, so they are cleared from the tracking list up front. The
-            // Miscelleneous branch skips them for the same reason.
+            // None branch skips them for the same reason.
             foreach (ElementIceDance keyLift in from pair in allIceDanceElements
                                                      where pair.Abbreviation.ToUpper(CultureInfo.InvariantCulture).StartsWith("KP", StringComparison.InvariantCulture)
                                                      orderby pair.Abbreviation.Length, pair.Abbreviation
@@ -52,11 +53,11 @@ namespace MelbeVex.ScoringInterface.Helpers
             {
                 switch (elementTypeGroup.Key)
                 {
-                    case SkatingElementType.Starting:
+                    case SkatingElementType.Spin:
                     case SkatingElementType.Lift:
-                    case SkatingElementType.TimingSystem:
+                    case SkatingElementType.ChoreographicElement:
                     case SkatingElementType.Twizzle:
-                    case SkatingElementType.TechFootWork:
+                    case SkatingElementType.StepSequence:
                         foreach (var startingElementGroup in elementTypeGroup.GroupBy(dance => NameFinder.GetNameWithoutErrorMarksAndLevel(dance.Abbreviation)))
                         {
                             // Ordering by abbreviation length before grouping keeps that order
@@ -90,7 +91,7 @@ namespace MelbeVex.ScoringInterface.Helpers
 
                                     // A PST element listed for neither level ends up with no
                                     // category levels but still gets a DTO. This differs from the
-                                    // Miscelleneous branch, which drops such groups.
+                                    // None branch, which drops such groups.
                                     bool isSeniorPatternDance = seniorPatternDance.Contains(noValueElement?.Abbreviation);
                                     bool isJuniorPatternDance = juniorPatternDances.Contains(noValueElement?.Abbreviation);
 
@@ -139,7 +140,7 @@ namespace MelbeVex.ScoringInterface.Helpers
                                 {
                                     SetLiftOptions(dance.Abbreviation);
 
-                                    if (elementTypeGroup.Key == SkatingElementType.TechFootWork)
+                                    if (elementTypeGroup.Key == SkatingElementType.StepSequence)
                                     {
                                         _elementOptionDefinitions.Add('e'.ToString(CultureInfo.InvariantCulture));
                                         _elementOptionDefinitions.Add('!'.ToString(CultureInfo.InvariantCulture));
@@ -170,15 +171,7 @@ namespace MelbeVex.ScoringInterface.Helpers
                             }
                         }
                         break;
-                    // Required-type elements are shown in no group here. They are only marked as
-                    // handled.
-                    case SkatingElementType.Required:
-                        foreach (ElementIceDance element in elementTypeGroup.Select(dance => dance))
-                        {
-                            temp.Remove(element.Abbreviation);
-                        }
-                        break;
-                    case SkatingElementType.Miscelleneous:
+                    case SkatingElementType.None:
                         foreach (var elementGroup in elementTypeGroup.GroupBy(dance => NameFinder.GetNameWithoutErrorMarksAndLevel(dance.Abbreviation)))
                         {
                             // Transitions, extra elements and key patterns get no group in this

@@ -17,7 +17,7 @@ namespace MelbeVex.ScoringInterface.Helpers
     public IList<ElementGroupDto> GetElementGroupsPairs(Segment segment)
     {
       List<ElementGroupDto> elementGroupDtoList = new List<ElementGroupDto>();
-      List<ElementSinglePair> list1 = ElementCache.GetSinglesPairsElements().Where<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => pair.Group.HasFlag((Enum) ElementGroup.Combination))).ToList<ElementSinglePair>();
+      List<ElementSinglePair> list1 = ElementCache.GetSinglesPairsElements().Where<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => pair.Group.HasFlag((Enum) ElementGroup.Pairs))).ToList<ElementSinglePair>();
       // temp is the tracking list of abbreviations not yet placed; each branch removes what it
       // consumes, and whatever survives to the end is logged as an error, so any new element type
       // needs a removal here or it shows up in that log.
@@ -37,7 +37,7 @@ namespace MelbeVex.ScoringInterface.Helpers
         switch (elementTypeGroup.Key)
         {
           case SkatingElementType.Throw:
-          case SkatingElementType.FlutzThrow:
+          case SkatingElementType.Jump:
             pairOptionDefinitionList = new List<ElementOptionDefinitionDto>();
             // A copy of the group, so the flag entries below can be removed without touching
             // list1.
@@ -113,7 +113,7 @@ namespace MelbeVex.ScoringInterface.Helpers
             }
             continue;
           case SkatingElementType.Spin:
-          case SkatingElementType.SpinCombination:
+          case SkatingElementType.PairSpin:
             // Spins are grouped by name with error marks, level and the spin F and C markers
             // stripped, so flying and change variants join one group.
             foreach (IGrouping<string, ElementSinglePair> source in ((IEnumerable<ElementSinglePair>) elementTypeGroup).GroupBy<ElementSinglePair, string>((Func<ElementSinglePair, string>) (pair => RemoveSpinFAndC(NameFinder.GetNameWithoutErrorMarksAndLevel(pair.Abbreviation)))))
@@ -142,7 +142,7 @@ namespace MelbeVex.ScoringInterface.Helpers
               elementGroupDtoList.Add(groupDtoPairs);
             }
             continue;
-          case SkatingElementType.SingleCreamStepsTurns:
+          case SkatingElementType.StepSequence:
             foreach (IGrouping<string, ElementSinglePair> source in elementTypeGroup.GroupBy<ElementSinglePair, string>((Func<ElementSinglePair, string>) (pair => NameFinder.GetNameWithoutErrorMarksAndLevel(pair.Abbreviation))))
             {
               // This branch keeps the cache order without a length sort and applies no option
@@ -162,11 +162,10 @@ namespace MelbeVex.ScoringInterface.Helpers
               elementGroupDtoList.Add(groupDtoPairs);
             }
             continue;
-          case SkatingElementType.Twist:
+          case SkatingElementType.TwistLift:
           case SkatingElementType.Lift:
-          case SkatingElementType.ShowLiftOld:
-          case SkatingElementType.ShowLiftNew:
-          case SkatingElementType.SingleCream:
+          case SkatingElementType.DeathSpiral:
+          case SkatingElementType.ChoreographicElement:
             foreach (IGrouping<string, ElementSinglePair> source in elementTypeGroup.GroupBy<ElementSinglePair, string>((Func<ElementSinglePair, string>) (pair => NameFinder.GetNameWithoutErrorMarksAndLevel(pair.Abbreviation))))
             {
               List<ElementSinglePair> list3 = source.Select<ElementSinglePair, ElementSinglePair>((Func<ElementSinglePair, ElementSinglePair>) (pair => pair)).OrderBy<ElementSinglePair, int>((Func<ElementSinglePair, int>) (pair => pair.Abbreviation.Length)).ToList<ElementSinglePair>();
@@ -179,7 +178,7 @@ namespace MelbeVex.ScoringInterface.Helpers
               groupDtoPairs.ElementList = (IList<ElementDefinitionDto>) list3.Where<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair =>
               {
                 this.SetTwistLiftOptions(pair.Abbreviation);
-                if (elementTypeGroup.Key == SkatingElementType.Twist)
+                if (elementTypeGroup.Key == SkatingElementType.TwistLift)
                 {
                   ICategoryRule ruleFrom = CategoryRuleFactory.FindRuleFrom(segment.ParentCategory);
                   bool showBonusOption = ruleFrom.GetShowBonusOption();

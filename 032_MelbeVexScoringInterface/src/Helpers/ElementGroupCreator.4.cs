@@ -46,11 +46,11 @@ namespace MelbeVex.ScoringInterface.Helpers
             foreach (var group in elements.GroupBy(dance => TypeFinder.GetSkatingElementType(dance.Abbreviation)))
             {
                 SkatingElementType key = group.Key;
-                // Elements whose type is neither MultipleDance nor PatternDance produce no group
+                // Elements whose type is neither None nor StepSequence produce no group
                 // and stay in the unassigned list.
-                if (key != SkatingElementType.MultipleDance)
+                if (key != SkatingElementType.None)
                 {
-                    if (key == SkatingElementType.PatternDance)
+                    if (key == SkatingElementType.StepSequence)
                     {
                         foreach (var group2 in group.GroupBy(dance => NameFinder.GetNameWithoutErrorMarksAndLevel(dance.Abbreviation)))
                         {

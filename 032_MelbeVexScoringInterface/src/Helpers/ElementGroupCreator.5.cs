@@ -21,7 +21,7 @@ public partial class ElementGroupCreator : IElementGroupCreator
     public IList<ElementGroupDto> GetElementGroupsSingles(Segment segment)
     {
         List<ElementGroupDto> lstElementGroups = new List<ElementGroupDto>();
-        // Only catalogue entries whose group flags include Jump are considered, so every group
+        // Only catalogue entries whose group flags include Singles are considered, so every group
         // below is drawn from this filtered list.
         List<ElementSinglePair> singlesPairInApp = ElementCache.GetSinglesPairsElements().Where(singles => singles.Group.HasFlag(ElementGroup.Singles)).ToList();
         // Working list of abbreviations not yet placed in a group; each branch removes what it
@@ -39,7 +39,7 @@ public partial class ElementGroupCreator : IElementGroupCreator
         {
             switch (singlesGrouping.Key)
             {
-                case SkatingElementType.KpBothFeet:
+                case SkatingElementType.Jump:
                     List<ElementOptionDefinitionDto> optionDefinitionDtoList = new List<ElementOptionDefinitionDto>();
                     List<ElementSinglePair> elementSinglePairsSwitchCase = singlesGrouping.Select(single => single).ToList();
                     // The combination, sequence and repetition marks are pulled out of the jump
@@ -88,7 +88,7 @@ public partial class ElementGroupCreator : IElementGroupCreator
                         ElementGroupDto elementGroupDtoJumps = GetElementGroupDtoSingles(noValueElementSingle);
                         // The option definitions must be reset for this segment before the filter
                         // below reads _elementOptionDefinitions.
-                        SetNoneVerificationOptions(segment, singlesGrouping.Key == SkatingElementType.KpBothFeet);
+                        SetNoneVerificationOptions(segment, singlesGrouping.Key == SkatingElementType.Jump);
                         elementGroupDtoJumps.ElementGroupType = ElementGroupType.Jumps;
                         elementGroupDtoJumps.ElementList = elementSinglesNoErrorsNoRotation.Where(single =>
                         {
@@ -191,7 +191,7 @@ public partial class ElementGroupCreator : IElementGroupCreator
                     }
                     break;
                 }
-                case SkatingElementType.ChoreoSequence:
+                case SkatingElementType.ChoreographicElement:
                 {
                     foreach (var choreoSequenceSingles in singlesGrouping.GroupBy(single => NameFinder.GetNameWithoutErrorMarksAndLevel(single.Abbreviation)))
                     {

@@ -19,7 +19,8 @@ namespace MelbeVex.ScoringInterface.Helpers
         public IList<ElementGroupDto> GetElementGroupsSoloIceDance(Segment segment)
         {
             var elementList = new List<ElementGroupDto>();
-            var elements = ElementCache.GetSoloIceDanceElements().Where(dance => dance.Group.HasFlag(ElementGroup.Pattern) || dance.Group.HasFlag(ElementGroup.CreativeSequence)).ToList();
+            var elements = ElementCache.GetSoloIceDanceElements().Where(dance => dance.Group.HasFlag(ElementGroup.SoloPatternDanceWithKeyPoint) || dance.Group.HasFlag(ElementGroup.SoloPatternDanceWithoutKeyPoint) ||
+                dance.Group.HasFlag(ElementGroup.SoloRhythmDance) || dance.Group.HasFlag(ElementGroup.SoloFreeDance)).ToList();
             // temp is the bookkeeping list: every abbreviation placed in a group, deliberately
             // skipped or dropped as an option variant is removed from it, so whatever remains was
             // never handled.
@@ -38,12 +39,11 @@ namespace MelbeVex.ScoringInterface.Helpers
             {
                 switch (grouping.Key)
                 {
-                    case SkatingElementType.IceDanceCompulsoryDance:
-                    case SkatingElementType.IceDanceLift:
-                    case SkatingElementType.IceDanceStepSequence:
-                    case SkatingElementType.IceDanceTwizzle:
-                    case SkatingElementType.IceDanceSpin:
-                    case SkatingElementType.IceDanceChoreographicElement:
+                    case SkatingElementType.Lift:
+                    case SkatingElementType.StepSequence:
+                    case SkatingElementType.Twizzle:
+                    case SkatingElementType.Spin:
+                    case SkatingElementType.ChoreographicElement:
                         {
                             foreach (var dances in grouping.GroupBy(dance => NameFinder.GetNameWithoutErrorMarksAndLevel(dance.Abbreviation)))
                             {
@@ -138,19 +138,7 @@ namespace MelbeVex.ScoringInterface.Helpers
                             break;
                         }
  
-                    case SkatingElementType.IceDanceAdditional:
-                        {
-                            // Additional elements are never offered as groups; they are only
-                            // marked as handled.
-                            foreach (var dance in grouping.Select(dance => dance))
-                            {
-                                temp.Remove(dance.Abbreviation);
-                            }
- 
-                            break;
-                        }
- 
-                    case SkatingElementType.IceDancePatternDance:
+                    case SkatingElementType.None:
                         {
                             foreach (var dances in grouping.GroupBy(dance => NameFinder.GetNameWithoutErrorMarksAndLevel(dance.Abbreviation)))
                             {

@@ -175,8 +175,8 @@ namespace MelbeVex.ScoringInterface.Helpers
         }
 
         /// <summary>
-        /// Twist maps to both segments; each group is appended in order, so duplicates are possible
-        /// when groups repeat.
+        /// A name skated in both the rhythm and the free dance gets both segments; each group is
+        /// appended in order, so duplicates are possible when groups repeat.
         /// </summary>
         private static IList<SegmentType> GetIceDanceSegmentTypes(IEnumerable<ElementGroup> elementGroups)
         {
@@ -185,16 +185,13 @@ namespace MelbeVex.ScoringInterface.Helpers
             {
                 switch (elementGroup)
                 {
-                    case ElementGroup.Lift:
+                    case ElementGroup.RhythmDance:
+                    case ElementGroup.SoloRhythmDance:
                         segmentTypes.Add(SegmentType.Short);
                         break;
 
-                    case ElementGroup.Choreography:
-                        segmentTypes.Add(SegmentType.Free);
-                        break;
-
-                    case ElementGroup.Twist:
-                        segmentTypes.Add(SegmentType.Short);
+                    case ElementGroup.FreeDance:
+                    case ElementGroup.SoloFreeDance:
                         segmentTypes.Add(SegmentType.Free);
                         break;
                 }
@@ -324,16 +321,11 @@ namespace MelbeVex.ScoringInterface.Helpers
             {
                 switch (elementGroup)
                 {
-                    case ElementGroup.MandatorySoloDanceElementSecondSegment:
+                    case ElementGroup.SoloRhythmDance:
                         segmentTypes.Add(SegmentType.Short);
                         break;
 
-                    case ElementGroup.MandatorySoloDanceElementFirstSegment:
-                        segmentTypes.Add(SegmentType.Free);
-                        break;
-
-                    case ElementGroup.SoloIceDanceElement:
-                        segmentTypes.Add(SegmentType.Short);
+                    case ElementGroup.SoloFreeDance:
                         segmentTypes.Add(SegmentType.Free);
                         break;
                 }
@@ -553,25 +545,25 @@ namespace MelbeVex.ScoringInterface.Helpers
         {
             switch (elementGroup)
             {
-                case ElementGroup.Move:
+                case ElementGroup.SynchronizedSkatingShortProgram:
                     if (!elementGroupDto.SegmentTypes.Contains(SegmentType.Short))
                     {
                         elementGroupDto.SegmentTypes.Add(SegmentType.Short);
                     }
                     break;
 
-                case ElementGroup.ChoreographyPairs:
-                    // Once Free is present, a ChoreographyPairs element adds nothing.
+                case ElementGroup.SynchronizedSkatingFreeSkating:
+                    // Once Free is present, a free skating element adds nothing.
                     if (elementGroupDto.SegmentTypes.Contains(SegmentType.Free))
                     {
                         break;
                     }
-                    elementGroupDto.SegmentTypes.Add(SegmentType.Short);
+                    elementGroupDto.SegmentTypes.Add(SegmentType.Free);
                     break;
 
-                case ElementGroup.ChoreographyPairsJump:
-                    // Replaces the list outright, so later Move or ChoreographyPairs elements find
-                    // both segments and add nothing.
+                case ElementGroup.AllSynchronizedSkating:
+                    // Replaces the list outright, so later short program or free skating elements
+                    // find both segments and add nothing.
                     elementGroupDto.SegmentTypes = new List<SegmentType> {SegmentType.Short, SegmentType.Free};
                     break;
             }

@@ -51,10 +51,6 @@ namespace ServiceContracts.ExpertLegacy
 
         ShowScreenTechnical,
 
-        LockScreen,
-
-        UnlockScreen,
-
         RequestElementsAcceptation,
 
         RequestHelpForJudge,

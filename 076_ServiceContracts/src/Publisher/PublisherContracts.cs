@@ -80,11 +80,6 @@ namespace ServiceContracts.Publisher.LiveScores
         Requested,
         UnderReview,
         Finished,
-        UnAssigned,
-        RequestReview,
-        RequestReviewAccept,
-        RequestReviewReject,
-        Cancelled,
         ResultReviewed,
     }
 }

@@ -2,9 +2,12 @@ using DradeZa.FigureSkating.Scoring.ServiceContracts;
 using LanrotroServer;
 using MelbeVex.Infrastructure.Common.Permissions;
 using Microsoft.Extensions.Logging.Abstractions;
+using ServiceContracts.ExpertLegacy;
 using ServiceContracts.Lanrotro;
+using ServiceContracts.RunPerformance;
 using ServiceContracts.SignalR;
 using Xunit;
+using Response = ServiceContracts.Response;
 
 namespace Backend.Tests.RunSegment;
 
@@ -23,6 +26,14 @@ public class ScoringInterfaceTests
         using var subscription = hub.On<Dictionary<PermissionForScoringFeatureDto, bool>>("EnableFeatures", f => features.TrySetResult(f));
         await BackendProcess.ConnectedAsync(hub);
         return (hub, await features.Task.WaitAsync(TimeSpan.FromSeconds(30)));
+    }
+
+    /// <summary>Selects the seeded short program on the run segment hub and connects the device.</summary>
+    private static async Task<(IHubProxy RunSegment, IHubProxy Device)> SelectSegmentAndConnectAsync(ServiceFactory client, ServiceFactory device)
+    {
+        var runSegment = await BackendProcess.ConnectedAsync(client.GetRunSegmentHub());
+        await runSegment.Invoke<Response>("SelectSegment", new SelectSegmentRequest { SegmentId = RunSegmentTests.SegmentId });
+        return (runSegment, (await ConnectAsync(device)).Hub);
     }
 
     [Fact]
@@ -56,6 +67,56 @@ public class ScoringInterfaceTests
         Assert.Equal(segmentId, eventDto.Id);
         Assert.Equal("Senior Pairs Free Skating", eventDto.Name);
         Assert.Single(eventDto.StartList);
+    }
+
+    /// <summary>
+    /// The element list imported from XML (jumps, a spin, a throw, a twist, a lift, a pair spin, a
+    /// rhythm dance twizzle and a free dance lift) is read again when a segment is selected.
+    /// </summary>
+    [Fact]
+    public async Task Scoring_device_gets_the_element_groups_of_the_imported_scale_of_values()
+    {
+        await using var backend = await BackendProcess.StartAsync();
+        RunSegmentTests.SeedShortProgram(backend);
+        await using var client = backend.CreateClient();
+        var settings = await BackendProcess.ConnectedAsync(client.GetSettingsHub());
+        await settings.Invoke<ServiceContracts.Settings.ImportScaleOfValuesResponse>("ImportScaleOfValuesFromXml", new ServiceContracts.Athletes.ImportFromXmlRequest { ImportXml = """
+            <ISUCalcFS elm_version="2627"><Element_List>
+            <Element ELM_GROUP="S" ELM_SNAME="3T" ELM_SORT="3T" ELM_VAL4="4.20" /><Element ELM_GROUP="S" ELM_SNAME="4T" ELM_SORT="4T" ELM_VAL4="9.50" />
+            <Element ELM_GROUP="S" ELM_SNAME="CCoSp4" ELM_SORT="CCoSp4" ELM_VAL4="3.50" /><Element ELM_GROUP="P" ELM_SNAME="3LzTh" ELM_SORT="3LzTh" ELM_VAL4="6.00" />
+            <Element ELM_GROUP="P" ELM_SNAME="3Tw4" ELM_SORT="3Tw4" ELM_VAL4="6.40" /><Element ELM_GROUP="P" ELM_SNAME="5ALi4" ELM_SORT="5ALi4" ELM_VAL4="7.00" />
+            <Element ELM_GROUP="P" ELM_SNAME="PCoSp4" ELM_SORT="PCoSp4" ELM_VAL4="4.50" /><Element ELM_GROUP="R" ELM_SNAME="SyTw4" ELM_SORT="SyTw4" ELM_VAL4="5.63" />
+            <Element ELM_GROUP="I" ELM_SNAME="StaLi4" ELM_SORT="StaLi4" ELM_VAL4="4.50" />
+            </Element_List></ISUCalcFS>
+            """ });
+        await using var device = new ServiceFactory(NullLoggerProvider.Instance, backend.BaseUrl, "Scoring", "Scoring", false);
+        var (_, hub) = await SelectSegmentAndConnectAsync(client, device);
+
+        var singles = await hub.Invoke<List<ElementGroupDto>>("GetElementGroupInformation", CategoryGroup.Singles, RunSegmentTests.SegmentId);
+        var pairs = await hub.Invoke<List<ElementGroupDto>>("GetElementGroupInformation", CategoryGroup.Pairs, RunSegmentTests.SegmentId);
+        var iceDance = await hub.Invoke<List<ElementGroupDto>>("GetElementGroupInformation", CategoryGroup.IceDance, RunSegmentTests.SegmentId);
+
+        var jumps = Assert.Single(singles, group => group.ElementGroupType == ElementGroupType.Jumps);
+        Assert.Equal(["3T", "4T"], jumps.ElementList.Select(element => element.Shortname));
+        Assert.Equal(["3LzTh", "3Tw4", "5ALi4", "PCoSp4"], pairs.SelectMany(group => group.ElementList).Select(element => element.Shortname).Order());
+        Assert.Equal([SegmentType.Free, SegmentType.Short], iceDance.OrderBy(group => group.ElementList[0].Shortname).SelectMany(group => group.SegmentTypes));
+    }
+
+    /// <summary>The run segment screen's Lock button (RunSegmentSendLockViewModel) sends a global Lock.</summary>
+    [Fact]
+    public async Task A_lock_sent_from_the_run_segment_screen_locks_the_scoring_devices()
+    {
+        await using var backend = await BackendProcess.StartAsync();
+        RunSegmentTests.SeedShortProgram(backend);
+        await using var client = backend.CreateClient();
+        await using var device = new ServiceFactory(NullLoggerProvider.Instance, backend.BaseUrl, "Scoring", "Scoring", false);
+        var (runSegment, hub) = await SelectSegmentAndConnectAsync(client, device);
+        var locked = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+        using var subscription = hub.On<bool>("LockScreenAll", value => locked.TrySetResult(value));
+
+        await runSegment.Invoke<Response>("SendJudgeExpertGlobalMessage", new JudgeExpertGlobalMessageRequest { Type = JudgeExpertMessageType.Lock });
+
+        Assert.True(await locked.Task.WaitAsync(TimeSpan.FromSeconds(20)));
     }
 
     [Fact]

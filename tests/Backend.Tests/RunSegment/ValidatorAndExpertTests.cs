@@ -203,6 +203,9 @@ internal sealed class ExpertServerStandIn : IDisposable
         return standIn;
     }
 
+    /// <summary>Sends one line to the connected backend.</summary>
+    public void Send(string line) => _process.StandardInput.WriteLine(line);
+
     public int Count(string line)
     {
         lock (_lines) return _lines.Count(l => l == line);

@@ -285,7 +285,7 @@ public class TcpClientHandler : ITcpClientHandler
     private string ParseMessage(string completeMessage)
     {
         var messageBuffer = completeMessage;
-        var endIndex = messageBuffer?.IndexOf(MessageEnd) ?? 0;
+        var endIndex = messageBuffer?.IndexOf(MessageEnd, StringComparison.Ordinal) ?? 0;
 
         while (endIndex >= 0)
         {
@@ -311,7 +311,7 @@ public class TcpClientHandler : ITcpClientHandler
             }
 
             messageBuffer = messageBuffer?.Substring(endIndex + MessageEnd.Length);
-            endIndex = messageBuffer?.IndexOf(MessageEnd) ?? 0;
+            endIndex = messageBuffer?.IndexOf(MessageEnd, StringComparison.Ordinal) ?? 0;
         }
 
         return messageBuffer;

@@ -48,32 +48,5 @@ public enum SkatingElementType
     /// EdgeElement shares 117 with SynchronizedSkatingElementType.TravelElement.
     /// </summary>
     [Description("Edge Element")]
-    EdgeElement = 117, // 0x75
-
-    // Element types of the scoring interface's element groups (032); numbered from 200 so they
-    // stay clear of the character codes above.
-    KpBothFeet = 200,
-    ChoreoSequence = 201,
-    SpinCombination = 202,
-    FlutzThrow = 203,
-    Twist = 204,
-    ShowLiftOld = 205,
-    ShowLiftNew = 206,
-    SingleCream = 207,
-    SingleCreamStepsTurns = 208,
-    Starting = 209,
-    TimingSystem = 210,
-    TechFootWork = 211,
-    Required = 212,
-    Miscelleneous = 213,
-    PatternDance = 214,
-    MultipleDance = 215,
-    IceDanceCompulsoryDance = 216,
-    IceDanceLift = 217,
-    IceDanceStepSequence = 218,
-    IceDanceTwizzle = 219,
-    IceDanceSpin = 220,
-    IceDanceChoreographicElement = 221,
-    IceDanceAdditional = 222,
-    IceDancePatternDance = 223
+    EdgeElement = 117 // 0x75
 }

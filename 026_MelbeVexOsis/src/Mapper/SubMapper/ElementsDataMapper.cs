@@ -139,13 +139,13 @@ namespace MelbeVex.Osis.Mapper.SubMapper
             switch (elmReview)
             {
                 case "0":
-                    return ReviewStatus.RequestReviewReject;
+                    return ReviewStatus.Finished;
                 case "1":
-                    return ReviewStatus.RequestReview;
+                    return ReviewStatus.Requested;
                 case "2":
-                    return ReviewStatus.RequestReviewAccept;
+                    return ReviewStatus.UnderReview;
                 default:
-                    return ReviewStatus.UnAssigned;
+                    return ReviewStatus.None;
             }
         }
 

@@ -40,10 +40,10 @@ public partial class OdfExportHub : Hub, IOdfExportHub
     {
         OdfMessageParameter parameter;
 
-        // Single competitions mark person accreditations; every other type marks couple, team and
+        // Participant exports mark person accreditations; every other type marks couple, team and
         // synchronized-team accreditations. Each marking runs and commits in its own session
         // before the XML is built, so the flags persist even if building fails.
-        if (exportMessageRequest.MessageType == OdfTableCompetition.Single)
+        if (exportMessageRequest.MessageType == OdfTableCompetition.Partic)
         {
             UpdateBy(exportMessageRequest);
             parameter = new OdfMessageParameter { MessageType = documentTypeType.DT_PARTIC_UPDATE, IsForExport = true };

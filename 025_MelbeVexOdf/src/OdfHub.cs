@@ -90,9 +90,9 @@ namespace MelbeVex.Odf
                                 IsParticAll = createOdfRequest.IsParticAll,
                                 WithSessions = createOdfRequest.WithSessions
                             };
-            // The standings subtype is mapped only for standings messages; other types leave
+            // The code subtype is mapped only for code messages; other types leave
             // SubCodeType unset.
-            if (createOdfRequest.MessageType == OdfTableCompetition.DtStandings)
+            if (createOdfRequest.MessageType == OdfTableCompetition.Codes)
             {
                 param.SubCodeType = Mapper.Map<SubCodeType>(createOdfRequest.OdfSubType);
             }
@@ -131,7 +131,7 @@ namespace MelbeVex.Odf
             // create additional files for team competitions
             switch (createOdfRequest.MessageType)
             {
-                case OdfTableSegment.DtOvWizard:
+                case OdfTableSegment.Config:
                     {
                         // create team configuration message for team competitions
                         if (createOdfRequest.IsTeamCompetition)
@@ -224,11 +224,11 @@ namespace MelbeVex.Odf
                                 IsConfigTeam = false,
                             };
 
-            // Only detailed results and detailed start lists produce skating archive files; other
+            // Only results and cumulative results produce skating archive files; other
             // types return without writing.
-            if ((createOdfRequest.MessageType != OdfTableSegment.DtDetailedResult) && (createOdfRequest.MessageType != OdfTableSegment.DtDetailedStartlist))
+            if ((createOdfRequest.MessageType != OdfTableSegment.Result) && (createOdfRequest.MessageType != OdfTableSegment.Cumulative_Result))
             {
-                // export skating archive odf just possible with result or start list
+                // export skating archive odf just possible with result or cumulative result
                 return new Response();
             }
 
@@ -246,9 +246,9 @@ namespace MelbeVex.Odf
                 message.MessageContent,
                 1);
 
-            // A start list yields one archive file; a detailed result yields three: plain, element
+            // A cumulative result yields one archive file; a result yields three: plain, element
             // times and OAC values.
-            if (createOdfRequest.MessageType != OdfTableSegment.DtDetailedResult)
+            if (createOdfRequest.MessageType != OdfTableSegment.Result)
             {
                 return new Response();
             }
@@ -433,7 +433,7 @@ namespace MelbeVex.Odf
         {
             var createOdfRequest = new CreateSegmentOdfRequest
                                    {
-                                       MessageType = OdfTableSegment.DtOvWizard,
+                                       MessageType = OdfTableSegment.Config,
                                        SegmentIdentifier = new Identifier { Id = request.SegmentId },
                                        IsStartList = true,
                                        IsTeamCompetition = request.IsTeamCompetition,

@@ -76,8 +76,6 @@ public enum SegmentCompetitorResult
 	LastScored,
 	Last,
 	Free = 4,
-	CurrentRun = 5,
-	HighestScoringRun = 6,
 	Rank1 = 7,
 	Rank3 = 8,
 }

@@ -172,8 +172,8 @@ namespace MelbeVex.Odf.Importer
                         // everything else, including a missing accreditation, counts as dance.
                         var category = couple.GetAccreditation(competition.CompetitionSetting)?.AccreditationId
                             .Contains(PAIRS_IDENTIFIER) == true
-                            ? Types.Pair
-                            : Types.Dance;
+                            ? Types.Pairs
+                            : Types.IceDance;
                         team.AddTeamMember(couple, category);
                     }
                 }
@@ -293,7 +293,7 @@ namespace MelbeVex.Odf.Importer
         }
 
         /// <summary>
-        /// Maps the code prefix to a competition type, e.g. "WUNI..." gives IceSkateWuniversiade.
+        /// Maps the code prefix to a competition type, e.g. "WUNI..." gives WinterUniversiade.
         /// Matching is ordinal by default culture and case-sensitive, and a null code throws.
         /// </summary>
         private static CompetitionType GetCompetitionType(string competitionCode)
@@ -301,17 +301,17 @@ namespace MelbeVex.Odf.Importer
 
             if (competitionCode.StartsWith("OWG"))
             {
-                return CompetitionType.IceSkateOwg;
+                return CompetitionType.OlympicWinterGames;
             }
 
             if (competitionCode.StartsWith("WUNI"))
             {
-                return CompetitionType.IceSkateWuniversiade;
+                return CompetitionType.WinterUniversiade;
             }
 
             if (competitionCode.StartsWith("WYOG"))
             {
-                return CompetitionType.IceSkateWyog;
+                return CompetitionType.YouthOlympicWinterGames;
             }
 
             return CompetitionType.None;

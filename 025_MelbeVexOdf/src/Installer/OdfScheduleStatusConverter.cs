@@ -24,9 +24,15 @@ public class
             // Hopefully passing some time on decision the mis-group is using "Scheduled" instead of "GettingReady"
             // Static wrapping is the first try, quite ugly.
             case ScheduleStatus.Scheduled:
+            case ScheduleStatus.GettingReady:
                 return scheduleStatusType.GETTING_READY;
             case ScheduleStatus.ScheduledBreak:
                 return scheduleStatusType.SCHEDULED_BREAK;
+            // 030 marks a running segment with these from the first warm-up until Finished.
+            case ScheduleStatus.MixedSkater:
+            case ScheduleStatus.MixedSkaterChanged:
+            case ScheduleStatus.Official:
+                return scheduleStatusType.RUNNING;
             default:
                 // Every other status name, uppercased, must match a scheduleStatusType member
                 // exactly, or Enum.Parse throws.

@@ -39,7 +39,7 @@ namespace MelbeVex.Odf.OdfHandling
 
         /// <summary>
         /// Segment used by the live timer and the overloads that take no segment id.
-        /// StartListPublished, LastWarmUp, PostSegmentChanged and SegmentAbort overwrite it.
+        /// StartListChanged, LastWarmUp, PostSegmentChanged and SegmentAbort overwrite it.
         /// </summary>
         private int _segmentId;
 
@@ -212,7 +212,7 @@ namespace MelbeVex.Odf.OdfHandling
         {
             switch (resultInformation.Result)
             {
-                case ResultType.StartListPublished:
+                case ResultType.StartListChanged:
                     StartLiveMessage(resultInformation.SegmentId);
                     break;
 
@@ -236,7 +236,7 @@ namespace MelbeVex.Odf.OdfHandling
                         SendOfficialMessage(resultInformation);
                         break;
 
-                case ResultType.FinalizeSegment:
+                case ResultType.Finalized:
                     SendLastCurrentMessage(resultInformation.SegmentId);
                     break;
             }
@@ -256,8 +256,7 @@ namespace MelbeVex.Odf.OdfHandling
                     break;
                     case SegmentChangeType.Processing:
                         break;
-                    case SegmentChangeType.Decide:
-                    case SegmentChangeType.Undecide:
+                    case SegmentChangeType.ScheduleStatusChanged:
                     {
                         odfMessageParameter.MessageType = Schema.documentTypeType.DT_SCHEDULE_UPDATE;
                         var messageList = CreateSegmentMessage(odfMessageParameter, segmentInformation.SegmentId);
@@ -333,7 +332,7 @@ namespace MelbeVex.Odf.OdfHandling
         }
 
         /// <summary>
-        /// Sends the cumulative result only for a free segment with status Generated that is not
+        /// Sends the cumulative result only for a free segment with status GettingReady that is not
         /// part of a team competition. The session only reads, so the transaction is rolled back.
         /// </summary>
         private async void SendCumulativeResult(SegmentInformation segmentInformation)
@@ -346,7 +345,7 @@ namespace MelbeVex.Odf.OdfHandling
                 segment = session.Get<Infrastructure.DomainModel.Competition.Segment>(segmentInformation.SegmentId);
                 // segment and its parent chain must exist; a missing id makes Get return null and
                 // this line throws.
-                isFreeSegmentAndGettingReady = segment.IsFreeSegment() && segment.SegmentStatus == Infrastructure.DomainModel.Competition.Segment.ScheduleStatus.Generated && !segment.ParentCategory.ParentEvent.IsTeamCompetition;
+                isFreeSegmentAndGettingReady = segment.IsFreeSegment() && segment.SegmentStatus == Infrastructure.DomainModel.Competition.Segment.ScheduleStatus.GettingReady && !segment.ParentCategory.ParentEvent.IsTeamCompetition;
                 await tx.RollbackAsync();
             }
 

@@ -1,17 +1,26 @@
 using Backend.Tests.Competition;
+using Backend.Tests.Print;
+using Backend.Tests.RunSegment;
 using HovtpServer;
 using MelbeVex.Infrastructure.Common.Permissions;
 using Microsoft.AspNetCore.SignalR;
 using ServiceContracts;
+using ServiceContracts.Athletes;
 using ServiceContracts.Events;
+using ServiceContracts.Events.Categories;
+using ServiceContracts.Events.Ceremony;
+using ServiceContracts.Events.Officials;
+using ServiceContracts.Events.Segments;
 using ServiceContracts.ExpertLegacy;
 using ServiceContracts.Hovtp;
 using ServiceContracts.Hovtp.Models;
 using ServiceContracts.Odf;
 using ServiceContracts.Odf.Export;
 using ServiceContracts.Odf.Models;
+using ServiceContracts.RunPerformance;
 using ServiceContracts.Settings;
 using ServiceContracts.SignalR;
+using System.Text.RegularExpressions;
 using WelvitorServer;
 using Xunit;
 
@@ -20,9 +29,10 @@ namespace Backend.Tests.Feeds;
 /// <summary>
 /// The data feed (part 025): messages built from a saved competition (here the participant list
 /// and a segment's detailed result) go to the feed's HTTP receivers (stand-in stubs/HovtpServer)
-/// and are stored for export; skating archive files are written into the export folder; a
-/// schedule document is imported into the database. Each test runs its own backend, as the
-/// receivers it saves stay.
+/// and are stored for export; in the performance mode (the tests' grant) they also go over TCP to
+/// the feed server (stand-in FramedTcpServer); skating archive files are written into the export
+/// folder; a schedule document is imported into the database. Each test runs its own backend, as
+/// the receivers it saves stay.
 /// </summary>
 public class OdfTests
 {
@@ -63,6 +73,39 @@ public class OdfTests
             SaveSettingDtoList = [new SettingDto { ConnectionName = "Feed", EndPointExtension = "hovtp", IpAddress = "127.0.0.1", Port = receiver.Port.ToString(), UseConnection = true }]
         });
     }
+
+    /// <summary>
+    /// Starts the backend in the performance mode (the tests' grant for the feed's TCP link),
+    /// pointed at <paramref name="server"/>; the link opens once <see cref="LinkAsync"/> runs.
+    /// </summary>
+    private static Task<BackendProcess> StartInPerformanceModeAsync(FramedTcpServer server) =>
+        BackendProcess.StartAsync(settings =>
+        {
+            settings["OdfServerAddress"] = server.Address;
+            settings["OdfServerPort"] = server.Port.ToString();
+        }, BackendProcess.Grant(UserMode.Performance));
+
+    /// <summary>The client initialises the backend, which then connects to the feed server.</summary>
+    private static async Task LinkAsync(ServiceFactory client, FramedTcpServer server)
+    {
+        var competitions = await BackendProcess.ConnectedAsync(client.GetCompetitionOnlyHub());
+        await competitions.Invoke<SetInitBackendResponse>("InitBackend", new SetInitBackendRequest());
+        for (var i = 0; i < 100 && server.ConnectionCount == 0; i++)
+            await Task.Delay(100);
+    }
+
+    /// <summary>A backend in the performance mode, linked to the feed server.</summary>
+    private static async Task<BackendProcess> StartLinkedAsync(FramedTcpServer server)
+    {
+        var backend = await StartInPerformanceModeAsync(server);
+        await LinkAsync(backend.CreateClient(), server);
+        return backend;
+    }
+
+    private static Task<Response> SendSegmentMessageAsync(IHubProxy odf, int segmentId, OdfTableSegment messageType) =>
+        odf.Invoke<Response>("CreateSegmentOdf", new CreateSegmentOdfRequest { SegmentIdentifier = new Identifier { Id = segmentId }, MessageType = messageType });
+
+    private static string DocumentCode(string message) => Regex.Match(message, "DocumentCode=\"([^\"]*)\"").Groups[1].Value;
 
     [Fact]
     public async Task A_participant_message_of_a_saved_competition_reaches_the_receiver_and_is_stored()
@@ -115,8 +158,10 @@ public class OdfTests
         Assert.NotNull(await receiver.WaitForAsync(r => r.Body.Contains("DocumentType=\"DT_ENTRIES\""), TimeSpan.FromSeconds(20)));
     }
 
+    // Skating archive: the button exports the segment's result and cumulative result.
+
     [Fact]
-    public async Task A_skating_archive_detailed_result_writes_the_result_its_element_times_and_its_oac_values()
+    public async Task The_skating_archive_button_writes_the_result_its_element_times_its_oac_values_and_the_cumulative_result()
     {
         await using var backend = await BackendProcess.StartAsync();
         var client = backend.CreateClient();
@@ -125,14 +170,13 @@ public class OdfTests
         if (Directory.Exists(folder)) Directory.Delete(folder, true);
         var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
 
-        await odf.Invoke<Response>("CreateSkatingArchiveOdf", new CreateSegmentOdfRequest { SegmentIdentifier = new Identifier { Id = setup.Segment.Id }, MessageType = OdfTableSegment.DtDetailedResult });
+        foreach (var messageType in new[] { OdfTableSegment.Result, OdfTableSegment.Cumulative_Result })
+            await odf.Invoke<Response>("CreateSkatingArchiveOdf", new CreateSegmentOdfRequest { SegmentIdentifier = new Identifier { Id = setup.Segment.Id }, MessageType = messageType });
 
         var files = Directory.GetFiles(folder, "*.xml", SearchOption.AllDirectories);
-        Assert.Equal(3, files.Length);
         Assert.All(files, f => Assert.EndsWith("Skating Archive", Path.GetDirectoryName(f)));
-        Assert.All(files, f => Assert.Contains("DocumentType=\"DT_RESULT\"", File.ReadAllText(f)));
-        Assert.Contains(files, f => f.EndsWith("_Element_Time.xml"));
-        Assert.Contains(files, f => f.EndsWith("_OAC.xml"));
+        Assert.Equal(new[] { "DT_CUMULATIVE_RESULT.xml", "DT_RESULT.xml", "DT_RESULT_Element_Time.xml", "DT_RESULT_OAC.xml" }, files.Select(Path.GetFileName).Order(StringComparer.Ordinal));
+        Assert.Contains("DocumentType=\"DT_CUMULATIVE_RESULT\"", File.ReadAllText(files.Single(f => f.EndsWith("DT_CUMULATIVE_RESULT.xml"))));
     }
 
     [Fact]
@@ -228,18 +272,11 @@ public class OdfTests
     public async Task In_the_performance_mode_a_participant_message_goes_to_the_feed_server_over_tcp()
     {
         using var server = new FramedTcpServer();
-        await using var backend = await BackendProcess.StartAsync(settings =>
-        {
-            settings["OdfServerAddress"] = server.Address;
-            settings["OdfServerPort"] = server.Port.ToString();
-        }, BackendProcess.Grant(UserMode.Performance));
+        await using var backend = await StartInPerformanceModeAsync(server);
         var client = backend.CreateClient();
         var competition = await SaveCompetitionAsync(client, "Tcp Cup");
         Accredit(backend, competition.Id, 9002, "Moe", 0);
-        var competitions = await BackendProcess.ConnectedAsync(client.GetCompetitionOnlyHub());
-        await competitions.Invoke<SetInitBackendResponse>("InitBackend", new SetInitBackendRequest());
-        for (var i = 0; i < 100 && server.ConnectionCount == 0; i++)
-            await Task.Delay(100);
+        await LinkAsync(client, server);
         var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
 
         var created = await CreateParticipantMessageAsync(odf, competition.Id);
@@ -248,5 +285,104 @@ public class OdfTests
         var sent = await server.WaitForAsync(m => m.Contains("DT_PARTIC"), TimeSpan.FromSeconds(20));
         Assert.NotNull(sent);
         Assert.Contains("MOE", sent.ToUpperInvariant());
+    }
+
+    // DT_RESULT through the feed's TCP link.
+
+    [Fact]
+    public async Task A_men_and_a_ladies_short_program_get_distinct_complete_result_system_codes()
+    {
+        using var server = new FramedTcpServer();
+        await using var backend = await StartLinkedAsync(server);
+        var client = backend.CreateClient();
+        var men = await CompetitionTests.CreateCompetitionAsync(client, "Code Cup");
+        var competitionHub = await BackendProcess.ConnectedAsync(client.GetCompetitionHub());
+        var ladies = (await competitionHub.Invoke<SaveCategoryResponse>("SaveCategory", new SaveCategoryRequest
+        {
+            Setting = new CategoryDto { ParentEventId = men.Competition.Id, Type = CategoryTypeDto.Ladies, Level = Level.Senior, Name = "Ladies", ShortName = "L" }
+        })).Detail!;
+        var segmentHub = await BackendProcess.ConnectedAsync(client.GetSegmentHub());
+        var ladiesShort = (await segmentHub.Invoke<SaveSegmentResponse>("SaveSegment", new SaveSegmentRequest
+        {
+            Setting = new SegmentDetailDto { ParentCategoryId = ladies.Id, Name = "Short Program", ShortName = "SP", SegmentType = SegmentTypeDto.Short, SegmentStatus = ScheduleStatusDto.Scheduled, NumberOfJudges = 9 }
+        })).Detail;
+        var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
+
+        await SendSegmentMessageAsync(odf, men.Segment.Id, OdfTableSegment.Result);
+        var menResult = await server.WaitForAsync(m => m.Contains("DT_RESULT"), TimeSpan.FromSeconds(20));
+        await SendSegmentMessageAsync(odf, ladiesShort.Id, OdfTableSegment.Result);
+        var ladiesResult = await server.WaitForAsync(m => m.Contains("DT_RESULT") && m != menResult, TimeSpan.FromSeconds(20));
+
+        Assert.Equal("FSKMSINGLES-ADULT-----QUAL000100--", DocumentCode(menResult));
+        Assert.Equal("FSKWSINGLES-ADULT-----QUAL000100--", DocumentCode(ladiesResult));
+    }
+
+    [Fact]
+    public async Task A_segment_result_lists_its_judges_with_function_group_and_position()
+    {
+        using var server = new FramedTcpServer();
+        await using var backend = await StartLinkedAsync(server);
+        var client = backend.CreateClient();
+        var setup = await CompetitionTests.CreateCompetitionAsync(client, "Panel Cup");
+        var judge = await CompetitionTests.SavePersonAsync(await BackendProcess.ConnectedAsync(client.GetPeopleHub()), "Jon", "Judge", PersonGender.Male);
+        var competitionHub = await BackendProcess.ConnectedAsync(client.GetCompetitionHub());
+        await competitionHub.Invoke<Response>("SaveSegmentOfficials", new SaveSegmentOfficialsRequest
+        {
+            SegmentId = setup.Segment.Id,
+            Officials = [new SaveSegmentOfficial { Id = judge.Id, OfficialType = SegmentOfficialType.Judge, OfficialIndex = 3 }]
+        });
+        var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
+
+        await SendSegmentMessageAsync(odf, setup.Segment.Id, OdfTableSegment.Result);
+
+        var result = await server.WaitForAsync(m => m.Contains("DT_RESULT"), TimeSpan.FromSeconds(20));
+        var official = Regex.Match(result, "<Official .*?</Official>", RegexOptions.Singleline).Value;
+        Assert.Contains("Function=\"JU\"", official);
+        Assert.Matches("Code=\"POSITION\"[^>]*Value=\"3\"", official);
+        Assert.Matches("Code=\"GROUP\"[^>]*Value=\"JUDGE\"", official);
+    }
+
+    // DT_RESULT and DT_CURRENT on a start-list change.
+
+    [Fact]
+    public async Task A_drawn_start_order_sends_the_segment_result_and_its_current_message()
+    {
+        using var server = new FramedTcpServer();
+        await using var backend = await StartLinkedAsync(server);
+        var client = backend.CreateClient();
+        var setup = await CompetitionTests.CreateCompetitionAsync(client, "Draw Cup");
+
+        await PrintTests.DrawAsync(client, setup);
+
+        Assert.NotNull(await server.WaitForAsync(m => m.Contains("DocumentType=\"DT_CURRENT\""), TimeSpan.FromSeconds(20)));
+        Assert.Contains(server.Messages, m => m.Contains("DocumentType=\"DT_RESULT\""));
+    }
+
+    // DT_SCHEDULE while a segment runs.
+
+    [Fact]
+    public async Task The_schedule_of_a_competition_whose_segment_runs_shows_it_running()
+    {
+        using var server = new FramedTcpServer();
+        await using var backend = await StartLinkedAsync(server);
+        RunSegmentTests.SeedShortProgram(backend);
+        var client = backend.CreateClient();
+        var runSegment = await BackendProcess.ConnectedAsync(client.GetRunSegmentHub());
+        await runSegment.Invoke<Response>("SelectSegment", new SelectSegmentRequest { SegmentId = RunSegmentTests.SegmentId });
+        await runSegment.Invoke<Response>("SelectStartListItem", new SelectStartListItemRequest { SelectionType = StartListSelectionTypes.WarmupGroup, OrderId = 1 });
+        await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = RunSegmentActions.StartWarmupGroup, SelectionType = StartListSelectionTypes.WarmupGroup });
+        await RunSegmentTests.StateWhenAsync(runSegment, state => state.Status == RunSegmentStatus.WarmupGroupOnIce);
+        var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
+
+        var created = await odf.Invoke<CreateCompetitionOdfResponse>("CreateCompetitionOdf", new CreateCompetitionOdfRequest
+        {
+            CompetitionIdentifier = new Identifier { Id = 900111 }, // the seeded competition
+            MessageType = OdfTableCompetition.Schedule,
+            OdfModificationIndicator = OdfModificationIndicatorTypeDto.New
+        });
+
+        Assert.True(created.ResultOdfCompetitionMessage.Successful, created.ResultOdfCompetitionMessage.ResultMessage);
+        var schedule = await server.WaitForAsync(m => m.Contains("DocumentType=\"DT_SCHEDULE\""), TimeSpan.FromSeconds(20));
+        Assert.Contains("Status=\"RUNNING\"", schedule);
     }
 }

@@ -35,7 +35,6 @@ public enum EntryStatus
     Canceled = 8,
     Inactive = 9,
     Removed = 10,
-    RANKED_COMPETITOR = 11,
     Accredited = 12,
     Cancelled = 13,
     Deleted = 14,

@@ -33,13 +33,7 @@ public enum SegmentOfficialFunction
     Other = 11,
     Assistant = 12,
     None = 13,
-    J1 = 14,
-    J2 = 15,
     TLC = 16,
     Accountant = 17,
-    JudgeCoordinator = 18,
-    JudgeOnPanel = 19,
-    TechnicalCertifiedController = 20,
-    Timekeeper = 21,
     ExpertJudge = 22,
 }

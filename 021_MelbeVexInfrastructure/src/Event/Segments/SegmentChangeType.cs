@@ -13,8 +13,6 @@ namespace MelbeVex.Infrastructure.Event.Segments
         SegmentScheduleHasChanged,
         PositionsHaveChanged,
         Generate = 6,
-        Decide = 7,
-        Undecide = 8,
         Processing = 9,
         EnabledForTournament = 10,
         DisabledForTournament = 11,

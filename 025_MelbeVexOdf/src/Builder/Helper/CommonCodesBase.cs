@@ -222,19 +222,19 @@ namespace MelbeVex.Odf.Builder.Helper
         {
             switch (function)
             {
-                case SegmentOfficialFunction.Accountant:
+                case SegmentOfficialFunction.AssistantTechnicalSpecialist:
                     return "AST_TSP";
-                case SegmentOfficialFunction.JudgeCoordinator:
+                case SegmentOfficialFunction.ReplayOperator:
                     return "ROP";
-                case SegmentOfficialFunction.JudgeOnPanel:
+                case SegmentOfficialFunction.Judge:
                     return "JU";
                 case SegmentOfficialFunction.Referee:
                     return "RE";
-                case SegmentOfficialFunction.TechnicalCertifiedController:
-                    return "TCH_CTR";
                 case SegmentOfficialFunction.TechnicalController:
+                    return "TCH_CTR";
+                case SegmentOfficialFunction.TechnicalSpecialist:
                     return "TCH_SPC";
-                case SegmentOfficialFunction.Timekeeper:
+                case SegmentOfficialFunction.DataOperator:
                     return "DOP";
                 default:
                     return string.Empty;

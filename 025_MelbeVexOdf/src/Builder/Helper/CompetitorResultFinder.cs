@@ -73,7 +73,7 @@ public class CompetitorResultFinder : ICompetitorResultFinder
 
     /// <summary>
     /// With no current competitor, the first result that still needs to run is chosen; otherwise
-    /// only Scheduled results after the current start number qualify.
+    /// only Active results after the current start number qualify.
     /// </summary>
     private CompetitorResult GetNext()
     {
@@ -90,7 +90,7 @@ public class CompetitorResultFinder : ICompetitorResultFinder
 
         return _segment
             .CompetitorResults
-            .Where(result => result.Status == PerformanceStatus.Planned)
+            .Where(result => result.Status == PerformanceStatus.Active)
             .OrderBy(result => result.StartNumber)
             .FirstOrDefault(result => result.StartNumber > competitorResult.StartNumber);
     }

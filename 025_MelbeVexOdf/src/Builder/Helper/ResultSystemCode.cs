@@ -179,11 +179,11 @@ public class ResultSystemCode : ResultSystemCodeBase, IResultSystemCode
                             ? "TEAM"
                             : category.Type switch
                               {
-                                  Category.Types.Single => "SINGLES",
-                                  Category.Types.Cat003ClassicCategory => "SINGLES",
+                                  Category.Types.Men => "SINGLES",
+                                  Category.Types.Ladies => "SINGLES",
                                   Category.Types.SoloIceDance => "SOLDANCE",
-                                  Category.Types.Ice => "ICEDANCE",
-                                  Category.Types.Pair => "PAIRS",
+                                  Category.Types.IceDance => "ICEDANCE",
+                                  Category.Types.Pairs => "PAIRS",
                                   Category.Types.SynchronizedSkating => "SYNCHRON",
                                   Category.Types.Cat003FreestyleCategory => category.CalculatorType switch
                                                                             {
@@ -221,14 +221,13 @@ public class ResultSystemCode : ResultSystemCodeBase, IResultSystemCode
             return "X";
         }
 
-        // Single skaters are coded as men and classic categories as women; dance and Cat003 types
-        // take gender from the event.
+        // Men are coded M and ladies W; solo dance and Cat003 types take gender from the event.
         return category.Type switch
                {
-                   Category.Types.Single => "M",
-                   Category.Types.Cat003ClassicCategory => "W",
-                   Category.Types.Pair => "X",
-                   Category.Types.Ice => "X",
+                   Category.Types.Men => "M",
+                   Category.Types.Ladies => "W",
+                   Category.Types.Pairs => "X",
+                   Category.Types.IceDance => "X",
                    Category.Types.SynchronizedSkating => "X",
                    Category.Types.SoloIceDance => GetGenderByEvent(category),
                    Category.Types.Cat003FreestyleCategory => GetGenderByEvent(category),
@@ -253,10 +252,10 @@ public class ResultSystemCode : ResultSystemCodeBase, IResultSystemCode
     {
         string phaseType = segment.SegmentType switch
                           {
-                              Segment.Types.Final => "FNL",
-                              Segment.Types.Qualification => "QUAL",
-                              Segment.Types.Free => "QUAL",
-                              Segment.Types.CompulsoryDance => "QUAL",
+                              Segment.Types.Free => "FNL",
+                              Segment.Types.Short => "QUAL",
+                              Segment.Types.PatternDanceWithKeyPoint => "QUAL",
+                              Segment.Types.PatternDanceWithoutKeyPoint => "QUAL",
                               _ => string.Empty
                           };
 
@@ -274,11 +273,11 @@ public class ResultSystemCode : ResultSystemCodeBase, IResultSystemCode
         
         var unitNumber = GetUnitNumber(segment);
 
-        var unitType = segment.SegmentType == Segment.Types.Free ? "PK" :
-                       segment.SegmentType == Segment.Types.CompulsoryDance ? "PD" : "00";
+        var unitType = segment.SegmentType == Segment.Types.PatternDanceWithKeyPoint ? "PK" :
+                       segment.SegmentType == Segment.Types.PatternDanceWithoutKeyPoint ? "PD" : "00";
 
         // Number padded to four digits plus a two-letter type, then to eight; the second free
-        // segment gives 0002PK--.
+        // segment gives 000200--.
         return (unitNumber.ToOdfSortOrder().PadLeft(4, '0') + unitType).PadRight(8, '-');
     }
 
@@ -295,10 +294,10 @@ public class ResultSystemCode : ResultSystemCodeBase, IResultSystemCode
         }
         
         var unitType = segment.ParentCategory.Type switch {
-            Category.Types.Single => "0001MN",
-            Category.Types.Cat003ClassicCategory => "0002LD",
-            Category.Types.Pair => "0003PR",
-            Category.Types.Ice => "0004DC",
+            Category.Types.Men => "0001MN",
+            Category.Types.Ladies => "0002LD",
+            Category.Types.Pairs => "0003PR",
+            Category.Types.IceDance => "0004DC",
             _ => string.Empty
         };
         return unitType.PadRight(8, '-');

@@ -30,8 +30,8 @@ public class ResultSystemCodeBase : IResultSystemCodeConverter
         {
             case Category.Levels.Undefined:
                 return "------";
-            case Category.Levels.Championship:
-                // In youth competitions the championship level has no level name and is coded as
+            case Category.Levels.Junior:
+                // In youth competitions the junior level has no level name and is coded as
                 // dashes.
                 return youthCompetition ? "------" : "JUNIOR";
             case Category.Levels.BasicNovice:
@@ -42,9 +42,9 @@ public class ResultSystemCodeBase : IResultSystemCodeConverter
                 return "INTNOV";
             case Category.Levels.Senior:
                 return "ADULT-";
-            case Category.Levels.Interskate:
+            case Category.Levels.MixedAge:
                 return "MIXAGE";
-            case Category.Levels.Neli:
+            case Category.Levels.SeniorElite12:
                 return "SENELI";
             case Category.Levels.Masters:
                 return "MASTER";
@@ -66,13 +66,13 @@ public class ResultSystemCodeBase : IResultSystemCodeConverter
         return rscName switch
                {
                    "------" => Category.Levels.Undefined,
-                   "JUNIOR" => Category.Levels.Championship,
+                   "JUNIOR" => Category.Levels.Junior,
                    "BASNOV" => Category.Levels.BasicNovice,
                    "ADVNOV" => Category.Levels.AdvancedNovice,
                    "INTNOV" => Category.Levels.IntermediateNovice,
                    "ADULT-" => Category.Levels.Senior,
-                   "MIXAGE" => Category.Levels.Interskate,
-                   "SENELI" => Category.Levels.Neli,
+                   "MIXAGE" => Category.Levels.MixedAge,
+                   "SENELI" => Category.Levels.SeniorElite12,
                    "MASTER" => Category.Levels.Masters,
                    _ => Category.Levels.Custom,
                };
@@ -91,9 +91,9 @@ public class ResultSystemCodeBase : IResultSystemCodeConverter
     {
         return Part(resultSystemCode, 4, 8)?.TrimEnd('-') switch
         {
-            "SINGLES" => resultSystemCode[3] == 'W' ? Category.Types.Cat003ClassicCategory : Category.Types.Single,
-            "PAIRS" => Category.Types.Pair,
-            "ICEDANCE" => Category.Types.Ice,
+            "SINGLES" => resultSystemCode[3] == 'W' ? Category.Types.Ladies : Category.Types.Men,
+            "PAIRS" => Category.Types.Pairs,
+            "ICEDANCE" => Category.Types.IceDance,
             "SOLDANCE" => Category.Types.SoloIceDance,
             "SYNCHRON" => Category.Types.SynchronizedSkating,
             _ => null
@@ -108,10 +108,10 @@ public class ResultSystemCodeBase : IResultSystemCodeConverter
     {
         return (Part(resultSystemCode, 22, 4), Part(resultSystemCode, 30, 2)) switch
         {
-            (_, "PK") => Segment.Types.Free,
-            (_, "PD") => Segment.Types.CompulsoryDance,
-            ("FNL-", _) => Segment.Types.Final,
-            ("QUAL", _) => Segment.Types.Qualification,
+            (_, "PK") => Segment.Types.PatternDanceWithKeyPoint,
+            (_, "PD") => Segment.Types.PatternDanceWithoutKeyPoint,
+            ("FNL-", _) => Segment.Types.Free,
+            ("QUAL", _) => Segment.Types.Short,
             _ => null
         };
     }

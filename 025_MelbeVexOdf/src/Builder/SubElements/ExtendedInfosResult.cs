@@ -122,9 +122,9 @@ namespace MelbeVex.Odf.Builder.SubElements
 
         private string GetLastFinishedCompetitorId()
         {
-            // Live messages point at the current run; the other statuses take the highest scoring
-            // run.
-            var runId = _resultStatus == resultStatusType.LIVE ? SegmentCompetitorResult.CurrentRun : SegmentCompetitorResult.HighestScoringRun;
+            // Live messages point at the last scored competitor; the other statuses take the last
+            // one that is not the current competitor.
+            var runId = _resultStatus == resultStatusType.LIVE ? SegmentCompetitorResult.LastScored : SegmentCompetitorResult.Last;
             var competitorResult = _finder.GetCompetitorResult(runId);
             if (competitorResult == null)
                 return null;

@@ -67,8 +67,7 @@ namespace MelbeVex.Odf.Builder.SubElements
         case SegmentOfficialFunction.TechnicalController:
           return "OPERATOR";
 
-        case SegmentOfficialFunction.J1:
-        case SegmentOfficialFunction.J2:
+        case SegmentOfficialFunction.Judge:
           return "JUDGE";
 
         case SegmentOfficialFunction.TLC:
@@ -117,9 +116,9 @@ namespace MelbeVex.Odf.Builder.SubElements
       };
       CommonCodesFactory.Dispose(odfCodes);
       var extOfficialList = new List<extOfficialType>();
-      // Only J2 officials carry a POSITION entry, taken from their judge id. Every official gets a
+      // Only judges carry a POSITION entry, taken from their judge id. Every official gets a
       // GROUP entry, which is added after it.
-      if (officialInSegment.Function == SegmentOfficialFunction.J2)
+      if (officialInSegment.Function == SegmentOfficialFunction.Judge)
       {
         var position = new extOfficialType("EO", "POSITION", officialInSegment.JudgeId.ToString());
         extOfficialList.Add(position);

@@ -266,7 +266,7 @@ namespace MelbeVex.Odf.Builder.SubElements
             };
 
             // UniversityGames
-            if (_competitionEvent.CompetitionSetting.CompetitionType == CompetitionType.FisaUniversityWorldGames)
+            if (_competitionEvent.CompetitionSetting.CompetitionType == CompetitionType.WinterUniversiade)
             {
                 participantObject.Discipline.DisciplineEntry = GetDisciplineEntries(person);
             }

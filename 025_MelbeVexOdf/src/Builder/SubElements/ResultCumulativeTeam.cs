@@ -128,8 +128,8 @@ namespace MelbeVex.Odf.Builder.SubElements
                 ResultType = null
             };
 
-            // A positive total rank yields points. With no rank, an entry status other than ranked
-            // yields an invalid-result mark. A ranked status with no rank leaves Rank, Result and
+            // A positive total rank yields points. With no rank, an entry status other than active
+            // yields an invalid-result mark. An active status with no rank leaves Rank, Result and
             // ResultType null.
             if (teamRank.TotalRank > 0)
             {
@@ -137,7 +137,7 @@ namespace MelbeVex.Odf.Builder.SubElements
                 resultType.ResultType = "POINTS";
                 resultType.Result = teamRank.TotalTeamPoints.ToOdfPoints();
             }
-            else if (teamRank.EntryStatus != EntryStatus.RANKED_COMPETITOR)
+            else if (teamRank.EntryStatus != EntryStatus.Active)
             {
                 resultType.ResultType = "IRM";
                 resultType.IRM = OutputNames.GetInvalidResultMarkName(teamRank.EntryStatus);

@@ -275,7 +275,7 @@ public class FederationScoreBoardControlHub : Hub, IScoreBoardControlHub
                 {
                     switch (request.PlaceToShow)
                     {
-                        case Place.VictoryCeremony:
+                        case Place.Title:
                             var segment = session.Load<Segment>(request.SegmentId);
                             var pageCreator = PagesFactory.GetVictoryCeremonyPage();
                             var pageData = await pageCreator.CreatePage(segment.ParentCategory.Name);

@@ -352,7 +352,7 @@ namespace MelbeVex.RunSegment
             var clockDetails = new ClockDetails();
             switch (args.Type)
             {
-                case ScoreboardScreenType.LiveClock:
+                case ScoreboardScreenType.ShowClock:
                     clockDetails.ShowClock = true;
                     await PublishClockChanges(clockDetails);
                     break;

@@ -169,13 +169,14 @@ public class OlympicScoreBoardControlHub : Hub, IScoreBoardControlHub
             var competitorResult = session.Get<CompetitorResult>(request.CompetitorIdentifier);
             var participatingCompetitor = competitorResult.Entry.Competitor.GetParticipatingCompetitor(segment, competitorResult.Competitor);
 
-            // Which accreditation map is searched depends on the category type. Single and Solo
-            // use person accreditations, Couple and IndividualApparatus use couple accreditations.
+            // Which accreditation map is searched depends on the category type. Men, Ladies and
+            // SoloIceDance use person accreditations, Pairs and IceDance use couple accreditations.
             // Any other type leaves the identifier as an empty string.
             switch(segment.ParentCategory.Type)
             {
-                case Category.Types.Single:
-                case Category.Types.Solo:
+                case Category.Types.Men:
+                case Category.Types.Ladies:
+                case Category.Types.SoloIceDance:
                 {
                     // The pattern match also requires a non-null Person, so a single without a
                     // person keeps the empty identifier.
@@ -186,8 +187,8 @@ public class OlympicScoreBoardControlHub : Hub, IScoreBoardControlHub
 
                     break;
                 }
-                case Category.Types.Couple:
-                case Category.Types.IndividualApparatus:
+                case Category.Types.Pairs:
+                case Category.Types.IceDance:
                 {
                     if(participatingCompetitor is Couple couple)
                     {
@@ -269,9 +270,9 @@ public class OlympicScoreBoardControlHub : Hub, IScoreBoardControlHub
             transaction.Rollback();
         }
 
-        // Only the two athlete result screens raise IntermediateResultSent, and only after the
+        // Only the intermediate results screen raises IntermediateResultSent, and only after the
         // session has been closed; other result screens send no such notice.
-        if(request.Screen == Screen.ResultAthlete || request.Screen == Screen.ResultAthleteModus7)
+        if(request.Screen == Screen.IntermediateResults)
         {
             _eventAggregator.GetEvent<IntermediateResultSent>().Publish(true);
         }

@@ -200,9 +200,9 @@ namespace MelbeVex.Television
                     transaction.Rollback();
                 }
             }
-            // Only the two intermediate individual screens raise IntermediateResultSent, and only
-            // after the session has been closed.
-            if (request.Screen == Screen.IntermediateIndividualNext || request.Screen == Screen.IntermediateIndividual)
+            // Only the intermediate results screen raises IntermediateResultSent, and only after
+            // the session has been closed.
+            if (request.Screen == Screen.IntermediateResults)
             {
                 _eventAggregator.GetEvent<IntermediateResultSent>().Publish(true);
             }

@@ -36,8 +36,8 @@ public class MessageListener
 
     void HandleResultChanged(ResultInformation resultInformation)
     {
-        // Only Temporary2 results trigger regeneration; every other result type is ignored.
-        if (resultInformation.Result != ResultType.Temporary2)
+        // Only CompleteScore results trigger regeneration; every other result type is ignored.
+        if (resultInformation.Result != ResultType.CompleteScore)
         {
             return;
         }

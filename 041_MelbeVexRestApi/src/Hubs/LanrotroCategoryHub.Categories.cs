@@ -467,17 +467,16 @@ public class LanrotroCategoryHub : LanrotroBaseHub
         if (!categoryLevel.HasValue)
             return default;
         return categoryLevel.Value switch { 
-            CategoryLevelEnum.Undefined => Category.Levels.Undefined, 
-            CategoryLevelEnum.Youth => Category.Levels.Youth,
-            CategoryLevelEnum.Promises => Category.Levels.Promises,
-            CategoryLevelEnum.Neoface => Category.Levels.Neoface,
-            CategoryLevelEnum.Paw => Category.Levels.Paw,
-            CategoryLevelEnum.Juvenile => Category.Levels.Juvenile,
-            CategoryLevelEnum.Beginner => Category.Levels.Beginner,
-            CategoryLevelEnum.Novice => Category.Levels.Novice, 
+            CategoryLevelEnum.Senior => Category.Levels.Senior,
             CategoryLevelEnum.Junior => Category.Levels.Junior,
-            CategoryLevelEnum.Senior => Category.Levels.Senior, 
+            CategoryLevelEnum.SeniorElite12 => Category.Levels.SeniorElite12,
+            CategoryLevelEnum.AdvancedNovice => Category.Levels.AdvancedNovice,
+            CategoryLevelEnum.IntermediateNovice => Category.Levels.IntermediateNovice,
+            CategoryLevelEnum.BasicNovice => Category.Levels.BasicNovice,
+            CategoryLevelEnum.Adult => Category.Levels.Adult,
+            CategoryLevelEnum.MixedAge => Category.Levels.MixedAge,
             CategoryLevelEnum.Masters => Category.Levels.Masters,
+            CategoryLevelEnum.Custom => Category.Levels.Custom,
             _ => Category.Levels.Undefined, 
         };
     }
@@ -488,15 +487,15 @@ public class LanrotroCategoryHub : LanrotroBaseHub
             return default;
 
         return categoryType.Value switch { 
-            CategoryTypeEnum.Single => Category.Types.Single, 
-            CategoryTypeEnum.IceDance => Category.Types.IceDance,
+            CategoryTypeEnum.Women => Category.Types.Ladies,
+            CategoryTypeEnum.Men => Category.Types.Men,
             CategoryTypeEnum.Pairs => Category.Types.Pairs,
-            CategoryTypeEnum.Theater => Category.Types.Theater,
-            CategoryTypeEnum.Team => Category.Types.Team,
-            CategoryTypeEnum.Artistic => Category.Types.Artistic,
-            CategoryTypeEnum.Adaptive => Category.Types.Adaptive,
+            CategoryTypeEnum.IceDance => Category.Types.IceDance,
             CategoryTypeEnum.SynchronizedSkating => Category.Types.SynchronizedSkating,
-            CategoryTypeEnum.School => Category.Types.School,
+            CategoryTypeEnum.SoloIceDance => Category.Types.SoloIceDance,
+            CategoryTypeEnum.UsfsSingles => Category.Types.UsSingles,
+            CategoryTypeEnum.UsfsCouples => Category.Types.UsCouples,
+            CategoryTypeEnum.UsfsTeams => Category.Types.UsTeams,
             _ => Category.Types.Adaptive,
         };
     }

@@ -70,13 +70,13 @@ namespace MelbeVex.RestApi.Hubs
             // Any type not listed here is stored with the Unknown function.
             return officialType switch
             {
-                OfficialTypeEnum.HeadMarshal => OfficialFunction.HeadMarshal,
-                OfficialTypeEnum.Marshal => OfficialFunction.Marshal,
+                OfficialTypeEnum.Referee => OfficialFunction.Referee,
+                OfficialTypeEnum.Judge => OfficialFunction.Judge,
                 OfficialTypeEnum.TechnicalController => OfficialFunction.TechnicalController,
-                OfficialTypeEnum.HeadOfCompetition => OfficialFunction.HeadOfCompetition,
-                OfficialTypeEnum.ChiefAccountant => OfficialFunction.ChiefAccountant,
-                OfficialTypeEnum.ProfessionalReferee => OfficialFunction.ProfessionalReferee,
-                OfficialTypeEnum.ProfessionalScorer => OfficialFunction.ProfessionalScorer,
+                OfficialTypeEnum.TechnicalSpecialist => OfficialFunction.TechnicalSpecialist,
+                OfficialTypeEnum.AssistantTechnicalSpecialist => OfficialFunction.AssistantTechnicalSpecialist,
+                OfficialTypeEnum.DataOperator => OfficialFunction.DataOperator,
+                OfficialTypeEnum.ReplayOperator => OfficialFunction.ReplayOperator,
                 _ => OfficialFunction.Unknown
             };
         }

@@ -305,17 +305,17 @@ public class LanrotroSegmentHub : LanrotroBaseHub
 
     internal Segment.Types MapSegmentType(SegmentTypeEnum? segmentType)
     {
-        // A missing type, CombinedLesson and any unknown value all map to Single.
+        // A missing type and any unknown value map to Single.
         if (!segmentType.HasValue)
             return Segment.Types.Single;
 
         return segmentType.Value switch
         {
-            SegmentTypeEnum.Single => Segment.Types.Single,
-            SegmentTypeEnum.OnlyFreeSegment => Segment.Types.OnlyFreeSegment,
-            SegmentTypeEnum.OnlyShortSegment => Segment.Types.OnlyShortSegment,
+            SegmentTypeEnum.ShortProgram => Segment.Types.Short,
+            SegmentTypeEnum.FreeSkating => Segment.Types.Free,
+            SegmentTypeEnum.PatternDanceWithKeyPoints => Segment.Types.PatternDanceWithKeyPoint,
+            SegmentTypeEnum.PatternDanceWithoutKeyPoints => Segment.Types.PatternDanceWithoutKeyPoint,
             SegmentTypeEnum.Exhibition => Segment.Types.Exhibition,
-            SegmentTypeEnum.CombinedLesson => Segment.Types.Single,
             _ => Segment.Types.Single,
         };
     }

@@ -80,9 +80,7 @@ namespace ServiceContracts.ScoreBoard
         TeamResult, 
         WarmupGroup,
         ResultAthlete,
-        ResultAthleteModus7,
         IntermediateIndividual,
-        IntermediateIndividualNext,
         CurrentResult = 16,
         ResultsTeamMedal = 17,
         RankLineThrower = 18,
@@ -101,6 +99,5 @@ namespace ServiceContracts.ScoreBoard
         Title = 5,
         Fourth = 4,
         NextEntranceWinnerName = 6,
-        VictoryCeremony = 7,
     }
 }

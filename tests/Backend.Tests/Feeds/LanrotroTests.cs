@@ -6,8 +6,8 @@ namespace Backend.Tests.Feeds;
 
 /// <summary>
 /// The federation REST API (part 041, LanrotroHub) against the stand-in in stubs/LanrotroServer:
-/// categories, segments, competitors and people are pulled into the database, segment results are
-/// sent back, and a wrong key is refused.
+/// categories, segments, competitors, people and officials are pulled into the database, segment
+/// results are sent back, and a wrong key is refused.
 /// </summary>
 public class LanrotroTests
 {
@@ -49,9 +49,14 @@ public class LanrotroTests
         BackendProcess.MariaDb("USE `" + backend.DatabaseName + "`; " + sql).Trim();
 
     [Fact]
-    public async Task Categories_segments_and_people_are_pulled_into_the_database()
+    public async Task Categories_segments_people_and_officials_are_pulled_under_their_types()
     {
         await using var server = await StartServerAsync();
+        server.Serve("/api/competition/categories", CATEGORIES.TrimEnd().TrimEnd(']') + """
+            ,{"CategoryId": 32, "Name": "Junior Women", "CategoryType": "Women", "CategoryLevel": "Junior", "OrderInCompetition": 2,
+              "Segments": [{"SegmentId": 321, "Name": "Short Program", "SegmentType": "ShortProgram", "OrderWithinCategory": 1}]}]
+            """);
+        server.Serve("/api/competition/officials", """[{"PersonId": 5002, "OfficialType": ["Referee"]}]""");
         await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
         var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
 
@@ -62,10 +67,15 @@ public class LanrotroTests
         Assert.Null(categories.ErrorMessage);
         var people = await hub.Invoke<GetPeopleResponse>("GetPeople");
         Assert.Null(people.ErrorMessage);
+        var officials = await hub.Invoke<GetOfficialsResponse>("GetOfficials");
+        Assert.Null(officials.ErrorMessage);
 
-        Assert.Equal("31\tJunior Pairs", Query(backend, "SELECT ExternalCategoryId, Name FROM Category"));
-        Assert.Equal("311", Query(backend, "SELECT ExternalSegmentId FROM Segment"));
+        // Category.Types Pairs = 2, Ladies = 1; Levels Junior = 1; Segment.Types Short = 0; OfficialFunction Referee = 6.
+        Assert.Equal("31\tJunior Pairs\t2\t1\n32\tJunior Women\t1\t1",
+            Query(backend, "SELECT ExternalCategoryId, Name, Type, Level FROM Category ORDER BY ExternalCategoryId"));
+        Assert.Equal("311\t0\n321\t0", Query(backend, "SELECT ExternalSegmentId, SegmentType FROM Segment ORDER BY ExternalSegmentId"));
         Assert.Equal("5001\tBerg\n5002\tDahl", Query(backend, "SELECT ExternalPersonId, LastName FROM Person ORDER BY ExternalPersonId"));
+        Assert.Equal("Dahl\t6", Query(backend, "SELECT p.LastName, o.OfficialFunction FROM OfficialInCompetition o JOIN Person p ON p.Id = o.Person_Id"));
         Assert.All(server.Requests, request => Assert.StartsWith("GET /api/competition", request));
     }
 

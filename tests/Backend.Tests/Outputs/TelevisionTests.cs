@@ -14,8 +14,9 @@ namespace Backend.Tests.Outputs;
 
 /// <summary>
 /// Television graphics (part 035) are a licensed feature: without a licence the control hub
-/// refuses the user interface; with it the screens go to clients connected as TVG. The television
-/// hub broadcasts only with the hot backup feature too, in the main mode.
+/// refuses the user interface; with it the screens go to clients connected as TVG, and an
+/// intermediate result reaches the live clients too. The television hub broadcasts only with the
+/// hot backup feature too, in the main mode.
 /// </summary>
 [Collection("Backend")]
 public class TelevisionTests
@@ -69,5 +70,15 @@ public class TelevisionTests
         Assert.Equal("1", (await presented.Task.WaitAsync(TimeSpan.FromSeconds(20))).StartNumber);
         Assert.Equal("TV", (await connection.Task.WaitAsync(TimeSpan.FromSeconds(20))).ConnectionId);
         Assert.Equal("Television", (await keepAlive.Task.WaitAsync(TimeSpan.FromSeconds(20))).ConnectionId);
+    }
+
+    [Fact]
+    public async Task With_the_television_licence_an_intermediate_result_reaches_the_television_and_the_live_clients()
+    {
+        await using var licensed = await LicensedOutput.StartAsync(BackendProcess.Grant(UserMode.NotAllowed, PermissionForFeature.Television, PermissionForFeature.HotBackup), "TVG", "TelevisionHub");
+
+        var shown = await licensed.PresentIntermediateResultAsync(await BackendProcess.ConnectedAsync(licensed.Client.GetTelevisionControlHub()));
+
+        Assert.Equal(Screen.IntermediateResults, shown.Screen);
     }
 }

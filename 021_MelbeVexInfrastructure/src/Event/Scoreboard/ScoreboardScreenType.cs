@@ -29,7 +29,6 @@ namespace MelbeVex.Infrastructure.Event.Scoreboard
         ClearResult,
         ClearStartnumber,
         Athlete,
-        LiveClock,
         NetTimeClock,
         RealClock,
     }

@@ -14,14 +14,6 @@ namespace ServiceContracts.Lanrotro.Enums
         Adult,
         MixedAge,
         Masters,
-        Custom,
-        Undefined,
-        Youth,
-        Promises,
-        Neoface,
-        Paw,
-        Juvenile,
-        Beginner,
-        Novice
+        Custom
     }
 }

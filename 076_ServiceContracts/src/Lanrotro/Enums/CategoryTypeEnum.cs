@@ -14,12 +14,6 @@ namespace ServiceContracts.Lanrotro.Enums
         SoloIceDance,
         UsfsSingles,
         UsfsCouples,
-        UsfsTeams,
-        Single,
-        Theater,
-        Team,
-        Artistic,
-        Adaptive,
-        School
+        UsfsTeams
     }
 }

@@ -23,18 +23,6 @@ namespace ServiceContracts.Lanrotro.Enums
         [Description("Data Operator")]
         DataOperator = 6,
         [Description("Replay Operator")]
-        ReplayOperator = 7,
-        [Description("Head Marshal")]
-        HeadMarshal = 8,
-        [Description("Marshal")]
-        Marshal = 9,
-        [Description("Head of Competition")]
-        HeadOfCompetition = 10,
-        [Description("Chief Accountant")]
-        ChiefAccountant = 11,
-        [Description("Professional Referee")]
-        ProfessionalReferee = 12,
-        [Description("Professional Scorer")]
-        ProfessionalScorer = 13
+        ReplayOperator = 7
     }
 }

@@ -10,9 +10,5 @@ namespace ServiceContracts.Lanrotro.Enums
         PatternDanceWithKeyPoints,
         PatternDanceWithoutKeyPoints,
         Exhibition,
-        Single,
-        OnlyFreeSegment,
-        OnlyShortSegment,
-        CombinedLesson,
     }
 }

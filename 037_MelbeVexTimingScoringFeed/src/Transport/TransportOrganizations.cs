@@ -21,9 +21,9 @@ public class TransportOrganizations : TransportStateInfoBase, ITransportOrganiza
 
         foreach (var person in persons)
         {
-            // Universities are only published for the JudgingFigureSkating competition type; clubs
+            // Universities are only published for the WinterUniversiade competition type; clubs
             // are published for every type.
-            if ((person is not null) && (competitionSetting.CompetitionType == CompetitionType.JudgingFigureSkating) && (person.Single?.University is not null))
+            if ((person is not null) && (competitionSetting.CompetitionType == CompetitionType.WinterUniversiade) && (person.Single?.University is not null))
             {
                 var university = person.Single.University;
                 var universityTransport = GetUniversityTransport(university);
@@ -40,15 +40,15 @@ public class TransportOrganizations : TransportStateInfoBase, ITransportOrganiza
         }
 
         // Couples contribute only their university, never a club, and only for
-        // JudgingFigureSkating; a null couple is skipped by the null-conditional check.
-        organizations.AddRange(couples.Where(couple => competitionSetting.CompetitionType == CompetitionType.JudgingFigureSkating)
+        // WinterUniversiade; a null couple is skipped by the null-conditional check.
+        organizations.AddRange(couples.Where(couple => competitionSetting.CompetitionType == CompetitionType.WinterUniversiade)
                                       .Where(couple => couple?.University is not null)
                                       .Select(couple => couple.University)
                                       .Select(university => GetUniversityTransport(university)));
 
         foreach (var team in teams)
         {
-            if ((team is not null) && (competitionSetting.CompetitionType == CompetitionType.JudgingFigureSkating) && (team.University is not null))
+            if ((team is not null) && (competitionSetting.CompetitionType == CompetitionType.WinterUniversiade) && (team.University is not null))
             {
                 var university = team.University;
                 var universityTransport = GetUniversityTransport(university);
@@ -64,7 +64,7 @@ public class TransportOrganizations : TransportStateInfoBase, ITransportOrganiza
 
         foreach (var synchronizedTeam in synchronizedTeams)
         {
-            if ((synchronizedTeam is not null) && (competitionSetting.CompetitionType == CompetitionType.JudgingFigureSkating) && (synchronizedTeam.University is not null))
+            if ((synchronizedTeam is not null) && (competitionSetting.CompetitionType == CompetitionType.WinterUniversiade) && (synchronizedTeam.University is not null))
             {
                 var university = synchronizedTeam.University;
                 var universityTransport = GetUniversityTransport(university);

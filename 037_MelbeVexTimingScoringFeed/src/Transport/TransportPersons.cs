@@ -101,9 +101,9 @@ public class TransportPersons : TransportStateInfoBase, ITransportPersons
                 };
             }
 
-            // Same rule as the organisation feed: a university link only for JudgingFigureSkating,
+            // Same rule as the organisation feed: a university link only for WinterUniversiade,
             // a club link for any type.
-            if (competitionSetting.CompetitionType == CompetitionType.JudgingFigureSkating && person.Single?.University is not null)
+            if (competitionSetting.CompetitionType == CompetitionType.WinterUniversiade && person.Single?.University is not null)
             {
                 var universityName = person.Single.University.Name;
                 var universityTransport = GetUniversityRelation(personId, universityName);

@@ -65,7 +65,5 @@ namespace ServiceContracts.Events
         Age,
 
         IceDance = 25,
-
-        University = 37,
     }
 }

@@ -41,10 +41,6 @@ public enum CompetitionType
     FigureSkatingChampionship = 31,
     Synchronized = 32,
     Grandfinal = 33,
-    IceSkateOwg = 34,
-    IceSkateWuniversiade = 35,
-    IceSkateWyog = 36,
-    FisaUniversityWorldGames = 37,
     EVENT_MIXED = 38,
     DonaldsCup = 39,
     ICEDANCE = 40,
@@ -55,5 +51,4 @@ public enum CompetitionType
     TeamFigureSkating = 45,
     Teams = 46,
     Trophy_of_Nations = 47,
-    JudgingFigureSkating = 48,
 }

@@ -182,7 +182,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
 
             // With no settings returned, the competition is treated as non-university and the tab
             // is removed.
-            if (settings is null || settings.CompetitionType != CompetitionType.University)
+            if (settings is null || settings.CompetitionType != CompetitionType.WinterUniversiade)
             {
                 if (universityView != null) region.Remove(universityView);
             }

@@ -133,7 +133,7 @@ namespace MelbeVex.RunSegment.Helpers
                 case Segment.Types.PatternDanceWithKeyPoint:
                 case Segment.Types.PatternDanceWithoutKeyPoint:
 
-                    // The original dance and technoshow factors fall below 1 for the listed lower
+                    // The pattern dance factors fall below 1 for the listed lower
                     // levels and are 1 elsewhere.
                     switch (segment.ParentCategory.Level)
                     {

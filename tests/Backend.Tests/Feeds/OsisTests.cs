@@ -13,7 +13,7 @@ namespace Backend.Tests.Feeds;
 /// </summary>
 public class OsisTests
 {
-    private static async Task SaveAddressAsync(ServiceFactory client, FramedTcpServer server)
+    internal static async Task SaveAddressAsync(ServiceFactory client, FramedTcpServer server)
     {
         var hub = await BackendProcess.ConnectedAsync(client.GetOsisHub());
         await hub.Invoke<OsisConnectionSettingsResponse>("SaveOsisConnectionSettings", new SaveOsisConnectionSettingsRequest

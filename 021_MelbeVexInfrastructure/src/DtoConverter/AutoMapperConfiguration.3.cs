@@ -81,7 +81,8 @@ public partial class AutoMapperConfiguration : Profile
 
         CreateMap<CategoryParameterDto, Category>().ForMember(category => category.Id, un => un.Ignore());
 
-        CreateMap<Category, CategoryDto>().ForMember(dto => dto.ParentEventType, un => un.Ignore())
+        CreateMap<Category, CategoryDto>().ForMember(dto => dto.ParentEventType, un =>
+                un.MapFrom(category => category.ParentEvent.IsTeamCompetition ? ParentEventType.TeamEvent : ParentEventType.Event))
             .ForMember(dto => dto.CodeIndex,
                 un => un.MapFrom(category => category.CodeIndex.MapToCodeIndexValue()));
 

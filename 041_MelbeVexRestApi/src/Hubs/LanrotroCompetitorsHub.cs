@@ -161,7 +161,7 @@ public class LanrotroCompetitorsHub : LanrotroBaseHub
                     // In these categories a competitor without RegisteredPartnerPersonId leaves
                     // competitor null. The empty transaction still commits and is counted as a
                     // success, with no entry written.
-                    if (category.Type is Category.Types.IceDancePair or Category.Types.SynchronizedDancePair or Category.Types.SynchronizedFigureSkatingPair)
+                    if (category.Type is Category.Types.Pairs or Category.Types.IceDance or Category.Types.UsCouples)
                     {
                         if (lanrotroCompetitor.RegisteredPartnerPersonId.HasValue)
                         {
@@ -224,7 +224,7 @@ public class LanrotroCompetitorsHub : LanrotroBaseHub
                             }
                         }
                     }
-                    else if (category.Type is Category.Types.IceDanceSingle or Category.Types.SynchronizedDanceSingle or Category.Types.Pairs or Category.Types.SynchronizedFigureSkatingSingle)
+                    else if (category.Type is Category.Types.Men or Category.Types.Ladies or Category.Types.SoloIceDance or Category.Types.UsSingles)
                     {
                         if (existingPeople.TryGetValue(lanrotroCompetitor.PersonId!.Value, out var person))
                         {

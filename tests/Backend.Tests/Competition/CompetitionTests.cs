@@ -104,6 +104,26 @@ public class CompetitionTests
     }
 
     [Fact]
+    public async Task A_team_event_lists_its_category_under_the_team_event_type()
+    {
+        var setup = await CreateCompetitionAsync(_fixture.Client, "Team Cup");
+        var hub = await Hub(c => c.GetCompetitionOnlyHub());
+        var teamEvent = (await hub.Invoke<SaveEventResponse>("SaveCompetition", new SaveEventRequest
+        {
+            Setting = new CompetitionDetailsDto { Name = "Team Event", ShortName = "TE", IsTeamCompetition = true, SettingsId = setup.Competition.SettingsId }
+        })).Detail;
+        await (await Hub(c => c.GetCompetitionHub())).Invoke<SaveCategoryResponse>("SaveCategory", new SaveCategoryRequest
+        {
+            Setting = new CategoryDto { ParentEventId = teamEvent.Id, Type = CategoryTypeDto.Men, Level = Level.Senior, Name = "Team Men", ShortName = "TM" }
+        });
+
+        var list = await hub.Invoke<GetCompetitionListResponse>("GetCompetitionList", new GetCompetitionListRequest { SettingsId = setup.Competition.SettingsId });
+
+        Assert.Equal(new[] { (false, ParentEventType.Event), (true, ParentEventType.TeamEvent) },
+            list.Competitions.OrderBy(c => c.IsTeamCompetition).Select(c => (c.IsTeamCompetition, Assert.Single(c.Categories).ParentEventType)));
+    }
+
+    [Fact]
     public async Task Entries_and_a_segment_are_read_back_from_the_category()
     {
         var setup = await CreateCompetitionAsync(_fixture.Client, "Entry Cup");

@@ -18,9 +18,8 @@ public class LanrotroTests
          "Season": "2425", "StartDate": "2025-03-01T00:00:00", "EndDate": "2025-03-02T00:00:00", "Categories": []}
         """;
 
-    // The competitor import takes one person per competitor for categories of type Pairs.
     private const string CATEGORIES = """
-        [{"CategoryId": 31, "Name": "Junior Pairs", "CategoryType": "Pairs", "CategoryLevel": "Junior", "OrderInCompetition": 1,
+        [{"CategoryId": 31, "Name": "Junior Women", "CategoryType": "Women", "CategoryLevel": "Junior", "OrderInCompetition": 1,
           "Segments": [{"SegmentId": 311, "Name": "Short Program", "ShortName": "SP", "SegmentType": "ShortProgram",
                         "OrderWithinCategory": 1, "NumberOfJudges": 3}]}]
         """;
@@ -49,14 +48,15 @@ public class LanrotroTests
         BackendProcess.MariaDb("USE `" + backend.DatabaseName + "`; " + sql).Trim();
 
     [Fact]
-    public async Task Categories_segments_people_and_officials_are_pulled_under_their_types()
+    public async Task Categories_segments_people_officials_and_competitors_are_pulled_under_their_types()
     {
         await using var server = await StartServerAsync();
         server.Serve("/api/competition/categories", CATEGORIES.TrimEnd().TrimEnd(']') + """
-            ,{"CategoryId": 32, "Name": "Junior Women", "CategoryType": "Women", "CategoryLevel": "Junior", "OrderInCompetition": 2,
+            ,{"CategoryId": 32, "Name": "Junior Pairs", "CategoryType": "Pairs", "CategoryLevel": "Junior", "OrderInCompetition": 2,
               "Segments": [{"SegmentId": 321, "Name": "Short Program", "SegmentType": "ShortProgram", "OrderWithinCategory": 1}]}]
             """);
         server.Serve("/api/competition/officials", """[{"PersonId": 5002, "OfficialType": ["Referee"]}]""");
+        server.Serve("/api/competition/categories/32/competitors", """[{"PersonId": 5001, "RegisteredPartnerPersonId": 5002}]""");
         await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
         var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
 
@@ -69,13 +69,18 @@ public class LanrotroTests
         Assert.Null(people.ErrorMessage);
         var officials = await hub.Invoke<GetOfficialsResponse>("GetOfficials");
         Assert.Null(officials.ErrorMessage);
+        foreach (var categoryId in new[] { 31, 32 })
+            Assert.Null((await hub.Invoke<GetCompetitorsResponse>("GetCompetitors", new GetCompetitorsRequest { CategoryId = categoryId })).ErrorMessage);
 
-        // Category.Types Pairs = 2, Ladies = 1; Levels Junior = 1; Segment.Types Short = 0; OfficialFunction Referee = 6.
-        Assert.Equal("31\tJunior Pairs\t2\t1\n32\tJunior Women\t1\t1",
+        // Category.Types Ladies = 1, Pairs = 2; Levels Junior = 1; Segment.Types Short = 0; OfficialFunction Referee = 6.
+        Assert.Equal("31\tJunior Women\t1\t1\n32\tJunior Pairs\t2\t1",
             Query(backend, "SELECT ExternalCategoryId, Name, Type, Level FROM Category ORDER BY ExternalCategoryId"));
         Assert.Equal("311\t0\n321\t0", Query(backend, "SELECT ExternalSegmentId, SegmentType FROM Segment ORDER BY ExternalSegmentId"));
         Assert.Equal("5001\tBerg\n5002\tDahl", Query(backend, "SELECT ExternalPersonId, LastName FROM Person ORDER BY ExternalPersonId"));
         Assert.Equal("Dahl\t6", Query(backend, "SELECT p.LastName, o.OfficialFunction FROM OfficialInCompetition o JOIN Person p ON p.Id = o.Person_Id"));
+        // The women are entered one skater each, the pair as one couple.
+        Assert.Equal("31\t2\t0\n32\t0\t1", Query(backend, "SELECT c.ExternalCategoryId, COUNT(s.Competitor_Id_Pk), COUNT(cp.Competitor_Id_Pk) FROM Entry e JOIN Category c ON c.Id = e.Category_Id "
+            + "LEFT JOIN `Single` s ON s.Competitor_Id_Pk = e.Competitor_Id LEFT JOIN Couple cp ON cp.Competitor_Id_Pk = e.Competitor_Id GROUP BY c.ExternalCategoryId ORDER BY c.ExternalCategoryId"));
         Assert.All(server.Requests, request => Assert.StartsWith("GET /api/competition", request));
     }
 

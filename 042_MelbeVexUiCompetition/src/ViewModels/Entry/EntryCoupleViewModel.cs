@@ -487,13 +487,13 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
         private void SetDirty(bool value) => IsDirty = value;
 
         /// <summary>
-        /// The draw group column shows once any entry has an undefined draw group, a group number
+        /// The draw group column shows once any entry is in the draw group, has a group number
         /// above zero or a non-zero subgroup.
         /// </summary>
         private void SetDrawGroupNumberVisible()
         {
             IsDrawGroupNumberVisible = Entries.Any(wrapper =>
-                wrapper.DrawGroup == DrawGroupDto.Undefined ||
+                wrapper.DrawGroup == DrawGroupDto.DrawGroup ||
                 wrapper.DrawGroupNumber > 0 ||
                 wrapper.DrawSubGroup != 0);
         }

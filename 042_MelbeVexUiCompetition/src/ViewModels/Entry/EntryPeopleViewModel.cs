@@ -565,14 +565,14 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
         }
 
         /// <summary>
-        /// Draw group columns show once any entry is in the final group, has a group number above
+        /// Draw group columns show once any entry is in the draw group, has a group number above
         /// zero or has a subgroup.
         /// </summary>
         private void SetDrawGroupNumberVisible()
         {
             IsDrawGroupNumberVisible = Entries.Any(
                 wrapper =>
-                    wrapper.DrawGroup == DrawGroupDto.Final || wrapper.DrawGroupNumber > 0 ||
+                    wrapper.DrawGroup == DrawGroupDto.DrawGroup || wrapper.DrawGroupNumber > 0 ||
                     wrapper.DrawSubGroup != PartDto.None);
         }
 

@@ -485,9 +485,9 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
 
 		private void SetDrawGroupNumberVisible()
 		{
-			// The column is shown as soon as any entry has draw group X, a draw group number above
+			// The column is shown as soon as any entry is in the draw group, has a draw group number above
 			// 0, or a non-default sub group.
-			IsDrawGroupNumberVisible = Entries.Any(wrapper => wrapper.DrawGroup == DrawGroupDto.X || wrapper.DrawGroupNumber > 0 || wrapper.DrawSubGroup != PartDto.None);
+			IsDrawGroupNumberVisible = Entries.Any(wrapper => wrapper.DrawGroup == DrawGroupDto.DrawGroup || wrapper.DrawGroupNumber > 0 || wrapper.DrawSubGroup != PartDto.None);
 		}
 	}
 }

@@ -1118,10 +1118,10 @@ namespace MelbeVex.Ui.Competition.ViewModels.StartList
             }
 
             // Score and rank sort only after a first segment. The draw column shows only for the
-            // EKC segment type, and the sub-group column only when group 7 is present.
+            // EKC segment type, and the sub-group column only when an entry is in the draw group.
             ShowScoreColumn = !_selectedSegment.IsFirstSegment;
             ShowDrawColumn = _selectedSegment.SegmentType == SegmentTypeDto.EKC;
-            ShowDrawSubColumn = StartList.Any(s => s.DrawGroup.Equals(DrawGroupDto.Group7));
+            ShowDrawSubColumn = StartList.Any(s => s.DrawGroup.Equals(DrawGroupDto.DrawGroup));
             ShowManuallyQColumn = !_selectedCompetition.IsTeamCompetition && !_selectedSegment.IsLastSegment;
             DrawGroupVisibleIndex = 6;
             DrawSubGroupVisibleIndex = 6;
@@ -1139,7 +1139,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.StartList
             }
             else
             {
-                if (StartList.All(s => s.DrawGroup.Equals(DrawGroupDto.NoGroup)))
+                if (StartList.All(s => s.DrawGroup.Equals(DrawGroupDto.None)))
                 {
                     SortIndexDrawGroup = -1;
                     SortIndexDrawSubGroup = -1;
@@ -1161,7 +1161,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.StartList
             }
             else
             {
-                if (StartList.All(s => s.DrawGroup.Equals(DrawGroupDto.NoGroup)))
+                if (StartList.All(s => s.DrawGroup.Equals(DrawGroupDto.None)))
                 {
                     SortIndexDrawGroup = -1;
                 }
@@ -1224,7 +1224,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.StartList
         {
             ItemCountWd = StartList.Count(s => s.Status.Equals(CompetitorStatus.WithDrawn));
             ItemCountDsq = StartList.Count(s => s.Status.Equals(CompetitorStatus.Disqualified));
-            ItemCountDqb = StartList.Count(s => s.Status.Equals(CompetitorStatus.DidNotQualified));
+            ItemCountDqb = StartList.Count(s => s.Status.Equals(CompetitorStatus.DisqualifiedForUnsportsmanlike));
         }
     }
 }

@@ -29,17 +29,7 @@ namespace ServiceContracts.Events.Entries
         [Description("Draw Group")]
         DrawGroup,
 
-        Final,
-
-        Group7,
-
-        NoGroup,
-
         NotAvailable,
-
-        Undefined,
-
-        X,
 
         Old,
 

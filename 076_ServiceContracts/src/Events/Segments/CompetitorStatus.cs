@@ -3,7 +3,8 @@ using System.ComponentModel;
 namespace ServiceContracts.Events.Segments
 {
     /// <summary>
-    /// Disqualified is pinned to 3, so 2 is unused and DisqualifiedForUnsportsmanlike becomes 4.
+    /// Disqualified is pinned to 3, so 2 is unused and DisqualifiedForUnsportsmanlike becomes 4;
+    /// NotProceeding is pinned to 6, so 5 is unused.
     /// </summary>
     public enum CompetitorStatus
     {
@@ -22,9 +23,7 @@ namespace ServiceContracts.Events.Segments
         [Description("Disqualified for unsportsmanlike behaviour")]
         DisqualifiedForUnsportsmanlike,
 
-        DidNotQualified,
-
-        NotProceeding,
+        NotProceeding = 6,
 
         NotYetStarted,
 

@@ -4,6 +4,7 @@ namespace ServiceContracts.Events.Segments
 {
     /// <summary>
     /// Kind of program skated in a segment; pattern dance is split by whether key points are used.
+    /// EKC and Relay are pinned to 5 and 7, so 4 and 6 are unused.
     /// </summary>
     public enum SegmentTypeDto
     {
@@ -19,13 +20,9 @@ namespace ServiceContracts.Events.Segments
         [Description("Pattern Dance (Without Key Points)")]
         PatternDanceWithoutKeyPoint,
 
-        Compulsory,
+        EKC = 5,
 
-        EKC,
-
-        OriginalDance,
-
-        Relay,
+        Relay = 7,
 
         Competition,
 

@@ -263,7 +263,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition.Segments
 
             // Overrides the pattern-dance flag set above, so the dance list follows the segment
             // type alone.
-            ShowDanceList = Detail.SegmentType == SegmentTypeDto.Compulsory || Detail.SegmentType == SegmentTypeDto.OriginalDance;
+            ShowDanceList = Detail.SegmentType == SegmentTypeDto.PatternDanceWithKeyPoint || Detail.SegmentType == SegmentTypeDto.PatternDanceWithoutKeyPoint;
 
             _regionNavigationService = navigationContext.NavigationService;
 

@@ -500,9 +500,9 @@ namespace MelbeVex.RunSegment
 
         private void LockJudgeForMajorityDeduction(JudgeExpertMessageRequest request)
         {
-            // Only the two majority deduction message types change a judge's lock; every other
-            // type returns without opening a session.
-            if (request.Type != JudgeExpertMessageType.SuggestMajorityDeduction && request.Type != JudgeExpertMessageType.RequestMajorityDeduction )
+            // Only the judge's Lock and Unlock change a judge's lock; every other type returns
+            // without opening a session.
+            if (request.Type != JudgeExpertMessageType.Lock && request.Type != JudgeExpertMessageType.Unlock )
             {
                 return;
             }
@@ -526,9 +526,9 @@ namespace MelbeVex.RunSegment
                         return;
                     }
 
-                    // A suggestion locks the judge from the current start number onward; a request
-                    // clears the lock with 0.
-                    judge.LockJudgeFromStartNumber = request.Type == JudgeExpertMessageType.SuggestMajorityDeduction ? resultCompetitor.StartNumber : 0;
+                    // A Lock locks the judge from the current start number onward; an Unlock clears
+                    // the lock with 0.
+                    judge.LockJudgeFromStartNumber = request.Type == JudgeExpertMessageType.Lock ? resultCompetitor.StartNumber : 0;
 
                     // Saving the competitor result is the only save call here; the judge is
                     // reached through the result's parent segment.

@@ -1092,7 +1092,7 @@ namespace MelbeVex.ScoringInterface
         private static void CalculateElementDeduction(ExecutedProgram executedProgram)
         {
             var segmentCategory = executedProgram.Result.ParentSegment.ParentCategory;
-            if (segmentCategory.Type != Category.Types.Pair
+            if (segmentCategory.Type != Category.Types.IceDance
                 && segmentCategory.Type != Category.Types.SynchronizedSkating)
             {
                 return;
@@ -1451,7 +1451,7 @@ namespace MelbeVex.ScoringInterface
             var danceShortNames = new List<string>();
 
             var validationProgram = ValidationProgramFactory.Create(segment);
-            if (category.Type == Category.Types.Pair
+            if (category.Type == Category.Types.IceDance
                 || category.Type == Category.Types.SynchronizedSkating)
             {
                 switch (segment.SegmentType)
@@ -1473,8 +1473,8 @@ namespace MelbeVex.ScoringInterface
                         }
 
                         break;
-                    case Segment.Types.Pattern:
-                    case Segment.Types.RhythmDance:
+                    case Segment.Types.PatternDanceWithKeyPoint:
+                    case Segment.Types.PatternDanceWithoutKeyPoint:
 
                         // Add RD and PD
                         danceShortNames = validationProgram.GetPatternDance(segment.DanceId)
@@ -1561,11 +1561,11 @@ namespace MelbeVex.ScoringInterface
                 case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.RequestElementsAcceptation:
                     context.Clients.All.ElementsAuthorized();
                     break;
-                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.RequestHelpForJudge:
+                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.CheckElements:
                     break;
-                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.AddFreeTextMessage:
+                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.CheckComponents:
                     break;
-                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.FinishScoring:
+                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.ResetHelpRequest:
                     break;
                 default:
                     LoggingWrapper.Warn("Unknown global message");
@@ -1587,13 +1587,13 @@ namespace MelbeVex.ScoringInterface
                 case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.HurryUp:
                     context.Clients.All.HurryUp(judgeInfo.JudgeIndex);
                     break;
-                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.RequestHelpForJudge:
+                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.CheckElements:
                     context.Clients.All.FreeTextMessage(judgeInfo.JudgeIndex, "Please check the element list");
                     break;
-                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.AddFreeTextMessage:
+                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.CheckComponents:
                     context.Clients.All.FreeTextMessage(judgeInfo.JudgeIndex, "Please check the components");
                     break;
-                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.FinishScoring:
+                case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.ResetHelpRequest:
                     context.Clients.All.HelpResolved(judgeInfo.JudgeIndex);
                     break;
                 case ServiceContracts.ExpertLegacy.JudgeExpertMessageType.Lock:

@@ -136,8 +136,8 @@ public class UnitErrorInformation : IUnitErrorInformation
 
 	/// <summary>
 	/// The signs of the info that belong to the element itself, the fall sign last. For jumps and
-	/// throws '!' and 'e' are written in the name, so the info's copies are left out. In Dance and
-	/// FreeStyle the signs are sorted, as the technical panel stores them.
+	/// throws '!' and 'e' are written in the name, so the info's copies are left out. In ice dance and
+	/// synchronized skating the signs are sorted, as the technical panel stores them.
 	/// </summary>
 	private static List<string> GetElementSigns(string elementName, string info, Category category)
 	{
@@ -163,7 +163,7 @@ public class UnitErrorInformation : IUnitErrorInformation
 			}
 		}
 
-		if (category != null && (category.Type == Category.Types.Dance || category.Type == Category.Types.FreeStyle))
+		if (category != null && (category.Type == Category.Types.IceDance || category.Type == Category.Types.SynchronizedSkating))
 		{
 			signs.Sort(StringComparer.Ordinal);
 		}

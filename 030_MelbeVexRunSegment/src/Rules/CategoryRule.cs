@@ -55,12 +55,12 @@ namespace MelbeVex.RunSegment.Rules
                                  Category.Levels.Senior => "S",
                                  Category.Levels.Junior => "J",
                                  Category.Levels.Novice => "R",
-                                 Category.Levels.Intermediate => "I",
+                                 Category.Levels.IntermediateNovice => "I",
                                  Category.Levels.Adult => "V",
-                                 Category.Levels.Advanced => "A",
+                                 Category.Levels.AdvancedNovice => "A",
                                  Category.Levels.Masters => "M",
                                  Category.Levels.Open => "L",
-                                 Category.Levels.Basic => "E",
+                                 Category.Levels.BasicNovice => "E",
                                  _ => string.Empty
                              };
         }

@@ -67,13 +67,13 @@ namespace MelbeVex.ScoringInterface.Helpers
                 ]);
             // Pattern dance needs a non-null element because Group is read directly; any other
             // group gets no segment type.
-            if (noValueElement.Group == ElementGroup.PatternDanceStepSequence ||
-                noValueElement.Group == ElementGroup.PatternDanceStepSequenceSignFlag)
+            if (noValueElement.Group == ElementGroup.PatternDanceWithKeyPoint ||
+                noValueElement.Group == ElementGroup.SoloPatternDanceWithKeyPoint)
             {
                 elementGroupDto.SegmentTypes.Add(SegmentType.StepSequence);
             }
-            else if (noValueElement.Group == ElementGroup.PatternDanceTypeStepSequence ||
-                noValueElement.Group == ElementGroup.PatternDanceTypeStepSequenceSignFlag)
+            else if (noValueElement.Group == ElementGroup.PatternDanceWithoutKeyPoint ||
+                noValueElement.Group == ElementGroup.SoloPatternDanceWithoutKeyPoint)
             {
                 elementGroupDto.SegmentTypes.Add(SegmentType.TypeStepSequence);
             }

@@ -35,10 +35,6 @@ namespace ServiceContracts.ExpertLegacy
 
         AllJudgesOff,
 
-        RequestMajorityDeduction,
-
-        SuggestMajorityDeduction,
-
         HideScreenScore,
 
         HideScreenJudges,
@@ -52,12 +48,6 @@ namespace ServiceContracts.ExpertLegacy
         ShowScreenTechnical,
 
         RequestElementsAcceptation,
-
-        RequestHelpForJudge,
-
-        AddFreeTextMessage,
-
-        FinishScoring,
 
         NewPostSegmentCalculation = 29,
     }

@@ -1,6 +1,8 @@
 using DradeZa.FigureSkating.Scoring.ServiceContracts;
 using LanrotroServer;
 using MelbeVex.Infrastructure.Common.Permissions;
+using Microsoft.AspNetCore.SignalR.Client;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging.Abstractions;
 using ServiceContracts.ExpertLegacy;
 using ServiceContracts.Lanrotro;
@@ -117,6 +119,29 @@ public class ScoringInterfaceTests
         await runSegment.Invoke<Response>("SendJudgeExpertGlobalMessage", new JudgeExpertGlobalMessageRequest { Type = JudgeExpertMessageType.Lock });
 
         Assert.True(await locked.Task.WaitAsync(TimeSpan.FromSeconds(20)));
+    }
+
+    /// <summary>
+    /// The judge details' "check elements" button (JudgeExpertMessageViewModel) asks one judge to check
+    /// the element list. FreeTextMessage carries two arguments, which 076's IHubProxy can't hear, so the
+    /// device listens on a connection of its own.
+    /// </summary>
+    [Fact]
+    public async Task A_judges_check_elements_request_reaches_the_scoring_devices_as_text()
+    {
+        await using var backend = await BackendProcess.StartAsync();
+        RunSegmentTests.SeedShortProgram(backend);
+        await using var client = backend.CreateClient();
+        var runSegment = await BackendProcess.ConnectedAsync(client.GetRunSegmentHub());
+        await runSegment.Invoke<Response>("SelectSegment", new SelectSegmentRequest { SegmentId = RunSegmentTests.SegmentId });
+        await using var device = new HubConnectionBuilder().WithUrl($"{backend.BaseUrl}/signalr/scoringInterfaceHub?Client=Scoring&ClientSecret=Scoring").AddNewtonsoftJsonProtocol().Build();
+        var text = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously);
+        device.On<int, string>("FreeTextMessage", (judge, message) => text.TrySetResult(judge + ": " + message));
+        await device.StartAsync();
+
+        await runSegment.Invoke<Response>("SendJudgeExpertMessage", new JudgeExpertMessageRequest { JudgeIndex = 2, Type = JudgeExpertMessageType.CheckElements });
+
+        Assert.Equal("2: Please check the element list", await text.Task.WaitAsync(TimeSpan.FromSeconds(20)));
     }
 
     [Fact]

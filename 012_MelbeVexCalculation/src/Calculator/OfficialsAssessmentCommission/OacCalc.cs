@@ -644,7 +644,7 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
             {
                 // Novice categories may go one step lower (-4) before being flagged; all others
                 // are capped at -3.
-                if (category.Level != Category.Levels.Novice)
+                if (category.Level != Category.Levels.AdvancedNovice && category.Level != Category.Levels.IntermediateNovice)
                 {
                     return IsGoeHigherThan(judgement, unitIndex, -3);
                 }
@@ -658,7 +658,7 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
                 return IsGoeHigherThan(judgement, unitIndex, -3);
             }
 
-            if (category.Level == Category.Levels.Novice || category.Level == Category.Levels.BasicNovice)
+            if (category.IsNoviceCategory())
             {
                 // For choreographic elements in novice and basic novice categories, '!' caps the
                 // GOE at 3 and 'e' caps it at 4. '!' is checked first.

@@ -636,9 +636,9 @@ public partial class TechnicalPanelHub : Hub, ITechnicalPanelInput, IExpertUnitI
     private static void CalculateElementDeduction(ExecutedProgram executedProgram)
     {
         Category category = executedProgram.Result.ParentSegment.ParentCategory;
-        // Element deductions are summed only for Dance and FreeStyle categories; other categories
-        // keep whatever value they already had.
-        if (category.Type != Category.Types.Dance && category.Type != Category.Types.FreeStyle)
+        // Element deductions are summed only for ice dance and synchronized skating categories;
+        // other categories keep whatever value they already had.
+        if (category.Type != Category.Types.IceDance && category.Type != Category.Types.SynchronizedSkating)
         {
             return;
         }
@@ -872,26 +872,26 @@ public partial class TechnicalPanelHub : Hub, ITechnicalPanelInput, IExpertUnitI
         // A null info never takes the early return and is passed on to the cache as null.
         if ((unitInfoDto != null) && (info != null) && ((!string.IsNullOrEmpty(info)) || string.IsNullOrEmpty(unitInfoDto.ElementName)))
         {
-            // Info already holding a fall marker is kept as is, except in Dance or FreeStyle when
-            // the old or new info has '!' or 'e'. The first check on 'F' already covers the "F2",
-            // "F3" and "Fx" cases.
+            // Info already holding a fall marker is kept as is, except in ice dance or synchronized
+            // skating when the old or new info has '!' or 'e'. The first check on 'F' already
+            // covers the "F2", "F3" and "Fx" cases.
             if (unitInfoDto.Info.Contains('F'.ToString()) || unitInfoDto.Info.Contains("F2") || unitInfoDto.Info.Contains("F3") || unitInfoDto.Info.Contains("Fx"))
             {
-                if (((category.Type != Category.Types.Dance) && (category.Type != Category.Types.FreeStyle)) || (!unitInfoDto.Info.Contains('!') && !unitInfoDto.Info.Contains('e') && !info.Contains('!') && !info.Contains('e')))
+                if (((category.Type != Category.Types.IceDance) && (category.Type != Category.Types.SynchronizedSkating)) || (!unitInfoDto.Info.Contains('!') && !unitInfoDto.Info.Contains('e') && !info.Contains('!') && !info.Contains('e')))
                 {
                     return unitInfoDto;
                 }
             }
         }
 
-        if (category.Type == Category.Types.Dance || category.Type == Category.Types.FreeStyle)
+        if (category.Type == Category.Types.IceDance || category.Type == Category.Types.SynchronizedSkating)
         {
             if (info != null)
             {
                 if (info.Contains('!') || info.Contains('e'))
                 {
-                    // In Dance and FreeStyle, info containing '!' or 'e' is stored with its
-                    // characters sorted, so equal sets of markers give the same string.
+                    // In ice dance and synchronized skating, info containing '!' or 'e' is stored
+                    // with its characters sorted, so equal sets of markers give the same string.
                     info = string.Concat(info.OrderBy(c => c));
                 }
             }

@@ -54,9 +54,9 @@ public class FederationScoreBoardControlHub : Hub, IScoreBoardControlHub
                     // The segment comes from the run cache rather than the request, so Clear
                     // always targets the segment currently being run.
                     var segment = session.Get<Segment>(RunSegmentCache.GetSegmentId());
-                    // TimeTable clears only the timer page; any other ClearType replaces the main
+                    // ClockOnly clears only the timer page; any other ClearType replaces the main
                     // page with an empty one and also blanks the timer page.
-                    if (request.Clear == ClearType.TimeTable)
+                    if (request.Clear == ClearType.ClockOnly)
                     {
                         await CreateEmptyTimePage(segment);
                     }

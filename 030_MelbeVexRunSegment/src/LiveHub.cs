@@ -357,8 +357,8 @@ namespace MelbeVex.RunSegment
                     await PublishClockChanges(clockDetails);
                     break;
 
-                case ScoreboardScreenType.NetTimeClock:
-                case ScoreboardScreenType.RealClock:
+                case ScoreboardScreenType.ClearClock:
+                case ScoreboardScreenType.Clear:
                     clockDetails.ShowClock = false;
                     await PublishClockChanges(clockDetails);
                     break;

@@ -491,8 +491,8 @@ public class OlympicScoreBoardControlHub : Hub, IScoreBoardControlHub
     }
 
     /// <summary>
-    /// Only ClearResult and ClearStartnumber have their own screen type; every other clear value is
-    /// announced as the Athlete screen.
+    /// Only All and ClockOnly have their own screen type (Clear and ClearClock); every other clear
+    /// value is announced as the Athlete screen.
     /// </summary>
     private static ScoreboardScreenType GetScoreboardScreenType(ClearType clearType)
     {
@@ -500,11 +500,11 @@ public class OlympicScoreBoardControlHub : Hub, IScoreBoardControlHub
 
         switch(clearType)
         {
-            case ClearType.ClearResult:
-                scoreboardScreenType = ScoreboardScreenType.ClearResult;
+            case ClearType.All:
+                scoreboardScreenType = ScoreboardScreenType.Clear;
                 break;
-            case ClearType.ClearStartnumber:
-                scoreboardScreenType = ScoreboardScreenType.ClearStartnumber;
+            case ClearType.ClockOnly:
+                scoreboardScreenType = ScoreboardScreenType.ClearClock;
                 break;
             default:
                 scoreboardScreenType = ScoreboardScreenType.Athlete;

@@ -19,7 +19,7 @@ namespace MelbeVex.Print.Extensions
                 case PerformanceStatus.Disqualified:
                     legendTypeCache.AddToLegend(LegendType.Disqualified);
                     break;
-                case PerformanceStatus.DisQualifiedForViolationIe47:
+                case PerformanceStatus.DisqualifiedForUnsportsmanlike:
                     legendTypeCache.AddToLegend(LegendType.DisqualifiedForUnsportsmanlike);
                     break;
             }

@@ -26,11 +26,5 @@ namespace ServiceContracts.Names
         TeamName,
 
         File5,
-        FirstName = 6,
-        FullName1 = 7,
-        MediaFullName = 8,
-        Scoreboard = 9,
-        Scoreboard1 = 10,
-        Scoreboard2 = 11,
     }
 }

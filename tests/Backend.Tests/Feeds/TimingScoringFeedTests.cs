@@ -32,6 +32,13 @@ public class TimingScoringFeedTests
         _fixture = fixture;
     }
 
+    /// <summary>A backend with the feed's purchase (and any further features) in the Olympic mode, its event code T20, its samples recorded in record.</summary>
+    private static Task<BackendProcess> StartFeedAsync(string directory, string record, params PermissionForFeature[] features) =>
+        BackendProcess.StartAsync(
+            settings => { settings["TsfEventCode"] = "T20"; settings["TsfConfigPath"] = directory; },
+            BackendProcess.Grant(UserMode.Olympic, [PermissionForFeature.TimingScoringFeed, .. features]),
+            new Dictionary<string, string> { ["NDDS_STANDIN_RECORD"] = record });
+
     [Fact]
     public async Task Timing_scoring_feed_hub_is_served_but_refuses_its_feed_without_the_purchase()
     {
@@ -54,10 +61,7 @@ public class TimingScoringFeedTests
         var record = Path.Combine(directory, "samples.txt");
         try
         {
-            await using var backend = await BackendProcess.StartAsync(
-                settings => { settings["TsfEventCode"] = "T20"; settings["TsfConfigPath"] = directory; },
-                BackendProcess.Grant(UserMode.Olympic, PermissionForFeature.TimingScoringFeed),
-                new Dictionary<string, string> { ["NDDS_STANDIN_RECORD"] = record });
+            await using var backend = await StartFeedAsync(directory, record);
             RunSegmentTests.SeedShortProgram(backend);
             await using var client = backend.CreateClient();
             var feed = await BackendProcess.ConnectedAsync(client.GetTimingScoringFeedHub());
@@ -84,6 +88,30 @@ public class TimingScoringFeedTests
         }
     }
 
+    /// <summary>The scoreboard's Clear button (All) is announced as the Clear screen, which the feed names CLEAR.</summary>
+    [Fact]
+    public async Task With_the_scoreboard_licence_a_cleared_scoreboard_is_published_as_the_clear_screen()
+    {
+        var directory = Directory.CreateTempSubdirectory("melbevex-feed-").FullName;
+        var record = Path.Combine(directory, "samples.txt");
+        try
+        {
+            await using var backend = await StartFeedAsync(directory, record, PermissionForFeature.Scoreboard);
+            RunSegmentTests.SeedShortProgram(backend);
+            await using var client = backend.CreateClient();
+            await (await BackendProcess.ConnectedAsync(client.GetBackupConfigurationHub())).Invoke<SaveBackupStateResponse>("SaveBackupState", new SaveBackupStateRequest { IsMain = true });
+            await RunSegmentTests.SelectSegmentAndFirstSkaterAsync(await BackendProcess.ConnectedAsync(client.GetRunSegmentHub()));
+
+            await (await BackendProcess.ConnectedAsync(client.GetScoreBoardControlHub())).Invoke<Response>("Clear", new ServiceContracts.ScoreBoard.ClearRequest { Clear = ServiceContracts.ScoreBoard.ClearType.All });
+
+            Assert.Contains("Value=\"CLEAR\"", await RecordedAsync(record, line => line.StartsWith("STF-T20-FSK-Progress") && line.Contains("Code=\"CMD\"")));
+        }
+        finally
+        {
+            Directory.Delete(directory, true);
+        }
+    }
+
     [Fact]
     public async Task With_the_purchase_a_competition_and_its_start_list_are_published_with_their_names_and_start_order()
     {
@@ -91,10 +119,7 @@ public class TimingScoringFeedTests
         var record = Path.Combine(directory, "samples.txt");
         try
         {
-            await using var backend = await BackendProcess.StartAsync(
-                settings => { settings["TsfEventCode"] = "T20"; settings["TsfConfigPath"] = directory; },
-                BackendProcess.Grant(UserMode.Olympic, PermissionForFeature.TimingScoringFeed),
-                new Dictionary<string, string> { ["NDDS_STANDIN_RECORD"] = record });
+            await using var backend = await StartFeedAsync(directory, record);
             await using var client = backend.CreateClient();
             var setup = await CompetitionTests.CreateCompetitionAsync(client, "Feed Cup");
             await PrintTests.DrawAsync(client, setup);

@@ -171,7 +171,7 @@ public class PrintTests
     }
 
     [Fact]
-    public async Task The_entry_lists_of_a_category_and_of_the_competition_hold_the_entered_skaters()
+    public async Task The_entry_lists_of_a_category_and_of_the_competition_hold_the_entered_skaters_and_the_check_list_their_scoreboard_names()
     {
         await using var backend = await StartWithListToolAsync();
         var client = backend.CreateClient();
@@ -196,6 +196,10 @@ public class PrintTests
             Assert.Contains("Anders BERG", text);
             Assert.Contains("Carl DAHL", text);
         }
+        // The entry check list's scoreboard names are the scoreboard's generated long, medium and short names.
+        var checkList = await print.Invoke<CreatePdfResponse>("CreatePdfCompetition", new CreatePdfCompetitionRequest { PrintThat = PrintTable.C017, CompetitionId = new Identifier { Id = setup.Competition.Id } });
+        var berg = Section(checkList, "dataNames").Rows.Cast<DataRow>().Single(row => (string)row["WNAme"] == "Berg");
+        Assert.Equal(("Anders BERG", "BERG A.", "BERG A."), ((string)berg["SCBName1"], (string)berg["SCBName2"], (string)berg["SCBName3"]));
     }
 
     [Fact]

@@ -29,11 +29,11 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataNames.NamesForCompetitor
                 // Only the first entry of each scoreboard output type is used; when that type is
                 // absent, both the name and its flag stay empty or false.
                 scoreboardName1 = outputNames.FirstOrDefault(x =>
-                    x.OutputType == OutputNamesType.Scoreboard)?.Content;
+                    x.OutputType == OutputNamesType.LongName)?.Content;
                 // Last() throws on an empty Content, so a generator returning "" for a scoreboard
                 // line would stop the whole record.
                 scoreboardNameCut1 = outputNames.FirstOrDefault(x =>
-                    x.OutputType == OutputNamesType.Scoreboard)?.Content.Last() == '*';
+                    x.OutputType == OutputNamesType.LongName)?.Content.Last() == '*';
                 if (scoreboardNameCut1)
                 {
                     // Drops only the final '*', so "SMITH J*" becomes "SMITH J" and SCBName1Cut
@@ -46,9 +46,9 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataNames.NamesForCompetitor
             bool scoreboardNameCut2;
             {
                 scoreboardName2 = outputNames.FirstOrDefault(x =>
-                    x.OutputType == OutputNamesType.Scoreboard1)?.Content;
+                    x.OutputType == OutputNamesType.MediumName)?.Content;
                 scoreboardNameCut2 = outputNames.FirstOrDefault(x =>
-                    x.OutputType == OutputNamesType.Scoreboard1)?.Content.Last() == '*';
+                    x.OutputType == OutputNamesType.MediumName)?.Content.Last() == '*';
                 if (scoreboardNameCut2)
                 {
                     scoreboardName2 = scoreboardName2?.Remove(scoreboardName2.Length - 1);
@@ -59,9 +59,9 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataNames.NamesForCompetitor
             bool scoreboardNameCut3;
             {
                 scoreboardName3 = outputNames.FirstOrDefault(x =>
-                    x.OutputType == OutputNamesType.Scoreboard2)?.Content;
+                    x.OutputType == OutputNamesType.ShortName)?.Content;
                 scoreboardNameCut3 = outputNames.FirstOrDefault(x =>
-                    x.OutputType == OutputNamesType.Scoreboard2)?.Content.Last() == '*';
+                    x.OutputType == OutputNamesType.ShortName)?.Content.Last() == '*';
                 if (scoreboardNameCut3)
                 {
                     scoreboardName3 = scoreboardName3?.Remove(scoreboardName3.Length - 1);

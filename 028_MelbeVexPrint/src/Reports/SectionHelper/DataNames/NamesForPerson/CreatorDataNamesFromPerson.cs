@@ -21,25 +21,25 @@ public class CreatorDataNamesFromPerson : ICreatorDataNamesFromPerson
         // When a name type is missing, FirstOrDefault yields null. The name is then null and its
         // Cut flag is false.
         var scoreboardName = ScoreboardNamesGenerator.WithTruncation().GetNamesFrom(person);
-        var scoreBoardName1 = scoreboardName.FirstOrDefault(x => x.OutputType == OutputNamesType.FullName1)?.Content;
+        var scoreBoardName1 = scoreboardName.FirstOrDefault(x => x.OutputType == OutputNamesType.LongName)?.Content;
         var scoreBoardNameCut1 = scoreboardName
-            .FirstOrDefault(x => x.OutputType == OutputNamesType.FullName1)?.Content.LastOrDefault() == '*';
+            .FirstOrDefault(x => x.OutputType == OutputNamesType.LongName)?.Content.LastOrDefault() == '*';
         if (scoreBoardNameCut1)
         {
             // Example: "SMITH Jo*" becomes "SMITH Jo" with SCBName1Cut set to "*".
             scoreBoardName1 = scoreBoardName1?[..^1];
         }
         
-        var scoreBoardName2 = scoreboardName.FirstOrDefault(x => x.OutputType == OutputNamesType.FirstName)?.Content;
-        var scoreBoardNameCut2 = scoreboardName.FirstOrDefault(x => x.OutputType == OutputNamesType.FirstName)?.Content.LastOrDefault() == '*';
+        var scoreBoardName2 = scoreboardName.FirstOrDefault(x => x.OutputType == OutputNamesType.MediumName)?.Content;
+        var scoreBoardNameCut2 = scoreboardName.FirstOrDefault(x => x.OutputType == OutputNamesType.MediumName)?.Content.LastOrDefault() == '*';
 
         if (scoreBoardNameCut2)
         {
             scoreBoardName2 = scoreBoardName2?[..^1];
         }
         
-        var scoreBoardName3 = scoreboardName.FirstOrDefault(x => x.OutputType == OutputNamesType.FamilyName)?.Content;
-        var scoreBoardNameCut3 = scoreboardName.FirstOrDefault(x => x.OutputType == OutputNamesType.FamilyName)?.Content.LastOrDefault() == '*';
+        var scoreBoardName3 = scoreboardName.FirstOrDefault(x => x.OutputType == OutputNamesType.ShortName)?.Content;
+        var scoreBoardNameCut3 = scoreboardName.FirstOrDefault(x => x.OutputType == OutputNamesType.ShortName)?.Content.LastOrDefault() == '*';
 
         if (scoreBoardNameCut3)
         {
@@ -47,7 +47,7 @@ public class CreatorDataNamesFromPerson : ICreatorDataNamesFromPerson
         }
         
         var televisionName = TelevisionNamesGenerator.WithTruncation().GetNamesFrom(person)
-            .FirstOrDefault(n => n.OutputType == OutputNamesType.MediaFullName)?.Content;
+            .FirstOrDefault(n => n.OutputType == OutputNamesType.FamilyName)?.Content;
 
         // The generator is called twice, once to test the marker and once to take the text. Both
         // calls must return the same string, or the flag and the text can disagree.
@@ -79,7 +79,7 @@ public class CreatorDataNamesFromPerson : ICreatorDataNamesFromPerson
             mediaShort = mediaShort?[..^1];
         }
 
-        // The TV family name comes from MediaFullName and is stripped of its trailing '*' the same
+        // The TV family name comes from FamilyName and is stripped of its trailing '*' the same
         // way.
         var cutFamilyname = televisionName?.Last() == '*';
         if (cutFamilyname)

@@ -48,10 +48,10 @@ public class MessageObtainer : IMessageObtainer
             // publish state unfiltered.
             switch (selection)
             {
-                case GetOdfMessageRequest.OdfSelection.Active:
+                case GetOdfMessageRequest.OdfSelection.SendMessages:
                     query = query.Where(message => message.MessageIsPublished);
                     break;
-                case GetOdfMessageRequest.OdfSelection.Inactive:
+                case GetOdfMessageRequest.OdfSelection.UnsendMessages:
                     query = query.Where(message => !message.MessageIsPublished);
                     break;
             }
@@ -83,11 +83,11 @@ public class MessageObtainer : IMessageObtainer
         {
             var query = session.QueryOver<OdfMessage>();
 
-            if (selection == GetOdfMessageRequest.OdfSelection.Active)
+            if (selection == GetOdfMessageRequest.OdfSelection.SendMessages)
             {
                 query = query.Where(message => message.MessageIsPublished);
             }
-            else if (selection == GetOdfMessageRequest.OdfSelection.Inactive)
+            else if (selection == GetOdfMessageRequest.OdfSelection.UnsendMessages)
             {
                 query = query.Where(message => !message.MessageIsPublished);
             }

@@ -66,7 +66,8 @@ namespace MelbeVex.Odf
             // indicator; every other type uses the creator without one.
             switch (createOdfRequest.MessageType)
             {
-                case OdfTableCompetition.DtSchedule:
+                case OdfTableCompetition.Schedule:
+                case OdfTableCompetition.ScheduleUpdate:
                 case OdfTableCompetition.DtPartResult:
                 case OdfTableCompetition.DtOvWizard:
                     builder = OdfComputerFactory.CreateCompetitionMessageCreator(competitionId, indicatorType);
@@ -504,9 +505,9 @@ namespace MelbeVex.Odf
                 using (var transaction = session.BeginTransaction())
                 {
                     var segment = session.Get<Segment>(segmentId);
-                    // The flag is set when the schedule status is not Final, despite its name; the
+                    // The flag is set when the schedule status is not Finished, despite its name; the
                     // rule below uses it as written.
-                    if (segment.SegmentStatus != Segment.ScheduleStatus.Final)
+                    if (segment.SegmentStatus != Segment.ScheduleStatus.Finished)
                     {
                         isSegmentFinalized = true;
                     }

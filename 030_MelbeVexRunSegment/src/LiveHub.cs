@@ -357,8 +357,7 @@ namespace MelbeVex.RunSegment
                     await PublishClockChanges(clockDetails);
                     break;
 
-                case ScoreboardScreenType.NetTimeClock:
-                case ScoreboardScreenType.RealClock:
+                case ScoreboardScreenType.ClearClock:
                     clockDetails.ShowClock = false;
                     await PublishClockChanges(clockDetails);
                     break;
@@ -377,7 +376,7 @@ namespace MelbeVex.RunSegment
 
         private async Task OnResultChanged(ResultInformation resultInformation)
         {
-            if (resultInformation.Result == ResultType.ProtocolFinished)
+            if (resultInformation.Result == ResultType.Official)
             {
                 await ScheduleStatus(new ScheduleStatusResponse { SegmentId = resultInformation.SegmentId, Status = ScheduleStatusDto.NotInUse, ResultStatus = ResultStatusDto.Finished });
             }

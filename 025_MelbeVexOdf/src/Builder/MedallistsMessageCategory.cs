@@ -65,7 +65,7 @@ public class MedallistsMessageCategory : ICategoryCreator {
 
     /// <summary>
     /// PARTIAL when the category has no last segment; UNOFFICIAL while it is not official;
-    /// PROVISIONAL when official by rule; otherwise OFFICIAL.
+    /// PROVISIONAL when provisional; otherwise OFFICIAL.
     /// </summary>
     private static resultStatusType GetResultStatus(Category category) {
         Segment segment = category.GetLastSegment();
@@ -74,7 +74,7 @@ public class MedallistsMessageCategory : ICategoryCreator {
                 return resultStatusType.UNOFFICIAL;
             }
 
-            return segment.ResultStatus == Infrastructure.DomainModel.Competition.ResultStatus.ByRule
+            return segment.ResultStatus == Infrastructure.DomainModel.Competition.ResultStatus.Provisional
                 ? resultStatusType.PROVISIONAL
                 : resultStatusType.OFFICIAL;
         }

@@ -39,7 +39,7 @@ namespace MelbeVex.Odf.OdfHandling
 
         /// <summary>
         /// Segment used by the live timer and the overloads that take no segment id.
-        /// StartListChanged, LastWarmUp, PostSegmentChanged and SegmentAbort overwrite it.
+        /// StartListChanged, LastWarmUp, StatusChanged and SegmentAbort overwrite it.
         /// </summary>
         private int _segmentId;
 
@@ -228,7 +228,7 @@ namespace MelbeVex.Odf.OdfHandling
                     StopLiveMessage(resultInformation.SegmentId);
                     break;
 
-                case ResultType.PostSegmentChanged:
+                case ResultType.StatusChanged:
                     StatusChanged(resultInformation.SegmentId);
                     break;
 

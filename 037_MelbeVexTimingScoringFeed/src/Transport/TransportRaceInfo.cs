@@ -132,7 +132,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
         }
 
         /// <summary>
-        /// Everything not live, footnoted or paused, including unknown statuses, is shown as ready.
+        /// Everything not running, finished or interrupted, including unknown statuses, is shown as ready.
         /// </summary>
         private static RaceInfoStatusKind GetRaceInfoStatus(Segment.ScheduleStatus scheduleStatus)
         {
@@ -149,11 +149,11 @@ namespace MelbeVex.TimingScoringFeed.Transport
                 case Segment.ScheduleStatus.InspectionWarmupGroup:
                 case Segment.ScheduleStatus.TechnicalDelay:
                     return RaceInfoStatusKind.SCHEDULED;
-                case Segment.ScheduleStatus.Live:
+                case Segment.ScheduleStatus.Running:
                     return RaceInfoStatusKind.STARTED;
-                case Segment.ScheduleStatus.Footnote:
+                case Segment.ScheduleStatus.Finished:
                     return RaceInfoStatusKind.FINISHED;
-                case Segment.ScheduleStatus.Pause:
+                case Segment.ScheduleStatus.Interrupted:
                     return RaceInfoStatusKind.STOPPED;
                 default:
                     return RaceInfoStatusKind.SCHEDULED;

@@ -21,7 +21,7 @@ namespace MelbeVex.RestApi.Handling
         }
 
         /// <summary>
-        /// Results other than ShowScores, and segment ids of zero or less, are ignored without any
+        /// Results other than CompleteScore, and segment ids of zero or less, are ignored without any
         /// logging.
         /// </summary>
         private async void OnResultFinished(ResultInformation information)
@@ -31,7 +31,7 @@ namespace MelbeVex.RestApi.Handling
                 return;
             }
 
-            if (information.Result != ResultType.ShowScores)
+            if (information.Result != ResultType.CompleteScore)
             {
                 return;
             }

@@ -36,10 +36,12 @@ namespace MelbeVex.RestApi.Installer
                     WindsorExtensions.ClassesFromThisAssembly()
                         .Where(type => 
                             (type.BaseType != typeof(Hub)))
+                        // Before Configure: the first lifestyle set is kept, so the upload listener stays a
+                        // singleton and its subscription to ResultFinished is not collected.
+                        .ConfigureFor<Handling.LanrotroResultsUploadListener>(registration => registration.LifestyleSingleton().Start())
                         .WithServiceAllInterfaces()
                         .Configure(registration => registration.Named(registration.Implementation.Name)
                                                     .LifestyleTransient())
-                        .ConfigureFor<Handling.LanrotroResultsUploadListener>(registration => registration.LifestyleSingleton().Start())
                 );
         }
     }

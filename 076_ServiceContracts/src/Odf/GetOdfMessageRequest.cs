@@ -25,7 +25,7 @@ namespace ServiceContracts.Odf
         /// <summary>
         /// Filter on whether messages were already sent, not sent, or both.
         /// </summary>
-        public enum OdfSelection { AllMessages, SendMessages, UnsendMessages, Active, Inactive, MessageHeader,
+        public enum OdfSelection { AllMessages, SendMessages, UnsendMessages, MessageHeader,
 }
     }
 }

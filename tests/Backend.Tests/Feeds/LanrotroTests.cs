@@ -1,5 +1,7 @@
+using Backend.Tests.RunSegment;
 using LanrotroServer;
 using ServiceContracts.Lanrotro;
+using ServiceContracts.RunPerformance;
 using Xunit;
 
 namespace Backend.Tests.Feeds;
@@ -172,5 +174,28 @@ public class LanrotroTests
         Assert.False(people.Success);
         Assert.Contains("401", people.ErrorMessage);
         Assert.Equal("0", Query(backend, "SELECT COUNT(*) FROM Person"));
+    }
+
+    /// <summary>The client's Show scores button sends End; showing the skater's scores uploads the segment's results with no hub call.</summary>
+    [Fact]
+    public async Task Showing_a_skaters_scores_uploads_the_segments_results_by_itself()
+    {
+        await using var server = await StartServerAsync();
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        RunSegmentTests.SeedShortProgram(backend);
+        await using var client = backend.CreateClient();
+        var hub = await BackendProcess.ConnectedAsync(client.GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+        var runSegment = await BackendProcess.ConnectedAsync(client.GetRunSegmentHub());
+        await RunSegmentTests.SelectSegmentAndFirstSkaterAsync(runSegment);
+        await RunSegmentTests.MarkFirstSkaterAsync(await BackendProcess.ConnectedAsync(client.GetTechnicalPanelHub()), await BackendProcess.ConnectedAsync(client.GetJudgesInputHub()), "2", "2", "2");
+
+        await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = RunSegmentActions.End, SelectionType = StartListSelectionTypes.Competitor });
+        for (var i = 0; i < 100 && server.Results.Count == 0; i++)
+            await Task.Delay(200);
+
+        var package = Newtonsoft.Json.JsonConvert.DeserializeObject<LanrotroSegmentResultPackageDto>(Assert.Single(server.Results));
+        Assert.Equal(RunSegmentTests.SegmentId, package.InternalSegmentId);
+        Assert.True(package.Athletes.Single(athlete => athlete.StartNumber == 1).ScoringDone);
     }
 }

@@ -385,4 +385,23 @@ public class OdfTests
         var schedule = await server.WaitForAsync(m => m.Contains("DocumentType=\"DT_SCHEDULE\""), TimeSpan.FromSeconds(20));
         Assert.Contains("Status=\"RUNNING\"", schedule);
     }
+
+    // DT_RESULT and DT_CUMULATIVE_RESULT when a skater's status changes in the run segment's start list.
+
+    [Fact]
+    public async Task Withdrawing_a_skater_in_the_run_segment_sends_the_segment_result_with_the_mark()
+    {
+        using var server = new FramedTcpServer();
+        await using var backend = await StartLinkedAsync(server);
+        RunSegmentTests.SeedShortProgram(backend);
+        var runSegment = await BackendProcess.ConnectedAsync(backend.CreateClient().GetRunSegmentHub());
+        await RunSegmentTests.SelectSegmentAndFirstSkaterAsync(runSegment);
+
+        await runSegment.Invoke<Response>("SetIrmRunSegment", new SetDsqFlagRequest { CompetitorResultId = RunSegmentTests.FirstResultId + 1, OrderId = 3, Status = CompetitorStatus.WithDrawn });
+
+        var result = await server.WaitForAsync(m => m.Contains("DocumentType=\"DT_RESULT\""), TimeSpan.FromSeconds(20));
+        // The withdrawn skater's result carries the mark WD.
+        Assert.Matches("<Result [^>]*IRM=\"WD\"[^>]*>\\s*<Competitor[^>]*>\\s*<Composition>\\s*<Athlete[^>]*>\\s*<Description GivenName=\"Carl\" FamilyName=\"Dahl\"", result);
+        Assert.NotNull(await server.WaitForAsync(m => m.Contains("DocumentType=\"DT_CUMULATIVE_RESULT\""), TimeSpan.FromSeconds(20)));
+    }
 }

@@ -377,7 +377,7 @@ namespace MelbeVex.RunSegment
 
         private async Task OnResultChanged(ResultInformation resultInformation)
         {
-            if (resultInformation.Result == ResultType.ProtocolFinished)
+            if (resultInformation.Result == ResultType.Official)
             {
                 await ScheduleStatus(new ScheduleStatusResponse { SegmentId = resultInformation.SegmentId, Status = ScheduleStatusDto.NotInUse, ResultStatus = ResultStatusDto.Finished });
             }

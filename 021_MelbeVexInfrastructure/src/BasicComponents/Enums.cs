@@ -46,12 +46,6 @@ namespace MelbeVex.Infrastructure.BasicComponents
     SoloIceDance_PD = 16777216,
     SyncSkatingCircles = 33554432,
     SyncSkatingLines = 67108864,
-    // Groups of the scoring interface's pattern dance lists (032), compared whole and kept
-    // negative so they stay clear of the flags above.
-    PatternDanceStepSequence = int.MinValue + 7,
-    PatternDanceStepSequenceSignFlag = int.MinValue + 8,
-    PatternDanceTypeStepSequence = int.MinValue + 9,
-    PatternDanceTypeStepSequenceSignFlag = int.MinValue + 10,
     }
 
     /// <summary>

@@ -57,8 +57,7 @@ namespace ServiceContracts.ScoreBoard
 
     public enum ClearType
     {
-        All, ClockOnly, ClearResult, ClearStartnumber, Scoreboard, Screen, Layout,
-        TimeTable,
+        All, ClockOnly, Scoreboard, Screen, Layout,
     }
 
     /// <summary>

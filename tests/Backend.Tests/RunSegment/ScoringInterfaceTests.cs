@@ -47,8 +47,8 @@ public class ScoringInterfaceTests
             [{"CategoryId": 8, "Name": "Senior Pairs", "CategoryType": "Pairs", "CategoryLevel": "Senior",
               "Segments": [{"SegmentId": 81, "Name": "Free Skating", "SegmentType": "FreeSkating", "OrderWithinCategory": 1, "NumberOfJudges": 3}]}]
             """);
-        federation.Serve("/api/competition/people", """[{"PersonId": 70, "FirstName": "Ben", "LastName": "Ott", "MainFunctionType": "Athlete"}]""");
-        federation.Serve("/api/competition/categories/8/competitors", """[{"PersonId": 70, "ParticipantSegmentInformations": [{"SegmentId": 81, "StartOrder": 1}]}]""");
+        federation.Serve("/api/competition/people", """[{"PersonId": 70, "FirstName": "Ben", "LastName": "Ott", "MainFunctionType": "Athlete"}, {"PersonId": 71, "FirstName": "Ada", "LastName": "Ott", "MainFunctionType": "Athlete"}]""");
+        federation.Serve("/api/competition/categories/8/competitors", """[{"PersonId": 70, "RegisteredPartnerPersonId": 71, "ParticipantSegmentInformations": [{"SegmentId": 81, "StartOrder": 1}]}]""");
         await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = federation.BaseAddress);
         var lanrotro = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
         await lanrotro.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = "key" });

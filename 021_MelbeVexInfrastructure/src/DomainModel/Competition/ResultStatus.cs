@@ -28,6 +28,5 @@ public enum ResultStatus
     [Description("ANNOUNCED")]
     Announced = 9,
     Cancelled = 10,
-    ByRule = 11,
     Finalized = 12,
 }

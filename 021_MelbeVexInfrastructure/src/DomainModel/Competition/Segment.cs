@@ -63,15 +63,12 @@ namespace MelbeVex.Infrastructure.DomainModel.Competition
             TechnicalDelay = 32,
             ActiveWarmupGroup = 33,
             Inspection = 34,
-            Pause = 35,
             Ready = 36,
             Original = 37,
             Review = 38,
             MultipleIceResurfacing = 39,
             PrepareWarmupGroup = 40,
             InspectionWarmupGroup = 41,
-            Live = 42,
-            Footnote = 43,
         }
 
         public enum Types

@@ -29,7 +29,6 @@ public enum PerformanceStatus
     Upcoming = 7,
 
     CR = 8,
-    DisQualifiedForViolationIe47 = 9,
     NotSubmitted = 10,
     Official = 11,
     SegmentNotPerformed = 12,

@@ -26,10 +26,6 @@ namespace MelbeVex.Infrastructure.Event.Scoreboard
         SeasonBestsInSegment,
         SkaterNames,
         ScoreboardNames,
-        ClearResult,
-        ClearStartnumber,
         Athlete,
-        NetTimeClock,
-        RealClock,
     }
 }

@@ -25,5 +25,7 @@ for host in 127.0.0.1 localhost; do
         GRANT ALL PRIVILEGES ON *.* TO '${DB_USER}'@'${host}' WITH GRANT OPTION;"
 done
 mariadb -e "FLUSH PRIVILEGES;"
+# Each backend test starts its own program with its own connection pool, several at once.
+mariadb -e "SET GLOBAL max_connections = 1000;"
 mariadb -h 127.0.0.1 -u"${DB_USER}" -p"${DB_PW}" -e "SELECT 1" >/dev/null
 echo "MariaDB ready on 127.0.0.1:3306, user ${DB_USER}"

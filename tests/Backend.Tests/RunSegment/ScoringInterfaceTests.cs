@@ -134,10 +134,11 @@ public class ScoringInterfaceTests
         await using var client = backend.CreateClient();
         var runSegment = await BackendProcess.ConnectedAsync(client.GetRunSegmentHub());
         await runSegment.Invoke<Response>("SelectSegment", new SelectSegmentRequest { SegmentId = RunSegmentTests.SegmentId });
-        await using var device = new HubConnectionBuilder().WithUrl($"{backend.BaseUrl}/signalr/scoringInterfaceHub?Client=Scoring&ClientSecret=Scoring").AddNewtonsoftJsonProtocol().Build();
+        await using var device = new HubConnectionBuilder().WithUrl($"{backend.BaseUrl}/signalr/scoringInterfaceHub?Client=Scoring&ClientSecret=%7BCLIENT-SECRET-PLACEHOLDER%7D").AddNewtonsoftJsonProtocol().Build();
         var text = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously);
         device.On<int, string>("FreeTextMessage", (judge, message) => text.TrySetResult(judge + ": " + message));
         await device.StartAsync();
+        await device.InvokeAsync<FsmStatusDto>("GetFsmStatus"); // answered once the hub's connection handling (which starts the service) has run
 
         await runSegment.Invoke<Response>("SendJudgeExpertMessage", new JudgeExpertMessageRequest { JudgeIndex = 2, Type = JudgeExpertMessageType.CheckElements });
 

@@ -443,7 +443,7 @@ namespace MelbeVex.Osis.Mapper
 
         case CLEAR_SCOREBOARD:
           {
-            var request = new ClearRequest { Clear = ClearType.Scoreboard };
+            var request = new ClearRequest { Clear = ClearType.All };
             ScoreBoardControlHub.Clear(request);
             break;
           }

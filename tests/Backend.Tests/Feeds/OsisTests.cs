@@ -1,6 +1,8 @@
+using Backend.Tests.RunSegment;
 using MelbeVex.Infrastructure.Common.Permissions;
 using ServiceContracts.ExpertLegacy;
 using ServiceContracts.Osis;
+using ServiceContracts.Publisher;
 using ServiceContracts.SignalR;
 using WelvitorServer;
 using Xunit;
@@ -46,5 +48,26 @@ public class OsisTests
         for (var i = 0; i < 100 && server.ConnectionCount == 0; i++)
             await Task.Delay(100);
         Assert.Equal(1, server.ConnectionCount);
+    }
+
+    /// <summary>The scoring server's clear-scoreboard command (CLR) is announced as the Clear screen, which hides the clock on the live clients.</summary>
+    [Fact]
+    public async Task With_the_licence_the_osis_clear_scoreboard_command_is_announced_as_the_clear_screen()
+    {
+        using var server = new FramedTcpServer();
+        await using var backend = await BackendProcess.StartAsync(grant: BackendProcess.Grant(UserMode.Olympic, PermissionForFeature.Osis));
+        RunSegmentTests.SeedShortProgram(backend);
+        BackendProcess.MariaDb($"UPDATE `{backend.DatabaseName}`.Segment SET OsisId = '31' WHERE Id = {RunSegmentTests.SegmentId}");
+        await using var client = backend.CreateClient();
+        await RunSegmentTests.SelectSegmentAndFirstSkaterAsync(await BackendProcess.ConnectedAsync(client.GetRunSegmentHub()));
+        var clock = new TaskCompletionSource<ClockDetails>(TaskCreationOptions.RunContinuationsAsynchronously);
+        (await BackendProcess.ConnectedAsync(client.GetLiveHub())).On<ClockDetails>("PublishClockChanges", details => clock.TrySetResult(details));
+        await SaveAddressAsync(client, server);
+        for (var i = 0; i < 100 && server.ConnectionCount == 0; i++)
+            await Task.Delay(100);
+
+        server.Push("""<Isu_Osis><Segment_Running Segment_ID="31"><Action Command="CLR" /></Segment_Running></Isu_Osis>""");
+
+        Assert.False((await clock.Task.WaitAsync(TimeSpan.FromSeconds(20))).ShowClock);
     }
 }

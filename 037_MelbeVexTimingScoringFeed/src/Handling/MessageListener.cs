@@ -221,9 +221,7 @@ namespace MelbeVex.TimingScoringFeed.Handling
 				case ResultType.CompetitorSubs:
 					tsfLivePublisher.PublishSegmentResultOfficial(resultInformation.SegmentId);
 					break;
-				case ResultType.NotProceeding:
-				case ResultType.PerformanceAdded:
-				case ResultType.Withdrown:
+				case ResultType.StatusChanged:
 					// Allow manual changes for status scored, starting etc.
 					if (!string.IsNullOrEmpty(_competitorStatus) && string.Equals(_competitorStatus, "SCORED") != true)
 					{

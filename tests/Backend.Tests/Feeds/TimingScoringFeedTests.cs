@@ -112,6 +112,43 @@ public class TimingScoringFeedTests
         }
     }
 
+    /// <summary>
+    /// A skater withdrawn in the run segment while the first skater is on the ice is published as
+    /// the segment's progress: the withdrawn skater (by the accreditation) with the on-ice status.
+    /// </summary>
+    [Fact]
+    public async Task Withdrawing_a_skater_in_the_run_segment_publishes_the_segment_progress()
+    {
+        var directory = Directory.CreateTempSubdirectory("melbevex-feed-").FullName;
+        var record = Path.Combine(directory, "samples.txt");
+        try
+        {
+            await using var backend = await StartFeedAsync(directory, record);
+            RunSegmentTests.SeedShortProgram(backend);
+            await using var client = backend.CreateClient();
+            await (await BackendProcess.ConnectedAsync(client.GetBackupConfigurationHub())).Invoke<SaveBackupStateResponse>("SaveBackupState", new SaveBackupStateRequest { IsMain = true });
+            await (await BackendProcess.ConnectedAsync(client.GetAccreditationHub())).Invoke<Response>("SaveAccreditations", new SaveAccreditationsRequest
+            {
+                CompetitorId = 900402,
+                Type = CompetitorType.Person,
+                Accreditations = new List<AccreditationDto> { new() { AccreditationId = "T20-Dahl", SettingsId = 900101, AccreditationStatus = AccreditationStatusDto.Active } }
+            });
+            var runSegment = await BackendProcess.ConnectedAsync(client.GetRunSegmentHub());
+            await RunSegmentTests.SelectSegmentAndFirstSkaterAsync(runSegment);
+            await runSegment.Invoke<ChangeSegmentStateResponse>("ChangeSegmentState", new ChangeSegmentStateRequest { Action = RunSegmentActions.PresentSkater, SelectionType = StartListSelectionTypes.Competitor });
+            await RecordedAsync(record, line => line.StartsWith("STF-T20-FSK-Progress") && line.Contains("Status=\"ON_ICE\""));
+
+            await runSegment.Invoke<Response>("SetIrmRunSegment", new SetDsqFlagRequest { CompetitorResultId = RunSegmentTests.FirstResultId + 1, OrderId = 3, Status = CompetitorStatus.WithDrawn });
+
+            var progress = await RecordedAsync(record, line => line.StartsWith("STF-T20-FSK-Progress") && line.Contains("T20-Dahl"));
+            Assert.Matches("ParticipantId=\"T20-Dahl\", TeamId=\"\", Type=CURRENT, ToBeats=\\[[^\\]]*\\], Status=\"ON_ICE\"", progress);
+        }
+        finally
+        {
+            Directory.Delete(directory, true);
+        }
+    }
+
     [Fact]
     public async Task With_the_purchase_a_competition_and_its_start_list_are_published_with_their_names_and_start_order()
     {

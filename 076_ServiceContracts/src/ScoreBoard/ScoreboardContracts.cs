@@ -57,7 +57,7 @@ namespace ServiceContracts.ScoreBoard
 
     public enum ClearType
     {
-        All, ClockOnly, Scoreboard, Screen, Layout,
+        All, ClockOnly, Screen, Layout,
     }
 
     /// <summary>

@@ -32,10 +32,7 @@ public enum ResultType
     SegmentAbort = 29,
     Finalized = 31,
     ResccinDone = 32,
-    // Names the timing and scoring feed listens for.
+    // The name the timing and scoring feed listens for.
     CompetitorSubs = 33,
-    NotProceeding = 34,
-    PerformanceAdded = 35,
-    Withdrown = 36,
     GroupScored = 37,
 }

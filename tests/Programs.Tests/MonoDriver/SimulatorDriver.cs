@@ -39,7 +39,7 @@ internal static class SimulatorDriver
         {
             viewModel.Stop.Execute();
             client.ReceiveTimeout = 1500;
-            try { Console.WriteLine("AFTERSTOP " + reader.ReadLine()); }
+            try { Console.WriteLine("AFTERSTOP " + (reader.ReadLine() ?? "none")); }
             catch (IOException) { Console.WriteLine("AFTERSTOP none"); }
         }
         else

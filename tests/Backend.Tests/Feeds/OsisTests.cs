@@ -25,6 +25,16 @@ public class OsisTests
         });
     }
 
+    /// <summary>The seeded short program as OSIS segment 31, its first skater selected, linked to the server.</summary>
+    internal static async Task LinkSeededSegmentAsync(BackendProcess backend, ServiceFactory client, IHubProxy runSegment, FramedTcpServer server)
+    {
+        BackendProcess.MariaDb($"UPDATE `{backend.DatabaseName}`.Segment SET OsisId = '31' WHERE Id = {RunSegmentTests.SegmentId}");
+        await RunSegmentTests.SelectSegmentAndFirstSkaterAsync(runSegment);
+        await SaveAddressAsync(client, server);
+        for (var i = 0; i < 100 && server.ConnectionCount == 0; i++)
+            await Task.Delay(100);
+    }
+
     [Fact]
     public async Task Saving_the_osis_address_opens_no_link_without_the_licence()
     {
@@ -57,14 +67,10 @@ public class OsisTests
         using var server = new FramedTcpServer();
         await using var backend = await BackendProcess.StartAsync(grant: BackendProcess.Grant(UserMode.Olympic, PermissionForFeature.Osis));
         RunSegmentTests.SeedShortProgram(backend);
-        BackendProcess.MariaDb($"UPDATE `{backend.DatabaseName}`.Segment SET OsisId = '31' WHERE Id = {RunSegmentTests.SegmentId}");
         await using var client = backend.CreateClient();
-        await RunSegmentTests.SelectSegmentAndFirstSkaterAsync(await BackendProcess.ConnectedAsync(client.GetRunSegmentHub()));
+        await LinkSeededSegmentAsync(backend, client, await BackendProcess.ConnectedAsync(client.GetRunSegmentHub()), server);
         var clock = new TaskCompletionSource<ClockDetails>(TaskCreationOptions.RunContinuationsAsynchronously);
         (await BackendProcess.ConnectedAsync(client.GetLiveHub())).On<ClockDetails>("PublishClockChanges", details => clock.TrySetResult(details));
-        await SaveAddressAsync(client, server);
-        for (var i = 0; i < 100 && server.ConnectionCount == 0; i++)
-            await Task.Delay(100);
 
         server.Push("""<Isu_Osis><Segment_Running Segment_ID="31"><Action Command="CLR" /></Segment_Running></Isu_Osis>""");
 

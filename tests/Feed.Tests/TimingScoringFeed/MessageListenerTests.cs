@@ -52,9 +52,12 @@ public class MessageListenerTests
     private readonly Factory _factory = new();
     private readonly ITransportTime _time = DispatchProxy.Create<ITransportTime, Recorder>();
 
+    // Prism holds its subscribers weakly: the listener is kept here, as the program's container keeps its singleton.
+    private readonly MessageListener _listener;
+
     public MessageListenerTests()
     {
-        _ = new MessageListener(_events) { TsfLivePublisherFactory = _factory, TransportTime = _time };
+        _listener = new MessageListener(_events) { TsfLivePublisherFactory = _factory, TransportTime = _time };
     }
 
     private ConcurrentQueue<(string Method, object[] Args)> Published => ((Recorder)(object)_factory.Publisher).Calls;

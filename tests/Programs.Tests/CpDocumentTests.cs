@@ -70,6 +70,14 @@ namespace Programs.Tests
         }
 
         [Fact]
+        public void Load_DuplicateDefinitionKey_Throws()
+        {
+            var file = WriteCp("[Definition]\nA=x\nA=y\n[A]\n1\n");
+
+            Assert.Throws<System.ArgumentException>(() => DocumentLoader.Load(file, FileEncoding.ANSI));
+        }
+
+        [Fact]
         public void Load_CutsExtraFieldsAndKeepsShortRows()
         {
             var file = WriteCp("[Definition]\nA=x;y\n[A]\n1;2;3;4\n5\n");

@@ -88,13 +88,13 @@ namespace CPDocument.Next.Operations
 			cp.DocumentHead.DatabaseName = ReadDatabaseName(lines);
 			cp.DocumentHead.VersionString = ReadVersionString(lines);
 			cp.DocumentHead.FormatFile = ReadFormatFile(lines);
-			// Any failure leaves an empty dictionary and so no tables. Besides a missing section,
-			// this includes a duplicate key, which makes Dictionary.Add throw.
+			// A missing section leaves an empty dictionary and so no tables. Other errors, such as
+			// a duplicate key that makes Dictionary.Add throw, reach the caller.
 			try
 			{
 				cp.DocumentHead.Definitions = ReadDefinition(lines);
 			}
-			catch(Exception)
+			catch(ApplicationException)
 			{
 				cp.DocumentHead.Definitions = new Dictionary<string, string>();
 			}

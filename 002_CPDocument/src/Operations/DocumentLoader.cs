@@ -89,11 +89,11 @@ namespace CPDocument.Operations {
 			cp.DocumentHead.DatabaseName = ReadDatabaseName(lines);
 			cp.DocumentHead.VersionString = ReadVersionString(lines);
 			cp.DocumentHead.FormatFile = ReadFormatFile(lines);
-			// A missing [Definition] section, or a duplicate key inside it, throws. The document
-			// then loads with empty definitions and therefore no tables.
+			// A missing [Definition] section throws; the document then loads with empty
+			// definitions and therefore no tables. A duplicate key inside it reaches the caller.
 			try {
 				cp.DocumentHead.Definitions = ReadDefinition(lines);
-			} catch(Exception) {
+			} catch(ApplicationException) {
 				cp.DocumentHead.Definitions = new Dictionary<string, string>();
 			}
 

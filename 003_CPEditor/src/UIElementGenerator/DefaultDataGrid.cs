@@ -455,6 +455,7 @@ namespace CPEditor.UIElementGenerator
             }
             ((System.Data.DataTable)ViewModel.CpDocument.Sections[_model.SelectedListItem.Content.ToString()]).AcceptChanges();
             GenerateTable((System.Data.DataTable)ViewModel.CpDocument.Sections[_model.SelectedListItem.Content.ToString()]);
+            _model.OnContentChanged(true);
             cd.CopyToClipboard(typeof(CellData));
         }
         private void mItem_PasteCells_Click(object sender, RoutedEventArgs e)
@@ -638,6 +639,7 @@ namespace CPEditor.UIElementGenerator
             DataTable table = ViewModel.CpDocument.Sections[_model.SelectedListItem.Content.ToString()];
             RowData rd = new RowData();
             int index = TableGrid.Items.IndexOf(TableGrid.CurrentItem);
+            if (index < 0) return;
             // Each value is stored with ToString, so a DBNull value is copied as an empty string.
             DataRow row = table.Rows[index];
             foreach (var item in row.ItemArray)
@@ -901,30 +903,12 @@ namespace CPEditor.UIElementGenerator
             // SetOrdinal at the current column's index places the new column just before the
             // current column.
             newColumn.SetOrdinal(TableGrid.CurrentCell.Column.DisplayIndex);
-            string[] headers = ViewModel.CpDocument.DocumentHead.Definitions[table.TableName].Split(ViewModel.CpDocument.Separator);
-            string oldHeader;
-            string newHeader;
-            // The new name replaces the run of headers around the insertion point with the same
-            // run plus the new name in front of the current header. Example: definitions "A;B;C",
-            // current column B (index 1), name X gives "A;B;C" -> "A;X;B;C". The other branches
-            // handle the last column (two entries) and the first column (two entries, no
-            // predecessor).
-            if (TableGrid.CurrentCell.Column.DisplayIndex > 0 && TableGrid.CurrentCell.Column.DisplayIndex < TableGrid.Columns.Count - 1)
-            {
-                oldHeader = $"{headers[TableGrid.CurrentCell.Column.DisplayIndex - 1]};{headers[TableGrid.CurrentCell.Column.DisplayIndex]};{headers[TableGrid.CurrentCell.Column.DisplayIndex + 1]}";
-                newHeader = $"{headers[TableGrid.CurrentCell.Column.DisplayIndex - 1]};{(cname.StartsWith("##EMPTY##") ? "" : cname)};{headers[TableGrid.CurrentCell.Column.DisplayIndex]};{headers[TableGrid.CurrentCell.Column.DisplayIndex + 1]}";
-            }
-            else if( TableGrid.CurrentCell.Column.DisplayIndex == TableGrid.Columns.Count - 1)
-            {
-                oldHeader = $"{headers[TableGrid.CurrentCell.Column.DisplayIndex - 1]};{headers[TableGrid.CurrentCell.Column.DisplayIndex]}";
-                newHeader = $"{headers[TableGrid.CurrentCell.Column.DisplayIndex - 1]};{(cname.StartsWith("##EMPTY##") ? "" : cname)};{headers[TableGrid.CurrentCell.Column.DisplayIndex]}";
-            }
-            else
-            {
-                oldHeader = $"{headers[TableGrid.CurrentCell.Column.DisplayIndex]};{headers[TableGrid.CurrentCell.Column.DisplayIndex + 1]}";
-                newHeader = $"{(cname.StartsWith("##EMPTY##") ? "" : cname)};{headers[TableGrid.CurrentCell.Column.DisplayIndex]};{headers[TableGrid.CurrentCell.Column.DisplayIndex + 1]}";
-            }
-            ViewModel.CpDocument.DocumentHead.Definitions[table.TableName] = ViewModel.CpDocument.DocumentHead.Definitions[table.TableName].Replace(oldHeader, newHeader);
+            // The new entry goes into the definitions at the same index, in front of the current
+            // column's entry. Example: definitions "A;B;C", current column B (index 1), name X
+            // gives "A;X;B;C". For placeholder names the entry is empty.
+            List<string> hlist = ViewModel.CpDocument.DocumentHead.Definitions[table.TableName].Split(';').ToList<string>();
+            hlist.Insert(TableGrid.CurrentCell.Column.DisplayIndex, cname.StartsWith("##EMPTY##") ? "" : cname);
+            ViewModel.CpDocument.DocumentHead.Definitions[table.TableName] = string.Join(";", hlist);
             GenerateTable(table);
             _model.OnContentChanged(true);
         }
@@ -934,13 +918,6 @@ namespace CPEditor.UIElementGenerator
             if (twind == null || twind.Result == TextInputWindow.DialogResults.CANCEL ||
                 string.IsNullOrEmpty(twind.Text)) return;
             DataTable table = ViewModel.CpDocument.Sections[_model.SelectedListItem.Content.ToString()];
-            string oldColumnName = table.Columns[TableGrid.CurrentCell.Column.DisplayIndex].
-                ColumnName.Replace("__", "_");
-            // The definition entry is matched together with the ';' before it. Example: renaming
-            // "Price" to "Cost" replaces ";Price" with ";Cost". The name read from the table has
-            // its doubled underscores collapsed back, to match the definitions.
-            string oldHeader = $";{oldColumnName}";
-            string newHeader = $";{twind.Text}";
             try
             {
                 if (table.Columns.Contains(twind.Text.Replace("_", "__")))
@@ -963,7 +940,11 @@ namespace CPEditor.UIElementGenerator
                       MessageBoxImage.Error);
                 return;
             }
-            ViewModel.CpDocument.DocumentHead.Definitions[table.TableName] = ViewModel.CpDocument.DocumentHead.Definitions[table.TableName].Replace(oldHeader, newHeader);
+            // The definition entry at the column's index is replaced. Example: renaming
+            // "Price" to "Cost" sets that entry to "Cost".
+            List<string> hlist = ViewModel.CpDocument.DocumentHead.Definitions[table.TableName].Split(';').ToList<string>();
+            hlist[TableGrid.CurrentCell.Column.DisplayIndex] = twind.Text;
+            ViewModel.CpDocument.DocumentHead.Definitions[table.TableName] = string.Join(";", hlist);
             GenerateTable(table);
             _model.OnContentChanged(true);
         }

@@ -93,8 +93,9 @@ namespace MelbeVex.FederationWebsite
     }
 
     /// <summary>
-    /// The response starts out accessible. A missing folder, or any exception while the access
-    /// rules are read, marks it not accessible and adds an error message.
+    /// The response starts out accessible. A missing folder, access rules that grant no matching
+    /// right, or any exception while the access rules are read, marks it not accessible and adds
+    /// an error message.
     /// </summary>
     public static SaveWebsiteSettingsResponse CheckFolderPermissions(string directoryPath, FileSystemRights accessType)
     {
@@ -120,12 +121,18 @@ namespace MelbeVex.FederationWebsite
         // reported as not writable.
         var usersAccess = Directory.GetAccessControl(directoryPath)
           .GetAccessRules(true, true, typeof(NTAccount));
+        var hasAllow = false;
         foreach (FileSystemAccessRule rule in usersAccess)
         {
-          if ((rule.FileSystemRights & accessType) > 0)
+          if ((rule.FileSystemRights & accessType) > 0 && rule.AccessControlType == AccessControlType.Allow)
           {
-            response.IsRemoteFolderAccessible = true;
+            hasAllow = true;
           }
+        }
+        response.IsRemoteFolderAccessible = hasAllow;
+        if (!response.IsRemoteFolderAccessible)
+        {
+          response.ErrorMessage = "No permissions to write into specified folder.";
         }
       }
       catch (Exception)

@@ -183,7 +183,7 @@ namespace DradeZa.Calvilia.Base.Utility.Collections
                     Count++;
                 }
 
-                return evinced != null;
+                return isFull;
             }
         }
 
@@ -229,7 +229,7 @@ namespace DradeZa.Calvilia.Base.Utility.Collections
                     Count++;
                 }
 
-                return evinced != null;
+                return isFull;
             }
         }
 

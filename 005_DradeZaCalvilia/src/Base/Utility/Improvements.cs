@@ -62,7 +62,7 @@ namespace DradeZa.Calvilia.Base.Utility
             if (ReferenceEquals(source, null))
                 return source;
             var targetType = source.GetType();
-            if (targetType.IsPrimitive || targetType == typeof(string))
+            if (targetType.IsValueType || targetType == typeof(string))
                 return source;
             var result = (T)Activator.CreateInstance(targetType);
             targetType
@@ -112,7 +112,20 @@ namespace DradeZa.Calvilia.Base.Utility
             var generator = new Random();
             for (var i = 0; i < arr.Length; i++)
             {
-                arr[i] = (T)Convert.ChangeType(generator.Next(), typeof(T));
+                arr[i] = (T)Convert.ChangeType(NextInRange(generator, typeof(T)), typeof(T));
+            }
+        }
+
+        private static int NextInRange(Random generator, Type type)
+        {
+            switch (Type.GetTypeCode(type))
+            {
+                case TypeCode.Byte: return generator.Next(byte.MaxValue + 1);
+                case TypeCode.SByte: return generator.Next(sbyte.MaxValue + 1);
+                case TypeCode.Int16: return generator.Next(short.MaxValue + 1);
+                case TypeCode.UInt16:
+                case TypeCode.Char: return generator.Next(ushort.MaxValue + 1);
+                default: return generator.Next();
             }
         }
 
@@ -233,6 +246,12 @@ namespace DradeZa.Calvilia.Base.Utility
 
         public static void Move(this DirectoryInfo source, DirectoryInfo destination, bool overwrite)
         {
+            if (overwrite && Directory.Exists(destination.FullName))
+            {
+                Copy(source, destination, true);
+                source.Delete(true);
+                return;
+            }
             source.MoveTo(destination.FullName);
         }
     }

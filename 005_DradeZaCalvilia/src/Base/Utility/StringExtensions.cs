@@ -87,7 +87,7 @@ namespace DradeZa.Calvilia.Base.Utility
         public static bool IsValidPathName(this string pathName)
         {
             var result = 0 < pathName.Length && -1 == pathName.IndexOfAny(Path.GetInvalidPathChars()) &&
-                          false == pathName.Split(System.IO.Path.DirectorySeparatorChar).Contains("..");
+                          false == pathName.Split(System.IO.Path.DirectorySeparatorChar, System.IO.Path.AltDirectorySeparatorChar).Contains("..");
             return result;
         }
 

@@ -38,6 +38,8 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Handler
 
         public ParticipantState LocalParticipantState { get; }
 
+        private IDisposable readerLivelinessInfo;
+
         public int GetMatchedPeersCount()
         {
             return this.ConnectedParticipants.Count + this.NotConnectedParticipants.Count;
@@ -71,7 +73,8 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Handler
                                 null,
                                 StatusMask.NONE);
 
-                        var readerLivelinessInfo =
+                        this.readerLivelinessInfo?.Dispose();
+                        this.readerLivelinessInfo =
                             domainParticipant.ImplicitSubscriber.CreateDataReader(
                                 topicLiveliness,
                                 this.managerParticipant.GetQosProfileFromPath(profileLivelinessInfo.QosProfileName),
@@ -287,6 +290,8 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Handler
             // The reader is disposed only after the participant reference has been cleared.
             this.DeInitialize();
             this.readerLiveliness?.Dispose();
+            this.readerLivelinessInfo?.Dispose();
+            this.readerLivelinessInfo = null;
         }
 
         /// <summary>

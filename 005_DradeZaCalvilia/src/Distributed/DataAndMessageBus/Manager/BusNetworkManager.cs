@@ -415,6 +415,11 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
 
             ConnectionStatus = ConnectionStatus.Initializing;
 
+            DomainParticipantFactoryQos tmpFac;
+            DomainParticipantQos tmpLocalQos;
+            try
+            {
+
             __QosParser.QosProperties
                 .Add(QosProperty.DomainId, parameters.DomainId.ToString())
                 .Add(QosProperty.Transports, GetTransportsQosValue)
@@ -439,15 +444,25 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
             if (parameters.CustomQosUri.HaveValue())
                 __QosParser.OverwriteWithCustomQoS(parameters.CustomQosUri);
 
-            DomainParticipantFactoryQos tmpFac = loggingManager != null
+            tmpFac = loggingManager != null
                 ? loggingManager.DecorateExceptionsAndReturnDecorated_WithException(RetrieveAndConfigureFactoryForDomainParticipant, DefaultDdsExceptionMessages.DomainParticipantFailedCreation)
                 : RetrieveAndConfigureFactoryForDomainParticipant();
 
-            DomainParticipantQos tmpLocalQos = loggingManager != null
+            tmpLocalQos = loggingManager != null
                 ? loggingManager.DecorateExceptionsAndReturnDecorated_WithException(RetrieveAndConfigureDomainParticipantQos, DefaultDdsExceptionMessages.DomainParticipantFailedCreation)
                 : RetrieveAndConfigureDomainParticipantQos();
 
             EnsureCommunicationIsSetupProperly(BusDomainId, tmpFac, tmpLocalQos);
+            }
+            catch
+            {
+                if (lockedForStandby)
+                {
+                    UnlockDomainParticipant();
+                    ConnectionStatus = ConnectionStatus.Down;
+                }
+                throw;
+            }
 
             if (lockedForStandby)
             {
@@ -532,7 +547,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
 
             //NOTE: Repeating the below is safe, it will not cause any "Releases" in case of a takeover, and compensate for takeovers done in such
             // way that the "OnStratumAlterationFinished()" method has not been invoked (yet).
-            OnStratumAlterationFinished(FailbackAccomplished);
+            OnStratumAlterationFinished(FailoverAccomplished);
         }
 
         public void SetFailoverFailbackMode(FailoverFailbackMode failoverFailbackMode)
@@ -1036,11 +1051,15 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
                 {
                     // Clone the samples in the cache so that RENLAREX cache can be cleared to accomodate new data
                     // This ensures that the updated Source Timestamp is captured correctly
-                    var cachedSamples = MiscellaneousUtils.CloneObject(__failoverCache);
+                    IEnumerable<FailoverCacheSampleBase> freshSamples;
+                    lock (__failoverCache)
+                    {
+                        var cachedSamples = MiscellaneousUtils.CloneObject(__failoverCache);
 
-                    var freshSamples = from sample in cachedSamples
+                        freshSamples = from sample in cachedSamples
                                        where sample.DataWriter == publisher.FriendlyName
                                        select sample as FailoverCacheSampleBase;
+                    }
 
                     publisher.RepublishFailoverCache(freshSamples);
                 });

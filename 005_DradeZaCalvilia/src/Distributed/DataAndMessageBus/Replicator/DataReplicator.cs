@@ -120,6 +120,10 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Replicator
 			{
 				//Controlamos el caso en el que se genera un deadlock -> que se disponga la clase y se agote el timeout en el proceso del disposed
 			}
+			finally
+			{
+				writerAndTopicLock.ExitWriteLock();
+			}
 
 			transportTypes.Clear();
 			transportTypes.Dispose();

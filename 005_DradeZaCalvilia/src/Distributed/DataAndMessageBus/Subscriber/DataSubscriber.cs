@@ -78,10 +78,10 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber {
                 info.PublicationHandle,
                 info.Timestamp,
                 info.ReceptionTimestamp,
-                info.Info.GetPublicationBuiltinTopicData().VirtualInstanceTuple.VirtualWriterGuid.V,
-                info.Info.GetPublicationBuiltinTopicData().VirtualInstanceTuple.VirtualSequenceNumber.Value,
-                info.Info.GetPublicationBuiltinTopicData().VirtualWriterRelationshipGuid.V,
-                info.Info.GetPublicationBuiltinTopicData().VirtualWriterRelationshipSequenceNumber.Value,
+                info.Info.Valid ? info.Info.GetPublicationBuiltinTopicData().VirtualInstanceTuple.VirtualWriterGuid.V : default,
+                info.Info.Valid ? info.Info.GetPublicationBuiltinTopicData().VirtualInstanceTuple.VirtualSequenceNumber.Value : default,
+                info.Info.Valid ? info.Info.GetPublicationBuiltinTopicData().VirtualWriterRelationshipGuid.V : default,
+                info.Info.Valid ? info.Info.GetPublicationBuiltinTopicData().VirtualWriterRelationshipSequenceNumber.Value : default,
                 info.Info.LastInSampleSet,
                 info.Info.FirstInSampleSet);
             DataInstanceDeleted?.Invoke(this, args);
@@ -101,6 +101,11 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber {
             var dataReaderQos = qosProfile.ApplyDataReaderQosProfile(subscriberWrapper.Subscriber.DefaultDataReaderQos);
             dataReaderQos = ConfigureMulticast(dataReaderQos);
 
+            if (DdsTopic == null)
+            {
+                DdsTopic = subscriberWrapper.Subscriber.Participant.CreateTopic<TTransportType>(TopicName);
+            }
+
             // create typed datareader
             DdsDataReader = subscriberWrapper.Subscriber.CreateDataReader<TTransportType>(DdsTopic, dataReaderQos);
 
@@ -119,8 +124,8 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber {
         protected override void DoEnable()
         {
             base.DoEnable();
-                // The topic is created lazily here on first enable, so DoInitialize must see
-                // DdsTopic already set or pass a null topic.
+                // The topic is normally created in DoInitialize; it is created here only if
+                // still missing.
                 if (DdsTopic == null)
                 {
                     DdsTopic = subscriberWrapper.Subscriber.Participant.CreateTopic<TTransportType>(TopicName);

@@ -179,7 +179,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
 						};
 					}
 				}
-				catch (JsonSerializationException e)
+				catch (JsonException e)
 				{
 					// A sample that fails to deserialize is logged, reported and skipped; the
 					// remaining samples are still yielded.

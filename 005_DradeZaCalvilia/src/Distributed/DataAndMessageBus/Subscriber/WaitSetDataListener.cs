@@ -98,8 +98,8 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
 
 			waitSet.UnblockWait();
 
-			// Polls every 10 ms under the read lock until the active condition is no longer found
-			// among the registered conditions.
+			// Polls every 10 ms under the read lock until the wait thread has cleared the active
+			// condition.
 			while (nonNullActiveCondition)
 			{
 				Wait.For(10);
@@ -108,7 +108,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
 				try
 				{
 					//el hilo en este momento lanza un evento y se queda bloquado dentro del mismo, hay que comprobar si el evento ha podido realizar toda la ejecución 
-					nonNullActiveCondition = !readConditions.Exists(rc => rc == activeCondition);
+					nonNullActiveCondition = (activeCondition != null);
 				}
 				finally
 				{

@@ -18,6 +18,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Transport
         /// default of 1400 used by the other transports.
         /// </summary>
         private const int DEFAULT_SHMEM_MESSAGE_SIZE_MAX = 65536; // RENLAREX DDS default
+        private const int DEFAULT_UDP_MESSAGE_SIZE_MAX = 1400;
         private const string SHMEM_SEGMENT_ID_PROPERTY_NAME = "sharedMemSegmentId";
         /// <summary>
         /// This value is passed to DDS as is, as a string, and must not be converted.
@@ -101,8 +102,8 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Transport
             // Unused. The size is passed as an int to WithMessageSizeMax below.
             var strMessageSizeMax = MessageSizeMax.ToString();
 
-            // The same MessageSizeMax applies to both the shared-memory and UDP settings, so the
-            // fallback UDP path is bounded by the shared-memory size too.
+            // MessageSizeMax applies to the shared-memory settings; the fallback UDP path uses it
+            // only up to the UDP default size.
             return participantQos.WithTransportBuiltin(b => b
                         .WithMask(itransportMask)
                         .WithSharedMemorySettings(d => d // No discovery block or multicast support.
@@ -110,7 +111,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Transport
                             .SetPropertyUnique(p => p[SHMEM_SEGMENT_ID_PROPERTY_NAME] = new Property.Entry(SHMEM_SEGMENT_ID_PROPERTY_VALUE))
                         )
                         .WithUdpV4Settings(d => d // No discovery block or multicast support.
-                            .WithMessageSizeMax(MessageSizeMax)
+                            .WithMessageSizeMax(Math.Min(MessageSizeMax, DEFAULT_UDP_MESSAGE_SIZE_MAX))
                         )
                     );
         }

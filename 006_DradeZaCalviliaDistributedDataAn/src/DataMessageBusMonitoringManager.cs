@@ -911,20 +911,27 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.ClientLib.Monitoring
         {
             if (CheckRunning())
             {
-                switch (e.PropertyName)
+                try
                 {
-                    // A description change only needs the host and process ID gauges, not a full
-                    // refresh.
-                    case nameof(BusNetworkManagerMonitoring.DomainParticipantDescription):
-                        await SetParticipantDescriptionAsync()
-                            .ConfigureAwait(continueOnCapturedContext: false);
-                        break;
-                    // A statistics change refreshes the manager and every publisher and
-                    // subscriber, since the per-entity statistics are published alongside it.
-                    case nameof(BusNetworkManagerMonitoring.DomainParticipantStatistics):
-                        await UpdateAllMonitoringInfoAsync()
-                            .ConfigureAwait(continueOnCapturedContext: false);
-                        break;
+                    switch (e.PropertyName)
+                    {
+                        // A description change only needs the host and process ID gauges, not a full
+                        // refresh.
+                        case nameof(BusNetworkManagerMonitoring.DomainParticipantDescription):
+                            await SetParticipantDescriptionAsync()
+                                .ConfigureAwait(continueOnCapturedContext: false);
+                            break;
+                        // A statistics change refreshes the manager and every publisher and
+                        // subscriber, since the per-entity statistics are published alongside it.
+                        case nameof(BusNetworkManagerMonitoring.DomainParticipantStatistics):
+                            await UpdateAllMonitoringInfoAsync()
+                                .ConfigureAwait(continueOnCapturedContext: false);
+                            break;
+                    }
+                }
+                catch (NullReferenceException) when (_disposed)
+                {
+                    // Dispose cleared the fields after CheckRunning passed; nothing is left to update.
                 }
             }
         }
@@ -937,8 +944,15 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.ClientLib.Monitoring
         {
             if (CheckRunning())
             {
-                await SetConnectionStatusAsync()
-                    .ConfigureAwait(continueOnCapturedContext: false);
+                try
+                {
+                    await SetConnectionStatusAsync()
+                        .ConfigureAwait(continueOnCapturedContext: false);
+                }
+                catch (NullReferenceException) when (_disposed)
+                {
+                    // Dispose cleared the fields after CheckRunning passed; nothing is left to update.
+                }
             }
         }
 
@@ -950,11 +964,18 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.ClientLib.Monitoring
         {
             if (CheckRunning())
             {
-                await Task.WhenAll(
-                        SetConnectionStatusAsync(),
-                        SetIsMasterAsync()
-                    )
-                    .ConfigureAwait(continueOnCapturedContext: false);
+                try
+                {
+                    await Task.WhenAll(
+                            SetConnectionStatusAsync(),
+                            SetIsMasterAsync()
+                        )
+                        .ConfigureAwait(continueOnCapturedContext: false);
+                }
+                catch (NullReferenceException) when (_disposed)
+                {
+                    // Dispose cleared the fields after CheckRunning passed; nothing is left to update.
+                }
             }
         }
 
@@ -965,11 +986,18 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.ClientLib.Monitoring
         {
             if (CheckRunning())
             {
-                await Task.WhenAll(
-                        SetConnectionStatusAsync(),
-                        SetIsMasterAsync()
-                    )
-                    .ConfigureAwait(continueOnCapturedContext: false);
+                try
+                {
+                    await Task.WhenAll(
+                            SetConnectionStatusAsync(),
+                            SetIsMasterAsync()
+                        )
+                        .ConfigureAwait(continueOnCapturedContext: false);
+                }
+                catch (NullReferenceException) when (_disposed)
+                {
+                    // Dispose cleared the fields after CheckRunning passed; nothing is left to update.
+                }
             }
         }
 

@@ -59,8 +59,17 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.ClientLib.Monitoring
         /// Runs on a thread-pool thread; overlapping ticks can run concurrently if a heartbeat
         /// takes longer than the interval.
         /// </summary>
-        private async void HeartbeatTimerOnElapsed(object sender, ElapsedEventArgs e) =>
-            await _heartbeat.AssertApplicationHeartbeatAsync().ConfigureAwait(false);
+        private async void HeartbeatTimerOnElapsed(object sender, ElapsedEventArgs e)
+        {
+            try
+            {
+                await _heartbeat.AssertApplicationHeartbeatAsync().ConfigureAwait(false);
+            }
+            catch (System.Exception)
+            {
+                // A failed heartbeat is retried on the next tick.
+            }
+        }
 
         public void Dispose()
         {

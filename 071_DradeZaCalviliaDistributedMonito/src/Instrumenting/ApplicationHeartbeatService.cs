@@ -81,7 +81,14 @@ namespace DradeZa.Calvilia.Distributed.Monitoring.Instrumenting
 		/// </summary>
 		private async void HeartbeatTimerOnElapsed(object sender, ElapsedEventArgs e)
 		{
-			await _metricsLogger.AssertApplicationHeartbeatAsync().ConfigureAwait(false);
+			try
+			{
+				await _metricsLogger.AssertApplicationHeartbeatAsync().ConfigureAwait(false);
+			}
+			catch (System.Exception)
+			{
+				// A failed heartbeat is retried on the next tick.
+			}
 		}
 	}
 }

@@ -107,6 +107,19 @@ namespace Programs.Tests
         }
 
         [Fact]
+        public void Signation_IncludeAtLineStartAndSelfIncludeAreListedOnce()
+        {
+            var folder = TestSupport.NewFolder();
+            File.WriteAllLines(Path.Combine(folder, "main.fmt"), new[] { "Include a.inc" });
+            File.WriteAllLines(Path.Combine(folder, "a.inc"), new[] { "  Include a.inc" });
+
+            Sign(folder, "4.2");
+
+            var files = File.ReadAllLines(Path.Combine(folder, "Sign.cp")).SkipWhile(x => x != "[Files]").Skip(1).Select(x => x.Split(';')[1]);
+            Assert.Equal(new[] { "/a.inc", "/main.fmt" }, files);
+        }
+
+        [Fact]
         public void Check_SignedFolderIsClean()
         {
             var main = TestSupport.NewFolder();

@@ -19,6 +19,7 @@ namespace DradeZa.Validator.Signation
         private int _counter;
         private List<IFormatFile> _workfiles;
         private readonly IFilesOperation _filesOperation;
+        private readonly HashSet<string> _visiting = new HashSet<string>();
         #endregion
 
 
@@ -133,13 +134,13 @@ namespace DradeZa.Validator.Signation
         }
 
         /// <summary>
-        /// Keeps lines where "Include" and ".inc" occur after the first character; a line starting
-        /// with "Include" at position 0 is dropped.
+        /// Keeps lines where "Include" occurs anywhere and ".inc" occurs after the first character;
+        /// a line starting with "Include" at position 0 is kept.
         /// </summary>
         private IEnumerable<string> GetFilterLines(IEnumerable<string> unfilteredlines)
         {
             var filteredlines = unfilteredlines
-                .Where(x => x.LastIndexOf("Include", StringComparison.OrdinalIgnoreCase) > 0
+                .Where(x => x.LastIndexOf("Include", StringComparison.OrdinalIgnoreCase) >= 0
                             && x.LastIndexOf(".inc", StringComparison.InvariantCultureIgnoreCase) > 0).ToList();
             return filteredlines;
         }
@@ -164,6 +165,11 @@ namespace DradeZa.Validator.Signation
                     // An ignored include is not added, and its own includes are not followed.
                     return;
                 }
+            }
+
+            if (!_visiting.Add(workfile.Filepath))
+            {
+                return;
             }
 
             try
@@ -193,8 +199,8 @@ namespace DradeZa.Validator.Signation
 
                 ErrorHandler.OnErrorReceive(loadOrderPathsINIReadError);
             }
-            // The duplicate check runs only after recursing, so a file that includes itself,
-            // directly or through others, would recurse without end.
+            _visiting.Remove(workfile.Filepath);
+            // Files still being walked are skipped above, so an include cycle ends.
             bool workfilefound = _workfiles.Any(x => x.Filepath.Equals(workfile.Filepath));
 
             if (workfilefound)

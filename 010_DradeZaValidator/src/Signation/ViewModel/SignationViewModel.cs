@@ -329,12 +329,12 @@ namespace DradeZa.Validator.Signation.ViewModel
         private void OnRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             _timer.Stop();
-            // The bar is set full on completion; it turns red only when at least one issue has a
-            // Level below 3, and only then is the error count refreshed.
+            // The bar is set full on completion; it turns red when the worker failed or at least
+            // one issue has a Level below 3, and only then is the error count refreshed.
             _signationView.StateOfSigningProcessProgressBar.Value = Maxtime;
 
             // Rote Farbe des Fortschrittsbalkens, wenn schwerwiegende Issues vorhanden
-            var redframe = false;
+            var redframe = e.Error != null;
             foreach (var issue in ErrorHandler.CollectedIssues)
             {
                 if (issue.Level < 3)

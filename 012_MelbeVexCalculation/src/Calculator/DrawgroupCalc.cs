@@ -143,8 +143,8 @@ public class DrawGroupCalc : IDrawGroupCalc
             // unranked entry appears; after that they are earlier or unranked.
             if (notFullSize)
             {
-                // A rank of zero counts as ranked here but as unranked in the branch below.
-                if (entry.Competitor.Statistic?.GetWorldRank(category.Level) >= 0)
+                // A rank of zero counts as unranked here, as in the branch below.
+                if (entry.Competitor.Statistic?.GetWorldRank(category.Level) > 0)
                 {
                     entry.DrawGroup = DrawGroup.LaterGroupRemaining;
                     laterGroup.Add(entry);
@@ -282,7 +282,7 @@ public class DrawGroupCalc : IDrawGroupCalc
                      additionalItems++)
                 {
                     var missedIndex = laterGroup.Count + additionalItems;
-                    if (additionalItems >= 0 && additionalItems < activeEntries.Count)
+                    if (missedIndex >= 0 && missedIndex < activeEntries.Count)
                         activeEntries[missedIndex].DrawGroup = DrawGroup.LaterGroupRemaining;
                 }
         }

@@ -48,9 +48,11 @@ public class ExecutedProgramCalc : IExecutedProgramCalcBase
         var competitorResult = _executedProgram.Result;
         var segment = competitorResult.ParentSegment;
         var mainResultId = competitorResult.Id;
-        // A cached value is returned before anything else, whatever judgeOnly is passed; the cache
-        // is keyed only on the result id.
-        var cache = CalculationCache.GetValue(mainResultId);
+        // A cached value is returned before anything else, but only for the full calculation; the
+        // cache is keyed only on the result id.
+        var fullCalculation = judgeOnly.Type == JudgeOnlyType.None && judgeOnly.JudgeIdElements == -1 &&
+                              judgeOnly.JudgeIdComponents == -1;
+        var cache = fullCalculation ? CalculationCache.GetValue(mainResultId) : null;
         if (cache != null)
             return cache;
         _executedProgramValue.Units = new List<UnitValues>();
@@ -118,8 +120,8 @@ public class ExecutedProgramCalc : IExecutedProgramCalcBase
                 break;
         }
 
-        // Results are cached only when the cache is enabled; otherwise every call recomputes.
-        if (!CalculationCache.CacheScores)
+        // Full results are cached only when the cache is enabled; otherwise every call recomputes.
+        if (!CalculationCache.CacheScores || !fullCalculation)
             return _executedProgramValue;
         CalculationCache.AddOrUpdate(mainResultId, _executedProgramValue);
         return _executedProgramValue;

@@ -22,7 +22,14 @@ public class NameFinder : INameFinder
         {
             return RemoveErrorMarks(executedElement);
         }
-        return DowngradeJump(RemoveErrorMarks(executedElement));
+        StringBuilder s = new StringBuilder();
+        foreach (string t in executedElement.Split('+'))
+        {
+            string name = RemoveErrorMarks(t);
+            s.Append(t.Contains("<<") ? DowngradeJump(name) : name);
+            s.Append('+');
+        }
+        return s.ToString().TrimEnd('+');
     }
 
     public string GetNameWithoutErrorMarksAndLevel(string executedElement)

@@ -71,7 +71,7 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
             // The moved participants are taken from the first groups.
             for (var n = 0; n < movedParticipants; n++)
             {
-                retval[n]--;
+                retval[n % (retval.Length - 2)]--;
             }
 
             return retval;

@@ -390,13 +390,15 @@ public class SetupManager : ISetupManager
 
         foreach(var customLevelDto in customLevels)
         {
-            // Only name, code and the two fall flags are written; ShortName, MapIndex and
-            // ShowBonusOption are not, and will read back as null or false.
+            // Name, short name, code, map index, the two fall flags and the bonus option are written;
+            // a null short name or map index is left out and reads back as null.
             var customDifficultyXml = new XElement("CustomDifficulty", new XElement("Name", customLevelDto.Name),
-
+                customLevelDto.ShortName == null ? null : new XElement("ShortName", customLevelDto.ShortName),
                 new XElement("RscCode", customLevelDto.RscCode),
+                customLevelDto.MapIndex == null ? null : new XElement("MapIndex", customLevelDto.MapIndex),
                 new XElement("CalculateFallDeduction", customLevelDto.CalculateFallDeduction),
-                new XElement("DisableFallInDeduction", customLevelDto.DisableFallInDeduction));
+                new XElement("DisableFallInDeduction", customLevelDto.DisableFallInDeduction),
+                new XElement("ShowBonusOption", customLevelDto.ShowBonusOption));
 
             customDifficulties.Add(customDifficultyXml);
         }

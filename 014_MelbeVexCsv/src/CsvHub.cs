@@ -139,6 +139,12 @@ public class CsvHub : Hub, ICsvHub
             }
         }).ContinueWith(task =>
         {
+            if (task.IsFaulted)
+            {
+                LoggingWrapper.Error(task.Exception, "Export of OAC data failed");
+                return;
+            }
+
             // The main report and the bias table go to the same export folder under two file
             // names, one per export type.
             ExportFolderNameCreator.WriteFile(exportFolderDirectory, fileName, text.ToString());
@@ -495,10 +501,15 @@ public class CsvHub : Hub, ICsvHub
             }
 
             // This collects rows for the component total net deviation section. That section is
-            // only printed from the 2025/26 season, but the anomaly is counted in every season.
+            // only printed from the 2025/26 season. The anomaly is counted here from 2019/20;
+            // before that the deviation points pass counts it.
             if (componentDeviationPoints.AcceptableScoreRangeTotal)
             {
-                CountAnomalies(componentDeviationPoints.JudgeId, 1, ref anomalyCountPerJudgeAndReferee);
+                if (competitorResult.ParentSegment.ParentCategory.ParentEvent.CompetitionSetting.Season >= Season.Season1920)
+                {
+                    CountAnomalies(componentDeviationPoints.JudgeId, 1, ref anomalyCountPerJudgeAndReferee);
+                }
+
                 componentTotalNetDeviationPoints.AppendLine(";;;" + GetName(competitorResult) + ";;;;");
                 var totalDeviationPoints = componentDeviationPoints.Total.ToCsvScoreWithZero();
                 if (componentDeviationPoints.JudgeId > 0)

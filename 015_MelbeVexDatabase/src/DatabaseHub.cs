@@ -151,7 +151,7 @@ namespace MelbeVex.Database
             if (string.IsNullOrEmpty(cleanName))
                 return new DatabaseOperationResponse { IsError = true, Message = "Database name is empty." };
 
-            if (string.Equals(GetCurrentDatabaseName(), cleanName))
+            if (string.Equals(GetCurrentDatabaseName(), cleanName, StringComparison.OrdinalIgnoreCase))
                 return new DatabaseOperationResponse { IsError = true, Message = "Cannot delete current database." };
 
             DeleteDatabase(cleanName);
@@ -194,7 +194,7 @@ namespace MelbeVex.Database
             if (string.IsNullOrEmpty(cleanName))
                 return new DatabaseOperationResponse { IsError = true, Message = "Restore file name is empty." };
 
-            if (HasCommandLineSpecialChars(cleanName))
+            if (HasCommandLineSpecialChars(cleanName) || cleanName != Path.GetFileName(cleanName))
                 return new DatabaseOperationResponse { IsError = true, Message = "Restore file name contains invalid characters." };
 
             if (HasCommandLineSpecialChars(newDatabaseName))
@@ -247,7 +247,7 @@ namespace MelbeVex.Database
             var isTableCharacterSetUtf8 = true;
             foreach (var characterSet in tableCharacterSets)
             {
-                if (!characterSet.ToUpper().Contains("UTF8"))
+                if (characterSet != null && !characterSet.ToUpper().Contains("UTF8"))
                     isTableCharacterSetUtf8 = false;
             }
 
@@ -374,7 +374,9 @@ namespace MelbeVex.Database
 
         private string GetZipExePath()
         {
-            var exePath = $"{ApplicationEnvironment.ApplicationPhysicalPath}xz.exe";
+            // Run from the application folder (StartProcess's working directory): a quoted first
+            // token with more quotes after it would make cmd strip the wrong quotes on restore.
+            var exePath = "xz.exe";
             return exePath;
         }
 
@@ -414,6 +416,7 @@ namespace MelbeVex.Database
             {
                 FileName = "cmd.exe",
                 Arguments = arguments,
+                WorkingDirectory = ApplicationEnvironment.ApplicationPhysicalPath,
                 CreateNoWindow = false,
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
@@ -451,7 +454,7 @@ namespace MelbeVex.Database
                               + " -u" + ConfigurationHelper.GetAppSettings("DbLogin")
                               + " -p" + ConfigurationHelper.GetAppSettings("DbPw")
                               + " -h" + ConfigurationHelper.GetAppSettings("DbAddress")
-                              + " --default-character-set=utf8mb4 \"" + newDatabaseName + "\" < " + sqlFilePath;
+                              + " --default-character-set=utf8mb4 \"" + newDatabaseName + "\" < \"" + sqlFilePath + "\"";
             return GetDatabaseResponse(StartProcess(arguments, "Could not truncate tables."));
         }
     }

@@ -185,6 +185,17 @@ public class BackendTests
     }
 
     [Fact]
+    public async Task DatabaseHub_refuses_to_delete_the_current_database_written_in_other_case()
+    {
+        var hub = await DatabaseHub();
+
+        var response = await hub.Invoke<DatabaseOperationResponse>("DeleteDatabase", new DeleteDatabaseRequest { DatabaseName = Backend.DatabaseName.ToUpperInvariant() });
+
+        Assert.True(response.IsError);
+        Assert.Equal("Cannot delete current database.", response.Message);
+    }
+
+    [Fact]
     public async Task DatabaseHub_refuses_a_database_name_that_exists()
     {
         var hub = await DatabaseHub();

@@ -93,13 +93,14 @@ namespace MelbeVex.Database.Helper
                 {
                     if (process == null)
                         return "Could not start Database Update Process.";
+                    var errorTask = process.StandardError.ReadToEndAsync();
+                    var output = process.StandardOutput.ReadToEnd();
+                    var error = errorTask.Result;
                     process.WaitForExit();
                     var exitCode = process.ExitCode;
                     if (exitCode == 0)
                         return null;
 
-                    var output = process.StandardOutput.ReadToEnd();
-                    var error = process.StandardError.ReadToEnd();
                     var errorInfo =
                         $"Database update Error return code:{exitCode}\nStandard out:{output}\nStandard error:{error}";
                     Logger?.Info(errorInfo);

@@ -250,11 +250,13 @@ namespace MelbeVex.FederationScoreBoard.Helper
                     var sResult = new StringBuilder();
                     sResult.Append(compareLastName.Substring(0, 1));
                     sResult.Append(namePrefix.Substring(1));
-                    sResult.Append(compareLastName.Substring(length, 1));
-                    // Assumes the word is longer than the prefix. A bare "Mc" would fail with an
-                    // out-of-range error.
-                    sResult.Append(sValue.Substring(length + 1));
-                    return sResult.ToString().ToLower();
+                    // A bare prefix such as "Mc" has no letter after it to capitalise.
+                    if (length < compareLastName.Length)
+                    {
+                        sResult.Append(compareLastName.Substring(length, 1));
+                        sResult.Append(sValue.Substring(length + 1).ToLower());
+                    }
+                    return sResult.ToString();
                 }
             }
 

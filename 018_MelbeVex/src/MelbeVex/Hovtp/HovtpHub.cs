@@ -52,6 +52,16 @@ namespace MelbeVex.Hovtp
             ConnectAll();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _httpOvtpClientWrapper.CurrentStateEvent -= BroadcastUpdateConnectionState;
+                _httpRestClientWrapper.CurrentStateEvent -= BroadcastUpdateConnectionState;
+            }
+            base.Dispose(disposing);
+        }
+
         #endregion
 
         #region Interfaces Implementations       
@@ -109,9 +119,12 @@ namespace MelbeVex.Hovtp
 
         public GetConnectionStateResponse GetConnectionState(GetConnectionStateRequest request)
         {
-            // Throws NullReferenceException for an unknown id, unlike ConnectClient and
+            // Unknown ids return an empty response, like ConnectClient and
             // DisconnectClient.
-            var connectionStateDto = CheckHovtp(GetConnectionDto(request.Id).EndPointExtension) ? _httpOvtpClientWrapper.GetConnectionState(request.Id) : _httpRestClientWrapper.GetConnectionState(request.Id);
+            var connectionDto = GetConnectionDto(request.Id);
+            if (connectionDto == null)
+                return new GetConnectionStateResponse();
+            var connectionStateDto = CheckHovtp(connectionDto.EndPointExtension) ? _httpOvtpClientWrapper.GetConnectionState(request.Id) : _httpRestClientWrapper.GetConnectionState(request.Id);
             return new GetConnectionStateResponse
             {
                 ConnectionStateDto = connectionStateDto

@@ -144,6 +144,17 @@ namespace MelbeVex.Hovtp.Server
 			}
 
 			EnvironmentState currentLiveEnvironment = OdfCache.GetCurrentOdfEnvironment();
+			// After a segment change every client's queue is cleared once, before the first new
+			// message is enqueued.
+			if (_segmentChanged)
+			{
+				foreach (HttpOvtpClientDto client in _clients.ToArray())
+				{
+					ClearSendingQueue(client);
+				}
+				_segmentChanged = false;
+			}
+
 			foreach (HttpOvtpClientDto httpOvtpClient in _clients)
 			{
 				if (isClock && httpOvtpClient.ClockDisabled)
@@ -272,14 +283,6 @@ namespace MelbeVex.Hovtp.Server
 				{
 					ClearSendingQueue(httpOvtpClient);
 					httpOvtpClient.LastOdfEnvironment = currentLiveEnvironment;
-				}
-
-				// The segment flag is shared by all clients. The first client to send after a
-				// segment change clears only its own queue and then resets the flag for everyone.
-				if (_segmentChanged)
-				{
-					ClearSendingQueue(httpOvtpClient);
-					_segmentChanged = false;
 				}
 
 				// While offline, nothing is sent and the queue keeps growing. The serial is reset

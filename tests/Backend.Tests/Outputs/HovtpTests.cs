@@ -103,4 +103,23 @@ public class HovtpLicensedTests
         Assert.NotNull(await first.WaitForAsync(r => r.Headers["KeepAlive"] == "true", TimeSpan.FromSeconds(10)));
         Assert.NotNull(await second.WaitForAsync(r => r.Headers["KeepAlive"] == "true", TimeSpan.FromSeconds(10)));
     }
+
+    [Fact]
+    public async Task After_one_rest_receiver_is_disconnected_the_other_is_still_polled()
+    {
+        using var first = new Receiver();
+        using var second = new Receiver();
+        await using var backend = await BackendProcess.StartAsync(grant: BackendProcess.Grant(UserMode.Free));
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetHovtpHub());
+        var saved = await hub.Invoke<SaveHovtpSettingResponse>("SaveHovtpSettings", new SaveHovtpSettingRequest
+        {
+            SaveSettingDtoList = [HovtpTests.Setting(first, "api/results"), HovtpTests.Setting(second, "api/results")]
+        });
+        Assert.NotNull(await second.WaitForAsync(r => r.Path == "/api/results/status", TimeSpan.FromSeconds(20)));
+
+        await hub.Invoke<DisconnectClientResponse>("DisconnectClient", new DisconnectClientRequest { Id = saved.SaveSettingDtoList.Single(s => s.Port == first.Port.ToString()).Id });
+        var polls = second.Requests.Count(r => r.Path == "/api/results/status");
+
+        Assert.NotNull(await second.WaitForAsync(_ => second.Requests.Count(r => r.Path == "/api/results/status") > polls, TimeSpan.FromSeconds(15)));
+    }
 }

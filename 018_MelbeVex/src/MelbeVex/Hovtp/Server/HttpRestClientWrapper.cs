@@ -63,7 +63,7 @@ namespace MelbeVex.Hovtp.Server
 			}
 
 			// The timer is paused while the client list changes so a status poll does not run over
-			// a half-updated list. It stays stopped after a disconnect until the next connect.
+			// a half-updated list. It stays stopped after a disconnect only when no client is left.
 			_timer.Stop();
 			RemoveClient(settingDto.Id);
 
@@ -112,6 +112,10 @@ namespace MelbeVex.Hovtp.Server
 
 			_timer.Stop();
 			RemoveClient(settingDto.Id);
+			if (_clients.Count > 0)
+			{
+				_timer.Start();
+			}
 			Logger.Info($"REST: Disconnect to IP:{settingDto.IpAddress} Port:{settingDto.Port} Path:{settingDto.EndPointExtension}");
 		}
 
@@ -148,6 +152,17 @@ namespace MelbeVex.Hovtp.Server
 
 			EnvironmentState currentLiveEnvironment = OdfCache.GetCurrentOdfEnvironment();
 
+			// After a segment change every client's queue is cleared once, before the first new
+			// message is enqueued.
+			if (_segmentChanged)
+			{
+				foreach (HttpRestClientDto client in new List<HttpRestClientDto>(_clients))
+				{
+					ClearSendingQueue(client);
+				}
+				_segmentChanged = false;
+			}
+
 			foreach (HttpRestClientDto httpRestClient in new List<HttpRestClientDto>(_clients).Where(httpRestClient => !isClock || !httpRestClient.ClockDisabled))
 			{
 				if (httpRestClient.LastOdfEnvironment != currentLiveEnvironment)
@@ -162,12 +177,11 @@ namespace MelbeVex.Hovtp.Server
 
 				if (httpRestClient.LastTask != null)
 				{
-					httpRestClient.LastTask = httpRestClient.LastTask.ContinueWith(e => SendMessageTask(httpRestClient));
+					httpRestClient.LastTask = httpRestClient.LastTask.ContinueWith(e => SendMessageTask(httpRestClient)).Unwrap();
 				}
 				else
 				{
-					httpRestClient.LastTask = new Task(() => { SendMessageTask(httpRestClient); });
-					httpRestClient.LastTask.Start();
+					httpRestClient.LastTask = Task.Run(() => SendMessageTask(httpRestClient));
 				}
 			}
 		}
@@ -301,14 +315,6 @@ namespace MelbeVex.Hovtp.Server
 				{
 					ClearSendingQueue(httpRestClient);
 					httpRestClient.LastOdfEnvironment = currentLiveEnvironment;
-				}
-
-				// Shared flag: only the first client to send after a segment change has its queue
-				// cleared.
-				if (_segmentChanged)
-				{
-					ClearSendingQueue(httpRestClient);
-					_segmentChanged = false;
 				}
 
 				if (httpClient == null)

@@ -289,7 +289,7 @@ namespace MelbeVex.Iis.AutoStart
                     context.Response.ContentType = "text/plain";
                     return context.Response.WriteAsync(
                         "Database connection string is not correct: " + ex.Message + " " + Environment.NewLine +
-                        $"{System.Configuration.ConfigurationManager.ConnectionStrings["MyDB"] }");
+                        $"{System.Configuration.ConfigurationManager.ConnectionStrings["MyDB"]?.Name }");
                 });
             }
 

@@ -269,7 +269,7 @@ namespace MelbeVex.Infrastructure.BasicComponents
         {
             // Start numbers decide only when both skaters still need to skate; otherwise this step
             // returns 0 and later steps decide.
-            if (x.NeedsToRun() && y.NeedsToRun())
+            if (x != null && y != null && x.NeedsToRun() && y.NeedsToRun())
             {
                 return x.StartNumber.CompareTo(y.StartNumber);
             }

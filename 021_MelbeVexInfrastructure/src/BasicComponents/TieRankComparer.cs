@@ -15,6 +15,7 @@ namespace MelbeVex.Infrastructure.BasicComponents
         public int Compare(KeyValuePair<T, IList<int>> x, KeyValuePair<T, IList<int>> y)
         {
             int index;
+            _index = 0;
             while (true)
             {
                 index = _index++;

@@ -137,9 +137,13 @@ public class TcpClientHandler : ITcpClientHandler
             _connectionHandling.AddOrUpdate(_connectionResponse);
         }
 
-        if (_client?.Connected == true)
+        if (_client != null)
         {
-            _client.GetStream().Close();
+            if (_client.Connected)
+            {
+                _client.GetStream().Close();
+            }
+
             _client.Close();
             _client = null;
         }

@@ -345,8 +345,7 @@ public class ExportFolderNameCreator : IExportFolderNameCreator
             {
                 return false;
             }
-            WritePdfFile(segment, exportType, content, TEMP + pdfFileName, ++count);
-            return true;
+            return WritePdfFile(segment, exportType, content, TEMP + pdfFileName, withVersion, ++count);
         }
         catch (System.Exception)
         {
@@ -379,8 +378,7 @@ public class ExportFolderNameCreator : IExportFolderNameCreator
             {
                 return false;
             }
-            WritePdfFile(competitionEvent, exportType, content, TEMP + pdfFileName, ++count);
-            return true;
+            return WritePdfFile(competitionEvent, exportType, content, TEMP + pdfFileName, withVersion, ++count);
         }
         catch (System.Exception)
         {
@@ -414,8 +412,7 @@ public class ExportFolderNameCreator : IExportFolderNameCreator
             {
                 return false;
             }
-            WritePdfFile(category, exportType, content, TEMP + pdfFileName, ++count);
-            return true;
+            return WritePdfFile(category, exportType, content, TEMP + pdfFileName, withVersion, ++count);
         }
         catch (System.Exception)
         {

@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Threading;
 using System.Threading.Tasks;
 
 using ExpertLegacy = ServiceContracts.ExpertLegacy;
@@ -307,13 +308,13 @@ public class MainBackupConnector : IMainBackupConnector
         // Proxies are cleared first, so SendBackupBackend sees an empty dictionary and stops
         // sending.
         _hubProxies.Clear();
-        if (_serviceFactory != null)
+        var serviceFactory = Interlocked.Exchange(ref _serviceFactory, null);
+        if (serviceFactory != null)
         {
             // Detached before disposal, so the state change during disposal does not start a
             // reconnect.
-            _serviceFactory.CombinedConnectionStateChanged -= CombinedConnectionStateChanged;
-            await _serviceFactory.DisposeAsync();
-            _serviceFactory = null;
+            serviceFactory.CombinedConnectionStateChanged -= CombinedConnectionStateChanged;
+            await serviceFactory.DisposeAsync();
         }
     }
 

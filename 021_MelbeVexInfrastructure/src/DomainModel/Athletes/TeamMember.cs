@@ -39,17 +39,17 @@ namespace MelbeVex.Infrastructure.DomainModel.Athletes
 
             // While either side is unsaved, identity is by reference only, since transient ids
             // cannot be compared.
-            if (Competitor.IsTransient() || Team.IsTransient())
+            if (Competitor == null || Team == null || Competitor.IsTransient() || Team.IsTransient())
                 return ReferenceEquals(this, other);
 
-            return other.Team.Equals(Team) && other.Competitor.Equals(Competitor);
+            return Equals(other.Team, Team) && Equals(other.Competitor, Competitor);
         }
 
         public override int GetHashCode()
         {
             // If we have a transient Competitor or Team, then use the default hash code
             if (!_cachedHashcode.HasValue)
-                _cachedHashcode = Competitor.IsTransient() || Team.IsTransient() ? base.GetHashCode() : Competitor.GetHashCode() + Team.GetHashCode();
+                _cachedHashcode = Competitor == null || Team == null || Competitor.IsTransient() || Team.IsTransient() ? base.GetHashCode() : Competitor.GetHashCode() + Team.GetHashCode();
 
             return _cachedHashcode.Value;
         }

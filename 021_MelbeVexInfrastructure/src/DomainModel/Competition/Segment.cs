@@ -232,14 +232,14 @@ namespace MelbeVex.Infrastructure.DomainModel.Competition
         }
 
         /// <summary>
-        /// Unlike the other constructors, this one leaves SegmentStatus at its enum default of
-        /// Cancelled, the first member, instead of setting it to Scheduled.
+        /// Like the other constructors, this one sets SegmentStatus to Scheduled.
         /// </summary>
         public Segment(Category category, Segment.Types segmentType, int sortOrder)
         {
             ParentCategory = category;
             SegmentType = segmentType;
             SortOrder = sortOrder;
+            SegmentStatus = ScheduleStatus.Scheduled;
             ParentCategory.AddSegment(this);
         }
 

@@ -432,10 +432,6 @@ public partial class AutoMapperConfiguration : Profile
            .ForMember(response => response.InternalIds, o => o.Ignore())
            .ForMember(response => response.Ips, o => o.Ignore())
            .ForMember(response => response.Ports, o => o.Ignore());
-        CreateMap<ConnectionResponse, ConnectionResponse>()
-           .ForMember(response => response.InternalIds, o => o.Ignore())
-           .ForMember(response => response.Ips, o => o.Ignore())
-           .ForMember(response => response.Ports, o => o.Ignore());
 
         CreateMap<Ceremony, CeremonyDto>();
         CreateMap<CeremonyDto, Ceremony>();

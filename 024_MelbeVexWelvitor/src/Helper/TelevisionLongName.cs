@@ -56,7 +56,10 @@ public class TelevisionLongName : ATelevisionName, ICompetitorVisitor<string>
         // family name is put first.
         if (IsAsianSwapName(person) && TelevisionNamesGenerator.SwapNames())
         {
-            televisionAdditionalLongName = GenerateNameLong(person.LastName?.ToUpper(), person.FirstName, LONG_NAME_LENGTH);
+            string? familyName = person.LastName?.ToUpper();
+            televisionAdditionalLongName = $"{familyName} {person.FirstName}".Length <= LONG_NAME_LENGTH
+                ? GenerateNameLong(familyName!, person.FirstName, LONG_NAME_LENGTH)
+                : GenerateNameLong(person.FirstName, familyName, LONG_NAME_LENGTH);
         }
         else
         {

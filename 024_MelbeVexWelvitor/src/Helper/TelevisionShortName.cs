@@ -52,8 +52,12 @@ public class TelevisionShortName : ATelevisionName, ICompetitorVisitor<string>
         // With swapping, the result is, for example, "KIM Y." instead of "Y. KIM".
         if (IsAsianSwapName(person) && TelevisionNamesGenerator.SwapNames())
         {
-            televisionAdditionalShortName = GenerateNameShort(person.LastName?.ToUpper(),
-                GetFirstNameInitials(person.FirstName), SHORT_NAME_LENGTH);
+            string? upperLastName = person.LastName?.ToUpper();
+            string initials = GetFirstNameInitials(person.FirstName);
+            // When even the compact swapped form is too long, only the cut last name is kept.
+            televisionAdditionalShortName = (RemoveSpaces(upperLastName ?? "") + initials).Length <= SHORT_NAME_LENGTH
+                ? GenerateNameShort(upperLastName, initials, SHORT_NAME_LENGTH)
+                : GenerateNameShort(initials, upperLastName, SHORT_NAME_LENGTH);
         }
         else
             televisionAdditionalShortName = GenerateNameShort(GetFirstNameInitials(person.FirstName),

@@ -18,25 +18,33 @@ public class ExpertLegacyHub : Hub, IExpertLegacy
 
     public IEventAggregator EventAggregator { get; set; }
 
+    private static readonly object settingNameLock = new object();
+
     public ExpertConnectionSettingsResponse GetExpertConnectionSettings(Request request)
     {
         var response = new ExpertConnectionSettingsResponse();
         // The obtainer is switched by name before each call, so the order of the set and get pairs
-        // matters. Concurrent calls sharing this obtainer could read the wrong setting.
-        ConnectionSettingObtainer.SettingName = EXPERT_MAIN;
-        response.Main = ConnectionSettingObtainer.GetConnectionSettings();
-        ConnectionSettingObtainer.SettingName = EXPERT_BACKUP;
-        response.Backup = ConnectionSettingObtainer.GetConnectionSettings();
+        // matters; the lock keeps concurrent calls from switching it in between.
+        lock (settingNameLock)
+        {
+            ConnectionSettingObtainer.SettingName = EXPERT_MAIN;
+            response.Main = ConnectionSettingObtainer.GetConnectionSettings();
+            ConnectionSettingObtainer.SettingName = EXPERT_BACKUP;
+            response.Backup = ConnectionSettingObtainer.GetConnectionSettings();
+        }
         return response;
     }
 
     public ExpertConnectionSettingsResponse SaveExpertConnectionSettings(SaveExpertConnectionSettingsRequest request)
     {
         var response = new ExpertConnectionSettingsResponse();
-        ConnectionSettingObtainer.SettingName = EXPERT_MAIN;
-        response.Main = ConnectionSettingObtainer.SaveConnectionSettings(request.Main);
-        ConnectionSettingObtainer.SettingName = EXPERT_BACKUP;
-        response.Backup = ConnectionSettingObtainer.SaveConnectionSettings(request.Backup);
+        lock (settingNameLock)
+        {
+            ConnectionSettingObtainer.SettingName = EXPERT_MAIN;
+            response.Main = ConnectionSettingObtainer.SaveConnectionSettings(request.Main);
+            ConnectionSettingObtainer.SettingName = EXPERT_BACKUP;
+            response.Backup = ConnectionSettingObtainer.SaveConnectionSettings(request.Backup);
+        }
         // Listeners are notified only after both settings are saved, with the Expert connection
         // type.
         EventAggregator.GetEvent<ConnectionSettingsChanged>().Publish(ConnectionType.Expert);

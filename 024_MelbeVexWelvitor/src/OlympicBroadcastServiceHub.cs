@@ -21,6 +21,8 @@ namespace MelbeVex.Welvitor
         public ISessionManager SessionManager { get; set; }
         public ICompetitionPropertiesCache CompetitionPropertiesCache { get; set; }
 
+        private static readonly object settingNameLock = new object();
+
         public WelvitorConnectionResponse GetWelvitorConnectionSettings(ServiceContracts.Request request)
         {
             // Both the primary and the backup settings are returned in one response, so a client
@@ -28,10 +30,13 @@ namespace MelbeVex.Welvitor
             var response = new WelvitorConnectionResponse();
             // SettingName selects which stored entry the obtainer reads; it must be set again
             // before each call, because the obtainer keeps whatever name was set last.
-            ConnectionSettingObtainer.SettingName = "WelvitorServer";
-            response.Connection = ConnectionSettingObtainer.GetConnectionSettings();
-            ConnectionSettingObtainer.SettingName = "WelvitorServerBackup";
-            response.ConnectionBackup = ConnectionSettingObtainer.GetConnectionSettings();
+            lock (settingNameLock)
+            {
+                ConnectionSettingObtainer.SettingName = "WelvitorServer";
+                response.Connection = ConnectionSettingObtainer.GetConnectionSettings();
+                ConnectionSettingObtainer.SettingName = "WelvitorServerBackup";
+                response.ConnectionBackup = ConnectionSettingObtainer.GetConnectionSettings();
+            }
             return response;
         }
 
@@ -40,10 +45,13 @@ namespace MelbeVex.Welvitor
             var response = new WelvitorConnectionResponse();
             // Each save is preceded by its own SettingName, so the primary and backup are never
             // written under the same name.
-            ConnectionSettingObtainer.SettingName = "WelvitorServer";
-            response.Connection = ConnectionSettingObtainer.SaveConnectionSettings(request.Connection);
-            ConnectionSettingObtainer.SettingName = "WelvitorServerBackup";
-            response.ConnectionBackup = ConnectionSettingObtainer.SaveConnectionSettings(request.ConnectionBackup);
+            lock (settingNameLock)
+            {
+                ConnectionSettingObtainer.SettingName = "WelvitorServer";
+                response.Connection = ConnectionSettingObtainer.SaveConnectionSettings(request.Connection);
+                ConnectionSettingObtainer.SettingName = "WelvitorServerBackup";
+                response.ConnectionBackup = ConnectionSettingObtainer.SaveConnectionSettings(request.ConnectionBackup);
+            }
             // Notify the interested observers, that the connection settings are updated, so the Welvitor server will reconnect.
             EventAggregator.GetEvent<ConnectionSettingsChanged>().Publish(ConnectionType.Welvitor);
             // The response holds what SaveConnectionSettings returned, not the request values.

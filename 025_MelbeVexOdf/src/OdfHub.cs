@@ -29,6 +29,8 @@ namespace MelbeVex.Odf
     [AuthorizeClients(Clients = "FullAccess")]
     public class OdfHub : Microsoft.AspNetCore.SignalR.Hub<IOdfCallBack>, IOdfHub
     {
+        private static readonly object settingNameLock = new object();
+
         public IConnectionSettingObtainer ConnectionSettingObtainer { get; set; }
         public Prism.Events.IEventAggregator EventAggregator { get; set; }
         public IExportFolderNameCreator ExportFolderNameCreator { get; set; }
@@ -303,14 +305,17 @@ namespace MelbeVex.Odf
 
             // SettingName is shared state on the obtainer, so it must be set right before each
             // read; the three reads cannot be interleaved with other callers on the same instance.
-            this.ConnectionSettingObtainer.SettingName = "OdfServer";
-            response.Connection = this.ConnectionSettingObtainer.GetConnectionSettings();
+            lock (settingNameLock)
+            {
+                this.ConnectionSettingObtainer.SettingName = "OdfServer";
+                response.Connection = this.ConnectionSettingObtainer.GetConnectionSettings();
 
-            this.ConnectionSettingObtainer.SettingName = "OdfServerBackup";
-            response.ConnectionBackup = this.ConnectionSettingObtainer.GetConnectionSettings();
+                this.ConnectionSettingObtainer.SettingName = "OdfServerBackup";
+                response.ConnectionBackup = this.ConnectionSettingObtainer.GetConnectionSettings();
 
-            this.ConnectionSettingObtainer.SettingName = "OdfLiveMessageInterval";
-            response.LiveMessageInterval = this.ConnectionSettingObtainer.GetLiveMessageInterval();
+                this.ConnectionSettingObtainer.SettingName = "OdfLiveMessageInterval";
+                response.LiveMessageInterval = this.ConnectionSettingObtainer.GetLiveMessageInterval();
+            }
 
             return response;
         }
@@ -387,14 +392,17 @@ namespace MelbeVex.Odf
             var response = new OdfConnectionResponse();
             // SettingName selects which setting is saved, so each save must directly follow its
             // own assignment.
-            this.ConnectionSettingObtainer.SettingName = "OdfServer";
-            response.Connection = this.ConnectionSettingObtainer.SaveConnectionSettings(request.Connection);
+            lock (settingNameLock)
+            {
+                this.ConnectionSettingObtainer.SettingName = "OdfServer";
+                response.Connection = this.ConnectionSettingObtainer.SaveConnectionSettings(request.Connection);
 
-            this.ConnectionSettingObtainer.SettingName = "OdfServerBackup";
-            response.ConnectionBackup = this.ConnectionSettingObtainer.SaveConnectionSettings(request.ConnectionBackup);
+                this.ConnectionSettingObtainer.SettingName = "OdfServerBackup";
+                response.ConnectionBackup = this.ConnectionSettingObtainer.SaveConnectionSettings(request.ConnectionBackup);
 
-            this.ConnectionSettingObtainer.SettingName = "OdfLiveMessageInterval";
-            response.LiveMessageInterval = this.ConnectionSettingObtainer.SaveLiveMessageInterval(request.LiveMessageInterval);
+                this.ConnectionSettingObtainer.SettingName = "OdfLiveMessageInterval";
+                response.LiveMessageInterval = this.ConnectionSettingObtainer.SaveLiveMessageInterval(request.LiveMessageInterval);
+            }
 
             // Listeners are told after all three settings are stored so they reconnect with the
             // complete new configuration.

@@ -18,6 +18,7 @@ namespace MelbeVex.Osis
         public IConnectionSettingObtainer ConnectionSettingObtainer { get; set; }
         public IEventAggregator EventAggregator { get; set; }
 
+        private static readonly object settingNameLock = new object();
 
         public OsisConnectionSettingsResponse GetOsisConnectionSettings(Request request)
         {
@@ -25,11 +26,14 @@ namespace MelbeVex.Osis
 
             // The same obtainer instance is reused for both settings, so the name must be set
             // immediately before each read; the order of these pairs matters.
-            ConnectionSettingObtainer.SettingName = OSIS_MAIN;
-            response.Main = ConnectionSettingObtainer.GetConnectionSettings();
+            lock (settingNameLock)
+            {
+                ConnectionSettingObtainer.SettingName = OSIS_MAIN;
+                response.Main = ConnectionSettingObtainer.GetConnectionSettings();
 
-            ConnectionSettingObtainer.SettingName = OSIS_BACKUP;
-            response.Backup = ConnectionSettingObtainer.GetConnectionSettings();
+                ConnectionSettingObtainer.SettingName = OSIS_BACKUP;
+                response.Backup = ConnectionSettingObtainer.GetConnectionSettings();
+            }
 
             return response;
         }
@@ -42,11 +46,14 @@ namespace MelbeVex.Osis
         {
             OsisConnectionSettingsResponse response = new OsisConnectionSettingsResponse();
 
-            ConnectionSettingObtainer.SettingName = OSIS_MAIN;
-            response.Main = ConnectionSettingObtainer.SaveConnectionSettings(request.Main);
+            lock (settingNameLock)
+            {
+                ConnectionSettingObtainer.SettingName = OSIS_MAIN;
+                response.Main = ConnectionSettingObtainer.SaveConnectionSettings(request.Main);
 
-            ConnectionSettingObtainer.SettingName = OSIS_BACKUP;
-            response.Backup = ConnectionSettingObtainer.SaveConnectionSettings(request.Backup);
+                ConnectionSettingObtainer.SettingName = OSIS_BACKUP;
+                response.Backup = ConnectionSettingObtainer.SaveConnectionSettings(request.Backup);
+            }
 
             // Published only after both saves succeed so listeners reload a consistent main and
             // backup pair.

@@ -34,6 +34,7 @@ public class CurrentMessageSegment : ResultBaseClass, ISegmentCreator {
         SegmentScheduleCalcFactory.Dispose(sch);
         
         Body.ResultStatus = resultStatusType.LIVE;
+        Body.ResultStatusSpecified = true;
 
         // Null when the cached id matches no competitor result of this segment, for example
         // between performers.

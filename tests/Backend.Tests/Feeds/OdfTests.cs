@@ -354,7 +354,9 @@ public class OdfTests
 
         await PrintTests.DrawAsync(client, setup);
 
-        Assert.NotNull(await server.WaitForAsync(m => m.Contains("DocumentType=\"DT_CURRENT\""), TimeSpan.FromSeconds(20)));
+        var current = await server.WaitForAsync(m => m.Contains("DocumentType=\"DT_CURRENT\""), TimeSpan.FromSeconds(20));
+        Assert.NotNull(current);
+        Assert.Contains("ResultStatus=\"LIVE\"", current);
         Assert.Contains(server.Messages, m => m.Contains("DocumentType=\"DT_RESULT\""));
     }
 

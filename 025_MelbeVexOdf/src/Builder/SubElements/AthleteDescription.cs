@@ -31,16 +31,19 @@ namespace MelbeVex.Odf.Builder.SubElements
         /// <returns>AthleteDescription</returns>
         public athleteDescriptionType GetAthleteDescription(Person person)
         {
-            // A missing birth date becomes default(DateTime) and is formatted rather than left
-            // out.
+            // A missing birth date is left out rather than formatted.
             var athleteDescription = new athleteDescriptionType
             {
                 GivenName = person.FirstName,
                 FamilyName = person.LastName,
                 Gender = GenderNames.GetPersonGender(person.Gender),
-                Organisation = person.Nation?.NocCode,
-                BirthDate = OdfDateTimeFormatter.GetOdfDate(person.BirthDate.GetValueOrDefault())
+                Organisation = person.Nation?.NocCode
             };
+
+            if (person.BirthDate.HasValue)
+            {
+                athleteDescription.BirthDate = OdfDateTimeFormatter.GetOdfDate(person.BirthDate.Value);
+            }
 
             var athleteIfId = person.FederationId;
             // IFId is only set when a federation id exists, so an empty id is left out rather than

@@ -309,7 +309,7 @@ namespace MelbeVex.Odf.Builder.SubElements
             }
 
             participantObject.ModificationIndicator = extendedModificationIndicator;
-            participantObject.ModificationIndicatorSpecified = false;
+            participantObject.ModificationIndicatorSpecified = true;
 
             return participantObject;
         }

@@ -281,7 +281,7 @@ namespace MelbeVex.Odf.Builder.SubElements
             if (!Enum.TryParse(modificationIndicatorString, out modifcation))
                 return teamType;
             teamType.ModificationIndicator = modifcation;
-            teamType.ModificationIndicatorSpecified = false;
+            teamType.ModificationIndicatorSpecified = true;
 
             return teamType;
         }
@@ -401,7 +401,7 @@ namespace MelbeVex.Odf.Builder.SubElements
             if (!Enum.TryParse(modificationIndicatorString, out modifcation))
                 return teamType;
             teamType.ModificationIndicator = modifcation;
-            teamType.ModificationIndicatorSpecified = false;
+            teamType.ModificationIndicatorSpecified = true;
 
             return teamType;
         }
@@ -453,7 +453,7 @@ namespace MelbeVex.Odf.Builder.SubElements
             if (!Enum.TryParse(modificationIndicatorString, out modifcation))
                 return team;
             team.ModificationIndicator = modifcation;
-            team.ModificationIndicatorSpecified = false;
+            team.ModificationIndicatorSpecified = true;
 
             return team;
         }

@@ -131,7 +131,7 @@ namespace MelbeVex.Odf.Builder.SubElements
             SelectAccreditedCouples();
 
             var singlesCategories = competitionSetting.GetNonTeamCompetition()?.Categories
-                                    .Where(x => x.Type == Category.Types.Men || x.Type == Category.Types.Ladies) ?? new List<Category>();
+                                    .Where(x => x.Type != Category.Types.Men && x.Type != Category.Types.Ladies && x.Type != Category.Types.SynchronizedSkating) ?? new List<Category>();
 
             var seasonBestRankingCalc = SeasonBestRankingCalcFactory.Create();
             foreach (var category in singlesCategories)

@@ -29,8 +29,8 @@ public class Result : IResult
 	private bool _isStartList;
 	private Segment _segment;
 	/// <summary>
-	/// Ranks are computed lazily once and then reused; the cache is never cleared, so a later call
-	/// with another segment keeps the first segment's ranks.
+	/// Ranks are computed lazily once per segment and then reused; the cache is cleared when a
+	/// later call names another segment.
 	/// </summary>
 	private List<SegmentRank> _segmentRanks;
 
@@ -56,6 +56,10 @@ public class Result : IResult
 	public IList<resultType> CreateResultsFor(Segment segment, SegmentSchedule segmentSchedule, resultStatusType resultStatus)
 	{
 		var results = new List<resultType>();
+		if (!Equals(_segment, segment))
+		{
+			_segmentRanks = null;
+		}
 		_segment = segment;
 		_isStartList = resultStatus == resultStatusType.START_LIST;
 
@@ -90,6 +94,10 @@ public class Result : IResult
 		// This path is never treated as a start list, so scores are always emitted if the status
 		// allows.
 		_isStartList = false;
+		if (!Equals(_segment, competitorResult.ParentSegment))
+		{
+			_segmentRanks = null;
+		}
 		_segment = competitorResult.ParentSegment;
 
 		var timeEntry = GetScheduleEntry(segmentSchedule, competitorResult);

@@ -197,7 +197,7 @@ namespace MelbeVex.Odf.Builder.SubElements
                                                 .Select(segmentInCompetition => teamInCompetition
                                                                                     .GetParticipatingTeamMembers(
                                                                                         segmentInCompetition))
-                                                .Where(teamMember => teamMember == null)
+                                                .Where(teamMember => teamMember.Count == 0)
                                                 .Select(teamMember => teamInCompetition));
             }
             teamsInCompetition = teamsInCompetition.OrderBy(team1 =>

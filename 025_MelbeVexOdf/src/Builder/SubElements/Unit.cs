@@ -98,11 +98,10 @@ namespace MelbeVex.Odf.Builder.SubElements.Units {
                 }
             };
 
-            // On schedule updates the indicator value is mapped, but its Specified flag is kept
-            // false.
+            // On schedule updates the indicator value is mapped and flagged as specified.
             if (_odfMessageParameter.MessageType == documentTypeType.DT_SCHEDULE_UPDATE) {
                 scheduleUnit.ModificationIndicator = Mapper.Map<modificationIndicatorType>(_modificationIndicator);
-                scheduleUnit.ModificationIndicatorSpecified = false;
+                scheduleUnit.ModificationIndicatorSpecified = true;
             }
             // The common codes are released only after the item name is built, because that name
             // still uses them.

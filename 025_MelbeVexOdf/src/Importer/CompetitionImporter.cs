@@ -139,11 +139,11 @@ namespace MelbeVex.Odf.Importer
             {
                 var team = competition.CompetitionSetting.TeamAccreditations.FirstOrDefault(accreditation1 =>
                     accreditation1.Value.AccreditationId.Equals(teamType.Code)).Key;
-                // An entry whose team code matches no accreditation ends the whole loop, so
-                // entries after it are not processed.
+                // An entry whose team code matches no accreditation is skipped, and the
+                // entries after it are still processed.
                 if (team == null)
                 {
-                    return;
+                    continue;
                 }
                 
                 foreach (var singleNode in teamType.Composition?.Athlete ?? Array.Empty<athleteResultsType>())

@@ -171,9 +171,9 @@ namespace MelbeVex.Odf.Importer
 
             Mapper.Map(customSegmentParameterDto, segment);
 
-            // A missing custom performance time resets it to zero.
-            if (segment.SegmentSchedule != null)
-                segment.SegmentSchedule.Performance = customSegmentParameterDto.PerformanceTime ?? TimeSpan.Zero;
+            // A missing custom performance time keeps the computed schedule value.
+            if (segment.SegmentSchedule != null && customSegmentParameterDto.PerformanceTime.HasValue)
+                segment.SegmentSchedule.Performance = customSegmentParameterDto.PerformanceTime.Value;
 
             segment.SegmentParameter.SegmentSkatingComponents.Clear();
             // An empty list of custom component factors means the rule's components are used;

@@ -143,6 +143,7 @@ public class OdfTcpClient : IOdfTcpClient, IStartable
             if (type != null && type.Contains("_EXTENDED"))
             {
                 element?.Remove();
+                continue;
             }
                 
             string? @class = (string?) element?.Attribute("Class");

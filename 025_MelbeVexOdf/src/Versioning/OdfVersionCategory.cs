@@ -16,9 +16,10 @@ namespace MelbeVex.Odf.Versioning
 
         public OdfMessageCategory AddVersionNumber(ISession session, bodyType message, Category category)
         {
-            // The cache returns -1 when it has no number for this document type, and then the
-            // database is asked.
-            var versionNumber = this.RunSegmentCache.GetOdfVersionNumber(message.DocumentType.ToString());
+            // The cache returns -1 when it has no number for this document type and category, and
+            // then the database is asked.
+            var cacheKey = message.DocumentType.ToString() + "|" + category.Id;
+            var versionNumber = this.RunSegmentCache.GetOdfVersionNumber(cacheKey);
             if (versionNumber == -1)
             {
                 versionNumber = GetVersionNumberFromDatabase(session, message, category);
@@ -36,9 +37,8 @@ namespace MelbeVex.Odf.Versioning
                 MessageContent = this.Serializer.Serialize(message)
             };
 
-            // The cache keys only by document type, not by category, so a cached number is reused
-            // across categories.
-            this.RunSegmentCache.SetOdfVersionNumber(message.DocumentType.ToString(), versionNumber);
+            // The cache keys by document type and category, so each category keeps its own number.
+            this.RunSegmentCache.SetOdfVersionNumber(cacheKey, versionNumber);
 
             return odfMessageSegment;
         }
@@ -53,9 +53,8 @@ namespace MelbeVex.Odf.Versioning
             criteria.SetProjection(Projections.Max<OdfMessageCategory>(messageCategory => messageCategory.Version));
             var junction = Restrictions.Conjunction();
             junction.Add(Restrictions.Where<OdfMessageCategory>(odfMessageCategory => odfMessageCategory.Category.Id == category.Id));
-            // The type match is a substring LIKE, so any document type name containing this one
-            // also counts toward the maximum.
-            junction.Add(Restrictions.On<OdfMessageCategory>(m => m.OdfMessageType).IsLike("%" + documentType + "%"));
+            // The type match is exact, so only this document type counts toward the maximum.
+            junction.Add(Restrictions.Where<OdfMessageCategory>(m => m.OdfMessageType == documentType));
             criteria.Add(junction);
             int? dbVersion = criteria.UniqueResult<int?>();
             // With no stored message the maximum is null, and 0 is returned so the first version

@@ -19,7 +19,13 @@ namespace MelbeVex.Odf.Versioning
 
         public OdfMessageSegment AddVersionNumber(ISession session, bodyType message, Segment segment)
         {
-            int number = RunSegmentCache.GetOdfVersionNumber(message.DocumentType.ToString());
+            // The cache keys by document type and by the segment, or for cumulative results by the
+            // category or team event that shares one version sequence.
+            var parentEvent = segment.ParentCategory.ParentEvent;
+            var scope = message.DocumentType != documentTypeType.DT_CUMULATIVE_RESULT ? "S" + segment.Id
+                : parentEvent.IsTeamCompetition ? "E" + parentEvent.Id : "C" + segment.ParentCategory.Id;
+            var cacheKey = message.DocumentType + "|" + scope;
+            int number = RunSegmentCache.GetOdfVersionNumber(cacheKey);
             
             // In-progress results and config documents always re-read the database and ignore the
             // cache.
@@ -38,7 +44,7 @@ namespace MelbeVex.Odf.Versioning
                 MessageContent = Serializer.Serialize(message)
             };
 
-            RunSegmentCache.SetOdfVersionNumber(message.DocumentType.ToString(), number);
+            RunSegmentCache.SetOdfVersionNumber(cacheKey, number);
 
             return odfMessageSegment;
         }

@@ -158,6 +158,30 @@ public class OdfTests
         Assert.NotNull(await receiver.WaitForAsync(r => r.Body.Contains("DocumentType=\"DT_ENTRIES\""), TimeSpan.FromSeconds(20)));
     }
 
+    [Fact]
+    public async Task The_entry_list_of_a_second_category_starts_its_own_version_sequence()
+    {
+        using var receiver = new Receiver();
+        await using var backend = await BackendProcess.StartAsync();
+        var client = backend.CreateClient();
+        var men = await CompetitionTests.CreateCompetitionAsync(client, "Version Cup");
+        var competitionHub = await BackendProcess.ConnectedAsync(client.GetCompetitionHub());
+        var ladies = (await competitionHub.Invoke<SaveCategoryResponse>("SaveCategory", new SaveCategoryRequest
+        {
+            Setting = new CategoryDto { ParentEventId = men.Competition.Id, Type = CategoryTypeDto.Ladies, Level = Level.Senior, Name = "Ladies", ShortName = "L" }
+        })).Detail!;
+        await SendToAsync(client, receiver);
+        var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
+
+        await odf.Invoke<Response>("SendEntryList", new SendEntryListRequest { CategoryId = men.Category.Id });
+        Assert.NotNull(await receiver.WaitForAsync(r => r.Body.Contains("DocumentType=\"DT_ENTRIES\""), TimeSpan.FromSeconds(20)));
+        await odf.Invoke<Response>("SendEntryList", new SendEntryListRequest { CategoryId = ladies.Id });
+
+        var entries = await receiver.WaitForAsync(r => r.Body.Contains("DocumentType=\"DT_ENTRIES\"") && r.Body.Contains("FSKW"), TimeSpan.FromSeconds(20));
+        Assert.NotNull(entries);
+        Assert.Contains("Version=\"1\"", entries.Body);
+    }
+
     // Skating archive: the button exports the segment's result and cumulative result.
 
     [Fact]

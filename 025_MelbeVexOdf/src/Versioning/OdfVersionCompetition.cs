@@ -57,9 +57,8 @@ namespace MelbeVex.Odf.Versioning
 
             Conjunction conjunction = Restrictions.Conjunction();
             conjunction.Add(Restrictions.Where<OdfMessageCompetition>(odfMessageCompetition => odfMessageCompetition.CompetitionSettings.Id == competitionSettings.Id));
-            // The type is matched with a substring LIKE, so any stored type name that contains
-            // this one also counts toward the maximum.
-            conjunction.Add(Restrictions.On<OdfMessageCompetition>(m => (m.OdfMessageType)).IsLike("%" + odfMessageTypeName + "%"));
+            // The type is matched exactly, so only stored messages of this type count toward the maximum.
+            conjunction.Add(Restrictions.Where<OdfMessageCompetition>(m => m.OdfMessageType == odfMessageTypeName));
 
             criteria.Add(conjunction);
             // MAX over no rows yields null, which becomes 0.

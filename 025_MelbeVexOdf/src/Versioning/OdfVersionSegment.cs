@@ -91,8 +91,8 @@ namespace MelbeVex.Odf.Versioning
                 conjunction.Add(Restrictions.Where<OdfMessageSegment>(messageSegment => messageSegment.Segment.Id == segment.Id));
             }
             
-            // The substring LIKE also matches stored type names that contain this one.
-            conjunction.Add(Restrictions.On<OdfMessageSegment>(m => (m.OdfMessageType)).IsLike("%" + odfMessageTypeName + "%"));
+            // Only stored type names equal to this one are matched.
+            conjunction.Add(Restrictions.Where<OdfMessageSegment>(m => m.OdfMessageType == odfMessageTypeName));
 
             criteria.Add(conjunction);
             // No matching rows gives null, which becomes 0.

@@ -130,10 +130,10 @@ namespace MelbeVex.Osis.Calculation
 
         private void FillPoints(SegmentRank segmentRank, CompetitorResult result, JudgeOnly judgeOnly)
         {
-            // Points are filled only while the status is Upcoming; for every other status the
+            // Points are not filled while the status is Upcoming; for that status the
             // score fields keep their defaults, which the best-performance check then compares
             // against.
-            if (segmentRank.Status != PerformanceStatus.Upcoming)
+            if (segmentRank.Status == PerformanceStatus.Upcoming)
             {
                 return;
             }

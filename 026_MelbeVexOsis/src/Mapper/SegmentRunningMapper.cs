@@ -96,7 +96,7 @@ namespace MelbeVex.Osis.Mapper
       // never touch the database or the segment checks below.
       if (string.Equals(root.Action?.Command, RUNNING_TIME))
       {
-        _runningTime = root.Action?.RunningTime;
+        _runningTime = root.Action?.RunningTime ?? string.Empty;
         // A tick only selects the run clock while the machine is in SkaterPerforming; in other
         // states the clock chosen earlier by a warm-up, ice-resurfacing or show-name command stays
         // in effect.

@@ -98,9 +98,10 @@ namespace MelbeVex.Osis.Mapper
                 AppLog.Warn("No team members found in OSIS feed for team: " + entry.Competitor.GetName());
                 return;
             }
-            // Relies on the entry being a team; a non-team competitor yields null and the member
-            // lookup would throw.
+            // Relies on the entry being a team; a non-team competitor yields null and is skipped.
             var team = entry.Competitor.Accept(this);
+            if (team == null)
+                return;
             foreach (var osisTeamMember in osisTeam.TeamMembers)
             {
                 // Members are matched by accreditation id within the segment's event, not by name.
@@ -178,10 +179,9 @@ namespace MelbeVex.Osis.Mapper
                     }
                     else
                     {
-                        // Every feed category's participants are matched against this segment's
-                        // entries. With several categories, the count warning runs once per
-                        // category.
-                        foreach (var category in root.Event.Categories)
+                        // Only the feed category matching this segment's category is matched
+                        // against this segment's entries.
+                        foreach (var category in root.Event.Categories.Where(category => category.Id == segment.ParentCategory.OsisId))
                         {
                             SetOsisIdForEntries(segment.ParentCategory.Entries, category.ParticipantList);
                         }

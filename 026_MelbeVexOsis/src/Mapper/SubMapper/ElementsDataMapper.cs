@@ -96,7 +96,6 @@ namespace MelbeVex.Osis.Mapper.SubMapper
 
             // duration has the format mm:ss.ms and is completed with the hours
             elmTime = "00:" + elmTime;
-            elmTime = elmTime.Replace(".", ":");
 
             return TimeSpan.TryParse(elmTime, out TimeSpan result) ? (TimeSpan?)result : null;
         }

@@ -76,4 +76,25 @@ public class OsisTests
 
         Assert.False((await clock.Task.WaitAsync(TimeSpan.FromSeconds(20))).ShowClock);
     }
+
+    /// <summary>A judge's grade not given yet (empty Goe) keeps its element's place, so the next grade stays on the second element.</summary>
+    [Fact]
+    public async Task With_the_licence_an_empty_osis_grade_keeps_the_later_grades_on_their_elements()
+    {
+        using var server = new FramedTcpServer();
+        await using var backend = await BackendProcess.StartAsync(grant: BackendProcess.Grant(UserMode.NotAllowed, PermissionForFeature.Osis));
+        RunSegmentTests.SeedShortProgram(backend);
+        await using var client = backend.CreateClient();
+        await LinkSeededSegmentAsync(backend, client, await BackendProcess.ConnectedAsync(client.GetRunSegmentHub()), server);
+
+        server.Push("""<Isu_Osis><Segment_Running Segment_ID="31"><Judge_Data Judge_No="1" Reset="0"><Judge_Criteria_List /><Judge_Deduction_List /><Judge_Element_List><Element Index="1" Goe="" /><Element Index="2" Goe="2" /></Judge_Element_List></Judge_Data></Segment_Running></Isu_Osis>""");
+
+        var stored = "";
+        for (var i = 0; i < 100 && stored == ""; i++)
+        {
+            await Task.Delay(200);
+            stored = BackendProcess.MariaDb($"SELECT CONCAT(idx, ':', Judgement_Value) FROM `{backend.DatabaseName}`.JudgementsGradeOfExecution").Trim();
+        }
+        Assert.Equal("1:2", stored);
+    }
 }

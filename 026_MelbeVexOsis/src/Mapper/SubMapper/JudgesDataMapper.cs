@@ -43,6 +43,10 @@ namespace MelbeVex.Osis.Mapper.SubMapper
                 {
                     judgement.GradeOfExecution.Add(value);
                 }
+                else
+                {
+                    judgement.GradeOfExecution.Add(null);
+                }
             }
 
             judgement.SkatingComponents.Clear();
@@ -65,7 +69,7 @@ namespace MelbeVex.Osis.Mapper.SubMapper
                 MajorityDeductionType majorityDeductionType = GetMajorityDeductionType(majorityDeduction);
 
                 // Deduction mark can be 0 up to -1. Non count and wrong skating technique don't use a negative sign
-                if (Convert.ToInt32(majorityDeduction.DedCount) > 0)
+                if (Convert.ToInt32(majorityDeduction.DedCount) != 0)
                 {
                     judgement.Deductions.Add(majorityDeductionType);
                 }

@@ -175,7 +175,7 @@ namespace MelbeVex.People.Importer
         }
 
         /// <summary>
-        /// Builds the accreditation map for one competition setting. When the couple has none yet,
+        /// Builds the accreditation map for one competition setting. When the couple has none for this setting yet,
         /// the first DTO is added; after that every further DTO is mapped onto the entry for this
         /// setting, so the last DTO in the list wins.
         /// </summary>
@@ -192,7 +192,7 @@ namespace MelbeVex.People.Importer
             foreach (AccreditationDto accreditationDto in accreditationDtoList)
             {
                 Accreditation accreditation;
-                if (accreditations.Count <= 0)
+                if (!accreditations.ContainsKey(competitionSetting))
                 {
                     accreditation = Mapper.Map<AccreditationDto, Accreditation>(accreditationDto, new Accreditation());
                     accreditation.Setting = competitionSetting;
@@ -200,8 +200,7 @@ namespace MelbeVex.People.Importer
                 }
                 else
                 {
-                    // Assumes that a non-empty map holds this setting; a couple accredited only
-                    // for another setting makes this lookup throw.
+                    // The map holds this setting here, so the existing entry is updated.
                     accreditation = accreditations[competitionSetting];
                     Mapper.Map(accreditationDto, accreditation);
                 }

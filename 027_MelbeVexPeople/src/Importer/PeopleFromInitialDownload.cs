@@ -78,7 +78,7 @@ namespace MelbeVex.People.Importer
 			// everyone else CategoryType stays null.
 			if (xElement.Attribute("MainFunctionId")?.Value == "AA01")
 			{
-				var categories = GetCategoryInformation(competitionEvent, registeredEventsNode?.Elements());
+				var categories = GetCategoryInformation(competitionEvent, registeredEventsNode?.Elements("RegisteredEvent"));
 
 				// When several events are registered, only the first one's category is kept; an
 				// empty list leaves the type null and CodeIndex 0.
@@ -87,7 +87,7 @@ namespace MelbeVex.People.Importer
 				importInformationPerson.CodeIndex = categories.FirstOrDefault()?.CodeIndex ?? 0;
 				importInformationPerson.CustomLevelName = categories.FirstOrDefault()?.CustomLevelName;
 			}
-			var alternates = registeredEventsNode?.Elements();
+			var alternates = registeredEventsNode?.Elements("RegisteredEvent");
 			// Computed before the null check on the discipline node, so a participant without one
 			// still returns with IsSubstitute false.
 			importInformationPerson.IsSubstitute = GetIsSubstitute(alternates);

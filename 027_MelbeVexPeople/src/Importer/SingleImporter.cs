@@ -66,6 +66,11 @@ namespace MelbeVex.People.Importer
                 return;
             }
             
+            if (person == null)
+            {
+                return;
+            }
+
             CreateSingle(person, session);
             UpdateCoaches(person.Single, importInformation, updateAlways, session);
         }
@@ -77,6 +82,11 @@ namespace MelbeVex.People.Importer
                 return;
             }
             
+            if (person == null)
+            {
+                return;
+            }
+
             CreateSingle(person, session);
             EntryToCategory(person.Single, competitionEvent, importInformation, session);
         }
@@ -93,15 +103,20 @@ namespace MelbeVex.People.Importer
                 return;
             }
 
+            if (person == null)
+            {
+                return;
+            }
+
             CreateSingle(person, session);
             UpdateMusicAndRhythms(person.Single, importInformation, updateAlways, session);
         }
 
         private static void AddPersonToEventOfficials(Person person, CompetitionSetting competition, ImportInformationBase importInformation)
         {
-            // Only the first accreditation in the dictionary is looked at, so with several
-            // competitions the function used depends on dictionary order.
-            Accreditation accreditation = person?.Accreditations?.Values.FirstOrDefault();
+            // Only the accreditation for this competition is looked at; without a current
+            // competition there is none.
+            Accreditation accreditation = competition == null ? null : person?.GetAccreditation(competition);
             if (accreditation?.MainFunctionId == null)
             {
                 return;
@@ -152,6 +167,11 @@ namespace MelbeVex.People.Importer
                 }
             }
 
+            if (person == null)
+            {
+                return;
+            }
+
             CreateSingle(person, session);
             UpdatePlannedElements(person.Single, importInformation, updateAlways, session);
         }
@@ -168,6 +188,11 @@ namespace MelbeVex.People.Importer
                 return;
             }
 
+            if (person == null)
+            {
+                return;
+            }
+
             CreateSingle(person, session);
             UpdateSeasonBest(person.Single, importInformation, session);
         }
@@ -180,6 +205,11 @@ namespace MelbeVex.People.Importer
             }
 
             if (importInformation.Statistic == null)
+            {
+                return;
+            }
+
+            if (person == null)
             {
                 return;
             }

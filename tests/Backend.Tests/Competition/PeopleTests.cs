@@ -132,6 +132,28 @@ public class PeopleTests
         Assert.Equal(new[] { "University of Oslo", "UiO", "Oslo", "Norway", "NOR" }, new[] { read.Name, read.ShortName, read.City, read.Country, read.NocCode });
     }
 
+    /// <summary>A music import from the initial download skips a listed skater who is not stored yet.</summary>
+    [Fact]
+    public async Task A_music_import_naming_a_skater_not_stored_yet_succeeds()
+    {
+        var setup = await CompetitionTests.CreateCompetitionAsync(_fixture.Client, "Music Cup");
+        Sql($"INSERT INTO OdfCompetition (Id, CompetitionSetting_Id, CompetitionCode) VALUES (9900027, {setup.Competition.SettingsId}, 'MUSIC27') ON DUPLICATE KEY UPDATE CompetitionCode = 'MUSIC27'");
+        var people = await Hub(c => c.GetPeopleHub());
+        var xml = """
+            <OdfBody CompetitionCode="MUSIC27" DocumentCode="FSK-------------------------------" DocumentType="DT_PARTIC">
+              <Competition>
+                <Participant Code="M27" GivenName="Nils" FamilyName="Unstored" MainFunctionId="AA01" Organisation="NOR">
+                  <Discipline IFId="NOR-2727"><RegisteredEvent Event="FSKMSINGLES-ADULT-----QUAL000100--" /></Discipline>
+                </Participant>
+              </Competition>
+            </OdfBody>
+            """;
+
+        var response = await people.Invoke<Response>("ImportFromXml", new ImportFromXmlRequest { ImportXml = xml, ImportInformation = ImportInformation.Music });
+
+        Assert.False(response.HasErrors, response.ErrorMessage);
+    }
+
     [Fact]
     public async Task A_segment_file_with_a_team_is_refused()
     {

@@ -135,17 +135,19 @@ public class DrawList : IDataAthleteSectionCreator
         var startNo = 1;
         var curGroup = string.Empty;
         Part? previousDrawGroup = null;
+        int? previousDrawGroupNumber = null;
         foreach (var athlete in list)
         {
-            // The range is keyed on group number and part together, but a new range starts only
-            // when the part changes from the previous athlete.
-            if (athlete.Part != previousDrawGroup)
+            // The range is keyed on group number and part together, and a new range starts
+            // when either changes from the previous athlete.
+            if (athlete.Part != previousDrawGroup || athlete.DrawGroupNumber != previousDrawGroupNumber)
             {
                 var count = list.Count(dataAthlete => dataAthlete.DrawGroupNumber == athlete.DrawGroupNumber &&
                                                       dataAthlete.Part == athlete.Part);
                 curGroup = count == 1 ? $"{startNo}" : $"{startNo} - {startNo + count - 1}";
                 startNo += count;
                 previousDrawGroup = athlete.Part;
+                previousDrawGroupNumber = athlete.DrawGroupNumber;
             }
 
             athlete.DataAthlete!.StartNo = curGroup;

@@ -108,9 +108,9 @@ public class NewSeasonBest : IDataAthleteSectionCreator
     private void CreateTeam(Category category)
     {
         var counter = 1;
-        // Iterates the entries of the report's own category, not the loop category; the counter
+        // Iterates the entries of the loop category; the counter
         // gives each team its position by nation sort code.
-        foreach (var entry in _category.Entries.OrderBy(x => x.Competitor.GetNocSortCode()))
+        foreach (var entry in category.Entries.OrderBy(x => x.Competitor.GetNocSortCode()))
         {
             if (entry.Competitor is Team team)
             {

@@ -85,10 +85,10 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataAthlete
                     CompetitorResult lastCompetitorResult = competitorResultFinder.GetCompetitorResult(SegmentCompetitorResult.Free);
 
                     // FirstOrDefault yields null when no ranked entry matches the competitor the
-                    // finder returned for Free. That null then reaches CreateDataAthleteFor, which
-                    // reads its CompetitorResult at once.
+                    // finder returned for Free. In that case no row is created, as when
+                    // CreateDataAthleteFor returns null.
                     SegmentRank lastSegmentRank = segmentRanks.FirstOrDefault(x => Equals(x.CompetitorResult, lastCompetitorResult));
-                    dataAthlete dataAthlete = CreateDataAthleteFor(lastSegmentRank, isTeamCompetition);
+                    dataAthlete dataAthlete = lastSegmentRank == null ? null : CreateDataAthleteFor(lastSegmentRank, isTeamCompetition);
                     if (dataAthlete == null)
                     {
                         // This early return comes before the finder is handed back, so on this

@@ -53,7 +53,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataMedalStandings
 			// row never takes part in the grouping and never gets an "=".
 			GetRankByTotal(resultList);
 
-			resultList = resultList.OrderByDescending(x => x.TotG).ThenByDescending(x => x.TotS).ThenByDescending(x => x.TotB).ThenBy(x => x.NOC_Sort).ToList();
+			resultList = resultList.OrderByDescending(x => MedalCount(x.TotG)).ThenByDescending(x => MedalCount(x.TotS)).ThenByDescending(x => MedalCount(x.TotB)).ThenBy(x => x.NOC_Sort).ToList();
 
 			// The totals row is added after sorting so it always prints last. It is summed from
 			// the nation rows before it joins the list, so it never counts itself.

@@ -120,9 +120,8 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataNames.NamesForCompetitor
                 televisionName2 = televisionName2?.Remove(televisionName2.Length - 1);
             }
             
-            // Last() on an empty family name throws, so a generator that returns "" would fail
-            // here as well.
-            bool nameCut4 = sbTeamName?.Last() == '*';
+            // An empty family name has no last character, so it gets no cut mark.
+            bool nameCut4 = sbTeamName?.LastOrDefault() == '*';
             if (nameCut4)
             {
                 sbTeamName = sbTeamName?.Remove(sbTeamName.Length - 1);

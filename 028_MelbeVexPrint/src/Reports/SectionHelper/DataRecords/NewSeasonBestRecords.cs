@@ -152,13 +152,17 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataRecords
 
         var addColumn = false;
 
-        // The Id is overwritten with the Id from this category.
-        dataResult.ID = rank.Competitor.Id.ToString();
-        if (rank.BestPerformance.NewSeasonBest)
+        // The Id is kept from the more recent category that created the row.
+        dataResult.ID ??= rank.Competitor.Id.ToString();
+        if (!string.IsNullOrEmpty(dataResult.SBTotNew) && dataResult.SBTotNew != "-")
+        {
+          // A total from a more recent category is left alone.
+        }
+        else if (rank.BestPerformance.NewSeasonBest)
         {
           addColumn = true;
-          // The total is written without the check the segment helpers make, so an older category
-          // can replace a total from a newer one.
+          // The total follows the same check the segment helpers make, so an older category
+          // cannot replace a total from a newer one.
           dataResult.SBTotNew = GetData(rank.Score);
           dataResult.SBTotOld = GetData(rank.Competitor.Statistic?.SeasonBestTotal);
         }

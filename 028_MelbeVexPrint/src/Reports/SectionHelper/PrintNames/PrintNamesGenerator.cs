@@ -27,8 +27,8 @@ public class PrintNamesGenerator : IPrintNamesGenerator, INamesGenerator
     }
 
     /// <summary>
-    /// Used without a properties cache, so OlympicNamesMode and AdditionalLanguageMode must not be
-    /// called on an instance made here.
+    /// Used without a properties cache, so OlympicNamesMode and AdditionalLanguageMode report false
+    /// on an instance made here.
     /// </summary>
     public PrintNamesGenerator(bool generateOnly)
     {
@@ -98,7 +98,7 @@ public class PrintNamesGenerator : IPrintNamesGenerator, INamesGenerator
     /// <returns>true if multiSport, false if not</returns>
     public bool OlympicNamesMode()
     {
-        return _competitionPropertiesCache.IsMultiSportMode;
+        return _competitionPropertiesCache != null && _competitionPropertiesCache.IsMultiSportMode;
     }
 
     /// <summary>
@@ -114,7 +114,7 @@ public class PrintNamesGenerator : IPrintNamesGenerator, INamesGenerator
     public bool AdditionalLanguageMode()
     {
         // Any non-zero setting counts as an additional language being active.
-        return _competitionPropertiesCache.AdditionalLanguage != 0;
+        return _competitionPropertiesCache != null && _competitionPropertiesCache.AdditionalLanguage != 0;
     }
     public AdditionalNamePerson GetAdditionalName(Person person)
     {

@@ -159,9 +159,9 @@ public class DataCalculationCreator : IDataCalculationCreator
         _dataRow.SoftwareVersion = fvi.ProductVersion?.Split('+').FirstOrDefault();
         _dataRow.ElmXmlVersion = ElementCache.GetElementVersion();
         _dataRow.SysElmVersion = ElementCache.GetSynchronizedElementVersion();
-        _dataRow.CompetitionType = _category.ParentEvent.CompetitionSetting.CompetitionType.GetDescriptionValue();
+        _dataRow.CompetitionType = _category.ParentEvent.CompetitionSetting?.CompetitionType.GetDescriptionValue();
         _dataRow.Calculation = "ISU Judging System";
-        _dataRow.TrimmedMean = _category.ParentEvent.CompetitionSetting.TrimmedMean.GetDescriptionValue();
+        _dataRow.TrimmedMean = _category.ParentEvent.CompetitionSetting?.TrimmedMean.GetDescriptionValue();
         _dataRow.VerficiationRulesSeason = segment.ValidationYear.GetDescriptionValue();
     }
 }

@@ -164,6 +164,10 @@ public class CompetitorResultMessageCreator : ICompetitorResultMessageCreator, I
             }
 
             var competitorResult = session.Get<CompetitorResult>(_competitorResultId);
+            if (competitorResult == null)
+            {
+                return technicalPanel;
+            }
 
             technicalPanel.Units = new List<ElementDetail>();
             var units =

@@ -199,13 +199,14 @@ namespace MelbeVex.RunSegment.LiveHandling
                     _live.PublishShortenedStartListChanges(new StartListChanges() { StartList = competitorItems.ToList() });
                 }
 
-                // ShowName only builds the current-skater list and logs the selected order ID;
-                // nothing is published here.
+                // ShowName builds the highlighted current-skater list, logs the selected order ID
+                // and publishes the list.
                 if (messages.HasFlag(MessagesToBeSend.ShowName))
                 {
                     var currentSkaterList = creator.CreateCurrentSkater();
                     currentSkaterList.HighlightCompetitor = true;
                     LoggingWrapper.Info("Selected start list order ID: " + currentSkaterList.SelectedOrderId);
+                    _live.PublishCurrentSkaterChanges(currentSkaterList);
                 }
 
                 if (messages.HasFlag(MessagesToBeSend.CurrentSkater))

@@ -242,10 +242,13 @@ namespace MelbeVex.ScoreBoard.Helper
 					s.Append(compStr.Substring(0, 1));
 					s.Append(bname.Substring(1));
 					// Keeps the letter right after the prefix capitalised, e.g. "MCDONALD" becomes
-					// "McDonald" before the final lower-casing of the whole string.
-					s.Append(compStr.Substring(sz, 1));
-					s.Append(sValue.Substring(sz + 1));
-					return s.ToString().ToLower();
+					// "McDonald"; a bare prefix such as "MC" becomes "Mc".
+					if (sz < compStr.Length)
+					{
+						s.Append(compStr.Substring(sz, 1));
+						s.Append(sValue.Substring(sz + 1).ToLower());
+					}
+					return s.ToString();
 				}
 			}
 			return LowerCase_Apx(sValue);

@@ -180,7 +180,7 @@ public class OlympicScoreBoardControlHub : Hub, IScoreBoardControlHub
                 {
                     // The pattern match also requires a non-null Person, so a single without a
                     // person keeps the empty identifier.
-                    if(participatingCompetitor is Single { Person: { } person })
+                    if(participatingCompetitor is Single { Person: { } person } && segment.ParentCategory.ParentEvent.CompetitionSetting.PersonAccreditations.ContainsKey(person))
                     {
                         personAccreditationIdentifier = segment.ParentCategory.ParentEvent.CompetitionSetting.PersonAccreditations[person]?.AccreditationId;
                     }
@@ -190,7 +190,7 @@ public class OlympicScoreBoardControlHub : Hub, IScoreBoardControlHub
                 case Category.Types.Pairs:
                 case Category.Types.IceDance:
                 {
-                    if(participatingCompetitor is Couple couple)
+                    if(participatingCompetitor is Couple couple && segment.ParentCategory.ParentEvent.CompetitionSetting.CoupleAccreditations.ContainsKey(couple))
                     {
                         personAccreditationIdentifier = segment.ParentCategory.ParentEvent.CompetitionSetting.CoupleAccreditations[couple]?.AccreditationId;
                     }

@@ -84,6 +84,18 @@ public class ScoreboardTests
     }
 
     [Fact]
+    public async Task A_presented_athlete_without_an_accreditation_reaches_the_scoreboard_with_no_identifier()
+    {
+        await using var licensed = await StartLicensedAsync();
+        var athlete = new TaskCompletionSource<ShowIndividualAthletesRequest>(TaskCreationOptions.RunContinuationsAsynchronously);
+        licensed.Screens.On<ShowIndividualAthletesRequest>("ShowIndividualAthlete", shown => athlete.TrySetResult(shown));
+
+        await (await Control(licensed)).Invoke<Response>("PresentIndividualAthlete", new PresentIndividualAthleteRequest { SegmentId = RunSegmentTests.SegmentId, CompetitorIdentifier = RunSegmentTests.FirstResultId, StartNumber = 1 });
+
+        Assert.Equal("", (await athlete.Task.WaitAsync(TimeSpan.FromSeconds(20))).PersonIdentifier);
+    }
+
+    [Fact]
     public async Task An_intermediate_result_reaches_the_scoreboard_and_the_live_clients()
     {
         await using var licensed = await StartLicensedAsync();

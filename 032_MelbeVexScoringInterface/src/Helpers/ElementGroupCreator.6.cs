@@ -53,7 +53,7 @@ namespace MelbeVex.ScoringInterface.Helpers
                                 var dances1 = dances.Select(dance => dance).OrderBy(dance => dance.Abbreviation.Length).GroupBy(dance => dance.Group).ToList();
                                 // Segment types come from all groups sharing the base name, so
                                 // every group of that name gets the same set.
-                                var segmentTypes = GetIceDanceSegmentTypes(dances1.Select(dances => dances.Key));
+                                var segmentTypes = GetSoloIceDanceSegmentTypes(dances1.Select(dances => dances.Key));
                                 foreach (var group in dances1)
                                 {
                                     // The group's no-value element supplies its short name and

@@ -260,7 +260,10 @@ namespace MelbeVex.ScoringInterface
                     {
                         var program = competitorResult.ExecutedProgram;
 
-                        InitElementsStored(program.Units);
+                        if (competitorResult.Id == RunSegmentCache.GetCurrentCompetitorResultId())
+                        {
+                            InitElementsStored(program.Units);
+                        }
 
                         var elementScores = new List<ElementScoreDto>();
                         var goes = program.GetGradeOfExecutionsOrderedByJudgeIdForUnits();
@@ -928,7 +931,6 @@ namespace MelbeVex.ScoringInterface
 
                         UpdateBonus(executedProgram, clients);
 
-                        _scoringUnitInfosFactory.Dispose(scoringUnitInfos);
                         
                         // Create return element DTO and recalculate deductions
                         if (verify || storeFallIn || storeExtendedLift ||
@@ -1039,6 +1041,8 @@ namespace MelbeVex.ScoringInterface
                             }));
                             transaction.Rollback();
                         }
+
+                        _scoringUnitInfosFactory.Dispose(scoringUnitInfos);
                     }
                 }
 
@@ -1177,7 +1181,6 @@ namespace MelbeVex.ScoringInterface
                     var minorityDeductionCalc = MinorityDeductionCalcFactory.Create(program);
                     var calculatedDeduction = minorityDeductionCalc.CalculateDeduction(deductionValue, segmentDeductionRule.DeductionType);
                     var calculatedCount = minorityDeductionCalc.CalculateCount(calculatedDeduction, segmentDeductionRule.DeductionType);
-                    MinorityDeductionCalcFactory.Dispose(minorityDeductionCalc);
 
                     var fallsInDeduction = 0;
                     var fallsOutDeduction = 0;
@@ -1189,6 +1192,8 @@ namespace MelbeVex.ScoringInterface
                         fallsInDeduction = minorityDeductionCalc.CalculateFallsInDeduction();
                         fallsOutDeduction = minorityDeductionCalc.CalculateFallsOutDeduction(calculatedDeduction, segmentDeductionRule.DeductionType);
                     }
+
+                    MinorityDeductionCalcFactory.Dispose(minorityDeductionCalc);
 
                     var deduction = DeductionFactory.FindDeductionsFor(competitorResult.ParentSegment);
                     var deductionFactor = deduction.GetDeductionFactor(segmentDeductionRule.DeductionType);

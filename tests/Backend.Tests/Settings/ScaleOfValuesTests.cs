@@ -33,16 +33,18 @@ public class ScaleOfValuesTests
         _fixture = fixture;
     }
 
-    /// <summary>One line of text for each line, on one page, as the rules PDF's table rows read.</summary>
+    /// <summary>One line of text for each line, as the rules PDF's table rows read; a "\f" line starts a new page.</summary>
     private static byte[] RulesPdf(params string[] lines)
     {
         GlobalFontSettings.FontResolver ??= new ListTool.SystemFontResolver();
         using var document = new PdfDocument();
-        using (var graphics = XGraphics.FromPdfPage(document.AddPage()))
+        var font = new XFont("DejaVu Sans", 10);
+        foreach (var page in string.Join("\n", lines).Split("\n\f\n"))
         {
-            var font = new XFont("DejaVu Sans", 10);
-            for (var i = 0; i < lines.Length; i++)
-                graphics.DrawString(lines[i], font, XBrushes.Black, 40, 60 + 20 * i);
+            using var graphics = XGraphics.FromPdfPage(document.AddPage());
+            var pageLines = page.Split('\n');
+            for (var i = 0; i < pageLines.Length; i++)
+                graphics.DrawString(pageLines[i], font, XBrushes.Black, 40, 60 + 20 * i);
         }
         using var pdf = new MemoryStream();
         document.Save(pdf);
@@ -100,5 +102,19 @@ public class ScaleOfValuesTests
         Assert.Equal((8.0m, 0.80m, 4.00m), (underRotated.BaseValue, underRotated.GoePlusOne, underRotated.GoeMinusFive));
         var edge = stored.Single(element => element.Abbreviation == "3Lze<");
         Assert.Equal((3.8m, 0.38m), (edge.BaseValue, edge.GoePlusOne));
+    }
+
+    [Fact]
+    public async Task A_scale_of_values_pdf_with_a_cover_page_is_read_as_singles_and_pairs()
+    {
+        var pdf = RulesPdf("ISU COMMUNICATION", "\f", "SINGLE AND PAIR SKATING", "3A 2.4 1.6 0.8 8.0 6.4 6.4 -0.8 -1.6 -2.4");
+        using var http = new HttpClient();
+
+        var upload = await http.PostAsync(_fixture.Backend.BaseUrl + "/pdf/upload", new ByteArrayContent(pdf));
+        var settings = await BackendProcess.ConnectedAsync(_fixture.Client.GetSettingsHub());
+        var stored = (await settings.Invoke<GetElementsResponse>("GetElements", new GetElementsRequest())).Elements;
+
+        Assert.True(upload.IsSuccessStatusCode, await upload.Content.ReadAsStringAsync());
+        Assert.Equal(8.0m, stored.Single(element => element.Abbreviation == "3A").BaseValue);
     }
 }

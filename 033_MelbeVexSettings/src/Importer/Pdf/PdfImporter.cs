@@ -24,7 +24,7 @@ namespace MelbeVex.Settings.Importer.Pdf
         public List<Element> Parse(string pdfFilePath, Season season = Season.None)
         {
             // FileMode.Open throws if the file does not exist.
-            using (Stream fileStream = new FileStream(pdfFilePath, FileMode.Open))
+            using (Stream fileStream = new FileStream(pdfFilePath, FileMode.Open, FileAccess.Read))
             {
                 return Parse(fileStream, season);
             }
@@ -62,9 +62,10 @@ namespace MelbeVex.Settings.Importer.Pdf
 
                 // The discipline is detected only on the first two pages. If "SINGLE AND PAIR
                 // SKATING" is absent there, the ice dance parser is used.
-                if (elementCreator == null && i <= 1)
+                if (elementCreator == null && (i == 1 || i == file.Document.Pages.Count - 1))
                 {
-                    elementCreator = pdfPageText.Contains("SINGLE AND PAIR SKATING") ?
+                    var firstPagesText = contents.ToString() + pdfPageText;
+                    elementCreator = firstPagesText.Contains("SINGLE AND PAIR SKATING") ?
                         _elementCreatorFactory.GetSinglesPairsImporter(season) :
                         _elementCreatorFactory.GetIceDanceImporter(season);
                 }

@@ -164,7 +164,7 @@ namespace MelbeVex.Settings.Importer.Pdf
             // Skips "/" and the digit after it, then lowercase letters, then removes the part from
             // "/" on, leaving the second code.
             var endIndex = index + 2;
-            while(char.IsLower(element.Abbreviation[endIndex]))
+            while(endIndex < element.Abbreviation.Length && char.IsLower(element.Abbreviation[endIndex]))
             {
                 endIndex += 1;
             }

@@ -261,7 +261,7 @@ namespace MelbeVex.TimingScoringFeed.Installer
             participantConfigurationBuilder.AddTopicConfiguration(GetStateInfoTopicConfiguration(GetTopicName(nameof(Rel_VenueLocation_VenueLocation), eventCode), typeof(Rel_VenueLocation_VenueLocation).FullName, stdkAssemblyName, true));
             participantConfigurationBuilder.AddTopicConfiguration(GetStateInfoTopicConfiguration(GetTopicName(nameof(Result), eventCode), typeof(Result).FullName, stdkAssemblyName, true));
             participantConfigurationBuilder.AddTopicConfiguration(GetStateInfoTopicConfiguration(GetTopicName(nameof(SnowCondition), eventCode), typeof(SnowCondition).FullName, stdkAssemblyName, false));
-            participantConfigurationBuilder.AddTopicConfiguration(GetStateInfoTopicConfiguration(GetTopicName(nameof(Sport), eventCode), typeof(Sport).FullName, stdkAssemblyName, true));
+            participantConfigurationBuilder.AddTopicConfiguration(GetStateInfoTopicConfiguration(GetTopicName(nameof(Sport), eventCode), typeof(DradeZa.Feed.ServiceContract.Sport).FullName, stdkAssemblyName, true));
             participantConfigurationBuilder.AddTopicConfiguration(GetStateInfoTopicConfiguration(GetTopicName(nameof(StartLight), eventCode), typeof(StartLight).FullName, stdkAssemblyName, false));
             participantConfigurationBuilder.AddTopicConfiguration(GetStateInfoTopicConfiguration(GetTopicName(nameof(Statistic), eventCode), typeof(Statistic).FullName, stdkAssemblyName, false));
             participantConfigurationBuilder.AddTopicConfiguration(GetStateInfoTopicConfiguration(GetTopicName(nameof(Team), eventCode), typeof(Team).FullName, stdkAssemblyName, true));

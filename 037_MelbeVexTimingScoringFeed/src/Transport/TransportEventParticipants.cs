@@ -76,9 +76,9 @@ public class TransportEventParticipants : TransportParticipantBase, ITransportEv
         .ThenBy(entry => entry.Competitor.GetName());
 
       ISeasonBestRankingCalc seasonBestRankingCalc = SeasonBestRankingCalcFactory.Create();
-      // Rankings are computed over all entries, including withdrawn ones, while only non-withdrawn
-      // entries are published.
+      // Rankings are computed over the non-withdrawn entries, which are the ones published.
       var competitors = category.Entries
+        .Where(x => x.Status != DomainModel_Competition.EntryStatus.EntryWithdrawn)
         .Select(entry => entry.Competitor);
       var rankings = seasonBestRankingCalc.Calculate(competitors)
         .ToList();

@@ -186,7 +186,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
             PublishResult(competitionSetting, segment, true);
             // Passing true for the start list also turns on the previous-segment fallback in the
             // cumulative path, so standings before the first skate show the last ranked segment.
-            PublishCumulativeResult(competitionEvent, segment, true);
+            PublishCumulativeResult(competitionEvent, segment, true, false);
             DradeZa.Feed.DataModel.Marker event2Report = new DradeZa.Feed.DataModel.Marker
                                       {
                                           Type = DradeZa.Feed.DataModel.MarkerTypeKind.UNIT,

@@ -198,6 +198,7 @@ public class TimingScoringFeedTests
             Assert.Contains(nodes, node => node.Contains("Name=\"Men - Short Program\""));
             Assert.Contains(lines, line => line.StartsWith("STF-T20-FSK-Person\t") && line.Contains("PersonId=\"T20-Dahl\"") && line.Contains("LastName=\"Dahl\""));
             Assert.Equal(drawnOrder, publishedOrder);
+            Assert.Contains(lines, line => line.StartsWith("STF-T20-FSK-Result\t") && line.Contains("ResultId=\"CU_") && line.Contains("Status=STARTLIST}"));
         }
         finally
         {

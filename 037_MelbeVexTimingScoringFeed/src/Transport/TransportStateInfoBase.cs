@@ -470,7 +470,7 @@ public class TransportStateInfoBase : TransportRealTimeBase
     protected string GetUtf8StartString(string source, int length)
     {
         // Length is a byte count, not a character count: a name of 30 two-byte characters is 60
-        // bytes, so with a limit of 40 only the first 40 bytes are kept.
+        // bytes, so with a limit of 40 at most the first 40 bytes are kept, ending on a whole character.
         var sourceAsBytes = Encoding.UTF8.GetBytes(source);
         var n = Encoding.UTF8.GetByteCount(source);
 
@@ -480,6 +480,11 @@ public class TransportStateInfoBase : TransportRealTimeBase
         }
         else
         {
+            while (length > 0 && (sourceAsBytes[length] & 0xC0) == 0x80)
+            {
+                length--;
+            }
+
             return Encoding.UTF8.GetString(sourceAsBytes.Skip(0).Take(length).ToArray());
         }
     }

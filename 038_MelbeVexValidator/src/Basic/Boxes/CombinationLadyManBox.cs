@@ -80,9 +80,11 @@ namespace MelbeVex.Validator.Basic.Boxes
 
         private static bool CheckOrder(IReadOnlyList<string> splitNames)
         {
-            // The order rule: a first part containing "W" is enough; otherwise "L" must come first
-            // and "M" second.
-            return splitNames[0].Contains("W") || (splitNames[0].Contains("L") && splitNames[1].Contains("M"));
+            // The order rule, in any case: the lady part ("L" or "W") must come first and the man
+            // part ("M") second.
+            var first = splitNames[0].ToUpper();
+            var second = splitNames[1].ToUpper();
+            return (first.Contains("W") || first.Contains("L")) && !first.Contains("M") && second.Contains("M");
         }
 
         private bool IsCombinationLadyMan(

@@ -47,8 +47,6 @@ namespace MelbeVex.Validator.Basic.Boxes
 
             foreach (var name in names)
             {
-                sb.Append(name);
-
                 // Each part is checked against the solo budget and the special rules on its own;
                 // the first failure rejects the whole unit.
                 if (CheckMaxSoloRules(new Unit {ElementName = name}) == false)
@@ -56,6 +54,11 @@ namespace MelbeVex.Validator.Basic.Boxes
 
                 if (CheckSpecialRules(name))
                     return false;
+            }
+
+            foreach (var name in names)
+            {
+                sb.Append(name);
 
                 if (IsElementRepeated(isCombo, name))
                     sb.Append('*');

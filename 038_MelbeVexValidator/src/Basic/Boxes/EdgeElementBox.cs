@@ -48,8 +48,6 @@ namespace MelbeVex.Validator.Basic.Boxes
 
             foreach (var name in names)
             {
-                sb.Append(name);
-
                 // Checks run per part in this order; a failure stops the loop and leaves the
                 // unit's name unchanged.
                 if (CheckMaxSoloRules(new Unit {ElementName = name}) == false)
@@ -57,6 +55,11 @@ namespace MelbeVex.Validator.Basic.Boxes
 
                 if (CheckSpecialRules(name))
                     return false;
+            }
+
+            foreach (var name in names)
+            {
+                sb.Append(name);
 
                 if (IsElementRepeated(isCombo, name))
                     sb.Append('*');

@@ -318,11 +318,11 @@ public class JumpCombination : SpecialValidationRule, IJumpSpecialValidationRule
     }
 
     /// <summary>
-    /// Index 1 holds the double-jump budget; an array of length one throws here.
+    /// Index 1 holds the double-jump budget; a shorter array gives zero.
     /// </summary>
     private int GetMaxAllowedDoubleJumps()
     {
-        if (_revolutionsWhichCanBeDone.Length == 0)
+        if (_revolutionsWhichCanBeDone.Length < 2)
         {
             return 0;
         }

@@ -79,8 +79,8 @@ public class MaxJump : SpecialValidationRule, IJumpSpecialValidationRule
         var jumpElementNameWithoutRevolution = NameFinder.GetNameWithoutRevolution(withoutErrorMarks).RemoveInvalidSigns();
 
         // DifferentNature keys by jump kind, so "2Lz" and "3Lz" share a key; otherwise the raw
-        // name including marks is the key.
-        var keyToSave = elementName;
+        // name without error marks is the key.
+        var keyToSave = withoutErrorMarks;
         if (CheckTypeMaxJump.HasFlag(CheckTypeJump.DifferentNature))
         {
             keyToSave = jumpElementNameWithoutRevolution;

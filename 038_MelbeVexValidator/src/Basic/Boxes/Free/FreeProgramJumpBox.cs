@@ -115,7 +115,7 @@ namespace MelbeVex.Validator.Basic.Boxes.Free
             _requiredCount++;
             // When a first-jump rule was matched by this unit, it returns false instead of marking
             // the unit.
-            if (!_usedCheckTypeJump.HasFlag(MaxJump.CheckTypeJump.None)) 
+            if (_usedCheckTypeJump.HasFlag(MaxJump.CheckTypeJump.FirstJump)) 
             { 
                 return false; 
             }

@@ -73,7 +73,7 @@ namespace MelbeVex.Validator.Basic.Boxes.Free
             InvalidateJumpsWhichAreToMuch(unit, requiredCount);
             string[] splitElements = unit.ElementName.Split('+');
 
-            int jumpCount = splitElements.Length;
+            int jumpCount = splitElements.Length - splitElements.Count(part => part.IsRepetitionFlag());
             if (unit.ElementName.HasSequenceFlag())
             {
                 jumpCount--;

@@ -61,11 +61,12 @@ namespace MelbeVex.Validator.Basic.Boxes.Free
                 return false;
             }
             _repetitions.Add(abbreviation);
-            ElementInvalid.Add(false);
             // Spins still to come, used to check whether required flying entrances and changes of
             // foot remain possible.
             int remainingSpins = totalSpins - alreadyPerformedSpins;
-            return CheckRequiredFly(abbreviation, remainingSpins) && CheckRequiredChangeOfFoot(abbreviation, remainingSpins);
+            bool isValid = CheckRequiredFly(abbreviation, remainingSpins) && CheckRequiredChangeOfFoot(abbreviation, remainingSpins);
+            ElementInvalid.Add(!isValid);
+            return isValid;
         }
         private string GetAbbreviation(Unit unit)
         {

@@ -56,11 +56,12 @@ public class ShortProgramSpinBox : SpinBox, IShortSpinBoxValidator
 
         _repetitions.Add(spinAbbreviation);
 
-        ElementInvalid.Add(!spinsAreValidated);
         // The number of spins still allowed is passed to the fly and change-of-foot checks.
         var remainingSpins = ruleCount - count;
-        return CheckRequiredFly(spinAbbreviation, remainingSpins) &&
+        var isValid = CheckRequiredFly(spinAbbreviation, remainingSpins) &&
                CheckRequiredChangeOfFoot(spinAbbreviation, remainingSpins) && spinsAreValidated;
+        ElementInvalid.Add(!isValid);
+        return isValid;
     }
 
     private string GetSpinAbbreviation(Unit unit)
@@ -76,7 +77,7 @@ public class ShortProgramSpinBox : SpinBox, IShortSpinBoxValidator
             return string.Empty;
         }
 
-        if (elementName.EndsWith("Co"))
+        if (elementName.Substring(0, index).EndsWith("Co", System.StringComparison.Ordinal))
         {
             return "CoSp";
         }

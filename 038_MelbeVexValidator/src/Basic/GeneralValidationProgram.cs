@@ -72,11 +72,11 @@ public class GeneralValidationProgram : ValidationProgram, IValidationProgram
             UnitErrorInformation!.SetUnitInfo(unit, _category);
         }
 
-        //If the first Element is not an Axel, then mark as invalid
-        for (int i = units.Count - 1; i >= 0; i--)
+        //If the first Element is not an Axel, then mark as invalid (checked only with a jump count)
+        for (int i = units.Count - 1; i >= 0 && _jumpCount > 0; i--)
         {
             var unit = units[i];
-            if (unit.ElementName.IsJumpElement() && !(!unit.IsInvalid | hadFirstAxelCheck))
+            if (unit.ElementName.IsJumpElement() && !(unit.IsInvalid | hadFirstAxelCheck))
             {
                 unit.MarkAsInvalid();
                 break;
@@ -97,11 +97,10 @@ public class GeneralValidationProgram : ValidationProgram, IValidationProgram
 
         // The invalid sign is lifted from a jump only when every MaxJump rule reports it has been
         // validated.
-        if (!jumpSpecialValidators.All(rule => rule.IsValidated))
-            return units;
+        var allMaxJumpValidated = jumpSpecialValidators.All(rule => rule.IsValidated);
 
         //Another distinct jump is valid, then remove invalid signs.
-        for (int i = units.Count - 1; i >= 0; i--)
+        for (int i = units.Count - 1; i >= 0 && allMaxJumpValidated; i--)
         {
             var unit = units[i];
             if (!unit.ElementName.IsJumpElement() || !unit.IsInvalid)
@@ -152,9 +151,9 @@ public class GeneralValidationProgram : ValidationProgram, IValidationProgram
                 {
                     var previousIndex = needOrderPlaceToCheck[i - 1];
                     var currentIndex = needOrderPlaceToCheck[i];
-                    // Neighbouring places need a gap of at most one; with places 2 and 5 both
-                    // units are invalid.
-                    if (currentIndex - previousIndex <= 1)
+                    // Each place must be the previous one or directly follow it; with places 2
+                    // and 5, or 5 and 2, both units are invalid.
+                    if (currentIndex - previousIndex is 0 or 1)
                         continue;
                     invalidPlace.Add(previousIndex);
                     invalidPlace.Add(currentIndex);

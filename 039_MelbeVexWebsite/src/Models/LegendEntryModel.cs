@@ -49,6 +49,16 @@ namespace MelbeVex.Website.Models
 			return ReferenceEquals(this, other) || string.Equals(IrmShort, other.IrmShort);
 		}
 
+		public override bool Equals(object obj)
+		{
+			return Equals(obj as LegendEntryModel);
+		}
+
+		public override int GetHashCode()
+		{
+			return IrmShort == null ? 0 : IrmShort.GetHashCode();
+		}
+
 		#endregion Public Methods and Operators
 	}
 }

@@ -67,7 +67,7 @@ public class ShellViewModel : ExtendedBaseViewModel
         CommandFullScreen = new DelegateCommand(OnFullScreenSwitch);
         CommandExitFullScreen = new DelegateCommand(
             OnFullScreenSwitch,
-            () => IsFullScreen);
+            () => IsFullScreen).ObservesProperty(() => IsFullScreen);
 
         _eventAggregator.GetEvent<UiSettingsSavedEvent>().Subscribe(OnUiSettingsChanged);
         _eventAggregator.GetEvent<DatabaseChangedEvent>().Subscribe(_ =>

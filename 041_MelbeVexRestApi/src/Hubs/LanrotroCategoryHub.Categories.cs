@@ -566,9 +566,13 @@ public class LanrotroCategoryHub : LanrotroBaseHub
             {
                 using (var tx = session.BeginTransaction())
                 {
-                    // Find the category by External ID
-                    var category = await session.Query<Category>()
-                        .Where(c => c.ExternalCategoryId == categoryId)
+                    // Find the category by External ID within the current competition
+                    var currentCompetition = await session.Query<CompetitionEvent>()
+                        .Where(c => c.ExternalCompetitionId != null)
+                        .OrderByDescending(c => c.Id)
+                        .FirstOrDefaultAsync();
+                    var category = currentCompetition == null ? null : await session.Query<Category>()
+                        .Where(c => c.ExternalCategoryId == categoryId && c.ParentEvent.Id == currentCompetition.Id)
                         .FirstOrDefaultAsync();
 
                     if (category != null)

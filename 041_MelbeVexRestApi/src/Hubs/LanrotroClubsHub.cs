@@ -106,6 +106,8 @@ public class LanrotroClubsHub : LanrotroBaseHub
                         catch (Exception ex)
                         {
                             await tx.RollbackAsync();
+                            // Drop the failed state from the shared session so later commits do not re-flush it.
+                            session.Clear();
                             result.FailureCount++;
                             result.EntityErrors[$"Club_{lanrotroClub.ClubId}"] = $"Club '{lanrotroClub.ClubLongName}' (ID: {lanrotroClub.ClubId}) failed: {ex.Message}";
                             }

@@ -266,21 +266,12 @@ namespace MelbeVex.RestApi.Hubs
                                         // The group is part of testName, so it is already equal
                                         // here.
                                         dbElement.Group = element.Group;
-                                        // These assignments mutate the scale instance that
-                                        // dbElement points to. That instance may have been swapped
-                                        // for a shared row by AddGoesToDataBase, and editing it
-                                        // changes the values for every element referencing that
-                                        // row.
-                                        dbElement.GoePlus.One = element.GoePlus.One;
-                                        dbElement.GoePlus.Two = element.GoePlus.Two;
-                                        dbElement.GoePlus.Three = element.GoePlus.Three;
-                                        dbElement.GoePlus.Four = element.GoePlus.Four;
-                                        dbElement.GoePlus.Five = element.GoePlus.Five;
-                                        dbElement.GoeMinus.One = element.GoeMinus.One;
-                                        dbElement.GoeMinus.Two = element.GoeMinus.Two;
-                                        dbElement.GoeMinus.Three = element.GoeMinus.Three;
-                                        dbElement.GoeMinus.Four = element.GoeMinus.Four;
-                                        dbElement.GoeMinus.Five = element.GoeMinus.Five;
+                                        // The later DTO's scales are resolved to shared rows first
+                                        // and then referenced, so rows used by other elements are
+                                        // never edited.
+                                        await AddGoesToDataBase(element, session);
+                                        dbElement.GoePlus = element.GoePlus;
+                                        dbElement.GoeMinus = element.GoeMinus;
                                         dbElement.AdditionalNames.Clear();
                                         foreach (var additionalName in element.AdditionalNames)
                                         {
@@ -320,6 +311,9 @@ namespace MelbeVex.RestApi.Hubs
                                     else
                                     {
                                         await SaveToDataBaseAsync(element, session);
+                                        // Only a successfully saved element becomes the map entry
+                                        // for later duplicates.
+                                        temp[testName] = element;
                                     }
                                     // A per-element save failure is counted and recorded, but the
                                     // loop goes on. The transaction can still commit with the
@@ -334,9 +328,6 @@ namespace MelbeVex.RestApi.Hubs
                                     result.EntityErrors[dto.ShortName] = "Save exception group code: " + dto.Group + ", message: " + ex.Message;
                                     result.FailureCount++;
                                 }
-                                // This runs even when the save above failed, so the failed element
-                                // becomes the map entry for later duplicates.
-                                temp[testName] = element;
                             }
                             else
                             {

@@ -124,6 +124,7 @@ namespace MelbeVex.RestApi.Hubs
                     catch (Exception ex)
                     {
                         await tx.RollbackAsync();
+                        session.Clear();
                         result.FailureCount++;
                         var key = $"Nation_{lanrotroNation.Code}";
                         result.EntityErrors[key] = $"Nation '{lanrotroNation.LongName}' (Code: {lanrotroNation.Code}) failed: {ex.Message}";

@@ -155,9 +155,11 @@ namespace MelbeVex.RestApi.Hubs
                         }
 
                         // Get existing federations for this person from cache
-                        var existingFederations = existingOfficials.TryGetValue(officialDto.PersonId, out var personOfficials)
-                            ? personOfficials
-                            : new List<OfficialInCompetition>();
+                        if (!existingOfficials.TryGetValue(officialDto.PersonId, out var existingFederations))
+                        {
+                            existingFederations = new List<OfficialInCompetition>();
+                            existingOfficials[officialDto.PersonId] = existingFederations;
+                        }
 
                         // Process each official type in the array
                         foreach (var officialType in officialDto.OfficialType)
@@ -178,6 +180,7 @@ namespace MelbeVex.RestApi.Hubs
                                 };
 
                                 await session.SaveAsync(federation);
+                                existingFederations.Add(federation);
                             }
                         }
 

@@ -86,6 +86,24 @@ public class LanrotroTests
         Assert.All(server.Requests, request => Assert.StartsWith("GET /api/competition", request));
     }
 
+    /// <summary>An official listed once per assignment keeps one row for the role.</summary>
+    [Fact]
+    public async Task An_official_listed_twice_with_the_same_role_is_saved_once()
+    {
+        await using var server = await StartServerAsync();
+        server.Serve("/api/competition/officials", """[{"PersonId": 5002, "OfficialType": ["Referee"]}, {"PersonId": 5002, "OfficialType": ["Referee"]}]""");
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+        await hub.Invoke<GetCompetitionResponse>("GetCompetition");
+        await hub.Invoke<GetPeopleResponse>("GetPeople");
+
+        var officials = await hub.Invoke<GetOfficialsResponse>("GetOfficials");
+
+        Assert.Null(officials.ErrorMessage);
+        Assert.Equal("1", Query(backend, "SELECT COUNT(*) FROM OfficialInCompetition"));
+    }
+
     [Fact]
     public async Task Segment_results_are_sent_to_the_federation()
     {

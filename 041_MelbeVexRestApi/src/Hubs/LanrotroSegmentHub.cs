@@ -373,9 +373,9 @@ public class LanrotroSegmentHub : LanrotroBaseHub
                     return result;
                 }
 
-                // Loaded once before the loop. Segments added during this import are not in the
-                // list, so they are neither matched by later DTOs nor considered for the
-                // stale-segment deletion below.
+                // Loaded before the loop, and reloaded with the same ids when a segment fails.
+                // Segments added during this import are not in the list, so they are neither
+                // matched by later DTOs nor considered for the stale-segment deletion below.
                 var existingSegments = session.Query<Segment>()
                     .Where(s => s.ParentCategory.Id == category.Id)
                     .ToList();
@@ -487,6 +487,12 @@ public class LanrotroSegmentHub : LanrotroBaseHub
                         catch (Exception ex)
                         {
                             await tx.RollbackAsync();
+                            session.Clear();
+                            category = await session.GetAsync<Category>(category.Id);
+                            var existingIds = existingSegments.Select(s => s.Id).ToList();
+                            existingSegments = session.Query<Segment>()
+                                .Where(s => existingIds.Contains(s.Id))
+                                .ToList();
                             result.FailureCount++;
                             string id = $"Segment_{lanrotroSegment.SegmentId}";
                             result.EntityErrors[id] = $"Segment '{lanrotroSegment.Name}' " +

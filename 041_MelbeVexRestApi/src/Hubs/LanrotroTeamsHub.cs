@@ -163,6 +163,7 @@ public class LanrotroTeamsHub : LanrotroBaseHub
                     catch (Exception ex)
                     {
                         await tx.RollbackAsync();
+                        session.Clear();
                         result.FailureCount++;
                         string errorKey = $"SynchronizedTeam_{lanrotroTeam.TeamId}";
                         result.EntityErrors[errorKey] =

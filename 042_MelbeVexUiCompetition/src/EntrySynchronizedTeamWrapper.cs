@@ -210,6 +210,7 @@ namespace MelbeVex.Ui.Competition
         private void SetDirty(bool value)
         {
             IsDirty = value;
+            ((Prism.Commands.DelegateCommand)_cancel).RaiseCanExecuteChanged();
         }
     }
 }

@@ -92,6 +92,8 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
 
             // Details and permissions are fetched after the dialog closes, so the check uses the
             // server state at that moment.
+            var competition = _competition;
+            var id = _id;
             var detail = await GetCompetitionDetailsDto();
             var userMode = await _settingHub.Invoke<UserModeResponse>("GetUserPermissions", new UserModeRequest());
             // Competition mode must match the competition code. Administrator mode must match the
@@ -100,12 +102,12 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
                 || (userMode.UserMode == UserModeDto.AdministratorMode &&
                     CLEAR_COMPETITION_RESULT_CONFIRMATION.Equals(Password)))
             {
-                await _clearerHub.Invoke<Response>("DeleteResults", new DeleteResultsRequest { CompetitionId = _id });
+                await _clearerHub.Invoke<Response>("DeleteResults", new DeleteResultsRequest { CompetitionId = id });
                 // Republishes the current competition so the tree reloads it without the deleted
                 // results.
                 _eventAggregator.GetEvent<TreeViewNeedsUpdateEvent>().Publish(new SelectedCompetitionTreeItemChangedArgs
                 {
-                    SelectedCompetition = _competition,
+                    SelectedCompetition = competition,
                     SelectedType = TreeViewSelectionTypes.Competition
                 });
             }

@@ -53,11 +53,11 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
             _competitionOnlyHub = factory.GetCompetitionOnlyHub();
 
             // Every instance subscribes to global actions; _isActive keeps inactive instances from
-            // acting. The Task from HandleGlobalActions is not awaited, so its exceptions go
-            // unobserved.
-            eventAggregator.GetEvent<GlobalActionCompetitionEvent>().Subscribe(@event =>
+            // acting. The handler is async void, so exceptions from HandleGlobalActions escape to
+            // the dispatcher.
+            eventAggregator.GetEvent<GlobalActionCompetitionEvent>().Subscribe(async @event =>
             {
-                HandleGlobalActions(@event);
+                await HandleGlobalActions(@event);
             });
 
             EventAggregator = eventAggregator;

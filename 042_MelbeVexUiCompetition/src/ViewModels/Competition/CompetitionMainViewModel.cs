@@ -47,6 +47,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
 
         public void OnNavigatedFrom(NavigationContext navigationContext)
         {
+            _treeViewSelectionChangedEvent.Unsubscribe(HandleTreeViewSelectionChanged);
             NavigationHelper.RemoveCompetitionTree(RegionManager);
         }
 
@@ -62,8 +63,8 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
             {
                 SelectedType = TreeViewSelectionTypes.None
             });
-            // Runs on every OnNavigatedTo and nothing here unsubscribes, so each new arrival adds
-            // another subscription; repeat visits make one selection navigate more than once.
+            // Runs on every OnNavigatedTo and OnNavigatedFrom unsubscribes, so each arrival holds
+            // a single subscription.
             _treeViewSelectionChangedEvent.Subscribe(HandleTreeViewSelectionChanged);
         }
 

@@ -45,6 +45,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
         private CompetitionDetailsDto _detail;
         private IFlexibleCompetitionDataViewModel _flexibleCompetitionDataViewModel;
         private bool _isActive;
+        private int _loadVersion;
         private IRegionNavigationService _regionNavigationService;
         private bool _showRink2;
         private bool _showRink3;
@@ -225,6 +226,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
         public void OnNavigatedFrom(NavigationContext navigationContext)
         {
             _isActive = false;
+            _loadVersion++;
             // Sub-region views are navigated away from first, then the flexible views added in
             // OnNavigatedTo are removed so the next competition does not inherit them.
             NavigationHelper.RequestNavigateFromSubRegions(RegionManager, CompetitionRegionDetailNames.CompetitionDetailsRegion, navigationContext);
@@ -240,6 +242,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
 
         public async void OnNavigatedTo(NavigationContext navigationContext)
         {
+            int loadVersion = ++_loadVersion;
             NavigationHelper.RequestNavigateToSubRegions(RegionManager, CompetitionRegionDetailNames.CompetitionDetailsRegion, navigationContext);
 
             CompetitionParameterDto competitionParameter = new CompetitionParameterDto
@@ -255,6 +258,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition
                 // The async void handler resumes after this call, so bindings can briefly show the
                 // previous detail until the response arrives.
                 var response = await _eventHub.Invoke<GetCompetitionDetailsResponse>("GetCompetitionDetailsById", request);
+                if ( loadVersion != _loadVersion ) return;
                 Detail = response.Competition;
 
                 competitionParameter = response.CompetitionParameter;

@@ -221,6 +221,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition.Segments
 
         private async void OnSetCustom()
         {
+            if (ParameterWrapper == null) return;
             var response = await _segmentHub.Invoke<EditSegmentParameterResponse>("EditParameter",
                 new EditSegmentParameterRequest {SegmentId = ParameterWrapper.SegmentDetails.Id});
             // The old wrapper is unhooked before it is replaced, so edits to it no longer raise
@@ -237,6 +238,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition.Segments
 
         private async void OnSetIsu()
         {
+            if (ParameterWrapper == null) return;
             var response = await _segmentHub.Invoke<ResetSegmentParameterResponse>("ResetParameter",
                 new ResetSegmentParameterRequest {SegmentId = ParameterWrapper.SegmentDetails.Id});
             if (ParameterWrapper != null) ParameterWrapper.DirtyChanged -= ParameterWrapperOnDirtyChanged;

@@ -178,6 +178,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition.Segments
                 // Kept in step with the rule, so the custom list shows only for
                 // VerificationRuleDto.Custom.
                 ShowCustomVerificationList = CheckCustomVerificationRule();
+                RaisePropertyChanged(nameof(ShowCustomVerificationList));
                 RaisePropertyChanged();
             }
         }
@@ -229,8 +230,8 @@ namespace MelbeVex.Ui.Competition.ViewModels.Competition.Segments
 
         private bool CheckVerificationRule()
         {
-            // Throws if Item.Validations is null, whereas UpdateValidations accepts null.
-            return Item.Validations.Count(s => !string.IsNullOrEmpty(s)) > 0;
+            // A null Item.Validations counts as no validations, as in UpdateValidations.
+            return Item.Validations?.Count(s => !string.IsNullOrEmpty(s)) > 0;
         }
 
         private void CollectionOnDirtyChanged(object sender, System.EventArgs args)

@@ -41,6 +41,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
         private readonly GlobalActionEntryEvent _globalAction;
         private TaskAwaiter _awaiter;
         private CancellationTokenSource _cancellationTokenSource;
+        private int _coupleWrapperRequest;
         private Task _currentTask;
         private bool _isAddingPeopleToCouple;
         private bool _isDirty;
@@ -282,8 +283,9 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
 
         private Task LoadCouplesFromDatabase()
         {
-            _cancellationTokenSource = new CancellationTokenSource();
-            var token = _cancellationTokenSource.Token;
+            var cancellationTokenSource = new CancellationTokenSource();
+            _cancellationTokenSource = cancellationTokenSource;
+            var token = cancellationTokenSource.Token;
 
             // Runs off the UI thread, so every change to Couples goes through the dispatcher.
             _currentTask = Task.Run(async () =>
@@ -310,6 +312,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
                     token.ThrowIfCancellationRequested();
 
                     response = await _coupleService.Invoke<GetCouplesResponse>("GetCouples", request);
+                    token.ThrowIfCancellationRequested();
                     // Couples already entered in the category are filtered out page by page, so
                     // the list shows only assignable couples.
                     RemoveEntriesFromCouples(response);
@@ -318,7 +321,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
                 }
                 while (response.Couples.Count > 0);
 
-            }, token).ContinueWith(task => { _cancellationTokenSource?.Dispose(); }, token);
+            }, token).ContinueWith(task => { cancellationTokenSource.Dispose(); return task; }).Unwrap();
 
             return _currentTask;
         }
@@ -416,6 +419,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
 
         private void PrepareCoupleWrapper(SaveEntryDto entry)
         {
+            var requestNumber = ++_coupleWrapperRequest;
             // The previous wrapper leaves global actions before a new one is fetched.
             SelectedEntryCoupleWrapper?.GlobalRegister(true);
 
@@ -423,15 +427,17 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
             {
                 var request = new GetCoupleByIdRequest {Couple = Identifier.Clone(entry.Entry)};
 
-                // The fetch runs in the background; the continuation publishes on the UI context,
-                // even if the fetch failed, with whatever wrapper is then set.
-                Task.Run(async () =>
-                    {
-                        var response = await _coupleService.Invoke<GetCoupleByIdResponse>("GetCoupleById", request);
-                        SelectedEntryCoupleWrapper = EntryCoupleWrapperFactory.Create(response.Couple);
-                    })
+                // The fetch runs in the background; the continuation of the latest request publishes
+                // on the UI context, even if the fetch failed, with whatever wrapper is then set.
+                Task.Run(() => _coupleService.Invoke<GetCoupleByIdResponse>("GetCoupleById", request))
                     .ContinueWith(t =>
                     {
+                        if (requestNumber != _coupleWrapperRequest)
+                            return;
+
+                        if (t.Status == TaskStatus.RanToCompletion)
+                            SelectedEntryCoupleWrapper = EntryCoupleWrapperFactory.Create(t.Result.Couple);
+
                         SelectedEntryCoupleWrapper?.GlobalRegister(false);
                         var competitorSetEvent = _eventAggregator.GetEvent<CompetitorSetEvent>();
                         competitorSetEvent.CategoryTypeDto = _selectedCategory?.Type;
@@ -447,11 +453,11 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
             // The dirty flag is reset first, so the cancel command disables while reloading.
             Application.Current?.Dispatcher?.Invoke(() => SetDirty(false));
 
-            await LoadEntries().ContinueWith(async t =>
+            await LoadEntries().ContinueWith(t =>
             {
                 // Couples are reloaded unconditionally here, unlike navigation, which loads them
                 // only in adding mode.
-                await LoadCouplesFromDatabase();
+                LoadCouples();
             }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 

@@ -486,20 +486,24 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
 
         /// <summary>
         /// Deregisters the previous wrapper, then fetches the person in the background and
-        /// publishes it on the UI thread. Fast repeated selections can finish out of order.
+        /// publishes it on the UI thread. Fast repeated selections can finish out of order, so
+        /// only the latest request sets and publishes its wrapper.
         /// </summary>
         private void PreparePersonWrapper(SaveEntryDto entry)
         {
+            var requestNumber = ++_personWrapperRequest;
             SelectedEntryWrapper?.GlobalRegister(true);
             if (entry != null)
             {
                 var request = new GetPersonRequest { PersonId = Identifier.Clone(entry.Entry) };
-                Task.Run(async () =>
+                Task.Run(() => _personService.Invoke<GetPersonResponse>("GetPerson", request)).ContinueWith(task =>
                 {
-                    var response = await _personService.Invoke<GetPersonResponse>("GetPerson", request);
-                    SelectedEntryWrapper = EntryWrapperFactory.Create(response.Person, _additionalLanguage);
-                }).ContinueWith(task =>
-                {
+                    if (requestNumber != _personWrapperRequest)
+                        return;
+
+                    if (task.Status == TaskStatus.RanToCompletion)
+                        SelectedEntryWrapper = EntryWrapperFactory.Create(task.Result.Person, _additionalLanguage);
+
                     SelectedEntryWrapper?.GlobalRegister(false);
                     var competitorSetEvent = _eventAggregator.GetEvent<CompetitorSetEvent>();
                     competitorSetEvent.CategoryTypeDto = _selectedCategory?.Type;
@@ -578,6 +582,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
 
         private AdditionalLanguage _additionalLanguage;
         private TaskAwaiter _awaiter;
+        private int _personWrapperRequest;
         private CancellationTokenSource _cancellationTokenSource;
         private Task _currentTask;
         private bool _isAddingPeople;

@@ -39,6 +39,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
         private TaskAwaiter _awaiter;
         private CancellationTokenSource _cancellationTokenSource;
         private Task _currentTask;
+        private int _teamWrapperRequest;
         private bool _isAddingTeams;
         private bool _isDirty;
         private CompetitionDto _selectedCompetition;
@@ -264,7 +265,8 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
         private void PrepareTeamWrapper(SaveEntryDto entry)
         {
             // The previous wrapper is deregistered first. The new one is fetched off the UI
-            // thread.
+            // thread; only the latest request sets and publishes its wrapper.
+            var requestNumber = ++_teamWrapperRequest;
             SelectedEntryTeamWrapper?.GlobalRegister(true);
             if (entry != null)
             {
@@ -272,12 +274,11 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
                 {
                     Team = Identifier.Clone(entry.Entry)
                 };
-                Task.Run(async () =>
+                Task.Run(() => _teamService.Invoke<GetTeamByIdResponse>("GetTeamById", request)).ContinueWith(t =>
                 {
-                    var response = await _teamService.Invoke<GetTeamByIdResponse>("GetTeamById", request);
-                    SelectedEntryTeamWrapper = EntryTeamWrapperFactory.Create(response.Team);
-                }).ContinueWith(t =>
-                {
+                    if (requestNumber != _teamWrapperRequest) return;
+                    if (t.Status == TaskStatus.RanToCompletion)
+                        SelectedEntryTeamWrapper = EntryTeamWrapperFactory.Create(t.Result.Team);
                     SelectedEntryTeamWrapper?.GlobalRegister();
                     _eventAggregator.GetEvent<CompetitorSetEvent>().Publish(SelectedEntryTeamWrapper);
                 }, TaskScheduler.FromCurrentSynchronizationContext());

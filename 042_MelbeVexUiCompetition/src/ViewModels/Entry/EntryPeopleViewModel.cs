@@ -406,7 +406,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
                     }
                 } while (true);
 
-            }, token).ContinueWith(task => { _cancellationTokenSource?.Dispose(); }, token);
+            }, token).ContinueWith(task => { _cancellationTokenSource?.Dispose(); return task; }).Unwrap();
 
             return _currentTask;
         }

@@ -330,7 +330,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
 						request.Options.StartIndex += request.Options.Count;
 					} while (response.SynchronizedTeams.Count > 0);
 				}, token)
-				.ContinueWith(task => _cancellationTokenSource?.Dispose(), token);
+				.ContinueWith(task => { _cancellationTokenSource?.Dispose(); return task; }).Unwrap();
 			
 			return _currentTask;
 		}

@@ -319,7 +319,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Official
                     request.Options.StartIndex += 50;
                 }
                 while (response.People.Count == 50);
-            }, token).ContinueWith(task => { _cancellationTokenSource?.Dispose(); }, token);
+            }, token).ContinueWith(task => { _cancellationTokenSource?.Dispose(); return task; }).Unwrap();
 
             return _currentTask;
         }

@@ -1063,7 +1063,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.StartList
                         }
                     });
                 }
-            }, token).ContinueWith(task => { _cancellationTokenSource?.Dispose(); }, token);
+            }, token).ContinueWith(task => { _cancellationTokenSource?.Dispose(); return task; }).Unwrap();
         }
 
         private void OnNextAndInPreparationReceived(DrawSetNextSkaterArgs args)

@@ -45,6 +45,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
 		private EntryListWrapper _selectedEntry;
 		private EntrySynchronizedTeamWrapper _selectedEntryWrapper;
 		private SynchronizedTeamDto _selectedSynchronizedTeam;
+		private int _entryWrapperRequest;
 
 		public EntrySynchronizedTeamsViewModel(
 			IServiceFactory factory,
@@ -405,6 +406,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
 			// The previous wrapper gets GlobalRegister(true) before it is replaced by the one
 			// fetched for the new selection.
 			SelectedEntryWrapper?.GlobalRegister(true);
+			var requestId = ++_entryWrapperRequest;
 			
 			if (entry != null)
 			{
@@ -412,10 +414,18 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
 				Task.Run(async () =>
 					{
 						var toto = await _synchronizedTeamsService.Invoke<GetSynchronizedTeamByIdResponse>("GetSynchronizedTeamById", request);
-						SelectedEntryWrapper = EntryWrapperFactory.Create(toto.SynchronizedTeam);
+						return EntryWrapperFactory.Create(toto.SynchronizedTeam);
 					})
 					.ContinueWith(t =>
 					{
+						if (requestId != _entryWrapperRequest)
+						{
+							return;
+						}
+						if (t.Status == TaskStatus.RanToCompletion)
+						{
+							SelectedEntryWrapper = t.Result;
+						}
 						SelectedEntryWrapper?.GlobalRegister(false);
 						var competitorSetEvent = _eventAggregator.GetEvent<CompetitorSetEvent>();
 						competitorSetEvent.CategoryTypeDto = _selectedCategory?.Type;

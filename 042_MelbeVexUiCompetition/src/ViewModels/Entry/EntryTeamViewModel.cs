@@ -180,8 +180,8 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
             _awaiter = _currentTask.GetAwaiter();
             _awaiter.OnCompleted(() =>
             {
-                // A load that finished normally is not repeated. The token is also passed to
-                // ContinueWith, so a cancelled load leaves this task cancelled.
+                // A load that finished normally is not repeated. The continuation hands back the
+                // load itself, so a cancelled load leaves this task cancelled once it has stopped.
                 if (!_currentTask.IsCanceled) return;
                 _currentTask = LoadTeamsFromDatabase();
             });
@@ -210,7 +210,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
                         RemoveEntriesFromTeams(response);
                         request.StartIndex = request.StartIndex + request.Count;
                     } while (response.Teams.Count > 0);
-                }, token).ContinueWith(task => { _cancellationTokenSource?.Dispose(); }, token);
+                }, token).ContinueWith(task => { _cancellationTokenSource?.Dispose(); return task; }).Unwrap();
 
             return _currentTask;
         }
@@ -291,7 +291,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
         {
             // The dirty flag is cleared first, so Save and Cancel turn off while the reload runs.
             Application.Current?.Dispatcher?.Invoke(() => { SetDirty(false); });
-            await LoadEntries().ContinueWith(async t => { await LoadTeamsFromDatabase(); },
+            await LoadEntries().ContinueWith(t => { LoadTeams(); },
                 TaskScheduler.FromCurrentSynchronizationContext());
         }
 

@@ -120,6 +120,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Official
 
         public override async Task SaveOfficials()
         {
+            if (_selectedCompetition == null) return;
             var request = new SaveOfficialForCompetitionRequest {
                 CompetitionId = _selectedCompetition.Id, Officials = Officials.ToList<SetCompetitionOfficialDto>() };
             // Cleared before the call so the Save/Cancel commands disable while the request is in
@@ -197,6 +198,11 @@ namespace MelbeVex.Ui.Competition.ViewModels.Official
             if (obj.SelectedType == TreeViewSelectionTypes.Category)
             {
                 _selectedCompetition = null;
+                foreach (var official in Officials)
+                {
+                    official.UnregisterCommands();
+                }
+
                 Officials.Clear();
                 LoadPeopleFromDatabase();
             }

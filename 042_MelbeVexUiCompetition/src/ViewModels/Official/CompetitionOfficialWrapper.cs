@@ -86,6 +86,8 @@ namespace MelbeVex.Ui.Competition.ViewModels.Official
         private void SetDirty(bool value)
         {
             IsDirty = value;
+            ((DelegateCommand)_save).RaiseCanExecuteChanged();
+            ((DelegateCommand)_cancel).RaiseCanExecuteChanged();
         }
     }
 }

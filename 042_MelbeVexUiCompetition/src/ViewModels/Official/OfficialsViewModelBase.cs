@@ -315,7 +315,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Official
                     token.ThrowIfCancellationRequested();
                     response = PersonService.Invoke<GetPeopleResponse>("GetPeople", request).Result;
                     var people = response.People;
-                    Application.Current.Dispatcher?.Invoke(() => { return People.AddRange(people); });
+                    Application.Current.Dispatcher?.Invoke(() => { People.AddRange(people); });
                     request.Options.StartIndex += 50;
                 }
                 while (response.People.Count == 50);

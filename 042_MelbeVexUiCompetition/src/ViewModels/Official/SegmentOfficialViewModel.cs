@@ -572,6 +572,11 @@ namespace MelbeVex.Ui.Competition.ViewModels.Official
         {
             // The official takes the index of the target slot, whatever index the person had
             // before.
+            if (SelectedPerson == null)
+            {
+                return;
+            }
+
             var newOfficial = Mapper.Map<SegmentOfficialDto>(SelectedPerson);
 
             // index vom selektierten übernehmen

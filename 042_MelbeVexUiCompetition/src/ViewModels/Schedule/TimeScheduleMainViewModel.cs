@@ -36,6 +36,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Schedule
         private ICollectionView _itemsView;
         private bool _setNoTimesCalculatedFlag;
         private bool _showSessionColumn;
+        private int _ceremonyLoadVersion;
 
         public ICommand CalculateCommand { get; private set; }
 
@@ -335,12 +336,14 @@ namespace MelbeVex.Ui.Competition.ViewModels.Schedule
         private async Task LoadCeremonyItems()
         {
             // Old wrappers are handed back to the factory before the list is cleared.
-            foreach (CeremonyWrapper oldCeremony in CeremonyItems)
-                CeremonyWrapperFactory.Dispose(oldCeremony);
-
+            int loadVersion = 0;
             Application.Current.Dispatcher.Invoke(() =>
             {
+                foreach (CeremonyWrapper oldCeremony in CeremonyItems)
+                    CeremonyWrapperFactory.Dispose(oldCeremony);
+
                 CeremonyItems.Clear();
+                loadVersion = ++_ceremonyLoadVersion;
             });
 
             if (_competition == null)
@@ -357,7 +360,8 @@ namespace MelbeVex.Ui.Competition.ViewModels.Schedule
             foreach (var ceremonyDto in response.Ceremonies)
                 Application.Current.Dispatcher.Invoke(() =>
                 {
-                    CeremonyItems.Add(CeremonyWrapperFactory.Create(ceremonyDto));
+                    if (loadVersion == _ceremonyLoadVersion)
+                        CeremonyItems.Add(CeremonyWrapperFactory.Create(ceremonyDto));
                 });
 
             // A freshly loaded list counts as unedited, so edit mode is switched off.
@@ -388,7 +392,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Schedule
         {
             // Only ceremonies marked dirty are sent, one request at a time; the list is then
             // reloaded from the server.
-            var toBeUpdated = CeremonyItems.Where(c => c.IsDirty);
+            var toBeUpdated = CeremonyItems.Where(c => c.IsDirty).ToList();
             foreach (var ceremonyItem in toBeUpdated)
             {
                 var request = new SaveCeremonyRequest

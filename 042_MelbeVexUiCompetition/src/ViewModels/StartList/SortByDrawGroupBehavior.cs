@@ -32,7 +32,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.StartList
         /// </summary>
         private static void GridOnCustomColumnSort(object sender, CustomColumnSortEventArgs e)
         {
-            if (e.Column.VisibleIndex == 0)
+            if (e.Column.VisibleIndex == 0 && (e.Value1 == null || e.Value1 is int) && (e.Value2 == null || e.Value2 is int))
             {
                 var x = (int?)e.Value1;
                 var y = (int?)e.Value2;

@@ -75,6 +75,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.StartList
             {
                 Competitor.EnableNoTimesCalculated = value;
                 RaisePropertyChanged();
+                IsDirty = true;
             }
         }
 

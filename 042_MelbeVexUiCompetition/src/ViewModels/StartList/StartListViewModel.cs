@@ -457,10 +457,10 @@ namespace MelbeVex.Ui.Competition.ViewModels.StartList
 
         public void ClearLastGroupStartNumbers()
         {
-            // Despite the name, this takes the skater with the lowest nonzero number. A start
-            // number that is null also counts as nonzero here, and every skater sharing its draw
-            // group and sub-group is reset to 0.
-            var lastItemWithStartNumber = StartList.Where(s => s.StartNumber != 0).OrderBy(s => s.StartNumber)
+            // This takes the skater with the highest start number that is set and nonzero, and
+            // every skater sharing its draw group and sub-group is reset to 0.
+            var lastItemWithStartNumber = StartList.Where(s => s.StartNumber != null && s.StartNumber != 0)
+                .OrderByDescending(s => s.StartNumber)
                 .FirstOrDefault();
 
             foreach (var competitor in StartList.Where(s => CheckDrawGroups(s, lastItemWithStartNumber)))

@@ -17,9 +17,9 @@ namespace MelbeVex.Ui.Draw
 
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // Returns null when the value is not a ListBoxItem or its parent is not a ListBox.
+            // Returns null when the value is not a ListBoxItem or its owner is not a ListBox.
             var item = value as ListBoxItem;
-            var ownerListBox = item?.Parent as ListBox;
+            var ownerListBox = item == null ? null : ItemsControl.ItemsControlFromItemContainer(item) as ListBox;
 
             // Shows a one-based position: the first container has index 0 and displays 1. A
             // container not found gives -1 and displays 0.

@@ -24,6 +24,10 @@ namespace MelbeVex.Ui.Draw
         {
             // Expects five values: draw group, active group name, team flag, segment and title, in
             // that order.
+            if (values[0] == DependencyProperty.UnsetValue)
+            {
+                return Visibility.Collapsed;
+            }
             var drawGroup = (DrawGroupDto)values[0];
             var description = drawGroup.Description();
             // Before the active group binding resolves, the marker stays hidden.

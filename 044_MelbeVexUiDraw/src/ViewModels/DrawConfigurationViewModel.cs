@@ -348,6 +348,8 @@ namespace MelbeVex.Ui.Draw.ViewModels
             // FreeText.
             FreeTextDocument = new FlowDocument();
 
+            foreach (FunctionSelectViewModel selectable in Functions) selectable.IsSelected = false;
+
             if (!string.IsNullOrEmpty(drawSettings.DisplayedOfficialFunctions))
             {
                 string[] displayedFunctions = drawSettings.DisplayedOfficialFunctions.Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries);

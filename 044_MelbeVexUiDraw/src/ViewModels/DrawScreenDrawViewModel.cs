@@ -34,6 +34,7 @@ namespace MelbeVex.Ui.Draw.ViewModels
         private readonly DrawStartList _drawStartList;
         private readonly IHubProxy _settingsHub;
         private readonly IHubProxy _timeScheduleHub;
+        private readonly object _startListLock = new object();
         private CancellationTokenSource _cancellationTokenSource = new CancellationTokenSource();
         private TaskAwaiter _awaiter;
         private string _backgroundImagePath;
@@ -269,7 +270,7 @@ namespace MelbeVex.Ui.Draw.ViewModels
             StartList = new ObservableCollection<CompetitorWrapper>();
             // This lets the worker thread in FillList add to and clear the collection while WPF
             // bindings read it.
-            BindingOperations.EnableCollectionSynchronization(StartList, new object());
+            BindingOperations.EnableCollectionSynchronization(StartList, _startListLock);
 
             _competitionHub = factory.GetCompetitionHub();
             _settingsHub = factory.GetSettingsHub();
@@ -449,6 +450,11 @@ namespace MelbeVex.Ui.Draw.ViewModels
         /// </summary>
         private async Task<Task> FillList()
         {
+            // A new token source is created for every fill. Refresh cancels this one when another
+            // fill is requested.
+            var cancellationTokenSource = new CancellationTokenSource();
+            _cancellationTokenSource = cancellationTokenSource;
+            var token = cancellationTokenSource.Token;
             DrawFinished = false;
             CurrentDrawGroup = DrawGroupDto.None;
             StartList.Clear();
@@ -479,10 +485,6 @@ namespace MelbeVex.Ui.Draw.ViewModels
                 await _timeScheduleHub.Invoke<GetWarmupGroupsResponse>("GetWarmupGroups", warmupGroupRequest);
             }
 
-            // A new token source is created for every fill. Refresh cancels this one when another
-            // fill is requested.
-            _cancellationTokenSource = new CancellationTokenSource();
-            var token = _cancellationTokenSource.Token;
             _currentTask = Task.Run(() =>
                 {
                     var firstOrDefault = validList.FirstOrDefault();
@@ -496,15 +498,18 @@ namespace MelbeVex.Ui.Draw.ViewModels
                         // within one row and the continuation can start a fresh one.
                         token.ThrowIfCancellationRequested();
                         var skater = validList[i];
-                        StartList.Add(new CompetitorWrapper
+                        lock (_startListLock)
                         {
-                            Index = i + 1,
-                            DrawGroupInfoString = skater.DrawGroup == DrawGroupDto.Old
-                                ? GetDrawGroupString(skater)
-                                : CalcDrawGroupString(i + 1),
-                            ShowDrawGroupInfoString = CanShowDrawGroupInfoString(skater),
-                            WarmupGroup = CalcWarmupGroup(i + 1)
-                        });
+                            StartList.Add(new CompetitorWrapper
+                            {
+                                Index = i + 1,
+                                DrawGroupInfoString = skater.DrawGroup == DrawGroupDto.Old
+                                    ? GetDrawGroupString(skater)
+                                    : CalcDrawGroupString(i + 1),
+                                ShowDrawGroupInfoString = CanShowDrawGroupInfoString(skater),
+                                WarmupGroup = CalcWarmupGroup(i + 1)
+                            });
+                        }
                     }
 
                     validList.Reverse();
@@ -533,7 +538,7 @@ namespace MelbeVex.Ui.Draw.ViewModels
                 .ContinueWith(t =>
                 {
                     Application.Current.Dispatcher?.Invoke(SetDrawFinished);
-                    _cancellationTokenSource?.Dispose();
+                    cancellationTokenSource.Dispose();
                 }, token);
 
             return _currentTask;

@@ -270,9 +270,13 @@ namespace MelbeVex.Ui.Draw.ViewModels
 			else
 			{
 				_currentTask = FillList();
+				if (_currentTask == null)
+				{
+					return;
+				}
 			}
-			// When FillList returns null for a non-long-program segment, this line throws a
-			// NullReferenceException.
+			// FillList returns null for a non-long-program segment, in which case nothing is
+			// awaited.
 			_awaiter = _currentTask.GetAwaiter();
 			// Only a cancelled task triggers a refill. A task that completes or faults leaves the
 			// list as it is.

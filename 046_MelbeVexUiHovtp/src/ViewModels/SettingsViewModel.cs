@@ -34,8 +34,7 @@ namespace MelbeVex.Ui.Hovtp.ViewModels
         private readonly IHovtpHubWrapper _hovtpHubWrapper;
         private readonly IRegionManager _regionManager;
         /// <summary>
-        /// Null until the first load finishes. ChangeConnectionState and UpdateClientSetting read
-        /// it without a null check.
+        /// Null until the first load finishes. UpdateClientSetting reads it without a null check.
         /// </summary>
         private IList<SettingDto> _backendSettingDtoList;
         private ObservableCollection<ICurrentSettingViewModel> _settingDtoList;
@@ -186,7 +185,7 @@ namespace MelbeVex.Ui.Hovtp.ViewModels
             // A count mismatch is taken to mean unsaved adds or removes. The toggle is reverted
             // with notifications suspended, so the revert does not raise UseConnectionEvent and
             // call back into this method.
-            if (_backendSettingDtoList.Count != SettingDtoList.Count)
+            if (_backendSettingDtoList == null || _backendSettingDtoList.Count != SettingDtoList.Count)
             {
                 MessageBox.ShowUserNotification(Infrastructure.Properties.Properties.Warning, Resources.WarningSaveSettingsFirst, null);
                 currentViewModel.UnregisterNotifyHandling();
@@ -308,7 +307,7 @@ namespace MelbeVex.Ui.Hovtp.ViewModels
         private async Task RefreshConnectionStatesAsync()
         {
             // Runs sequentially, one hub round trip per entry, so N entries cost N awaited calls.
-            foreach (var currentSetting in _settingDtoList)
+            foreach (var currentSetting in _settingDtoList.ToList())
             {
                 var request = new GetConnectionStateRequest
                 {
@@ -355,7 +354,10 @@ namespace MelbeVex.Ui.Hovtp.ViewModels
             await _applicationWrapper.InvokeToMainThreadAsync(() =>
             {
                 HandleUpdateSettings(settingsDtoList);
-                _backendSettingDtoList = settingsDtoList;
+                if (settingsDtoList != null)
+                {
+                    _backendSettingDtoList = settingsDtoList;
+                }
             });
         }
         #endregion

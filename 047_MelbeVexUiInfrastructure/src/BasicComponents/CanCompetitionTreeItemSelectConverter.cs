@@ -33,10 +33,11 @@ namespace MelbeVex.Ui.Infrastructure.BasicComponents
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
             // Check, if the Multibinding is already ready.
-            if (values.Length > 0 && values[0] == DependencyProperty.UnsetValue)
+            if ((values.Length > 0 && values[0] == DependencyProperty.UnsetValue)
+                || (values.Length > 1 && values[1] == DependencyProperty.UnsetValue))
             {
-                // Returns null rather than a bool while the first binding has not produced a value
-                // yet.
+                // Returns null rather than a bool while the first or second binding has not produced
+                // a value yet.
                 return null;
             }
 

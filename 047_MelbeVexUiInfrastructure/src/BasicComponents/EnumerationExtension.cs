@@ -27,7 +27,7 @@ namespace MelbeVex.Ui.Infrastructure.BasicComponents
                     return;
                 }
 
-                // Nullable enum types pass the check, but the original type, including Nullable,
+                // Nullable enum types pass the check, and the underlying enum type
                 // is what gets stored.
                 var enumType = Nullable.GetUnderlyingType(value) ?? value;
 
@@ -37,7 +37,7 @@ namespace MelbeVex.Ui.Infrastructure.BasicComponents
                     throw new ArgumentException("Type must be an Enum.");
                 }
 
-                _enumType = value;
+                _enumType = enumType;
             }
         }
 
@@ -64,7 +64,7 @@ namespace MelbeVex.Ui.Infrastructure.BasicComponents
                        .Select(enumValue => new EnumerationMember
                        {
                            Value = enumValue,
-                           IntValue = (int)enumValue,
+                           IntValue = Convert.ToInt32(enumValue),
                            Key = Enum.GetName(EnumType, enumValue),
                            Description = GetDescription(enumValue)
                        })

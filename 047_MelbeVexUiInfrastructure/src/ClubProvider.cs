@@ -48,6 +48,10 @@ namespace MelbeVex.Ui.Infrastructure
                 var response = await _clubHub.Invoke<GetClubsResponse>("GetClubs", request);
                 response.Clubs.ForEach(AddItem);
             }
+            catch (Exception)
+            {
+                // A failed server call leaves only the empty club; a later LoadClubs call can retry.
+            }
             finally
             {
                 // Released in finally so that a failed server call does not block later loads.

@@ -35,7 +35,7 @@ namespace MelbeVex.Ui.Infrastructure.Common
                     var target = toolTip.PlacementTarget;
                     if (target != null)
                     {
-                        target.MouseMove += (sender1, args1) =>
+                        MouseEventHandler onMove = (sender1, args1) =>
                         {
                             // With Relative placement the offsets are measured from the target's
                             // top-left corner. The mouse position inside the target plus 10 puts
@@ -47,6 +47,14 @@ namespace MelbeVex.Ui.Infrastructure.Common
                             toolTip.VerticalOffset =
                                 args1.GetPosition((IInputElement)sender1).Y + 10; // Plus the height of your Cursor
                         };
+                        target.MouseMove += onMove;
+                        RoutedEventHandler onClosed = null;
+                        onClosed = (sender2, args2) =>
+                        {
+                            target.MouseMove -= onMove;
+                            toolTip.Closed -= onClosed;
+                        };
+                        toolTip.Closed += onClosed;
                     }
                 };
             }

@@ -27,7 +27,7 @@ namespace MelbeVex.Ui.Infrastructure.Installer
           // The whole source int becomes the Id, for example 7 maps to an Identifier with Id 7.
           expression.MapFrom(target=>target);
         });
-      CreateMap<Identifier, int>();
+      CreateMap<Identifier, int>().ConvertUsing(identifier => identifier == null ? 0 : identifier.Id);
 
     }
   }

@@ -35,12 +35,19 @@ namespace MelbeVex.Ui.Infrastructure
             // returned.
             Nations.Add(new NationDto());
 
-            var response =
-                await
-                    _settingsHub.Invoke<GetNationsResponse>("GetNations", new GetNationsRequest());
-            foreach (var nation in response.Nations)
+            try
             {
-                AddItem(nation);
+                var response =
+                    await
+                        _settingsHub.Invoke<GetNationsResponse>("GetNations", new GetNationsRequest());
+                foreach (var nation in response.Nations)
+                {
+                    AddItem(nation);
+                }
+            }
+            catch (Exception)
+            {
+                // When the nations cannot be loaded, only the empty nation remains in the list.
             }
             
         }

@@ -51,6 +51,11 @@ namespace MelbeVex.Ui.Infrastructure
                     // Throws if prop is not a property of item; this branch does not return null
                     // for unknown names.
                     var p1 = item.GetType().GetProperty(prop).GetValue(item, null);
+
+                    if (p1 == null)
+                    {
+                        return null;
+                    }
                     
                     for (int j = 0; j < indexers2.Length; j++)
                     {
@@ -108,14 +113,13 @@ namespace MelbeVex.Ui.Infrastructure
                             index = Convert.ChangeType(indexers2[j], indexType);
                             try
                             {
-                                // If the read throws, p1 keeps the collection, and the next
-                                // indexer or segment is applied to it.
+                                // If the read throws, the path cannot be resolved and null is
+                                // returned.
                                 p1 = p.GetValue(p1, new object[] { index });
                             }
                             catch (Exception)
                             {
-                                
-                                
+                                return null;
                             }
 
                         }
@@ -274,13 +278,13 @@ namespace MelbeVex.Ui.Infrastructure
                             index = Convert.ChangeType(indexers2[j], indexType);
                             try
                             {
-                                // If the read throws, p stays on the collection, and the rest of
-                                // the path is read from it.
+                                // If the read throws, the path cannot be resolved and null is
+                                // returned.
                                 p = property.GetValue(p, new[] { index });
                             }
                             catch (Exception)
                             {
-
+                                return null;
                             }
 
                         }

@@ -19,7 +19,7 @@ namespace MelbeVex.Ui.Infrastructure
                 new UIPropertyMetadata(null, OnCommandChanged));
 
         /// <summary>
-        /// Keyed by thumb. An entry stays until the command is set back to null.
+        /// Keyed by thumb. The command is read from the thumb's attached property, so no entries are added here.
         /// </summary>
         private static readonly Dictionary<object, ICommand> _commands = new Dictionary<object, ICommand>();
 
@@ -41,7 +41,6 @@ namespace MelbeVex.Ui.Infrastructure
 
             if (e.NewValue != null)
             {
-                _commands[o] = (ICommand)e.NewValue;
                 // Remove before adding, so replacing the command never subscribes twice.
                 s.DragDelta -= Thumb_DragDelta;
                 s.DragDelta += Thumb_DragDelta;
@@ -55,7 +54,7 @@ namespace MelbeVex.Ui.Infrastructure
 
         private static void Thumb_DragDelta(object sender, DragDeltaEventArgs e)
         {
-            _commands[sender].Execute(new ThumbDragDelta
+            GetCommand((DependencyObject)sender).Execute(new ThumbDragDelta
             {
                 HorizontalDelta = e.HorizontalChange,
                 VerticalDelta = e.VerticalChange

@@ -39,6 +39,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
         private TaskAwaiter _awaiter;
         private CancellationTokenSource _cancellationTokenSource;
         private Task _currentTask;
+        private int _teamWrapperRequest;
         private bool _isAddingTeams;
         private bool _isDirty;
         private CompetitionDto _selectedCompetition;
@@ -179,8 +180,8 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
             _awaiter = _currentTask.GetAwaiter();
             _awaiter.OnCompleted(() =>
             {
-                // A load that finished normally is not repeated. The token is also passed to
-                // ContinueWith, so a cancelled load leaves this task cancelled.
+                // A load that finished normally is not repeated. The continuation hands back the
+                // load itself, so a cancelled load leaves this task cancelled once it has stopped.
                 if (!_currentTask.IsCanceled) return;
                 _currentTask = LoadTeamsFromDatabase();
             });
@@ -209,7 +210,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
                         RemoveEntriesFromTeams(response);
                         request.StartIndex = request.StartIndex + request.Count;
                     } while (response.Teams.Count > 0);
-                }, token).ContinueWith(task => { _cancellationTokenSource?.Dispose(); }, token);
+                }, token).ContinueWith(task => { _cancellationTokenSource?.Dispose(); return task; }).Unwrap();
 
             return _currentTask;
         }
@@ -264,7 +265,8 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
         private void PrepareTeamWrapper(SaveEntryDto entry)
         {
             // The previous wrapper is deregistered first. The new one is fetched off the UI
-            // thread.
+            // thread; only the latest request sets and publishes its wrapper.
+            var requestNumber = ++_teamWrapperRequest;
             SelectedEntryTeamWrapper?.GlobalRegister(true);
             if (entry != null)
             {
@@ -272,12 +274,11 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
                 {
                     Team = Identifier.Clone(entry.Entry)
                 };
-                Task.Run(async () =>
+                Task.Run(() => _teamService.Invoke<GetTeamByIdResponse>("GetTeamById", request)).ContinueWith(t =>
                 {
-                    var response = await _teamService.Invoke<GetTeamByIdResponse>("GetTeamById", request);
-                    SelectedEntryTeamWrapper = EntryTeamWrapperFactory.Create(response.Team);
-                }).ContinueWith(t =>
-                {
+                    if (requestNumber != _teamWrapperRequest) return;
+                    if (t.Status == TaskStatus.RanToCompletion)
+                        SelectedEntryTeamWrapper = EntryTeamWrapperFactory.Create(t.Result.Team);
                     SelectedEntryTeamWrapper?.GlobalRegister();
                     _eventAggregator.GetEvent<CompetitorSetEvent>().Publish(SelectedEntryTeamWrapper);
                 }, TaskScheduler.FromCurrentSynchronizationContext());
@@ -290,7 +291,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
         {
             // The dirty flag is cleared first, so Save and Cancel turn off while the reload runs.
             Application.Current?.Dispatcher?.Invoke(() => { SetDirty(false); });
-            await LoadEntries().ContinueWith(async t => { await LoadTeamsFromDatabase(); },
+            await LoadEntries().ContinueWith(t => { LoadTeams(); },
                 TaskScheduler.FromCurrentSynchronizationContext());
         }
 

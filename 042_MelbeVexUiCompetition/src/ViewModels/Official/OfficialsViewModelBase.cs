@@ -315,11 +315,11 @@ namespace MelbeVex.Ui.Competition.ViewModels.Official
                     token.ThrowIfCancellationRequested();
                     response = PersonService.Invoke<GetPeopleResponse>("GetPeople", request).Result;
                     var people = response.People;
-                    Application.Current.Dispatcher?.Invoke(() => { return People.AddRange(people); });
+                    Application.Current.Dispatcher?.Invoke(() => { People.AddRange(people); });
                     request.Options.StartIndex += 50;
                 }
                 while (response.People.Count == 50);
-            }, token).ContinueWith(task => { _cancellationTokenSource?.Dispose(); }, token);
+            }, token).ContinueWith(task => { _cancellationTokenSource?.Dispose(); return task; }).Unwrap();
 
             return _currentTask;
         }

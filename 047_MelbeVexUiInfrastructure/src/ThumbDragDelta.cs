@@ -18,11 +18,6 @@ namespace MelbeVex.Ui.Infrastructure
             DependencyProperty.RegisterAttached("Command", typeof(ICommand), typeof(ThumbDragDelta),
                 new UIPropertyMetadata(null, OnCommandChanged));
 
-        /// <summary>
-        /// Keyed by thumb. The command is read from the thumb's attached property, so no entries are added here.
-        /// </summary>
-        private static readonly Dictionary<object, ICommand> _commands = new Dictionary<object, ICommand>();
-
         public static ICommand GetCommand(DependencyObject o)
         {
             return (ICommand)o.GetValue(CommandProperty);
@@ -48,7 +43,6 @@ namespace MelbeVex.Ui.Infrastructure
             else
             {
                 s.DragDelta -= Thumb_DragDelta;
-                _commands.Remove(o);
             }
         }
 

@@ -452,16 +452,15 @@ namespace MelbeVex.Ui.Infrastructure.ViewModels
 
         /// <summary>
         /// Only a segment that is a SegmentTreeItemWrapper receives the status; an unknown segment
-        /// id is ignored. The search covers the filtered Events, so a segment hidden by the rink
-        /// filter is not found.
+        /// id is ignored. The search covers the unfiltered _allEvents on the UI thread, so a
+        /// segment hidden by the rink filter is still updated.
         /// </summary>
         private void OnScheduleStatusChanged(ScheduleStatusResponse statusResponse)
         {
-            var segmentWrapper = Events.SelectMany(e => e.Categories).SelectMany(c => c.Segments)
-                .FirstOrDefault(s => s.Id.Equals(statusResponse.SegmentId));
-
             Application.Current.Dispatcher?.Invoke(() =>
             {
+                var segmentWrapper = _allEvents.SelectMany(e => e.Categories).SelectMany(c => c.Segments)
+                    .FirstOrDefault(s => s.Id.Equals(statusResponse.SegmentId));
                 SetStatus(statusResponse, segmentWrapper as SegmentTreeItemWrapper);
             });
         }

@@ -24,7 +24,6 @@ namespace MelbeVex.Ui.Infrastructure.ViewModels
         public new void Add(T item)
         {
             base.Add(item);
-            item.DirtyChanged += ItemOnDirtyChanged;
             SetDirty(true);
         }
 

@@ -47,7 +47,8 @@ namespace MelbeVex.Ui.Infrastructure
             var item = sender as ListBoxItem;
             var command = GetCommand(item);
             var cmdParam = GetCommandParameter(item);
-            command.Execute(cmdParam);
+            if (command != null)
+                command.Execute(cmdParam);
         }
 
         private static void OnCommandChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
@@ -104,7 +105,8 @@ namespace MelbeVex.Ui.Infrastructure
             var item = sender as TreeViewItem;
             var command = GetCommand(item);
             var cmdParam = GetCommandParameter(item);
-            command.Execute(cmdParam);
+            if (command != null)
+                command.Execute(cmdParam);
         }
 
         private static void OnCommandChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

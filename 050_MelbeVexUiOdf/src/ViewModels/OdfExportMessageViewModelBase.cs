@@ -33,6 +33,7 @@ namespace MelbeVex.Ui.Odf.ViewModels
         private CategoryDto _selectedCategoryDto;
         private CompetitionDto _selectedCompetitionDto;
         private SegmentDto _selectedSegmentDto;
+        private bool _zipFileWritten;
         protected IHubProxy CompetitionHub;
         protected IHubProxy OdfExportHub;
         public IFileWrapper FileWrapper { get; set; }
@@ -130,8 +131,16 @@ namespace MelbeVex.Ui.Odf.ViewModels
             var exportFolder = Path.Combine(baseFolder, competitionFolder);
             // Example name: c5_Participants_Teams_24-03-09_14-05-30.xml.
             var creationTime = DateTime.Now.ToString("yy-MM-dd_HH-mm-ss");
+            var filePath = Path.Combine(exportFolder, $"{odfTable}_{creationTime}.xml");
 
-            FileWrapper.WriteTo(Path.Combine(exportFolder, $"{odfTable}_{creationTime}.xml"), output.MessageContent);
+            // WriteTo writes nothing when the folder check fails, so success is not reported then.
+            if (!FileWrapper.CheckDirectory(filePath))
+            {
+                MessageBox.ShowUserNotification(MelbeVex.Ui.Infrastructure.Properties.Properties.Information,Odf.Properties.Resources.ExportNotSuccessfull);
+                return;
+            }
+
+            FileWrapper.WriteTo(filePath, output.MessageContent);
             StatusBarHelper.HideStatus();
             ShowExportSuccessfully();
             _refreshOdfMessageListEvent.Publish(true);
@@ -176,10 +185,12 @@ namespace MelbeVex.Ui.Odf.ViewModels
             string competitionFolder = string.IsNullOrEmpty(subFolderName) ? DEFAULT_EXPORT_FOLDER_NAME : subFolderName;
             var exportFolder = Path.Combine(baseFolder, competitionFolder);
 
-            // Stops without writing the archive when the directory check fails, yet the callers
-            // still report success.
+            // Stops without writing the archive when the directory check fails and notifies the
+            // user.
+            _zipFileWritten = false;
             if (!FileWrapper.CheckDirectory(exportFolder))
             {
+                MessageBox.ShowUserNotification(MelbeVex.Ui.Infrastructure.Properties.Properties.Information,Odf.Properties.Resources.ExportNotSuccessfull);
                 return;
             }
 
@@ -221,6 +232,7 @@ namespace MelbeVex.Ui.Odf.ViewModels
                     memoryStream.CopyTo(fileStream);
                     fileStream.Close();
                 }
+                _zipFileWritten = true;
                 memoryStream.Close();
             }
         }
@@ -249,7 +261,10 @@ namespace MelbeVex.Ui.Odf.ViewModels
 
             CreateZipFile(output.OdfXmls, subFolderName.ToString());
             StatusBarHelper.HideStatus();
-            ShowExportSuccessfully();
+            if (_zipFileWritten)
+            {
+                ShowExportSuccessfully();
+            }
         }
 
         private async void ExportAllCompetitionXml()
@@ -269,7 +284,10 @@ namespace MelbeVex.Ui.Odf.ViewModels
             var safeCompetitionName = RemoveIllegalFileNameChars(output.CompetitionCode);
             CreateZipFile(output.OdfXmls, safeCompetitionName);
             StatusBarHelper.HideStatus();
-            ShowExportSuccessfully();
+            if (_zipFileWritten)
+            {
+                ShowExportSuccessfully();
+            }
         }
 
         private async void ExportAllSegmentXml()
@@ -296,7 +314,10 @@ namespace MelbeVex.Ui.Odf.ViewModels
 
             CreateZipFile(output.OdfXmls, subFolderName.ToString());
             StatusBarHelper.HideStatus();
-            ShowExportSuccessfully();
+            if (_zipFileWritten)
+            {
+                ShowExportSuccessfully();
+            }
         }
 
         private void HandleTreeViewSelectionChangedEvent(SelectedCompetitionTreeItemChangedArgs args)

@@ -104,10 +104,10 @@ namespace MelbeVex.Ui.Odf.ViewModels
                 RaisePropertyChanged(nameof(PageSize));
 
                 // Keeps the page inside the new size: with 60 messages, page 3 and size changed to
-                // 50, 100 + 10 > 60, so the page becomes 60 / 50 + 1 = 2.
+                // 50, 100 + 10 > 60, so the page becomes (60 - 1) / 50 + 1 = 2.
                 if ((PageIndex - 1) * PageSize + Messages.Count > TotalMessageCount)
                 {
-                    PageIndex = TotalMessageCount / PageSize + 1;
+                    PageIndex = (TotalMessageCount - 1) / PageSize + 1;
                 }
 
                 GetMessages();
@@ -299,11 +299,16 @@ namespace MelbeVex.Ui.Odf.ViewModels
                 return;
             }
 
-            var response = await _odfHub.Invoke<OdfResponse>("GetOdfMessage", new GetSingleOdfMessageRequest { OdfMessageId = SelectedItem.Id });
+            var item = SelectedItem;
+            var response = await _odfHub.Invoke<OdfResponse>("GetOdfMessage", new GetSingleOdfMessageRequest { OdfMessageId = item.Id });
+            if (item != SelectedItem)
+            {
+                return;
+            }
 
             // Id is stored only after the text arrives, so a resend uses the id and text of the
             // same fetched message.
-            _selectedMessageId = SelectedItem.Id;
+            _selectedMessageId = item.Id;
             SelectedMessage = response.OdfMessage;
         }
 

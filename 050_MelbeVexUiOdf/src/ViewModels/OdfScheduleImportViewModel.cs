@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Windows.Input;
@@ -54,8 +55,8 @@ namespace MelbeVex.Ui.Odf.ViewModels
         #region Private Methods
 
         /// <summary>
-        /// Async void, so an exception from reading the file or from the hub call is not returned
-        /// to the command and the status bar keeps showing "Importing...".
+        /// Async void, so an exception from reading the file or from the hub call is caught here
+        /// and reported on the status bar.
         /// </summary>
         private async void HandleImportDtSchedule()
         {
@@ -76,8 +77,16 @@ namespace MelbeVex.Ui.Odf.ViewModels
                 // result leaves everything untouched.
                 case DialogResult.Yes:
                     StatusBarHelper.ShowStatus("Importing...", StatusBarDuration.Keep, ProgressBarAppearance.Indeterminate);
-                    var xmlContent = File.ReadAllText(dlg.FileName);
-                    await _hub.Invoke<Response>("ImportDtSchedule", xmlContent);
+                    try
+                    {
+                        var xmlContent = File.ReadAllText(dlg.FileName);
+                        await _hub.Invoke<Response>("ImportDtSchedule", xmlContent);
+                    }
+                    catch (Exception)
+                    {
+                        StatusBarHelper.ShowStatus("Import failed.");
+                        return;
+                    }
 
                     StatusBarHelper.ShowStatus("Import done.");
 

@@ -44,11 +44,19 @@ namespace MelbeVex.Ui.Odf.ViewModels
                 case DialogResult.OK:
                 case DialogResult.Yes:
                     StatusBarHelper.ShowStatus("Importing Teams...", appearance: ProgressBarAppearance.Indeterminate);
-                    // Reads the whole file synchronously on the UI thread and sends it as one
-                    // string.
-                    var xmlToImport = File.ReadAllText(openFileDialog.FileName);
+                    try
+                    {
+                        // Reads the whole file synchronously on the UI thread and sends it as one
+                        // string.
+                        var xmlToImport = File.ReadAllText(openFileDialog.FileName);
 
-                    await _hub.Invoke<Response>("ImportDtParticTeams", xmlToImport);
+                        await _hub.Invoke<Response>("ImportDtParticTeams", xmlToImport);
+                    }
+                    catch (Exception)
+                    {
+                        StatusBarHelper.ShowStatus("Import failed.");
+                        return;
+                    }
                     // Nations are reloaded after the import, and the team list update event is
                     // published after that.
                     NationProvider.LoadNations();

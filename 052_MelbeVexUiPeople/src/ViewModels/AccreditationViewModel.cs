@@ -35,6 +35,7 @@ namespace MelbeVex.Ui.People.ViewModels
         private readonly IAsyncCommand _cancel;
         private ICompetitor _competitor;
         private bool _isDirty;
+        private int _loadVersion;
         /// <summary>
         /// Maps main function codes to display text; the empty key is the "None" choice.
         /// CreateWrapper may remove "OAC" from this shared instance, and it is never put back while
@@ -151,6 +152,8 @@ namespace MelbeVex.Ui.People.ViewModels
             }
             else
             {
+                // A load still running for the previous competitor must not fill this list.
+                _loadVersion++;
                 Clear();
             }
         }
@@ -215,6 +218,7 @@ namespace MelbeVex.Ui.People.ViewModels
             // Reloading always starts empty, so a cancel or competitor switch does not keep
             // wrappers from before.
             Clear();
+            var version = ++_loadVersion;
 
             if (_competitor == null || _competitor.CompetitorIdentifier.Id == 0)
             {
@@ -228,6 +232,10 @@ namespace MelbeVex.Ui.People.ViewModels
             };
 
             var response = await _accreditationHub.Invoke<GetAccreditationResponse>("GetAccreditations", request);
+            if (version != _loadVersion)
+            {
+                return;
+            }
 
             foreach (var accreditation in response.Accreditations.Select(CreateWrapper))
             {

@@ -200,15 +200,15 @@ namespace MelbeVex.Ui.People.ViewModels
         }
 
         /// <summary>
-        /// Save is started but not awaited, so the reload that follows can run while the save is
-        /// still in flight and can finish before it.
+        /// Pending edits are saved and the save is awaited, so the reload that follows runs only
+        /// after the save has finished.
         /// </summary>
         private async void SetCompetitorId(CompetitorSavedEventArgs args)
         {
             _competitor.CompetitorIdentifier.Id = args.CompetitorId;
             if (_save.CanExecute(null))
             {
-                _save.Execute(null);
+                await SaveAdditionalNames();
             }
 
             await LoadAdditionalNames();

@@ -164,6 +164,8 @@ namespace MelbeVex.Ui.People.ViewModels
                 return;
             }
 
+            var competitor = _competitor;
+
             var request = new GetCoachesRequest
             {
                 CompetitorType = _competitor.Type,
@@ -171,6 +173,11 @@ namespace MelbeVex.Ui.People.ViewModels
             };
 
             var response = await _coachesHub.Invoke<GetCoachesResponse>("GetCoaches", request);
+            if (competitor != _competitor)
+            {
+                return;
+            }
+
             AssignedCoaches = response.CoachesString;
             AssignedCoachesTv = response.CoachesStringTv;
 

@@ -239,6 +239,7 @@ namespace MelbeVex.Ui.People.ViewModels.Couples
         private void SetDirty(bool value)
         {
             IsDirty = value;
+            _cancel.RaiseCanExecuteChanged();
         }
     }
 }

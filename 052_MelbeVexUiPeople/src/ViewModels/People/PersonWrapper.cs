@@ -173,6 +173,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
         private void SetDirty(bool value)
         {
             IsDirty = value;
+            _cancel.RaiseCanExecuteChanged();
         }
     }
 }

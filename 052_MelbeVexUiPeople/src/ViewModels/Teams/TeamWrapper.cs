@@ -127,6 +127,11 @@ namespace MelbeVex.Ui.People.ViewModels.Teams
             // Save and cancel are enabled only while the wrapper has unsaved edits.
             _save = new DelegateCommand(SaveItemToDatabase, () => IsDirty);
             _cancel = new DelegateCommand(HandleCancel, () => IsDirty);
+            DirtyChanged += (sender, args) =>
+            {
+                _save.RaiseCanExecuteChanged();
+                _cancel.RaiseCanExecuteChanged();
+            };
 
             _teamHub = factory.GetTeamHub();
 

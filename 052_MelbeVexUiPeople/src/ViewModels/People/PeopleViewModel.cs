@@ -240,7 +240,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
                 else
                 {
                     var result = await _peopleHub.Invoke<DeletePersonResponse>("DeletePerson",
-                                                                               new DeletePersonRequest {Id = person});
+                                                                               new DeletePersonRequest {Id = new ServiceContracts.Settings.Identifier {Id = person.Id}});
 
                     // A non-empty participation list means the server refused the delete; the
                     // person stays in the list and in the selection.

@@ -273,6 +273,8 @@ namespace MelbeVex.Ui.People.ViewModels
         {
             this.PlannedElementsFree.Clear();
             this.PlannedElementsShort.Clear();
+            this.Rhythms.ForEach(w => RhythmWrapperFactory.Dispose(w));
+            this.Rhythms.Clear();
             this.MusicFree = string.Empty;
             this.MusicShort = string.Empty;
             this.ResetDirty();
@@ -606,6 +608,7 @@ namespace MelbeVex.Ui.People.ViewModels
         {
             this.PlannedElementsShort.ResetDirty();
             this.PlannedElementsFree.ResetDirty();
+            this.Rhythms.ResetDirty();
             this.SetDirty(false);
         }
 

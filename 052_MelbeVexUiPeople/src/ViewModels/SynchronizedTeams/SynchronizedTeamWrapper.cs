@@ -24,7 +24,7 @@ namespace MelbeVex.Ui.People.ViewModels.SynchronizedTeams
     /// </summary>
     public class SynchronizedTeamWrapper: DirtyIndicationViewModel, ICompetitor
     {
-        private readonly DelegateCommand _cancel;
+        private readonly DevExpress.Mvvm.DelegateCommand _cancel;
         private readonly IAsyncCommand _save;
         private readonly IHubProxy _synchronizedTeamHub;
         private string _club;
@@ -120,7 +120,7 @@ namespace MelbeVex.Ui.People.ViewModels.SynchronizedTeams
             // Save and cancel are enabled only while there are unsaved edits.
             _save = new AsyncCommand(SaveItemToDatabase, () => IsDirty);
             
-            _cancel = new DelegateCommand(HandleCancel, () => IsDirty);
+            _cancel = new DevExpress.Mvvm.DelegateCommand(HandleCancel, () => IsDirty);
 
             _synchronizedTeamHub = factory.GetSynchronizedTeamHub();
             

@@ -337,10 +337,18 @@ namespace MelbeVex.Ui.People.ViewModels.Couples
                 case DialogResult.Yes:
                     StatusBarHelper.ShowStatus("Importing Planned Elements and Music...", StatusBarDuration.Keep, ProgressBarAppearance.Indeterminate);
 
-                    var xml = File.ReadAllText(openFileDialog.FileName);
-                    // Unlike the couple import this has no failure handler, so an error escapes
-                    // the async void method and the "done" status is not shown.
-                    await _isuCalcFsLegacyHub.Invoke<Response>("ImportFromIsuCalcFs", new ImportFromXmlRequest { ImportXml = xml });
+                    try
+                    {
+                        var xml = File.ReadAllText(openFileDialog.FileName);
+                        // A failure here skips the done message and the reload, and shows the
+                        // failure status instead.
+                        await _isuCalcFsLegacyHub.Invoke<Response>("ImportFromIsuCalcFs", new ImportFromXmlRequest { ImportXml = xml });
+                    }
+                    catch (Exception ex)
+                    {
+                        StatusBarHelper.ShowStatus($"Import failed: {ex.Message}", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
+                        return;
+                    }
 
                     StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Deferred, ProgressBarAppearance.Visible);
 

@@ -394,9 +394,17 @@ namespace MelbeVex.Ui.People.ViewModels.People
                 case DialogResult.OK:
                 case DialogResult.Yes:
                     StatusBarHelper.ShowStatus("Importing Planned Elements...");
-                    var file = File.ReadAllText(openFileDialog.FileName);
+                    try
+                    {
+                        var file = File.ReadAllText(openFileDialog.FileName);
 
-                    await _isuCalcFsLegacyHub.Invoke<Response>("ImportFromIsuCalcFs", new ImportFromXmlRequest { ImportXml = file });
+                        await _isuCalcFsLegacyHub.Invoke<Response>("ImportFromIsuCalcFs", new ImportFromXmlRequest { ImportXml = file });
+                    }
+                    catch (Exception ex)
+                    {
+                        StatusBarHelper.ShowStatus($"Import failed: {ex.Message}", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
+                        return;
+                    }
 
                     StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Keep, ProgressBarAppearance.Hidden);
                     await GetAllItems();

@@ -215,15 +215,23 @@ namespace MelbeVex.Ui.People.ViewModels.SynchronizedTeams
                 case DialogResult.Yes:
                     // A permanent marquee status until the server call returns.
                     StatusBarHelper.ShowStatus("Importing Planned Elements and Music...", StatusBarDuration.Keep, ProgressBarAppearance.Indeterminate);
-                    // The whole file is read into memory and sent as one string.
-                    var fileContent = File.ReadAllText(openFileDialog1.FileName);
-                    // A failure here skips the done message and the reload, leaving the permanent
-                    // status shown.
-                    await _isuCalcFsLegacyHub.Invoke<Response>("ImportFromIsuCalcFs",
-                        new ImportFromXmlRequest
-                        {
-                            ImportXml = fileContent
-                        });
+                    try
+                    {
+                        // The whole file is read into memory and sent as one string.
+                        var fileContent = File.ReadAllText(openFileDialog1.FileName);
+                        // A failure here skips the done message and the reload, and shows the
+                        // failure status instead.
+                        await _isuCalcFsLegacyHub.Invoke<Response>("ImportFromIsuCalcFs",
+                            new ImportFromXmlRequest
+                            {
+                                ImportXml = fileContent
+                            });
+                    }
+                    catch (Exception ex)
+                    {
+                        StatusBarHelper.ShowStatus($"Import failed: {ex.Message}", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
+                        return;
+                    }
                     // The list is reloaded afterwards so imported data appears.
                     StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
                     await GetAllItems();

@@ -141,7 +141,10 @@ namespace MelbeVex.Ui.People.ViewModels.Teams
             if (competitor.CompetitorIdentifier.Id != 0)
                 _teamDetails = await LoadDetails();
             else
+            {
                 ClearTeamMembers();
+                _teamDetails = null;
+            }
 
             // An unsaved team starts with an empty member list, so later collection changes have
             // somewhere to be recorded.
@@ -150,6 +153,9 @@ namespace MelbeVex.Ui.People.ViewModels.Teams
                 {
                     Members = new List<TeamMemberDto>()
                 };
+
+            TeamMember.CollectionChanged -= TeamMemberOnCollectionChanged;
+            TeamMember.CollectionChanged += TeamMemberOnCollectionChanged;
 
             RefreshCompetitorList();
 
@@ -166,11 +172,12 @@ namespace MelbeVex.Ui.People.ViewModels.Teams
                 return;
 
             // Anyone already in a slot is left out of the draggable list. Ids of people and
-            // couples share one set, so matching Ids would hide each other.
-            var memberIds = TeamMember.Select(m => m.Id).ToList();
+            // couples are kept in separate sets, since a person and a couple may share an Id.
+            var personIds = TeamMember.Where(m => m.Type == CategoryTypeDto.Men || m.Type == CategoryTypeDto.Ladies).Select(m => m.Id).ToList();
+            var coupleIds = TeamMember.Where(m => m.Type == CategoryTypeDto.Pairs || m.Type == CategoryTypeDto.IceDance).Select(m => m.Id).ToList();
 
-            LoadUnassignedPeople(memberIds);
-            LoadUnassignedCouples(memberIds);
+            LoadUnassignedPeople(personIds);
+            LoadUnassignedCouples(coupleIds);
         }
 
         #endregion
@@ -233,7 +240,10 @@ namespace MelbeVex.Ui.People.ViewModels.Teams
 
         private async Task RestoreTeamMembers()
         {
-            _teamDetails = await LoadDetails();
+            _teamDetails = await LoadDetails() ?? _teamDetails;
+            TeamMember.CollectionChanged -= TeamMemberOnCollectionChanged;
+            TeamMember.CollectionChanged += TeamMemberOnCollectionChanged;
+            RefreshCompetitorList();
             SetDirty(false);
         }
 

@@ -176,7 +176,15 @@ namespace MelbeVex.Ui.People.ViewModels.Teams
         /// </summary>
         protected async void SaveItemToDatabase()
         {
-            await SaveTeam();
+            try
+            {
+                await SaveTeam();
+            }
+            catch (Exception ex)
+            {
+                // The edits stay dirty, so save remains available to try again.
+                System.Diagnostics.Trace.TraceError("Saving team failed: " + ex);
+            }
         }
 
         private void HandleCancel()

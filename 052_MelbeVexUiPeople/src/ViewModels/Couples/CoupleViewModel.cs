@@ -39,6 +39,7 @@ namespace MelbeVex.Ui.People.ViewModels.Couples
         /// change it, and the delete command is enabled only while it holds at least one couple.
         /// </summary>
         private readonly List<CoupleWrapper> _selectedCouples = new List<CoupleWrapper>();
+        private int _loadVersion;
 
         public ICommand CommandAssignPerson { get; }
         public ObservableCollection<CoupleWrapper> Couples { get; }
@@ -134,6 +135,7 @@ namespace MelbeVex.Ui.People.ViewModels.Couples
                 CoupleWrapperFactory.Dispose(couple);
 
             Couples.Clear();
+            var version = ++_loadVersion;
 
             var request = new GetCouplesRequest { Options = new ListOptionDto { Count = 20, StartIndex = 0 } };
 
@@ -141,6 +143,7 @@ namespace MelbeVex.Ui.People.ViewModels.Couples
             do
             {
                 response = await _teamHub.Invoke<GetCouplesResponse>("GetCouples", request);
+                if (version != _loadVersion) return;
                 foreach (var couple in response.Couples.Select(coupleDto => CoupleWrapperFactory.Create(coupleDto)))
                     Couples.Add(couple);
 

@@ -52,6 +52,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
         /// again by the reset-modification-indicator event so the next navigation reloads it.
         /// </summary>
         private bool _forceReload = true;
+        private int _loadVersion;
         public IClubProvider ClubProvider { get; set; }
         public bool IsLanrotroFeature { get; set; }
         public INationProvider NationProvider { get; set; }
@@ -298,6 +299,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
                 PersonWrapperFactory.Dispose(peopleItem);
 
             People.Clear();
+            var version = ++_loadVersion;
             var request = new GetPeopleRequest
             {
                 Options = new ListOptionDto
@@ -312,6 +314,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
             do
             {
                 response = await _peopleHub.Invoke<GetPeopleResponse>("GetPeople", request);
+                if (version != _loadVersion) return;
 
                 foreach (var person in response.People.Select(personDto => PersonWrapperFactory.Create(personDto, _additionalLanguage)))
                     People.Add(person);

@@ -35,6 +35,8 @@ namespace MelbeVex.Ui.People.ViewModels.SynchronizedTeams
 
         private SynchronizedTeamWrapper _selectedSynchronizedTeam;
 
+        private int _loadVersion;
+
         public IClubProvider ClubProvider { get; set; }
 
         public INationProvider NationProvider { get; set; }
@@ -130,17 +132,18 @@ namespace MelbeVex.Ui.People.ViewModels.SynchronizedTeams
                 return;
             }
             
+            var team = SelectedSynchronizedTeam;
             // Remove the team from the database.
             var deleteSynchronizedTeam = await _synchronizedTeamHub.Invoke<DeleteSynchronizedTeamResponse>(
                        "DeleteSynchronizedTeam",
                        new DeleteSynchronizedTeamRequest
                        {
-                           Identifier = SelectedSynchronizedTeam.CompetitorIdentifier
+                           Identifier = team.CompetitorIdentifier
                        });
             if (deleteSynchronizedTeam.Participations.Count > 0)
             {
                 // The team has participations, not possible to delete.
-                string message = string.Format(Properties.AthleteAssignmentWarning, SelectedSynchronizedTeam.Name, Environment.NewLine);
+                string message = string.Format(Properties.AthleteAssignmentWarning, team.Name, Environment.NewLine);
                 deleteSynchronizedTeam.Participations.ToList().ForEach(i => message += "\n" + i);
                 // Unlike the teams screen, this title is a literal string rather than a resource.
                 PrismMessageBox.ShowUserNotification("Warning", message);
@@ -148,13 +151,13 @@ namespace MelbeVex.Ui.People.ViewModels.SynchronizedTeams
             else
             {
                 // Close the edit windows.
-                SynchronizedTeamFactory.Dispose(SelectedSynchronizedTeam);
+                SynchronizedTeamFactory.Dispose(team);
 
-                SynchronizedTeams.Remove(SelectedSynchronizedTeam);
+                SynchronizedTeams.Remove(team);
                 // Removing an item would otherwise leave the collection marked dirty.
                 SynchronizedTeams.ResetDirty();
                 // Clearing the selection unregisters the removed team's toolbar commands.
-                SelectedSynchronizedTeam = null;
+                if (SelectedSynchronizedTeam == team) SelectedSynchronizedTeam = null;
             }
         }
         /// <summary>
@@ -168,6 +171,7 @@ namespace MelbeVex.Ui.People.ViewModels.SynchronizedTeams
                 SynchronizedTeamFactory.Dispose(synchronizedTeam);
             }
             SynchronizedTeams.Clear();
+            var version = ++_loadVersion;
 
             // Pages of 10, advancing StartIndex by 10 until an empty page.
             var request = new GetSynchronizedTeamsRequest { Options = new ListOptionDto() { Count = 10, StartIndex = 0 } };
@@ -177,6 +181,7 @@ namespace MelbeVex.Ui.People.ViewModels.SynchronizedTeams
                 response = await _synchronizedTeamHub.Invoke<GetSynchronizedTeamsResponse>(
                     "GetSynchronizedTeams",
                     request);
+                if (version != _loadVersion) return;
                 // A null response ends the loop with the pages loaded so far.
                 if (response == null) break;
                 foreach (var skater in response.SynchronizedTeams)

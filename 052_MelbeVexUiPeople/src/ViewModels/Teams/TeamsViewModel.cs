@@ -26,6 +26,8 @@ namespace MelbeVex.Ui.People.ViewModels.Teams
 
         private readonly IHubProxy _teamHub;
 
+        private int _loadVersion;
+
         public IClubProvider ClubProvider { get; set; }
 
         public INationProvider NationProvider { get; set; }
@@ -123,6 +125,7 @@ namespace MelbeVex.Ui.People.ViewModels.Teams
                 return;
             }
 
+            var team = SelectedTeam;
             // Remove the team from the database.
             var responseTask = _teamHub.Invoke<DeleteTeamResponse>("DeleteTeam",
                 new DeleteTeamRequest
@@ -136,7 +139,7 @@ namespace MelbeVex.Ui.People.ViewModels.Teams
             if (deleteTeam.Participations.Count > 0)
             {
                 // The team has participations. Delete not possible.
-                string message = string.Format(Properties.AthleteAssignmentWarning, SelectedTeam.DisplayName, Environment.NewLine);
+                string message = string.Format(Properties.AthleteAssignmentWarning, team.DisplayName, Environment.NewLine);
                 // Appends each participation on its own line after the formatted warning.
                 deleteTeam.Participations.ToList().ForEach(i => message += "\n" + i);
                 PrismMessageBox.ShowUserNotification(Properties.Information, message);
@@ -144,12 +147,12 @@ namespace MelbeVex.Ui.People.ViewModels.Teams
             else
             {
                 // Close the edit windows.
-                TeamFactory.Dispose(SelectedTeam);
+                TeamFactory.Dispose(team);
 
-                Teams.Remove(SelectedTeam);
+                Teams.Remove(team);
                 // Clearing the selection also unregisters the removed team's commands from the
                 // toolbar.
-                SelectedTeam = null;
+                if (SelectedTeam == team) SelectedTeam = null;
             }
         }
 
@@ -164,12 +167,14 @@ namespace MelbeVex.Ui.People.ViewModels.Teams
                 TeamFactory.Dispose(team);
             }
             Teams.Clear();
+            var version = ++_loadVersion;
             // Pages of 10: requests start at 0, 10, 20, ... until a page comes back empty.
             var request = new ListFilterRequest { StartIndex = 0, Count = 10 };
             GetTeamListResponse response;
             do
             {
                 response = await _teamHub.Invoke<GetTeamListResponse>("GetTeamList", request);
+                if (version != _loadVersion) return;
                 // A null response stops paging, keeping whatever pages already arrived.
                 if (response == null) break;
                 foreach (var team in response.Teams)

@@ -133,6 +133,7 @@ namespace MelbeVex.Ui.People.ViewModels
             // zero or less that way.
             if (competitor == null || competitor.CompetitorIdentifier.Id == 0)
             {
+                _initialUniversityFields = null;
                 Clear();
             }
             else
@@ -146,6 +147,12 @@ namespace MelbeVex.Ui.People.ViewModels
         /// </summary>
         private void Cancel()
         {
+            if (_initialUniversityFields == null)
+            {
+                Clear();
+                return;
+            }
+
             Mapper.Map(_initialUniversityFields, this);
             // Raises change notifications for the mapped fields so bindings pick up the restored
             // values.

@@ -53,6 +53,8 @@ namespace MelbeVex.Ui.Print.Helper
       /// </summary>
       public async void Print(IList<CreatePdfResponse> pdfList, string printerName = "")
       {
+         try
+         {
          var clientSettings = PdfClientSettings.ReadPdfClientSettings();
 
          // List settings are fetched from the print hub on every call, so a changed printer
@@ -69,6 +71,11 @@ namespace MelbeVex.Ui.Print.Helper
 
          // Runs only after the hub call has finished, so the printer override is already in place.
          PrintUsingApproach(pdfList, clientSettings, settings);
+         }
+         catch (Exception ex)
+         {
+            LoggingWrapper.Error(ex, ex.Message);
+         }
       }
 
       /// <summary>
@@ -152,8 +159,9 @@ namespace MelbeVex.Ui.Print.Helper
             var printer = new Printer();
             for (var i = 0; i < copies; i++)
             {
-               // The same stream is passed for every copy, so each copy reads from wherever the
-               // previous one left the position.
+               // The same stream is passed for every copy, rewound so each copy reads it from the
+               // start.
+               inputStream.Position = 0;
                printer.PrintRawStream(settings.UsedPrinter, inputStream,
                   pdf.PdfFileName, false);
             }
@@ -269,8 +277,9 @@ namespace MelbeVex.Ui.Print.Helper
                pdfViewer.DocumentSource = StreamWrapper.WriteToMemory(pdf.PdfData);
                pdfViewer.DocumentLoaded -= documentLoaded;
             }
-            // Keeps the dispatcher running after all documents are printed; the thread does not
-            // end on its own.
+            // Runs the dispatcher until pending work is processed, then shuts it down so the
+            // thread ends.
+            Dispatcher.CurrentDispatcher.BeginInvokeShutdown(DispatcherPriority.Background);
             Dispatcher.Run();
          });
 

@@ -205,11 +205,22 @@ namespace MelbeVex.Ui.Print.PreviewWindow
         private async void HandlePrintGroupedActionEvent(PrintGroupedEventArgs args)
         {
             PreparePrinting();
-            GetOutputGroupByIdResponse response = await _printHub.Invoke<GetOutputGroupByIdResponse>("GetOutputGroupById", new GetOutputGroupByIdRequest { GroupId = args.OutputGroupId });
-
-            // An empty group leaves the status bar showing the permanent preparing message.
-            if (response.OutputGroup == null)
+            GetOutputGroupByIdResponse response;
+            try
             {
+                response = await _printHub.Invoke<GetOutputGroupByIdResponse>("GetOutputGroupById", new GetOutputGroupByIdRequest { GroupId = args.OutputGroupId });
+            }
+            catch (Exception exception)
+            {
+                StatusBarHelper.HideStatus();
+                PrismMessageBox.ShowUserNotification("Error", exception.Message);
+                return;
+            }
+
+            // An empty group hides the preparing message, as nothing will be printed.
+            if (response?.OutputGroup == null)
+            {
+                StatusBarHelper.HideStatus();
                 return;
             }
 

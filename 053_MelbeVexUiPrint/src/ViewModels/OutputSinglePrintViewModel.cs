@@ -148,13 +148,21 @@ namespace MelbeVex.Ui.Print.ViewModels
 
             // Any selection that is not set is sent as id 0. For example, a competition-level
             // report with no category or segment selected sends CategoryId 0 and SegmentId 0.
-            var response = await _printHub.Invoke<GetLastReportResponse>("GetReportHistory",
-                new GetLastReportRequest
-                {
-                    PrintTable = Type, SegmentId = _selectedSegment?.Id ?? 0,
-                    CategoryId = _selectedCategory?.Id ?? 0,
-                    CompetitionId = _selectedCompetition?.Id ?? 0
-                });
+            GetLastReportResponse response;
+            try
+            {
+                response = await _printHub.Invoke<GetLastReportResponse>("GetReportHistory",
+                    new GetLastReportRequest
+                    {
+                        PrintTable = Type, SegmentId = _selectedSegment?.Id ?? 0,
+                        CategoryId = _selectedCategory?.Id ?? 0,
+                        CompetitionId = _selectedCompetition?.Id ?? 0
+                    });
+            }
+            catch (Exception)
+            {
+                return;
+            }
 
             LastVersion = response.LatestReport;
             VersionHistory = response.SortedReportHistory;
@@ -200,6 +208,7 @@ namespace MelbeVex.Ui.Print.ViewModels
         protected void Initialize()
         {
             Competitors.Clear();
+            SelectedCompetitor = null;
 
             // Skater selection is enabled only for report types that list skaters, and only once a
             // segment is chosen. Otherwise there is no start list to pick from.
@@ -322,7 +331,16 @@ namespace MelbeVex.Ui.Print.ViewModels
                 ResizeBy = LastVersion.ResizeBy
             };
 
-            var result = await _printHub.Invoke<CreatePdfResponse>("ReCreatePdf", dto);
+            CreatePdfResponse result;
+            try
+            {
+                result = await _printHub.Invoke<CreatePdfResponse>("ReCreatePdf", dto);
+            }
+            catch (Exception)
+            {
+                return;
+            }
+
             // The hub response carries no print intent of its own, so it is marked as a print with
             // preview before it is published.
             result.ActionType = PrintActionType.DirectWithPreview;

@@ -481,6 +481,11 @@ namespace MelbeVex.Ui.Print.ViewModels
           os.Outputs.Add(_outputFactory.CreateSingle(output.OutputId));
         }
 
+        foreach (var o in os.Outputs.Where(o => o is OutputSinglePrintViewModel))
+        {
+          ((OutputSinglePrintViewModel)o).AttachHandler();
+        }
+
         OutputSections.Add(os);
       }
     }
@@ -546,10 +551,15 @@ namespace MelbeVex.Ui.Print.ViewModels
       if (_selectedOutput == null || !_selectedOutput.ShowSkaterSelection || _selectedSegment == null)
         return;
 
+      var output = _selectedOutput;
+      var segment = _selectedSegment;
       var startList = await _competitionHub.Invoke<GetStartListResponse>("GetStartList", new GetStartListRequest
-      { SegmentId = _selectedSegment.Id });
+      { SegmentId = segment.Id });
 
-      _selectedOutput.SetCompetitors(startList.Entries);
+      if (output != _selectedOutput || segment != _selectedSegment)
+        return;
+
+      output.SetCompetitors(startList.Entries);
 
     }
     private void PdfChanged(IList<CreatePdfResponse> pdfList)

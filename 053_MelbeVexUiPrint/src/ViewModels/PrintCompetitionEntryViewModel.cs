@@ -82,6 +82,8 @@ namespace MelbeVex.Ui.Print.ViewModels
                 return;
             }
 
+            ReportCategory = printTable == PrintTable.AccountingForm ? ReportCategory.Results : ReportCategory.Entry;
+
             ShowIndicator = true;
 
             // The category is left out so the report covers the whole competition.

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using MelbeVex.Ui.Infrastructure.BasicComponents;
@@ -31,6 +32,8 @@ namespace MelbeVex.Ui.Print.ViewModels
         private StartListCompetitorDto _selectedCompetitor;
 
         private SegmentDto _selectedSegmentDto;
+
+        private int _startListRequestId;
         #endregion
 
         #region Public Properties
@@ -161,6 +164,8 @@ namespace MelbeVex.Ui.Print.ViewModels
                 return;
             }
 
+            var requestId = ++_startListRequestId;
+
             // The collection is bound to the view, so it is changed on the UI thread.
             Application.Current.Dispatcher.Invoke(() => { Competitors.Clear(); });
 
@@ -168,9 +173,22 @@ namespace MelbeVex.Ui.Print.ViewModels
                     SegmentId = _selectedSegmentDto.Id
                 };
 
-            // If the selection changes again before this returns, entries from both calls may end
-            // up in the list.
-            var result = await _competitionHub.Invoke<GetStartListResponse>(nameof(CompetitionHubMethods.GetStartList), request);
+            // If the selection changes again before this returns, the result of the older call is
+            // dropped.
+            GetStartListResponse result;
+            try
+            {
+                result = await _competitionHub.Invoke<GetStartListResponse>(nameof(CompetitionHubMethods.GetStartList), request);
+            }
+            catch (Exception)
+            {
+                return;
+            }
+
+            if (requestId != _startListRequestId)
+            {
+                return;
+            }
 
             Application.Current.Dispatcher.Invoke(() => { Competitors.AddRange(result.Entries); });
         }

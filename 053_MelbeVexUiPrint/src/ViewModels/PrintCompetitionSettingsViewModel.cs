@@ -188,7 +188,7 @@ namespace MelbeVex.Ui.Print.ViewModels
         /// </summary>
         private async void HandleCancel(int competitionId)
         {
-            if (!IsEditMode)
+            if (!IsEditMode || _currentCompetition == null)
             {
                 return;
             }
@@ -202,7 +202,7 @@ namespace MelbeVex.Ui.Print.ViewModels
         /// </summary>
         private async void HandleSave(int competitionId)
         {
-            if (!IsEditMode)
+            if (!IsEditMode || _currentCompetition == null)
             {
                 return;
             }

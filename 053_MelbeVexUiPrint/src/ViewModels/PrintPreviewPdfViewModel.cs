@@ -269,15 +269,19 @@ namespace MelbeVex.Ui.Print.ViewModels {
         /// republished on ProcessPdfEvent and loaded by PdfChanged.
         /// </summary>
         private async void HandleGenerateEvent() {
+            // Version and Correction must be whole numbers; an empty or non-numeric entry leaves
+            // the preview as it is and the hub is not called.
+            if (!int.TryParse(_version, out var version) || !int.TryParse(_correction, out var correction)) {
+                return;
+            }
+
             // release document
             PdfDocument = null;
 
-            // Version and Correction are parsed with int.Parse, so an empty or non-numeric entry
-            // throws before the hub is called.
             var request = new ReCreatePdfRequest {
                                                      CurrentPdfId = _pdf.CurrentPdfId,
-                                                     Version      = int.Parse(_version),
-                                                     Correction   = int.Parse(_correction),
+                                                     Version      = version,
+                                                     Correction   = correction,
                                                      RevisedFlag  = IsRevised,
                                                      TestFlag     = IsTest,
                                                      Message      = Message,

@@ -222,7 +222,11 @@ namespace MelbeVex.Ui.Print.ViewModels {
                                                                                                   Id = _selectedCompetitionDto.Id
                                                                                               }
                                                       };
-            await _printHub.Invoke<Response>("CreateResultBook", request);
+            try {
+                await _printHub.Invoke<Response>("CreateResultBook", request);
+            } catch (Exception) {
+                // The result book is not created when the hub cannot be reached or the call fails.
+            }
         }
 
         /// <summary>

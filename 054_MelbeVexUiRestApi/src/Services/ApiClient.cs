@@ -16,6 +16,7 @@ namespace MelbeVex.Ui.RestApi.Services
         // ReSharper disable once InconsistentNaming
         private readonly IHubProxy _lanrotroHub;
         private string _apiKey;
+        private readonly Task _settingsTask;
 
         /// <summary>
         /// LANROTRO API Client Version - v4.3.4
@@ -35,7 +36,7 @@ namespace MelbeVex.Ui.RestApi.Services
             _httpClient.Timeout = TimeSpan.FromSeconds(120);
 
             // Load settings from the backend service asynchronously
-            LoadSettingsAsync();
+            _settingsTask = LoadSettingsAsync();
         }
 
         public async Task<string> GetClubsAsync()
@@ -69,6 +70,7 @@ namespace MelbeVex.Ui.RestApi.Services
             {
                 // Uses the same relative path handling as GetAsync, so without a loaded base
                 // address the send throws and the catch reports the failure.
+                await _settingsTask;
                 using var request = new HttpRequestMessage(HttpMethod.Get, "/api/public/utility/ping");
                 AddLanrotroHeaders(request);
 
@@ -141,15 +143,22 @@ namespace MelbeVex.Ui.RestApi.Services
             try
             {
                 // Extract Response Body from formatted response
+                const string statusMarker = "Status: ";
+                var statusIndex = response.IndexOf(statusMarker, StringComparison.Ordinal);
+                var statusEnd = response.IndexOfAny(new[] { '\r', '\n' }, statusIndex);
+                var statusText = response.Substring(statusIndex + statusMarker.Length, statusEnd - statusIndex - statusMarker.Length);
+                var statusCode = (System.Net.HttpStatusCode)Enum.Parse(typeof(System.Net.HttpStatusCode), statusText);
+                if ((int)statusCode < 200 || (int)statusCode > 299)
+                    return response;
+
                 var jsonBody = ExtractResponseBody(response);
                 var jsonObject = JObject.Parse(jsonBody);
                 var segmentRules = jsonObject["segmentRules"];
                 
                 // When the segment has no segmentRules property the body is the literal text null,
-                // and the status shown is always OK because parsing only got here after a readable
-                // reply.
+                // and the status shown is the one the server returned.
                 return FormatResponse("GET", $"/api/competition/categories/{categoryId}/segments/{segmentId} (segmentRules)", 
-                    System.Net.HttpStatusCode.OK, segmentRules?.ToString(Formatting.Indented) ?? "null");
+                    statusCode, segmentRules?.ToString(Formatting.Indented) ?? "null");
             }
             catch
             {
@@ -182,6 +191,7 @@ namespace MelbeVex.Ui.RestApi.Services
         {
             try
             {
+                await _settingsTask;
                 using var request = new HttpRequestMessage(HttpMethod.Get, endpoint);
                 AddLanrotroHeaders(request);
 
@@ -201,6 +211,7 @@ namespace MelbeVex.Ui.RestApi.Services
         {
             try
             {
+                await _settingsTask;
                 var json = JsonConvert.SerializeObject(data, Formatting.Indented);
                 var content = new StringContent(json, Encoding.UTF8, "application/json");
 
@@ -230,9 +241,8 @@ namespace MelbeVex.Ui.RestApi.Services
                 // than clearing it.
                 if (response.Success && !string.IsNullOrEmpty(response.ApiBaseUrl))
                 {
-                    // BaseAddress can only be set before the first request is sent; if settings
-                    // arrive after a call has gone out, HttpClient throws and the catch below
-                    // leaves the old base in place.
+                    // BaseAddress can only be set before the first request is sent; requests wait
+                    // for this load to finish before they go out.
                     _httpClient.BaseAddress = new Uri(response.ApiBaseUrl);
                 }
             }

@@ -19,7 +19,7 @@ namespace MelbeVex.Ui.RunSegment
 
         public void Dispose()
         {
-            _liveTrashBinPublishTime.Dispose();
+            _liveTrashBinPublishTime?.Dispose();
         }
 
         /// <summary>

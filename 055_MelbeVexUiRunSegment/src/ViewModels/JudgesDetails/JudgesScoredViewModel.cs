@@ -150,7 +150,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.JudgesDetails
         /// </summary>
         private async void OnJudgeExpertMessage(JudgeExpertMessageType? type)
         {
-            if (type == null)
+            if (type == null || _selectedCategory == null || _selectedSegment == null)
             {
                 return;
             }

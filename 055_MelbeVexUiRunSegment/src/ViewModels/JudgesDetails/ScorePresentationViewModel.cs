@@ -101,7 +101,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.JudgesDetails
                     // A TryParse that fails yields 0, so an empty or non-numeric text counts as
                     // zero in the comparison below.
                     double.TryParse(_initialValue.ToString(), out var valueToCompareOne);
-                    double.TryParse(Value.ToString(), out var valueToCompareTwo);
+                    double.TryParse(Convert.ToString(Value), out var valueToCompareTwo);
 
                     // If the cell started empty and the edit still parses to the same number (0),
                     // it counts as a change, because it now holds a value.
@@ -114,7 +114,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.JudgesDetails
                     // A cell that started at 0 and is now cleared parses to 0 on both sides. The
                     // extra clause marks it dirty anyway.
                     IsDirty = !valueToCompareOne.Equals(valueToCompareTwo) ||
-                              (valueToCompareOne == 0 && Value.ToString() == string.Empty);
+                              (valueToCompareOne == 0 && Convert.ToString(Value) == string.Empty);
                     return;
                 }
 
@@ -164,7 +164,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.JudgesDetails
                 {
                     // NumberStyles.AllowDecimalPoint with the invariant culture rejects a sign and
                     // a comma separator, so "-1" and "7,5" fail to parse and are flagged.
-                    var componentValueSuccessfullyParsed = decimal.TryParse(Value.ToString(), NumberStyles.AllowDecimalPoint,
+                    var componentValueSuccessfullyParsed = decimal.TryParse(Value?.ToString(), NumberStyles.AllowDecimalPoint,
                         CultureInfo.InvariantCulture, out var componentDecimalValue);
 
                     if (string.IsNullOrEmpty((string) value) || componentValueSuccessfullyParsed &&

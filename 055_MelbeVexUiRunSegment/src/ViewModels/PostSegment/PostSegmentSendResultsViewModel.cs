@@ -268,10 +268,25 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.PostSegment
                 };
 
                 // The raw file text is sent unchanged, not the parsed object.
-                await _lanrotroHub.Invoke<ImportSegmentResultsResponse>("ImportSegmentResults", request);
+                var response = await _lanrotroHub.Invoke<ImportSegmentResultsResponse>("ImportSegmentResults", request);
+
+                if (response == null)
+                {
+                    PrismMessageBox.ShowUserNotification(Infrastructure.Properties.Properties.Error,
+                        "No response received from the server.");
+                    return;
+                }
+
+                if (!response.Success)
+                {
+                    PrismMessageBox.ShowUserNotification(Infrastructure.Properties.Properties.Error,
+                        response.ErrorMessage ?? "Failed to import results.");
+                }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                PrismMessageBox.ShowUserNotification(Infrastructure.Properties.Properties.Error,
+                    $"An error occurred while importing the results: {ex.Message}");
             }
             finally
             {
@@ -326,8 +341,10 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.PostSegment
                         response.ErrorMessage ?? "Failed to send results.");
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                PrismMessageBox.ShowUserNotification(Infrastructure.Properties.Properties.Error,
+                    $"An error occurred while sending the results: {ex.Message}");
             }
             finally
             {

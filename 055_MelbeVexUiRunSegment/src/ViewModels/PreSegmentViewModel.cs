@@ -31,6 +31,9 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
         private CategoryDto _selectedCategory;
         private CompetitionDto _selectedCompetition;
         private SegmentDto _selectedSegment;
+        private readonly object _segmentOfficialsLock = new object();
+        private readonly object _judgesLock = new object();
+        private readonly object _competitionOfficialsLock = new object();
 
         public ObservableCollection<CompetitionOfficialViewModel> CompetitionOfficials { get; } =
             new ObservableCollection<CompetitionOfficialViewModel>();
@@ -82,9 +85,9 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
 
             // Each collection gets its own lock so the background loading task can clear and fill
             // it while WPF bindings read it.
-            BindingOperations.EnableCollectionSynchronization(SegmentOfficials, new object());
-            BindingOperations.EnableCollectionSynchronization(Judges, new object());
-            BindingOperations.EnableCollectionSynchronization(CompetitionOfficials, new object());
+            BindingOperations.EnableCollectionSynchronization(SegmentOfficials, _segmentOfficialsLock);
+            BindingOperations.EnableCollectionSynchronization(Judges, _judgesLock);
+            BindingOperations.EnableCollectionSynchronization(CompetitionOfficials, _competitionOfficialsLock);
         }
 
         public bool IsNavigationTarget(NavigationContext navigationContext)
@@ -172,9 +175,9 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
             {
                 // The lists are cleared before the selection and active checks, so a load for an
                 // incomplete selection or an inactive view leaves them empty.
-                SegmentOfficials.Clear();
-                Judges.Clear();
-                CompetitionOfficials.Clear();
+                lock (_segmentOfficialsLock) SegmentOfficials.Clear();
+                lock (_judgesLock) Judges.Clear();
+                lock (_competitionOfficialsLock) CompetitionOfficials.Clear();
 
                 if (_selectedSegment == null || _selectedCompetition == null || !_isActive)
                 {
@@ -191,14 +194,16 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
 
                 // Competition officials are fetched and shown before the segment request is sent;
                 // blocking on Result is acceptable here because this runs on a background task.
-                PrepareCompetitionOfficials(competeTask.Result);
+                GetOfficialsForCompetitionResponse competeResponse = competeTask.Result;
+                lock (_competitionOfficialsLock) PrepareCompetitionOfficials(competeResponse);
 
                 Task<GetSegmentOfficialsResponse> task =
                     _competitionHub.Invoke<GetSegmentOfficialsResponse>("GetSegmentOfficials", segmentRequest);
 
                 // Both panels are built from the same segment response.
-                PrepareJudgePanel(task.Result);
-                PrepareTechnicalPanel(task.Result);
+                GetSegmentOfficialsResponse segmentResponse = task.Result;
+                lock (_judgesLock) PrepareJudgePanel(segmentResponse);
+                lock (_segmentOfficialsLock) PrepareTechnicalPanel(segmentResponse);
             }, token).ContinueWith(task => { _cancellationTokenSource?.Dispose(); }, token);
         }
 

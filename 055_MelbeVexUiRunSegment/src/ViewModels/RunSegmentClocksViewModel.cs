@@ -103,10 +103,17 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
         /// </summary>
         private async void SetClockVisibility(bool isVisible)
         {
-            await _scoreboardControlHub.Invoke("ShowClock", new ShowClockRequest
+            try
             {
-                IsVisible = isVisible,
-            });
+                await _scoreboardControlHub.Invoke("ShowClock", new ShowClockRequest
+                {
+                    IsVisible = isVisible,
+                });
+            }
+            catch (Exception)
+            {
+                // The hub could not be reached; the local value stays as set.
+            }
         }
     }
 }

@@ -367,14 +367,17 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
 
                 // Uses the category and segment from the last tree selection; if no segment was
                 // selected, _categoryDto and _segmentDto are null here.
-                var globalMessageRequest = new JudgeExpertGlobalMessageRequest
+                if (_categoryDto != null && _segmentDto != null)
                 {
-                    Type = JudgeExpertMessageType.NewPostSegmentCalculation,
-                    CategoryType = _categoryDto.Type,
-                    SegmentType = _segmentDto.SegmentType,
-                };
+                    var globalMessageRequest = new JudgeExpertGlobalMessageRequest
+                    {
+                        Type = JudgeExpertMessageType.NewPostSegmentCalculation,
+                        CategoryType = _categoryDto.Type,
+                        SegmentType = _segmentDto.SegmentType,
+                    };
 
-                await _runSegmentHub.Invoke<Response>("SendJudgeExpertGlobalMessage", globalMessageRequest);
+                    await _runSegmentHub.Invoke<Response>("SendJudgeExpertGlobalMessage", globalMessageRequest);
+                }
             }
 
             // The tree refresh is published whatever the dialog answer was.
@@ -417,10 +420,10 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
             // the numbers, so a null group number on the skater matches nothing.
             var warmupGroup = _startListItems.FirstOrDefault(i => i is WarmupGroupItem && (i as WarmupGroupItem).WarmupGroupNumber.Equals(skater?.WarmupGroupNumber)) as WarmupGroupItem;
 
-            // Selects competitors whose group number is one higher than the matched group's, so
-            // the members passed are those of the following group. With no matched group, the +1
-            // gives null and the list is empty.
-            var competitorItems = _startListItems.Where(s => s is CompetitorItem && (s as CompetitorItem)?.WarmupGroupNumber.Equals(warmupGroup?.WarmupGroupNumber + 1) == true).Select(s => (CompetitorItem)s);
+            // Selects competitors whose group number equals the matched group's, so the members
+            // passed are those of that group. With no matched group, the number is null and the
+            // list is empty.
+            var competitorItems = _startListItems.Where(s => s is CompetitorItem && (s as CompetitorItem)?.WarmupGroupNumber.Equals(warmupGroup?.WarmupGroupNumber) == true).Select(s => (CompetitorItem)s);
 
             RegionManager.RequestNavigate("RankingContainerRegion", "WarmupGroupCompactView", new NavigationParameters
             {

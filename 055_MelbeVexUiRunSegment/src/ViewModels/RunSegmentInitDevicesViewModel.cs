@@ -80,6 +80,13 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
                     SendInitTelevision();
                     SendInitScoreBoard();
                     SendScoreboardNames();
+
+                    if (PermissionProvider.UserMode == UserModeDto.CompetitionMode ||
+                        PermissionProvider.Permissions[PermissionForFeatureDto.Television])
+                    {
+                        SendInitialOdfMessages();
+                    }
+
                     break;
                 case DeviceType.Announcer:
                     SendInitAnnouncer();

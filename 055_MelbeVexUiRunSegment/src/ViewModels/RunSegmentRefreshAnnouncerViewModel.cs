@@ -24,7 +24,14 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
 
         private async void OnRefreshAnnouncer()
         {
-            await _liveHub.Invoke("ResendDataToAnnouncer");
+            try
+            {
+                await _liveHub.Invoke("ResendDataToAnnouncer");
+            }
+            catch
+            {
+                // The hub is unavailable; the user can refresh again later.
+            }
         }
     }
 }

@@ -29,7 +29,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels {
     public RunSegmentStartListViewModel(IServiceFactory factory, IEventAggregator eventAggregator, ILiveHandler liveHandler) {
       _runSegmentHub = factory.GetRunSegmentHub();
       // Starts as an ObservableCollection, but every pushed update replaces it with a plain List,
-      // so Clear later acts on that list.
+      // so emptying it also replaces it, with an empty list.
       _startList = new System.Collections.ObjectModel.ObservableCollection<StartListItem>();
 
       eventAggregator.GetEvent<TreeViewSelectionChangedEvent>().Subscribe(OnTreeViewSelectionChanged);
@@ -157,7 +157,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels {
 
     private void OnTreeViewSelectionChanged(SelectedCompetitionTreeItemChangedArgs args) {
       if (args.SelectedType == TreeViewSelectionTypes.Category) {
-        StartList.Clear();
+        StartList = new List<StartListItem>();
       }
     }
 

@@ -20,10 +20,13 @@ namespace MelbeVex.Ui.RunSegment.ViewModels {
 
       var action = values[0] as RunSegmentActions?;
       var status = values[1] as RunSegmentStatus?;
-      // The third value must be a bool; null or another type throws here.
-      var isFinished = (bool)values[2];
+      // The third value must be a bool; null or another type disables the button.
+      var isFinished = values[2] as bool?;
+      if (!isFinished.HasValue) {
+        return false;
+      }
 
-      return CalculateButtonStatus(status, action, isFinished);
+      return CalculateButtonStatus(status, action, isFinished.Value);
     }
 
     public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture) {

@@ -180,8 +180,8 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.General
         public void CurrentSkaterChanged(CurrentSkaterChanges changes)
         {
             // Only WarmupGroupItem entries carry a group number; a missing order id or another
-            // item type gives 0. The lookup expects a start list to have arrived first.
-            var startListItem = _startlistItems.FirstOrDefault(result => result.OrderId == changes.SelectedOrderId) as WarmupGroupItem;
+            // item type gives 0, as does a skater change that arrives before any start list.
+            var startListItem = _startlistItems?.FirstOrDefault(result => result.OrderId == changes.SelectedOrderId) as WarmupGroupItem;
             WarmupGroupNumber = startListItem?.WarmupGroupNumber ?? 0;
             // Live events can arrive off the UI thread, so the can-execute refresh is marshalled
             // to the dispatcher.
@@ -203,6 +203,7 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.General
         {
             // The segment comes from the tree, the group from live data, so they are not checked
             // against each other here.
+            if (_selectedSegmentDto == null) return;
             var request = new ScoreBoard.PresentWarmupGroupRequest
             {
                 SegmentId = _selectedSegmentDto.Id,

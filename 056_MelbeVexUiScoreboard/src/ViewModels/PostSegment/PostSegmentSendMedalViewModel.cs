@@ -44,7 +44,7 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.PostSegment
         private async void OnSendMedal(Place? medal, bool showTeamMember = false)
         {
             // A null place, meaning no command parameter, sends nothing.
-            if (medal == null) return;
+            if (medal == null || _selectedSegment == null) return;
             var request = new PresentVictoryCeremonyRequest { ShowTeamMembers = showTeamMember, PlaceToShow = medal.Value, SegmentId = _selectedSegment.Id };
             await _scoreBoardControlHub.Invoke("ShowVictoryCeremony", request);
         }

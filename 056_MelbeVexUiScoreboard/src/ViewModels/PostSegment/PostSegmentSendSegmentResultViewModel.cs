@@ -56,8 +56,10 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.PostSegment
 
         private async void OnSendSegmentResult()
         {
-            // The screen is always IntermediateResults, even when the label says final result. The
-            // segment is not null-checked here.
+            // The screen is always IntermediateResults, even when the label says final result. Nothing
+            // is sent while no segment is selected.
+            if (_segment == null)
+                return;
             var request = new PresentAutomaticScreenRequest { Screen = Screen.IntermediateResults, SegmentId = _segment.Id };
             await _scoreBoardControlHub.Invoke("PresentAutomaticScreens", request);
         }

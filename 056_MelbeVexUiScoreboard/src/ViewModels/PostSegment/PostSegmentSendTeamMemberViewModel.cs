@@ -48,9 +48,8 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.PostSegment
 
         private async void OnSendMedal(Place? medal, bool showTeamMember = false)
         {
-            // A missing command parameter sends nothing. _segment is not checked, so a null
-            // selection throws.
-            if (medal == null) return;
+            // A missing command parameter or a missing segment selection sends nothing.
+            if (medal == null || _segment == null) return;
             var request = new PresentVictoryCeremonyRequest { ShowTeamMembers = showTeamMember, PlaceToShow = medal.Value, SegmentId = _segment.Id };
             await _scoreBoardControlHub.Invoke("ShowVictoryCeremony", request);
         }

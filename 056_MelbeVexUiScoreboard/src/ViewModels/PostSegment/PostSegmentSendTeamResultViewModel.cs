@@ -72,6 +72,11 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.PostSegment
 
         private async void OnSendTeamResult()
         {
+            if (_segment == null)
+            {
+                return;
+            }
+
             // Highlighting is always off here, unlike the in-run team result button. Medal
             // segments get the final team screen regardless of segment status.
             var request = new PresentResultTeamRequest

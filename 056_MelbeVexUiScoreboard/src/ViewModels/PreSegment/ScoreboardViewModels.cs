@@ -152,13 +152,13 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.PreSegment
         /// </summary>
         private async void OnSend(Screen? screen)
         {
-            if (!screen.HasValue)
+            if (!screen.HasValue || _segment == null)
             {
                 return;
             }
 
-            // _segment is read without a null check, so this relies on a segment having been
-            // selected before a screen is sent.
+            // A segment must have been selected before a screen is sent; otherwise nothing is
+            // sent.
             var request = new ScoreBoard.PresentAutomaticScreenRequest
             {
                 Screen = screen.Value,

@@ -49,13 +49,15 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels.RunSegment
 
         private async void OnSendTeamResult()
         {
+            if (_segment == null)
+            {
+                return;
+            }
             // An official medal segment gets the final team results. Any other segment, including
             // an official non-medal one, gets intermediate results.
             Screen screen = _segment.IsMedalSegment && _segment.SegmentStatus == Segments.ScheduleStatusDto.Official ? Screen.TeamResult : Screen.TeamIntermediateResult;
             // Highlighting is on only for the intermediate screen.
             var request = new PresentResultTeamRequest { Screen = screen, SegmentId = _segment.Id, WithHighlight = screen == Screen.TeamIntermediateResult };
-            // _segment may be null when the tree selection has no segment, because this command
-            // has no CanExecute guard.
             await _scoreBoardControlHub.Invoke("PresentTeamResult", request);
         }
 

@@ -97,9 +97,9 @@ namespace MelbeVex.Ui.Scoreboard.ViewModels
             switch (actionType)
             {
                 case ActionType.Save:
-                    // Edit mode is cleared once the save task ends, whether it succeeded or
-                    // failed.
-                    await SaveScoreboardSettings().ContinueWith(t => { SetEditMode(false); }, TaskScheduler.FromCurrentSynchronizationContext());
+                    // Edit mode is cleared once the save task succeeds. If it fails, the user is
+                    // shown the error and edit mode stays on.
+                    await SaveScoreboardSettings().ContinueWith(t => { if (t.Status == TaskStatus.RanToCompletion) SetEditMode(false); else MessageBox.Show(t.Exception?.GetBaseException().Message ?? "The settings could not be saved."); }, TaskScheduler.FromCurrentSynchronizationContext());
                     break;
                 // Cancel reloads the stored settings from the server, which throws away local edits.
                 case ActionType.Cancel:

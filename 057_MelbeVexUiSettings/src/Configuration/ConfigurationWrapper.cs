@@ -86,7 +86,7 @@ namespace MelbeVex.Ui.Settings.Configuration
 		public bool IsRemoteConnected()
 		{
 			var currentConection = GetCurrentConnection();
-			return !string.IsNullOrEmpty(currentConection) && (currentConection.ToLower().Contains("localhost") || currentConection.Contains("127.0.0.1"));
+			return !string.IsNullOrEmpty(currentConection) && !(currentConection.ToLower().Contains("localhost") || currentConection.Contains("127.0.0.1"));
 		}
 
 		/// <inheritdoc />

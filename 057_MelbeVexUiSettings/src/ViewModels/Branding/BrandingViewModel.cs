@@ -148,8 +148,15 @@ namespace MelbeVex.Ui.Settings.ViewModels.Branding
                 BrandingPath = SelectedBrand.BrandName
             };
 
-            // Failures here are not caught. Since this is async void, they go to the dispatcher.
-            await _competitionHub.Invoke("SaveBrandingSettings", settings);
+            // Failures here are only written to the console.
+            try
+            {
+                await _competitionHub.Invoke("SaveBrandingSettings", settings);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e);
+            }
         }
     }
 }

@@ -170,9 +170,10 @@ namespace MelbeVex.Ui.Settings.ViewModels.Club
             }
 
             // SelectedItem is still the club that was just deleted. ResetDirty afterwards keeps
-            // the removal from counting as an unsaved edit.
+            // the removal from counting as an unsaved edit when no other club has unsaved edits.
             Items.Remove(SelectedItem);
-            Items.ResetDirty();
+            if (!Items.Any(n => n.IsDirty))
+                Items.ResetDirty();
 
             // The shared club provider is refreshed so other screens see the change.
             ClubProvider.LoadClubs();
@@ -257,7 +258,12 @@ namespace MelbeVex.Ui.Settings.ViewModels.Club
                     // The whole file is read on the UI thread and sent as a single string. The
                     // server does the parsing.
                     var fileContent = File.ReadAllText(xml);
-                    await _clubHub.Invoke<Response>("ImportClubs", new ImportClubsRequest{ImportXml = fileContent});
+                    var importResponse = await _clubHub.Invoke<Response>("ImportClubs", new ImportClubsRequest{ImportXml = fileContent});
+                    if (importResponse.HasErrors)
+                    {
+                        PrismMessageBox.ShowUserNotification(Properties.Error, importResponse.ErrorMessage);
+                        break;
+                    }
 
                     StatusBarHelper.ShowStatus(Properties.ImportDone,
                                                StatusBarDuration.Deferred,

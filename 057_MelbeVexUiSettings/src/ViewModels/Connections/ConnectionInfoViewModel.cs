@@ -4,6 +4,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Connections
 {
     public class ConnectionInfoViewModel : BindableBase
     {
+        private string _connectionInfo;
         /// <summary>
         /// Holds text, not a number. It is empty when there are no internal ids, so nothing is
         /// shown.
@@ -18,7 +19,15 @@ namespace MelbeVex.Ui.Settings.ViewModels.Connections
         /// </summary>
         public string ConnectionId { set; get; }
 
-        public string ConnectionInfo { set; get; }
+        public string ConnectionInfo
+        {
+            set
+            {
+                _connectionInfo = value;
+                RaisePropertyChanged();
+            }
+            get { return _connectionInfo; }
+        }
 
         public string Count
         {

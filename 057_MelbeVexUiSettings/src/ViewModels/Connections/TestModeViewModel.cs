@@ -48,8 +48,15 @@ namespace MelbeVex.Ui.Settings.ViewModels.Connections
 
         public async void OnNavigatedTo(NavigationContext navigationContext)
         {
-            var response = await _settingsHubProxy.Invoke<TestModeResponse>("GetTestMode", new TestModeRequest());
-            IsTestMode = response.IsTestMode;            
+            try
+            {
+                var response = await _settingsHubProxy.Invoke<TestModeResponse>("GetTestMode", new TestModeRequest());
+                IsTestMode = response.IsTestMode;
+            }
+            catch
+            {
+                // Keep the current value when the hub cannot be reached.
+            }
         }
 
         /// <summary>
@@ -58,10 +65,17 @@ namespace MelbeVex.Ui.Settings.ViewModels.Connections
         /// </summary>
         private async void OnSetTestMode()
         {
-            await _settingsHubProxy.Invoke<TestModeResponse>("SetTestMode", new TestModeRequest()
+            try
             {
-                IsTestMode = !IsTestMode
-            });
+                await _settingsHubProxy.Invoke<TestModeResponse>("SetTestMode", new TestModeRequest()
+                {
+                    IsTestMode = !IsTestMode
+                });
+            }
+            catch
+            {
+                // Keep the current value when the hub cannot be reached.
+            }
         }
 
         private void OnTestModeChanged(TestModeStatus status)

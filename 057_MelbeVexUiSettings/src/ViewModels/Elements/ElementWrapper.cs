@@ -311,12 +311,13 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
             }
 
             // Reattached before ResetDirty so that the dirty flags from the refill are cleared
-            // last. The wrapper's own dirty state is not reset here.
+            // last. The wrapper's own dirty state is reset at the end.
             SetDifficultyCollectionNotification(true);
             DifficultyCombination.ResetDirty();
 
             NamesViewModel.SetElement(element);
             NamesViewModel.SetDirty(false);
+            SetDirty(false);
         }
 
         private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)

@@ -274,7 +274,12 @@ namespace MelbeVex.Ui.Settings.ViewModels.OutputGroups
                     "Warning",
                     "Do you really want to remove selected output?"))
             {
+                var removedOrder = SelectedOutputInGroup.SortOrder;
                 SelectedOutputGroup.Outputs.Remove (SelectedOutputInGroup);
+                foreach (var output in SelectedOutputGroup.Outputs.Where (o => o.SortOrder > removedOrder))
+                {
+                    output.SortOrder--;
+                }
                 SetEditMode (mode: true);
             }
         }

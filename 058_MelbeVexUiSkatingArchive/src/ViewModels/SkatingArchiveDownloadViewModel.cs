@@ -87,6 +87,11 @@ namespace MelbeVex.Ui.SkatingArchive.ViewModels
                     UiSettings uiSettings = ConfigurationWrapper.GetUiSettings();
                     _downloadFolder = uiSettings.SkatingArchiveClientDownloadPath;
                 }
+                if (string.IsNullOrEmpty(_downloadFolder))
+                {
+                    MessageBox.ShowUserNotification(Infrastructure.Properties.Properties.Information, Properties.Resources.DownloadNotSuccessful);
+                    return;
+                }
                 // Example: folder "D:\Archive" and code "ABC" give "D:\Archive\ABC".
                 var targetFolder = Path.Combine(_downloadFolder, request.CompetitionCode ?? string.Empty);
 

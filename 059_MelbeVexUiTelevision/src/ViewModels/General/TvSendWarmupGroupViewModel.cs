@@ -61,7 +61,7 @@ namespace MelbeVex.Ui.Television.ViewModels.General
 
         public void CurrentSkaterChanged(CurrentSkaterChanges changes)
         {
-            var skater = _startlistItems.FirstOrDefault(result => result.OrderId == changes.SelectedOrderId) as WarmupGroupItem;
+            var skater = _startlistItems?.FirstOrDefault(result => result.OrderId == changes.SelectedOrderId) as WarmupGroupItem;
             // If the skater is not in the list or is not a WarmupGroupItem, the number becomes 0
             // and Send is disabled.
             WarmupGroupNumber = skater?.WarmupGroupNumber ?? 0;
@@ -85,6 +85,11 @@ namespace MelbeVex.Ui.Television.ViewModels.General
 
         private async void OnPresentWarmupGroup()
         {
+            if (_selectedSegmentDto == null)
+            {
+                return;
+            }
+
             var request = new PresentWarmupGroupRequest
             {
                 SegmentId = _selectedSegmentDto.Id,

@@ -60,7 +60,7 @@ namespace MelbeVex.Ui.Television.ViewModels.PostSegment
         /// <param name="args">The <see cref="SelectedCompetitionTreeItemChangedArgs"/> describing the events</param>
         private void CompetitionTreeSelectionChangedHandler(SelectedCompetitionTreeItemChangedArgs args)
         {
-            // Null when no segment is selected; the send command has no guard against it.
+            // Null when no segment is selected; the send command then does nothing.
             _segment = args.SelectedSegment;
 
             // Despite the name, this is any selected competition, team or individual.
@@ -75,6 +75,11 @@ namespace MelbeVex.Ui.Television.ViewModels.PostSegment
 
         private async void OnSendSegmentResult()
         {
+			if (_segment == null)
+			{
+				return;
+			}
+
 			// Always the Results screen, even for an unfinished segment.
 			var request = new PresentAutomaticScreenRequest
 			{

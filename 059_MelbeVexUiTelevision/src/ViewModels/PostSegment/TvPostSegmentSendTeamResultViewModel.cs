@@ -69,7 +69,7 @@ namespace MelbeVex.Ui.Television.ViewModels.PostSegment
         public TvPostSegmentSendTeamResultViewModel(IEventAggregator eventAggregator, IServiceFactory serviceFactory)
 		{
 			_televisionControlHub = serviceFactory.GetTelevisionControlHub();
-			// No CanExecute predicate, so sending with no segment selected throws on _segment.
+			// No CanExecute predicate, so the handler itself ignores a send with no segment selected.
 			CommandSend = new DelegateCommand(OnSendTeamResult);
 
 			eventAggregator.GetEvent<TreeViewSelectionChangedEvent>().Subscribe(CompetitionTreeSelectionChangedHandler);
@@ -94,6 +94,8 @@ namespace MelbeVex.Ui.Television.ViewModels.PostSegment
         /// </summary>
         private async void OnSendTeamResult()
         {
+	        if (_segment == null)
+		        return;
 	        var request = new PresentResultTeamRequest
 			{
 				Screen = _segment.IsMedalSegment? Screen.ResultsTeamMedal : Screen.TeamResult,

@@ -49,7 +49,7 @@ namespace MelbeVex.Ui.Television.ViewModels.PostSegment
         /// <param name="args">The <see cref="SelectedCompetitionTreeItemChangedArgs"/> describing the events</param>
         private void CompetitionTreeSelectionChangedHandler(SelectedCompetitionTreeItemChangedArgs args)
         {
-            // Null clears the selection; sending afterwards throws on _selectedSegment.
+            // Null clears the selection; sending is skipped until a segment is selected again.
             _selectedSegment = args.SelectedSegment;
         }
 
@@ -57,7 +57,7 @@ namespace MelbeVex.Ui.Television.ViewModels.PostSegment
         {
             // The target holds both the medal and the competitor, so sending to a single
             // competitor needs no other state.
-            if (target == null) return;
+            if (target == null || _selectedSegment == null) return;
 			var request = new PresentVictoryCeremonyRequest
 			{
 				ShowTeamMembers = false,

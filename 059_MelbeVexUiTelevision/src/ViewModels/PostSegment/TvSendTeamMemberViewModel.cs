@@ -21,7 +21,7 @@ namespace MelbeVex.Ui.Television.ViewModels.PostSegment
         /// </summary>
         private readonly IHubProxy _televisionControlHub;
         /// <summary>
-        /// Null until a segment is selected; sending before that throws.
+        /// Null until a segment is selected; nothing is sent before that.
         /// </summary>
         private SegmentDto _segment;
 
@@ -64,7 +64,7 @@ namespace MelbeVex.Ui.Television.ViewModels.PostSegment
         private async void OnSendMedal(Place? medal, bool showTeamMember = false)
         {
             // A null place means the button supplied no parameter, so nothing is sent.
-            if (!medal.HasValue) return;
+            if (!medal.HasValue || _segment == null) return;
 
             var request = new PresentVictoryCeremonyRequest
             {

@@ -70,8 +70,8 @@ namespace MelbeVex.Ui.Television.ViewModels
 			// A null screen means the button carried no parameter; nothing is sent.
 			if (!screen.HasValue) return;
 
-			// Throws if no segment has been selected yet, because _segment is dereferenced without
-			// a check.
+			// Nothing is sent while no segment is selected.
+			if (_segment == null) return;
 			var request = new PresentAutomaticScreenRequest
 			{
 				Screen = screen.Value,

@@ -70,14 +70,16 @@ namespace MelbeVex.Ui.Television.ViewModels.RunSegment
 		/// </summary>
 		private async void OnSendTeamResult()
 		{
+			if (_segment == null)
+				return;
+
 			// A finished medal segment gets the medal layout; any other state, including an
 			// unfinished medal segment, shows the plain team result.
 			var screen = _segment.IsMedalSegment && _segment.SegmentStatus == ScheduleStatusDto.Finished
 				? Screen.ResultsTeamMedal
 				: Screen.TeamResult;
 
-			// Throws if the tree selection has no segment, because _segment is used without a null
-			// check.
+			// _segment is known to be set here, as a missing segment returns early above.
 			var request = new PresentResultTeamRequest
 			{
 				Screen = screen,

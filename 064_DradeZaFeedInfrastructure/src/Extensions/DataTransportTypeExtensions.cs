@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -56,9 +57,8 @@ namespace DradeZa.Feed.Infrastructure.Extensions
                 // Both are not null - now check the key for equality
                 if (sourceKeyValue != null || compareKeyValue != null)
                 {
-                    // Keys are compared by hash code only, so two different values with the same
-                    // hash code are treated as matching.
-                    if (sourceKeyValue.GetHashCode() != compareKeyValue.GetHashCode())
+                    // Keys are compared by value equality, structurally for arrays.
+                    if (!StructuralComparisons.StructuralEqualityComparer.Equals(sourceKeyValue, compareKeyValue))
                     {
                         return false;
                     }
@@ -143,9 +143,9 @@ namespace DradeZa.Feed.Infrastructure.Extensions
             var formattedKeys = JsonConvert.SerializeObject(keyValues);
             using var md5 = System.Security.Cryptography.MD5.Create();
 
-            // Non-ASCII characters in key values become '?', so values that differ only in such
-            // characters give the same Guid. MD5 yields exactly the 16 bytes a Guid needs.
-            return new Guid(md5.ComputeHash(System.Text.Encoding.ASCII.GetBytes(formattedKeys)));
+            // Key values are hashed as UTF-8, which matches ASCII for ASCII-only keys. MD5 yields
+            // exactly the 16 bytes a Guid needs.
+            return new Guid(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(formattedKeys)));
         }
 
         /// <summary>

@@ -54,9 +54,9 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 
 			if (disposing)
 			{
-				// An uncommitted transaction still ends its coherent set here, so the handler
+				// An uncommitted transaction whose set was begun still ends it here, so the handler
 				// never stays inside an open set after an early return.
-				if (!_isCommitted)
+				if (!_isCommitted && TransactionStarted)
 					_coherentSetHandler.EndCoherentSet();
 
 				System.Threading.Monitor.Exit(_coherentSetHandler.SyncContext);

@@ -377,7 +377,13 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
         private IResult InvokeActions(IList<ICallbackWrapper> messageActions, IDataTransportType message)
         {
             IResult errorResult = null;
-            foreach (var publisher in messageActions)
+            ICallbackWrapper[] snapshot;
+            lock (_syncRoot)
+            {
+                snapshot = messageActions.ToArray();
+            }
+
+            foreach (var publisher in snapshot)
             {
                 try
                 {

@@ -60,8 +60,7 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 			}
 
 			// A type passes when it is either in this group's channels or has a publisher; the
-			// coherent-set check below indexes the channel map and so relies on the type being
-			// present there.
+			// coherent-set check below applies only to types present in the channel map.
 			if (!_availableTopics.ContainsKey(transportType) && !HasPublisher(transportType))
 			{
 				result = new ErrorResult("Publisher for this transport type " + transportType.FullName + " does not exist.");
@@ -70,9 +69,8 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 
 			// Marker and Heartbeat skip the coherent-set support check, because they may have no
 			// entry in the group's channel map.
-			if (!IsExceptional(transportType))
+			if (!IsExceptional(transportType) && _availableTopics.TryGetValue(transportType, out var participants))
 			{
-				var participants = _availableTopics[transportType];
 				// Only the first participant of a type is inspected, so all participants of one
 				// type are taken to agree on coherent-set support.
 				var participant = participants.FirstOrDefault();

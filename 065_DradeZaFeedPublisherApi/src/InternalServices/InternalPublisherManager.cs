@@ -335,7 +335,13 @@ namespace DradeZa.Feed.Publisher.Api.InternalServices
                 // ToList iterates over a snapshot of the handlers. A handler can then unregister
                 // itself during the call without invalidating the enumeration. Each handler is
                 // isolated by its own try/catch, so one failure does not stop the rest.
-                foreach (var eventHandler in eventHandlers.ToList())
+                List<EventHandler<DataTransportReceivedEventArgs>> snapshot;
+                lock (eventHandlers)
+                {
+                    snapshot = eventHandlers.ToList();
+                }
+
+                foreach (var eventHandler in snapshot)
                 {
                     try
                     {
@@ -359,7 +365,13 @@ namespace DradeZa.Feed.Publisher.Api.InternalServices
             {
                 // Iterates over a snapshot for the same reason as the remove path. One handler
                 // throwing is logged, and the remaining handlers still run.
-                foreach (var eventHandler in eventHandlers.ToList())
+                List<EventHandler<DataTransportReceivedEventArgs>> snapshot;
+                lock (eventHandlers)
+                {
+                    snapshot = eventHandlers.ToList();
+                }
+
+                foreach (var eventHandler in snapshot)
                 {
                     try
                     {
@@ -532,7 +544,10 @@ namespace DradeZa.Feed.Publisher.Api.InternalServices
                     key => new List<EventHandler<DataTransportReceivedEventArgs>> { @delegate },
                     (key, value) =>
                     {
-                        value.Add(@delegate);
+                        lock (value)
+                        {
+                            value.Add(@delegate);
+                        }
                         return value;
                     });
             }
@@ -552,7 +567,10 @@ namespace DradeZa.Feed.Publisher.Api.InternalServices
             {
                 // Remove drops only one occurrence of the delegate. A delegate added twice needs
                 // to be removed twice.
-                value.Remove(@delegate);
+                lock (value)
+                {
+                    value.Remove(@delegate);
+                }
             }
             else
             {
@@ -573,7 +591,10 @@ namespace DradeZa.Feed.Publisher.Api.InternalServices
                     key => new List<EventHandler<DataTransportReceivedEventArgs>> { @delegate },
                     (key, value) =>
                     {
-                        value.Add(@delegate);
+                        lock (value)
+                        {
+                            value.Add(@delegate);
+                        }
                         return value;
                     });
             }
@@ -591,7 +612,10 @@ namespace DradeZa.Feed.Publisher.Api.InternalServices
 
             if (_generalizedRemoveHandler.TryGetValue(topicGroupName, out var value))
             {
-                value.Remove(@delegate);
+                lock (value)
+                {
+                    value.Remove(@delegate);
+                }
             }
             else
             {

@@ -227,9 +227,9 @@ internal class ParticipantConfigurationBuilder : IParticipantConfigurationBuilde
 			foreach (ITopicConfiguration topicConfiguration in _participantConfig.TopicConfigurations)
 			{
 				var topicAssemblyName = new AssemblyName(topicConfiguration.AssemblyString);
-				// Assumes both assembly strings carry a version; Version is null when the string
-				// has none.
+				// Version is null when the string has none; such a string counts as not matching.
 				if (!dataModelAssemblyNames.Any(dma => string.Equals(dma.Name, topicAssemblyName.Name,  StringComparison.InvariantCultureIgnoreCase) &&
+				                                       dma.Version != null && topicAssemblyName.Version != null &&
 				                                       dma.Version.Major == topicAssemblyName.Version.Major &&
 				                                       dma.Version.Minor == topicAssemblyName.Version.Minor))
 				{
@@ -242,7 +242,7 @@ internal class ParticipantConfigurationBuilder : IParticipantConfigurationBuilde
 			if (nonCompatibleTopicConfigurations.Any())
 			{
 				var firstNonCompatibleTopicConfiguration = new AssemblyName(nonCompatibleTopicConfigurations.First().AssemblyString);
-				var example = $"{nonCompatibleTopicConfigurations.First().TopicName} => {firstNonCompatibleTopicConfiguration.Name} {firstNonCompatibleTopicConfiguration.Version.Major}.{firstNonCompatibleTopicConfiguration.Version.Minor}.*.*";
+				var example = $"{nonCompatibleTopicConfigurations.First().TopicName} => {firstNonCompatibleTopicConfiguration.Name} {firstNonCompatibleTopicConfiguration.Version?.Major}.{firstNonCompatibleTopicConfiguration.Version?.Minor}.*.*";
                 yield return $"All data models, referenced in topic configuration, must to be listed in the data models list. E.g. topic '{example}' must be checked / updated.";
 			}
 		}

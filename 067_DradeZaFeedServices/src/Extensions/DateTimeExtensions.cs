@@ -16,7 +16,7 @@ namespace DradeZa.Feed.Services.Extensions
         /// </summary>
         public static bool IsParticipantInactive(this string? dateTimeString, double maxSecondsOfInactivity)
         {
-            if (dateTimeString is null || !DateTime.TryParse(dateTimeString, CultureInfo.InvariantCulture, DateTimeStyles.None, out var parsedDate))
+            if (dateTimeString is null || !DateTime.TryParse(dateTimeString, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out var parsedDate))
             {
                 return true;
             }

@@ -132,37 +132,42 @@ namespace DradeZa.Feed.Services.External
             if (_knownCompatibleEndpoints.TryGetValue(healthStateUpdate.ParticipantId, out var state))
             {
                 var changedStates = new List<IParticipantHealthState>();
+                bool changed;
+                bool sourceChanged = false;
                 lock (state)
                 {
-                    bool changed = state.Update(healthStateUpdate);
-                    bool sourceChanged = false;
+                    changed = state.Update(healthStateUpdate);
                     // Only FEED heartbeats claim the current-source role; META_CHANNEL heartbeats
                     // update liveness but never change which cluster member is active.
                     if (healthStateUpdate.Kind == HealthStateUpdateKind.FEED)
                     {
                         sourceChanged = state.CurrentSourceChange(true);
-                        // When this participant becomes the source, every other member with the
-                        // same non-empty ClusterName is asked to drop the role. Those locks are
-                        // taken while this item's lock is held.
-                        if (sourceChanged && !string.IsNullOrEmpty(state.ClusterName))
+                    }
+                }
+
+                // When this participant becomes the source, every other member with the
+                // same non-empty ClusterName is asked to drop the role. Those locks are
+                // taken after this item's lock is released.
+                if (sourceChanged && !string.IsNullOrEmpty(state.ClusterName))
+                {
+                    foreach (var other in _knownCompatibleEndpoints.Values.Where(x => x.ParticipantId != state.ParticipantId && x.ClusterName == state.ClusterName))
+                    {
+                        lock (other)
                         {
-                            foreach (var other in _knownCompatibleEndpoints.Values.Where(x => x.ParticipantId != state.ParticipantId && x.ClusterName == state.ClusterName))
+                            if (other.CurrentSourceChange(false))
                             {
-                                lock (other)
-                                {
-                                    if (other.CurrentSourceChange(false))
-                                    {
-                                        changedStates.Add(GetHealthState(other));
-                                    }
-                                }
+                                changedStates.Add(GetHealthState(other));
                             }
                         }
                     }
+                }
 
-                    // A snapshot for this participant is sent only when its state or source role
-                    // actually changed, after any snapshots for other cluster members that lost
-                    // the role.
-                    if (changed || sourceChanged)
+                // A snapshot for this participant is sent only when its state or source role
+                // actually changed, after any snapshots for other cluster members that lost
+                // the role.
+                if (changed || sourceChanged)
+                {
+                    lock (state)
                     {
                         changedStates.Add(GetHealthState(state));
                     }
@@ -373,18 +378,18 @@ namespace DradeZa.Feed.Services.External
                 _knownIncompatibleEndpoints.Clear();
                 _subject?.Dispose();
 
-                // Configuration-added and removed handlers are attached in Initialize, but only
-                // detached here when a subscription was made.
+                // Configuration-added and removed handlers are attached in Initialize and always
+                // detached here; heartbeat handlers only when a subscription was made.
                 if (_activeSubscription)
                 {
                     _subscriberManager.UnsubscribePublishCallBack(FeedHeartbeatReceived);
                     _internalServiceFactory.MetaChannelSubscriber.ParticipantHeartbeatReceived -= MetaChannelSubscriberOnParticipantHeartbeatReceived;
-
-                    _internalServiceFactory.MetaChannelSubscriber.PublisherConfigurationsAdded -= MetaChannelConfigurationsAdded;
-                    _internalServiceFactory.MetaChannelSubscriber.SubscriberConfigurationAdded -= MetaChannelConfigurationsAdded;
-                    _internalServiceFactory.MetaChannelSubscriber.PublisherConfigurationsRemoved -= MetaChannelConfigurationsRemoved;
-                    _internalServiceFactory.MetaChannelSubscriber.SubscriberConfigurationRemoved -= MetaChannelConfigurationsRemoved;
                 }
+
+                _internalServiceFactory.MetaChannelSubscriber.PublisherConfigurationsAdded -= MetaChannelConfigurationsAdded;
+                _internalServiceFactory.MetaChannelSubscriber.SubscriberConfigurationAdded -= MetaChannelConfigurationsAdded;
+                _internalServiceFactory.MetaChannelSubscriber.PublisherConfigurationsRemoved -= MetaChannelConfigurationsRemoved;
+                _internalServiceFactory.MetaChannelSubscriber.SubscriberConfigurationRemoved -= MetaChannelConfigurationsRemoved;
             }
         }
         public bool Initialized { get; private set; }

@@ -318,12 +318,7 @@ namespace DradeZa.Feed.Services.External {
 
                         // The old indexed list for this type is removed. A new one is then built
                         // from the new specification by CreateIndexForSpecification below.
-                        result &= DropIndexForSpecification(oldIndexSpecification as IIndexSpecification<TTransportType>);
-
-                        // if the drop wasn't sucessfull we will keep the old list.
-                        if (!result) {
-                            return oldIndexSpecification;
-                        }
+                        DropIndexForSpecification(oldIndexSpecification as IIndexSpecification<TTransportType>);
 
                         return indexSpecification;
                     });

@@ -41,7 +41,7 @@ namespace DradeZa.Feed.Services.External
 
             _logger = logger;
 
-            _healthStateSubject.SubscribeOn(new EventLoopScheduler())
+            _healthStateSubject.ObserveOn(new EventLoopScheduler())
                 .Subscribe(e =>
                 {
                     try

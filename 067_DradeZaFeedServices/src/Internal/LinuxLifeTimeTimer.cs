@@ -38,11 +38,12 @@ internal class LinuxLifeTimeTimer : ILifeTimeTimer
     {
         var timerId = NativeMethods.TimerCreate(NativeMethods.ClockIds.CLOCK_MONOTONIC, 0);
 
-        // A failure is only logged and the method carries on, so the id cast from -1 becomes
-        // uint.MaxValue.
+        // A failure is logged and the id cast from -1, uint.MaxValue, is returned without starting
+        // a worker.
         if (timerId == -1)
         {
             _loggingManager.DefaultLoggingApplicationHandler.Error($"Unable to create timer, errno = {Marshal.GetLastWin32Error()}");
+            return (uint)timerId;
         }
 
         // The entry has to exist before the worker is queued, because Scheduler looks it up first
@@ -73,8 +74,8 @@ internal class LinuxLifeTimeTimer : ILifeTimeTimer
         
         _cancellationTokens.TryRemove(timerId, out _);
 
-        // An all-zero value disarms a timerfd, so the timer stops firing before the descriptor is
-        // closed.
+        // A zero interval with a 1 ns value makes the timerfd expire once more, so a worker blocked
+        // in read wakes up, sees the cancellation and exits.
         NativeMethods.ITimerspec newTimerSpec = new()
         {
             ItInterval = new NativeMethods.Timespec()
@@ -85,7 +86,7 @@ internal class LinuxLifeTimeTimer : ILifeTimeTimer
             ItValue = new NativeMethods.Timespec()
             {
                 TvSec = 0,
-                TVNsec = 0
+                TVNsec = 1
             }
         };
 
@@ -143,7 +144,11 @@ internal class LinuxLifeTimeTimer : ILifeTimeTimer
             }
         }
 
-        cancellationTokenSource?.Dispose();
+        // Disposed only once KillTimer has removed the entry, since KillTimer still cancels it.
+        if (!_cancellationTokens.ContainsKey(schedulerState.TimerId))
+        {
+            cancellationTokenSource?.Dispose();
+        }
     }
 
     /// <summary>

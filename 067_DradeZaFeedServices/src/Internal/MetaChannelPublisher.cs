@@ -166,7 +166,7 @@ namespace DradeZa.Feed.Services.Internal
                     {
                         TopicName = topic.TopicName,
                         MaxFrequency = topic.MaxFrequency?.FormatTimeSpan() ?? Constants.Unlimited
-                    }).ToList());
+                    }).ToList() ?? new List<DataModel.TopicConfiguration>());
 
             participantConfiguration.DataContractConfigurations.AddRange(_participantConfig.Configuration.DataModelAssemblies
                 ?.Select(dataContract =>
@@ -180,7 +180,7 @@ namespace DradeZa.Feed.Services.Internal
                             ? "0.0.0.0"
                             : $"{assemblyName.Version.Major}.{assemblyName.Version.Minor}.{assemblyName.Version.Build}.{assemblyName.Version.Revision}"
                     };
-                }).ToList());
+                }).ToList() ?? new List<DataModel.DataContractConfiguration>());
             
             participantConfiguration.RemoteCommandConfiguration.AddRange(_participantConfig.Configuration.RemoteCommandChannels?.Select(x =>
             {
@@ -207,9 +207,9 @@ namespace DradeZa.Feed.Services.Internal
             if (!_running)
                 return;
 
-            // _running is not cleared here, so a later Start returns early and the timer stays
-            // stopped.
+            // _running is cleared here, so a later Start restarts the timer and republishes.
             _timer.Stop();
+            _running = false;
         }
 
         #region Implementation of IDisposable

@@ -85,7 +85,7 @@ namespace DradeZa.Feed.Services.Internal.Monitoring
                 // The category and counter are looked up by process instance name. An
                 // InvalidOperationException here is rewrapped with a hint to rebuild the counter
                 // registry.
-                _cpuUsagePerformanceCounter = new PerformanceCounter("Process", "% Processor Time", processName);
+                _cpuUsagePerformanceCounter = new PerformanceCounter("Process", "% Processor Time", GetProcessInstanceName(processName));
             }
             catch(InvalidOperationException invalidOperationException)
             {
@@ -93,9 +93,9 @@ namespace DradeZa.Feed.Services.Internal.Monitoring
 
                 _loggingApplicationHandler.Error(exceptionToReport);
 
-                // The exception is rethrown on a thread-pool thread with no caller to catch it, so
-                // it escapes the work item.
-                throw exceptionToReport;
+                // The exception is logged only, since a thread-pool thread has no caller to catch
+                // it; the counter stays null and CPU is reported as 0.
+                return;
             }
 
             _loggingTraceHandler.Stop(logTrace);
@@ -119,7 +119,7 @@ namespace DradeZa.Feed.Services.Internal.Monitoring
 
             try
             {
-                _freeMemoryPerformanceCounter = new PerformanceCounter("Process", "Working Set - Private", processName);
+                _freeMemoryPerformanceCounter = new PerformanceCounter("Process", "Working Set - Private", GetProcessInstanceName(processName));
             }
             catch (InvalidOperationException invalidOperationException)
             {
@@ -127,7 +127,7 @@ namespace DradeZa.Feed.Services.Internal.Monitoring
 
                 _loggingApplicationHandler.Error(exceptionToReport);
 
-                throw exceptionToReport;
+                return;
             }
 
             _loggingTraceHandler.Stop(logTrace);
@@ -291,6 +291,31 @@ namespace DradeZa.Feed.Services.Internal.Monitoring
             var processName = _hostProcess?.ProcessName;
 
             return string.IsNullOrEmpty(processName) ? null : processName;
+        }
+
+        private string GetProcessInstanceName(string processName)
+        {
+            var category = new PerformanceCounterCategory("Process");
+
+            foreach (var instanceName in category.GetInstanceNames())
+            {
+                if (!instanceName.StartsWith(processName, StringComparison.OrdinalIgnoreCase))
+                    continue;
+
+                try
+                {
+                    using (var idCounter = new PerformanceCounter("Process", "ID Process", instanceName, true))
+                    {
+                        if ((int) idCounter.RawValue == _hostProcess.Id)
+                            return instanceName;
+                    }
+                }
+                catch (InvalidOperationException)
+                {
+                }
+            }
+
+            return processName;
         }
 
         #endregion

@@ -235,9 +235,10 @@ internal class MonitoringEndpointTopicUsagePublisher :
         // {s1: 2, s2: 1}.
         var messageRateStatistic = uniqueTimes.ToDictionary(tf => tf,
             tf => unixTimes.Count(x => tf == x));
-        // Equal per-second counts become one set element. With no samples, Min and Max of the
-        // empty set are 0 and Avg is set to zero.
-        var sortList = new SortedSet<int>(messageRateStatistic.Values);
+        // Equal per-second counts are all kept as separate set elements. With no samples, Min and
+        // Max of the empty set are 0 and Avg is set to zero.
+        var sortList = new SortedSet<int>(messageRateStatistic.Values,
+            Comparer<int>.Create((x, y) => x < y ? -1 : 1));
 
         return new MonitoringEndpointMessageStatistic
         {

@@ -39,7 +39,7 @@ namespace DradeZa.Feed.Services.Internal.QueryExecutionDetails
             // Children are matched by position, so the same steps in another order do not match.
             for (var i = 0; i < steps.Length; i++)
             {
-                if (steps[i] != aggregationSteps[i])
+                if (!object.Equals(steps[i], aggregationSteps[i]))
                 {
                     return false;
                 }

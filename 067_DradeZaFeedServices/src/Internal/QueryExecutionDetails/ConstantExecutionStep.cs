@@ -16,7 +16,7 @@ namespace DradeZa.Feed.Services.Internal.QueryExecutionDetails
                 return false;
             }
 
-            if (memberExecutionStep.Expression != Expression || memberExecutionStep.Value != Value)
+            if (memberExecutionStep.Expression != Expression || !object.Equals(memberExecutionStep.Value, Value))
             {
                 return false;
             }

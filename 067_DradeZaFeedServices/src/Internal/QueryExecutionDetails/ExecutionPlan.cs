@@ -37,7 +37,7 @@ namespace DradeZa.Feed.Services.Internal.QueryExecutionDetails
 
             for (var i = 0; i < steps.Length; i++)
             {
-                if (steps[i] != plans[i])
+                if (!object.Equals(steps[i], plans[i]))
                 {
                     return false;
                 }

@@ -18,7 +18,7 @@ namespace DradeZa.Feed.Services.Internal.QueryExecutionDetails
             }
 
             // Member names compare ordinally and case-sensitively, so "Id" and "id" differ.
-            if (memberExecutionStep.MemberName != MemberName || memberExecutionStep.Expression != Expression || memberExecutionStep.Value != Value)
+            if (memberExecutionStep.MemberName != MemberName || memberExecutionStep.Expression != Expression || !object.Equals(memberExecutionStep.Value, Value))
             {
                 return false;
             }

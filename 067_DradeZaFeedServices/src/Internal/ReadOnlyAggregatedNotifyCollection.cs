@@ -170,7 +170,10 @@ namespace DradeZa.Feed.Services.Internal
                         // other sources still hold items and a full Reset would be wrong; only
                         // this source's former items are reported as removed.
                         if (Count == 0)
+                        {
+                            cachedList.Clear();
                             FireCollectionChanged(new NotifyCollectionChangedEventArgs(e.Action));
+                        }
                         else
                         {
                             List<TReadOnly> v = cachedList.ToList();

@@ -76,6 +76,15 @@ namespace DradeZa.Calvilia.Base.Utility
                     if (isList != null && enumerable != null)
                     {
                         var cloneList = (System.Collections.IList)cloneFields[i].GetValue(clone);
+                        if (ReferenceEquals(cloneList, enumerable))
+                        {
+                            cloneList = (System.Collections.IList)Activator.CreateInstance(enumerable.GetType());
+                            foreach (var entry in enumerable)
+                            {
+                                cloneList.Add(entry);
+                            }
+                            cloneFields[i].SetValue(clone, cloneList);
+                        }
 
                         foreach (var item in enumerable)
                         {
@@ -90,6 +99,15 @@ namespace DradeZa.Calvilia.Base.Utility
                     else if (isDictionary != null && enumerable != null)
                     {
                         var cloneDictionary = (System.Collections.IDictionary)cloneFields[i].GetValue(clone);
+                        if (ReferenceEquals(cloneDictionary, enumerable))
+                        {
+                            cloneDictionary = (System.Collections.IDictionary)Activator.CreateInstance(enumerable.GetType());
+                            foreach (System.Collections.DictionaryEntry entry in (System.Collections.IDictionary)enumerable)
+                            {
+                                cloneDictionary.Add(entry.Key, entry.Value);
+                            }
+                            cloneFields[i].SetValue(clone, cloneDictionary);
+                        }
                         subIndex = 0;
 
                         foreach (System.Collections.DictionaryEntry item in enumerable)

@@ -43,7 +43,7 @@ namespace DradeZa.Calvilia.Base.Utility.Collections
                 case NotifyCollectionChangedAction.Add:
                     int idx = e.NewStartingIndex;
                     var addedTargetItems = new List<TTarget>();
-                    foreach (TSource item in e.NewItems.OfType<TSource>())
+                    foreach (TSource item in e.NewItems.Cast<TSource>())
                     {
                         TTarget tf = _transform(item);
                         _delegatedImplementation.Insert(idx, tf);
@@ -70,7 +70,7 @@ namespace DradeZa.Calvilia.Base.Utility.Collections
                     int replaceIdx = e.OldStartingIndex;
                     var replacedTargetItems = new List<TTarget>(e.OldItems.Count);
                     var replacementTargetItems = new List<TTarget>(e.OldItems.Count);
-                    foreach (TSource item in e.NewItems.OfType<TSource>())
+                    foreach (TSource item in e.NewItems.Cast<TSource>())
                     {
                         TTarget tf = _transform(item);
                         replacementTargetItems.Add(tf);

@@ -110,7 +110,7 @@ namespace DradeZa.Calvilia.Base.Utility.Collections
                     // e.NewStartingIndex contains the insertion index.
                     var currentIndex  = e.NewStartingIndex;
                     var newTargetList = new List<TTarget>();
-                    foreach (TSource source in e.NewItems.OfType<TSource>())
+                    foreach (TSource source in e.NewItems.Cast<TSource>())
                     {
                         // Transform the new element.
                         var targetItem = _transform(source);
@@ -159,7 +159,7 @@ namespace DradeZa.Calvilia.Base.Utility.Collections
                     // Process each new item...
                     var removedItems    = new List<TTarget>(e.OldItems.Count);
                     var substitutionItems = new List<TTarget>(e.OldItems.Count);
-                    foreach (TSource source in e.NewItems.OfType<TSource>())
+                    foreach (TSource source in e.NewItems.Cast<TSource>())
                     {
                         // Transform
                         var targetItem = _transform(source);

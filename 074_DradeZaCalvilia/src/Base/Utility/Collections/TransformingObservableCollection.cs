@@ -60,7 +60,7 @@ namespace DradeZa.Calvilia.Base.Utility.Collections
             var insertionIndex = e.NewStartingIndex;
             var newItems = new List<TTarget>();
 
-            foreach (var newItem in e.NewItems.OfType<TSource>())
+            foreach (var newItem in e.NewItems.Cast<TSource>())
             {
               var transformedItem = _transform(newItem);
               _delegatedImplementation.Insert(insertionIndex, transformedItem);
@@ -95,7 +95,7 @@ namespace DradeZa.Calvilia.Base.Utility.Collections
             var oldItems = new List<TTarget>(e.OldItems.Count);
             var newItems = new List<TTarget>(e.OldItems.Count);
 
-            foreach (var newItem in e.NewItems.OfType<TSource>())
+            foreach (var newItem in e.NewItems.Cast<TSource>())
             {
               var newTargetItem = _transform(newItem);
               newItems.Add(newTargetItem);

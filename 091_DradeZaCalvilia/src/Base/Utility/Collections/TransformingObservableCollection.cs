@@ -73,7 +73,7 @@ namespace DradeZa.Calvilia.Base.Utility.Collections
 				case NotifyCollectionChangedAction.Add:
 					var targetInsertIndex = e.NewStartingIndex;
 					var insertedRange = new List<TTarget>();
-					foreach(var newSource in e.NewItems.OfType<TSource>())
+					foreach(var newSource in e.NewItems.Cast<TSource>())
 					{
 						var theNewTarget = _transform(newSource);
 						_delegatedImplementation.Insert(targetInsertIndex, theNewTarget);
@@ -103,7 +103,7 @@ namespace DradeZa.Calvilia.Base.Utility.Collections
 					var replaceTargetIndex = e.OldStartingIndex;
 					var removedValues = new List<TTarget>(e.OldItems.Count);
 					var addedValues = new List<TTarget>(e.OldItems.Count);
-					foreach(var newSource in e.NewItems.OfType<TSource>())
+					foreach(var newSource in e.NewItems.Cast<TSource>())
 					{
 						var theNewTarget = _transform(newSource);
 						addedValues.Add(theNewTarget);

@@ -53,7 +53,7 @@ namespace DradeZa.Calvilia.Base.Utility.Collections
                 case NotifyCollectionChangedAction.Add:
                     int index = e.NewStartingIndex;
                     var listOfAddedItems = new List<TTarget>();
-                    foreach (TSource item in e.NewItems.OfType<TSource>())
+                    foreach (TSource item in e.NewItems.Cast<TSource>())
                     {
                         TTarget transformed = _transform(item);
                         _delegatedImplementation.Insert(index, transformed);
@@ -82,7 +82,7 @@ namespace DradeZa.Calvilia.Base.Utility.Collections
                     index = e.OldStartingIndex;
                     var listOfOldItems = new List<TTarget>(e.OldItems.Count);
                     var listOfReplaceItems = new List<TTarget>(e.OldItems.Count);
-                    foreach (TSource item in e.NewItems.OfType<TSource>())
+                    foreach (TSource item in e.NewItems.Cast<TSource>())
                     {
                         TTarget transformed = _transform(item);
                         listOfReplaceItems.Add(transformed);

@@ -155,9 +155,30 @@ namespace DradeZa.Calvilia.Base.Utility
                     ("Directory Move Error: source directory '" + source.FullName + "' does not exist");
             }
 
+            bool keepSource = !overwrite && HasExistingFiles(source, destination);
+
             Copy(source, destination, overwrite);
             
-            source.Delete(true);
+            if (!keepSource)
+            {
+                source.Delete(true);
+            }
+        }
+
+        private static bool HasExistingFiles(DirectoryInfo source, DirectoryInfo destination)
+        {
+            foreach (FileInfo file in source.GetFiles("*", SearchOption.AllDirectories))
+            {
+                string relative = file.FullName.Substring(source.FullName.Length)
+                    .TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+
+                if (File.Exists(Path.Combine(destination.FullName, relative)))
+                {
+                    return true;
+                }
+            }
+
+            return false;
         }
     }
 }

@@ -32,13 +32,13 @@ namespace DradeZa.Calvilia.Base.Utility
             Uri myUri = new Uri(myFullPath);
             Uri relativeUri = new Uri(relativeFullPath);
 
-            return myUri.MakeRelativeUri(relativeUri).OriginalString.Replace("/", "\\");
+            return Uri.UnescapeDataString(myUri.MakeRelativeUri(relativeUri).OriginalString).Replace("/", "\\");
         }
 
         public static string ComputeMD5(this FileSystemInfo fileInfo)
         {
             byte[] hash;
-            using (var stream = new FileStream(fileInfo.FullName, FileMode.Open))
+            using (var stream = new FileStream(fileInfo.FullName, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 using (var md5 = new MD5CryptoServiceProvider())
                 {

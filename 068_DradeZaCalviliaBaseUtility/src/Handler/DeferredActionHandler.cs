@@ -225,12 +225,18 @@ namespace DradeZa.Calvilia.Base.Utility.Handler {
 					return;
 				}
 
-				if(delay.Value >= TimeSpan.Zero) {
+				if(delay.Value > TimeSpan.Zero) {
 					DeferredActionPending = true;
 					_timer.Interval = delay.Value.TotalMilliseconds;
 					_timerIsRunning = true;
 					_timer.Start();
 					return;
+				}
+
+				if(_timerIsRunning) {
+					_timer.Stop();
+					_timerIsRunning = false;
+					_executionDeadline = null;
 				}
 
 				DeferredActionPending = false;

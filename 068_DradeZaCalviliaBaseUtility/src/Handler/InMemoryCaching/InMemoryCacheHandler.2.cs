@@ -158,6 +158,7 @@ namespace DradeZa.Calvilia.Base.Utility.Handler.InMemoryCaching
 
                 BackendSetMethod(_storeConnectionHandler, key, value);
                 Cache.Add(key, new InMemoryCacheEntry<TKey, TValue>(key, value));
+                CacheSizeReduction();
             }
         }
 

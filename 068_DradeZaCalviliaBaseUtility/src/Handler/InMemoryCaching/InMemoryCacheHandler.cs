@@ -131,6 +131,7 @@ namespace DradeZa.Calvilia.Base.Utility.Handler.InMemoryCaching
 
                 BackendSetMethod(key, value);
                 Cache.Add(key, new InMemoryCacheEntry<TKey, TValue>(key, value));
+                CacheSizeReduction();
             }
         }
 

@@ -39,7 +39,7 @@ namespace DradeZa.Calvilia.Base.Utility
                 var result = new System.Text.StringBuilder();
                 var n = 0;
                 foreach (var element in (System.Array)obj)
-                    result.AppendFormat(System.Globalization.CultureInfo.CurrentCulture, "[{0}]: {1}{2}", n++, element.PrettyPrint(), Environment.NewLine);
+                    result.AppendFormat(System.Globalization.CultureInfo.CurrentCulture, "[{0}]: {1}{2}", n++, element != null ? element.PrettyPrint() : "null", Environment.NewLine);
                 return result.ToString();
             }
             else
@@ -60,6 +60,7 @@ namespace DradeZa.Calvilia.Base.Utility
             result.AppendLine(className);
             foreach (var p in properties)
             {
+                if (p.GetIndexParameters().Length > 0) continue;
                 var v = p.GetValue(obj, null);
                 result.AppendFormat(System.Globalization.CultureInfo.CurrentCulture, "{0}: {1}{2}", p.Name, v != null ? v : "null", Environment.NewLine);
             }

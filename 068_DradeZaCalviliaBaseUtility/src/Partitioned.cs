@@ -69,7 +69,7 @@ namespace DradeZa.Calvilia.Base.Utility {
 				rangeSize <= 0 ? Partitioner.Create(0, toExculsive - fromInclusive) : Partitioner.Create(0, toExculsive - fromInclusive, rangeSize),
 				(range, loopState) => {
 					for(int i = range.Item1; i < range.Item2; i++)
-						action(i);
+						action(fromInclusive + i);
 				});
 		}
 
@@ -153,7 +153,7 @@ namespace DradeZa.Calvilia.Base.Utility {
 				rangeSize <= 0 ? Partitioner.Create(0, toExculsive - fromInclusive) : Partitioner.Create(0, toExculsive - fromInclusive, rangeSize),
 				(range, loopState) => {
 					for(int i = range.Item1; i < range.Item2; i++) {
-						var result = function(i);
+						var result = function(fromInclusive + i);
 						if(!includeNullResults && result == null)
 							continue;
 

@@ -24,8 +24,8 @@ namespace DradeZa.Calvilia.Base.Utility {
 				throw new ArgumentException("Path must be absolute", "relativeTo");
 
 			var pathUri = new Uri(absolutePath);
-			var folderUri = new Uri(relativeTo);
-			return folderUri.MakeRelativeUri(pathUri).ToString().Replace('/', Path.DirectorySeparatorChar);
+			var folderUri = new Uri(relativeTo.EndsWith(Path.DirectorySeparatorChar.ToString()) || relativeTo.EndsWith(Path.AltDirectorySeparatorChar.ToString()) ? relativeTo : relativeTo + Path.DirectorySeparatorChar);
+			return Uri.UnescapeDataString(folderUri.MakeRelativeUri(pathUri).ToString()).Replace('/', Path.DirectorySeparatorChar);
 		}
 
 

@@ -935,10 +935,10 @@ namespace DradeZa.Calvilia.Base.Utility
               if ( replacingValue != null)
               {
                 // replace placeholder with value
-                resultText = resultText.Replace( placeholderPrefix + placeholder + placeholderSuffix, 
-                                                 replacingValue );
+                var fullPlaceholder = placeholderPrefix + placeholder + placeholderSuffix;
+                resultText = resultText.Remove( startIndex, fullPlaceholder.Length ).Insert( startIndex, replacingValue );
 
-                index = startIndex;
+                index = replacingValue.Contains( fullPlaceholder ) ? startIndex + replacingValue.Length : startIndex;
               }
               else
               {

@@ -12,7 +12,7 @@ namespace DradeZa.Calvilia.Base.Utility
   {
     [PublicAPI]
     public static string ToFormattedString( this TimeSpan timespan, 
-                                            string format = @"{0:00}:{1:00}:{2:00}.{3:0000}" )
+                                            string format = @"{0:00}:{1:00}:{2:00}.{3:000}" )
     {
       Guard.ArgumentNotNullOrEmpty( format, nameof( format ) );
 

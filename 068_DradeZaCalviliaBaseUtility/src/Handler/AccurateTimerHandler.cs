@@ -65,13 +65,13 @@ namespace DradeZa.Calvilia.Base.Utility.Handler {
 			/// Returns a string representation of the time represented by this instance.
 			/// The string to use for formatting. The following format specifiers are allowed:
 			///		ddd, d, hh, h, mm, m, ss, s, ffffff, f
-			///	The format string {0:00}:{1:00}:{2:00}.{3:0000} is used.
+			///	The format string {0:00}:{1:00}:{2:00}.{3:000} is used.
 			/// For details, refer to http://msdn2.microsoft.com/en-us/library/1ecy8h51.aspx.
 			/// <example>
 			///		AccurateTimerHandler.Static.Start();
 			///		System.Threading.Thread.Sleep(1500);
 			///		AccurateTimerHandler.Static.Stop();
-			///		string a = AccurateTimerHandler.Static.ToString(); //00:00:01.5000 
+			///		string a = AccurateTimerHandler.Static.ToString(); //00:00:01.500 
 			/// </example>
 			/// </summary>
 			/// <returns>A string represents the time which elapsed during start and stop of the timer</returns>
@@ -144,19 +144,19 @@ namespace DradeZa.Calvilia.Base.Utility.Handler {
 		/// Returns a string representation of the time represented by this instance.
 		/// The string to use for formatting. The following format specifiers are allowed:
 		///		ddd, d, hh, h, mm, m, ss, s, ffffff, f
-		///	The format string {0:00}:{1:00}:{2:00}.{3:0000} is used.
+		///	The format string {0:00}:{1:00}:{2:00}.{3:000} is used.
 		/// For details, refer to http://msdn2.microsoft.com/en-us/library/1ecy8h51.aspx.
 		/// <example>
 		///		AccurateTimerHandler timer = new AccurateTimerHandler();
 		///		timer.Start();
 		///		System.Threading.Thread.Sleep(1500);
 		///		timer.Stop();
-		///		string a = timer.ToString(); //00:00:01.5000
+		///		string a = timer.ToString(); //00:00:01.500
 		/// </example>
 		/// </summary>
 		/// <returns>A string represents the time which elapsed during start and stop of the timer</returns>
 		public string ToString() {
-			return Elapsed.ToFormattedString("{0:00}:{1:00}:{2:00}.{3:0000}");
+			return Elapsed.ToFormattedString("{0:00}:{1:00}:{2:00}.{3:000}");
 		}
 	}
 }

@@ -35,7 +35,7 @@ namespace DDSMonitoring.Implementation
             // The member name string is the wire-visible field name. It must match the remote
             // definition exactly, including its spelling, even where it differs from the C#
             // identifiers.
-            var acknowledgementKindMember = new global::Renlarex.Types.Dynamic.StructMember("acknowledgementKind", global::DDSMonitoring.ReliabilityQosPolicyAcknowledgmentModeKindSupport.Instance.GetDynamicTypeInternal(isPublic), 2, false, false, false);
+            var acknowledgementKindMember = new global::Renlarex.Types.Dynamic.StructMember("acknowledgment_kind", global::DDSMonitoring.ReliabilityQosPolicyAcknowledgmentModeKindSupport.Instance.GetDynamicTypeInternal(isPublic), 2, false, false, false);
 
             var members = new global::Renlarex.Types.Dynamic.StructMember[] {
                 kindMember,

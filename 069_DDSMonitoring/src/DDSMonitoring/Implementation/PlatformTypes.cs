@@ -584,11 +584,11 @@ internal class AsynchronousPublisherQosPolicyPlugin
      .Instance.GetDynamicTypeInternal(isPublic), 4, false, false,
      false), new StructMember(
      "disable_topic_query_publication", factory.GetPrimitiveType<
-     bool>(), 6, false, false, false),
+     bool>(), 5, false, false, false),
      new StructMember(
      "topic_query_publication_thread", global::DDSMonitoring
      .ThreadSettings_tSupport.Instance.GetDynamicTypeInternal(
-     isPublic), 5, false, false, false)};
+     isPublic), 6, false, false, false)};
    return typeSupportFactory
      .CreateTypeWithAccessInfo<AsynchronousPublisherQosPolicyUnmanaged>(
      factory.BuildStruct()

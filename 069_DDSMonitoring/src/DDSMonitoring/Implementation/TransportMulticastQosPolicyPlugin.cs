@@ -136,7 +136,7 @@ namespace DDSMonitoring.Implementation
                 dynamicTypeFactory.
                 BuildStruct().
                     WithExtensibility(
-                        Omg.Types.ExtensibilityKind.APPENDABLE_EXTENSIBILITY).
+                        Omg.Types.ExtensibilityKind.APPENDABLE).
                 WithName("DDSMonitoring::TransportMulticastQosPolicy").
                     AddMembers(members);
 

@@ -724,7 +724,7 @@ namespace DDSMonitoring
             // last_instance_handle takes part in equality, so two statuses with identical counts
             // but a different last reader are unequal. It is compared last, after the four
             // integers.
-            return active_count.Equals(other.active_count) && inactive_count.Equals(other.inactive_count) && active_count_change.Equals(other.active_count_change) && inactive_count_change.Equals(other.inactive_count_change) && last_instance_handle.Equals(other.last_instance_handle);
+            return active_count.Equals(other.active_count) && inactive_count.Equals(other.inactive_count) && active_count_change.Equals(other.active_count_change) && inactive_count_change.Equals(other.inactive_count_change) && object.Equals(last_instance_handle, other.last_instance_handle);
         }
 
         public override Boolean Equals(Object obj)

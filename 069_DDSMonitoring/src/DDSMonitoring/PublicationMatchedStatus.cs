@@ -21,8 +21,8 @@ namespace DDSMonitoring
         public RENLAREXInstanceHandle last_subscription_handle { get; set; }
     
         /// <summary>
-        /// Starting with a fresh handle lets Equals and GetHashCode read last_subscription_handle
-        /// without a null check.
+        /// Starting with a fresh handle means a default-built status never holds a null
+        /// last_subscription_handle.
         /// </summary>
         public PublicationMatchedStatus()
         {
@@ -115,7 +115,7 @@ namespace DDSMonitoring
             {
                 return false;
             }
-            if (!last_subscription_handle.Equals(other.last_subscription_handle))
+            if (!object.Equals(last_subscription_handle, other.last_subscription_handle))
             {
                 return false;
             }

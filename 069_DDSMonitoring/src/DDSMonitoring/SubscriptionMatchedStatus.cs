@@ -21,8 +21,8 @@ namespace DDSMonitoring
         public RENLAREXInstanceHandle last_publication_handle { get; set; }
     
         /// <summary>
-        /// Starting with a fresh handle lets Equals and GetHashCode read last_publication_handle
-        /// without a null check.
+        /// Starting with a fresh handle means a default-built status never holds a null
+        /// last_publication_handle.
         /// </summary>
         public SubscriptionMatchedStatus()
         {
@@ -115,7 +115,7 @@ namespace DDSMonitoring
             {
                 return false;
             }
-            if (!last_publication_handle.Equals(other.last_publication_handle))
+            if (!object.Equals(last_publication_handle, other.last_publication_handle))
             {
                 return false;
             }

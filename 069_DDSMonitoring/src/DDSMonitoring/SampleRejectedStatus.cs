@@ -13,8 +13,8 @@ namespace DDSMonitoring
         public RENLAREXInstanceHandle last_instance_handle { get; set; }
     
         /// <summary>
-        /// Starting with a fresh handle lets Equals and GetHashCode read last_instance_handle
-        /// without a null check.
+        /// Starting with a fresh handle means a default-built status never holds a null
+        /// last_instance_handle.
         /// </summary>
         public SampleRejectedStatus()
         {
@@ -92,7 +92,7 @@ namespace DDSMonitoring
             {
                 return false;
             }
-            if (!last_instance_handle.Equals(other.last_instance_handle))
+            if (last_instance_handle is null ? !(other.last_instance_handle is null) : !last_instance_handle.Equals(other.last_instance_handle))
             {
                 return false;
             }

@@ -263,6 +263,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Handler
                     DoPublishLivelinessInfoTopicData();
                     _writerInfo.DisposeInstance(ref _stateInfoHandle);
                     _stateInfoHandle = InstanceHandle.Nil;
+                    _livelinessRepublicationTimer.Stop(true);
                 }
 
                 // Cleared before the entities are deleted so timer callbacks that are still

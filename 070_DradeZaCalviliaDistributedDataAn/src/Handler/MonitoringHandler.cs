@@ -266,8 +266,9 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Handler
 
             if (this._participant == null)
             {
-                // An error is reported here, but execution continues to Enable.
+                // An error is reported here, and construction stops.
                 this.OnBusNetworkErrorDetected(new BusNetworkErrorEventArgs("Cannot create the monitoring participant entity."));
+                throw new InvalidOperationException("Cannot create the monitoring participant entity.");
             }
 
             this._participant.Enable();
@@ -281,8 +282,9 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Handler
 
             if (this._subscriber == null)
             {
-                // An error is reported here, but execution continues to Enable.
+                // An error is reported here, and construction stops.
                 this.OnBusNetworkErrorDetected(new BusNetworkErrorEventArgs("Cannot create the monitoring subscriber entity."));
+                throw new InvalidOperationException("Cannot create the monitoring subscriber entity.");
             }
 
             this._subscriber.Enable();
@@ -1388,7 +1390,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Handler
 
                         // This handle string is compared with the sanitized form of the
                         // participant handle stored in _participantHandle.
-                        var parHandle = HandleRepresentationTools.GetHandleString(stats.participant_key);
+                        var parHandle = HandleRepresentationTools.SanitizeHandleString(HandleRepresentationTools.GetHandleString(stats.participant_key));
                         if (parHandle == _participantHandle)
                         {
                             _manager.MonitoringInfo.DomainParticipantStatistics = stats;

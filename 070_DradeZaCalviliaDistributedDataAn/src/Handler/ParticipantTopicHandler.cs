@@ -270,10 +270,12 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Handler
 
             _notificationEvent.Set();
             // Waits at most 500 ms for the worker; if a delegate call is still running, the event
-            // is disposed while the worker may still touch it.
-            _notificationThread.Join(500);
-            _notificationEvent.Dispose();
-            _notificationEvent = null;
+            // is left in place for the worker to finish with.
+            if (_notificationThread.Join(500))
+            {
+                _notificationEvent.Dispose();
+                _notificationEvent = null;
+            }
         }
     }
 }

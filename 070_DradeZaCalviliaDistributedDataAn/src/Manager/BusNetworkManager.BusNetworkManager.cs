@@ -2394,7 +2394,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
                 // Contained entities are removed before the participant itself is disposed.
                 _domainParticipant?.DisposeContainedEntities();
 
-                _exceptionHandler.WrapAndRethrowDdsExceptions("delete", _managerName, _busDomainId, _domainParticipant,
+                _exceptionHandler?.WrapAndRethrowDdsExceptions("delete", _managerName, _busDomainId, _domainParticipant,
                     () =>
                     {
                         if (_networkCapture != null)

@@ -27,9 +27,8 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
 
         public PartitionMatcher(IEnumerable<string> partitionPosixPatterns)
         {
-            // An empty or non-list input becomes the single default partition, the empty string. A
-            // non-list sequence is treated as empty even if it has items.
-            _originalPartitions = partitionPosixPatterns as IList<string>;
+            // An empty or missing input becomes the single default partition, the empty string.
+            _originalPartitions = partitionPosixPatterns?.ToList();
 
             if (_originalPartitions == null || _originalPartitions.Count == 0)
             {
@@ -51,10 +50,12 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
             // * is converted first, so the single-character rule does not also rewrite the ?
             // inside the inserted [^?*,[\]]*. The lookbehinds skip the wildcards that the inserted
             // classes contain.
-            string partitionPattern = _posixMultiCharPlaceholderExpression.Replace(posixPattern, DOT_NET_MULTI_CHAR_PLACEHOLDER);
+            string partitionPattern = Regex.Replace(posixPattern, @"[^*?\[\]]+", (literal) => Regex.Escape(literal.Value));
+            partitionPattern = _posixMultiCharPlaceholderExpression.Replace(partitionPattern, DOT_NET_MULTI_CHAR_PLACEHOLDER);
             partitionPattern = _posixSingleCharPlaceholderExpression.Replace(partitionPattern, DOT_NET_SINGLE_CHAR_PLACEHOLDER);
             // The pattern is anchored so the whole partition name must match, not only part of it.
-            // Other regex metacharacters, such as a dot, pass through unescaped.
+            // Other regex metacharacters, such as a dot, are escaped and match only themselves;
+            // [ and ] still enclose a character class.
             partitionPattern = string.Concat("^", partitionPattern, "$");
             return partitionPattern;
         }

@@ -69,7 +69,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Model
                             new SerializedBusNetworkManagerMetadata();
                     }
                     // invalid meta data put into sensings -> can be ignored; consumers can try later...
-                    catch (JsonSerializationException e)
+                    catch (JsonException e)
                     {
                         var msg = "Bus Network Manager {0}: Deserialization of Meta data failed. See inner exception. Check meta data string {1}";
                         _loggingManager.CalviliaFrameworkLoggingApplicationHandler.Error(e, msg, _busNetworkManagerName, this.SerializedMetaData ?? "null meta data");

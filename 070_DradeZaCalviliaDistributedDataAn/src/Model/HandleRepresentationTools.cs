@@ -23,7 +23,14 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Model
         {
             int k0, k1, k2, k3;
 
-            byte[] keyBytes = key.ToArray();
+            byte[] rawKeyBytes = key.ToArray();
+            int[] keyBytes =
+            {
+                BitConverter.ToInt32(rawKeyBytes, 0),
+                BitConverter.ToInt32(rawKeyBytes, 4),
+                BitConverter.ToInt32(rawKeyBytes, 8),
+                BitConverter.ToInt32(rawKeyBytes, 12),
+            };
 
             // On little-endian hosts the first four elements go through the same byte-swap
             // expression used in the BuiltinTopicKey_t overload. On big-endian hosts they are used

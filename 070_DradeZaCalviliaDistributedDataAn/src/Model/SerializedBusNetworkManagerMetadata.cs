@@ -59,8 +59,13 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Model
                 return true;
             }
 
-            return System.Object.Equals(this.AuthorizationProperties, other.AuthorizationProperties) &&
-                System.Object.Equals(this.Partitions, other.Partitions) &&
+            return (this.AuthorizationProperties == other.AuthorizationProperties ||
+                    (this.AuthorizationProperties != null && other.AuthorizationProperties != null &&
+                     this.AuthorizationProperties.Count == other.AuthorizationProperties.Count &&
+                     !this.AuthorizationProperties.Except(other.AuthorizationProperties).Any())) &&
+                (this.Partitions == other.Partitions ||
+                    (this.Partitions != null && other.Partitions != null &&
+                     this.Partitions.SequenceEqual(other.Partitions))) &&
                 this.ConnectionStatus == other.ConnectionStatus;
         }
 
@@ -75,8 +80,8 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Model
         {
             var hashCode = new System.HashCode();
             // Note: Allows 'null' values to be passed and handles assigning a hashcode of 0 for null values.
-            hashCode.Add(this.AuthorizationProperties);
-            hashCode.Add(this.Partitions);
+            hashCode.Add(this.AuthorizationProperties?.Count ?? 0);
+            hashCode.Add(this.Partitions?.Count ?? 0);
             hashCode.Add(this.ConnectionStatus);
             return hashCode.ToHashCode();
         }

@@ -213,14 +213,8 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Publisher
                     return;
                 }
 
-                try
-                {
-                    DoInitialize();
-                }
-                finally
-                {
-                    _initialized = true;
-                }
+                DoInitialize();
+                _initialized = true;
             }
         }
 

@@ -285,16 +285,10 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
                 Fence.CheckCallerNotDisposed(_disposed, nameof(AbstractSubscriber), nameof(Initialize));
                 if (!_initialized)
                 {
-                    try
-                    {
-                        // Requires the constructor's profile and CoherentGroup, because
-                        // DoInitialize passes both to the bus manager to get the tracker.
-                        DoInitialize();
-                    }
-                    finally
-                    {
-                        _initialized = true;
-                    }
+                    // Requires the constructor's profile and CoherentGroup, because
+                    // DoInitialize passes both to the bus manager to get the tracker.
+                    DoInitialize();
+                    _initialized = true;
                 }
             }
         }

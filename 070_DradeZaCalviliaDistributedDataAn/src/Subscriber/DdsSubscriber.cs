@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using Renlarex.Dds.Subscription;
 using DradeZa.Calvilia.Base.Utility;
@@ -15,7 +16,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
     {
         private readonly BusNetworkManager _manager;
         private readonly WaitSetDataListener _listener;
-        private readonly Dictionary<AnyDataReader, AbstractSubscriber> _readerWrapperMap;
+        private readonly ConcurrentDictionary<AnyDataReader, AbstractSubscriber> _readerWrapperMap;
         private Renlarex.Dds.Subscription.Subscriber _subscriber;
         private readonly object _lock = new object();
 
@@ -33,7 +34,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
         public DdsSubscriber(BusNetworkManager manager, SubscriberQos qos)
         {
             _manager = manager;
-            _readerWrapperMap = new Dictionary<AnyDataReader, AbstractSubscriber>();
+            _readerWrapperMap = new ConcurrentDictionary<AnyDataReader, AbstractSubscriber>();
             CreateSubscriber(qos);
             _listener = new WaitSetDataListener(manager.loggingManager, _subscriber);
             _listener.BusNetworkErrorDetected += manager.GenericListenerOnBusNetworkErrorDetected;
@@ -125,7 +126,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
                             return;
                         }
 
-                        allSamples.AddRange(_readerWrapperMap[dr]?.TakeSamples());
+                        allSamples.AddRange(GetWrapper(dr)?.TakeSamples());
                     }
                 }
 
@@ -190,13 +191,18 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
                 }
                 else
                 {
-                    // Only a non-coherent sample at the head of the list makes the next coherent
-                    // sample count as a set start.
-                    hadNilInstanceHandles = i == 0;
+                    // A non-coherent sample makes the next coherent sample count as a set start.
+                    hadNilInstanceHandles = true;
                 }
 
-                _readerWrapperMap[si.DataReader].NotifySample(si);
+                GetWrapper(si.DataReader).NotifySample(si);
             }
+        }
+
+        // Not under _lock: Dispose holds it while it waits for the listener thread that calls this.
+        private AbstractSubscriber GetWrapper(AnyDataReader dr)
+        {
+            return _readerWrapperMap[dr];
         }
         #endregion
     }

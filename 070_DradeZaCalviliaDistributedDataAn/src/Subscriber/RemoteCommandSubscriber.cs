@@ -157,6 +157,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
             do
             {
                 var sampleList = new List<CalviliaSampleInfo>();
+                var takenCount = 0;
 
                 lock (InterfaceLock)
                 {
@@ -169,6 +170,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
                     {
                         foreach (var oneSample in samplesToProcess)
                         {
+                            takenCount++;
                             // Invalid samples carry no command text, so they are dropped rather
                             // than passed on as empty commands.
                             if (!oneSample.Info.ValidData)
@@ -182,7 +184,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
                     }
                 }
 
-                samples = sampleList.Count;
+                samples = takenCount;
                 foreach (var sample in sampleList)
                 {
                     yield return sample;

@@ -156,7 +156,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Transport
             else
             {
                 participantQos = participantQos.WithProperty(
-                    participantQos.Property.With(p => p.Add(MULTICAST_ENABLED_PROPERTY_NAME, strMulticast))
+                    participantQos.Property.With(p => p[MULTICAST_ENABLED_PROPERTY_NAME] = strMulticast)
                 );
             }
 

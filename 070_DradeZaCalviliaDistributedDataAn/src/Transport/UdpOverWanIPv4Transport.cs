@@ -148,9 +148,8 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Transport
             // Add builtin udpv4 WAN transport
             var transportMask = participantQos.TransportBuiltin.Mask;
             transportMask |= TransportBuiltinMask.Udpv4Wan;
-            // Built from Default rather than the current builtin QoS, so only the mask is carried
-            // over and other builtin settings of the participant are reset.
-            var newTransportBuiltin = TransportBuiltin.Default
+            // Built from the current builtin QoS, so other builtin settings of the participant are kept.
+            var newTransportBuiltin = participantQos.TransportBuiltin
                 .With(b => b.Mask = transportMask);
             participantQos = participantQos.WithTransportBuiltin(newTransportBuiltin);
 

@@ -38,7 +38,7 @@ namespace DradeZa.Calvilia.Distributed.Monitoring.Communication.Server
 
     /// <summary>
     /// maxNumberOfServerInstances must lie in 1..254. If creating the pipe throws, the exception is
-    /// only logged, and _pipeServer stays null.
+    /// logged and rethrown.
     /// </summary>
     internal InternalPipeServer(string pipeName, int maxNumberOfServerInstances, ILoggingManager loggingManager,
       Func<TMessage, CancellationToken, Task<TReply>> processingActionAsync)
@@ -69,6 +69,7 @@ namespace DradeZa.Calvilia.Distributed.Monitoring.Communication.Server
       {
         _loggingManager.CalviliaFrameworkLoggingApplicationHandler.Error(e,
           "An Error occured while trying to initialize the Server Pipe.");
+        throw;
       }
     }
 

@@ -580,7 +580,7 @@ namespace DradeZa.Calvilia.Distributed.Monitoring.Querying.Manager
                 string[] labelsSearch =
                 {
                     "hostname=~\"$[hostname]\"".Replace("$[hostname]", hostname),
-                    $"website=~\"{url}\""
+                    $"website=\"{url}\""
                 };
 
                 string query = joinedQuery.Replace("$[label_search]", string.Join(",", labelsSearch));

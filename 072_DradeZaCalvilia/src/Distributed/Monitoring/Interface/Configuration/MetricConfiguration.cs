@@ -293,6 +293,11 @@ namespace DradeZa.Calvilia.Distributed.Monitoring.Interface.Configuration
         {
             Guard.ArgumentNotNull(labels, "labels");
 
+            if (IsLabelListFrozen)
+            {
+                return;
+            }
+
             foreach (KeyValuePair<string, string> oneLabel in labels)
             {
                 DoAddLabel(oneLabel.Key, oneLabel.Value);

@@ -209,11 +209,16 @@ namespace DradeZa.Calvilia.OvrSpecific.OdfSerializer.ClientLib.Validation
 
         foreach(var oneSchemaDep in schemaIncludes)
         {
+          if (retVal.ContainsKey(oneSchemaDep))
+          {
+            continue;
+          }
+
           var oneSchema = ReadSchema(Path.Combine(xsdFolder, oneSchemaDep));
 
           var oneSchemaDepFileStream = new FileStream(Path.Combine(xsdFolder, oneSchemaDep), FileMode.Open, FileAccess.Read);
 
-          // Add throws ArgumentException when two schemas include the same location.
+          // Each location is opened once, even when several schemas include it.
           retVal.Add(oneSchemaDep, oneSchemaDepFileStream);
 
           schemaStack.Enqueue(oneSchema);
@@ -298,6 +303,7 @@ namespace DradeZa.Calvilia.OvrSpecific.OdfSerializer.ClientLib.Validation
     {
       // The parent comes first, followed by the included schemas in breadth-first order.
       var retVal = new XmlSchemas() { parent };
+      var seenLocations = new HashSet<string>();
 
       var schemaStack = new Queue<XmlSchema>();
       schemaStack.Enqueue(parent);
@@ -310,6 +316,11 @@ namespace DradeZa.Calvilia.OvrSpecific.OdfSerializer.ClientLib.Validation
 
         foreach(var oneSchemaDependency  in schemaIncludes)
         {
+          if (!seenLocations.Add(oneSchemaDependency.SchemaLocation))
+          {
+            continue;
+          }
+
           // Lookup uses the include's SchemaLocation text, so dictionary keys must match it
           // exactly.
           dependencies.TryGetValue(oneSchemaDependency.SchemaLocation, out Stream oneSchemaStream);

@@ -34,6 +34,7 @@ namespace Renlarex.Dds.Domain
             DDS_DomainParticipantQos.initialize(out native);
             try
             {
+                DDS_DomainParticipantQos.get_defaultI(ref native);
                 FromNative(ref native);
             }
             finally

@@ -10,9 +10,8 @@ namespace Renlarex.Dds.NativeInterface.Core
 
         internal void AddStatus(THolder entity, StatusMask status)
         {
-            // If any requested bit is already registered, nothing changes, including for the other
-            // requested bits.
-            if ((mask & status) != 0)
+            // If every requested bit is already registered, nothing changes.
+            if ((mask & status) == status)
             {
                 return;
             }

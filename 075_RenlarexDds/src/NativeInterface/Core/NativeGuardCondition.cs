@@ -20,13 +20,19 @@ namespace Renlarex.Dds.NativeInterface.Core
                 // object's Dispose or finalizer.
                 GC.SuppressFinalize(Handle);
             }
-            // The finalizer would take over DestroyCondition if assigned above.
+            // Once assigned above, Handle owns DestroyCondition.
             // Unlikely, but if get outside exception before that, then we
             // need to clean up ourselves...
             catch (Exception)
             {
-                DestroyCondition(ptr);
-                Generated.DDS_GuardCondition.delete(ptr);
+                if (Handle != null)
+                {
+                    Handle.Dispose();
+                }
+                else
+                {
+                    DestroyCondition(ptr);
+                }
                 throw;
             }
         }

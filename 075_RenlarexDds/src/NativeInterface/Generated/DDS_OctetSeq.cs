@@ -61,7 +61,7 @@ namespace Renlarex.Dds.NativeInterface.Generated
       [DllImport("nddsc", EntryPoint = "DDS_OctetSeq_copy", CallingConvention = CallingConvention.Cdecl)]
       internal static extern IntPtr copy(ref DDS_OctetSeq self, in DDS_OctetSeq src);
       [DllImport("nddsc", EntryPoint = "DDS_OctetSeq_get", CallingConvention = CallingConvention.Cdecl)]
-      internal static extern char get(in DDS_OctetSeq self, int i);
+      internal static extern byte get(in DDS_OctetSeq self, int i);
       [DllImport("nddsc", EntryPoint = "DDS_OctetSeq_unloan_and_finalize_w_memory_manager", CallingConvention = CallingConvention.Cdecl)]
       internal static extern DDS_Boolean unloan_and_finalize_w_memory_manager(ref DDS_OctetSeq self);
       public void Destroy()

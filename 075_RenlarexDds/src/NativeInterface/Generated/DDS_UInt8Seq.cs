@@ -79,7 +79,7 @@ namespace Renlarex.Dds.NativeInterface.Generated
         internal static extern global::System.IntPtr copy(ref Renlarex.Dds.NativeInterface.Generated.DDS_UInt8Seq self, in Renlarex.Dds.NativeInterface.Generated.DDS_UInt8Seq src);
 
         [global::System.Runtime.InteropServices.DllImport("nddsc", EntryPoint = "DDS_UInt8Seq_get", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
-        internal static extern char get(in Renlarex.Dds.NativeInterface.Generated.DDS_UInt8Seq self, int i);
+        internal static extern byte get(in Renlarex.Dds.NativeInterface.Generated.DDS_UInt8Seq self, int i);
 
         [global::System.Runtime.InteropServices.DllImport("nddsc", EntryPoint = "DDS_UInt8Seq_unloan_and_finalize_w_memory_manager", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         internal static extern Renlarex.Dds.NativeInterface.Helpers.DDS_Boolean unloan_and_finalize_w_memory_manager(ref Renlarex.Dds.NativeInterface.Generated.DDS_UInt8Seq self);

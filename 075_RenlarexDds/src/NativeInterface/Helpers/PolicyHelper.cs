@@ -168,9 +168,14 @@ namespace Renlarex.Dds.NativeInterface.Helpers
                 // pointer into the sequence.
                 var policyCount = GlobalHelpers.Dereference<DDS_QosPolicyCount>(policies.GetReference(i));
                 // Add throws on a duplicate key, so two entries naming the same policy fail the
-                // whole call. An invalid identifier gives a null key, which the dictionary also
-                // rejects.
-                builder.Add(GetPolicyTypeFromId(policyCount.policy_id), policyCount.count);
+                // whole call. An entry with the invalid identifier has no type and is skipped.
+                var policyType = GetPolicyTypeFromId(policyCount.policy_id);
+                if (policyType == null)
+                {
+                    continue;
+                }
+
+                builder.Add(policyType, policyCount.count);
             }
 
             return builder.ToImmutable();

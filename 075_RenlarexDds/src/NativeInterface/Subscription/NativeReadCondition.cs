@@ -74,7 +74,6 @@ namespace Renlarex.Dds.NativeInterface.Subscription {
                 // On any failure the native condition is deleted before rethrowing so it does not
                 // leak.
                 DestroyCondition(reader, nativeCondition);
-                DDS_DataReader.delete_readcondition(reader.Handle, nativeCondition);
                 throw;
             }  
         }

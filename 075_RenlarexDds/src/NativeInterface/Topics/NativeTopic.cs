@@ -27,6 +27,7 @@ namespace Renlarex.Dds.NativeInterface.Topics
         /// </summary>
         private static readonly TopicListenerForwarder listenerForwarder = new TopicListenerForwarder();
         private readonly NativeDomainParticipant participant;
+        private readonly Object managedTopic;
 
         public NativeTopic(NativeDomainParticipant participant,
                            String topicName,
@@ -35,6 +36,7 @@ namespace Renlarex.Dds.NativeInterface.Topics
                            Object managedTopic )
         {
             this.participant = participant;
+            this.managedTopic = managedTopic;
             using (CString nativeName = topicName)
             using (CString nativeTypeName = typeName)
             {
@@ -91,6 +93,7 @@ namespace Renlarex.Dds.NativeInterface.Topics
                            Object managedTopic)
         {
             this.participant = participant;
+            this.managedTopic = managedTopic;
             // Store the reference to the managed Topic
             NativeEntity.SetManagedEntity(nativeTopic, managedTopic);
             TopicDescription.StoreManagedEntity(GetTopicDescription(nativeTopic), managedTopic);
@@ -119,7 +122,7 @@ namespace Renlarex.Dds.NativeInterface.Topics
             {
                 // If the delete fails the topic still exists, so its description gets a managed
                 // link again to keep later lookups working.
-                TopicDescription.StoreManagedEntity(topicDescription, AsTopicDescription);
+                TopicDescription.StoreManagedEntity(topicDescription, managedTopic);
             }
             return error;
         }

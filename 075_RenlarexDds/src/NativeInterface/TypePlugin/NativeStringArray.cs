@@ -86,9 +86,10 @@ namespace Renlarex.Dds.NativeInterface.TypePlugin
                         {
                             throw new InvalidOperationException($"serialization failure: string length exceeds maximum ({maxStrLen})");
                         }
-                        // A lazily allocated element is sized to this item only, so a later longer
-                        // item relies on ToNative to handle the size.
-                        pData[i].Initialize(item.Length, true);
+                        // A lazily allocated element is sized to the maximum length, so a later
+                        // longer item still fits; an unbounded one is sized to this item, since
+                        // ToNative reallocates it.
+                        pData[i].Initialize(maxStrLen == Int32.MaxValue ? item.Length : maxStrLen, true);
                     }
                     pData[i].ToNative(item, maxStrLen);
                     ++i;

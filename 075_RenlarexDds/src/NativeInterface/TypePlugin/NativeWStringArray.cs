@@ -85,7 +85,7 @@ namespace Renlarex.Dds.NativeInterface.TypePlugin
                         {
                             throw new InvalidOperationException($"serialization failure: string length exceeds maximum ({maxStrLen})");
                         }
-                        pData[i].Initialize(item.Length, true);
+                        pData[i].Initialize(maxStrLen == Int32.MaxValue ? item.Length : maxStrLen, true);
                     }
                     pData[i].ToNative(item, maxStrLen);
                     ++i;

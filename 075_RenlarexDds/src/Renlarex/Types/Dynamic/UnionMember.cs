@@ -87,7 +87,10 @@ namespace Renlarex.Types.Dynamic
             hash.Add(this.Type);
             hash.Add(this.Id);
             hash.Add(this.IsExternal);
-            hash.Add(this.Labels);
+            foreach (var label in this.Labels ?? Enumerable.Empty<int>())
+            {
+                hash.Add(label);
+            }
             return hash.ToHashCode();
         }
 

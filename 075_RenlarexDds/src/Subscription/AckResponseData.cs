@@ -81,7 +81,9 @@ namespace Renlarex.Dds.Subscription
         public override int GetHashCode()
         {
             var hash = new HashCode();
-            hash.Add(Value);
+            foreach (var b in Value) {
+                hash.Add(b);
+            }
             return hash.ToHashCode();
         }
 

@@ -1254,6 +1254,8 @@ namespace Renlarex.Dds.Publication
             // This struct is only filled on the difference path. In print-all mode it is still
             // passed to finalize below.
             DDS_DataWriterQos nativeBaseQos = new DDS_DataWriterQos();
+            DDS_DataWriterQos.initialize(out nativeThis);
+            DDS_DataWriterQos.initialize(out nativeBaseQos);
 
             try
             {

@@ -1094,6 +1094,8 @@ public sealed class DataReaderQos : IEquatable<DataReaderQos>
         // them on every path, including when a print call throws.
         DDS_DataReaderQos native = default;
         DDS_DataReaderQos baseNative = default;
+        DDS_DataReaderQos.initialize(out native);
+        DDS_DataReaderQos.initialize(out baseNative);
         try
         {
             // The required text length is unknown until the native printer runs, so printing takes

@@ -181,32 +181,35 @@ namespace Renlarex.Dds.Topics
             return
                 Key.Equals(other.Key)
                 &&
-                UserData.Equals(other.UserData)
+                object.Equals(UserData, other.UserData)
                 &&
-                Property.Equals(other.Property)
+                object.Equals(Property, other.Property)
                 &&
-                RtpsProtocolVersion.Equals(other.RtpsProtocolVersion)
+                object.Equals(RtpsProtocolVersion, other.RtpsProtocolVersion)
                 &&
-                RtpsVendorId.Equals(other.RtpsVendorId)
+                object.Equals(RtpsVendorId, other.RtpsVendorId)
                 &&
                 DdsBuiltinEndpoints == other.DdsBuiltinEndpoints
                 &&
-                DefaultUnicastLocators.SequenceEqual(other.DefaultUnicastLocators)
+                ListsEqual(DefaultUnicastLocators, other.DefaultUnicastLocators)
                 &&
-                ProductVersion.Equals(other.ProductVersion)
+                object.Equals(ProductVersion, other.ProductVersion)
                 &&
-                ParticipantName.Equals(other.ParticipantName)
+                object.Equals(ParticipantName, other.ParticipantName)
                 &&
-                Partition.Equals(other.Partition)
+                object.Equals(Partition, other.Partition)
                 &&
                 DomainId == other.DomainId
                 &&
-                TransportInfos.SequenceEqual(other.TransportInfos)
+                ListsEqual(TransportInfos, other.TransportInfos)
                 &&
                 ReachabilityLeaseDuration.Equals(other.ReachabilityLeaseDuration)
                 &&
                 PartialConfiguration == other.PartialConfiguration;
         }
+
+        private static bool ListsEqual<T>(ImmutableList<T> a, ImmutableList<T> b)
+            => a == null || b == null ? ReferenceEquals(a, b) : a.SequenceEqual(b);
 
         /// <summary>
         /// Returns a string that represents the current object.

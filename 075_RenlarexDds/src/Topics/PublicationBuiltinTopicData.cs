@@ -289,63 +289,64 @@ namespace Renlarex.Dds.Topics
                 &&
                 TypeName == other.TypeName
                 &&
-                Durability.Equals(other.Durability)
+                object.Equals(Durability, other.Durability)
                 &&
-                DurabilityService.Equals(other.DurabilityService)
+                object.Equals(DurabilityService, other.DurabilityService)
                 &&
-                Deadline.Equals(other.Deadline)
+                object.Equals(Deadline, other.Deadline)
                 &&
-                LatencyBudget.Equals(other.LatencyBudget)
+                object.Equals(LatencyBudget, other.LatencyBudget)
                 &&
-                Liveliness.Equals(other.Liveliness)
+                object.Equals(Liveliness, other.Liveliness)
                 &&
-                Reliability.Equals(other.Reliability)
+                object.Equals(Reliability, other.Reliability)
                 &&
-                Lifespan.Equals(other.Lifespan)
+                object.Equals(Lifespan, other.Lifespan)
                 &&
-                UserData.Equals(other.UserData)
+                object.Equals(UserData, other.UserData)
                 &&
-                Ownership.Equals(other.Ownership)
+                object.Equals(Ownership, other.Ownership)
                 &&
-                OwnershipStrength.Equals(other.OwnershipStrength)
+                object.Equals(OwnershipStrength, other.OwnershipStrength)
                 &&
-                DestinationOrder.Equals(other.DestinationOrder)
+                object.Equals(DestinationOrder, other.DestinationOrder)
                 &&
-                Presentation.Equals(other.Presentation)
+                object.Equals(Presentation, other.Presentation)
                 &&
-                Partition.Equals(other.Partition)
+                object.Equals(Partition, other.Partition)
                 &&
-                TopicData.Equals(other.TopicData)
+                object.Equals(TopicData, other.TopicData)
                 &&
-                GroupData.Equals(other.GroupData)
+                object.Equals(GroupData, other.GroupData)
                 &&
-                Representation.Equals(other.Representation)
+                object.Equals(Representation, other.Representation)
                 &&
-                DataTags.Equals(other.DataTags)
+                object.Equals(DataTags, other.DataTags)
                 &&
                 object.Equals(DynamicType, other.DynamicType)
                 &&
                 PublisherKey.Equals(other.PublisherKey)
                 &&
-                Property.Equals(other.Property)
+                object.Equals(Property, other.Property)
                 &&
-                UnicastLocators.SequenceEqual(other.UnicastLocators)
+                (UnicastLocators == null ? other.UnicastLocators == null
+                    : other.UnicastLocators != null && UnicastLocators.SequenceEqual(other.UnicastLocators))
                 &&
                 VirtualGuid.Equals(other.VirtualGuid)
                 &&
-                Service.Equals(other.Service)
+                object.Equals(Service, other.Service)
                 &&
-                RtpsProtocolVersion.Equals(other.RtpsProtocolVersion)
+                object.Equals(RtpsProtocolVersion, other.RtpsProtocolVersion)
                 &&
                 RtpsVendorId.Equals(other.RtpsVendorId)
                 &&
-                ProductVersion.Equals(other.ProductVersion)
+                object.Equals(ProductVersion, other.ProductVersion)
                 &&
-                LocatorFilter.Equals(other.LocatorFilter)
+                object.Equals(LocatorFilter, other.LocatorFilter)
                 &&
                 DisablePositiveAcks == other.DisablePositiveAcks
                 &&
-                PublicationName.Equals(other.PublicationName);
+                object.Equals(PublicationName, other.PublicationName);
         }
 
         /// <summary>

@@ -179,20 +179,20 @@ namespace Renlarex.Dds.Topics
             return this.Key.Equals(other.Key)
                 && this.Name == other.Name
                 && this.TypeName == other.TypeName
-                && this.Durability.Equals(other.Durability)
-                && this.DurabilityService.Equals(other.DurabilityService)
-                && this.Deadline.Equals(other.Deadline)
-                && this.LatencyBudget.Equals(other.LatencyBudget)
-                && this.Liveliness.Equals(other.Liveliness)
-                && this.Reliability.Equals(other.Reliability)
-                && this.TransportPriority.Equals(other.TransportPriority)
-                && this.Lifespan.Equals(other.Lifespan)
-                && this.DestinationOrder.Equals(other.DestinationOrder)
-                && this.History.Equals(other.History)
-                && this.ResourceLimits.Equals(other.ResourceLimits)
-                && this.Ownership.Equals(other.Ownership)
-                && this.TopicData.Equals(other.TopicData)
-                && this.Representation.Equals(other.Representation);
+                && object.Equals(this.Durability, other.Durability)
+                && object.Equals(this.DurabilityService, other.DurabilityService)
+                && object.Equals(this.Deadline, other.Deadline)
+                && object.Equals(this.LatencyBudget, other.LatencyBudget)
+                && object.Equals(this.Liveliness, other.Liveliness)
+                && object.Equals(this.Reliability, other.Reliability)
+                && object.Equals(this.TransportPriority, other.TransportPriority)
+                && object.Equals(this.Lifespan, other.Lifespan)
+                && object.Equals(this.DestinationOrder, other.DestinationOrder)
+                && object.Equals(this.History, other.History)
+                && object.Equals(this.ResourceLimits, other.ResourceLimits)
+                && object.Equals(this.Ownership, other.Ownership)
+                && object.Equals(this.TopicData, other.TopicData)
+                && object.Equals(this.Representation, other.Representation);
         }
 
         /// <inheritdoc cref="object.ToString"/>

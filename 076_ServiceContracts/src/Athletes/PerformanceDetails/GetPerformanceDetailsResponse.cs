@@ -8,9 +8,9 @@ namespace ServiceContracts.Athletes.PerformanceDetails
     public class GetPerformanceDetailsResponse : SavePerformanceDetailsRequest
     {
         /// <summary>
-        /// Hides the inherited lists with members of the same name and type.
+        /// Redeclares the inherited lists with members of the same name and type, backed by the inherited storage.
         /// </summary>
-        public IList<PlannedElement> PlannedElementsFree { get; set; }
-        public IList<PlannedElement> PlannedElementsShort { get; set; }
+        public new IList<PlannedElement> PlannedElementsFree { get { return base.PlannedElementsFree; } set { base.PlannedElementsFree = value; } }
+        public new IList<PlannedElement> PlannedElementsShort { get { return base.PlannedElementsShort; } set { base.PlannedElementsShort = value; } }
     }
 }

@@ -129,19 +129,21 @@ namespace Simulator.Models
             while (_running)
             {
                 // Incoming data is read and discarded; a zero-byte read means the peer closed.
-                if (_client != null)
+                TcpClient client = _client;
+                if (client != null)
                 {
-                    byte[] bytes = new byte[_client.ReceiveBufferSize];
                     try
                     {
-                        int readByte = _client.Client.Receive(bytes);
+                        byte[] bytes = new byte[client.ReceiveBufferSize];
+                        int readByte = client.Client.Receive(bytes);
                         if (readByte <= 0)
                         {
                             DisposeClient();
                         }
                     }
-                    catch (SocketException)
+                    catch (Exception)
                     {
+                        // Also covers the client being closed by a failed Send on another thread.
                         DisposeClient();
                     }
                 }

@@ -137,7 +137,9 @@ namespace Simulator.ViewModels
       var parts = line.Substring(index + 2).Split(' ');
       if (parts.Length < 2)
         return MinDelay;
-      var dateTime = DateTime.ParseExact(parts[0].Trim() + " " + parts[1].Trim(), "yyyy.MM.dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
+      DateTime dateTime;
+      if (!DateTime.TryParseExact(parts[0].Trim() + " " + parts[1].Trim(), "yyyy.MM.dd HH:mm:ss.fff", CultureInfo.InvariantCulture, DateTimeStyles.None, out dateTime))
+        return MinDelay;
       // On the first line of a run, _lastDateTime is DateTime.MaxValue, so the difference is
       // negative and clamps to 0.
       var difference = (dateTime - _lastDateTime).TotalMilliseconds;
@@ -165,6 +167,7 @@ namespace Simulator.ViewModels
     /// </summary>
     private void HandleNextFile()
     {
+      _stop = true;
       _processLinesThread?.Abort();
       var directory = Path.GetDirectoryName(_fileName);
       var fileName = Path.GetFileNameWithoutExtension(_fileName);
@@ -183,6 +186,7 @@ namespace Simulator.ViewModels
 
     private void HandleOpenFile()
     {
+      _stop = true;
       _processLinesThread?.Abort();
       Text = string.Empty;
       var fileDialog = new OpenFileDialog
@@ -252,7 +256,13 @@ namespace Simulator.ViewModels
         lineNumber++;
         int delay = GetDelay(line);
         Text += "Delay: " + delay + " ms (" + lineNumber + "/" + _lines.Length + ")" + Environment.NewLine;
-        Thread.Sleep(delay);
+        try
+        {
+          Thread.Sleep(delay);
+        }
+        catch (ThreadInterruptedException)
+        {
+        }
         // Pause is checked after the delay, so the pending line is sent once playback resumes.
         if (_pause)
         {

@@ -8,6 +8,8 @@ namespace Simulator.Views
     /// </summary>
     public partial class SimulatorView : UserControl
     {
+        private bool _autoScroll = true;
+
         public SimulatorView()
         {
             InitializeComponent();
@@ -17,11 +19,18 @@ namespace Simulator.Views
         {
             ScrollViewer scrollViewer = sender as ScrollViewer;
 
-            // Acts only when the offset already matches the scrollable height, so a view scrolled
-            // up stays where it is.
-            if (scrollViewer != null && Math.Abs(scrollViewer.VerticalOffset - scrollViewer.ScrollableHeight) < double.Epsilon)
+            // Follows new content only when the offset matched the scrollable height before the
+            // content grew, so a view scrolled up stays where it is.
+            if (scrollViewer != null)
             {
-                scrollViewer.ScrollToEnd();
+                if (e.ExtentHeightChange == 0)
+                {
+                    _autoScroll = Math.Abs(scrollViewer.VerticalOffset - scrollViewer.ScrollableHeight) < double.Epsilon;
+                }
+                else if (_autoScroll)
+                {
+                    scrollViewer.ScrollToEnd();
+                }
             }
         }
     }

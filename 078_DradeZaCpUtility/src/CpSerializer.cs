@@ -71,14 +71,13 @@ namespace DradeZa.CpUtility
                 {
                     if (ValidateCorrectInterface(interfacetype))
                     {
-                        // This takes the first generic argument of the property type itself, so
-                        // section properties are expected to be declared as a one-argument generic
-                        // collection.
-                        var genericlisttype = property.PropertyType.GetGenericArguments()[0];
+                        // This takes the element type from the matched generic collection interface
+                        // of the property type.
+                        var genericlisttype = interfacetype.GetGenericArguments()[0];
 
                         // Element types from the core runtime library, such as List<string>, are
                         // not treated as sections. Only user-defined row types become sections.
-                        if (!genericlisttype.Module.ScopeName.Equals("CommonLanguageRuntimeLibrary") &&
+                        if (genericlisttype.Module != typeof(object).Module &&
                             !_cpSectionsPerDocumentProperties.Contains(property))
                         {
                             _cpSectionsPerDocumentProperties.Add(property);
@@ -142,11 +141,15 @@ namespace DradeZa.CpUtility
                 sb.Append("[" + propInfo.Name + "]");
                 sb.Append(Environment.NewLine);
 
-                // Only a property named "Version" gets a "VersNo=" value line. All other headers
-                // are followed only by a line break.
+                // A property named "Version" gets a "VersNo=" value line. All other headers get
+                // a value line keyed by their property name.
                 if (propInfo.Name.Equals("Version", StringComparison.InvariantCultureIgnoreCase))
                 {
                     sb.Append("VersNo=" + value);
+                }
+                else
+                {
+                    sb.Append(propInfo.Name + "=" + value);
                 }
 
                 sb.Append(Environment.NewLine);

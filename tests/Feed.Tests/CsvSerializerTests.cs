@@ -33,5 +33,14 @@ namespace Feed.Tests
             Assert.Equal("Name;Score;Jumps", withSport);
             Assert.Equal("Results.csv", csv.Filename);
         }
+
+        [Fact]
+        public void SerializeBodyOnly_WithoutBrackets_KeepsValueWithSemicolonInOneColumn()
+        {
+            var csv = new Csv<ResultRow>();
+            csv.DataList.Add(new ResultRow { Name = "Berg; Anna", Score = 1 });
+
+            Assert.Equal("\"Berg; Anna\";1,00" + System.Environment.NewLine, csv.SerializeBodyOnly());
+        }
     }
 }

@@ -252,8 +252,14 @@ namespace CsvSerializer.Dto
                 return $"{fieldBrackets}{((float)value).ToString(numFormat, info)}{fieldBrackets}";
             }
 
-            // Values go in as-is, so a ";" inside a value splits it into an extra column.
-            return $"{fieldBrackets}{value}{fieldBrackets}";
+            // Without brackets, a value containing ";" is quoted so it stays in one column.
+            var text = $"{value}";
+            if (string.IsNullOrEmpty(fieldBrackets) && text.Contains(";"))
+            {
+                return $"\"{text.Replace("\"", "\"\"")}\"";
+            }
+
+            return $"{fieldBrackets}{text}{fieldBrackets}";
         }
 
         #endregion

@@ -143,7 +143,7 @@ namespace DradeZa.Feed.DataImport.Infrastructure.Models
 
         /// <summary>
         /// Converts two-letter sport codes to their three-letter form, for example "BK" becomes
-        /// "BSK" and "GY" becomes "GYM". Only the ten sport-level codes are listed; discipline
+        /// "BSK" and "GY" becomes "GYM". Only the fourteen sport-level codes are listed; discipline
         /// codes such as "SWM" have no entry here, so a lookup for them finds nothing. "SK " keeps
         /// the same trailing space as in OrganizationSportRelation, so the two tables join on it
         /// exactly. "NE" is the only entry here whose federation row has no trailing comment.
@@ -160,6 +160,10 @@ namespace DradeZa.Feed.DataImport.Infrastructure.Models
             new SportCode("BS", "BSL"), // Bobsleigh (new code: BSL)
             new SportCode("VO", "VOL"), // Volleyball (new code: VOL)
             new SportCode("NE", "NEV"), // Nordic Combined (new code: NEV)
+            new SportCode("BT", "BTH"), // Biathlon (new code: BTH)
+            new SportCode("CU", "CUR"), // Curling (new code: CUR)
+            new SportCode("IH", "IHO"), // Ice Hockey (new code: IHO)
+            new SportCode("LG", "LUG"), // Luge (new code: LUG)
         };
 
         /// <summary>

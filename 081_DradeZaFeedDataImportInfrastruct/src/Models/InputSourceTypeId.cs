@@ -163,7 +163,7 @@ namespace DradeZa.Feed.DataImport.Infrastructure.Models
         /// Type of session that carries EUs
         /// Strings correspond to data type ODF.dt_code.sessiontype 
         /// </summary>
-        [Description("ODF_DT_CODES@Session Status")]
+        [Description("ODF_DT_CODES@Session Type")]
         OdfDtCodesSessionType = 38,
 
 

@@ -52,6 +52,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
         /// again by the reset-modification-indicator event so the next navigation reloads it.
         /// </summary>
         private bool _forceReload = true;
+        private int _loadVersion;
         public IClubProvider ClubProvider { get; set; }
         public bool IsLanrotroFeature { get; set; }
         public INationProvider NationProvider { get; set; }
@@ -240,7 +241,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
                 else
                 {
                     var result = await _peopleHub.Invoke<DeletePersonResponse>("DeletePerson",
-                                                                               new DeletePersonRequest {Id = person});
+                                                                               new DeletePersonRequest {Id = new ServiceContracts.Settings.Identifier {Id = person.Id}});
 
                     // A non-empty participation list means the server refused the delete; the
                     // person stays in the list and in the selection.
@@ -298,6 +299,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
                 PersonWrapperFactory.Dispose(peopleItem);
 
             People.Clear();
+            var version = ++_loadVersion;
             var request = new GetPeopleRequest
             {
                 Options = new ListOptionDto
@@ -312,6 +314,7 @@ namespace MelbeVex.Ui.People.ViewModels.People
             do
             {
                 response = await _peopleHub.Invoke<GetPeopleResponse>("GetPeople", request);
+                if (version != _loadVersion) return;
 
                 foreach (var person in response.People.Select(personDto => PersonWrapperFactory.Create(personDto, _additionalLanguage)))
                     People.Add(person);
@@ -394,9 +397,17 @@ namespace MelbeVex.Ui.People.ViewModels.People
                 case DialogResult.OK:
                 case DialogResult.Yes:
                     StatusBarHelper.ShowStatus("Importing Planned Elements...");
-                    var file = File.ReadAllText(openFileDialog.FileName);
+                    try
+                    {
+                        var file = File.ReadAllText(openFileDialog.FileName);
 
-                    await _isuCalcFsLegacyHub.Invoke<Response>("ImportFromIsuCalcFs", new ImportFromXmlRequest { ImportXml = file });
+                        await _isuCalcFsLegacyHub.Invoke<Response>("ImportFromIsuCalcFs", new ImportFromXmlRequest { ImportXml = file });
+                    }
+                    catch (Exception ex)
+                    {
+                        StatusBarHelper.ShowStatus($"Import failed: {ex.Message}", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
+                        return;
+                    }
 
                     StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Keep, ProgressBarAppearance.Hidden);
                     await GetAllItems();

@@ -127,6 +127,11 @@ namespace MelbeVex.Ui.People.ViewModels.Teams
             // Save and cancel are enabled only while the wrapper has unsaved edits.
             _save = new DelegateCommand(SaveItemToDatabase, () => IsDirty);
             _cancel = new DelegateCommand(HandleCancel, () => IsDirty);
+            DirtyChanged += (sender, args) =>
+            {
+                _save.RaiseCanExecuteChanged();
+                _cancel.RaiseCanExecuteChanged();
+            };
 
             _teamHub = factory.GetTeamHub();
 
@@ -171,7 +176,15 @@ namespace MelbeVex.Ui.People.ViewModels.Teams
         /// </summary>
         protected async void SaveItemToDatabase()
         {
-            await SaveTeam();
+            try
+            {
+                await SaveTeam();
+            }
+            catch (Exception ex)
+            {
+                // The edits stay dirty, so save remains available to try again.
+                System.Diagnostics.Trace.TraceError("Saving team failed: " + ex);
+            }
         }
 
         private void HandleCancel()

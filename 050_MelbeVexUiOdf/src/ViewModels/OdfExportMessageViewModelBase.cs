@@ -33,7 +33,6 @@ namespace MelbeVex.Ui.Odf.ViewModels
         private CategoryDto _selectedCategoryDto;
         private CompetitionDto _selectedCompetitionDto;
         private SegmentDto _selectedSegmentDto;
-        private bool _zipFileWritten;
         protected IHubProxy CompetitionHub;
         protected IHubProxy OdfExportHub;
         public IFileWrapper FileWrapper { get; set; }
@@ -173,9 +172,10 @@ namespace MelbeVex.Ui.Odf.ViewModels
 
         /// <summary>
         /// Builds the archive in memory and then writes it to baseFolder, followed by the
-        /// competition and optional category and segment subfolders.
+        /// competition and optional category and segment subfolders. Returns whether the archive
+        /// was written.
         /// </summary>
-        private void CreateZipFile(IEnumerable<OdfXmlDto> odfXmlDtoList, string subFolderName)
+        private bool CreateZipFile(IEnumerable<OdfXmlDto> odfXmlDtoList, string subFolderName)
         {
             StatusBarHelper.ShowStatus("Creating Zip file...", appearance: ProgressBarAppearance.Visible);
             // Fixed 50 percent; progress is not tied to the number of entries.
@@ -187,11 +187,10 @@ namespace MelbeVex.Ui.Odf.ViewModels
 
             // Stops without writing the archive when the directory check fails and notifies the
             // user.
-            _zipFileWritten = false;
             if (!FileWrapper.CheckDirectory(exportFolder))
             {
                 MessageBox.ShowUserNotification(MelbeVex.Ui.Infrastructure.Properties.Properties.Information,Odf.Properties.Resources.ExportNotSuccessfull);
-                return;
+                return false;
             }
 
             using (var memoryStream = StreamWrapper.GetMemoryStream())
@@ -232,9 +231,9 @@ namespace MelbeVex.Ui.Odf.ViewModels
                     memoryStream.CopyTo(fileStream);
                     fileStream.Close();
                 }
-                _zipFileWritten = true;
                 memoryStream.Close();
             }
+            return true;
         }
 
         private async void ExportAllCategoryXml()
@@ -259,9 +258,9 @@ namespace MelbeVex.Ui.Odf.ViewModels
             subFolderName.Append(Path.DirectorySeparatorChar);
             subFolderName.Append(RemoveIllegalFileNameChars(SelectedCategoryDto.Name));
 
-            CreateZipFile(output.OdfXmls, subFolderName.ToString());
+            var zipFileWritten = CreateZipFile(output.OdfXmls, subFolderName.ToString());
             StatusBarHelper.HideStatus();
-            if (_zipFileWritten)
+            if (zipFileWritten)
             {
                 ShowExportSuccessfully();
             }
@@ -282,9 +281,9 @@ namespace MelbeVex.Ui.Odf.ViewModels
             var output =
                 await OdfExportHub.Invoke<OdfExportXmlResponse>("ExportAllCompetitionOdfMessages", input);
             var safeCompetitionName = RemoveIllegalFileNameChars(output.CompetitionCode);
-            CreateZipFile(output.OdfXmls, safeCompetitionName);
+            var zipFileWritten = CreateZipFile(output.OdfXmls, safeCompetitionName);
             StatusBarHelper.HideStatus();
-            if (_zipFileWritten)
+            if (zipFileWritten)
             {
                 ShowExportSuccessfully();
             }
@@ -312,9 +311,9 @@ namespace MelbeVex.Ui.Odf.ViewModels
             subFolderName.Append(Path.DirectorySeparatorChar);
             subFolderName.Append(RemoveIllegalFileNameChars(SelectedSegmentDto.Name));
 
-            CreateZipFile(output.OdfXmls, subFolderName.ToString());
+            var zipFileWritten = CreateZipFile(output.OdfXmls, subFolderName.ToString());
             StatusBarHelper.HideStatus();
-            if (_zipFileWritten)
+            if (zipFileWritten)
             {
                 ShowExportSuccessfully();
             }

@@ -16,6 +16,8 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
     {
         private readonly BusNetworkManager _manager;
         private readonly WaitSetDataListener _listener;
+        // Concurrent, so the listener thread reads it without _lock, which Dispose holds while it
+        // waits for that thread.
         private readonly ConcurrentDictionary<AnyDataReader, AbstractSubscriber> _readerWrapperMap;
         private Renlarex.Dds.Subscription.Subscriber _subscriber;
         private readonly object _lock = new object();
@@ -126,7 +128,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
                             return;
                         }
 
-                        allSamples.AddRange(GetWrapper(dr)?.TakeSamples());
+                        allSamples.AddRange(_readerWrapperMap[dr]?.TakeSamples());
                     }
                 }
 
@@ -195,14 +197,8 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
                     hadNilInstanceHandles = true;
                 }
 
-                GetWrapper(si.DataReader).NotifySample(si);
+                _readerWrapperMap[si.DataReader].NotifySample(si);
             }
-        }
-
-        // Not under _lock: Dispose holds it while it waits for the listener thread that calls this.
-        private AbstractSubscriber GetWrapper(AnyDataReader dr)
-        {
-            return _readerWrapperMap[dr];
         }
         #endregion
     }

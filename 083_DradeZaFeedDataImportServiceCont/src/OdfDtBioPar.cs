@@ -108,9 +108,9 @@ public class
             }
             
 
-            // The match is case-insensitive, so "eb_socialmedia" also qualifies. GInterest itself
-            // is dereferenced without a null check.
-            var socialmedias2 = language.GInterest.ExtendedBios
+            // The match is case-insensitive, so "eb_socialmedia" also qualifies. A missing GInterest
+            // also yields null here.
+            var socialmedias2 = language.GInterest?.ExtendedBios
                 ?.Where(p => p.Type.Equals("EB_SOCIALMEDIA", StringComparison.InvariantCultureIgnoreCase))
                 .ToList();
 

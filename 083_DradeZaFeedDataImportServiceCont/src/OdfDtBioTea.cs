@@ -90,9 +90,9 @@ public class
         }
         else
         {
-            // Language and GInterest are dereferenced without null checks. Only entries of type
-            // EB_SOCIALMEDIA, in any letter case, are kept.
-            var extendedBios2 = codeSet.Language.GInterest.ExtendedBios
+            // Language is dereferenced without a null check; a missing GInterest yields null here.
+            // Only entries of type EB_SOCIALMEDIA, in any letter case, are kept.
+            var extendedBios2 = codeSet.Language.GInterest?.ExtendedBios
                 ?.Where(p => p.Type.Equals("EB_SOCIALMEDIA", StringComparison.InvariantCultureIgnoreCase))
                 .ToList();
 

@@ -111,14 +111,13 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             IList<string> disciplines = codeSet.Discipline.SeparateBy(',').ToList();
             foreach (string discipline in disciplines)
             {
-                // This comparison is exact and untrimmed, unlike the filter above, so a list like
-                // "ABC, DEF" links "ABC" but not " DEF", and a case mismatch links nothing.
-                if (discipline != this._discipline)
+                // SeparateBy trims each part; this comparison ignores case, like the filter above.
+                if (!discipline.Equals(this._discipline, StringComparison.OrdinalIgnoreCase))
                     continue;
 
                 // The node id is the discipline code followed by 31 dashes, e.g. "ABC" becomes
                 // "ABC" plus 31 '-' for a 34-character id.
-                string tournamentNodeId = $"{discipline}{'-'.Times(31)}";
+                string tournamentNodeId = $"{this._discipline}{'-'.Times(31)}";
 
                 MappingDelegateBuilder<Rel_TournamentNode_VenueLocation> collection2 = new(Log);
                 collection2

@@ -259,9 +259,9 @@ public class OdfDtCumulativeResult(
                 {
                     OdfDtRanking.HandleAthletes(bcr.Members, a, _isTest ?? false, Log);
 
-                    // Guides are handled in ascending numeric Order; an Order that is not an
-                    // integer makes int.Parse throw.
-                    foreach (var g in a._Items.AsEmptyInsteadOfNull().OrderBy(x => int.Parse(x.Order)))
+                    // Guides are handled in ascending numeric Order; a guide with a missing or
+                    // non-numeric Order is handled after the numbered ones.
+                    foreach (var g in a._Items.AsEmptyInsteadOfNull().OrderBy(x => int.TryParse(x.Order, out var guideOrder) ? guideOrder : int.MaxValue))
                     {
                         OdfDtRanking.HandleGuides(bcr.Members, g, _isTest ?? false, Log);
                     }

@@ -219,7 +219,7 @@ public class OdfDtMedalLists : OdfImplementation<OdfDtMedalLists>, IBaseDocument
                 // adds a second FUNCTION entry rather than replacing the first, so repeated
                 // imports stay idempotent.
                 if (od.Details.FirstOrDefault(d => d.Code.Equals("FUNCTION", StringComparison.OrdinalIgnoreCase)
-                                                   && d.Value.Equals(official.Function ?? string.Empty, StringComparison.OrdinalIgnoreCase)) == null)
+                                                   && (d.Value ?? string.Empty).Equals(official.Function ?? string.Empty, StringComparison.OrdinalIgnoreCase)) == null)
                 {
                     od.Details.Add(new() { Code = "FUNCTION", Value = official.Function });
                 }
@@ -247,8 +247,9 @@ public class OdfDtMedalLists : OdfImplementation<OdfDtMedalLists>, IBaseDocument
                 ad.Start.Bib = a.Bib;
                 OdfDtRanking.AddTestHintOfOrigin(ad, "athlete", _isTest ?? false);
                 // Items are processed by their numeric Order, so guides are handled in document
-                // sequence. int.Parse throws on a missing or non-numeric order.
-                foreach (var item in a._Items.AsEmptyInsteadOfNull().OrderBy(x => int.Parse(x.Order)))
+                // sequence. An item with a missing or non-numeric order is handled after the
+                // numbered ones.
+                foreach (var item in a._Items.AsEmptyInsteadOfNull().OrderBy(x => int.TryParse(x.Order, out var itemOrder) ? itemOrder : int.MaxValue))
                 {
                     if (!string.IsNullOrWhiteSpace(item.GuideID))
                     {

@@ -223,9 +223,8 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                         if (athlete != null)
                         {
                             // Guides are handled in ascending numeric order. A guide whose Order
-                            // is not an integer makes int.Parse throw, even though HandleGuides
-                            // itself tolerates an unparsable order.
-                            foreach (GuideType guide in athlete._Items.AsEmptyInsteadOfNull().OrderBy(x => int.Parse(x.Order)))
+                            // is missing or not an integer is handled after the numbered ones.
+                            foreach (GuideType guide in athlete._Items.AsEmptyInsteadOfNull().OrderBy(x => int.TryParse(x.Order, out var guideOrder) ? guideOrder : int.MaxValue))
                                 HandleGuides(completeResult.Members, guide, _isTest.GetValueOrDefault(), Log);
                         }
                     }

@@ -283,9 +283,9 @@ public class OdfDtResultAnalysis : OdfImplementation<OdfDtResultAnalysis>,
                                                     isTest: _isTest ?? false,
                                                     log: Log);
 
-                        // Guides are handled in ascending Order. int.Parse throws when a guide's
-                        // Order is missing or not numeric.
-                        foreach (GuideType? guide in athlete._Items.AsEmptyInsteadOfNull().OrderBy(x => int.Parse(x.Order)))
+                        // Guides are handled in ascending Order. A guide whose Order is missing or
+                        // not numeric is handled after the numbered ones.
+                        foreach (GuideType? guide in athlete._Items.AsEmptyInsteadOfNull().OrderBy(x => int.TryParse(x.Order, out var guideOrder) ? guideOrder : int.MaxValue))
                         {
                             OdfDtRanking.HandleGuides(list: baseCompleteResult.Members,
                                                       guide: guide,

@@ -88,10 +88,9 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 .MapString(p => p.FormattedName.TVName.LongName, codeSet.TVTeamName)
                 .MapUnchecked(p =>
                     {
-                        // A team counts as current unless its status is "HISTORICAL" (case
-                        // ignored). The participant switch below matches the exact code "HIS"
-                        // instead, so the two checks can disagree for the same entry.
-                        p.IsCurrent = codeSet.Status == null || !codeSet.Status.Equals("HISTORICAL", StringComparison.InvariantCultureIgnoreCase);
+                        // A team counts as current unless its status is the exact code "HIS",
+                        // matching the participant switch below.
+                        p.IsCurrent = codeSet.Status != "HIS";
                     }
                 );
             UpdateOrDelete(mappingTeam, importResult, crudState);

@@ -180,9 +180,12 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 }
 
                 // Existing records are loaded once per broken record. Because different record
-                // codes can resolve to the same event, each broken record checks its own list
-                // against what it imports.
-                var existingRecords = PublisherManager.QueryHandler.Where<ServiceContract.Record>(r => r.TournamentNodeId == tournamentNodeId).ToList();
+                // codes can resolve to the same event, only records linked to this broken record's
+                // code are loaded, and each broken record checks its own list against what it
+                // imports.
+                string brokenRecordCode = brokenRecord.Code;
+                var ownRecordIds = new HashSet<string>(PublisherManager.QueryHandler.Where<ServiceContract.Rel_Record_RecordCategory>(l => l.RecordCategoryId == brokenRecordCode).ToList().Select(l => l.RecordId));
+                var existingRecords = PublisherManager.QueryHandler.Where<ServiceContract.Record>(r => r.TournamentNodeId == tournamentNodeId).ToList().Where(r => ownRecordIds.Contains(r.RecordId)).ToList();
                 foreach (BrokenRecordTypeType recordType in brokenRecord.RecordType.AsEmptyInsteadOfNull())
                 {
                     // Entries are processed in ascending Order. A record type with no data entries
@@ -215,8 +218,8 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 }
 
                 // Only records still left in the list reach this point, meaning ones under this
-                // event that the document no longer reports. Their category link is deleted before
-                // the record itself is removed.
+                // event and record code that the document no longer reports. Their category link
+                // is deleted before the record itself is removed.
                 if (existingRecords.Any())
                 {
                     foreach (var record in existingRecords)
@@ -302,7 +305,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // CREW/ID detail that carries the athlete's code and order.
             if (competitorRecordData != null && competitorRecordData.Type == "T")
             {
-                foreach (var at in competitorRecordData.Composition.Athlete ?? new System.Collections.ObjectModel.Collection<AthleteRecordBrokenType>())
+                foreach (var at in competitorRecordData.Composition?.Athlete ?? new System.Collections.ObjectModel.Collection<AthleteRecordBrokenType>())
                 {
                     b.MapListBaseExtension(p => p.Details, new ServiceContract.BaseExtension() { ParticipantId = at.Code, Pos = at.Order, Code = "CREW", Type = "ID" });
                 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace DradeZa.Feed.Extensions.Odf.Dalvatix.Model;
@@ -12,7 +13,7 @@ public abstract class OdfTypeConverter
     #region Constants
     public const string ODF_DATE_FORMAT  = "yyyy-MM-dd";
     public const string ODF_DATE_PATTERN = "[0-9]{4}[\\-]{1}[0-9]{2}[\\-]{1}[0-9]{2}";
-    public const string ODF_TIME_FORMAT  = "hhmmssfff";
+    public const string ODF_TIME_FORMAT  = "HHmmssfff";
     public const string ODF_TIME_PATTERN = "[0-9]{9}";
     #endregion
 
@@ -36,7 +37,7 @@ public abstract class OdfTypeConverter
     {
         // Produces four-digit year, month and day joined by hyphens, which the pattern below then
         // checks.
-        var formattedValue = value.ToString(ODF_DATE_FORMAT);
+        var formattedValue = value.ToString(ODF_DATE_FORMAT, CultureInfo.InvariantCulture);
 
         if (!_dateRegex.IsMatch(formattedValue))
         {

@@ -47,8 +47,7 @@ namespace DradeZa.Feed.ServiceContract
             {
                 sample.Number = Number.FromNative();
                 sample.Line = Line.FromNative();
-                // In keys-only mode only Number and Line are read, even though the type
-                // description marks neither of them as a key.
+                // In keys-only mode only the key members Number and Line are read.
                 if (keysOnly)
                 {
                     return;
@@ -123,8 +122,8 @@ namespace DradeZa.Feed.ServiceContract
                     Dds.ServiceEnvironment.Instance.Internal.GetTypeFactory(isPublic);
                 TypeSupportFactory tsFactory = Dds.ServiceEnvironment.Instance.Internal.TypeSupportFactory;
 
-                // Number and Line are flagged optional in the type description, while ToNative
-                // still rejects them when null.
+                // StructMember takes its flags as isExternal, isKey, isOptional, in that order, so
+                // Number and Line are declared as non-optional keys; ToNative rejects them when null.
                 XTypes.Dynamic.StructMember[] members = new XTypes.Dynamic.StructMember[]
                 {
                     new XTypes.Dynamic.StructMember(

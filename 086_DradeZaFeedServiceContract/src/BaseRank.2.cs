@@ -92,8 +92,9 @@ namespace DradeZa.Feed.ServiceContract
                     Dds.ServiceEnvironment.Instance.Internal.GetTypeFactory(isPublic);
                 TypeSupportFactory tsFactory = Dds.ServiceEnvironment.Instance.Internal.TypeSupportFactory;
 
-                // IsEqual and IsPhoto are declared with isShared true, which matches their
-                // optional storage in BaseRankUnmanaged.
+                // StructMember takes its flags as isExternal, isKey, isOptional, in that order, so
+                // IsEqual and IsPhoto are declared optional, which matches their optional storage in
+                // BaseRankUnmanaged.
                 XTypes.Dynamic.StructMember[] members = new XTypes.Dynamic.StructMember[]
                 {
                     new XTypes.Dynamic.StructMember(

@@ -110,8 +110,9 @@ namespace DradeZa.Feed.ServiceContract
                     Dds.ServiceEnvironment.Instance.Internal.GetTypeFactory(isPublic);
                 TypeSupportFactory tsFactory = Dds.ServiceEnvironment.Instance.Internal.TypeSupportFactory;
 
-                // Both ids are flagged optional in the description, yet ToNative throws when
-                // either is null.
+                // StructMember takes its flags as isExternal, isKey, isOptional, in that order, so
+                // both ids are declared as non-optional keys and IsEqualled as optional; ToNative
+                // throws when either id is null.
                 XTypes.Dynamic.StructMember[] members = new XTypes.Dynamic.StructMember[]
                 {
                     new XTypes.Dynamic.StructMember(

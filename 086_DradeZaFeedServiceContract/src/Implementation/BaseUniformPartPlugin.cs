@@ -44,7 +44,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation
             sample.Code = Code;
             sample.Person = Person;
             // Code and Person alone are converted on a keys-only pass. They are the members
-            // flagged isOptional: true in the type.
+            // flagged isKey: true in the type.
             if (keysOnly)
             {
                 return;
@@ -107,15 +107,15 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     name: "Code",
                     type: BaseUniformPartCodeKindSupport.Instance.GetDynamicTypeInternal(isPublic),
                     id: 0,
-                    isKey: false,
-                    isOptional: true,
+                    isKey: true,
+                    isOptional: false,
                     isExternal: false),
                 new StructMember(
                     name: "Person",
                     type: BaseUniformPartPersonKindSupport.Instance.GetDynamicTypeInternal(isPublic),
                     id: 1,
-                    isKey: false,
-                    isOptional: true,
+                    isKey: true,
+                    isOptional: false,
                     isExternal: false),
                 new StructMember(
                     name: "Color",

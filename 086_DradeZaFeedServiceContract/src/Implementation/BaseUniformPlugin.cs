@@ -44,7 +44,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation
         {
             sample.Number = Number;
             // Number is the only member converted on a keys-only pass. It is also the member
-            // flagged isOptional: true in the type below, so keep the two in step.
+            // flagged isKey: true in the type below, so keep the two in step.
             if (keysOnly)
             {
                 return;
@@ -83,7 +83,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation
         
 
         /// <summary>
-        /// The true argument matches the other plugins whose types flag a member isOptional: true.
+        /// The true argument matches the other plugins whose types flag a member isKey: true.
         /// </summary>
         internal BaseUniformPlugin() : base(
             "global::DradeZa.Feed.ServiceContract.BaseUniform",
@@ -102,8 +102,8 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     name: "Number",
                     type: typeFactory.GetPrimitiveType<Int32>(),
                     id: 0,
-                    isKey: false,
-                    isOptional: true,
+                    isKey: true,
+                    isOptional: false,
                     isExternal: false),
                 new StructMember(
                     name: "Parts",

@@ -100,15 +100,15 @@ namespace DradeZa.Feed.ServiceContract.Implementation
             TypeSupportFactory typeSupportFactory =
                 ServiceEnvironment.Instance.Internal.TypeSupportFactory;
             
-            // Unit is flagged isOptional: true, matching its place before the keysOnly return in
+            // Unit is flagged isKey: true, matching its place before the keysOnly return in
             // ToNative and FromNative.
             StructMember[] topicTypeStructMembers = {
                 new StructMember(
                     name: "Unit",
                     type: typeFactory.CreateString(10),
                     id: 0,
-                    isKey: false,
-                    isOptional: true,
+                    isKey: true,
+                    isOptional: false,
                     isExternal: false),
                 new StructMember(
                     name: "Value",

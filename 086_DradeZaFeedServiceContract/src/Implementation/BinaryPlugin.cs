@@ -60,7 +60,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation
         public void FromNative(Binary sample, bool keysOnly = false)
         {
             // The four id strings are the only members read on a keys-only request. They are also
-            // the members flagged isOptional: true in the type.
+            // the members flagged isKey: true in the type.
             sample.CodeId = CodeId.FromNative();
             sample.SubcodeId = SubcodeId.FromNative();
             sample.TypeId = TypeId.FromNative();
@@ -148,7 +148,7 @@ namespace DradeZa.Feed.ServiceContract.Implementation
         
 
         /// <summary>
-        /// The true argument matches the other plugins whose types flag members isOptional: true.
+        /// The true argument matches the other plugins whose types flag members isKey: true.
         /// </summary>
         internal BinaryPlugin() : base(
             "global::DradeZa.Feed.ServiceContract.Binary",
@@ -188,29 +188,29 @@ namespace DradeZa.Feed.ServiceContract.Implementation
                     name: "CodeId",
                     type: typeFactory.CreateString(32),
                     id: 3,
-                    isKey: false,
-                    isOptional: true,
+                    isKey: true,
+                    isOptional: false,
                     isExternal: false),
                 new StructMember(
                     name: "SubcodeId",
                     type: typeFactory.CreateString(20),
                     id: 4,
-                    isKey: false,
-                    isOptional: true,
+                    isKey: true,
+                    isOptional: false,
                     isExternal: false),
                 new StructMember(
                     name: "TypeId",
                     type: typeFactory.CreateString(20),
                     id: 5,
-                    isKey: false,
-                    isOptional: true,
+                    isKey: true,
+                    isOptional: false,
                     isExternal: false),
                 new StructMember(
                     name: "SubtypeId",
                     type: typeFactory.CreateString(20),
                     id: 6,
-                    isKey: false,
-                    isOptional: true,
+                    isKey: true,
+                    isOptional: false,
                     isExternal: false),
                 new StructMember(
                     name: "Payloads",

@@ -72,9 +72,9 @@ namespace DradeZa.Feed.Validator.Infrastructure.Configuration
         // ITopicValidatorConfiguration
         public PropertyRule GetPropertyRules(string propertyName)
         {
-            // Property names match ignoring case. SingleOrDefault throws if two rules share a
-            // name, which CopyProperty can produce when the target already exists.
-            var prop = this.PropertyRules?.Where(p => p.PropertyName.Equals(propertyName, StringComparison.InvariantCultureIgnoreCase)).Select(p => p).SingleOrDefault();
+            // Property names match ignoring case. If two rules share a name, which CopyProperty can
+            // produce when the target already exists, the first one is returned.
+            var prop = this.PropertyRules?.Where(p => p.PropertyName.Equals(propertyName, StringComparison.InvariantCultureIgnoreCase)).Select(p => p).FirstOrDefault();
             return prop;
         }
 

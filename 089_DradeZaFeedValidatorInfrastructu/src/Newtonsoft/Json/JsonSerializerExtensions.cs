@@ -22,7 +22,7 @@ namespace Newtonsoft.Json
 
             using (var memoryStream = new MemoryStream())
             {
-                using (var streamWriter = new JsonTextWriter(new StreamWriter(memoryStream, Encoding.UTF8)))
+                using (var streamWriter = new JsonTextWriter(new StreamWriter(memoryStream, new UTF8Encoding(false))))
                 {
                     // Passing typeof(T) serializes by the declared type, not the runtime type of
                     // the item.

@@ -80,6 +80,10 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.CollectionUtils
 		{
 			lock (_dictionariesModificationLock)
 			{
+				foreach (TValue item in _reverseCache.Keys)
+				{
+					DetachPropertyChanged(item);
+				}
 				_cache.Clear();
 				_reverseCache.Clear();
 

@@ -133,10 +133,14 @@ namespace DradeZa.Calvilia.DataTransform.ModelTransformation.ClientLib.IndexedCo
         {
             lock (_dictionariesModificationLock)
             {
+                foreach (var item in _reverseCache.Keys)
+                {
+                    DetachPropertyChanged(item);
+                }
                 _cache.Clear();
                 _reverseCache.Clear();
-                // Only the index is rebuilt. Property handlers on items that left the collection
-                // are not detached by Reset.
+                // The index is rebuilt. Property handlers on previously indexed items were
+                // detached above and are attached again for items still in the collection.
                 Index(_underlyingCollection);
             }
         }

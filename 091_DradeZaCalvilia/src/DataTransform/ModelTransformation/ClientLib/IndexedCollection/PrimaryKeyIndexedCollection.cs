@@ -121,6 +121,10 @@ namespace DradeZa.Calvilia.DataTransform.ModelTransformation.ClientLib.IndexedCo
         {
             lock (_dictionariesModificationLock)
             {
+                foreach (var item in _reverseCache.Keys)
+                {
+                    DetachPropertyChanged(item);
+                }
                 _cache.Clear();
                 _reverseCache.Clear();
                 Index(_underlyingCollection);
@@ -209,9 +213,18 @@ namespace DradeZa.Calvilia.DataTransform.ModelTransformation.ClientLib.IndexedCo
             if (_keyPropertyNames.Contains(e.PropertyName) && sender is TValue item)
             {
                 // If the new key is already used by another item, Index throws after DeIndex has
-                // run, and the item is left out of the index.
+                // run, and the item is left out of the index. Its handler is attached again so a
+                // later key change re-indexes it.
                 DeIndex(item);
-                Index(item);
+                try
+                {
+                    Index(item);
+                }
+                catch (InvalidOperationException)
+                {
+                    AttachPropertyChanged(item);
+                    throw;
+                }
             }
         }
 

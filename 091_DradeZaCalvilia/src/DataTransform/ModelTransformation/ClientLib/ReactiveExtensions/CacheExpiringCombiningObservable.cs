@@ -4,6 +4,7 @@ using System;
 using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
+using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using DradeZa.Calvilia.Base.Utility;
 
@@ -91,8 +92,16 @@ namespace DradeZa.Calvilia.DataTransform.ModelTransformation.ClientLib.ReactiveE
 			// A Subject does not replay, so subscribers receive only results emitted after they
 			// subscribe.
 			_observableImplementation = new Subject<ItemizedCollectionChangedEventArgs<TResult>>();
-			_firstSubscription = first.Subscribe(UpdateFirstCache, OnCompleted);
-			_secondSubscription = second.Subscribe(UpdateSecondCache, OnCompleted);
+			var gate = new object();
+			_firstSubscription = first.Synchronize(gate).Subscribe(UpdateFirstCache, OnError, OnCompleted);
+			_secondSubscription = second.Synchronize(gate).Subscribe(UpdateSecondCache, OnError, OnCompleted);
+		}
+
+		private void OnError(Exception error)
+		{
+			_observableImplementation.OnError(error);
+
+			DisposeSubscriptions();
 		}
 
 		/// <summary>

@@ -93,8 +93,14 @@ namespace DradeZa.Calvilia.DataTransform.ModelTransformation.ClientLib.ReactiveE
 			// subscribe.
 			_observableImplementation = new Subject<ItemizedCollectionChangedEventArgs<TResult>>();
 			var gate = new object();
-			_firstSubscription = first.Synchronize(gate).Subscribe(UpdateFirstCache, OnError, OnCompleted);
-			_secondSubscription = second.Synchronize(gate).Subscribe(UpdateSecondCache, OnError, OnCompleted);
+			_firstSubscription = first.Synchronize(gate).Subscribe(
+				item => { try { UpdateFirstCache(item); } catch(Exception e) { OnError(e); } },
+				OnError,
+				OnCompleted);
+			_secondSubscription = second.Synchronize(gate).Subscribe(
+				item => { try { UpdateSecondCache(item); } catch(Exception e) { OnError(e); } },
+				OnError,
+				OnCompleted);
 		}
 
 		private void OnError(Exception error)

@@ -88,13 +88,26 @@ namespace DradeZa.Calvilia.DataTransform.ModelTransformation.ClientLib.ReactiveE
 
 			_observableImplementation = new Subject<TResult>();
 			// Either source completing ends the output and releases both subscriptions.
-			_firstSubscription = first.Subscribe(UpdateFirstCache, OnCompleted);
-			_secondSubscription = second.Subscribe(UpdateSecondCache, OnCompleted);
+			_firstSubscription = first.Subscribe(
+				item => { try { UpdateFirstCache(item); } catch(Exception e) { OnError(e); } },
+				OnError,
+				OnCompleted);
+			_secondSubscription = second.Subscribe(
+				item => { try { UpdateSecondCache(item); } catch(Exception e) { OnError(e); } },
+				OnError,
+				OnCompleted);
 		}
 
 		private void OnCompleted()
 		{
 			_observableImplementation.OnCompleted();
+
+			DisposeSubscriptions();
+		}
+
+		private void OnError(Exception error)
+		{
+			_observableImplementation.OnError(error);
 
 			DisposeSubscriptions();
 		}

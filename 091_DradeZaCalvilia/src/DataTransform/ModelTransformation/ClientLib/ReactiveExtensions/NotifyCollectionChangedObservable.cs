@@ -130,9 +130,9 @@ namespace DradeZa.Calvilia.DataTransform.ModelTransformation.ClientLib.ReactiveE
         {
             if (disposing)
             {
-                // Only the subject is disposed. The CollectionChanged handler stays attached, so
-                // after this a collection change that reaches OnNext on the disposed subject
-                // throws ObjectDisposedException.
+                // The CollectionChanged handler is detached before the subject is disposed, so
+                // later collection changes no longer reach the disposed subject.
+                _underlyingCollection.CollectionChanged -= UnderlyingCollection_OnCollectionChanged;
                 _observableImplementation.Dispose();
             }
         }

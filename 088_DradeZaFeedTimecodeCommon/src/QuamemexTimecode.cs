@@ -78,7 +78,7 @@ namespace DradeZa.Feed.Timecode.Common
                 {
                     throw new InvalidTimecodeException("Segments value can't be negative");
                 }
-                // Upper bound uses the exact rate, so 29.94 Hz allows segments 0..29 and
+                // Upper bound uses the exact rate, so 29.97 Hz allows segments 0..29 and
                 // interlaced 59.94 allows 0..59, matching the ceiled count.
                 if (this.Resolution.IsInterlaced())
                 {

@@ -43,7 +43,7 @@ namespace DradeZa.Feed.Timecode.Common
 
         public QuamemexTimecode FromSegmentsCount(int segmentsCount)
         {
-            // Counting uses the ceiled rate, so 29.94 counts as 30 and 59.94 as 60 segments per
+            // Counting uses the ceiled rate, so 29.97 counts as 30 and 59.94 as 60 segments per
             // second; SegmentsCount uses the same rule, which keeps the two inverse.
             double ceiledFramesPerSecond = Math.Ceiling(Framerate.ConvertToFramerateValue());
             int hours = 0;

@@ -83,7 +83,7 @@ namespace DradeZa.Quamemex.Tools.Timecode
                 if (value < 0) throw new InvalidTimecodeException("Segments value can't be negative");
                 if (Resolution.IsInterlaced())
                 {
-                    // The upper limit uses the unrounded rate, so at 29.94 Hz interlaced the range
+                    // The upper limit uses the unrounded rate, so at 29.97 Hz interlaced the range
                     // is 0 to 59, matching the rounded 60 used in SegmentsCount.
                     if (value < Framerate.ConvertToFramerateValue() * 2d)
                     {

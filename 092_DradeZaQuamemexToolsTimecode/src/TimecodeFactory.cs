@@ -46,7 +46,7 @@ namespace DradeZa.Quamemex.Tools.Timecode
 
         public QuamemexTimecode FromSegmentsCount(int segmentsCount)
         {
-            // Fractional rates are rounded up before use, so 29.94 counts as 30 frames per second;
+            // Fractional rates are rounded up before use, so 29.97 counts as 30 frames per second;
             // with interlacing that is 60 segments per second.
             double framerate = Math.Ceiling(Framerate.ConvertToFramerateValue());
             int segmentsOffset = 0;

@@ -18,7 +18,7 @@ namespace DradeZa.Feed.Timecode.Common.BroadcastStandards
                 case BroadcastFramerate.FrameRate30M:
                     // Fractional rates are ceiled when counting segments but used exactly for the
                     // segment limit check.
-                    return 29.94;
+                    return 29.97;
 
                 case BroadcastFramerate.FrameRate50:
                     return 50;
@@ -50,7 +50,7 @@ namespace DradeZa.Feed.Timecode.Common.BroadcastStandards
         [Description("30 Hz")]
         FrameRate30 = 2,
 
-        [Description("29.94 Hz")]
+        [Description("29.97 Hz")]
         FrameRate30M = 3,
 
         [Description("50 Hz")]

@@ -52,7 +52,7 @@ namespace DradeZa.Quamemex.Tools.Timecode.BroadcastStandards
         [Description("Invalid Framerate")] FrameRateInvalid,
         [Description("25 Hz")] FrameRate25,
         [Description("30 Hz")] FrameRate30,
-        [Description("29.94 Hz")] FrameRate30M,
+        [Description("29.97 Hz")] FrameRate30M,
         [Description("50 Hz")] FrameRate50,
         [Description("59.94 Hz")] FrameRate60M,
         [Description("60 Hz")] FrameRate60,
@@ -70,7 +70,7 @@ namespace DradeZa.Quamemex.Tools.Timecode.BroadcastStandards
             {
                 case BroadcastFramerate.FrameRate25: return 25d;
                 case BroadcastFramerate.FrameRate30: return 30d;
-                case BroadcastFramerate.FrameRate30M: return 29.94d;
+                case BroadcastFramerate.FrameRate30M: return 29.97d;
                 case BroadcastFramerate.FrameRate50: return 50d;
                 case BroadcastFramerate.FrameRate60M: return 59.94d;
                 case BroadcastFramerate.FrameRate60: return 60d;

@@ -86,6 +86,107 @@ namespace Feed.Tests.OdfImport
             Assert.Equal(new[] { "Venue.CIS", "Location.ICE" }, venues);
         }
 
+        private const string ParticipantBiographyDocument =
+            "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+            "<OdfBody CompetitionCode=\"OWG2022\" DocumentCode=\"SKT-------------------------------\" DocumentSubcode=\"1234567\" DocumentType=\"DT_BIO_PAR\" Version=\"1\" FeedFlag=\"P\" Date=\"2022-02-01\" Time=\"120000000\" LogicalDate=\"2022-02-01\" Source=\"SKTOVR1\">\n" +
+            "  <Competition>\n" +
+            "    <ParticipantBiography Code=\"1234567\">\n" +
+            "      <Language Language=\"ENG\" />\n" +
+            "    </ParticipantBiography>\n" +
+            "  </Competition>\n" +
+            "</OdfBody>\n";
+
+        [Fact]
+        public void Participant_biography_without_interest_section_is_imported()
+        {
+            var publishHandler = new RecordingPublishHandler();
+            using var import = new DocumentImport(CreateConfiguration(publishHandler));
+
+            var result = import.Import("DT_BIO_PAR.xml", Encoding.UTF8.GetBytes(ParticipantBiographyDocument));
+
+            Assert.True(result.Success, result.ErrorDescription);
+            Assert.Single(publishHandler.Published.OfType<Person>(), p => p.PersonId == "1234567");
+        }
+
+        private const string LocationCodesDocument =
+            "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+            "<OdfBody CompetitionCode=\"OWG2022\" DocumentCode=\"GEN-------------------------------\" DocumentType=\"DT_CODES\" DocumentSubtype=\"LOCATION\" Version=\"1\" FeedFlag=\"P\" Date=\"2022-02-01\" Time=\"120000000\" LogicalDate=\"2022-02-01\" Source=\"SKTOVR1\">\n" +
+            "  <Competition>\n" +
+            "    <CodeSet Code=\"ICE\" Discipline=\"STK,skt\" VenueCode=\"CIS\" Competition=\"Y\">\n" +
+            "      <Language Language=\"ENG\" Description=\"Ice Rink\" />\n" +
+            "    </CodeSet>\n" +
+            "  </Competition>\n" +
+            "</OdfBody>\n";
+
+        [Fact]
+        public void Location_listing_the_discipline_in_other_case_is_linked_to_the_discipline_node()
+        {
+            var publishHandler = new RecordingPublishHandler();
+            using var import = new DocumentImport(CreateConfiguration(publishHandler));
+
+            var result = import.Import("DT_CODES_LOCATION.xml", Encoding.UTF8.GetBytes(LocationCodesDocument));
+
+            Assert.True(result.Success, result.ErrorDescription);
+            var link = Assert.Single(publishHandler.Published.OfType<Rel_TournamentNode_VenueLocation>());
+            Assert.Equal("Location.ICE", link.VenueLocationId);
+            Assert.Equal("OG;2022;OWG2022;SKT;;;;;", link.TournamentNodeId);
+        }
+
+        // The same team wins two medals, so its official is met twice; the official has no
+        // function and the athlete's second guide has no order.
+        private const string MedallistsDocument =
+            "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+            "<OdfBody CompetitionCode=\"OWG2022\" DocumentCode=\"SKT-------------------------------\" DocumentType=\"DT_MEDALLISTS\" Version=\"1\" FeedFlag=\"P\" Date=\"2022-02-01\" Time=\"120000000\" LogicalDate=\"2022-02-01\" Source=\"SKTOVR1\">\n" +
+            "  <Competition>\n" +
+            "    <Medal Code=\"ME_GOLD\">\n" +
+            "      <Competitor Code=\"T1\" Type=\"T\">\n" +
+            "        <Officials><Official Code=\"C1\" /></Officials>\n" +
+            "        <Composition><Athlete Code=\"A1\"><Guide GuideID=\"G1\" Order=\"1\" /><Guide GuideID=\"G2\" /></Athlete></Composition>\n" +
+            "      </Competitor>\n" +
+            "    </Medal>\n" +
+            "    <Medal Code=\"ME_SILVER\">\n" +
+            "      <Competitor Code=\"T1\" Type=\"T\">\n" +
+            "        <Officials><Official Code=\"C1\" /></Officials>\n" +
+            "      </Competitor>\n" +
+            "    </Medal>\n" +
+            "  </Competition>\n" +
+            "</OdfBody>\n";
+
+        [Fact]
+        public void Medallists_with_an_official_without_function_and_a_guide_without_order_are_imported()
+        {
+            var publishHandler = new RecordingPublishHandler();
+            using var import = new DocumentImport(CreateConfiguration(publishHandler));
+
+            var result = import.Import("DT_MEDALLISTS.xml", Encoding.UTF8.GetBytes(MedallistsDocument));
+
+            Assert.True(result.Success, result.ErrorDescription);
+            var team = Assert.Single(Assert.Single(publishHandler.Published.OfType<Result>()).Results);
+            var official = Assert.Single(team.Members, m => m.ParticipantId == "C1");
+            Assert.Single(official.Details, d => d.Code == "FUNCTION");
+            Assert.Contains(team.Members, m => m.ParticipantId == "G2" && m.ParticipantType == BaseTeamMembersDetailedResultParticipantTypeKind.GUIDE);
+        }
+
+        private const string TeamsDocument =
+            "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+            "<OdfBody CompetitionCode=\"OWG2022\" DocumentCode=\"SKT-------------------------------\" DocumentType=\"DT_PARTIC_TEAMS\" Version=\"1\" FeedFlag=\"P\" Date=\"2022-02-01\" Time=\"120000000\" LogicalDate=\"2022-02-01\" Source=\"SKTOVR1\">\n" +
+            "  <Competition>\n" +
+            "    <Team Code=\"T1\" Organisation=\"CAN\" Name=\"Canada\" Status=\"HIS\" />\n" +
+            "  </Competition>\n" +
+            "</OdfBody>\n";
+
+        [Fact]
+        public void Team_with_historical_status_is_not_current()
+        {
+            var publishHandler = new RecordingPublishHandler();
+            using var import = new DocumentImport(CreateConfiguration(publishHandler));
+
+            var result = import.Import("DT_PARTIC_TEAMS.xml", Encoding.UTF8.GetBytes(TeamsDocument));
+
+            Assert.True(result.Success, result.ErrorDescription);
+            Assert.False(Assert.Single(publishHandler.Published.OfType<Team>()).IsCurrent);
+        }
+
         [Fact]
         public void Document_of_unknown_type_is_not_imported()
         {

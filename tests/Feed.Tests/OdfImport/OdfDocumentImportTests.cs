@@ -187,6 +187,57 @@ namespace Feed.Tests.OdfImport
             Assert.False(Assert.Single(publishHandler.Published.OfType<Team>()).IsCurrent);
         }
 
+        // Two record codes listed on one event node; each broken record has one world record.
+        private const string RecordDocument =
+            "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+            "<OdfBody CompetitionCode=\"OWG2022\" DocumentCode=\"FSKWSINGLES-----------------------\" DocumentType=\"DT_RECORD\" DocumentSubtype=\"FULL\" Version=\"1\" FeedFlag=\"P\" Date=\"2022-02-01\" Time=\"120000000\" LogicalDate=\"2022-02-01\" Source=\"FSKOVR1\">\n" +
+            "  <Competition>\n" +
+            "    <Record Code=\"FSKW1\"><RecordType RecordType=\"WR\"><RecordData Order=\"1\" Unit=\"FSKWSINGLES-----------FNL-00010001\"><Competitor Code=\"A1\" Type=\"A\" /></RecordData></RecordType></Record>\n" +
+            "    <Record Code=\"FSKW2\"><RecordType RecordType=\"WR\"><RecordData Order=\"1\" Unit=\"FSKWSINGLES-----------FNL-00010001\"><Competitor Code=\"A2\" Type=\"A\" /></RecordData></RecordType></Record>\n" +
+            "  </Competition>\n" +
+            "</OdfBody>\n";
+
+        [Fact]
+        public void Record_document_keeps_the_records_of_another_code_on_the_same_event()
+        {
+            var publishHandler = new RecordingPublishHandler();
+            using var import = new DocumentImport(CreateConfiguration(publishHandler, RecordEventQueryHandler(publishHandler)));
+
+            var result = import.Import("DT_RECORD.xml", Encoding.UTF8.GetBytes(RecordDocument));
+
+            Assert.True(result.Success, result.ErrorDescription);
+            // The pass for FSKW2 must not take the record just imported for FSKW1 as stale.
+            Assert.Equal(new[] { "WR_FSKW1_1", "WR_FSKW2_1" }, publishHandler.Published.OfType<DradeZa.Feed.ServiceContract.Record>().Select(r => r.RecordId));
+            Assert.Empty(publishHandler.Removed);
+        }
+
+        [Fact]
+        public void Record_of_a_team_without_composition_is_imported()
+        {
+            var publishHandler = new RecordingPublishHandler();
+            using var import = new DocumentImport(CreateConfiguration(publishHandler, RecordEventQueryHandler(publishHandler)));
+
+            // The record of FSKW2 is held by a team, with no Composition element.
+            var teamRecord = RecordDocument.Replace("Code=\"A2\" Type=\"A\"", "Code=\"T1\" Type=\"T\"");
+
+            var result = import.Import("DT_RECORD.xml", Encoding.UTF8.GetBytes(teamRecord));
+
+            Assert.True(result.Success, result.ErrorDescription);
+            Assert.Single(publishHandler.Published.OfType<DradeZa.Feed.ServiceContract.Record>(), r => r.ParticipantId == "T1");
+        }
+
+        // Finds the event node that lists both record codes, and what the import has published.
+        private static IQueryHandler RecordEventQueryHandler(RecordingPublishHandler publishHandler)
+        {
+            var eventNode = new TournamentNode { TournamentNodeId = "EVT", Type = TournamentNodeTypeKind.EVENT };
+            eventNode.Details.Add(new BaseExtension { Type = "RECORDS", Code = "CODES", Value = "FSKW1" });
+            eventNode.Details.Add(new BaseExtension { Type = "RECORDS", Code = "CODES", Value = "FSKW2" });
+            var queryHandler = DispatchProxy.Create<IQueryHandler, StoreStandIn>();
+            ((StoreStandIn)(object)queryHandler).Answer = _ => null;
+            ((StoreStandIn)(object)queryHandler).Stored = () => publishHandler.Published.Prepend(eventNode);
+            return queryHandler;
+        }
+
         [Fact]
         public void Document_of_unknown_type_is_not_imported()
         {
@@ -201,7 +252,7 @@ namespace Feed.Tests.OdfImport
             Assert.Empty(publishHandler.Published);
         }
 
-        private static DalvatixImporterConfiguration CreateConfiguration(RecordingPublishHandler publishHandler)
+        private static DalvatixImporterConfiguration CreateConfiguration(RecordingPublishHandler publishHandler, IQueryHandler queryHandler = null)
         {
             // The tournament node id builder (067) reads its RSC exception list from this local
             // override first; its embedded copy is not in the repo, so an empty list is given here.
@@ -212,6 +263,7 @@ namespace Feed.Tests.OdfImport
             {
                 "get_PublishHandler" => publishHandler,
                 "get_DataHandler" => new EmptyDataHandler(),
+                "get_QueryHandler" => queryHandler,
                 _ => null,
             });
 
@@ -256,6 +308,24 @@ namespace Feed.Tests.OdfImport
             }
         }
 
+        /// <summary>A query handler whose queries (Where&lt;T&gt;) search the given records.</summary>
+        public class StoreStandIn : StandIn
+        {
+            public Func<IEnumerable<object>> Stored { get; set; }
+
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name != "Where" || !targetMethod.IsGenericMethod)
+                    return base.Invoke(targetMethod, args);
+                var type = targetMethod.GetGenericArguments()[0];
+                var predicate = ((System.Linq.Expressions.LambdaExpression)args[0]).Compile();
+                var found = Stored().Where(type.IsInstanceOfType).Where(item => (bool)predicate.DynamicInvoke(item)).ToArray();
+                var typed = Array.CreateInstance(type, found.Length);
+                found.CopyTo(typed, 0);
+                return typed;
+            }
+        }
+
         private class TestEventContext : IEventContext
         {
             public TestEventContext()
@@ -286,6 +356,7 @@ namespace Feed.Tests.OdfImport
         private class RecordingPublishHandler : IPublishHandler
         {
             public List<IDataTransportType> Published { get; } = new List<IDataTransportType>();
+            public List<IDataTransportType> Removed { get; } = new List<IDataTransportType>();
 
             private IResult<T> Keep<T>(T message) where T : class, IDataTransportType
             {
@@ -297,8 +368,8 @@ namespace Feed.Tests.OdfImport
             public IResult<T> Publish<T>(T message, bool onlyIfChanged) where T : class, IDataTransportType => Keep(message);
             public IResult Publish(IDataTransportType message) => Keep(message);
             public IResult Publish(IDataTransportType message, bool onlyIfChanged) => Keep(message);
-            public IResult<T> Remove<T>(T message) where T : class, IDataTransportType => new SuccessResult<T>(message);
-            public IResult Remove(IDataTransportType message) => new SuccessResult();
+            public IResult<T> Remove<T>(T message) where T : class, IDataTransportType { Removed.Add(message); return new SuccessResult<T>(message); }
+            public IResult Remove(IDataTransportType message) { Removed.Add(message); return new SuccessResult(); }
             public IResult<TMessage> AddOrUpdate<TMessage>(TMessage message, Action<TMessage> updateDelegate) where TMessage : class, IDataTransportType => Keep(message);
             public IResult<TMessage> AddOrUpdate<TMessage>(TMessage message, Action<TMessage> updateDelegate, bool onlyIfChanged) where TMessage : class, IDataTransportType => Keep(message);
             public IResult<TMessage> Update<TMessage>(TMessage message, Action<TMessage> updateDelegate) where TMessage : class, IDataTransportType => Keep(message);

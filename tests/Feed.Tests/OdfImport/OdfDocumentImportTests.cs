@@ -86,6 +86,158 @@ namespace Feed.Tests.OdfImport
             Assert.Equal(new[] { "Venue.CIS", "Location.ICE" }, venues);
         }
 
+        private const string ParticipantBiographyDocument =
+            "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+            "<OdfBody CompetitionCode=\"OWG2022\" DocumentCode=\"SKT-------------------------------\" DocumentSubcode=\"1234567\" DocumentType=\"DT_BIO_PAR\" Version=\"1\" FeedFlag=\"P\" Date=\"2022-02-01\" Time=\"120000000\" LogicalDate=\"2022-02-01\" Source=\"SKTOVR1\">\n" +
+            "  <Competition>\n" +
+            "    <ParticipantBiography Code=\"1234567\">\n" +
+            "      <Language Language=\"ENG\" />\n" +
+            "    </ParticipantBiography>\n" +
+            "  </Competition>\n" +
+            "</OdfBody>\n";
+
+        [Fact]
+        public void Participant_biography_without_interest_section_is_imported()
+        {
+            var publishHandler = new RecordingPublishHandler();
+            using var import = new DocumentImport(CreateConfiguration(publishHandler));
+
+            var result = import.Import("DT_BIO_PAR.xml", Encoding.UTF8.GetBytes(ParticipantBiographyDocument));
+
+            Assert.True(result.Success, result.ErrorDescription);
+            Assert.Single(publishHandler.Published.OfType<Person>(), p => p.PersonId == "1234567");
+        }
+
+        private const string LocationCodesDocument =
+            "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+            "<OdfBody CompetitionCode=\"OWG2022\" DocumentCode=\"GEN-------------------------------\" DocumentType=\"DT_CODES\" DocumentSubtype=\"LOCATION\" Version=\"1\" FeedFlag=\"P\" Date=\"2022-02-01\" Time=\"120000000\" LogicalDate=\"2022-02-01\" Source=\"SKTOVR1\">\n" +
+            "  <Competition>\n" +
+            "    <CodeSet Code=\"ICE\" Discipline=\"STK,skt\" VenueCode=\"CIS\" Competition=\"Y\">\n" +
+            "      <Language Language=\"ENG\" Description=\"Ice Rink\" />\n" +
+            "    </CodeSet>\n" +
+            "  </Competition>\n" +
+            "</OdfBody>\n";
+
+        [Fact]
+        public void Location_listing_the_discipline_in_other_case_is_linked_to_the_discipline_node()
+        {
+            var publishHandler = new RecordingPublishHandler();
+            using var import = new DocumentImport(CreateConfiguration(publishHandler));
+
+            var result = import.Import("DT_CODES_LOCATION.xml", Encoding.UTF8.GetBytes(LocationCodesDocument));
+
+            Assert.True(result.Success, result.ErrorDescription);
+            var link = Assert.Single(publishHandler.Published.OfType<Rel_TournamentNode_VenueLocation>());
+            Assert.Equal("Location.ICE", link.VenueLocationId);
+            Assert.Equal("OG;2022;OWG2022;SKT;;;;;", link.TournamentNodeId);
+        }
+
+        // The same team wins two medals, so its official is met twice; the official has no
+        // function and the athlete's second guide has no order.
+        private const string MedallistsDocument =
+            "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+            "<OdfBody CompetitionCode=\"OWG2022\" DocumentCode=\"SKT-------------------------------\" DocumentType=\"DT_MEDALLISTS\" Version=\"1\" FeedFlag=\"P\" Date=\"2022-02-01\" Time=\"120000000\" LogicalDate=\"2022-02-01\" Source=\"SKTOVR1\">\n" +
+            "  <Competition>\n" +
+            "    <Medal Code=\"ME_GOLD\">\n" +
+            "      <Competitor Code=\"T1\" Type=\"T\">\n" +
+            "        <Officials><Official Code=\"C1\" /></Officials>\n" +
+            "        <Composition><Athlete Code=\"A1\"><Guide GuideID=\"G1\" Order=\"1\" /><Guide GuideID=\"G2\" /></Athlete></Composition>\n" +
+            "      </Competitor>\n" +
+            "    </Medal>\n" +
+            "    <Medal Code=\"ME_SILVER\">\n" +
+            "      <Competitor Code=\"T1\" Type=\"T\">\n" +
+            "        <Officials><Official Code=\"C1\" /></Officials>\n" +
+            "      </Competitor>\n" +
+            "    </Medal>\n" +
+            "  </Competition>\n" +
+            "</OdfBody>\n";
+
+        [Fact]
+        public void Medallists_with_an_official_without_function_and_a_guide_without_order_are_imported()
+        {
+            var publishHandler = new RecordingPublishHandler();
+            using var import = new DocumentImport(CreateConfiguration(publishHandler));
+
+            var result = import.Import("DT_MEDALLISTS.xml", Encoding.UTF8.GetBytes(MedallistsDocument));
+
+            Assert.True(result.Success, result.ErrorDescription);
+            var team = Assert.Single(Assert.Single(publishHandler.Published.OfType<Result>()).Results);
+            var official = Assert.Single(team.Members, m => m.ParticipantId == "C1");
+            Assert.Single(official.Details, d => d.Code == "FUNCTION");
+            Assert.Contains(team.Members, m => m.ParticipantId == "G2" && m.ParticipantType == BaseTeamMembersDetailedResultParticipantTypeKind.GUIDE);
+        }
+
+        private const string TeamsDocument =
+            "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+            "<OdfBody CompetitionCode=\"OWG2022\" DocumentCode=\"SKT-------------------------------\" DocumentType=\"DT_PARTIC_TEAMS\" Version=\"1\" FeedFlag=\"P\" Date=\"2022-02-01\" Time=\"120000000\" LogicalDate=\"2022-02-01\" Source=\"SKTOVR1\">\n" +
+            "  <Competition>\n" +
+            "    <Team Code=\"T1\" Organisation=\"CAN\" Name=\"Canada\" Status=\"HIS\" />\n" +
+            "  </Competition>\n" +
+            "</OdfBody>\n";
+
+        [Fact]
+        public void Team_with_historical_status_is_not_current()
+        {
+            var publishHandler = new RecordingPublishHandler();
+            using var import = new DocumentImport(CreateConfiguration(publishHandler));
+
+            var result = import.Import("DT_PARTIC_TEAMS.xml", Encoding.UTF8.GetBytes(TeamsDocument));
+
+            Assert.True(result.Success, result.ErrorDescription);
+            Assert.False(Assert.Single(publishHandler.Published.OfType<Team>()).IsCurrent);
+        }
+
+        // Two record codes listed on one event node; each broken record has one world record.
+        private const string RecordDocument =
+            "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+            "<OdfBody CompetitionCode=\"OWG2022\" DocumentCode=\"FSKWSINGLES-----------------------\" DocumentType=\"DT_RECORD\" DocumentSubtype=\"FULL\" Version=\"1\" FeedFlag=\"P\" Date=\"2022-02-01\" Time=\"120000000\" LogicalDate=\"2022-02-01\" Source=\"FSKOVR1\">\n" +
+            "  <Competition>\n" +
+            "    <Record Code=\"FSKW1\"><RecordType RecordType=\"WR\"><RecordData Order=\"1\" Unit=\"FSKWSINGLES-----------FNL-00010001\"><Competitor Code=\"A1\" Type=\"A\" /></RecordData></RecordType></Record>\n" +
+            "    <Record Code=\"FSKW2\"><RecordType RecordType=\"WR\"><RecordData Order=\"1\" Unit=\"FSKWSINGLES-----------FNL-00010001\"><Competitor Code=\"A2\" Type=\"A\" /></RecordData></RecordType></Record>\n" +
+            "  </Competition>\n" +
+            "</OdfBody>\n";
+
+        [Fact]
+        public void Record_document_keeps_the_records_of_another_code_on_the_same_event()
+        {
+            var publishHandler = new RecordingPublishHandler();
+            using var import = new DocumentImport(CreateConfiguration(publishHandler, RecordEventQueryHandler(publishHandler)));
+
+            var result = import.Import("DT_RECORD.xml", Encoding.UTF8.GetBytes(RecordDocument));
+
+            Assert.True(result.Success, result.ErrorDescription);
+            // The pass for FSKW2 must not take the record just imported for FSKW1 as stale.
+            Assert.Equal(new[] { "WR_FSKW1_1", "WR_FSKW2_1" }, publishHandler.Published.OfType<DradeZa.Feed.ServiceContract.Record>().Select(r => r.RecordId));
+            Assert.Empty(publishHandler.Removed);
+        }
+
+        [Fact]
+        public void Record_of_a_team_without_composition_is_imported()
+        {
+            var publishHandler = new RecordingPublishHandler();
+            using var import = new DocumentImport(CreateConfiguration(publishHandler, RecordEventQueryHandler(publishHandler)));
+
+            // The record of FSKW2 is held by a team, with no Composition element.
+            var teamRecord = RecordDocument.Replace("Code=\"A2\" Type=\"A\"", "Code=\"T1\" Type=\"T\"");
+
+            var result = import.Import("DT_RECORD.xml", Encoding.UTF8.GetBytes(teamRecord));
+
+            Assert.True(result.Success, result.ErrorDescription);
+            Assert.Single(publishHandler.Published.OfType<DradeZa.Feed.ServiceContract.Record>(), r => r.ParticipantId == "T1");
+        }
+
+        // Finds the event node that lists both record codes, and what the import has published.
+        private static IQueryHandler RecordEventQueryHandler(RecordingPublishHandler publishHandler)
+        {
+            var eventNode = new TournamentNode { TournamentNodeId = "EVT", Type = TournamentNodeTypeKind.EVENT };
+            eventNode.Details.Add(new BaseExtension { Type = "RECORDS", Code = "CODES", Value = "FSKW1" });
+            eventNode.Details.Add(new BaseExtension { Type = "RECORDS", Code = "CODES", Value = "FSKW2" });
+            var queryHandler = DispatchProxy.Create<IQueryHandler, StoreStandIn>();
+            ((StoreStandIn)(object)queryHandler).Answer = _ => null;
+            ((StoreStandIn)(object)queryHandler).Stored = () => publishHandler.Published.Prepend(eventNode);
+            return queryHandler;
+        }
+
         [Fact]
         public void Document_of_unknown_type_is_not_imported()
         {
@@ -100,7 +252,7 @@ namespace Feed.Tests.OdfImport
             Assert.Empty(publishHandler.Published);
         }
 
-        private static DalvatixImporterConfiguration CreateConfiguration(RecordingPublishHandler publishHandler)
+        private static DalvatixImporterConfiguration CreateConfiguration(RecordingPublishHandler publishHandler, IQueryHandler queryHandler = null)
         {
             // The tournament node id builder (067) reads its RSC exception list from this local
             // override first; its embedded copy is not in the repo, so an empty list is given here.
@@ -111,6 +263,7 @@ namespace Feed.Tests.OdfImport
             {
                 "get_PublishHandler" => publishHandler,
                 "get_DataHandler" => new EmptyDataHandler(),
+                "get_QueryHandler" => queryHandler,
                 _ => null,
             });
 
@@ -155,6 +308,24 @@ namespace Feed.Tests.OdfImport
             }
         }
 
+        /// <summary>A query handler whose queries (Where&lt;T&gt;) search the given records.</summary>
+        public class StoreStandIn : StandIn
+        {
+            public Func<IEnumerable<object>> Stored { get; set; }
+
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name != "Where" || !targetMethod.IsGenericMethod)
+                    return base.Invoke(targetMethod, args);
+                var type = targetMethod.GetGenericArguments()[0];
+                var predicate = ((System.Linq.Expressions.LambdaExpression)args[0]).Compile();
+                var found = Stored().Where(type.IsInstanceOfType).Where(item => (bool)predicate.DynamicInvoke(item)).ToArray();
+                var typed = Array.CreateInstance(type, found.Length);
+                found.CopyTo(typed, 0);
+                return typed;
+            }
+        }
+
         private class TestEventContext : IEventContext
         {
             public TestEventContext()
@@ -185,6 +356,7 @@ namespace Feed.Tests.OdfImport
         private class RecordingPublishHandler : IPublishHandler
         {
             public List<IDataTransportType> Published { get; } = new List<IDataTransportType>();
+            public List<IDataTransportType> Removed { get; } = new List<IDataTransportType>();
 
             private IResult<T> Keep<T>(T message) where T : class, IDataTransportType
             {
@@ -196,8 +368,8 @@ namespace Feed.Tests.OdfImport
             public IResult<T> Publish<T>(T message, bool onlyIfChanged) where T : class, IDataTransportType => Keep(message);
             public IResult Publish(IDataTransportType message) => Keep(message);
             public IResult Publish(IDataTransportType message, bool onlyIfChanged) => Keep(message);
-            public IResult<T> Remove<T>(T message) where T : class, IDataTransportType => new SuccessResult<T>(message);
-            public IResult Remove(IDataTransportType message) => new SuccessResult();
+            public IResult<T> Remove<T>(T message) where T : class, IDataTransportType { Removed.Add(message); return new SuccessResult<T>(message); }
+            public IResult Remove(IDataTransportType message) { Removed.Add(message); return new SuccessResult(); }
             public IResult<TMessage> AddOrUpdate<TMessage>(TMessage message, Action<TMessage> updateDelegate) where TMessage : class, IDataTransportType => Keep(message);
             public IResult<TMessage> AddOrUpdate<TMessage>(TMessage message, Action<TMessage> updateDelegate, bool onlyIfChanged) where TMessage : class, IDataTransportType => Keep(message);
             public IResult<TMessage> Update<TMessage>(TMessage message, Action<TMessage> updateDelegate) where TMessage : class, IDataTransportType => Keep(message);

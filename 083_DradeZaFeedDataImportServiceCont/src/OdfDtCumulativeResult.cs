@@ -261,7 +261,7 @@ public class OdfDtCumulativeResult(
 
                     // Guides are handled in ascending numeric Order; a guide with a missing or
                     // non-numeric Order is handled after the numbered ones.
-                    foreach (var g in a._Items.AsEmptyInsteadOfNull().OrderBy(x => int.TryParse(x.Order, out var guideOrder) ? guideOrder : int.MaxValue))
+                    foreach (var g in a._Items.AsEmptyInsteadOfNull().OrderBy(x => x.Order.ParseInt(int.MaxValue)))
                     {
                         OdfDtRanking.HandleGuides(bcr.Members, g, _isTest ?? false, Log);
                     }

@@ -249,7 +249,7 @@ public class OdfDtMedalLists : OdfImplementation<OdfDtMedalLists>, IBaseDocument
                 // Items are processed by their numeric Order, so guides are handled in document
                 // sequence. An item with a missing or non-numeric order is handled after the
                 // numbered ones.
-                foreach (var item in a._Items.AsEmptyInsteadOfNull().OrderBy(x => int.TryParse(x.Order, out var itemOrder) ? itemOrder : int.MaxValue))
+                foreach (var item in a._Items.AsEmptyInsteadOfNull().OrderBy(x => x.Order.ParseInt(int.MaxValue)))
                 {
                     if (!string.IsNullOrWhiteSpace(item.GuideID))
                     {

@@ -223,7 +223,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                         // Guides are handled in ascending numeric Order, so their position in
                         // Members follows that value rather than the document order. A guide with
                         // a missing or non-numeric Order is handled after the numbered ones.
-                        foreach (var guide in athlete._Items.AsEmptyInsteadOfNull().OrderBy(x => int.TryParse(x.Order, out var guideOrder) ? guideOrder : int.MaxValue))
+                        foreach (var guide in athlete._Items.AsEmptyInsteadOfNull().OrderBy(x => x.Order.ParseInt(int.MaxValue)))
                         {
                             OdfDtRanking.HandleGuides(baseCompleteResult.Members, guide, _isTest.GetValueOrDefault(), Log);
                         }

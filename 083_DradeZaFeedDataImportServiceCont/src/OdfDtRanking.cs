@@ -224,7 +224,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                         {
                             // Guides are handled in ascending numeric order. A guide whose Order
                             // is missing or not an integer is handled after the numbered ones.
-                            foreach (GuideType guide in athlete._Items.AsEmptyInsteadOfNull().OrderBy(x => int.TryParse(x.Order, out var guideOrder) ? guideOrder : int.MaxValue))
+                            foreach (GuideType guide in athlete._Items.AsEmptyInsteadOfNull().OrderBy(x => x.Order.ParseInt(int.MaxValue)))
                                 HandleGuides(completeResult.Members, guide, _isTest.GetValueOrDefault(), Log);
                         }
                     }

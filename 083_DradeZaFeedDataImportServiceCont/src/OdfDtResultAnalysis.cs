@@ -285,7 +285,7 @@ public class OdfDtResultAnalysis : OdfImplementation<OdfDtResultAnalysis>,
 
                         // Guides are handled in ascending Order. A guide whose Order is missing or
                         // not numeric is handled after the numbered ones.
-                        foreach (GuideType? guide in athlete._Items.AsEmptyInsteadOfNull().OrderBy(x => int.TryParse(x.Order, out var guideOrder) ? guideOrder : int.MaxValue))
+                        foreach (GuideType? guide in athlete._Items.AsEmptyInsteadOfNull().OrderBy(x => x.Order.ParseInt(int.MaxValue)))
                         {
                             OdfDtRanking.HandleGuides(list: baseCompleteResult.Members,
                                                       guide: guide,

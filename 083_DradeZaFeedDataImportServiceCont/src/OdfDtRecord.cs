@@ -184,8 +184,8 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 // code are loaded, and each broken record checks its own list against what it
                 // imports.
                 string brokenRecordCode = brokenRecord.Code;
-                var ownRecordIds = new HashSet<string>(PublisherManager.QueryHandler.Where<ServiceContract.Rel_Record_RecordCategory>(l => l.RecordCategoryId == brokenRecordCode).ToList().Select(l => l.RecordId));
-                var existingRecords = PublisherManager.QueryHandler.Where<ServiceContract.Record>(r => r.TournamentNodeId == tournamentNodeId).ToList().Where(r => ownRecordIds.Contains(r.RecordId)).ToList();
+                var ownRecordIds = new HashSet<string>(PublisherManager.QueryHandler.Where<ServiceContract.Rel_Record_RecordCategory>(l => l.RecordCategoryId == brokenRecordCode).Select(l => l.RecordId));
+                var existingRecords = PublisherManager.QueryHandler.Where<ServiceContract.Record>(r => r.TournamentNodeId == tournamentNodeId).Where(r => ownRecordIds.Contains(r.RecordId)).ToList();
                 foreach (BrokenRecordTypeType recordType in brokenRecord.RecordType.AsEmptyInsteadOfNull())
                 {
                     // Entries are processed in ascending Order. A record type with no data entries

@@ -1,6 +1,6 @@
 #!/bin/bash
 # Installs and starts Debian's MariaDB and creates the database user that the backend's
-# settings file (011_MelbeVexBackendAutoStart/MelbeVexSettings.json) names. Safe to run again.
+# settings file (MelbeVex.Backend.AutoStart/MelbeVexSettings.json) names. Safe to run again.
 set -e
 DB_USER="${DB_USER:-melbevex}"
 DB_PW="${DB_PW:-melbevex}"

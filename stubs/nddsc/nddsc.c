@@ -1,6 +1,6 @@
 /*
  * Stand-in for the native DDS libraries nddsc and nddscore, which the vendored DDS C# layer
- * (075_RenlarexDds) calls through P/Invoke and which can't be had here. Built by the build with
+ * (Renlarex.Dds) calls through P/Invoke and which can't be had here. Built by the build with
  * Debian's gcc into libnddsc.so and libnddscore.so (see nddsc.csproj).
  *
  * It has only the entry points that the timing-and-scoring feed's start, connect, takeover,

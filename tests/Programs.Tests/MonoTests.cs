@@ -15,7 +15,7 @@ namespace Programs.Tests
         [Fact]
         public void Validator_StartsUnderMonoAndXvfb()
         {
-            var output = TestSupport.BuildPart("010_DradeZaValidator/DradeZa.Validator.csproj", "DradeZa.Validator");
+            var output = TestSupport.BuildPart("DradeZa.Validator/DradeZa.Validator.csproj", "DradeZa.Validator");
 
             // The window must still be up when timeout ends it (exit code 124).
             var result = TestSupport.Run("xvfb-run -a sh -c 'timeout 10 mono DradeZa.Validator.exe; echo exit=$?'", output);
@@ -30,7 +30,7 @@ namespace Programs.Tests
         /// </summary>
         private static string[] RunSimulatorDriver(string[] logLines, string driverArguments)
         {
-            var output = TestSupport.BuildPart("077_Simulator/Simulator.csproj", "Simulator");
+            var output = TestSupport.BuildPart("Simulator/Simulator.csproj", "Simulator");
             var compile = TestSupport.Run("mcs -r:Simulator.exe -r:Prism.Wpf.dll -out:SimulatorDriver.exe \"" + Path.Combine(TestSupport.RepoRoot, "tests", "Programs.Tests", "MonoDriver", "SimulatorDriver.cs") + "\"", output);
             Assert.True(compile.ExitCode == 0, compile.Output);
             var logs = TestSupport.NewFolder();

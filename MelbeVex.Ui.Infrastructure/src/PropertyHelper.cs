@@ -151,7 +151,7 @@ namespace MelbeVex.Ui.Infrastructure
                 {
                     // First segment has no brackets: read it plainly and resolve the rest, e.g.
                     // "Competition.Segments[0]".
-                    var obj1 = item.GetType().GetProperty(current).GetValue(item, null);
+                    var currentValue = item.GetType().GetProperty(current).GetValue(item, null);
                     
                     string itemPath = string.Empty;
                     if (path.Length > 1)
@@ -163,7 +163,7 @@ namespace MelbeVex.Ui.Infrastructure
                         itemPath = itemPath.Trim('.');
                     }
 
-                    return GetPropertyInfo(obj1, itemPath);
+                    return GetPropertyInfo(currentValue, itemPath);
                 }
             }
             else
@@ -311,7 +311,7 @@ namespace MelbeVex.Ui.Infrastructure
                 }
                 else
                 {
-                    var obj1 = item.GetType().GetProperty(current).GetValue(item, null);
+                    var currentValue = item.GetType().GetProperty(current).GetValue(item, null);
 
                     string itemPath = string.Empty;
                     if (path.Length > 1)
@@ -323,7 +323,7 @@ namespace MelbeVex.Ui.Infrastructure
                         itemPath = itemPath.Trim('.');
                     }
 
-                    return GetPropertyValue(obj1, itemPath);
+                    return GetPropertyValue(currentValue, itemPath);
                 }
             }
 

@@ -247,17 +247,17 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
             // The team is put back in ordinal name order, before the first team whose name sorts
             // after it. With Alpha and Delta, Charlie goes at index 1. If no name sorts after it,
             // it is appended.
-            var flag = false;
+            var inserted = false;
             foreach (var t in Teams.ToList())
             {
                 if (string.Compare(t.Name, team.Name, StringComparison.Ordinal) <= 0) continue;
                 var idx = Teams.IndexOf(t);
                 Teams.Insert(idx, team);
-                flag = true;
+                inserted = true;
                 break;
             }
 
-            if (!flag) Teams.Add(team);
+            if (!inserted) Teams.Add(team);
             SetDirty();
         }
 

@@ -257,8 +257,8 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
 
 			Entries.Clear();
 			var request = CreateGetEntriesRequest();
-			var toto = await _competitionHub.Invoke<GetEntriesSynchronizedTeamResponse>("GetEntriesSynchronizedTeam", request);
-			Entries.AddRange(toto.Entries.Select(e => EntryListWrapperFactory.Create(e)).ToList());
+			var response = await _competitionHub.Invoke<GetEntriesSynchronizedTeamResponse>("GetEntriesSynchronizedTeam", request);
+			Entries.AddRange(response.Entries.Select(e => EntryListWrapperFactory.Create(e)).ToList());
 
 			Entries.ForEach(e =>
 			{
@@ -413,8 +413,8 @@ namespace MelbeVex.Ui.Competition.ViewModels.Entry
 				var request = new GetSynchronizedTeamByIdRequest{ Identifier = entry.Entry };
 				Task.Run(async () =>
 					{
-						var toto = await _synchronizedTeamsService.Invoke<GetSynchronizedTeamByIdResponse>("GetSynchronizedTeamById", request);
-						return EntryWrapperFactory.Create(toto.SynchronizedTeam);
+						var response = await _synchronizedTeamsService.Invoke<GetSynchronizedTeamByIdResponse>("GetSynchronizedTeamById", request);
+						return EntryWrapperFactory.Create(response.SynchronizedTeam);
 					})
 					.ContinueWith(t =>
 					{

@@ -159,9 +159,9 @@ namespace MelbeVex.Ui.Competition.ViewModels
         /// The event can arrive off the UI thread, so CanExecuteChanged is raised through the
         /// dispatcher. With no Application, only the flag is stored.
         /// </summary>
-        private void HandleEditModeChanged(bool obj)
+        private void HandleEditModeChanged(bool isEditMode)
         {
-            _isEditMode = obj;
+            _isEditMode = isEditMode;
             System.Windows.Application.Current?.Dispatcher?.Invoke(
                 () =>
                 {

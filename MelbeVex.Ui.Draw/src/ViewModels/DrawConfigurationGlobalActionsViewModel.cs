@@ -84,9 +84,9 @@ public class DrawConfigurationGlobalActionsViewModel : BindableBase, INavigation
         EventAggregator.GetEvent<GlobalActionsSettings>().Publish(ActionType.Cancel);
     }
 
-    private void HandleEditMode(bool obj)
+    private void HandleEditMode(bool isEditMode)
     {
-        _isEditMode = obj;
+        _isEditMode = isEditMode;
     }
 
     private void HandleSave()

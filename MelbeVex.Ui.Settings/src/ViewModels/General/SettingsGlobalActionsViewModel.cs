@@ -81,9 +81,9 @@ namespace MelbeVex.Ui.Settings.ViewModels.General
         /// <summary>
         /// Any panel publishing EnableEditMode sets the state for both buttons.
         /// </summary>
-        private void HandleEditMode(bool obj)
+        private void HandleEditMode(bool isEditMode)
         {
-            _isEditMode = obj;
+            _isEditMode = isEditMode;
         }
 
         private void HandleSave()

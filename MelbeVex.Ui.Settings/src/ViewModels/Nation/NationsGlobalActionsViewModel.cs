@@ -98,9 +98,9 @@ namespace MelbeVex.Ui.Settings.ViewModels.Nation
         /// Receives the dirty state published by the nations list and drives which commands can
         /// execute.
         /// </summary>
-        private void HandleEditMode(bool obj)
+        private void HandleEditMode(bool isEditMode)
         {
-            _isEditMode = obj;
+            _isEditMode = isEditMode;
         }
 
         private void HandleImportXml()

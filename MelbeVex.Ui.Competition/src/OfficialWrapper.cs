@@ -66,10 +66,9 @@ namespace MelbeVex.Ui.Competition
         {
             _initialPerson = personDto;
             IsLanrotroFeature = permissionProvider.Permissions[PermissionForFeatureDto.UsFederation];
-            OfficialWrapper temp = this;
             // Mapping runs before the handler below is attached, so loading the person does not
             // mark the record dirty.
-            Mapper.Map(personDto, temp);
+            Mapper.Map(personDto, this);
             // Save and cancel are enabled only while there are unsaved edits.
             _save = new AsyncCommand(SaveItemToDatabase, () => IsDirty);
             _cancel = new DevExpress.Mvvm.DelegateCommand(HandleCancel, () => IsDirty);
@@ -130,8 +129,7 @@ namespace MelbeVex.Ui.Competition
 
         private void HandleCancel()
         {
-            OfficialWrapper temp = this;
-            Mapper.Map(_initialPerson, temp);
+            Mapper.Map(_initialPerson, this);
             // Mapping back raised PropertyChanged and set IsDirty, so the reset must come after
             // it.
             SetDirty(false);

@@ -510,12 +510,7 @@ namespace MelbeVex.Ui.Infrastructure.ViewModels
 
         private async Task ReloadCompetitions()
         {
-            Application.Current.Dispatcher.Invoke(() =>
-            {
-                object obj = null;
-                SelectedItem = obj;
-                return obj;
-            });
+            Application.Current.Dispatcher.Invoke(() => SelectedItem = null);
 
             if (SelectedCompetitionSetting == null)
             {

@@ -109,10 +109,9 @@ namespace MelbeVex.Ui.People.ViewModels.Teams
             {
                 if (CategoryType == CategoryTypeDto.IceDance || CategoryType == CategoryTypeDto.Pairs)
                     return false;
-                var person1 = person;
-                if (CategoryType == CategoryTypeDto.Men && person1.Gender != PersonGender.Male)
+                if (CategoryType == CategoryTypeDto.Men && person.Gender != PersonGender.Male)
                     return false;
-                return CategoryType != CategoryTypeDto.Ladies || person1.Gender == PersonGender.Female;
+                return CategoryType != CategoryTypeDto.Ladies || person.Gender == PersonGender.Female;
             }
 
             var couple = item as CoupleWrapper;

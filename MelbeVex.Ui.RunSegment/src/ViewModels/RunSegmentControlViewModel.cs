@@ -381,12 +381,12 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
             }
 
             // The tree refresh is published whatever the dialog answer was.
-            var message1 = new SelectedCompetitionTreeItemChangedArgs
+            var message = new SelectedCompetitionTreeItemChangedArgs
             {
                 SelectedSegment = _segmentDto,
                 SelectedType = TreeViewSelectionTypes.Segment,
             };
-            _eventAggregator.GetEvent<TreeViewNeedsUpdateEvent>().Publish(message1);
+            _eventAggregator.GetEvent<TreeViewNeedsUpdateEvent>().Publish(message);
         }
 
         private void OnPrint(PrintTable? printTable)

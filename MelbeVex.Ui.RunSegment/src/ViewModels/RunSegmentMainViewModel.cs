@@ -53,7 +53,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
         public void CurrentSkaterChanged(CurrentSkaterChanges response)
         {
             // Skipped when there is no application or dispatcher, such as during shutdown.
-            Application.Current?.Dispatcher?.Invoke((Action) delegate
+            Application.Current?.Dispatcher?.Invoke(delegate
             {
                 // The edit view is closed before the panel view changes.
                 CloseEditView();

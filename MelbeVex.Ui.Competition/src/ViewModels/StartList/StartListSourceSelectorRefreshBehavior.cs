@@ -26,7 +26,7 @@ namespace MelbeVex.Ui.Competition.ViewModels.StartList
 
         public static object GetItemsSourceForRefresh(DependencyObject element)
         {
-            return (object)element.GetValue(ItemsSourceForRefreshProperty);
+            return element.GetValue(ItemsSourceForRefreshProperty);
         }
 
         private static void IsEnablePropertyChangedCallback(DependencyObject dependencyObject,

@@ -257,8 +257,7 @@ namespace MelbeVex.Ui.Draw.ViewModels
 			}
 			if (!IsTaskEmptyOrFinished())
 			{
-				CancellationTokenSource cancellationTokenSource = _cancellationTokenSource;
-				cancellationTokenSource?.Cancel();
+				_cancellationTokenSource?.Cancel();
 			}
 			else
 			{
@@ -276,16 +275,15 @@ namespace MelbeVex.Ui.Draw.ViewModels
 
 		private void AddOfficial(SegmentOfficialDto segmentOfficial)
 		{
-			Application.Current.Dispatcher?.Invoke((Action)delegate
+			Application.Current.Dispatcher?.Invoke(delegate
 			{
 				// This overwrites NocCode on the received object itself, not on a copy.
 				if (_showIsuFlags)
 				{
 					segmentOfficial.NocCode = "ISU";
 				}
-				ObservableCollection<SegmentOfficialDto> officials = Officials;
 				OfficialWrapper item = Mapper.Map<OfficialWrapper>(segmentOfficial);
-				officials.Add(item);
+				Officials.Add(item);
 			});
 		}
 
@@ -295,14 +293,14 @@ namespace MelbeVex.Ui.Draw.ViewModels
 		/// </summary>
 		private void FillCustomOfficial(string officialEntry, bool showIsuFlag)
 		{
-			string[] array = SplitData(officialEntry);
-			if (array.Length == 3)
+			string[] parts = SplitData(officialEntry);
+			if (parts.Length == 3)
 			{
 				CustomOfficials.Add(new OfficialWrapper
 				{
-					DisplayFunction = array[0],
-					DisplayName = array[1],
-					Flag = (showIsuFlag ? Flags["ISU"] : Flags[array[2].ToUpper()])
+					DisplayFunction = parts[0],
+					DisplayName = parts[1],
+					Flag = (showIsuFlag ? Flags["ISU"] : Flags[parts[2].ToUpper()])
 				});
 			}
 		}
@@ -316,8 +314,8 @@ namespace MelbeVex.Ui.Draw.ViewModels
 			await Task.Factory.StartNew(delegate
 			{
 				foreach (SegmentOfficialDto item in from official in officials
-				orderby ((SaveSegmentOfficial)official).OfficialType, ((SaveSegmentOfficial)official).OfficialIndex
-				where _allowFunctions.Contains(((SaveSegmentOfficial)official).OfficialType.ToString())
+				orderby official.OfficialType, official.OfficialIndex
+				where _allowFunctions.Contains(official.OfficialType.ToString())
 				select official)
 				{
 					token.ThrowIfCancellationRequested();

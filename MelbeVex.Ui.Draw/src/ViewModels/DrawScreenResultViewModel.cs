@@ -264,8 +264,7 @@ namespace MelbeVex.Ui.Draw.ViewModels
 			}
 			if (!IsTaskEmptyOrFinished())
 			{
-				CancellationTokenSource cancellationTokenSource = _cancellationTokenSource;
-				cancellationTokenSource?.Cancel();
+				_cancellationTokenSource?.Cancel();
 			}
 			else
 			{
@@ -291,7 +290,7 @@ namespace MelbeVex.Ui.Draw.ViewModels
 
 		private void AddCompetitor(SetStartListCompetitorDto competitor)
 		{
-			Application.Current.Dispatcher?.Invoke((Action)delegate
+			Application.Current.Dispatcher?.Invoke(delegate
 			{
 				Competitors.Add(Mapper.Map<CompetitorWrapper>(competitor));
 			});
@@ -359,10 +358,9 @@ namespace MelbeVex.Ui.Draw.ViewModels
 		{
 			Segment = args.SelectedSegment;
 			Category = args.SelectedCategory;
-			CategoryDto selectedCategory = args.SelectedCategory;
 			// A null category gives a null name. Otherwise the name comes from the first short
 			// program segment in the category.
-			ShortSegmentShortName = selectedCategory?.Segments.FirstOrDefault((SegmentDto s) => s.SegmentType == SegmentTypeDto.Short)?.Name;
+			ShortSegmentShortName = args.SelectedCategory?.Segments.FirstOrDefault((SegmentDto s) => s.SegmentType == SegmentTypeDto.Short)?.Name;
 		}
 
 		private void PublishDrawStartList(DrawStartList args)
@@ -396,7 +394,7 @@ namespace MelbeVex.Ui.Draw.ViewModels
 		private void SetColumnsAndRows(int totalCount)
 		{
 			ColumnCount = ((totalCount <= 28) ? 2 : 3);
-			RowCount = ((ColumnCount == 2) ? 14 : Math.Max((int)Math.Ceiling((double)totalCount / 3.0), 14));
+			RowCount = ((ColumnCount == 2) ? 14 : Math.Max((int)Math.Ceiling(totalCount / 3.0), 14));
 		}
 	}
 }

@@ -713,8 +713,8 @@ namespace MelbeVex.Ui.Draw.ViewModels
             // and entry order as they were before slots are cleared. The entry copy is reversed to
             // line up with the reversed placeholder order used in FillList.
             var listCopy = new List<StartListCompetitorDto>(StartList);
-            var listCopy2 = new List<StartListCompetitorDto>(_drawStartList.Entries);
-            listCopy2.Reverse();
+            var reversedEntries = new List<StartListCompetitorDto>(_drawStartList.Entries);
+            reversedEntries.Reverse();
             var listStarted = StartList.Select(s => s.StartNumber).ToList();
             var listPlanned = _drawStartList.Entries.Select(e => e.StartNumber).ToList();
             // Numbers on the board that no longer appear in the entries count as withdrawn draws,
@@ -728,7 +728,7 @@ namespace MelbeVex.Ui.Draw.ViewModels
                     {
                         var tempCompetitor = listCopy.FirstOrDefault(s => s.StartNumber == deletedStartNumber);
                         var index = listCopy.IndexOf(tempCompetitor);
-                        var tempDrawEntry = listCopy2.ElementAt(index);
+                        var tempDrawEntry = reversedEntries.ElementAt(index);
                         StartList[deletedStartNumber - 1] = new CompetitorWrapper
                         {
                             Index = deletedStartNumber,

@@ -206,13 +206,13 @@ namespace MelbeVex.Ui.People.ViewModels.SynchronizedTeams
 
         private async void ImportPlannedElementsAndMusic()
         {
-            OpenFileDialog openFileDialog1 = new OpenFileDialog
+            OpenFileDialog openFileDialog = new OpenFileDialog
             {
                 DefaultExt = ".xml",
                 ShowReadOnly = true,
             };
 
-            var result = openFileDialog1.ShowDialog();
+            var result = openFileDialog.ShowDialog();
             // Only OK or Yes proceed; any other dialog result leaves everything unchanged.
             switch (result)
             {
@@ -223,7 +223,7 @@ namespace MelbeVex.Ui.People.ViewModels.SynchronizedTeams
                     try
                     {
                         // The whole file is read into memory and sent as one string.
-                        var fileContent = File.ReadAllText(openFileDialog1.FileName);
+                        var fileContent = File.ReadAllText(openFileDialog.FileName);
                         // A failure here skips the done message and the reload, and shows the
                         // failure status instead.
                         await _isuCalcFsLegacyHub.Invoke<Response>("ImportFromIsuCalcFs",
@@ -248,13 +248,13 @@ namespace MelbeVex.Ui.People.ViewModels.SynchronizedTeams
         /// </summary>
         private async void ImportSynchronizedTeams(ImportInformation? importInformation)
         {
-            OpenFileDialog openFileDialog1 = new OpenFileDialog
+            OpenFileDialog openFileDialog = new OpenFileDialog
             {
                 DefaultExt = ".xml",
                 ShowReadOnly = true,
             };
 
-            var result = openFileDialog1.ShowDialog();
+            var result = openFileDialog.ShowDialog();
             switch (result)
             {
                 case DialogResult.OK:
@@ -265,7 +265,7 @@ namespace MelbeVex.Ui.People.ViewModels.SynchronizedTeams
                         importInformation = ImportInformation.Complete;
                     }
                     StatusBarHelper.ShowStatus("Importing Synchronized Teams...", StatusBarDuration.Keep, ProgressBarAppearance.Indeterminate);
-                    var fileContent = File.ReadAllText(openFileDialog1.FileName);
+                    var fileContent = File.ReadAllText(openFileDialog.FileName);
                     // The continuation handles cancel and failure itself, so the await does not
                     // throw and the reload always runs.
                     await _synchronizedTeamHub.Invoke<Response>("ImportFromXml",

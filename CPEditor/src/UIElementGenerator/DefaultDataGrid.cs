@@ -854,15 +854,15 @@ namespace CPEditor.UIElementGenerator
                 {
                     int firstRowIndex = DataGridHelper.GetRowIndex(dg.SelectedCells[0]) + 1;
                     int lastRowIndex = DataGridHelper.GetRowIndex(dg.SelectedCells[dg.SelectedCells.Count - 1]) + 1;
-                    int tC = dg.Items.Count;
-                    int tC2 = dg.SelectedCells.Count;
-                    _model.StatusInfoText = $"Selected {tC2} Cells | First Record: {firstRowIndex} | Last Record: {lastRowIndex} | Total Records: {tC}";
+                    int recordCount = dg.Items.Count;
+                    int selectedCellCount = dg.SelectedCells.Count;
+                    _model.StatusInfoText = $"Selected {selectedCellCount} Cells | First Record: {firstRowIndex} | Last Record: {lastRowIndex} | Total Records: {recordCount}";
                 }
                 else
                 {
                     int currentRow = DataGridHelper.GetRowIndex(dg.CurrentCell) + 1;
-                    int tC = dg.Items.Count;
-                    _model.StatusInfoText = $"Record {currentRow} of {tC}";
+                    int recordCount = dg.Items.Count;
+                    _model.StatusInfoText = $"Record {currentRow} of {recordCount}";
                 }
             }
             catch (Exception)

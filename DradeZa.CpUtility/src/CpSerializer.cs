@@ -174,9 +174,9 @@ namespace DradeZa.CpUtility
                 tempcolumnnames.Clear();
                 sb.Append(Environment.NewLine);
                 sb.Append(GetPropertyColumnName(prop) + "=");
-                foreach (var prop2 in _cpSectionProperties[prop.Name].Item2)
+                foreach (var columnProperty in _cpSectionProperties[prop.Name].Item2)
                 {
-                    tempcolumnnames.Add(GetPropertyColumnName(prop2));
+                    tempcolumnnames.Add(GetPropertyColumnName(columnProperty));
                 }
 
                 // Column order here must match the value order written by WriteBody. Both iterate
@@ -218,9 +218,9 @@ namespace DradeZa.CpUtility
                 {
                     buffer.Clear();
 
-                    foreach (var item2 in _cpSectionProperties[prop.Name].Item2)
+                    foreach (var columnProperty in _cpSectionProperties[prop.Name].Item2)
                     {
-                        var value = item2.GetValue(item);
+                        var value = columnProperty.GetValue(item);
                         // Values are written with ToString in the current culture and are not
                         // escaped. A value containing the separator or a line break shifts the
                         // columns when read back.

@@ -79,9 +79,9 @@ namespace DradeZa.Validator.Signation.ViewModel
             _sportGroupSettings = SportGroupSetting.LoadSportGroupSettings(Path.Combine(Environment.CurrentDirectory, "master.cp"));
             if (_sportGroupSettings.Count == 0)
             {
-                var project1 = new SportGroupSetting() { InternalIndex = 0, Name = "Standard", 
+                var standardGroup = new SportGroupSetting() { InternalIndex = 0, Name = "Standard", 
                     FileFolderPath = Path.Combine(Environment.CurrentDirectory, "project.cp") };
-                _sportGroupSettings.Add(project1);
+                _sportGroupSettings.Add(standardGroup);
             }
        }
 
@@ -129,9 +129,9 @@ namespace DradeZa.Validator.Signation.ViewModel
             // written to disk when the sport editor is closed.
             if (_sportSettings.Count == 0)
             {
-                var project1 = new SportSetting() { InternalIndex = 0, Name = "Standard", 
+                var standardSport = new SportSetting() { InternalIndex = 0, Name = "Standard", 
                     FileFolderPath = Path.Combine(Environment.CurrentDirectory, "sign.cp") };
-                _sportSettings.Add(project1);
+                _sportSettings.Add(standardSport);
             }
         }
 

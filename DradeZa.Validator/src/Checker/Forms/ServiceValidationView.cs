@@ -28,8 +28,7 @@ namespace DradeZa.Validator.Checker.Forms
         {
             get
             {
-                TextBox textBox = tb_formatfilespath;
-                return textBox;
+                return tb_formatfilespath;
             }
         }
 
@@ -37,8 +36,7 @@ namespace DradeZa.Validator.Checker.Forms
         {
             get
             {
-                Button button = btn_StartCheckFormatFiles;
-                return button;
+                return btn_StartCheckFormatFiles;
             }
         }
 
@@ -46,16 +44,14 @@ namespace DradeZa.Validator.Checker.Forms
         {
             get
             {
-                ProgressBar progressBar = pB_StateCheckProgress;
-                return progressBar;
+                return pB_StateCheckProgress;
             }
         }
         public RichTextBox ResultsOftheCheckFiles
         {
             get
             {
-                RichTextBox richTextBox = rtb_ResultsInfo;
-                return richTextBox;
+                return rtb_ResultsInfo;
             }
         }
 
@@ -63,8 +59,7 @@ namespace DradeZa.Validator.Checker.Forms
         {
             get
             {
-                CheckBox checkBox = cb_ValidateChecksum;
-                return checkBox;
+                return cb_ValidateChecksum;
             }
         }
 
@@ -72,8 +67,7 @@ namespace DradeZa.Validator.Checker.Forms
         {
             get 
             {
-                Button button = CloseApp_BTN;
-                return button;
+                return CloseApp_BTN;
             }
         }
 
@@ -81,8 +75,7 @@ namespace DradeZa.Validator.Checker.Forms
         {
             get
             {
-                TextBox textBox = tb_ListtoolVersion;
-                return textBox;
+                return tb_ListtoolVersion;
             }
         }
 

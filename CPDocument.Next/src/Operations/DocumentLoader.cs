@@ -180,18 +180,18 @@ namespace CPDocument.Next.Operations
 					!line.ToLower().Equals("[definition]")&&
                     (line.StartsWith("[") && line.EndsWith("]")))
 				{
-                    var ssss = line.Substring(1, line.Length - 2);
+                    var sectionName = line.Substring(1, line.Length - 2);
                     // An empty header "[]" gets a distinct name, "##EMPTY##1", "##EMPTY##2" and so
                     // on. The saver writes these back as "[]".
-                    if(ssss.Length == 0)
+                    if(sectionName.Length == 0)
                     {
-                        ssss = string.Format("##EMPTY##{0}", counter);
+                        sectionName = string.Format("##EMPTY##{0}", counter);
                         ++counter;
                     }
 					// A repeated header is listed once, at its first position.
-					if (!sectionNames.Contains(ssss))
+					if (!sectionNames.Contains(sectionName))
 					{
-						sectionNames.Add(ssss);
+						sectionNames.Add(sectionName);
 					}
 				}
 			}

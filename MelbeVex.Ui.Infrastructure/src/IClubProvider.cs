@@ -1,14 +1,18 @@
-using System.Collections.ObjectModel;
 using ServiceContracts.Settings;
+using System.Collections.ObjectModel;
 
 namespace MelbeVex.Ui.Infrastructure
 {
+    /// <summary>
+    ///     Provide functionality to load and manage club data.
+    /// </summary>
     public interface IClubProvider
     {
         /// <summary>
-        /// Live collection. In ClubProvider it starts with an empty club and fills in
-        /// asynchronously.
+        /// An ObservableCollection, so bound views see changes without rebinding.
         /// </summary>
         ObservableCollection<ClubDto> Clubs { get; }
+
+        void LoadClubs();
     }
 }

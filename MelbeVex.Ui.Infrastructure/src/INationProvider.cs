@@ -1,14 +1,18 @@
-using System.Collections.ObjectModel;
 using ServiceContracts.Settings;
+using System.Collections.ObjectModel;
 
 namespace MelbeVex.Ui.Infrastructure
 {
+    /// <summary>
+    ///     Provide functionality to load and manage nation data.
+    /// </summary>
     public interface INationProvider
     {
         /// <summary>
-        /// Live collection. In NationProvider it starts with an empty nation and fills in
-        /// asynchronously.
+        /// An ObservableCollection, so bound views see changes without rebinding.
         /// </summary>
         ObservableCollection<NationDto> Nations { get; }
+
+        void LoadNations();
     }
 }

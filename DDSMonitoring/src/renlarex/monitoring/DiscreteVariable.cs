@@ -1,73 +1,90 @@
 using System;
-using DDS = Renlarex.Dds;
-using Renlarex.Types;
-using Renlarex.Dds.Topics;
-using Renlarex.Types.Dynamic;
-using Renlarex.Dds.NativeInterface.TypePlugin;
-using renlarex.monitoring.Implementation;
+using System.Runtime.CompilerServices;
+using System.Xml.Serialization;
+using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;
 
 namespace renlarex.monitoring
 {
     /// <summary>
-    /// Marked as an alias: the registered type is a named alias of Int64, not a struct, as built in
-    /// DiscreteVariablePlugin.
+    /// Class definition for DiscreteVariable.
     /// </summary>
-    [DDSTopicType("renlarex::monitoring::DiscreteVariable")]
-    [Alias]
-    public class DiscreteVariable : IEquatable<DiscreteVariable> {
+    public class DiscreteVariable : 
+        IDataTransportType,
+        ICloneable,
+        System.IEquatable<DiscreteVariable>
+    {
+        /* language=C# property */
+        public long Value { get; set; }
+
+        public DiscreteVariable()
+        {
+
+        }
+
+        public DiscreteVariable(
+            long Value)
+        {
+            this.Value = Value;
+        }
+
         /// <summary>
-        /// Shared instance with Value 0; because the field is public and mutable, writing through
-        /// it changes it for every user.
+        /// Copy constructor used by Clone; a null other yields a record whose Value stays 0.
         /// </summary>
-        public static readonly DiscreteVariable Default = new DiscreteVariable(value: 0);
-        ///
-        /// Value of the discrete variable
-        ///
-        public long Value;
-        ///
-        /// Create new instance of DiscreteVariable
-        ///
-        public DiscreteVariable() {
-        }
-        ///
-        /// Create new instance of DiscreteVariable
-        ///
-        /// <param name="value">[in] Value of the discrete variable </param>
-        public DiscreteVariable(long value) {
-            Value = value;
-        }
-        public override String ToString() {
-            return "Struct renlarex.monitoring.DiscreteVariable"
-                + "(Value: " + Value + ")";
-        }
-        /// <summary>
-        /// Loops, unwrapping dynamic wrappers until either a DiscreteVariable or null is reached,
-        /// so a wrapped sample compares equal to its plain form.
-        /// </summary>
-        public override bool Equals(Object other) {
-            while (true) {
-                switch(other) {
-                    case DiscreteVariable b: return  Equals(b);
-                    case null: return false;
-                    default:
-                        other = DDS.EqualityComparatorDynamic.Instance.Unwrap(other);
-                        break;
-                }
+        public DiscreteVariable(DiscreteVariable other)
+        {
+            if (other == null)
+            {
+                // Guards against copy-constructing null objects
+                return;
             }
+
+            Value = other.Value;
         }
-        public bool Equals(DiscreteVariable other) {
-            if (ReferenceEquals(other, null)) return false;
-            var comparator = EqualityComparator<long>.Default;
-            if(!comparator(Value, other.Value)) return false;
-            return true;
+
+        public object Clone()
+        {
+            return new DiscreteVariable(this);
         }
+
         /// <summary>
-        /// Hashes only Value, which stays consistent with Equals.
+        /// HashCode is seeded per process, so this result differs between runs and must not be
+        /// stored or sent; it only has to agree with Equals within one process.
         /// </summary>
-        public override int GetHashCode() {
+        public override int GetHashCode()
+        {
             HashCode hashCode = new HashCode();
             hashCode.Add(Value);
             return hashCode.ToHashCode();
+        }
+
+        public bool Equals(DiscreteVariable other)
+        {
+            if ((Object)other == null)
+            {
+                // Guards against passing in null objects
+                return false;
+            }
+
+            if (ReferenceEquals(this, other))
+            {
+                // Test for reference equality to improve performance
+                return true;
+            }
+
+            return Value.Equals(other.Value);
+        }
+
+        /// <summary>
+        /// An object of any other type casts to null and so compares unequal.
+        /// </summary>
+        public override bool Equals(Object obj)
+        {
+            return Equals(obj as DiscreteVariable);
+        }
+
+        public override string ToString()
+        {
+            return DiscreteVariableSupport.Instance.ToString(this);
         }
     }
 }

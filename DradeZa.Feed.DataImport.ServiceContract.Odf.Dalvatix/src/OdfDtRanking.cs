@@ -50,10 +50,8 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
           ILoggingApplicationHandler loggingApplicationHandler)
           : base(publisherManager, messageValidator, odfDeserializer, eventContext, loggingApplicationHandler)
         {
-            Param<IOdfTimeBuilder> odfTimeBuilder1 = Ensure.That(odfTimeBuilder, nameof(odfTimeBuilder));
-            odfTimeBuilder1.IsNotNull();
-            Param<IDataHandler> dataHandler1 = Ensure.That(dataHandler, nameof(dataHandler));
-            dataHandler1.IsNotNull();
+            Ensure.That(odfTimeBuilder, nameof(odfTimeBuilder)).IsNotNull();
+            Ensure.That(dataHandler, nameof(dataHandler)).IsNotNull();
             _odfTimeBuilder = odfTimeBuilder;
             _dataHandler = dataHandler;
             // The test flag is true only when the discipline code is exactly "GEN" with ordinal
@@ -84,12 +82,9 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
         public override IDocumentImportResult ImportDocument(
           OdfDtRanking document)
         {
-            Param<OdfDtRanking> document1 = Ensure.That(document, nameof(document));
-            document1.IsNotNull();
-            Param<OdfModel> data = Ensure.That(document.Data, "Data");
-            data.IsNotNull();
-            Param<CompetitionType> competition = Ensure.That(document.Data.Root.Competition, "Competition");
-            competition.IsNotNull();
+            Ensure.That(document, nameof(document)).IsNotNull();
+            Ensure.That(document.Data, "Data").IsNotNull();
+            Ensure.That(document.Data.Root.Competition, "Competition").IsNotNull();
             DocumentImportResult result = new DocumentImportResult(document);
             BodyType root = document.Data.Root;
             CompetitionType competition1 = root.Competition;

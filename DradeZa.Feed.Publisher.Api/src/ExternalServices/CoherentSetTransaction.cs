@@ -14,8 +14,7 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 
 		public CoherentSetTransaction(ICoherentSetHandler coherentSetHandler)
 		{
-			Param<ICoherentSetHandler> param = Ensure.That(coherentSetHandler, "coherentSetHandler");
-			param.IsNotNull();
+			Ensure.That(coherentSetHandler, "coherentSetHandler").IsNotNull();
 			_coherentSetHandler = coherentSetHandler;
 		}
 

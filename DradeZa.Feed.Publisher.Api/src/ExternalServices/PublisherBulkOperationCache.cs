@@ -140,10 +140,8 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 		/// <returns>Returns <see cref="IResult{T}"/> indicating success or failure. And if exists a result message.</returns>
 		public IResult<T> Publish<T>(T message, bool onlyIfChanged) where T : class, IDataTransportType
 		{
-			Param<bool> param = Ensure.That(Initialized, "Initialized");
-			param.Is(true);
-			Param<T> param1 = Ensure.That(message, "message");
-			param1.IsNotNull();
+			Ensure.That(Initialized, "Initialized").Is(true);
+			Ensure.That(message, "message").IsNotNull();
 			if (!CheckGuard(typeof(T), out var result))
 				return new ErrorResult<T>(result);
 
@@ -175,8 +173,7 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 		/// <returns>Returns <see cref="IResult"/> indicating success or failure.</returns>
 		public IResult Publish(IDataTransportType message, bool onlyIfChanged)
 		{
-			Param<bool> param = Ensure.That(Initialized, "Initialized");
-			param.Is(true);
+			Ensure.That(Initialized, "Initialized").Is(true);
 			// Unlike the generic overloads, a null message here throws ArgumentNullException
 			// instead of going through EnsureThat.
 			if (message == null) { throw new ArgumentNullException("Parameter message could not be null."); }
@@ -201,10 +198,8 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 		/// <returns>Returns <see cref="IResult"/> indicating success or failure.</returns>
 		public IResult<T> Remove<T>(T message) where T : class, IDataTransportType
 		{
-			Param<bool> param = Ensure.That(Initialized, "Initialized");
-			param.Is(true);
-			Param<T> param1 = Ensure.That(message, "message");
-			param1.IsNotNull();
+			Ensure.That(Initialized, "Initialized").Is(true);
+			Ensure.That(message, "message").IsNotNull();
 			if (!CheckGuard(typeof(T), out var result))
 				return new ErrorResult<T>(result);
 
@@ -223,8 +218,7 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 		/// <returns>Returns <see cref="IResult"/> indicating success or failure.</returns>
 		public IResult Remove(IDataTransportType message)
 		{
-			Param<bool> param = Ensure.That(Initialized, "Initialized");
-			param.Is(true);
+			Ensure.That(Initialized, "Initialized").Is(true);
 			if (message == null) { throw new ArgumentNullException("Parameter message could not be null."); }
 			if (!CheckGuard(message.GetType(), out var result))
 				return result;
@@ -260,10 +254,8 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 		public IResult<TMessage> AddOrUpdate<TMessage>(TMessage message, Action<TMessage> updateDelegate, bool onlyIfChanged)
 			where TMessage : class, IDataTransportType
 		{
-			Param<bool> param = Ensure.That(Initialized, "Initialized");
-			param.Is(true);
-			Param<TMessage> param1 = Ensure.That(message, "message");
-			param1.IsNotNull();
+			Ensure.That(Initialized, "Initialized").Is(true);
+			Ensure.That(message, "message").IsNotNull();
 			if (!CheckGuard(typeof(TMessage), out var result))
 				return new ErrorResult<TMessage>(result);
 
@@ -299,10 +291,8 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 		/// <returns>Returns <see cref="IResult{TMessage}"/> indicating success or failure.</returns>
 		public IResult<TMessage> Update<TMessage>(TMessage message, Action<TMessage> updateDelegate, bool onlyIfChanged) where TMessage : class, IDataTransportType
 		{
-			Param<bool> param = Ensure.That(Initialized, "Initialized");
-			param.Is(true);
-			Param<TMessage> param1 = Ensure.That(message, "message");
-			param1.IsNotNull();
+			Ensure.That(Initialized, "Initialized").Is(true);
+			Ensure.That(message, "message").IsNotNull();
 			if (!CheckGuard(typeof(TMessage), out var result))
 				return new ErrorResult<TMessage>(result);
 
@@ -321,8 +311,7 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 		/// <returns>Returns true if a publisher exists otherwise false.</returns>
 		public bool HasPublisher(Type transportType)
 		{
-			Param<bool> param = Ensure.That(Initialized, "Initialized");
-			param.Is(true);
+			Ensure.That(Initialized, "Initialized").Is(true);
 			return _publishHandler.HasPublisher(transportType);
 		}
 		#endregion
@@ -358,8 +347,7 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 		/// </summary>
 		public IResult<IEnumerable<IResult>> BulkPublish()
 		{
-			Param<bool> initialized = Ensure.That(Initialized, "Initialized");
-			initialized.Is(true);
+			Ensure.That(Initialized, "Initialized").Is(true);
 			_isCommitting = true;
 			// Running on the thread pool and blocking on Result means the coherent-set monitor is
 			// entered and left on one pool thread, not on the caller's thread.
@@ -373,8 +361,7 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 
 		public IResult Cancel()
 		{
-			Param<bool> initialized = Ensure.That(Initialized, "Initialized");
-			initialized.Is(true);
+			Ensure.That(Initialized, "Initialized").Is(true);
 			try
 			{
 				lock (_syncRoot)
@@ -402,10 +389,8 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 		/// </summary>
 		public void Initialize(IPublishHandler publishHandler, string topicGroupName)
 		{
-			Param<IPublishHandler> param = Ensure.That(publishHandler, "publishHandler");
-			param.IsNotNull();
-			var param1 = Ensure.That(topicGroupName, "topicGroupName");
-			param1.IsNotNull();
+			Ensure.That(publishHandler, "publishHandler").IsNotNull();
+			Ensure.That(topicGroupName, "topicGroupName").IsNotNull();
 			_publishHandler = publishHandler;
 			_availableTopics = _transportChannelManager.GetTransportChannels(topicGroupName);
 			Initialized = true;
@@ -425,8 +410,7 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 		{
 			// These two types bypass the coherent-set support check in CheckGuard.
 			var exceptional = new List<Type> { typeof(Marker), typeof(Heartbeat) };
-			Param<Type> param = Ensure.That(type, "type");
-			param.IsNotNull();
+			Ensure.That(type, "type").IsNotNull();
 			return exceptional.Any(p => p == type);
 		}
 		#endregion

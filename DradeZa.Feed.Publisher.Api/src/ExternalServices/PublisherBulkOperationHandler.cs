@@ -17,8 +17,7 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 
 		public PublisherBulkOperationHandler(IBulkOperationFactory bulkOperationFactory)
 		{
-			Param<IBulkOperationFactory> param = Ensure.That(bulkOperationFactory, "bulkOperationFactory");
-			param.IsNotNull();
+			Ensure.That(bulkOperationFactory, "bulkOperationFactory").IsNotNull();
 			_bulkOperationFactory = bulkOperationFactory;
 		}
 
@@ -28,8 +27,7 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 		/// <returns><see cref="IBulkOperation"/></returns>
 		public IBulkOperation CreateBulkOperation()
 		{
-			Param<bool> initialized = Ensure.That(Initialized, "Initialized");
-			initialized.Is(true);
+			Ensure.That(Initialized, "Initialized").Is(true);
 			var result = _bulkOperationFactory.Create();
 			result.Initialize(_publisherManager, _topicGroupName);
 			return result;
@@ -40,8 +38,7 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 		/// </summary>
 		public IResult<IEnumerable<IResult>> BulkPublish(IBulkOperation transaction)
 		{
-			Param<bool> initialized = Ensure.That(Initialized, "Initialized");
-			initialized.Is(true);
+			Ensure.That(Initialized, "Initialized").Is(true);
 			var result = transaction.BulkPublish();
 			return result;
 		}
@@ -51,8 +48,7 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 		/// </summary>
 		public IResult Cancel(IBulkOperation transaction)
 		{
-			Param<bool> initialized = Ensure.That(Initialized, "Initialized");
-			initialized.Is(true);
+			Ensure.That(Initialized, "Initialized").Is(true);
 			return transaction.Cancel();
 		}
 
@@ -65,10 +61,8 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 		/// <param name="topicGroupName">New compose topic assignment.</param>
 		public void Initialize(IPublishHandler publishHandler, string topicGroupName)
 		{
-			Param<IPublishHandler> param = Ensure.That(publishHandler, "publishHandler");
-			param.IsNotNull();
-			var param1 = Ensure.That(topicGroupName, "topicGroupName");
-			param1.IsNotNull();
+			Ensure.That(publishHandler, "publishHandler").IsNotNull();
+			Ensure.That(topicGroupName, "topicGroupName").IsNotNull();
 			_publisherManager = publishHandler;
 			_topicGroupName = topicGroupName;
 			Initialized = true;

@@ -56,8 +56,8 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             _dataHandler = dataHandler;
             // The test flag is true only when the discipline code is exactly "GEN" with ordinal
             // comparison. A missing context, discipline or code gives false.
-            bool? nullable = eventContext?.Discipline?.Code?.Equals("GEN", StringComparison.Ordinal);
-            _isTest = new bool?(nullable ?? false);
+            bool? isGenDiscipline = eventContext?.Discipline?.Code?.Equals("GEN", StringComparison.Ordinal);
+            _isTest = new bool?(isGenDiscipline ?? false);
         }
 
         public override IBaseDocumentDetectionResult Detect(
@@ -87,44 +87,44 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             Ensure.That(document.Data.Root.Competition, "Competition").IsNotNull();
             DocumentImportResult result = new DocumentImportResult(document);
             BodyType root = document.Data.Root;
-            CompetitionType competition1 = root.Competition;
-            MappingDelegateBuilder<Result> mappingDelegateBuilder1 = new MappingDelegateBuilder<Result>(Log);
-            int? internalXfinished = competition1?.ExtendedInfos?.Progress?.UnitsComplete;
-            int? internalYall = competition1?.ExtendedInfos?.Progress?.UnitsTotal;
+            CompetitionType competition = root.Competition;
+            MappingDelegateBuilder<Result> resultBuilder = new MappingDelegateBuilder<Result>(Log);
+            int? internalXfinished = competition?.ExtendedInfos?.Progress?.UnitsComplete;
+            int? internalYall = competition?.ExtendedInfos?.Progress?.UnitsTotal;
             BaseXOfYStatusKind status = default(BaseXOfYStatusKind);
             if (root.ResultStatus.HasValue)
             {
-                BaseXOfYStatusKind result1;
+                BaseXOfYStatusKind parsedStatus;
                 // The feed status is carried over by enum member name, so it only maps when
                 // BaseXOfYStatusKind has a member with the same name. Any other value leaves
                 // status at its default, and the MapIf below then skips setting it.
-                if (Enum.TryParse(Enum.GetName(typeof(ResultStatusType), root.ResultStatus.Value), out result1))
-                    status = result1;
+                if (Enum.TryParse(Enum.GetName(typeof(ResultStatusType), root.ResultStatus.Value), out parsedStatus))
+                    status = parsedStatus;
             }
             // The same id is used for the result and for its tournament node relation below, so
             // both must be built from this value.
             string internalId = "RANKING-" + root.DocumentCode;
-            mappingDelegateBuilder1.MapString(p => p.ResultId, internalId).MapUnchecked(p => p.Type = ResultTypeKind.RANKING).MapIf(p => p.Status == null, p => p.Status = new BaseXOfY()).MapString(p => p.Status.Last, competition1?.ExtendedInfos?.Progress?.LastUnit).MapIf(p => internalXfinished.HasValue, p => p.Status.X = internalXfinished.Value).MapIf(p => internalYall.HasValue, p => p.Status.Y = internalYall.Value).MapIf(p => status != default(BaseXOfYStatusKind), p => p.Status.Status = status).MapUnchecked(p =>
+            resultBuilder.MapString(p => p.ResultId, internalId).MapUnchecked(p => p.Type = ResultTypeKind.RANKING).MapIf(p => p.Status == null, p => p.Status = new BaseXOfY()).MapString(p => p.Status.Last, competition?.ExtendedInfos?.Progress?.LastUnit).MapIf(p => internalXfinished.HasValue, p => p.Status.X = internalXfinished.Value).MapIf(p => internalYall.HasValue, p => p.Status.Y = internalYall.Value).MapIf(p => status != default(BaseXOfYStatusKind), p => p.Status.Status = status).MapUnchecked(p =>
             {
                 DateTime? dateTime = root.Date.ToDateTime();
                 TimeSpan timeSpan = _odfTimeBuilder.ParseOfTime(root.Time);
                 // The timestamp is date plus time of day. For example, a date of 2 Mar with a time
                 // of 14:30 gives 2 Mar 14:30. Without a date the timestamp is cleared to null,
                 // whatever the time is.
-                DateTime? nullable = dateTime.HasValue ? new DateTime?(dateTime.GetValueOrDefault().Add(timeSpan)) : new DateTime?();
-                p.Status.TimeStamp = nullable.HasValue ? nullable.GetValueOrDefault().ToBaseDateTimeTransport() : null;
+                DateTime? timeStamp = dateTime.HasValue ? new DateTime?(dateTime.GetValueOrDefault().Add(timeSpan)) : new DateTime?();
+                p.Status.TimeStamp = timeStamp.HasValue ? timeStamp.GetValueOrDefault().ToBaseDateTimeTransport() : null;
             });
-            if (competition1 != null)
+            if (competition != null)
             {
                 // Remove competitors in list which are not part of the rankings
-                mappingDelegateBuilder1.ClearListEntriesBeforeMapping<ISequence<BaseCompleteResult>, BaseCompleteResult>(r => r.Results, bcr => competition1.Result.AsEmptyInsteadOfNull().None(odfR => odfR.Competitor.Code == bcr.ParticipantId));
+                resultBuilder.ClearListEntriesBeforeMapping<ISequence<BaseCompleteResult>, BaseCompleteResult>(r => r.Results, bcr => competition.Result.AsEmptyInsteadOfNull().None(odfR => odfR.Competitor.Code == bcr.ParticipantId));
                 int resultIndex = 0;
-                foreach (ResultType result2 in competition1.Result)
-                    ImportResult(mappingDelegateBuilder1, result2, resultIndex++);
+                foreach (ResultType odfResult in competition.Result)
+                    ImportResult(resultBuilder, odfResult, resultIndex++);
             }
             // The result is written before the relation that refers to it. Both calls add to the
             // same import result.
-            UpdateOrDelete(mappingDelegateBuilder1, result, CrudState.Update);
+            UpdateOrDelete(resultBuilder, result, CrudState.Update);
             MappingDelegateBuilder<Rel_TournamentNode_Result> relationBuilder = new MappingDelegateBuilder<Rel_TournamentNode_Result>(Log);
             TournamentNodeIdBuilder nodeIdBuilder = new TournamentNodeIdBuilder();
             // The node id is derived from the document code and the current event. This links the
@@ -244,18 +244,18 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
           bool isTest,
           ILoggingApplicationHandler log)
         {
-            BaseTeamMembersDetailedResult orCreate = GetOrCreate(list, guide.GuideID);
-            orCreate.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.GUIDE;
-            if (orCreate.Start == null)
-                orCreate.Start = new BaseStart();
-            int result;
-            if (int.TryParse(guide.Order, out result))
-                orCreate.Start.Order = result;
+            BaseTeamMembersDetailedResult member = GetOrCreate(list, guide.GuideID);
+            member.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.GUIDE;
+            if (member.Start == null)
+                member.Start = new BaseStart();
+            int order;
+            if (int.TryParse(guide.Order, out order))
+                member.Start.Order = order;
             else
                 log.Info("Athlete " + guide.GuideID + " has no parsable start order.");
             // Unlike the other handlers, guides get no Result object, and only the start order is
             // set.
-            AddTestHintOfOrigin(orCreate, nameof (HandleGuides), isTest);
+            AddTestHintOfOrigin(member, nameof (HandleGuides), isTest);
         }
 
         public static void HandleCoaches(
@@ -264,23 +264,23 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
           bool isTest,
           ILoggingApplicationHandler log)
         {
-            BaseTeamMembersDetailedResult orCreate = GetOrCreate(list, coach.Code);
-            orCreate.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.TEAMOFFICIAL;
-            if (orCreate.Start == null)
-                orCreate.Start = new BaseStart();
-            if (orCreate.Result == null)
-                orCreate.Result = new BaseResult();
-            int result;
-            if (int.TryParse(coach.Order, out result))
+            BaseTeamMembersDetailedResult member = GetOrCreate(list, coach.Code);
+            member.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.TEAMOFFICIAL;
+            if (member.Start == null)
+                member.Start = new BaseStart();
+            if (member.Result == null)
+                member.Result = new BaseResult();
+            int order;
+            if (int.TryParse(coach.Order, out order))
             {
-                orCreate.Start.Order = result;
-                orCreate.Result.Order = result;
+                member.Start.Order = order;
+                member.Result.Order = order;
             }
             else
                 log.Info("Athlete " + coach.Code + " has no parsable start order.");
-            orCreate.Start.Bib = coach.Bib;
-            orCreate.Start.Role = coach.Function;
-            AddTestHintOfOrigin(orCreate, "HandleAthletes", isTest);
+            member.Start.Bib = coach.Bib;
+            member.Start.Role = coach.Function;
+            AddTestHintOfOrigin(member, "HandleAthletes", isTest);
         }
 
         internal static void HandleAthletes(
@@ -289,22 +289,22 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
           bool isTest,
           ILoggingApplicationHandler log)
         {
-            BaseTeamMembersDetailedResult orCreate = GetOrCreate(list, athlete.Code);
-            orCreate.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.ATHLETE;
-            if (orCreate.Start == null)
-                orCreate.Start = new BaseStart();
-            if (orCreate.Result == null)
-                orCreate.Result = new BaseResult();
-            int result;
-            if (int.TryParse(athlete.Order, out result))
+            BaseTeamMembersDetailedResult member = GetOrCreate(list, athlete.Code);
+            member.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.ATHLETE;
+            if (member.Start == null)
+                member.Start = new BaseStart();
+            if (member.Result == null)
+                member.Result = new BaseResult();
+            int order;
+            if (int.TryParse(athlete.Order, out order))
             {
-                orCreate.Start.Order = result;
-                orCreate.Result.Order = result;
+                member.Start.Order = order;
+                member.Result.Order = order;
             }
             else
                 log.Info("Athlete " + athlete.Code + " has no parsable start order.");
-            orCreate.Start.Bib = athlete.Bib;
-            AddTestHintOfOrigin(orCreate, nameof (HandleAthletes), isTest);
+            member.Start.Bib = athlete.Bib;
+            AddTestHintOfOrigin(member, nameof (HandleAthletes), isTest);
         }
 
         internal static void HandleTeams(
@@ -313,23 +313,23 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
           bool isTest,
           ILoggingApplicationHandler log)
         {
-            BaseTeamMembersDetailedResult orCreate = GetOrCreate(list, team.Code);
-            // Teams inside a composition are stored with the GuideAsTeam participant type.
-            orCreate.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.TEAM;
-            if (orCreate.Start == null)
-                orCreate.Start = new BaseStart();
-            if (orCreate.Result == null)
-                orCreate.Result = new BaseResult();
-            int result;
-            if (int.TryParse(team.Order, out result))
+            BaseTeamMembersDetailedResult member = GetOrCreate(list, team.Code);
+            // Teams inside a composition are stored with the TEAM participant type.
+            member.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.TEAM;
+            if (member.Start == null)
+                member.Start = new BaseStart();
+            if (member.Result == null)
+                member.Result = new BaseResult();
+            int order;
+            if (int.TryParse(team.Order, out order))
             {
-                orCreate.Start.Order = result;
-                orCreate.Result.Order = result;
+                member.Start.Order = order;
+                member.Result.Order = order;
             }
             else
                 log.Warn("Team " + team.Code + " has no parsable start order.");
-            orCreate.Start.Bib = team.Bib;
-            AddTestHintOfOrigin(orCreate, nameof (HandleTeams), isTest);
+            member.Start.Bib = team.Bib;
+            AddTestHintOfOrigin(member, nameof (HandleTeams), isTest);
         }
 
         internal static void HandleTeamAthletes(
@@ -338,22 +338,22 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
           bool isTest,
           ILoggingApplicationHandler log)
         {
-            BaseTeamMembersDetailedResult orCreate = GetOrCreate(list, athlete.Code);
-            orCreate.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.ATHLETE;
-            if (orCreate.Start == null)
-                orCreate.Start = new BaseStart();
-            if (orCreate.Result == null)
-                orCreate.Result = new BaseResult();
-            int result;
-            if (int.TryParse(athlete.Order, out result))
+            BaseTeamMembersDetailedResult member = GetOrCreate(list, athlete.Code);
+            member.ParticipantType = BaseTeamMembersDetailedResultParticipantTypeKind.ATHLETE;
+            if (member.Start == null)
+                member.Start = new BaseStart();
+            if (member.Result == null)
+                member.Result = new BaseResult();
+            int order;
+            if (int.TryParse(athlete.Order, out order))
             {
-                orCreate.Start.Order = result;
-                orCreate.Result.Order = result;
+                member.Start.Order = order;
+                member.Result.Order = order;
             }
             else
                 log.Info("Athlete " + athlete.Code + " has no parsable start order.");
-            orCreate.Start.Bib = athlete.Bib;
-            AddTestHintOfOrigin(orCreate, nameof (HandleTeamAthletes), isTest);
+            member.Start.Bib = athlete.Bib;
+            AddTestHintOfOrigin(member, nameof (HandleTeamAthletes), isTest);
         }
 
         internal static BaseTeamMembersDetailedResult GetOrCreate(
@@ -362,9 +362,9 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
         {
             // Lookup is case-insensitive. An entry with a null ParticipantId makes Equals throw,
             // and two entries whose ids differ only by case make SingleOrDefault throw.
-            BaseTeamMembersDetailedResult orCreate = list.SingleOrDefault(p => p.ParticipantId.Equals(participantId, StringComparison.OrdinalIgnoreCase));
-            if (orCreate != null)
-                return orCreate;
+            BaseTeamMembersDetailedResult member = list.SingleOrDefault(p => p.ParticipantId.Equals(participantId, StringComparison.OrdinalIgnoreCase));
+            if (member != null)
+                return member;
             BaseTeamMembersDetailedResult participantsDetailedResult = new BaseTeamMembersDetailedResult()
             {
                 ParticipantId = participantId
@@ -379,9 +379,9 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
           ISequence<BaseDetailedResult> list,
           string participantId)
         {
-            BaseDetailedResult orCreate = list.SingleOrDefault(p => p.ParticipantId.Equals(participantId, StringComparison.OrdinalIgnoreCase));
-            if (orCreate != null)
-                return orCreate;
+            BaseDetailedResult member = list.SingleOrDefault(p => p.ParticipantId.Equals(participantId, StringComparison.OrdinalIgnoreCase));
+            if (member != null)
+                return member;
             BaseDetailedResult baseDetailedResult = new BaseDetailedResult()
             {
                 ParticipantId = participantId

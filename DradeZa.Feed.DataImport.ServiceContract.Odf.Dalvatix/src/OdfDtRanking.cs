@@ -57,7 +57,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             // The test flag is true only when the discipline code is exactly "GEN" with ordinal
             // comparison. A missing context, discipline or code gives false.
             bool? isGenDiscipline = eventContext?.Discipline?.Code?.Equals("GEN", StringComparison.Ordinal);
-            _isTest = new bool?(isGenDiscipline ?? false);
+            _isTest = isGenDiscipline ?? false;
         }
 
         public override IBaseDocumentDetectionResult Detect(
@@ -175,7 +175,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                     completeResult.Result.Order = sortOrder;
                 }
                 // IsEqual is true when RankEqual holds its enum default value.
-                completeResult.Result.Rank.IsEqual = new bool?(result.RankEqual == default(RankEqualType));
+                completeResult.Result.Rank.IsEqual = result.RankEqual == default(RankEqualType);
                 completeResult.Result.Result = result.Result;
                 completeResult.Result.Difference = result.Diff;
                 // The pool totals are only written when no pool standing exists yet. Later imports

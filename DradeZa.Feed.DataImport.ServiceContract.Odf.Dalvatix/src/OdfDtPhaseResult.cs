@@ -86,10 +86,10 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
             var builder = new MappingDelegateBuilder<Result>(Log);
 
-            // The casts keep a missing progress value as null, and the checks below then leave the
-            // stored X or Y untouched.
-            var x = (int?)item?.ExtendedInfos?.Progress?.UnitsComplete;
-            var y = (int?)item?.ExtendedInfos?.Progress?.UnitsTotal;
+            // A missing progress value stays null, and the checks below then leave the stored X or
+            // Y untouched.
+            var x = item?.ExtendedInfos?.Progress?.UnitsComplete;
+            var y = item?.ExtendedInfos?.Progress?.UnitsTotal;
             var status = BaseXOfYStatusKind.UNDEFINED;
             if (root.ResultStatus != null)
             {
@@ -205,7 +205,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
                 // Builds the full set of member ids: individual athlete codes, plus each team code
                 // followed by that team's member codes. Union removes duplicates.
-                var tmp = result.Competitor?.Composition?.Athlete?.AsEmptyInsteadOfNull().Select(x => x.Code)
+                var memberCodes = result.Competitor?.Composition?.Athlete?.AsEmptyInsteadOfNull().Select(x => x.Code)
                     .Union(result.Competitor?.Composition?.Team
                         ?.AsEmptyInsteadOfNull().SelectMany(x => new List<string>
                         {
@@ -213,7 +213,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                         }.Concat(x.Composition?.AsEmptyInsteadOfNull().Select(c => c.Code))));
                 // Removes stored members whose id is not in that set before the handlers below add
                 // or update the rest. This keeps Members in step with the current composition.
-                TransportTypeExtensions.CleanTargetListList<BaseCompleteResult, ISequence<BaseTeamMembersDetailedResult>, BaseTeamMembersDetailedResult, IEnumerable<string>, string, string>(baseCompleteResult, x => x.Members, x => x.ParticipantId, tmp, x => x);
+                TransportTypeExtensions.CleanTargetListList<BaseCompleteResult, ISequence<BaseTeamMembersDetailedResult>, BaseTeamMembersDetailedResult, IEnumerable<string>, string, string>(baseCompleteResult, x => x.Members, x => x.ParticipantId, memberCodes, x => x);
                 
                 if (result.Competitor?.Composition?.Athlete != null)
                 {

@@ -110,12 +110,12 @@ public class
 
             // The match is case-insensitive, so "eb_socialmedia" also qualifies. A missing GInterest
             // also yields null here.
-            var socialmedias2 = language.GInterest?.ExtendedBios
+            var socialmedias = language.GInterest?.ExtendedBios
                 ?.Where(p => p.Type.Equals("EB_SOCIALMEDIA", StringComparison.InvariantCultureIgnoreCase))
                 .ToList();
 
             // A null ExtendedBios list yields null here and is replaced by an empty sequence.
-            foreach (var socialmedia in socialmedias2 ?? [])
+            foreach (var socialmedia in socialmedias ?? [])
             {
                 var extendedBioCode = "SOCIALMEDIA";
                 var extendedBioType = socialmedia.Code;

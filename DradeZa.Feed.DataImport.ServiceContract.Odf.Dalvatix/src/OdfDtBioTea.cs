@@ -92,11 +92,11 @@ public class
         {
             // Language is dereferenced without a null check; a missing GInterest yields null here.
             // Only entries of type EB_SOCIALMEDIA, in any letter case, are kept.
-            var extendedBios2 = codeSet.Language.GInterest?.ExtendedBios
+            var extendedBios = codeSet.Language.GInterest?.ExtendedBios
                 ?.Where(p => p.Type.Equals("EB_SOCIALMEDIA", StringComparison.InvariantCultureIgnoreCase))
                 .ToList();
 
-            foreach (var extendedBio in extendedBios2 ?? [])
+            foreach (var extendedBio in extendedBios ?? [])
             {
                 var extendedBioCode = "SOCIALMEDIA";
                 var extendedBioType = extendedBio.Code;

@@ -39,8 +39,7 @@ namespace DradeZa.Feed.Publisher.Api.ExternalServices
 		public IResult<IEnumerable<IResult>> BulkPublish(IBulkOperation transaction)
 		{
 			Ensure.That(Initialized, "Initialized").Is(true);
-			var result = transaction.BulkPublish();
-			return result;
+			return transaction.BulkPublish();
 		}
 
 		/// <summary>

@@ -182,7 +182,7 @@ namespace DradeZa.Feed.Services.External
             }
             else
             {
-                if (!_knownIncompatibleEndpoints.TryGetValue(healthStateUpdate.ParticipantId, out var p2))
+                if (!_knownIncompatibleEndpoints.TryGetValue(healthStateUpdate.ParticipantId, out _))
                 {
                     _loggingApplicationHandler.Info($"Me as {_participantConfig.ParticipantType} with ID: {_participantConfig.Id} received {healthStateUpdate.Kind} heartbeat from {healthStateUpdate.ParticipantId} where we don´t received a meta channel.");
                 }

@@ -34,7 +34,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
         {
             // The document is recognised by its header, which must name the SPORT_CODES codes
             // table. The file name is not used.
-            return DetectOdfCodes(header, (IBaseDocumentType)this, "SPORT_CODES");
+            return DetectOdfCodes(header, this, "SPORT_CODES");
         }
 
         public OdfDtCodesSportCodes Deserialize(Stream documentData)

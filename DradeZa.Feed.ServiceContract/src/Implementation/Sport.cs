@@ -1,124 +1,149 @@
+using System;
+
+using Renlarex.Dds.NativeInterface.TypePlugin;
+using Renlarex.Dds.Core;
+using Renlarex.Types.Dynamic;
+using Omg.Types;
+
+using DradeZa.Feed.ServiceContract;
+
 namespace DradeZa.Feed.ServiceContract.Implementation
 {
-#pragma warning disable 0649, 0169
     /// <summary>
-    /// Native mirror of a sport; SportId, up to 10 characters, is the only key, while
-    /// OrganizationId, up to 40, is required.
+    /// Plugin that maps the managed Sport sample to SportUnmanaged using the dynamic type built
+    /// below; the type name string must match the managed type.
     /// </summary>
-    public struct SportUnmanaged : global::Renlarex.Dds.NativeInterface.TypePlugin.INativeTopicType<global::DradeZa.Feed.ServiceContract.Sport>
+    internal class SportPlugin : InterpretedTypePlugin<Sport, SportUnmanaged>
     {
+        internal SportPlugin()
+        : base(
+            "global::DradeZa.Feed.ServiceContract.Sport",
+            true,
+            CreateDynamicType(false))
+        {
+        }
+
+        /// <summary>
+        /// Member order and ids 0..5 fix the wire layout; SportId (id 3) is the only key member, so
+        /// changing its flag changes instance identity.
+        /// </summary>
+        public static DynamicType CreateDynamicType(bool isPublic = true)
+        {
+            var factory = ServiceEnvironment.Instance.Internal.GetTypeFactory(isPublic);
+            var typeSupportFactory = ServiceEnvironment.Instance.Internal.TypeSupportFactory;
+            var structMembers = new StructMember[] {
+                new StructMember(@"Source", BaseSourceSupport.Instance.GetDynamicTypeInternal(isPublic), 0, false, false, false),
+                new StructMember(@"StfTime", StfTimeSupport.Instance.GetDynamicTypeInternal(isPublic), 1, false, false, false),
+                new StructMember(@"TimeCode", QuamemexTimeCodeSupport.Instance.GetDynamicTypeInternal(isPublic), 2, false, false, false),
+                new StructMember(@"SportId", factory.CreateString(10), 3, false, true, false),
+                new StructMember(@"Name", BaseFormattedNameSupport.Instance.GetDynamicTypeInternal(isPublic), 4, false, false, false),
+                new StructMember(@"OrganizationId", factory.CreateString(40), 5, false, false, false),
+            };
+            // Extensible extensibility lets readers and writers tolerate members added at the end
+            // of the struct.
+            return typeSupportFactory.CreateTypeWithAccessInfo<SportUnmanaged>(
+                factory.BuildStruct()
+                    .WithExtensibility(ExtensibilityKind.EXTENSIBLE_EXTENSIBILITY)
+                    .WithName("DradeZa::Feed::ServiceContract::Sport")
+                    .AddMembers(structMembers));
+        }
+    }
+
+    public struct SportUnmanaged : INativeTopicType<Sport>
+    {
+        #region Members
         private BaseSourceUnmanaged Source;
         private StfTimeUnmanaged StfTime;
         private QuamemexTimeCodeUnmanaged TimeCode;
-        private global::Renlarex.Dds.NativeInterface.TypePlugin.NativeString SportId;
+        private NativeString SportId;
         private BaseFormattedNameUnmanaged Name;
-        private global::Renlarex.Dds.NativeInterface.TypePlugin.NativeString OrganizationId;
+        private NativeString OrganizationId;
+        #endregion
 
+        #region Methods
         /// <summary>
-        /// Name is a nested struct, so it is visited even when only optionals are destroyed.
+        /// With optionalsOnly set, only nested members are asked to free their optionals; the two
+        /// plain strings are freed only on full destroy.
         /// </summary>
         public void Destroy(bool optionalsOnly)
         {
-            Source.Destroy(optionalsOnly);
-            StfTime.Destroy(optionalsOnly);
-            TimeCode.Destroy(optionalsOnly);
-            Name.Destroy(optionalsOnly);
+            this.Source.Destroy(optionalsOnly);
+            this.StfTime.Destroy(optionalsOnly);
+            this.TimeCode.Destroy(optionalsOnly);
+            this.Name.Destroy(optionalsOnly);
+
             if (optionalsOnly)
             {
                 return;
             }
-            SportId.Destroy();
-            OrganizationId.Destroy();
+
+            this.SportId.Destroy();
+            this.OrganizationId.Destroy();
         }
 
         /// <summary>
-        /// A keys-only read fills SportId alone.
+        /// The key is read first so a keys-only read still yields SportId and skips the rest.
         /// </summary>
-        public void FromNative(global::DradeZa.Feed.ServiceContract.Sport sample, bool keysOnly = false)
+        public void FromNative(Sport sample, bool keysOnly = false)
         {
-            sample.SportId = SportId.FromNative();
+            sample.SportId = this.SportId.FromNative();
+
             if (keysOnly)
             {
                 return;
             }
-            Source.FromNative(sample.Source, keysOnly);
+
+            this.Source.FromNative(sample.Source, keysOnly);
             StfTime.FromNative(sample.StfTime, keysOnly);
-            TimeCode.FromNative(sample.TimeCode, keysOnly);
-            Name.FromNative(sample.Name, keysOnly);
-            sample.OrganizationId = OrganizationId.FromNative();
+            this.TimeCode.FromNative(sample.TimeCode, keysOnly);
+            this.Name.FromNative(sample.Name, keysOnly);
+            sample.OrganizationId = this.OrganizationId.FromNative();
         }
 
         public void Initialize(bool allocatePointers = true, bool allocateMemory = true)
         {
-            Source.Initialize(allocatePointers, allocateMemory);
+            this.Source.Initialize(allocatePointers, allocateMemory);
             StfTime.Initialize(allocatePointers, allocateMemory);
-            TimeCode.Initialize(allocatePointers, allocateMemory);
-            SportId.Initialize(10, allocateMemory);
-            Name.Initialize(allocatePointers, allocateMemory);
-            OrganizationId.Initialize(40, allocateMemory);
+            this.TimeCode.Initialize(allocatePointers, allocateMemory);
+            // The length bounds here (10 and 40) must match CreateString in the type and the
+            // limits passed in ToNative.
+            this.SportId.Initialize(10, allocateMemory);
+            this.Name.Initialize(allocatePointers, allocateMemory);
+            this.OrganizationId.Initialize(40, allocateMemory);
         }
 
         /// <summary>
-        /// SportId is validated first; OrganizationId is validated only on a full write, after Name
-        /// has been copied.
+        /// SportId is validated before the keysOnly return because keys are always written;
+        /// OrganizationId is checked only on a full write, so a null value passes in keys-only
+        /// mode.
         /// </summary>
-        public void ToNative(global::DradeZa.Feed.ServiceContract.Sport sample, bool keysOnly = false)
+        public void ToNative(Sport sample, bool keysOnly = false)
         {
             if (sample.SportId == null)
             {
-                throw new global::System.ArgumentNullException("SportId", "Non-optional string SportId cannot be null.");
+                throw new ArgumentNullException(
+                    nameof(sample.SportId),
+                    "Non-optional string SportId cannot be null.");
             }
-            SportId.ToNative(sample.SportId, 10);
+            this.SportId.ToNative(sample.SportId, 10);
+
             if (keysOnly)
             {
                 return;
             }
-            Source.ToNative(sample.Source, keysOnly);
+
+            this.Source.ToNative(sample.Source, keysOnly);
             StfTime.ToNative(sample.StfTime, keysOnly);
-            TimeCode.ToNative(sample.TimeCode, keysOnly);
-            Name.ToNative(sample.Name, keysOnly);
+            this.TimeCode.ToNative(sample.TimeCode, keysOnly);
+            this.Name.ToNative(sample.Name, keysOnly);
             if (sample.OrganizationId == null)
             {
-                throw new global::System.ArgumentNullException("OrganizationId", "Non-optional string OrganizationId cannot be null.");
+                throw new ArgumentNullException(
+                    nameof(sample.OrganizationId),
+                    "Non-optional string OrganizationId cannot be null.");
             }
-            OrganizationId.ToNative(sample.OrganizationId, 40);
+            this.OrganizationId.ToNative(sample.OrganizationId, 40);
         }
+        #endregion
     }
-
-    internal class SportPlugin : global::Renlarex.Dds.NativeInterface.TypePlugin.InterpretedTypePlugin<global::DradeZa.Feed.ServiceContract.Sport, SportUnmanaged>
-    {
-        internal SportPlugin()
-            : base("global::DradeZa.Feed.ServiceContract.Sport", true, CreateDynamicType(false))
-        {
-        }
-
-#region Create Dynamic Type
-
-        public static global::Renlarex.Types.Dynamic.DynamicType CreateDynamicType(bool isPublic = true)
-        {
-            global::Renlarex.Types.Dynamic.DynamicTypeFactory factory = global::Renlarex.Dds.Core.ServiceEnvironment.Instance.Internal.GetTypeFactory(isPublic);
-            global::Renlarex.Dds.NativeInterface.TypePlugin.TypeSupportFactory TypeSupportFactory = global::Renlarex.Dds.Core.ServiceEnvironment.Instance.Internal.TypeSupportFactory;
-            // OrganizationId at index 5 is flagged as a key in the wire type, while FromNative and
-            // ToNative handle only SportId on a keys-only pass.
-            global::Renlarex.Types.Dynamic.StructMember[] Members = {
-            new global::Renlarex.Types.Dynamic.StructMember("Source", (BaseSourceSupport.Instance.GetDynamicTypeInternal(isPublic)), 0, false, false, false)  , // 0
-            new global::Renlarex.Types.Dynamic.StructMember("StfTime", (StfTimeSupport.Instance.GetDynamicTypeInternal(isPublic)), 1, false, false, false)  , // 1
-            new global::Renlarex.Types.Dynamic.StructMember("TimeCode", (QuamemexTimeCodeSupport.Instance.GetDynamicTypeInternal(isPublic)), 2, false, false, false)  , // 2
-            new global::Renlarex.Types.Dynamic.StructMember("SportId", (factory).CreateString(10), 3, false, true, false)  , // 3
-            new global::Renlarex.Types.Dynamic.StructMember("Name", (BaseFormattedNameSupport.Instance.GetDynamicTypeInternal(isPublic)), 4, false, false, false)  , // 4
-            new global::Renlarex.Types.Dynamic.StructMember("OrganizationId", (factory).CreateString(40), 5, false, true, false)  // 5
-            };
-
-            global::Renlarex.Types.Dynamic.DynamicType dynamic_type = TypeSupportFactory.CreateTypeWithAccessInfo<SportUnmanaged>(
-                (factory).BuildStruct()
-                .WithExtensibility(global::Omg.Types.ExtensibilityKind.Extensible)
-                .WithName("DradeZa::Feed::ServiceContract::Sport")
-                .AddMembers(Members));
-            return dynamic_type;
-        }
-
-#endregion // Create Dynamic Type
-
-    }
-#pragma warning restore 0649, 0169
 }

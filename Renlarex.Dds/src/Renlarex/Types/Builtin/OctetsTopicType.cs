@@ -1,75 +1,65 @@
-using Renlarex.Dds.Core;
-using Renlarex.Dds.NativeInterface.Serialization;
-using Renlarex.Dds.NativeInterface.TypePlugin;
-using Renlarex.Types.Dynamic;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Omg.Types;
 
 namespace Renlarex.Types.Builtin
 {
-    // Native equivalent of OctetsTopicType.
-    internal struct OctetsTopicTypeUnmanaged : INativeTopicType<OctetsTopicType>
+    public class OctetsTopicType : IEquatable<OctetsTopicType>
     {
-        private NativeSeq value;
-
-        /// <summary>
-        /// The optionalsOnly flag is passed on to the sequence, unlike the keyed types, which
-        /// return early when it is set.
-        /// </summary>
-        public void Destroy(bool optionalsOnly)
+        public OctetsTopicType()
         {
-            value.Destroy(optionalsOnly);
+            Value = new Sequence<Byte>();
         }
 
-        public void FromNative(OctetsTopicType sample, bool keysOnly = false)
+        public OctetsTopicType(Sequence<Byte> sharedSequence)
         {
-            value.FromNative((Sequence<byte>)sample.Value);
+            // Keeps the caller's sequence itself, so later changes to it show through this
+            // instance.
+            Value = sharedSequence;
         }
 
-        /// <summary>
-        /// With allocateMemory false the sequence is left uninitialized; the 2048 must match the
-        /// bound in CreateDynamicType.
-        /// </summary>
-        public void Initialize(bool allocatePointers = true, bool allocateMemory = true)
+        public OctetsTopicType(OctetsTopicType other)
         {
-            if (allocateMemory)
+            // Copies the bytes so the two instances share no storage.
+            Value = new Sequence<Byte>((IEnumerable<Byte>)other.Value);
+        }
+
+        public ISequence<Byte> Value { get; }
+
+        public bool Equals(OctetsTopicType other)
+        {
+            if (other == null)
             {
-                value.Initialize<byte>(2048, 2048, true);
+                return false;
             }
+
+            if (ReferenceEquals(this, other))
+            {
+                return true;
+            }
+
+            return Value.SequenceEqual(other.Value);
         }
 
-        public void ToNative(OctetsTopicType sample, bool keysOnly = false)
+        public override bool Equals(object obj) => Equals(obj as OctetsTopicType);
+
+        public override string ToString() => Convert.ToBase64String(Value.ToArray());
+
+        public override int GetHashCode()
         {
-            value.ToNative((Sequence<byte>)sample.Value);
-        }
-    }
+            var hash = new HashCode();
+            // Equal contents always hash alike, since only length, first and last byte are mixed
+            // in; [1,2,3] and [1,9,3] collide.
+            hash.Add(Value.Count);
 
-    internal class OctetsTopicTypePlugin :
-        InterpretedTypePlugin<OctetsTopicType, OctetsTopicTypeUnmanaged>
-    {
-        /// <summary>
-        /// Passing false here, as StringTopicTypePlugin does, while the keyed plugins pass true,
-        /// marks this type as keyless.
-        /// </summary>
-        internal OctetsTopicTypePlugin()
-            : base("Octets", false, CreateDynamicType(false))
-        {
-        }
+            if (Value.Count > 0)
+            {
+                hash.Add(Value[0]);
+                hash.Add(Value[Value.Count - 1]);
+            }
 
-        public static DynamicType CreateDynamicType(bool isPublic = true)
-        {
-            var factory = ServiceEnvironment.Instance.Internal.GetTypeFactory(isPublic);
-
-            var typeSupportFactory = ServiceEnvironment.Instance.Internal.TypeSupportFactory;
-
-            return typeSupportFactory.CreateTypeWithAccessInfo<OctetsTopicTypeUnmanaged>(
-                factory
-                    .BuildStruct()
-                    .WithName("Octets")
-                    .AddMember(new StructMember(
-                        "value",
-                        typeSupportFactory.CreateSequenceWithAccessInfo(
-                            factory,
-                            factory.GetPrimitiveType<byte>(),
-                            2048))));
+            return hash.ToHashCode();
         }
     }
 }

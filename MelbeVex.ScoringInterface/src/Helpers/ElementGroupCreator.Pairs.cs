@@ -17,76 +17,76 @@ namespace MelbeVex.ScoringInterface.Helpers
     public IList<ElementGroupDto> GetElementGroupsPairs(Segment segment)
     {
       List<ElementGroupDto> elementGroupDtoList = new List<ElementGroupDto>();
-      List<ElementSinglePair> list1 = ElementCache.GetSinglesPairsElements().Where<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => pair.Group.HasFlag((Enum) ElementGroup.Pairs))).ToList<ElementSinglePair>();
+      List<ElementSinglePair> pairsElements = ElementCache.GetSinglesPairsElements().Where<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => pair.Group.HasFlag((Enum) ElementGroup.Pairs))).ToList<ElementSinglePair>();
       // temp is the tracking list of abbreviations not yet placed; each branch removes what it
       // consumes, and whatever survives to the end is logged as an error, so any new element type
       // needs a removal here or it shows up in that log.
-      List<string> temp = new List<string>(list1.Select<ElementSinglePair, string>((Func<ElementSinglePair, string>) (pair => pair.Abbreviation)));
+      List<string> temp = new List<string>(pairsElements.Select<ElementSinglePair, string>((Func<ElementSinglePair, string>) (pair => pair.Abbreviation)));
       // Every abbreviation starting with "KP" is dropped from the leftover list up front, because
       // no case below places those elements in a group and they would otherwise always be logged
       // as remaining.
-      foreach (ElementSinglePair elementSinglePair in list1.Where<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => pair.Abbreviation.ToUpper(CultureInfo.InvariantCulture).StartsWith("KP", StringComparison.InvariantCulture))).OrderBy<ElementSinglePair, int>((Func<ElementSinglePair, int>) (dance => dance.Abbreviation.Length)).ThenBy<ElementSinglePair, string>((Func<ElementSinglePair, string>) (dance => dance.Abbreviation)))
-        temp.Remove(elementSinglePair.Abbreviation);
-      foreach (IGrouping<SkatingElementType, ElementSinglePair> elementTypeGroup in list1.GroupBy<ElementSinglePair, SkatingElementType>((Func<ElementSinglePair, SkatingElementType>) (pair => TypeFinder.GetSkatingElementType(pair.Abbreviation))))
+      foreach (ElementSinglePair keyPointElement in pairsElements.Where<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => pair.Abbreviation.ToUpper(CultureInfo.InvariantCulture).StartsWith("KP", StringComparison.InvariantCulture))).OrderBy<ElementSinglePair, int>((Func<ElementSinglePair, int>) (dance => dance.Abbreviation.Length)).ThenBy<ElementSinglePair, string>((Func<ElementSinglePair, string>) (dance => dance.Abbreviation)))
+        temp.Remove(keyPointElement.Abbreviation);
+      foreach (IGrouping<SkatingElementType, ElementSinglePair> elementTypeGroup in pairsElements.GroupBy<ElementSinglePair, SkatingElementType>((Func<ElementSinglePair, SkatingElementType>) (pair => TypeFinder.GetSkatingElementType(pair.Abbreviation))))
       {
         List<ElementOptionDefinitionDto> pairOptionDefinitionList;
-        List<ElementSinglePair> list2;
-        ElementSinglePair elementSinglePair1;
-        ElementSinglePair elementSinglePair2;
-        ElementSinglePair elementSinglePair3;
+        List<ElementSinglePair> jumpsAndThrows;
+        ElementSinglePair comboElement;
+        ElementSinglePair sequenceElement;
+        ElementSinglePair repetitionElement;
         switch (elementTypeGroup.Key)
         {
           case SkatingElementType.Throw:
           case SkatingElementType.Jump:
             pairOptionDefinitionList = new List<ElementOptionDefinitionDto>();
             // A copy of the group, so the flag entries below can be removed without touching
-            // list1.
-            list2 = ((IEnumerable<ElementSinglePair>) elementTypeGroup).Select<ElementSinglePair, ElementSinglePair>((Func<ElementSinglePair, ElementSinglePair>) (pair => pair)).ToList<ElementSinglePair>();
+            // pairsElements.
+            jumpsAndThrows = ((IEnumerable<ElementSinglePair>) elementTypeGroup).Select<ElementSinglePair, ElementSinglePair>((Func<ElementSinglePair, ElementSinglePair>) (pair => pair)).ToList<ElementSinglePair>();
             // Combination and sequence flag entries become extra options shared by every throw
             // group in this type, so they are pulled out of the element list first; the repetition
             // flag is only removed and never offered.
-            elementSinglePair1 = list2.FirstOrDefault<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => pair.Abbreviation.IsCombinationFlag()));
-            if (elementSinglePair1 != null)
+            comboElement = jumpsAndThrows.FirstOrDefault<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => pair.Abbreviation.IsCombinationFlag()));
+            if (comboElement != null)
             {
               pairOptionDefinitionList.Add(new ElementOptionDefinitionDto()
               {
-                Code = elementSinglePair1.Abbreviation,
-                Description = this.GetErrorName(elementSinglePair1.Abbreviation, CategoryGroup.Pair)
+                Code = comboElement.Abbreviation,
+                Description = this.GetErrorName(comboElement.Abbreviation, CategoryGroup.Pair)
               });
-              list2.Remove(elementSinglePair1);
-              temp.Remove(elementSinglePair1.Abbreviation);
+              jumpsAndThrows.Remove(comboElement);
+              temp.Remove(comboElement.Abbreviation);
             }
-            elementSinglePair2 = list2.FirstOrDefault<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => pair.Abbreviation.IsSequenceFlag()));
-            if (elementSinglePair2 != null)
+            sequenceElement = jumpsAndThrows.FirstOrDefault<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => pair.Abbreviation.IsSequenceFlag()));
+            if (sequenceElement != null)
             {
               pairOptionDefinitionList.Add(new ElementOptionDefinitionDto()
               {
-                Code = elementSinglePair2.Abbreviation,
-                Description = this.GetErrorName(elementSinglePair2.Abbreviation, CategoryGroup.Pair)
+                Code = sequenceElement.Abbreviation,
+                Description = this.GetErrorName(sequenceElement.Abbreviation, CategoryGroup.Pair)
               });
-              list2.Remove(elementSinglePair2);
-              temp.Remove(elementSinglePair2.Abbreviation);
+              jumpsAndThrows.Remove(sequenceElement);
+              temp.Remove(sequenceElement.Abbreviation);
             }
-            elementSinglePair3 = list2.FirstOrDefault<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => pair.Abbreviation.IsRepetitionFlag()));
-            if (elementSinglePair3 != null)
+            repetitionElement = jumpsAndThrows.FirstOrDefault<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => pair.Abbreviation.IsRepetitionFlag()));
+            if (repetitionElement != null)
             {
-              list2.Remove(elementSinglePair3);
-              temp.Remove(elementSinglePair3.Abbreviation);
+              jumpsAndThrows.Remove(repetitionElement);
+              temp.Remove(repetitionElement.Abbreviation);
             }
-            foreach (IGrouping<string, ElementSinglePair> source in list2.GroupBy<ElementSinglePair, string>((Func<ElementSinglePair, string>) (pair => NameFinder.GetNameWithoutRevolution(NameFinder.RemoveErrorMarks(pair.Abbreviation)))))
+            foreach (IGrouping<string, ElementSinglePair> nameGroup in jumpsAndThrows.GroupBy<ElementSinglePair, string>((Func<ElementSinglePair, string>) (pair => NameFinder.GetNameWithoutRevolution(NameFinder.RemoveErrorMarks(pair.Abbreviation)))))
             {
               // Shortest abbreviation first, so the base element precedes its marked variants; the
               // no-value element found next provides the group header and sort code and may be
               // null, which is why Sort uses "?.".
-              List<ElementSinglePair> list3 = source.Select<ElementSinglePair, ElementSinglePair>((Func<ElementSinglePair, ElementSinglePair>) (pair => pair)).OrderBy<ElementSinglePair, int>((Func<ElementSinglePair, int>) (single => single.Abbreviation.Length)).ToList<ElementSinglePair>();
-              ElementSinglePair elementSinglePair4 = list3.FirstOrDefault<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => TypeFinder.IsNoValueElement(pair)));
-              ElementGroupDto groupDtoPairs = this.GetElementGroupDtoPairs(elementSinglePair4);
+              List<ElementSinglePair> nameGroupElements = nameGroup.Select<ElementSinglePair, ElementSinglePair>((Func<ElementSinglePair, ElementSinglePair>) (pair => pair)).OrderBy<ElementSinglePair, int>((Func<ElementSinglePair, int>) (single => single.Abbreviation.Length)).ToList<ElementSinglePair>();
+              ElementSinglePair noValueElement = nameGroupElements.FirstOrDefault<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => TypeFinder.IsNoValueElement(pair)));
+              ElementGroupDto groupDtoPairs = this.GetElementGroupDtoPairs(noValueElement);
               // The option state set here is shared instance state read by later calls, so it has
               // to be set per group before the element list is built; only the plain Throw type
               // passes true.
               this.SetNoneVerificationOptions(segment, elementTypeGroup.Key == SkatingElementType.Throw);
               groupDtoPairs.ElementGroupType = ElementGroupType.Combination_Technical;
-              groupDtoPairs.ElementList = (IList<ElementDefinitionDto>) list3.Where<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair =>
+              groupDtoPairs.ElementList = (IList<ElementDefinitionDto>) nameGroupElements.Where<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair =>
               {
                 this.SetJumpOptions(pair.Abbreviation);
                 // The bare "Where" runs lazily inside the later ToList, so SetJumpOptions refills
@@ -103,12 +103,12 @@ namespace MelbeVex.ScoringInterface.Helpers
                 temp.Remove(pair.Abbreviation);
                 return this.GetElementWithRevolution(pair);
               })).OrderBy<ElementDefinitionDto, int>((Func<ElementDefinitionDto, int>) (pair => pair.Level)).ToList<ElementDefinitionDto>();
-              List<ElementOptionDefinitionDto> pairOptionDefinitionList1 = this.GetOptionList(groupDtoPairs.CategoryGroup);
+              List<ElementOptionDefinitionDto> groupOptionList = this.GetOptionList(groupDtoPairs.CategoryGroup);
               // The shared flag options are appended to each group's own option list, then
               // everything is reordered by the jump option sort order.
-              pairOptionDefinitionList1.AddRange((IEnumerable<ElementOptionDefinitionDto>) pairOptionDefinitionList);
-              groupDtoPairs.OptionList = (IList<ElementOptionDefinitionDto>) pairOptionDefinitionList1.OrderBy<ElementOptionDefinitionDto, int>((Func<ElementOptionDefinitionDto, int>) (dto => ElementGroupCreator.GetJumpOptionSortOrderFor(dto.Code))).ToList<ElementOptionDefinitionDto>();
-              groupDtoPairs.Sort = elementSinglePair4?.SortCode;
+              groupOptionList.AddRange((IEnumerable<ElementOptionDefinitionDto>) pairOptionDefinitionList);
+              groupDtoPairs.OptionList = (IList<ElementOptionDefinitionDto>) groupOptionList.OrderBy<ElementOptionDefinitionDto, int>((Func<ElementOptionDefinitionDto, int>) (dto => ElementGroupCreator.GetJumpOptionSortOrderFor(dto.Code))).ToList<ElementOptionDefinitionDto>();
+              groupDtoPairs.Sort = noValueElement?.SortCode;
               elementGroupDtoList.Add(groupDtoPairs);
             }
             continue;
@@ -116,16 +116,16 @@ namespace MelbeVex.ScoringInterface.Helpers
           case SkatingElementType.PairSpin:
             // Spins are grouped by name with error marks, level and the spin F and C markers
             // stripped, so flying and change variants join one group.
-            foreach (IGrouping<string, ElementSinglePair> source in ((IEnumerable<ElementSinglePair>) elementTypeGroup).GroupBy<ElementSinglePair, string>((Func<ElementSinglePair, string>) (pair => RemoveSpinFAndC(NameFinder.GetNameWithoutErrorMarksAndLevel(pair.Abbreviation)))))
+            foreach (IGrouping<string, ElementSinglePair> nameGroup in ((IEnumerable<ElementSinglePair>) elementTypeGroup).GroupBy<ElementSinglePair, string>((Func<ElementSinglePair, string>) (pair => RemoveSpinFAndC(NameFinder.GetNameWithoutErrorMarksAndLevel(pair.Abbreviation)))))
             {
-              List<ElementSinglePair> list3 = source.Select<ElementSinglePair, ElementSinglePair>((Func<ElementSinglePair, ElementSinglePair>) (pair => pair)).OrderBy<ElementSinglePair, int>((Func<ElementSinglePair, int>) (pair => pair.Abbreviation.Length)).ToList<ElementSinglePair>();
-              ElementSinglePair elementSinglePair4 = list3.FirstOrDefault<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => TypeFinder.IsNoValueElement(pair)));
-              ElementGroupDto groupDtoPairs = this.GetElementGroupDtoPairs(elementSinglePair4);
+              List<ElementSinglePair> nameGroupElements = nameGroup.Select<ElementSinglePair, ElementSinglePair>((Func<ElementSinglePair, ElementSinglePair>) (pair => pair)).OrderBy<ElementSinglePair, int>((Func<ElementSinglePair, int>) (pair => pair.Abbreviation.Length)).ToList<ElementSinglePair>();
+              ElementSinglePair noValueElement = nameGroupElements.FirstOrDefault<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => TypeFinder.IsNoValueElement(pair)));
+              ElementGroupDto groupDtoPairs = this.GetElementGroupDtoPairs(noValueElement);
               this.SetNoneVerificationOptions(segment, false);
               // The group key is compared upper-cased: PSP and PCOSP map to Pair_Spin, SP and FSP
               // to Dance_Spin, anything else to Combination_Spin.
-              groupDtoPairs.ElementGroupType = string.Equals(source.Key.ToUpper(CultureInfo.InvariantCulture), "PSP", StringComparison.InvariantCulture) || string.Equals(source.Key.ToUpper(CultureInfo.InvariantCulture), "PCOSP", StringComparison.InvariantCulture) ? ElementGroupType.Pair_Spin : (string.Equals(source.Key.ToUpper(CultureInfo.InvariantCulture), "SP", StringComparison.InvariantCulture) || string.Equals(source.Key.ToUpper(CultureInfo.InvariantCulture), "FSP", StringComparison.InvariantCulture) ? ElementGroupType.Dance_Spin : ElementGroupType.Combination_Spin);
-              groupDtoPairs.ElementList = (IList<ElementDefinitionDto>) list3.Where<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair =>
+              groupDtoPairs.ElementGroupType = string.Equals(nameGroup.Key.ToUpper(CultureInfo.InvariantCulture), "PSP", StringComparison.InvariantCulture) || string.Equals(nameGroup.Key.ToUpper(CultureInfo.InvariantCulture), "PCOSP", StringComparison.InvariantCulture) ? ElementGroupType.Pair_Spin : (string.Equals(nameGroup.Key.ToUpper(CultureInfo.InvariantCulture), "SP", StringComparison.InvariantCulture) || string.Equals(nameGroup.Key.ToUpper(CultureInfo.InvariantCulture), "FSP", StringComparison.InvariantCulture) ? ElementGroupType.Dance_Spin : ElementGroupType.Combination_Spin);
+              groupDtoPairs.ElementList = (IList<ElementDefinitionDto>) nameGroupElements.Where<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair =>
               {
                 this.SetSpinOptions(pair.Abbreviation);
                 if (!this._elementOptionDefinitions.Any<string>((Func<string, bool>) (option => pair.Abbreviation.EndsWith(option, StringComparison.InvariantCulture))))
@@ -138,27 +138,27 @@ namespace MelbeVex.ScoringInterface.Helpers
                 return this.GetElementWithLevel(pair, false);
               })).OrderBy<ElementDefinitionDto, string>((Func<ElementDefinitionDto, string>) (pair => pair.Level.ToString((IFormatProvider) CultureInfo.InvariantCulture) + pair.Id)).ToList<ElementDefinitionDto>();
               groupDtoPairs.OptionList = this.GetOptionList(groupDtoPairs.CategoryGroup);
-              groupDtoPairs.Sort = elementSinglePair4?.SortCode;
+              groupDtoPairs.Sort = noValueElement?.SortCode;
               elementGroupDtoList.Add(groupDtoPairs);
             }
             continue;
           case SkatingElementType.StepSequence:
-            foreach (IGrouping<string, ElementSinglePair> source in elementTypeGroup.GroupBy<ElementSinglePair, string>((Func<ElementSinglePair, string>) (pair => NameFinder.GetNameWithoutErrorMarksAndLevel(pair.Abbreviation))))
+            foreach (IGrouping<string, ElementSinglePair> nameGroup in elementTypeGroup.GroupBy<ElementSinglePair, string>((Func<ElementSinglePair, string>) (pair => NameFinder.GetNameWithoutErrorMarksAndLevel(pair.Abbreviation))))
             {
               // This branch keeps the cache order without a length sort and applies no option
               // filter, so every element becomes a choice.
-              List<ElementSinglePair> list3 = source.Select<ElementSinglePair, ElementSinglePair>((Func<ElementSinglePair, ElementSinglePair>) (pair => pair)).ToList<ElementSinglePair>();
-              ElementSinglePair elementSinglePair4 = list3.FirstOrDefault<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => TypeFinder.IsNoValueElement(pair)));
-              ElementGroupDto groupDtoPairs = this.GetElementGroupDtoPairs(elementSinglePair4);
+              List<ElementSinglePair> nameGroupElements = nameGroup.Select<ElementSinglePair, ElementSinglePair>((Func<ElementSinglePair, ElementSinglePair>) (pair => pair)).ToList<ElementSinglePair>();
+              ElementSinglePair noValueElement = nameGroupElements.FirstOrDefault<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => TypeFinder.IsNoValueElement(pair)));
+              ElementGroupDto groupDtoPairs = this.GetElementGroupDtoPairs(noValueElement);
               this.SetNoneVerificationOptions(segment, false);
               groupDtoPairs.ElementGroupType = ElementGroupType.Pair_Spin;
-              groupDtoPairs.ElementList = (IList<ElementDefinitionDto>) ((IEnumerable<ElementDefinitionDto>) list3.Select<ElementSinglePair, ElementDefinitionDto>((Func<ElementSinglePair, ElementDefinitionDto>) (pair =>
+              groupDtoPairs.ElementList = (IList<ElementDefinitionDto>) ((IEnumerable<ElementDefinitionDto>) nameGroupElements.Select<ElementSinglePair, ElementDefinitionDto>((Func<ElementSinglePair, ElementDefinitionDto>) (pair =>
               {
                 temp.Remove(pair.Abbreviation);
                 return this.GetElementWithLevel(pair, false);
               }))).OrderBy<ElementDefinitionDto, int>((Func<ElementDefinitionDto, int>) (pair => pair.Level)).ToList<ElementDefinitionDto>();
               groupDtoPairs.OptionList = this.GetOptionList(groupDtoPairs.CategoryGroup);
-              groupDtoPairs.Sort = elementSinglePair4?.SortCode;
+              groupDtoPairs.Sort = noValueElement?.SortCode;
               elementGroupDtoList.Add(groupDtoPairs);
             }
             continue;
@@ -166,25 +166,25 @@ namespace MelbeVex.ScoringInterface.Helpers
           case SkatingElementType.Lift:
           case SkatingElementType.DeathSpiral:
           case SkatingElementType.ChoreographicElement:
-            foreach (IGrouping<string, ElementSinglePair> source in elementTypeGroup.GroupBy<ElementSinglePair, string>((Func<ElementSinglePair, string>) (pair => NameFinder.GetNameWithoutErrorMarksAndLevel(pair.Abbreviation))))
+            foreach (IGrouping<string, ElementSinglePair> nameGroup in elementTypeGroup.GroupBy<ElementSinglePair, string>((Func<ElementSinglePair, string>) (pair => NameFinder.GetNameWithoutErrorMarksAndLevel(pair.Abbreviation))))
             {
-              List<ElementSinglePair> list3 = source.Select<ElementSinglePair, ElementSinglePair>((Func<ElementSinglePair, ElementSinglePair>) (pair => pair)).OrderBy<ElementSinglePair, int>((Func<ElementSinglePair, int>) (pair => pair.Abbreviation.Length)).ToList<ElementSinglePair>();
-              ElementSinglePair elementSinglePair4 = list3.FirstOrDefault<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => TypeFinder.IsNoValueElement(pair)));
-              ElementGroupDto groupDtoPairs = this.GetElementGroupDtoPairs(elementSinglePair4);
+              List<ElementSinglePair> nameGroupElements = nameGroup.Select<ElementSinglePair, ElementSinglePair>((Func<ElementSinglePair, ElementSinglePair>) (pair => pair)).OrderBy<ElementSinglePair, int>((Func<ElementSinglePair, int>) (pair => pair.Abbreviation.Length)).ToList<ElementSinglePair>();
+              ElementSinglePair noValueElement = nameGroupElements.FirstOrDefault<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => TypeFinder.IsNoValueElement(pair)));
+              ElementGroupDto groupDtoPairs = this.GetElementGroupDtoPairs(noValueElement);
               this.SetNoneVerificationOptions(segment, false);
               // "5LI" and "ST" groups are typed Dance_Spin; all other twist and lift groups are
               // Pair_Spin.
-              groupDtoPairs.ElementGroupType = string.Equals(source.Key.ToUpper(CultureInfo.InvariantCulture), "5LI", StringComparison.InvariantCulture) || string.Equals(source.Key.ToUpper(CultureInfo.InvariantCulture), "ST", StringComparison.InvariantCulture) ? ElementGroupType.Dance_Spin : ElementGroupType.Pair_Spin;
-              groupDtoPairs.ElementList = (IList<ElementDefinitionDto>) list3.Where<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair =>
+              groupDtoPairs.ElementGroupType = string.Equals(nameGroup.Key.ToUpper(CultureInfo.InvariantCulture), "5LI", StringComparison.InvariantCulture) || string.Equals(nameGroup.Key.ToUpper(CultureInfo.InvariantCulture), "ST", StringComparison.InvariantCulture) ? ElementGroupType.Dance_Spin : ElementGroupType.Pair_Spin;
+              groupDtoPairs.ElementList = (IList<ElementDefinitionDto>) nameGroupElements.Where<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair =>
               {
                 this.SetTwistLiftOptions(pair.Abbreviation);
                 if (elementTypeGroup.Key == SkatingElementType.TwistLift)
                 {
-                  ICategoryRule ruleFrom = CategoryRuleFactory.FindRuleFrom(segment.ParentCategory);
-                  bool showBonusOption = ruleFrom.GetShowBonusOption();
+                  ICategoryRule rule = CategoryRuleFactory.FindRuleFrom(segment.ParentCategory);
+                  bool showBonusOption = rule.GetShowBonusOption();
                   // The rule object comes from a factory and is handed back right after the flag
                   // is read; keep the Dispose call paired with FindRuleFrom.
-                  CategoryRuleFactory.Dispose(ruleFrom);
+                  CategoryRuleFactory.Dispose(rule);
                   // "b" is appended after SetTwistLiftOptions has reset the option list for this
                   // element, so twist elements whose abbreviation ends in "b" are filtered out as
                   // options only when the category rule enables the bonus.
@@ -201,7 +201,7 @@ namespace MelbeVex.ScoringInterface.Helpers
                 return this.GetElementWithLevel(pair, false);
               })).OrderBy<ElementDefinitionDto, int>((Func<ElementDefinitionDto, int>) (pair => pair.Level)).ToList<ElementDefinitionDto>();
               groupDtoPairs.OptionList = this.GetOptionList(groupDtoPairs.CategoryGroup);
-              groupDtoPairs.Sort = elementSinglePair4?.SortCode;
+              groupDtoPairs.Sort = noValueElement?.SortCode;
               elementGroupDtoList.Add(groupDtoPairs);
             }
             continue;
@@ -211,7 +211,7 @@ namespace MelbeVex.ScoringInterface.Helpers
       }
       // The to-be-clarified entry is never grouped by any case, so it is dropped here to keep it
       // out of the error log.
-      ElementSinglePair clarifiedPair = list1.FirstOrDefault<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => pair.Abbreviation.Equals(TO_BE_CLARIFIED, StringComparison.InvariantCulture)));
+      ElementSinglePair clarifiedPair = pairsElements.FirstOrDefault<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => pair.Abbreviation.Equals(TO_BE_CLARIFIED, StringComparison.InvariantCulture)));
       if (clarifiedPair != null)
         temp.Remove(clarifiedPair.Abbreviation);
       // Leftovers are only logged; the groups are returned regardless.
@@ -223,8 +223,8 @@ namespace MelbeVex.ScoringInterface.Helpers
         return (IList<ElementGroupDto>) elementGroupDtoList;
       // The base element is looked up by the group's short name, so the new entry's name matches
       // the throw axel group; it may be null if no element has that exact abbreviation.
-      ElementSinglePair elementSinglePair5 = list1.FirstOrDefault<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => string.Equals(pair.Abbreviation, findThrow.Shortname, StringComparison.InvariantCulture)));
-      string nameFrom = this.GetNameFrom(elementSinglePair5, false);
+      ElementSinglePair throwAxelElement = pairsElements.FirstOrDefault<ElementSinglePair>((Func<ElementSinglePair, bool>) (pair => string.Equals(pair.Abbreviation, findThrow.Shortname, StringComparison.InvariantCulture)));
+      string throwAxelName = this.GetNameFrom(throwAxelElement, false);
       // The "4ATh" entry is appended after the level sort, so it always sits last in the list,
       // with Level fixed at 4.
       findThrow.ElementList.Add(new ElementDefinitionDto()
@@ -232,8 +232,8 @@ namespace MelbeVex.ScoringInterface.Helpers
         Id = "4ATh",
         Shortname = "4ATh",
         Level = 4,
-        Name = nameFrom,
-        UiText = nameFrom
+        Name = throwAxelName,
+        UiText = throwAxelName
       });
       return (IList<ElementGroupDto>) elementGroupDtoList;
     }

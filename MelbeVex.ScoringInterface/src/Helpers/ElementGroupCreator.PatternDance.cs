@@ -36,29 +36,29 @@ namespace MelbeVex.ScoringInterface.Helpers
             // Abbreviations starting with "KP" in any case are taken out of the unassigned list up
             // front, because the multiple-dance branch below skips key-point names and would
             // otherwise leave them reported.
-            foreach (var e in elements.Where(pair =>
+            foreach (var keyPointElement in elements.Where(pair =>
                          pair.Abbreviation.ToUpper(CultureInfo.InvariantCulture).StartsWith("KP", StringComparison.InvariantCulture))
                          .OrderBy(dance => dance.Abbreviation.Length).ThenBy(dance => dance.Abbreviation))
             {
-                temp.Remove(e.Abbreviation);
+                temp.Remove(keyPointElement.Abbreviation);
             }
 
-            foreach (var group in elements.GroupBy(dance => TypeFinder.GetSkatingElementType(dance.Abbreviation)))
+            foreach (var elementTypeGroup in elements.GroupBy(dance => TypeFinder.GetSkatingElementType(dance.Abbreviation)))
             {
-                SkatingElementType key = group.Key;
+                SkatingElementType key = elementTypeGroup.Key;
                 // Elements whose type is neither None nor StepSequence produce no group
                 // and stay in the unassigned list.
                 if (key != SkatingElementType.None)
                 {
                     if (key == SkatingElementType.StepSequence)
                     {
-                        foreach (var group2 in group.GroupBy(dance => NameFinder.GetNameWithoutErrorMarksAndLevel(dance.Abbreviation)))
+                        foreach (var nameGroup in elementTypeGroup.GroupBy(dance => NameFinder.GetNameWithoutErrorMarksAndLevel(dance.Abbreviation)))
                         {
-                            foreach (var group3 in group2.Select(dance => dance).OrderBy(dance => dance.Abbreviation.Length).GroupBy(dance => dance.Group).ToList())
+                            foreach (var elementGroup in nameGroup.Select(dance => dance).OrderBy(dance => dance.Abbreviation.Length).GroupBy(dance => dance.Group).ToList())
                             {
                                 // The no-value element supplies the group's name and sort code; it
                                 // may be null, in which case Sort stays null.
-                                var noValueElement = group3.FirstOrDefault(dance => TypeFinder.IsNoValueElement(dance));
+                                var noValueElement = elementGroup.FirstOrDefault(dance => TypeFinder.IsNoValueElement(dance));
                                 var levels = new List<CategoryLevel> { CategoryLevel.Novice };
 
                                 var elementGroupDto = GetElementGroupDtoIceDance(noValueElement, levels);
@@ -67,7 +67,7 @@ namespace MelbeVex.ScoringInterface.Helpers
                                 // elements are only marked as assigned.
                                 if (elementList.Count(dto => string.Equals(dto.Shortname, noValueElement?.Abbreviation, StringComparison.InvariantCulture)) > 0)
                                 {
-                                    foreach (var element in group3)
+                                    foreach (var element in elementGroup)
                                     {
                                         temp.Remove(element.Abbreviation);
                                     }
@@ -76,7 +76,7 @@ namespace MelbeVex.ScoringInterface.Helpers
                                 {
                                     elementGroupDto.SegmentTypes = new List<SegmentType> { SegmentType.Free };
                                     elementGroupDto.ElementGroupType = ElementGroupType.Multiple;
-                                    elementGroupDto.ElementList = group3.Where(dance =>
+                                    elementGroupDto.ElementList = elementGroup.Where(dance =>
                                         {
                                             // These two entries are appended on every element
                                             // tested, so the option definitions grow with each
@@ -110,15 +110,15 @@ namespace MelbeVex.ScoringInterface.Helpers
                 }
                 else
                 {
-                    foreach (var group2 in group.GroupBy(dance => dance.Group))
+                    foreach (var elementGroup in elementTypeGroup.GroupBy(dance => dance.Group))
                     {
-                        foreach (var group3 in group2.GroupBy(dance => NameFinder.GetNameWithoutErrorMarksAndLevel(dance.Abbreviation)))
+                        foreach (var nameGroup in elementGroup.GroupBy(dance => NameFinder.GetNameWithoutErrorMarksAndLevel(dance.Abbreviation)))
                         {
                             // Key-point names are skipped here; they were already removed from the
                             // unassigned list before grouping.
-                            if (!group3.Key.ToUpper(CultureInfo.InvariantCulture).StartsWith("KP", StringComparison.InvariantCulture))
+                            if (!nameGroup.Key.ToUpper(CultureInfo.InvariantCulture).StartsWith("KP", StringComparison.InvariantCulture))
                             {
-                                var list = group3.Select(dance => dance).ToList();
+                                var list = nameGroup.Select(dance => dance).ToList();
 
                                 var noValueElement = list.FirstOrDefault(dance => TypeFinder.IsNoValueElement(dance));
                                 var elementGroupDto = GetElementGroupDtoPatternDance(noValueElement);

@@ -50,17 +50,17 @@ namespace MelbeVex.ScoringInterface.Helpers
                                 // Within one base name, ordering by abbreviation length before
                                 // grouping by Group keeps the shortest abbreviation first in each
                                 // group.
-                                var dances1 = dances.Select(dance => dance).OrderBy(dance => dance.Abbreviation.Length).GroupBy(dance => dance.Group).ToList();
+                                var dancesByGroup = dances.Select(dance => dance).OrderBy(dance => dance.Abbreviation.Length).GroupBy(dance => dance.Group).ToList();
                                 // Segment types come from all groups sharing the base name, so
                                 // every group of that name gets the same set.
-                                var segmentTypes = GetSoloIceDanceSegmentTypes(dances1.Select(dances => dances.Key));
-                                foreach (var group in dances1)
+                                var segmentTypes = GetSoloIceDanceSegmentTypes(dancesByGroup.Select(dances => dances.Key));
+                                foreach (var group in dancesByGroup)
                                 {
                                     // The group's no-value element supplies its short name and
                                     // sort code; it may be null, and the null-conditional reads
                                     // below tolerate that.
                                     var noValueElement = group.FirstOrDefault(dance => TypeFinder.IsNoValueElement(dance));
-                                    var categoryGroups = new List<CategoryLevel>();
+                                    var categoryLevels = new List<CategoryLevel>();
                                     // Only "PST" depends on the season lists; it becomes Senior,
                                     // Junior, both or neither according to which season lists hold
                                     // its no-value abbreviation. Every other element here is
@@ -74,21 +74,21 @@ namespace MelbeVex.ScoringInterface.Helpers
                                         var isJuniorDance = juniorDance.Contains(noValueElement?.Abbreviation);
                                         if (isSeniorDance)
                                         {
-                                            categoryGroups.Add(CategoryLevel.Senior);
+                                            categoryLevels.Add(CategoryLevel.Senior);
                                         }
  
                                         if (isJuniorDance)
                                         {
-                                            categoryGroups.Add(CategoryLevel.Junior);
+                                            categoryLevels.Add(CategoryLevel.Junior);
                                         }
                                     }
                                     else
                                     {
-                                        categoryGroups.Add(CategoryLevel.Senior);
-                                        categoryGroups.Add(CategoryLevel.Junior);
+                                        categoryLevels.Add(CategoryLevel.Senior);
+                                        categoryLevels.Add(CategoryLevel.Junior);
                                     }
  
-                                    var elementGroupDto = GetElementGroupDtoSoloIceDance(noValueElement, categoryGroups);
+                                    var elementGroupDto = GetElementGroupDtoSoloIceDance(noValueElement, categoryLevels);
                                     // Runs on every group, including one that is discarded as a
                                     // duplicate just below.
                                     SetNoneVerificationOptions(segment, false);
@@ -150,9 +150,9 @@ namespace MelbeVex.ScoringInterface.Helpers
                                     continue;
                                 }
  
-                                var dances1 = dances.Select(dance => dance).OrderBy(dance => dance.Abbreviation.Length).GroupBy(dance => dance.Group).ToList();
-                                var segmentTypes = GetSoloIceDanceSegmentTypes(dances1.Select(dances => dances.Key));
-                                foreach (var group in dances1)
+                                var dancesByGroup = dances.Select(dance => dance).OrderBy(dance => dance.Abbreviation.Length).GroupBy(dance => dance.Group).ToList();
+                                var segmentTypes = GetSoloIceDanceSegmentTypes(dancesByGroup.Select(dances => dances.Key));
+                                foreach (var group in dancesByGroup)
                                 {
                                     var noValueElement = group.FirstOrDefault(dance => TypeFinder.IsNoValueElement(dance));
                                     // The season lists are rebuilt for every group; a pattern
@@ -163,15 +163,15 @@ namespace MelbeVex.ScoringInterface.Helpers
                                     var juniorDance = GetJuniorPatternDanceFor(season);
                                     var isSeniorDance = seniorDance.Contains(noValueElement?.Abbreviation);
                                     var isJuniorDance = juniorDance.Contains(noValueElement?.Abbreviation);
-                                    var categoryGroups = new List<CategoryLevel>();
+                                    var categoryLevels = new List<CategoryLevel>();
                                     if (isSeniorDance)
                                     {
-                                        categoryGroups.Add(CategoryLevel.Senior);
+                                        categoryLevels.Add(CategoryLevel.Senior);
                                     }
  
                                     if (isJuniorDance)
                                     {
-                                        categoryGroups.Add(CategoryLevel.Junior);
+                                        categoryLevels.Add(CategoryLevel.Junior);
                                     }
  
                                     if (!isSeniorDance && !isJuniorDance)
@@ -184,7 +184,7 @@ namespace MelbeVex.ScoringInterface.Helpers
                                         continue;
                                     }
  
-                                    var elementGroupDto = GetElementGroupDtoSoloIceDance(noValueElement, categoryGroups);
+                                    var elementGroupDto = GetElementGroupDtoSoloIceDance(noValueElement, categoryLevels);
                                     SetNoneVerificationOptions(segment, false);
                                     if (elementList.Count(dto => string.Equals(dto.Shortname, noValueElement?.Abbreviation, System.StringComparison.InvariantCulture)) > 0)
                                     {

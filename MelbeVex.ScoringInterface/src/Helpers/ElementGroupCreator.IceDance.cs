@@ -35,12 +35,12 @@ namespace MelbeVex.ScoringInterface.Helpers
             // Key pattern entries (abbreviations starting with "KP", compared case-insensitively)
             // never get a group here, so they are cleared from the tracking list up front. The
             // None branch skips them for the same reason.
-            foreach (ElementIceDance keyLift in from pair in allIceDanceElements
+            foreach (ElementIceDance keyPointElement in from pair in allIceDanceElements
                                                      where pair.Abbreviation.ToUpper(CultureInfo.InvariantCulture).StartsWith("KP", StringComparison.InvariantCulture)
                                                      orderby pair.Abbreviation.Length, pair.Abbreviation
                                                      select pair)
             {
-                temp.Remove(keyLift.Abbreviation);
+                temp.Remove(keyPointElement.Abbreviation);
             }
 
             // Without a competition setting the default Season is used, so the pattern dance lists

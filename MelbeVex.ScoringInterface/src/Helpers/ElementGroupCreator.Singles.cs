@@ -30,9 +30,9 @@ public partial class ElementGroupCreator : IElementGroupCreator
 
         // Abbreviations starting with "KP" in any case are treated as accounted for up front, so
         // they never appear in the remaining-elements log.
-        foreach (ElementSinglePair pairJump in singlesPairInApp.Where(pair => pair.Abbreviation.ToUpper(CultureInfo.InvariantCulture).StartsWith("KP", StringComparison.InvariantCulture)).OrderBy(dance => dance.Abbreviation.Length).ThenBy(dance => dance.Abbreviation))
+        foreach (ElementSinglePair keyPointElement in singlesPairInApp.Where(pair => pair.Abbreviation.ToUpper(CultureInfo.InvariantCulture).StartsWith("KP", StringComparison.InvariantCulture)).OrderBy(dance => dance.Abbreviation.Length).ThenBy(dance => dance.Abbreviation))
         {
-            elementsInApp.Remove(pairJump.Abbreviation);
+            elementsInApp.Remove(keyPointElement.Abbreviation);
         }
         
         foreach (IGrouping<SkatingElementType, ElementSinglePair> singlesGrouping in singlesPairInApp.GroupBy(single => TypeFinder.GetSkatingElementType(single.Abbreviation)))

@@ -54,20 +54,20 @@ namespace MelbeVex.Infrastructure.DtoConverter
 {
     public partial class AutoMapperConfiguration : Profile
     {
-        private static void AfterFunction(SegmentParameterDto dto, SegmentParameter parameter, ResolutionContext arg3)
+        private static void AfterFunction(SegmentParameterDto dto, SegmentParameter parameter, ResolutionContext context)
         {
             // A null DTO or null collections add nothing; items are appended, so existing
             // deductions and components on the parameter are kept.
             foreach (var deductionFactor in dto?.DeductionFactors ?? [])
             {
                 parameter.SegmentDeductions.Add(
-                    arg3.Mapper.Map<SegmentDeduction>(deductionFactor));
+                    context.Mapper.Map<SegmentDeduction>(deductionFactor));
             }
 
             foreach (var componentFactor in dto?.ComponentFactors ?? [])
             {
                 parameter.SegmentSkatingComponents.Add(
-                    arg3.Mapper.Map<SegmentSkatingComponent>(componentFactor));
+                    context.Mapper.Map<SegmentSkatingComponent>(componentFactor));
             }
         }
 

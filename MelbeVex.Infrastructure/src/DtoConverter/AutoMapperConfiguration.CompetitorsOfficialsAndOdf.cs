@@ -61,20 +61,20 @@ public partial class AutoMapperConfiguration : Profile
     {
         // map the odf message competition
         this.CreateMap<OdfMessageCompetition, OdfMessageHeader>()
-            .ForMember(message => message.AlreadySend, expression => expression.MapFrom(message => message.MessageIsPublished))
-            .ForMember(message => message.OdfType, expression => expression.MapFrom(message => message.OdfMessageType))
+            .ForMember(header => header.AlreadySend, expression => expression.MapFrom(message => message.MessageIsPublished))
+            .ForMember(header => header.OdfType, expression => expression.MapFrom(message => message.OdfMessageType))
             .ForSourceMember(x => x.MessageContent, options => options.DoNotValidate());
 
         // map the odf message segment
         this.CreateMap<OdfMessageSegment, OdfMessageHeader>()
-            .ForMember(message => message.AlreadySend, expression => expression.MapFrom(message => message.MessageIsPublished))
-            .ForMember(message => message.OdfType, expression => expression.MapFrom(message => message.OdfMessageType))
+            .ForMember(header => header.AlreadySend, expression => expression.MapFrom(message => message.MessageIsPublished))
+            .ForMember(header => header.OdfType, expression => expression.MapFrom(message => message.OdfMessageType))
             .ForSourceMember(x => x.MessageContent, options => options.DoNotValidate());
 
         // map the odf message category
         this.CreateMap<OdfMessageCategory, OdfMessageHeader>()
-            .ForMember(message => message.AlreadySend, expression => expression.MapFrom(message => message.MessageIsPublished))
-            .ForMember(message => message.OdfType, expression => expression.MapFrom(message => message.OdfMessageType))
+            .ForMember(header => header.AlreadySend, expression => expression.MapFrom(message => message.MessageIsPublished))
+            .ForMember(header => header.OdfType, expression => expression.MapFrom(message => message.OdfMessageType))
             .ForSourceMember(x => x.MessageContent, options => options.DoNotValidate());
     }
 
@@ -98,12 +98,12 @@ public partial class AutoMapperConfiguration : Profile
         // The official's Function becomes OfficialType. Id is ignored and keeps the destination's
         // default, so the caller has to set it.
         var handleMatchPersonDc = this.CreateMap<OfficialInSegment, SegmentOfficialDto>()
-            .ForMember(dto => dto.OfficialType, expression => expression.MapFrom(segment => segment.Function))
+            .ForMember(dto => dto.OfficialType, expression => expression.MapFrom(official => official.Function))
             .ForMember(x => x.Id, expression => expression.Ignore());
 
         // The position in the officials list is taken straight from JudgeId; no separate ordering
         // is worked out here.
-        handleMatchPersonDc.ForMember(dto => dto.OfficialIndex, expression => expression.MapFrom(segment => segment.JudgeId));
+        handleMatchPersonDc.ForMember(dto => dto.OfficialIndex, expression => expression.MapFrom(official => official.JudgeId));
 
         // A person with no nation gets an empty string as Noc rather than null, so consumers can
         // rely on a non-null code.
@@ -121,7 +121,7 @@ public partial class AutoMapperConfiguration : Profile
         // official.
         var handlePerson = this.CreateMap<Person, CompetitionOfficialDto>()
             .ForMember(dto => dto.NocCode, expression => expression.MapFrom(person => person.Nation == null ? string.Empty : person.Nation.NocCode))
-            .ForMember(dto => dto.Id, expression => expression.MapFrom(dto => dto.Id))
+            .ForMember(dto => dto.Id, expression => expression.MapFrom(person => person.Id))
             .ForMember(dto => dto.Participation, expression => expression.MapFrom((person, _, _, context) => context.Mapper.Map<PersonDto>(person).Participation));
 
     }
@@ -168,7 +168,7 @@ public partial class AutoMapperConfiguration : Profile
 
         // The entry Id is the person's Id wrapped in an Identifier, not the bare number.
         var handlePersonToEntryPersonDto = this.CreateMap<Person, PersonEntryDto>()
-            .ForMember(dto => dto.Entry, expression => expression.MapFrom(dto => new Identifier { Id = dto.Id }));
+            .ForMember(dto => dto.Entry, expression => expression.MapFrom(person => new Identifier { Id = person.Id }));
     }
 
     /// <summary>
@@ -179,20 +179,20 @@ public partial class AutoMapperConfiguration : Profile
         // Entry wraps the team's own Id in an Identifier, and NocCode and NocSort come from the
         // team's helper methods.
         var handleTeamToTeamDto = this.CreateMap<Team, TeamEntryDto>()
-            .ForMember(dto => dto.NocCode, expression => expression.MapFrom(dto => dto.GetNocCode()))
-            .ForMember(dto => dto.NocSort, expression => expression.MapFrom(dto => dto.GetNocSortCode()))
-            .ForMember(dto => dto.Entry, expression => expression.MapFrom(dto => new Identifier { Id = dto.Id }));
+            .ForMember(dto => dto.NocCode, expression => expression.MapFrom(team => team.GetNocCode()))
+            .ForMember(dto => dto.NocSort, expression => expression.MapFrom(team => team.GetNocSortCode()))
+            .ForMember(dto => dto.Entry, expression => expression.MapFrom(team => new Identifier { Id = team.Id }));
 
         // A team can also be presented as a person-style entry; only its nation codes are set
         // explicitly.
         this.CreateMap<Team, PersonEntryDto>()
-            .ForMember(dto => dto.NocCode, expression => expression.MapFrom(dto => dto.GetNocCode()))
-            .ForMember(dto => dto.NocSort, expression => expression.MapFrom(dto => dto.GetNocSortCode()));
+            .ForMember(dto => dto.NocCode, expression => expression.MapFrom(team => team.GetNocCode()))
+            .ForMember(dto => dto.NocSort, expression => expression.MapFrom(team => team.GetNocSortCode()));
 
         // The couple-shaped view of a team sets its nation codes the same way.
         this.CreateMap<Team, CoupleEntryDto>()
-            .ForMember(dto => dto.NocCode, expression => expression.MapFrom(dto => dto.GetNocCode()))
-            .ForMember(dto => dto.NocSort, expression => expression.MapFrom(dto => dto.GetNocSortCode()));
+            .ForMember(dto => dto.NocCode, expression => expression.MapFrom(team => team.GetNocCode()))
+            .ForMember(dto => dto.NocSort, expression => expression.MapFrom(team => team.GetNocSortCode()));
 
     }
 
@@ -204,7 +204,7 @@ public partial class AutoMapperConfiguration : Profile
         // Status and SortOrder are left at their defaults; they depend on segment state that an
         // Entry does not carry.
         var handleEntry = this.CreateMap<Entry, StartListCompetitorDto>()
-            .ForMember(src => src.DisplayName, expression => expression.MapFrom<DisplayedNameConverter<Entry>>())
+            .ForMember(dto => dto.DisplayName, expression => expression.MapFrom<DisplayedNameConverter<Entry>>())
             .ForMember(dto => dto.Noc, expression => expression.MapFrom<NocConverter<Entry>>())
             .ForMember(dto => dto.Id, expression => expression.MapFrom<IdConverter<Entry>>())
             .ForMember(dto => dto.Status, expression => expression.Ignore())
@@ -212,7 +212,7 @@ public partial class AutoMapperConfiguration : Profile
 
         // This configuration resolves the displayed name with the team resolver over Entry.
         this.CreateMap<Entry, StartListCompetitorDto>()
-            .ForMember(src => src.DisplayName, expression => expression.MapFrom<DisplayedNameConverterTeam<Entry>>());
+            .ForMember(dto => dto.DisplayName, expression => expression.MapFrom<DisplayedNameConverterTeam<Entry>>());
 
         // The remaining fields come from the intermediate start-list configuration.
         handleEntry.IncludeBase<Entry, ServiceContracts.Events.Segments.SetStartListCompetitorDto>();
@@ -242,7 +242,7 @@ public partial class AutoMapperConfiguration : Profile
         // The Entry Identifier is set after mapping from the team's Id, as for couples, so it
         // always reflects the source team.
         this.CreateMap<SynchronizedTeam, SynchronizedTeamEntryDto>()
-            .ForMember(team => team.NocCode, expression => expression.MapFrom(team => team.GetNocCode()))
+            .ForMember(dto => dto.NocCode, expression => expression.MapFrom(team => team.GetNocCode()))
             .AfterMap((team, dto) => dto.Entry = new Identifier { Id = team.Id });
     }
 }

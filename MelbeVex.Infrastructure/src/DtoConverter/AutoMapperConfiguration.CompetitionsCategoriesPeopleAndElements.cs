@@ -68,7 +68,7 @@ public partial class AutoMapperConfiguration : Profile
         // collection. The AfterMap then pushes the same DTO into the event's existing
         // CompetitionSetting, which must therefore be non-null.
         CreateMap<CompetitionDetailsDto, CompetitionEvent>().ForMember(@event => @event.Id, un => un.Ignore())
-            .ForMember(setting => setting.Categories, un => un.Ignore()).IgnoreAllPropertiesWithAnInaccessibleSetter()
+            .ForMember(@event => @event.Categories, un => un.Ignore()).IgnoreAllPropertiesWithAnInaccessibleSetter()
             .AfterMap((dto, @event, context) => context.Mapper.Map(dto, @event.CompetitionSetting));
 
         CreateMap<OdfCompetition, CompetitionDetailsDto>()
@@ -76,8 +76,8 @@ public partial class AutoMapperConfiguration : Profile
             .ForMember(dto => dto.CompetitionType, opt => opt.Ignore());
 
         CreateMap<CompetitionDetailsDto, OdfCompetition>()
-            .ForMember(@event => @event.Id, opt => opt.Ignore())
-            .ForMember(category => category.CompetitionSetting, opt => opt.Ignore());
+            .ForMember(competition => competition.Id, opt => opt.Ignore())
+            .ForMember(competition => competition.CompetitionSetting, opt => opt.Ignore());
 
         CreateMap<CategoryParameterDto, Category>().ForMember(category => category.Id, un => un.Ignore());
 
@@ -92,7 +92,7 @@ public partial class AutoMapperConfiguration : Profile
         // not allow it.
         CreateMap<CategoryDto, Category>().ForMember(category => category.Segments, un => un.Ignore())
             .ForMember(category => category.Id, un => un.Ignore())
-            .ForMember(dto => dto.CodeIndex, un => un.MapFrom(dto => dto.CodeIndex.MapToCodeIndex()))
+            .ForMember(category => category.CodeIndex, un => un.MapFrom(dto => dto.CodeIndex.MapToCodeIndex()))
             .ForMember(category => category.AllowMixedGender, un =>
                 un.MapFrom(dto => (dto.Type == CategoryTypeDto.Pairs) ||
                                   (dto.Type == CategoryTypeDto.IceDance) ||
@@ -185,27 +185,27 @@ public partial class AutoMapperConfiguration : Profile
         // destination's stored identity is not replaced.
         CreateMap<ElementIceDance, ElementIceDance>().ForMember(element => element.Id, un => un.Ignore());
 
-        CreateMap<ServiceContracts.Settings.ElementDto, ElementIceDance>().ForMember(dto => dto.Type, un => un.Ignore())
-            .ForMember(dto => dto.Group, un => un.MapFrom<ElementGroupResolver>());
+        CreateMap<ServiceContracts.Settings.ElementDto, ElementIceDance>().ForMember(element => element.Type, un => un.Ignore())
+            .ForMember(element => element.Group, un => un.MapFrom<ElementGroupResolver>());
 
         CreateMap<ElementSinglePair, ElementSinglePair>().ForMember(element => element.Id, un => un.Ignore());
 
-        CreateMap<ServiceContracts.Settings.ElementDto, ElementSinglePair>().ForMember(dto => dto.Type, un => un.Ignore())
-            .ForMember(dto => dto.Group, un => un.MapFrom<ElementGroupResolver>());
+        CreateMap<ServiceContracts.Settings.ElementDto, ElementSinglePair>().ForMember(element => element.Type, un => un.Ignore())
+            .ForMember(element => element.Group, un => un.MapFrom<ElementGroupResolver>());
 
         // DifficultyCombinations is skipped both in copying and in mapping from the DTO, so the
         // target's existing combinations stay as they were.
         CreateMap<ElementSynchronizedSkating, ElementSynchronizedSkating>().ForMember(element => element.Id, un => un.Ignore())
             .ForMember(element => element.DifficultyCombinations, un => un.Ignore());
 
-        CreateMap<ServiceContracts.Settings.ElementDto, ElementSynchronizedSkating>().ForMember(dto => dto.Type, un =>
+        CreateMap<ServiceContracts.Settings.ElementDto, ElementSynchronizedSkating>().ForMember(element => element.Type, un =>
                 un.Ignore())
-            .ForMember(dto => dto.Group, un => un.MapFrom<ElementGroupResolver>()).ForMember(dto => dto.DifficultyCombinations,
+            .ForMember(element => element.Group, un => un.MapFrom<ElementGroupResolver>()).ForMember(element => element.DifficultyCombinations,
                 un => un.Ignore());
 
         CreateMap<ElementSoloIceDance, ElementSoloIceDance>().ForMember(element => element.Id, un => un.Ignore());
 
-        CreateMap<ServiceContracts.Settings.ElementDto, ElementSoloIceDance>().ForMember(dto => dto.Type, un => un.Ignore())
-            .ForMember(dto => dto.Group, un => un.MapFrom<ElementGroupResolver>());
+        CreateMap<ServiceContracts.Settings.ElementDto, ElementSoloIceDance>().ForMember(element => element.Type, un => un.Ignore())
+            .ForMember(element => element.Group, un => un.MapFrom<ElementGroupResolver>());
     }
 }

@@ -30,10 +30,10 @@ public partial class AutoMapperConfiguration : Profile
         // MaxDepth counts every nesting level below the mapped object (MaxDepth(1) maps no nested
         // object at all), which keeps back-references between settings and events from recursing.
         CreateMap<CompetitionSetting, CompetitionDto>()
-            .ForMember(dto => dto.IsMultiSportCompetition, un => un.MapFrom(setting => setting.IsMultiSportCompetition()))
-            .ForMember(dto => dto.IsInternationalCompetition, un => un.MapFrom(setting => setting.IsInternationalCompetition()))
-            .ForMember(dto => dto.SettingsId, un => un.MapFrom(setting => setting.Id))
-            .ForMember(dto => dto.Id, un => un.Ignore())
+            .ForMember(dto => dto.IsMultiSportCompetition, opt => opt.MapFrom(setting => setting.IsMultiSportCompetition()))
+            .ForMember(dto => dto.IsInternationalCompetition, opt => opt.MapFrom(setting => setting.IsInternationalCompetition()))
+            .ForMember(dto => dto.SettingsId, opt => opt.MapFrom(setting => setting.Id))
+            .ForMember(dto => dto.Id, opt => opt.Ignore())
             .MaxDepth(1);
 
         // AfterMap runs after the member mappings, so values mapped from CompetitionSetting
@@ -46,29 +46,29 @@ public partial class AutoMapperConfiguration : Profile
             .MaxDepth(2);
 
         CreateMap<CompetitionSetting, CompetitionDetailsDto>()
-            .ForMember(dto => dto.Nation, un => un.Ignore())
-            .ForMember(dto => dto.Id, un => un.Ignore());
+            .ForMember(dto => dto.Nation, opt => opt.Ignore())
+            .ForMember(dto => dto.Id, opt => opt.Ignore());
 
         // The AfterMap here likewise runs last. Because the setting map ignores Id and Nation,
         // the event's Id and the computed Nation survive it. A missing nation yields an empty
         // string rather than null.
         CreateMap<CompetitionEvent, CompetitionDetailsDto>()
-            .ForMember(dto => dto.Nation, un =>
-                un.MapFrom(@event => @event.CompetitionSetting.Nation == null ? string.Empty : @event.CompetitionSetting.Nation.NocCode))
-            .ForMember(dto => dto.SettingsId, un => un.MapFrom(@event => @event.CompetitionSetting.Id))
+            .ForMember(dto => dto.Nation, opt =>
+                opt.MapFrom(@event => @event.CompetitionSetting.Nation == null ? string.Empty : @event.CompetitionSetting.Nation.NocCode))
+            .ForMember(dto => dto.SettingsId, opt => opt.MapFrom(@event => @event.CompetitionSetting.Id))
             .AfterMap((@event, dto, context) => context.Mapper.Map(@event.CompetitionSetting, dto))
             .MaxDepth(1);
 
         // Id and Nation are ignored so that applying a DTO onto an existing setting never replaces
         // its identity or its nation reference. Those have to be assigned separately.
-        CreateMap<CompetitionDetailsDto, CompetitionSetting>().ForMember(setting => setting.Id, un => un.Ignore())
-            .ForMember(setting => setting.Nation, un => un.Ignore()).IgnoreAllPropertiesWithAnInaccessibleSetter();
+        CreateMap<CompetitionDetailsDto, CompetitionSetting>().ForMember(setting => setting.Id, opt => opt.Ignore())
+            .ForMember(setting => setting.Nation, opt => opt.Ignore()).IgnoreAllPropertiesWithAnInaccessibleSetter();
 
         // Categories is ignored so the incoming DTO cannot replace the event's category
         // collection. The AfterMap then pushes the same DTO into the event's existing
         // CompetitionSetting, which must therefore be non-null.
-        CreateMap<CompetitionDetailsDto, CompetitionEvent>().ForMember(@event => @event.Id, un => un.Ignore())
-            .ForMember(@event => @event.Categories, un => un.Ignore()).IgnoreAllPropertiesWithAnInaccessibleSetter()
+        CreateMap<CompetitionDetailsDto, CompetitionEvent>().ForMember(@event => @event.Id, opt => opt.Ignore())
+            .ForMember(@event => @event.Categories, opt => opt.Ignore()).IgnoreAllPropertiesWithAnInaccessibleSetter()
             .AfterMap((dto, @event, context) => context.Mapper.Map(dto, @event.CompetitionSetting));
 
         CreateMap<OdfCompetition, CompetitionDetailsDto>()
@@ -79,22 +79,22 @@ public partial class AutoMapperConfiguration : Profile
             .ForMember(competition => competition.Id, opt => opt.Ignore())
             .ForMember(competition => competition.CompetitionSetting, opt => opt.Ignore());
 
-        CreateMap<CategoryParameterDto, Category>().ForMember(category => category.Id, un => un.Ignore());
+        CreateMap<CategoryParameterDto, Category>().ForMember(category => category.Id, opt => opt.Ignore());
 
-        CreateMap<Category, CategoryDto>().ForMember(dto => dto.ParentEventType, un =>
-                un.MapFrom(category => category.ParentEvent.IsTeamCompetition ? ParentEventType.TeamEvent : ParentEventType.Event))
+        CreateMap<Category, CategoryDto>().ForMember(dto => dto.ParentEventType, opt =>
+                opt.MapFrom(category => category.ParentEvent.IsTeamCompetition ? ParentEventType.TeamEvent : ParentEventType.Event))
             .ForMember(dto => dto.CodeIndex,
-                un => un.MapFrom(category => category.CodeIndex.MapToCodeIndexValue()));
+                opt => opt.MapFrom(category => category.CodeIndex.MapToCodeIndexValue()));
 
         // The CategoryDto-to-Category map recomputes AllowMixedGender from Type. The pair,
         // dance and synchronized types keep the incoming flag, Solo is forced to true, and every
         // other type is cleared to null, so a client cannot set mixed gender for a type that does
         // not allow it.
-        CreateMap<CategoryDto, Category>().ForMember(category => category.Segments, un => un.Ignore())
-            .ForMember(category => category.Id, un => un.Ignore())
-            .ForMember(category => category.CodeIndex, un => un.MapFrom(dto => dto.CodeIndex.MapToCodeIndex()))
-            .ForMember(category => category.AllowMixedGender, un =>
-                un.MapFrom(dto => (dto.Type == CategoryTypeDto.Pairs) ||
+        CreateMap<CategoryDto, Category>().ForMember(category => category.Segments, opt => opt.Ignore())
+            .ForMember(category => category.Id, opt => opt.Ignore())
+            .ForMember(category => category.CodeIndex, opt => opt.MapFrom(dto => dto.CodeIndex.MapToCodeIndex()))
+            .ForMember(category => category.AllowMixedGender, opt =>
+                opt.MapFrom(dto => (dto.Type == CategoryTypeDto.Pairs) ||
                                   (dto.Type == CategoryTypeDto.IceDance) ||
                                   (dto.Type == CategoryTypeDto.SynchronizedSkating)
                     ? dto.AllowMixedGender
@@ -102,8 +102,8 @@ public partial class AutoMapperConfiguration : Profile
                         ? true
                         : (bool?)null));
 
-        CreateMap<Segment, SegmentDto>().ForMember(dto => dto.ExternalSegmentId, un =>
-                un.MapFrom(segment => segment.ExternalSegmentId));
+        CreateMap<Segment, SegmentDto>().ForMember(dto => dto.ExternalSegmentId, opt =>
+                opt.MapFrom(segment => segment.ExternalSegmentId));
         // A segment without a stored parameter still gets one, filled from the segment's own fields.
         CreateMap<Segment, SegmentDetailDto>().IncludeBase<Segment, SegmentDto>()
             .AfterMap((segment, dto, context) => dto.SegmentParameter ??= context.Mapper.Map<SegmentParameterDto>(segment));
@@ -115,20 +115,20 @@ public partial class AutoMapperConfiguration : Profile
         });
 
         CreateMap<Segment, SegmentParameterDto>()
-            .ForMember(dto => dto.Id, un => un.Ignore());
+            .ForMember(dto => dto.Id, opt => opt.Ignore());
         // A custom rule updates the segment it is applied to, which keeps its own Id.
         CreateMap<SegmentParameterDto, Segment>()
-            .ForMember(segment => segment.Id, un => un.Ignore());
+            .ForMember(segment => segment.Id, opt => opt.Ignore());
         CreateMap<AccreditationDto, Accreditation>();
         CreateMap<Accreditation, AccreditationDto>()
-            .ForMember(dto => dto.SettingsId, un => un.MapFrom(accreditation => accreditation.Setting.Id));
+            .ForMember(dto => dto.SettingsId, opt => opt.MapFrom(accreditation => accreditation.Setting.Id));
         CreateMap<Ceremony, CeremonyDto>();
         CreateMap<CeremonyDto, Ceremony>();
         CreateMap<ISA.Statistic, StatisticDto>();
         CreateMap<StatisticDto, ISA.Statistic>();
 
         CreateMap<ISA.Person, PersonDto>()
-            .ForMember(dto => dto.Accreditations, un => un.Ignore())
+            .ForMember(dto => dto.Accreditations, opt => opt.Ignore())
             .AfterMap(
                 (person, dto, context) =>
                 {
@@ -159,7 +159,7 @@ public partial class AutoMapperConfiguration : Profile
         // Accreditations, Nation and Club are ignored so a save request cannot
         // overwrite them. Those members are resolved outside this mapping.
         CreateMap<SavePerson, ISA.Person>()
-            .ForMember(person => person.Accreditations, un => un.Ignore())
+            .ForMember(person => person.Accreditations, opt => opt.Ignore())
             .ForMember(person => person.Nation, opt => opt.Ignore())
             .ForMember(person => person.Club, opt => opt.Ignore());
 
@@ -168,14 +168,14 @@ public partial class AutoMapperConfiguration : Profile
         CreateMap<ElementIceDance, ElementDto>().IncludeBase<Element, ElementDto>();
 
         CreateMap<ElementSynchronizedSkating, ElementDto>().IncludeBase<Element, ElementDto>()
-            .ForMember(dto => dto.DifficultyCombinations, un => un.Ignore());
+            .ForMember(dto => dto.DifficultyCombinations, opt => opt.Ignore());
 
         CreateMap<ElementSoloIceDance, ElementDto>().IncludeBase<Element, ElementDto>();
 
         // Each element subtype includes this base map, so this resolver is the only source for
         // Type. Names are never filled from the element.
-        CreateMap<Element, ElementDto>().ForMember(dto => dto.Type, un => un.MapFrom<ElementTypeResolver>())
-            .ForMember(dto => dto.Names, un => un.Ignore());
+        CreateMap<Element, ElementDto>().ForMember(dto => dto.Type, opt => opt.MapFrom<ElementTypeResolver>())
+            .ForMember(dto => dto.Names, opt => opt.Ignore());
 
         // An element DTO is turned into the concrete element class by the type converter, which
         // uses the per-class maps below.
@@ -183,29 +183,29 @@ public partial class AutoMapperConfiguration : Profile
 
         // These same-type maps copy one element onto another while keeping the target's Id, so the
         // destination's stored identity is not replaced.
-        CreateMap<ElementIceDance, ElementIceDance>().ForMember(element => element.Id, un => un.Ignore());
+        CreateMap<ElementIceDance, ElementIceDance>().ForMember(element => element.Id, opt => opt.Ignore());
 
-        CreateMap<ServiceContracts.Settings.ElementDto, ElementIceDance>().ForMember(element => element.Type, un => un.Ignore())
-            .ForMember(element => element.Group, un => un.MapFrom<ElementGroupResolver>());
+        CreateMap<ServiceContracts.Settings.ElementDto, ElementIceDance>().ForMember(element => element.Type, opt => opt.Ignore())
+            .ForMember(element => element.Group, opt => opt.MapFrom<ElementGroupResolver>());
 
-        CreateMap<ElementSinglePair, ElementSinglePair>().ForMember(element => element.Id, un => un.Ignore());
+        CreateMap<ElementSinglePair, ElementSinglePair>().ForMember(element => element.Id, opt => opt.Ignore());
 
-        CreateMap<ServiceContracts.Settings.ElementDto, ElementSinglePair>().ForMember(element => element.Type, un => un.Ignore())
-            .ForMember(element => element.Group, un => un.MapFrom<ElementGroupResolver>());
+        CreateMap<ServiceContracts.Settings.ElementDto, ElementSinglePair>().ForMember(element => element.Type, opt => opt.Ignore())
+            .ForMember(element => element.Group, opt => opt.MapFrom<ElementGroupResolver>());
 
         // DifficultyCombinations is skipped both in copying and in mapping from the DTO, so the
         // target's existing combinations stay as they were.
-        CreateMap<ElementSynchronizedSkating, ElementSynchronizedSkating>().ForMember(element => element.Id, un => un.Ignore())
-            .ForMember(element => element.DifficultyCombinations, un => un.Ignore());
+        CreateMap<ElementSynchronizedSkating, ElementSynchronizedSkating>().ForMember(element => element.Id, opt => opt.Ignore())
+            .ForMember(element => element.DifficultyCombinations, opt => opt.Ignore());
 
-        CreateMap<ServiceContracts.Settings.ElementDto, ElementSynchronizedSkating>().ForMember(element => element.Type, un =>
-                un.Ignore())
-            .ForMember(element => element.Group, un => un.MapFrom<ElementGroupResolver>()).ForMember(element => element.DifficultyCombinations,
-                un => un.Ignore());
+        CreateMap<ServiceContracts.Settings.ElementDto, ElementSynchronizedSkating>().ForMember(element => element.Type, opt =>
+                opt.Ignore())
+            .ForMember(element => element.Group, opt => opt.MapFrom<ElementGroupResolver>()).ForMember(element => element.DifficultyCombinations,
+                opt => opt.Ignore());
 
-        CreateMap<ElementSoloIceDance, ElementSoloIceDance>().ForMember(element => element.Id, un => un.Ignore());
+        CreateMap<ElementSoloIceDance, ElementSoloIceDance>().ForMember(element => element.Id, opt => opt.Ignore());
 
-        CreateMap<ServiceContracts.Settings.ElementDto, ElementSoloIceDance>().ForMember(element => element.Type, un => un.Ignore())
-            .ForMember(element => element.Group, un => un.MapFrom<ElementGroupResolver>());
+        CreateMap<ServiceContracts.Settings.ElementDto, ElementSoloIceDance>().ForMember(element => element.Type, opt => opt.Ignore())
+            .ForMember(element => element.Group, opt => opt.MapFrom<ElementGroupResolver>());
     }
 }

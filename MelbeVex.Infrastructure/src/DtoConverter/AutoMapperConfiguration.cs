@@ -22,8 +22,8 @@ namespace MelbeVex.Infrastructure.DtoConverter
     {
       // Id and UnitScoreLegacy are ignored so mapping unit info onto an existing Unit never overwrites
       // its identity or its score.
-      CreateMap<UnitInfoDto, Unit>().ForMember(unitInfo => unitInfo.Id, expression => expression.Ignore())
-        .ForMember(unitInfo => unitInfo.UnitScoreLegacy, expression => expression.Ignore());
+      CreateMap<UnitInfoDto, Unit>().ForMember(unit => unit.Id, expression => expression.Ignore())
+        .ForMember(unit => unit.UnitScoreLegacy, expression => expression.Ignore());
       CreateMap<Unit, UnitInfoDto>();
       CreateMap<SaveUniversityNamesRequest, University>();
       // Same-type maps copy values onto an existing instance; Id is ignored so the target keeps
@@ -74,7 +74,7 @@ namespace MelbeVex.Infrastructure.DtoConverter
       CreateMap<SegmentSchedule, SegmentScheduleDto>()
         .ForMember(dto => dto.WarmupGroups, expression => expression.Ignore())
         .ForMember(dto => dto.IceResurfacings, expression => expression.Ignore())
-        .AfterMap((a, dto) => dto.Times?.Clear()); // delete times that are still for the saving in the dto => workaround
+        .AfterMap((schedule, dto) => dto.Times?.Clear()); // delete times that are still for the saving in the dto => workaround
       // Lets the Times above be mapped (and so end as an empty list, not null) before they are cleared.
       CreateMap<TimeEntry, TimeEntryDto>();
       // Times are ignored and then cleared, so a mapped schedule always ends with an empty Times
@@ -86,11 +86,11 @@ namespace MelbeVex.Infrastructure.DtoConverter
         .ForMember(schedule => schedule.IceResurfacings, expression => expression.MapFrom(dto => dto.IceResurfacings.ToDictionary(resurfacing => resurfacing.GroupNumber, resurfacing => resurfacing.Duration)))
         .BeforeMap((dto, _) => dto.WarmupGroups ??= [])
         .BeforeMap((dto, _) => dto.IceResurfacings ??= [])
-        .AfterMap((a, schedule) => schedule.Times?.Clear());
+        .AfterMap((dto, schedule) => schedule.Times?.Clear());
       // Same rule as the save DTO: the target's Times are emptied after mapping.
       CreateMap<SegmentScheduleDto, SegmentSchedule>()
         .ForMember(schedule => schedule.Times, expression => expression.Ignore())
-        .AfterMap((a, schedule) => schedule.Times?.Clear());
+        .AfterMap((dto, schedule) => schedule.Times?.Clear());
 
       // The name depends on the segment and competitor, so it goes through a resolver rather than
       // a member copy.

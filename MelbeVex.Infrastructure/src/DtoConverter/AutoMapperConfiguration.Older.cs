@@ -336,7 +336,7 @@ public partial class AutoMapperConfiguration : Profile
            .ConvertUsing<OfficialFunctionSegmentFunctionConverter>();
 
         CreateMap<Segment, SegmentScheduleDto>()
-           .ForMember(segment => segment.Id, o => o.MapFrom(s => s.Id))
+           .ForMember(dto => dto.Id, o => o.MapFrom(segment => segment.Id))
            .ForMember(dto => dto.CategoryLevel, opt => opt.MapFrom(segment => segment.ParentCategory.CategoryLevel))
            .ForMember(dto => dto.CategoryType, opt => opt.MapFrom(segment => segment.ParentCategory.Type))
            .ForMember(dto => dto.SegmentName, opt => opt.MapFrom(segment => segment.Type))
@@ -406,14 +406,14 @@ public partial class AutoMapperConfiguration : Profile
            .ForMember(university => university.Id, o => o.Ignore());
         CreateMap<University, GetUniversityNamesResponse>()
            .ForMember(response => response.PersonId, opt => opt.MapFrom(university => university.Person.Id))
-           .ForMember(request => request.NocCode, opt => opt.MapFrom(university => university.Person.Team.Nation.IocCode));
+           .ForMember(response => response.NocCode, opt => opt.MapFrom(university => university.Person.Team.Nation.IocCode));
 
         CreateMap<SaveUniversityNamesRequest, University>();
         CreateMap<TimeEntryDto, TimeEntry>();
         CreateMap<TimeEntry, TimeEntryDto>()
            .AfterMap(MapTimeEntryToTimeEntryDto);
         CreateMap<Statistic, Statistic>()
-           .ForMember(expression => expression.Id, o => o.Ignore());
+           .ForMember(statistic => statistic.Id, o => o.Ignore());
 
         // The DTO enum and Category.Types are converted by their integer value, not by name.
         CreateMap<CategoryTypeDto, Category.Types>()
@@ -437,8 +437,8 @@ public partial class AutoMapperConfiguration : Profile
         CreateMap<CeremonyDto, Ceremony>();
         CreateMap<Dance, DanceDto>();
         CreateMap<SegmentParameter, SegmentParameterDto>()
-           .ForMember(dto => dto.DeductionFactors, opt => opt.MapFrom(egment => egment.SegmentDeductions))
-           .ForMember(element => element.ComponentFactors, opt => opt.MapFrom(egment => egment.SegmentSkatingComponents));
+           .ForMember(dto => dto.DeductionFactors, opt => opt.MapFrom(parameter => parameter.SegmentDeductions))
+           .ForMember(dto => dto.ComponentFactors, opt => opt.MapFrom(parameter => parameter.SegmentSkatingComponents));
         // Segment deductions and skating components are mapped from and to the DTO factor lists.
         // The parameter Id is taken from the DTO Index.
         CreateMap<SegmentParameterDto, SegmentParameter>()

@@ -235,8 +235,8 @@ namespace MelbeVex.Calculation.Ranking
 
             foreach (var categoryRank in _categoryRankingList)
             {
-                var result1 = categoryRank.SegmentRanks.FirstOrDefault(segmentRank1 => segmentRank1.Segment.Equals(currentSegment));
-                if (result1 != null && result1.CompetitorResult.NeedsToRun())
+                var currentSegmentRank = categoryRank.SegmentRanks.FirstOrDefault(segmentRank1 => segmentRank1.Segment.Equals(currentSegment));
+                if (currentSegmentRank != null && currentSegmentRank.CompetitorResult.NeedsToRun())
                 {
                     wdCount += 1;
                 }

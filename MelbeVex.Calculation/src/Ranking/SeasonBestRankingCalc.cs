@@ -30,12 +30,12 @@ namespace MelbeVex.Calculation.Ranking
 			IDictionary<Competitor, SeasonBestRank> competitorsSeasonBest)
 		{
 			// Entry order comes from the NOC sort code, then gender, then name, and starts at 1.
-			var name = competitorList.OrderBy(competitor => competitor.GetNocSortCode()).ThenBy(competitor => competitor.Gender).ThenBy(competitor => competitor.GetName()).ToList();
+			var orderedCompetitors = competitorList.OrderBy(competitor => competitor.GetNocSortCode()).ThenBy(competitor => competitor.Gender).ThenBy(competitor => competitor.GetName()).ToList();
 			var i = 1;
 
-			foreach (var season in name.Select(competitor => GetSeasonBest_Rank(competitorsSeasonBest, competitor)))
+			foreach (var seasonBestRank in orderedCompetitors.Select(competitor => GetSeasonBest_Rank(competitorsSeasonBest, competitor)))
 			{
-				season.EntryOrder = i++;
+				seasonBestRank.EntryOrder = i++;
 			}
 		}
 
@@ -53,26 +53,26 @@ namespace MelbeVex.Calculation.Ranking
 
 			var i = 0;
 			var j = 0;
-			decimal num = 0;
+			decimal previousSeasonBest = 0;
 
 			foreach (var competitor in orderedCompetitors)
 			{
 				var competitorEntry = GetSeasonBest_Rank(competitorsSeasonBest, competitor);
 
 				i++;
-				// A zero score leaves num as it was, which is harmless because zeros are always
-				// sorted after every positive score.
+				// A zero score leaves previousSeasonBest as it was, which is harmless because zeros are
+				// always sorted after every positive score.
 				if (getSeasonBest(competitor) == decimal.Zero)
 				{
 					j = 0;
 				}
 				else
 				{
-					if (num != getSeasonBest(competitor))
+					if (previousSeasonBest != getSeasonBest(competitor))
 					{
 						j = i;
 					}
-					num = getSeasonBest(competitor);
+					previousSeasonBest = getSeasonBest(competitor);
 				}
 				setSeasonBestValues(competitorEntry, j, i);
 			}
@@ -114,29 +114,29 @@ namespace MelbeVex.Calculation.Ranking
 		{
 			// Positive scores come first, highest first with name as the tie-break; competitors
 			// with no score follow in NOC code order.
-			var list = competitors.Where(competitor => func(competitor) > decimal.Zero).OrderByDescending(func)
+			var competitorsWithScore = competitors.Where(competitor => func(competitor) > decimal.Zero).OrderByDescending(func)
                 .ThenBy(competitor => competitor.GetName()).ToList();
-			var list2 = competitors.Where(competitor => func(competitor) == decimal.Zero).OrderBy(competitor => competitor.GetNocSortCode()).ToList();
+			var competitorsWithoutScore = competitors.Where(competitor => func(competitor) == decimal.Zero).OrderBy(competitor => competitor.GetNocSortCode()).ToList();
 
-			return list.Concat(list2).ToList();
+			return competitorsWithScore.Concat(competitorsWithoutScore).ToList();
 		}
 
-		private static void SetSeasonBestFree(SeasonBestRank arg1, int rank, int order)
+		private static void SetSeasonBestFree(SeasonBestRank seasonBestRank, int rank, int order)
 		{
-			arg1.SeasonBestRankFree = rank;
-			arg1.SeasonBestOrderFree = order;
+			seasonBestRank.SeasonBestRankFree = rank;
+			seasonBestRank.SeasonBestOrderFree = order;
 		}
 
-		private static void SetSeasonBestShort(SeasonBestRank arg1, int rank, int order)
+		private static void SetSeasonBestShort(SeasonBestRank seasonBestRank, int rank, int order)
 		{
-			arg1.SeasonBestRankShort = rank;
-			arg1.SeasonBestOrderShort = order;
+			seasonBestRank.SeasonBestRankShort = rank;
+			seasonBestRank.SeasonBestOrderShort = order;
 		}
 
-		private static void SetSeasonBestTotal(SeasonBestRank arg1, int rank, int order)
+		private static void SetSeasonBestTotal(SeasonBestRank seasonBestRank, int rank, int order)
 		{
-			arg1.SeasonBestRankTotal = rank;
-			arg1.SeasonBestOrderTotal = order;
+			seasonBestRank.SeasonBestRankTotal = rank;
+			seasonBestRank.SeasonBestOrderTotal = order;
 		}
 	}
 }

@@ -321,8 +321,8 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
                 var judgementScore = judgement.SkatingComponents.TryGetValue(skatingComponent, out result) ? result : decimal.Zero;
                 if (season >= Season.Season1920)
                 {
-                    var flag = ComponentHasPcsError(judgement, skatingComponent);
-                    deviationPoints.CaseOfPcsErrorPerComponent.Add(skatingComponent, flag);
+                    var hasPcsError = ComponentHasPcsError(judgement, skatingComponent);
+                    deviationPoints.CaseOfPcsErrorPerComponent.Add(skatingComponent, hasPcsError);
                 }
 
                 if (!programComponentAverages.ContainsKey(skatingComponent) || judgementScore <= decimal.Zero)
@@ -584,17 +584,16 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
         private static bool IsGoeHigherThan(Judgement judgement, int unitIndex, int value)
         {
             decimal? goeForUnit = judgement.GradeOfExecution?.Count > unitIndex ? GetGradeOfExecution(judgement.GradeOfExecution[unitIndex]) : null;
-            var num = (decimal)value;
+            var limit = (decimal)value;
             // A missing grade is never higher than the limit; the non-short-circuit & still
             // returns false when there is no value.
-            return goeForUnit.GetValueOrDefault() > num & goeForUnit.HasValue;
+            return goeForUnit.GetValueOrDefault() > limit & goeForUnit.HasValue;
         }
 
         private static bool IsPcsHigherThan(Judgement judgement, SkatingComponent skatingComponent, decimal value)
         {
-            decimal? num = judgement.SkatingComponents.TryGetValue(skatingComponent, out var judgementScore) ? judgementScore : null;
-            var num2 = value;
-            return num.GetValueOrDefault() > num2 & num.HasValue;
+            decimal? componentScore = judgement.SkatingComponents.TryGetValue(skatingComponent, out var judgementScore) ? judgementScore : null;
+            return componentScore.GetValueOrDefault() > value & componentScore.HasValue;
         }
 
         private static IList<GradeOfExecution?> RemoveReferee(IEnumerable<GradeOfExecution?> gradeOfExecutionTypes)
@@ -683,23 +682,23 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
 
             if (unit.ElementName.IsJumpElement() || unit.ElementName.IsThrow())
             {
-                var array2 = UnitErrorInformation.GetUnitInfo2(unit.ElementName, unit.Info, category).Split(',');
+                var unitInfoEntries = UnitErrorInformation.GetUnitInfo2(unit.ElementName, unit.Info, category).Split(',');
                 // More than one info entry (a comma-separated list) caps the GOE at -1. Before
                 // 2020/21 that is always the cap. From then on it is -2 when two or more entries
                 // carry '<' or 'e', unless the category is advanced novice and an entry is 'e'.
-                if (array2.Length > 1)
+                if (unitInfoEntries.Length > 1)
                 {
                     if (competitionSetting.Season < Season.Season2021)
                     {
                         return IsGoeHigherThan(judgement, unitIndex, -1);
                     }
 
-                    if (category.Level == Category.Levels.AdvancedNovice && array2.Contains('e'.ToString()))
+                    if (category.Level == Category.Levels.AdvancedNovice && unitInfoEntries.Contains('e'.ToString()))
                     {
                         return IsGoeHigherThan(judgement, unitIndex, -1);
                     }
 
-                    if (array2.Count(s => s.Contains('<') || s.Contains('e')) <= 1)
+                    if (unitInfoEntries.Count(s => s.Contains('<') || s.Contains('e')) <= 1)
                     {
                         return IsGoeHigherThan(judgement, unitIndex, -1);
                     }

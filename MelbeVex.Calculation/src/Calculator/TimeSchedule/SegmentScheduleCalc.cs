@@ -346,18 +346,18 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
         return dictionary;
       }
 
-      int num = 2;
+      int groupsPerIceResurfacing = 2;
 
       if (_segment.ParentCategory.Type == Category.Types.SynchronizedSkating)
       {
-        num = 1;
+        groupsPerIceResurfacing = 1;
       }
 
       // No break follows the last group. Example: 5 groups give (5-1)/2 = 2 breaks, after groups 2
       // and 4; for synchronized skating 4 breaks, after groups 1 to 4.
-      for (int i = 1; i <= (count - 1) / num; i++)
+      for (int i = 1; i <= (count - 1) / groupsPerIceResurfacing; i++)
       {
-        dictionary.Add(i * num, duration);
+        dictionary.Add(i * groupsPerIceResurfacing, duration);
       }
 
       return dictionary;
@@ -387,16 +387,15 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
     private IDictionary<int, int> GetDefaultWarmupGroups(int maxParticipants)
     {
       IWarmupGroupCalc warmupGroupCalc = WarmupGroupCalcFactory.Create();
-      int[] array = warmupGroupCalc.CreateWarmupGroupsFor(maxParticipants, _segment);
+      int[] groupSizes = warmupGroupCalc.CreateWarmupGroupsFor(maxParticipants, _segment);
       WarmupGroupCalcFactory.Dispose(warmupGroupCalc);
 
       Dictionary<int, int> dictionary = new Dictionary<int, int>();
-      int[] array2 = array;
 
       // Warm-up group keys start at 1, in the order the calculator returns the group sizes.
-      for (int i = 1; i <= array2.Length; i++)
+      for (int i = 1; i <= groupSizes.Length; i++)
       {
-        dictionary.Add(i, array2[i - 1]);
+        dictionary.Add(i, groupSizes[i - 1]);
       }
 
       return dictionary;
@@ -448,17 +447,17 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
       // Counts timed skaters among the first MaxParticipants who do not get extra time; in manual
       // mode untimed skaters are left out too.
       IEnumerable<TimeEntry> timeEntries = _segmentSchedule.Times.Where(entry => entry.Type == TimeEntry.Types.Competitor).Take(_segmentSchedule.MaxParticipants).Where(entry => entry.WarmupGroup < _segmentSchedule.StartExtraTimeFromWarmupGroup || entry.CompetitorResult?.NoTimesCalculated == true && manualMode);
-      var num1 = timeEntries.Count();
+      var competitorsWithoutExtraTime = timeEntries.Count();
       // Example: 20 participants, 8 before the extra-time group, 60 s extra time: 12 × 60 = 720 s.
       // A negative count is clamped to 0.
-      var num2 = _segmentSchedule.StartExtraTimeFromWarmupGroup > 0 ? _segmentSchedule.MaxParticipants - num1 : 0;
+      var competitorsWithExtraTime = _segmentSchedule.StartExtraTimeFromWarmupGroup > 0 ? _segmentSchedule.MaxParticipants - competitorsWithoutExtraTime : 0;
 
-      if (num2 <= 0)
+      if (competitorsWithExtraTime <= 0)
       {
-        num2 = 0;
+        competitorsWithExtraTime = 0;
       }
 
-      return num2 * _segmentSchedule.ExtraTime.TotalSeconds;
+      return competitorsWithExtraTime * _segmentSchedule.ExtraTime.TotalSeconds;
     }
 
     private double GetFirstSkaterAfterWarmupGroup()
@@ -484,18 +483,18 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
     {
       int countWithTimes = GetParticipantCountWithTimes();
 
-      double num = 0.0;
+      double judgingSeconds = 0.0;
       int competitorNumber = 0;
 
       // Judging for skater n is JudgingFirst plus n increments, n counted from 0.
       for (; competitorNumber < countWithTimes; ++competitorNumber)
       {
-        num += _segmentSchedule.JudgingFirst.TotalSeconds + JudgingIncrement(competitorNumber).TotalSeconds;
+        judgingSeconds += _segmentSchedule.JudgingFirst.TotalSeconds + JudgingIncrement(competitorNumber).TotalSeconds;
       }
 
       if (!_segmentSchedule.JudgingDuringWarmupGroup)
       {
-        return num;
+        return judgingSeconds;
       }
 
       competitorNumber = 0;
@@ -508,11 +507,11 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
         // overlaps the next warm-up.
         if (CanSubtractJudgingTime(warmupGroup.Key, true))
         {
-          num -= _segmentSchedule.JudgingFirst.TotalSeconds + JudgingIncrement(competitorNumber).TotalSeconds;
+          judgingSeconds -= _segmentSchedule.JudgingFirst.TotalSeconds + JudgingIncrement(competitorNumber).TotalSeconds;
         }
       }
 
-      return num;
+      return judgingSeconds;
     }
 
     private int GetMaxParticipants(bool checkStartNumber = false)
@@ -542,7 +541,7 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
 
     private int GetMaxParticipantsFromEntries(Segment previousSegment, bool checkStartNumber)
     {
-      int num = 0;
+      int participantCount = 0;
       Category parentCategory = _segment.ParentCategory;
       CompetitionEvent parentEvent = parentCategory.ParentEvent;
       CompetitionSetting competitionSetting = parentEvent.CompetitionSetting;
@@ -617,20 +616,20 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
           // noTimesCalculated); entries without a result still count.
           if (isActive && competitorResult == null | noTimesCalculated)
           {
-            num++;
+            participantCount++;
           }
         }
       }
 
-      return num;
+      return participantCount;
     }
 
     private int GetParticipantCountWithTimes()
     {
       // In manual mode, untimed skaters among the first MaxParticipants by start number take no
       // performance or judging time.
-      int num = _segmentSchedule.MaxParticipantCalcMode == SegmentScheduleCalculationMode.Manual ? _segmentSchedule.Segment.CompetitorResults.OrderBy(result => result.StartNumber).Take(_segmentSchedule.MaxParticipants).Count(result => result.NoTimesCalculated) : 0;
-      return _segmentSchedule.MaxParticipants - num;
+      int untimedCount = _segmentSchedule.MaxParticipantCalcMode == SegmentScheduleCalculationMode.Manual ? _segmentSchedule.Segment.CompetitorResults.OrderBy(result => result.StartNumber).Take(_segmentSchedule.MaxParticipants).Count(result => result.NoTimesCalculated) : 0;
+      return _segmentSchedule.MaxParticipants - untimedCount;
     }
 
     private Segment GetPreviousSegment()
@@ -664,7 +663,7 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
     /// </summary>
     private TimeSpan JudgingIncrement(int competitorNumber)
     {
-      double num = _segmentSchedule.JudgingLast.TotalSeconds - _segmentSchedule.JudgingFirst.TotalSeconds;
+      double secondsPerSkater = _segmentSchedule.JudgingLast.TotalSeconds - _segmentSchedule.JudgingFirst.TotalSeconds;
       int count = GetParticipantCountWithTimes();
 
       // With no timed skaters there is nothing to spread the difference over.
@@ -673,15 +672,15 @@ namespace MelbeVex.Calculation.Calculator.TimeSchedule
         return TimeSpan.FromSeconds(0);
       }
 
-      num /= count;
+      secondsPerSkater /= count;
 
       // If JudgingLast is below JudgingFirst, judging stays flat instead of shrinking.
-      if (num < 0.0)
+      if (secondsPerSkater < 0.0)
       {
-        num = 0.0;
+        secondsPerSkater = 0.0;
       }
 
-      return TimeSpan.FromSeconds((int)(num * competitorNumber));
+      return TimeSpan.FromSeconds((int)(secondsPerSkater * competitorNumber));
     }
 
     private void SetCompetitorResultTimesFlag()

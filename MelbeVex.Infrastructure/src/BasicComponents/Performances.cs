@@ -152,7 +152,7 @@ namespace MelbeVex.Infrastructure.BasicComponents
             // ignored.
             SegmentRank firstSegmentRankDisqualifiedOrWithDrawnX = x.SegmentRanks.FirstOrDefault(rank => rank.Status != PerformanceStatus.Active);
             SegmentRank firstSegmentRankDisqualifiedOrWithDrawnY = y.SegmentRanks.FirstOrDefault(rank => rank.Status != PerformanceStatus.Active);
-            int num = GetDisqualifiedSortNumber(firstSegmentRankDisqualifiedOrWithDrawnX?.Status);
+            int sortNumberX = GetDisqualifiedSortNumber(firstSegmentRankDisqualifiedOrWithDrawnX?.Status);
             PerformanceStatus? firstSegmentRankDisqualifiedOrWithDrawnStatusY;
 
             if (firstSegmentRankDisqualifiedOrWithDrawnY == null)
@@ -164,10 +164,10 @@ namespace MelbeVex.Infrastructure.BasicComponents
                 firstSegmentRankDisqualifiedOrWithDrawnStatusY = firstSegmentRankDisqualifiedOrWithDrawnY.Status;
             }
 
-            int num2 = GetDisqualifiedSortNumber(firstSegmentRankDisqualifiedOrWithDrawnStatusY);
+            int sortNumberY = GetDisqualifiedSortNumber(firstSegmentRankDisqualifiedOrWithDrawnStatusY);
             // Disqualified (3) and disqualified for unsportsmanlike conduct (4) go after active or
             // withdrawn skaters (0).
-            return num.CompareTo(num2);
+            return sortNumberX.CompareTo(sortNumberY);
         }
 
         /// <summary>
@@ -291,7 +291,7 @@ namespace MelbeVex.Infrastructure.BasicComponents
             SegmentRank firstSegmentRankDisqualifiedOrWithDrawnY = y.SegmentRanks.FirstOrDefault(rank => rank.Segment.IsFreeSegment() && rank.Status != PerformanceStatus.Active);
             // The category rank is passed on because an active or unset free status still depends
             // on SegmentReached and IsFinished.
-            int num = GetSortNumberFree(firstSegmentRankDisqualifiedOrWithDrawnX?.Status, x);
+            int sortNumberX = GetSortNumberFree(firstSegmentRankDisqualifiedOrWithDrawnX?.Status, x);
             PerformanceStatus? firstSegmentRankDisqualifiedOrWithDrawnStatusY;
 
             if (firstSegmentRankDisqualifiedOrWithDrawnY == null)
@@ -303,8 +303,8 @@ namespace MelbeVex.Infrastructure.BasicComponents
                 firstSegmentRankDisqualifiedOrWithDrawnStatusY = firstSegmentRankDisqualifiedOrWithDrawnY.Status;
             }
 
-            int num2 = GetSortNumberFree(firstSegmentRankDisqualifiedOrWithDrawnStatusY, y);
-            return num.CompareTo(num2);
+            int sortNumberY = GetSortNumberFree(firstSegmentRankDisqualifiedOrWithDrawnStatusY, y);
+            return sortNumberX.CompareTo(sortNumberY);
         }
 
         /// <summary>
@@ -325,7 +325,7 @@ namespace MelbeVex.Infrastructure.BasicComponents
             {
                 return rank.Segment.IsFreeSegment() && rank.Status != PerformanceStatus.Active;
             });
-            int num = GetSortNumberStatusFreeBeforeFinalNotReached(firstSegmentRankDisqualifiedOrWithDrawnX?.Status, x);
+            int sortNumberX = GetSortNumberStatusFreeBeforeFinalNotReached(firstSegmentRankDisqualifiedOrWithDrawnX?.Status, x);
             PerformanceStatus? firstSegmentRankDisqualifiedOrWithDrawnStatusY;
 
             if (firstSegmentRankDisqualifiedOrWithDrawnY == null)
@@ -337,8 +337,8 @@ namespace MelbeVex.Infrastructure.BasicComponents
                 firstSegmentRankDisqualifiedOrWithDrawnStatusY = firstSegmentRankDisqualifiedOrWithDrawnY.Status;
             }
 
-            int num2 = GetSortNumberStatusFreeBeforeFinalNotReached(firstSegmentRankDisqualifiedOrWithDrawnStatusY, y);
-            return num.CompareTo(num2);
+            int sortNumberY = GetSortNumberStatusFreeBeforeFinalNotReached(firstSegmentRankDisqualifiedOrWithDrawnStatusY, y);
+            return sortNumberX.CompareTo(sortNumberY);
         }
 
         /// <summary>
@@ -353,7 +353,7 @@ namespace MelbeVex.Infrastructure.BasicComponents
             // free comparisons.
             SegmentRank firstSegmentRankDisqualifiedOrWithDrawnX = x.SegmentRanks.FirstOrDefault(rank => rank.Segment.IsShortSegment() && rank.Status != PerformanceStatus.Active);
             SegmentRank firstSegmentRankDisqualifiedOrWithDrawnY = y.SegmentRanks.FirstOrDefault(rank => rank.Segment.IsShortSegment() && rank.Status != PerformanceStatus.Active);
-            int num = GetSortNumberShort(firstSegmentRankDisqualifiedOrWithDrawnX?.Status);
+            int sortNumberX = GetSortNumberShort(firstSegmentRankDisqualifiedOrWithDrawnX?.Status);
             PerformanceStatus? firstSegmentRankDisqualifiedOrWithDrawnStatusY;
 
             if (firstSegmentRankDisqualifiedOrWithDrawnY == null)
@@ -365,8 +365,8 @@ namespace MelbeVex.Infrastructure.BasicComponents
                 firstSegmentRankDisqualifiedOrWithDrawnStatusY = firstSegmentRankDisqualifiedOrWithDrawnY.Status;
             }
 
-            int num2 = GetSortNumberShort(firstSegmentRankDisqualifiedOrWithDrawnStatusY);
-            return num.CompareTo(num2);
+            int sortNumberY = GetSortNumberShort(firstSegmentRankDisqualifiedOrWithDrawnStatusY);
+            return sortNumberX.CompareTo(sortNumberY);
         }
 
         /// <summary>
@@ -670,17 +670,15 @@ namespace MelbeVex.Infrastructure.BasicComponents
                 return 1;
             }
 
-            int? num = x?.StartNumber;
-            int? num2 = y?.StartNumber;
+            int? startNumberX = x?.StartNumber;
+            int? startNumberY = y?.StartNumber;
             // Higher start numbers sort first, giving descending order.
-            if (num > num2 && x != null && y != null)
+            if (startNumberX > startNumberY && x != null && y != null)
             {
                 return -1;
             }
 
-            num = x?.StartNumber;
-            num2 = y?.StartNumber;
-            if (num < num2 && x != null && y != null)
+            if (startNumberX < startNumberY && x != null && y != null)
             {
                 return 1;
             }

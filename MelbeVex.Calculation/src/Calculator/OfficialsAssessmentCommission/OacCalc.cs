@@ -60,10 +60,10 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
             var oacDeviationPoints = new List<OacBiasDeviationPoints>();
             // Only OK performances take part. Sort orders are looked up within this filtered list,
             // and its count bounds the lower-ranked search.
-            var segmentRanks2 =
+            var activeSegmentRanks =
                 segmentRanks.Where(rank => rank.Status == PerformanceStatus.Active).ToList();
             var segmentRank =
-                segmentRanks2.FirstOrDefault(rank => rank.CompetitorResult.Id == _executedProgram.Result.Id);
+                activeSegmentRanks.FirstOrDefault(rank => rank.CompetitorResult.Id == _executedProgram.Result.Id);
             // A program without an OK rank gets no bias entries at all.
             if (segmentRank == null)
             {
@@ -96,7 +96,7 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
                 }
 
                 count++;
-                var deviationPoints2 = new OacBiasDeviationPoints(judgement.JudgeId, false);
+                var judgeDeviationPoints = new OacBiasDeviationPoints(judgement.JudgeId, false);
                 // Each judge is compared against two better-ranked skaters (lower sort order) and
                 // two worse-ranked ones. A shortfall on one side is moved to the other, so up to
                 // four neighbours are used in total.
@@ -109,37 +109,37 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
                 var totalScoresJudge = oacTotalScoresList.FirstOrDefault(scores => scores.JudgeId == judgement.JudgeId);
                 if (totalScoresJudge != null)
                 {
-                    deviationPoints2.TotalSegmentDeviationPoints = GetPercentageDeviation(totalScoresJudge.TotalSegmentScore,
+                    judgeDeviationPoints.TotalSegmentDeviationPoints = GetPercentageDeviation(totalScoresJudge.TotalSegmentScore,
                         segmentRank.TotalScore);
-                    deviationPoints2.TotalElementDeviationPoints = GetPercentageDeviation(totalScoresJudge.TotalElementScore,
+                    judgeDeviationPoints.TotalElementDeviationPoints = GetPercentageDeviation(totalScoresJudge.TotalElementScore,
                         segmentRank.TotalElementScore);
-                    deviationPoints2.TotalProgramComponentDeviationPoints = GetPercentageDeviation(
+                    judgeDeviationPoints.TotalProgramComponentDeviationPoints = GetPercentageDeviation(
                         totalScoresJudge.TotalProgramComponentScoreFactorized, segmentRank.TotalComponentScore);
                 }
 
                 while (indexDown > 0 && numberToFill > 0)
                 {
-                    var segmentRank2 = segmentRanks2.FirstOrDefault(rank => rank.SortOrder == indexDown);
-                    OacTotalScores totalScoresJudge2;
-                    if (segmentRank2 != null)
+                    var neighbourRank = activeSegmentRanks.FirstOrDefault(rank => rank.SortOrder == indexDown);
+                    OacTotalScores neighbourTotalScores;
+                    if (neighbourRank != null)
                     {
-                        var totalScoresList = GetTotalScoresPerJudgesAndReferee(segmentRank2.CompetitorResult.ExecutedProgram);
-                        totalScoresJudge2 = totalScoresList.FirstOrDefault(scores => scores.JudgeId == judgement.JudgeId);
+                        var neighbourTotalScoresList = GetTotalScoresPerJudgesAndReferee(neighbourRank.CompetitorResult.ExecutedProgram);
+                        neighbourTotalScores = neighbourTotalScoresList.FirstOrDefault(scores => scores.JudgeId == judgement.JudgeId);
                         // A neighbour is skipped only when its nation matches both this skater's
                         // and the judge's nation. Skipped neighbours still advance the index but
                         // do not use up a slot.
-                        if (!string.Equals(segmentRank2.Competitor.GetNocCode(), segmentRank.Competitor.GetNocCode())
-                            || !string.Equals(segmentRank2.Competitor.GetNocCode(),
+                        if (!string.Equals(neighbourRank.Competitor.GetNocCode(), segmentRank.Competitor.GetNocCode())
+                            || !string.Equals(neighbourRank.Competitor.GetNocCode(),
                                 _executedProgram.Result.ParentSegment.GetJudge(judgement.JudgeId)?.GetNocCode()))
                         {
-                            if (totalScoresJudge2 != null)
+                            if (neighbourTotalScores != null)
                             {
                                 // Adds how much more this judge overscored this skater, in percent
                                 // of the official total, than the neighbour. A neighbour with no
                                 // entry for this judge still uses up a slot.
-                                deviationPoints2.TotalSegmentComparisonDeviationPoints +=
-                                    deviationPoints2.TotalSegmentDeviationPoints -
-                                    GetPercentageDeviation(totalScoresJudge2.TotalSegmentScore, segmentRank2.TotalScore);
+                                judgeDeviationPoints.TotalSegmentComparisonDeviationPoints +=
+                                    judgeDeviationPoints.TotalSegmentDeviationPoints -
+                                    GetPercentageDeviation(neighbourTotalScores.TotalSegmentScore, neighbourRank.TotalScore);
                             }
 
                             numberToFill--;
@@ -156,22 +156,22 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
                     numberSame += numberToFill;
                 }
 
-                while (indexUp <= segmentRanks2.Count && numberSame > 0)
+                while (indexUp <= activeSegmentRanks.Count && numberSame > 0)
                 {
-                    var segmentRank2 = segmentRanks2.FirstOrDefault(rank => rank.SortOrder == indexUp);
-                    if (segmentRank2 != null)
+                    var neighbourRank = activeSegmentRanks.FirstOrDefault(rank => rank.SortOrder == indexUp);
+                    if (neighbourRank != null)
                     {
-                        var totalScoresList2 = GetTotalScoresPerJudgesAndReferee(segmentRank2.CompetitorResult.ExecutedProgram);
-                        var totalScoresJudge3 = totalScoresList2.FirstOrDefault(scores => scores.JudgeId == judgement.JudgeId);
-                        if (!string.Equals(segmentRank2.Competitor.GetNocCode(), segmentRank.Competitor.GetNocCode())
-                            || !string.Equals(segmentRank2.Competitor.GetNocCode(),
+                        var neighbourTotalScoresList = GetTotalScoresPerJudgesAndReferee(neighbourRank.CompetitorResult.ExecutedProgram);
+                        var neighbourTotalScores = neighbourTotalScoresList.FirstOrDefault(scores => scores.JudgeId == judgement.JudgeId);
+                        if (!string.Equals(neighbourRank.Competitor.GetNocCode(), segmentRank.Competitor.GetNocCode())
+                            || !string.Equals(neighbourRank.Competitor.GetNocCode(),
                                 _executedProgram.Result.ParentSegment.GetJudge(judgement.JudgeId)?.GetNocCode()))
                         {
-                            if (totalScoresJudge3 != null)
+                            if (neighbourTotalScores != null)
                             {
-                                deviationPoints2.TotalSegmentComparisonDeviationPoints +=
-                                    deviationPoints2.TotalSegmentDeviationPoints -
-                                    GetPercentageDeviation(totalScoresJudge3.TotalSegmentScore, segmentRank2.TotalScore);
+                                judgeDeviationPoints.TotalSegmentComparisonDeviationPoints +=
+                                    judgeDeviationPoints.TotalSegmentDeviationPoints -
+                                    GetPercentageDeviation(neighbourTotalScores.TotalSegmentScore, neighbourRank.TotalScore);
                             }
 
                             numberSame--;
@@ -190,21 +190,21 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
 
                 while (indexDown > 0 && numberToFill > 0)
                 {
-                    var segmentRank2 = segmentRanks2.FirstOrDefault(rank => rank.SortOrder == indexDown);
-                    OacTotalScores totalScoresJudge2;
-                    if (segmentRank2 != null)
+                    var neighbourRank = activeSegmentRanks.FirstOrDefault(rank => rank.SortOrder == indexDown);
+                    OacTotalScores neighbourTotalScores;
+                    if (neighbourRank != null)
                     {
-                        var totalScoresList3 = GetTotalScoresPerJudgesAndReferee(segmentRank2.CompetitorResult.ExecutedProgram);
-                        totalScoresJudge2 = totalScoresList3.FirstOrDefault(scores => scores.JudgeId == judgement.JudgeId);
-                        if (!string.Equals(segmentRank2.Competitor.GetNocCode(), segmentRank.Competitor.GetNocCode())
-                            || !string.Equals(segmentRank2.Competitor.GetNocCode(),
+                        var neighbourTotalScoresList = GetTotalScoresPerJudgesAndReferee(neighbourRank.CompetitorResult.ExecutedProgram);
+                        neighbourTotalScores = neighbourTotalScoresList.FirstOrDefault(scores => scores.JudgeId == judgement.JudgeId);
+                        if (!string.Equals(neighbourRank.Competitor.GetNocCode(), segmentRank.Competitor.GetNocCode())
+                            || !string.Equals(neighbourRank.Competitor.GetNocCode(),
                                 _executedProgram.Result.ParentSegment.GetJudge(judgement.JudgeId)?.GetNocCode()))
                         {
-                            if (totalScoresJudge2 != null)
+                            if (neighbourTotalScores != null)
                             {
-                                deviationPoints2.TotalSegmentComparisonDeviationPoints +=
-                                    deviationPoints2.TotalSegmentDeviationPoints -
-                                    GetPercentageDeviation(totalScoresJudge2.TotalSegmentScore, segmentRank2.TotalScore);
+                                judgeDeviationPoints.TotalSegmentComparisonDeviationPoints +=
+                                    judgeDeviationPoints.TotalSegmentDeviationPoints -
+                                    GetPercentageDeviation(neighbourTotalScores.TotalSegmentScore, neighbourRank.TotalScore);
                             }
 
                             numberToFill--;
@@ -214,7 +214,7 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
                     }
                 }
 
-                oacDeviationPoints.Add(deviationPoints2);
+                oacDeviationPoints.Add(judgeDeviationPoints);
             }
 
             return oacDeviationPoints;
@@ -238,14 +238,14 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
 
         public IList<decimal> GetGoeScores(string elementName, params GradeOfExecution?[] gradeOfExecutions)
         {
-            var units1 = new List<Unit>
+            var units = new List<Unit>
             {
                 new Unit
                 {
                     ElementName = elementName
                 }
             };
-            var executedProgramCalcBases = _unitCalcFactory.GetUnitCalculatorsFor(units1);
+            var executedProgramCalcBases = _unitCalcFactory.GetUnitCalculatorsFor(units);
             // An element name without a matching calculator gives an empty list rather than null.
             var goeScoresFalling = executedProgramCalcBases.FirstOrDefault()
             ?.GetGoeScores(gradeOfExecutions);

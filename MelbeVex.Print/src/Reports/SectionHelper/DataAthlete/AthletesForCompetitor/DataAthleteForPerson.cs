@@ -67,23 +67,23 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataAthlete.AthletesForCompetitor
                 return "";
             }
 
-            var num1 = Convert.ToInt16(Math.Floor(height * 0.032808));
-            var num2 = Convert.ToInt16(Math.Round((height * 0.032808 - num1) * 12.0));
+            var feet = Convert.ToInt16(Math.Floor(height * 0.032808));
+            var inches = Convert.ToInt16(Math.Round((height * 0.032808 - feet) * 12.0));
             // Rounding can reach 12 inches, so it carries into the feet. Example: 182 gives 5 ft
             // 11.65 in, which rounds to 12 and prints 6'.
-            if (num2 == 12)
+            if (inches == 12)
             {
-                num2 = 0;
-                ++num1;
+                inches = 0;
+                ++feet;
             }
 
             // Whole feet print without an inch part.
-            if (num2 == 0)
+            if (inches == 0)
             {
-                return num1 + "'";
+                return feet + "'";
             }
 
-            return num1 + "'" + num2 + "\"";
+            return feet + "'" + inches + "\"";
         }
     }
 }

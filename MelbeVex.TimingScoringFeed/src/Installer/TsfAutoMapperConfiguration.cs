@@ -57,7 +57,7 @@ public class TsfAutoMapperConfiguration : Profile
     /// Schedule names mostly match one to one, yet the mapping stays explicit so renaming either
     /// enum cannot silently shift values.
     /// </summary>
-    private static TournamentNodeStatusKind TsfScheduleStatusTypeConverter(ScheduleStatus scheduleStatus, TournamentNodeStatusKind arg2)
+    private static TournamentNodeStatusKind TsfScheduleStatusTypeConverter(ScheduleStatus scheduleStatus, TournamentNodeStatusKind tournamentNodeStatusKind)
     {
         switch (scheduleStatus)
         {

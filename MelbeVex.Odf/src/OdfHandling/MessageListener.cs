@@ -288,12 +288,12 @@ namespace MelbeVex.Odf.OdfHandling
                 MessageType = Schema.documentTypeType.DT_CURRENT
             };
             var dtCurrent = System.Threading.Tasks.Task.Factory.StartNew(() => CreateSegmentMessage(messageParameterCurrent));
-            var message = await dtResult;
-            _odfTcpClient.Send(message.MessageContent);
-            odfMessagesSegment.Add(message);
-            var message1 = await dtCurrent;
-            _odfTcpClient.Send(message1.MessageContent);
-            odfMessagesSegment.Add(message1);
+            var resultMessage = await dtResult;
+            _odfTcpClient.Send(resultMessage.MessageContent);
+            odfMessagesSegment.Add(resultMessage);
+            var currentMessage = await dtCurrent;
+            _odfTcpClient.Send(currentMessage.MessageContent);
+            odfMessagesSegment.Add(currentMessage);
             Save(odfMessagesSegment);
         }
 
@@ -319,15 +319,15 @@ namespace MelbeVex.Odf.OdfHandling
                 MessageType = Schema.documentTypeType.DT_CUMULATIVE_RESULT
             };
             var dtCumulative = System.Threading.Tasks.Task.Factory.StartNew(() => CreateSegmentMessage(messageParameterCumulativeResult));
-            var message = await dtCurrent;
-            _odfTcpClient.Send(message.MessageContent);
-            odfMessagesSegment.Add(message);
-            var message1 = await dtResult;
-            _odfTcpClient.Send(message1.MessageContent);
-            odfMessagesSegment.Add(message1);
-            var message4 = await dtCumulative;
-            _odfTcpClient.Send(message4.MessageContent);
-            odfMessagesSegment.Add(message4);
+            var currentMessage = await dtCurrent;
+            _odfTcpClient.Send(currentMessage.MessageContent);
+            odfMessagesSegment.Add(currentMessage);
+            var resultMessage = await dtResult;
+            _odfTcpClient.Send(resultMessage.MessageContent);
+            odfMessagesSegment.Add(resultMessage);
+            var cumulativeMessage = await dtCumulative;
+            _odfTcpClient.Send(cumulativeMessage.MessageContent);
+            odfMessagesSegment.Add(cumulativeMessage);
             Save(odfMessagesSegment);
         }
 
@@ -381,8 +381,8 @@ namespace MelbeVex.Odf.OdfHandling
         {
             _segmentId = segmentId;
             // The setting is in seconds. Zero or less leaves the timer stopped.
-            double num = GetLiveMessageInterval();
-            if (SetInterval(num))
+            double intervalSeconds = GetLiveMessageInterval();
+            if (SetInterval(intervalSeconds))
                 _liveTimes.Start();
         }
 
@@ -418,9 +418,9 @@ namespace MelbeVex.Odf.OdfHandling
             var directory = ExportFolderNameCreator.GetExportFolderDirectoryWithRoot(segment, ExportType.ODF);
             ExportFolderNameCreator.WriteFile(directory,
                 resultMessage.Result.OdfMessageType + ".xml", resultMessage.Result.MessageContent);
-            var message4 = await dtCumulative;
-            _odfTcpClient.Send(message4.MessageContent);
-            odfMessagesSegment.Add(message4);
+            var cumulativeMessage = await dtCumulative;
+            _odfTcpClient.Send(cumulativeMessage.MessageContent);
+            odfMessagesSegment.Add(cumulativeMessage);
             ExportFolderNameCreator.WriteFile(directory,
                 dtCumulative.Result.OdfMessageType + ".xml", dtCumulative.Result.MessageContent);
             Save(odfMessagesSegment);
@@ -468,12 +468,12 @@ namespace MelbeVex.Odf.OdfHandling
                 MessageType = Schema.documentTypeType.DT_CUMULATIVE_RESULT
             };
             var dtCumulative = System.Threading.Tasks.Task.Factory.StartNew(() => CreateSegmentMessage(messageParameterCumulativeResult));
-            var message = await dtResult;
-            _odfTcpClient.Send(message.MessageContent);
-            odfMessagesSegment.Add(message);
-            var message1 = await dtCumulative;
-            _odfTcpClient.Send(message1.MessageContent);
-            odfMessagesSegment.Add(message1);
+            var resultMessage = await dtResult;
+            _odfTcpClient.Send(resultMessage.MessageContent);
+            odfMessagesSegment.Add(resultMessage);
+            var cumulativeMessage = await dtCumulative;
+            _odfTcpClient.Send(cumulativeMessage.MessageContent);
+            odfMessagesSegment.Add(cumulativeMessage);
             Save(odfMessagesSegment);
         }
 

@@ -267,7 +267,7 @@ namespace MelbeVex.Website.Website
                     {
                         // Counts ranks within one segment group for one competitor, and is reset
                         // for each group.
-                        var segment1 = 0;
+                        var rankIndexInGroup = 0;
                         foreach (var nsegmentRank in segmentRank)
                         {
                             var segment = nsegmentRank.Segment;
@@ -308,14 +308,14 @@ namespace MelbeVex.Website.Website
                                         if (!string.IsNullOrEmpty(teamResultEntryPointsMark))
                                             oderOfSegmentIsValid1 = false;
 
-                                        if (segment1 == 0)
+                                        if (rankIndexInGroup == 0)
                                             teamResultEntry.PointsFinal1 = teamResultEntryPointsMark;
                                         else
                                             teamResultEntry.PointsFinal5 = teamResultEntryPointsMark;
                                     }
                                     else
                                     {
-                                        if (segment1 == 0)
+                                        if (rankIndexInGroup == 0)
                                             teamResultEntry.PointsQualification1 = teamResultEntryPointsMark;
                                         else
                                             teamResultEntry.PointsQualification5 = teamResultEntryPointsMark;
@@ -327,14 +327,14 @@ namespace MelbeVex.Website.Website
                                         if (!string.IsNullOrEmpty(teamResultEntryPointsMark))
                                             oderOfSegmentIsValid2 = false;
 
-                                        if (segment1 == 0)
+                                        if (rankIndexInGroup == 0)
                                             teamResultEntry.PointsFinal2 = teamResultEntryPointsMark;
                                         else
                                             teamResultEntry.PointsFinal6 = teamResultEntryPointsMark;
                                     }
                                     else
                                     {
-                                        if (segment1 == 0)
+                                        if (rankIndexInGroup == 0)
                                             teamResultEntry.PointsQualification2 = teamResultEntryPointsMark;
                                         else
                                             teamResultEntry.PointsQualification6 = teamResultEntryPointsMark;
@@ -346,14 +346,14 @@ namespace MelbeVex.Website.Website
                                         if (!string.IsNullOrEmpty(teamResultEntryPointsMark))
                                             oderOfSegmentIsValid3 = false;
 
-                                        if (segment1 == 0)
+                                        if (rankIndexInGroup == 0)
                                             teamResultEntry.PointsFinal3 = teamResultEntryPointsMark;
                                         else
                                             teamResultEntry.PointsFinal7 = teamResultEntryPointsMark;
                                     }
                                     else
                                     {
-                                        if (segment1 == 0)
+                                        if (rankIndexInGroup == 0)
                                             teamResultEntry.PointsQualification3 = teamResultEntryPointsMark;
                                         else
                                             teamResultEntry.PointsQualification7 = teamResultEntryPointsMark;
@@ -365,21 +365,21 @@ namespace MelbeVex.Website.Website
                                         if (!string.IsNullOrEmpty(teamResultEntryPointsMark))
                                             oderOfSegmentIsValid4 = false;
 
-                                        if (segment1 == 0)
+                                        if (rankIndexInGroup == 0)
                                             teamResultEntry.PointsFinal4 = teamResultEntryPointsMark;
                                         else
                                             teamResultEntry.PointsFinal8 = teamResultEntryPointsMark;
                                     }
                                     else
                                     {
-                                        if (segment1 == 0)
+                                        if (rankIndexInGroup == 0)
                                             teamResultEntry.PointsQualification4 = teamResultEntryPointsMark;
                                         else
                                             teamResultEntry.PointsQualification8 = teamResultEntryPointsMark;
                                     }
                                     break;
                             }
-                            segment1++;
+                            rankIndexInGroup++;
                         }
                     }
                 }

@@ -329,10 +329,10 @@ namespace MelbeVex.Hovtp
 
             for (var index = 0; index < httpSettings.Count; index++)
             {
-                var num = "Hovtp" + (index + 1);
-                listValues = listValues + num + ";";
+                var settingName = "Hovtp" + (index + 1);
+                listValues = listValues + settingName + ";";
                 var connectionString = GetConnectionString(httpSettings[index]);
-                _configurationHelper.ChangeAppSettings(num, connectionString);
+                _configurationHelper.ChangeAppSettings(settingName, connectionString);
             }
             // For two settings this writes "Hovtp1;Hovtp2"; an empty list writes an empty string.
             _configurationHelper.ChangeAppSettings("Hovtp", listValues.TrimEnd(';'));                    

@@ -46,12 +46,11 @@ namespace MelbeVex.People.AdditionalNames
 
         protected void SetNameEntry(GetNameEntry nameEntry, OutputNamesType outputNamesType, string value)
         {
-            // The cast assumes every entry passed in is a SaveNameEntry; any other GetNameEntry
-            // throws InvalidCastException. At most one name per output type is kept.
-            var outputName = ((SaveNameEntry)nameEntry).Names.FirstOrDefault(x => x.OutputType == outputNamesType);
+            // At most one name per output type is kept.
+            var outputName = nameEntry.Names.FirstOrDefault(x => x.OutputType == outputNamesType);
             if (outputName == null)
             {
-                ((SaveNameEntry)nameEntry).Names.Add(new OutputName
+                nameEntry.Names.Add(new OutputName
                 {
                     OutputType = outputNamesType,
                     Content = value

@@ -32,7 +32,7 @@ namespace MelbeVex.People.Importer
             {
                 Name = xElement.Attribute("Name")?.Value
             };
-            ((SaveCoupleDto)couple).Accreditations = (IList<AccreditationDto>)CreateAccreditationDto(xElement);
+            couple.Accreditations = CreateAccreditationDto(xElement);
 
             // Composition members are picked by the string keys "1" and "2"; the first becomes
             // Lady and the second Man.

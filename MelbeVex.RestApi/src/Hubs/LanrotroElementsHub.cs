@@ -275,7 +275,7 @@ namespace MelbeVex.RestApi.Hubs
                                         dbElement.AdditionalNames.Clear();
                                         foreach (var additionalName in element.AdditionalNames)
                                         {
-                                            ((ICollection<KeyValuePair<string, MelbeVex.Infrastructure.DomainModel.Mapping.Performance.ElementName>>)dbElement.AdditionalNames).Add(additionalName);
+                                            dbElement.AdditionalNames.Add(additionalName);
                                         }
 
                                         // The type has to be recomputed from the later DTO because

@@ -298,28 +298,28 @@ namespace MelbeVex.RunSegment.Clock
             // UpdateSegmentRules.
             return !IsSegmentScheduleAvailable()
                        ? _segmentRule.IceResurfacing ?? TimeSpan.Zero
-                       : GetIceResurfacingTimeSpan() ?? ((SaveSegmentScheduleDto)_segmentScheduleDto).IceResurfacing;
+                       : GetIceResurfacingTimeSpan() ?? _segmentScheduleDto.IceResurfacing;
         }
 
         private TimeSpan? GetIceResurfacingTimeSpan()
         {
-            return ((SaveSegmentScheduleDto)_segmentScheduleDto).IceResurfacings.FirstOrDefault(dto => dto.GroupNumber == _numberIceResurfacing)?.Duration;
+            return _segmentScheduleDto.IceResurfacings.FirstOrDefault(dto => dto.GroupNumber == _numberIceResurfacing)?.Duration;
         }
 
         private TimeSpan? GetIntroductionPerformanceDuration()
         {
-            return IsSegmentScheduleAvailable() ? ((SaveSegmentScheduleDto)_segmentScheduleDto).IntroductionPerformance : _segmentRule.IntroductionPerformance;
+            return IsSegmentScheduleAvailable() ? _segmentScheduleDto.IntroductionPerformance : _segmentRule.IntroductionPerformance;
         }
 
         private TimeSpan? GetPerformanceDuration()
         {
-            return IsSegmentScheduleAvailable() ? ((SaveSegmentScheduleDto)_segmentScheduleDto).Performance : _segmentRule.Performance;
+            return IsSegmentScheduleAvailable() ? _segmentScheduleDto.Performance : _segmentRule.Performance;
         }
 
         private TimeSpan GetWarmupGroupDuration()
         {
             return IsSegmentScheduleAvailable()
-                       ? ((SaveSegmentScheduleDto)_segmentScheduleDto).WarmupGroup
+                       ? _segmentScheduleDto.WarmupGroup
                        : _segmentRule.WarmupGroup ?? TimeSpan.Zero;
         }
 

@@ -39,7 +39,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                 case RaceInfoStatusKind.STARTED:
                     var markerStart = new Marker {Type = MarkerTypeKind.COMPETITOR, Code = MarkerCodeKind.START, Value = raceinfo.ParticipantId };
                     // The marker comes before the race info on start and after it on finish.
-                    var markerStartUpdate = new List<IDataTransportType> {(IDataTransportType) markerStart, raceinfo };
+                    var markerStartUpdate = new List<IDataTransportType> {markerStart, raceinfo };
                     BusWrapper.BulkUpdate(markerStartUpdate);
                     break;
                 case RaceInfoStatusKind.FINISHED:
@@ -48,7 +48,7 @@ namespace MelbeVex.TimingScoringFeed.Transport
                     if (actualDuration > TimeSpan.Zero)
                         raceinfo.Clock.Time = actualDuration.ToTsfRunningTime();
                     var markerFinish = new Marker {Type = MarkerTypeKind.COMPETITOR, Code = MarkerCodeKind.FINISH, Value = raceinfo.ParticipantId };
-                    var markerFinishUpdate = new List<IDataTransportType> { raceinfo, (IDataTransportType)markerFinish };
+                    var markerFinishUpdate = new List<IDataTransportType> { raceinfo, markerFinish };
                     BusWrapper.BulkUpdate(markerFinishUpdate);
                     break;
                 default:

@@ -668,7 +668,7 @@ namespace MelbeVex.CompetitionManagement.Services.Segment
                             : entry.DrawGroup.GetDescription(entry.Category.Type);
                         // A missing statistic or rank gives 0, which the sorting treats as
                         // unranked.
-                        dto.WorldRank = (int)(competitor.Statistic?.GetWorldRank(category.Level) ?? 0);
+                        dto.WorldRank = competitor.Statistic?.GetWorldRank(category.Level) ?? 0;
                         dto.NocSort = competitor.GetNocSortCode();
                         dto.SortOrder = entry.SortOrder;
 
@@ -697,7 +697,7 @@ namespace MelbeVex.CompetitionManagement.Services.Segment
 
         private void SetCompetitorInfo(StartListCompetitorDto competitorDto, Competitor competitor, MelbeVex.Infrastructure.DomainModel.Competition.Category category)
         {
-            competitorDto.WorldRank = (int)(competitor.Statistic?.GetWorldRank(category.Level) ?? 0);
+            competitorDto.WorldRank = competitor.Statistic?.GetWorldRank(category.Level) ?? 0;
             competitorDto.DisplayName = PrintNamesGenerator.GetNameLongFrom(competitor);
             competitorDto.ShortenedDisplayName = PrintNamesGenerator.GetNameShortFrom(competitor);
         }

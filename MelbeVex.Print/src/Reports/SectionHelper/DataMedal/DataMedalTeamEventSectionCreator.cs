@@ -68,14 +68,14 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataMedal
                             if (firstCompetitor)
                             {
                                 dataMed.Rank = teamRank.TotalRank.ToString();
-                                dataMed.TeamName = ((Competitor)teamRank.Team).GetName();
+                                dataMed.TeamName = teamRank.Team.GetName();
                             }
                             firstCompetitor = false;
 
                             dataMed.Nation = teamMember.Key.Competitor.GetNation();
                             dataMed.NOC = teamMember.Key.GetNocCode();
                             
-                            dataMed.Name = ((INamesGenerator)PrintNames).GetNameLongFrom(teamMember.Key.Competitor);
+                            dataMed.Name = PrintNames.GetNameLongFrom(teamMember.Key.Competitor);
 
                             var teamMemberFromTeam = teamRank.Team.Members[teamMember.Key.Competitor];
 

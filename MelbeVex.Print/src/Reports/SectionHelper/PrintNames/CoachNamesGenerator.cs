@@ -29,8 +29,8 @@ namespace MelbeVex.Print.Reports.SectionHelper.PrintNames
             foreach (var person in competitor.Coaches)
             {
                 if (!string.IsNullOrEmpty(coach)) coach += ", ";
-                // PrintNames must be set before use, since the cast and call fail when it is null.
-                coach += ((INamesGenerator)PrintNames).GetNameLongFrom(person);
+                // PrintNames must be set before use, since the call fails when it is null.
+                coach += PrintNames.GetNameLongFrom(person);
             }
             return coach;
         }
@@ -69,7 +69,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.PrintNames
             foreach (var person in competitor.Coaches)
             {
                 if (!string.IsNullOrEmpty(coach)) coach += ", ";
-                coach += ((INamesGenerator)PrintNames).GetNameShortFrom(person);
+                coach += PrintNames.GetNameShortFrom(person);
             }
             return coach;
         }

@@ -38,7 +38,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.PrintNames
         public string GetPersonLongName(Person person)
         {
             // A stored long additional name wins unless GeneratedOnly forces generation.
-            string fullName = ((AdditionalName)PrintNamesGenerator.GetAdditionalName(person)).LongName;
+            string fullName = PrintNamesGenerator.GetAdditionalName(person).LongName;
 
             if (PrintNamesGenerator.GeneratedOnly || string.IsNullOrEmpty(fullName))
             {
@@ -73,7 +73,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.PrintNames
             {
                 // Team names come from the competitor's own GetName with no casing or length
                 // handling.
-                longName = ((Competitor)synchronizedTeam).GetName();
+                longName = synchronizedTeam.GetName();
             }
             return longName;
         }
@@ -83,7 +83,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.PrintNames
             string longName = PrintNamesGenerator.GetAdditionalName(team).LongName;
             if (PrintNamesGenerator.GeneratedOnly || string.IsNullOrEmpty(longName))
             {
-                longName = ((Competitor)team).GetName();
+                longName = team.GetName();
             }
             return longName;
         }

@@ -121,7 +121,7 @@ public class PrintNamesGenerator : IPrintNamesGenerator, INamesGenerator
         // Additional names are keyed by the runtime type name, so a subclass looks under its own
         // name; a missing key gives empty names.
         return person.AdditionalNames.ContainsKey(GetType().Name)
-            ? person.AdditionalNames[GetType().Name] as AdditionalNamePerson
+            ? person.AdditionalNames[GetType().Name]
             : new AdditionalNamePerson
             {
                 LongName = string.Empty,

@@ -289,7 +289,7 @@ public class JumpCombination : SpecialValidationRule, IJumpSpecialValidationRule
 
         var pickedJumps = splittedJumpCombination
             .OrderByDescending(
-                pair => (decimal?)ElementCache.FindElement(_validationYear < ValidationYear.Year2021 ? NameFinder.RemoveErrorMarks(pair.Value) : pair.Value, ElementGroup.AllSinglesPairs)?.BaseValue)
+                pair => ElementCache.FindElement(_validationYear < ValidationYear.Year2021 ? NameFinder.RemoveErrorMarks(pair.Value) : pair.Value, ElementGroup.AllSinglesPairs)?.BaseValue)
             .ToList();
 
         for (var i = 0; i < pickedJumps.Count; i++)

@@ -227,8 +227,7 @@ public class ExecutedProgramCalc : IExecutedProgramCalcBase
     {
         if (_executedProgram != null)
             return _unitCalcFactory.GetUnitCalculatorsFor(_executedProgram.Units);
-        var units = new List<IUnitCalc>();
-        return units;
+        return new List<IUnitCalc>();
     }
 
     private IEnumerable<GradeOfExecution?> GetGradeOfExecutionWithoutRefereeForUnit(int unitIndex, int judgeId)

@@ -38,8 +38,7 @@ namespace MelbeVex.Settings.UserInterface
             {
                 SaveUiSettings(new UiSettingsRequest() {NavigationPosition = navigationPosition});
             }
-            var response = new UiSettingsResponse() {NavigationPosition = navigationPosition};
-            return response;
+            return new UiSettingsResponse() {NavigationPosition = navigationPosition};
         }
 
         /// <summary>

@@ -299,8 +299,7 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
                 return _unitCalcFactory.GetUnitCalculatorsFor(executedProgram.Units);
             }
 
-            IList<IUnitCalc> units = new List<IUnitCalc>();
-            return units;
+            return new List<IUnitCalc>();
         }
 
         private PcsDeviationPoints GetComponentDeviationPointsPerJudgeAndReferee(Judgement judgement,

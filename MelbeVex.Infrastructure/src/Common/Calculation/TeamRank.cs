@@ -26,8 +26,7 @@ public class TeamRank
                 return _segmentRank[segment];
             }
 
-            IList<SegmentRank> retVal = new List<SegmentRank>();
-            return retVal;
+            return new List<SegmentRank>();
         }
 
         set

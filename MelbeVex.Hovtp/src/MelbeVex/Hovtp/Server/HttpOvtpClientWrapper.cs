@@ -195,8 +195,7 @@ namespace MelbeVex.Hovtp.Server
 		private static Uri BuildServerAddress(SettingDto settingDto)
 		{
 			string protocol = settingDto.UseSecureConnectionHttps ? "https://" : "http://";
-			Uri result = new Uri(protocol + settingDto.IpAddress + ":" + settingDto.Port + "/" + settingDto.EndPointExtension);
-			return result;
+			return new Uri(protocol + settingDto.IpAddress + ":" + settingDto.Port + "/" + settingDto.EndPointExtension);
 		}
 
 		private static void ClearSendingQueue(HttpClientDto httpOvtpClient)

@@ -198,14 +198,12 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataAthlete
 
         private static dataAthlete NewIceResurfacing()
         {
-            var tu = new dataAthlete { Name = "Ice Resurfacing" };
-            return tu;
+            return new dataAthlete { Name = "Ice Resurfacing" };
         }
 
         private static dataAthlete NewWarmUpGroup(int tempWarmUpGroup)
         {
-            var tu = new dataAthlete { Name = "Warm-Up Group " + tempWarmUpGroup };
-            return tu;
+            return new dataAthlete { Name = "Warm-Up Group " + tempWarmUpGroup };
         }
     }
 }

@@ -38,8 +38,7 @@ public class SegmentDataProtocolHeadPageSectionCreator : IDataProtocolHeadPageSe
     /// </summary>
     public IList<dataProto> CreateDataProtocols()
     {
-        var result = CreateNonTeamEvent();
-        return result;
+        return CreateNonTeamEvent();
     }
 
     private List<dataProto> CreateNonTeamEvent()

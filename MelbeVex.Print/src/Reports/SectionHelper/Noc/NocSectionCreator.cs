@@ -91,7 +91,6 @@ public class NocSectionCreator : INocSectionCreator, ICompetitorVisitor<int>
     /// </summary>
     private static nocs GetNoc(Nation nation)
     {
-        var result = new nocs { NOC = nation?.NocCode, Country = nation?.LongName, NOC_Sort = nation?.SortCode };
-        return result;
+        return new nocs { NOC = nation?.NocCode, Country = nation?.LongName, NOC_Sort = nation?.SortCode };
     }
 }

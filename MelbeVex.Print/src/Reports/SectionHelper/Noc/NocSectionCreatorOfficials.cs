@@ -34,7 +34,6 @@ public class NocSectionCreatorOfficials : INocSectionCreator
     private static nocs GetNoc(Nation nation)
     {
         // A null nation gives a row with all fields null, not an exception.
-        var result = new nocs { NOC = nation?.NocCode, Country = nation?.LongName, NOC_Sort = nation?.SortCode };
-        return result;
+        return new nocs { NOC = nation?.NocCode, Country = nation?.LongName, NOC_Sort = nation?.SortCode };
     }
 }

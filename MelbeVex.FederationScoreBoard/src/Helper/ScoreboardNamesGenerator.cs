@@ -1,6 +1,7 @@
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.Common.NamesGenerators;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
+using MelbeVex.Infrastructure.DomainModel.Competition;
 using ServiceContracts.Names;
 using System.Collections.Generic;
 
@@ -136,11 +137,11 @@ namespace MelbeVex.FederationScoreBoard.Helper
         }
 
         /// <summary>
-        /// Any non-zero language setting enables the additional-language names.
+        /// Any language setting other than English enables the additional-language names.
         /// </summary>
         public bool AdditionalLanguageMode()
         {
-            return (int)_competitionPropertiesCache.AdditionalLanguage != 0;
+            return _competitionPropertiesCache.AdditionalLanguage != AdditionalLanguage.English;
         }
 
         public bool OlympicNamesMode()

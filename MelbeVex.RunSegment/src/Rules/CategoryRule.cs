@@ -25,10 +25,10 @@ namespace MelbeVex.RunSegment.Rules
             var customLevel = _setupManager.GetCustomLevel(_subject);
 
             // A Custom level with no custom setup yields false; built-in levels apply it only to
-            // Senior categories whose Type value is 0 or 1.
+            // Senior Men and Ladies categories.
             return _subject.Level == Category.Levels.Custom
                        ? customLevel?.CalculateFallDeduction ?? false
-                       : _subject.Level == Category.Levels.Senior && (int)_subject.Type <= 1;
+                       : _subject.Level == Category.Levels.Senior && _subject.Type <= Category.Types.Ladies;
         }
 
         public bool GetDisableFallInDeduction()
@@ -36,10 +36,10 @@ namespace MelbeVex.RunSegment.Rules
             var customLevel = _setupManager.GetCustomLevel(_subject);
 
             // A Custom level with no custom setup yields false; otherwise it applies only to
-            // novice categories whose Type value is 0, 1 or 2.
+            // novice Men, Ladies and Pairs categories.
             return _subject.Level == Category.Levels.Custom
                        ? customLevel?.DisableFallInDeduction ?? false
-                       : (int) _subject.Type <= 2 && _subject.IsNoviceCategory();
+                       : _subject.Type <= Category.Types.Pairs && _subject.IsNoviceCategory();
         }
 
         public string GetLevelMapIndex()

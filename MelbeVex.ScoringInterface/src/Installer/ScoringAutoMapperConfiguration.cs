@@ -10,9 +10,9 @@ namespace MelbeVex.ScoringInterface.Installer
     {
         public ScoringAutoMapperConfiguration()
         {
-            // Responsible 2 always maps to Referee; any other responsible needs a name matching
+            // Responsible.FsManager always maps to Referee; any other responsible needs a name matching
             // a GivenBy member exactly, or Enum.Parse throws.
-            CreateMap<Responsible, GivenBy>().ConvertUsing(responsible => (int)responsible == 2 ? GivenBy.Referee : (GivenBy)Enum.Parse(typeof(GivenBy), responsible.ToString()));
+            CreateMap<Responsible, GivenBy>().ConvertUsing(responsible => responsible == Responsible.FsManager ? GivenBy.Referee : (GivenBy)Enum.Parse(typeof(GivenBy), responsible.ToString()));
         }
     }
 }

@@ -254,8 +254,8 @@ public class GeneralValidationProgram : ValidationProgram, IValidationProgram
 
     private bool CheckForManualExtraElement()
     {
-        // Years above 8 handle extra elements by hand and turn off automatic deductions.
-        return ((int)_segment.ValidationYear) > 8;
+        // Years after Year2223 handle extra elements by hand and turn off automatic deductions.
+        return _segment.ValidationYear > ValidationYear.Year2223;
     }
 
     private void CountElementByVerifyDeduction(Unit unit)

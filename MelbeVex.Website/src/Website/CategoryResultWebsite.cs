@@ -246,9 +246,9 @@ public class CategoryResultWebsite : ICategoryWebsite
                         }
                     }
 
-                    // Season values below 3 replace rank and score with "Final Not Reached" and
+                    // Seasons below Season1819 replace rank and score with "Final Not Reached" and
                     // add it to the legend; later values set a flag on the first such row only.
-                    if ((int)segmentRank.Segment.ParentCategory.ParentEvent.CompetitionSetting.Season < 3)
+                    if (segmentRank.Segment.ParentCategory.ParentEvent.CompetitionSetting.Season < Season.Season1819)
                     {
                         if (FinalNotReached(segmentRank))
                         {
@@ -312,7 +312,7 @@ public class CategoryResultWebsite : ICategoryWebsite
             var (irmFound, showRankOrIrm) = GetRankOrIrm(rank, model);
             var score = rank.TotalScore.ToWebsiteScore();
             var showFinalNotReached = false;
-            if ((int)rank.Segment.ParentCategory.ParentEvent.CompetitionSetting.Season < 3)
+            if (rank.Segment.ParentCategory.ParentEvent.CompetitionSetting.Season < Season.Season1819)
             {
                 if (FinalNotReached(rank))
                 {

@@ -189,9 +189,9 @@ public partial class ResultCumulative : IResult
                 return resultType;
             }
 
-            // For season values below 3, competitors who stopped in an earlier segment get no
+            // For seasons below Season1819, competitors who stopped in an earlier segment get no
             // overall rank in the message.
-            if ((int)categoryRank.Category.ParentEvent.CompetitionSetting.Season < 3)
+            if (categoryRank.Category.ParentEvent.CompetitionSetting.Season < Season.Season1819)
             {
                 resultType.Rank = null;
             }

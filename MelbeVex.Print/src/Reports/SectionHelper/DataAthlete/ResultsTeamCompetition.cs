@@ -80,7 +80,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataAthlete
                 var setting = competitionEvent.CompetitionSetting;
                 // Youth events list each team's members directly under the team row, sharing the
                 // team's rank.
-                if (setting.IsYouthCompetition() && (int)setting.Season < 8)
+                if (setting.IsYouthCompetition() && setting.Season < Season.Season2324)
                 {
                     dataAthlete.TeamName = teamRank.Team.GetName();
                     list.AddRange(GetTeamMember(category, teamRank.Team, stringRank));

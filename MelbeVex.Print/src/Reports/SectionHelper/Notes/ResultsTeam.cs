@@ -22,9 +22,9 @@ namespace MelbeVex.Print.Reports.SectionHelper.Notes
         {
             var result = new List<notes>();
             var competitionSetting = _segment.ParentCategory.ParentEvent.CompetitionSetting;
-            // The season is compared as its numeric enum value. Only youth competitions from value
-            // 8 onward get the best-three note, followed by the ties line without a title.
-            if (competitionSetting.IsYouthCompetition() && (int) competitionSetting.Season >= 8)
+            // The season is compared in enum value order. Only youth competitions from Season2324
+            // onward get the best-three note, followed by the ties line without a title.
+            if (competitionSetting.IsYouthCompetition() && competitionSetting.Season >= Season.Season2324)
             {
                 result.Add(new notes
                                {

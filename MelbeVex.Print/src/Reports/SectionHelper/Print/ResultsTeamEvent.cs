@@ -37,9 +37,9 @@ namespace MelbeVex.Print.Reports.SectionHelper.Print
         private bool IsYog()
         {
             CompetitionSetting competitionSetting = _segment.ParentCategory.ParentEvent.CompetitionSetting;
-            // Youth competition alone is not enough; the season's numeric enum value must also be
-            // below 8.
-            return competitionSetting.IsYouthCompetition() && (int)competitionSetting.Season < 8;
+            // Youth competition alone is not enough; the season must also be below Season2324 in
+            // enum value order.
+            return competitionSetting.IsYouthCompetition() && competitionSetting.Season < Season.Season2324;
         }        
     }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using MelbeVex.Infrastructure.Common;
 using MelbeVex.Infrastructure.Common.NamesGenerators;
 using MelbeVex.Infrastructure.DomainModel.Athletes;
+using MelbeVex.Infrastructure.DomainModel.Competition;
 using ServiceContracts.Names;
 
 namespace MelbeVex.Print.Reports.SectionHelper.PrintNames;
@@ -113,8 +114,8 @@ public class PrintNamesGenerator : IPrintNamesGenerator, INamesGenerator
 
     public bool AdditionalLanguageMode()
     {
-        // Any non-zero setting counts as an additional language being active.
-        return _competitionPropertiesCache != null && _competitionPropertiesCache.AdditionalLanguage != 0;
+        // Any setting other than English counts as an additional language being active.
+        return _competitionPropertiesCache != null && _competitionPropertiesCache.AdditionalLanguage != AdditionalLanguage.English;
     }
     public AdditionalNamePerson GetAdditionalName(Person person)
     {

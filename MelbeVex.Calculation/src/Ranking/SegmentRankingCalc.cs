@@ -145,7 +145,7 @@ public class SegmentRankingCalc : ISegmentRankingCalc
 		// In team events, a result with any status, or an entry IRM during the team event, gets no
 		// public rank. It can still hold an internal rank.
 		return _isTeamCompetition &&
-		       (segmentRank.CompetitorResult.Status != 0 || segmentRank.CompetitorResult.HasEntryIrmDuringTeamEvent(_isTeamCompetition));
+		       (segmentRank.CompetitorResult.Status != PerformanceStatus.Active || segmentRank.CompetitorResult.HasEntryIrmDuringTeamEvent(_isTeamCompetition));
 	}
 
 	private IEnumerable<SegmentRank> CreateRank(IList<SegmentRank> unsortedList, Segment segment)
@@ -327,9 +327,9 @@ public class SegmentRankingCalc : ISegmentRankingCalc
 		segmentRank.InternalTotalScore = executedProgramValue.TotalScore;
 		ExecutedProgramCalcFactory.Dispose(executedProgramCalcBase);
 		// Internal totals are always filled. Public totals are copied only when the rank has no
-		// status, or in a team event whose result status is 0. Otherwise they are left as they
+		// status, or in a team event whose result status is Active. Otherwise they are left as they
 		// were.
-		if (segmentRank.Status != 0 && (!_isTeamCompetition || segmentRank.CompetitorResult.Status != 0))
+		if (segmentRank.Status != PerformanceStatus.Active && (!_isTeamCompetition || segmentRank.CompetitorResult.Status != PerformanceStatus.Active))
 		{
 			return;
 		}
@@ -371,7 +371,7 @@ public class SegmentRankingCalc : ISegmentRankingCalc
 				segmentRank.TeamPoints = 0;
 				segmentRank.InternalTeamPoints = 0;
 			}
-			else if (segmentRank.Status != 0 ||
+			else if (segmentRank.Status != PerformanceStatus.Active ||
 			         teamMember != null && teamMember.HasTeamMemberIrm())
 			{
 				segmentRank.InternalTeamPoints = segmentRank.CompetitorResult.Entry.HasIrm() ? maxPoints : 0;

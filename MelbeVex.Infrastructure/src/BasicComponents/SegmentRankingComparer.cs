@@ -48,14 +48,14 @@ namespace MelbeVex.Infrastructure.BasicComponents
             }
             else
             {
-                // In a team competition, a nonzero segment status is replaced by the competitor
-                // result status, and a zero status is kept as is.
+                // In a team competition, a segment status other than Active is replaced by the
+                // competitor result status, and Active is kept as is.
                 var isTeamCompetition = x.Segment.ParentCategory.ParentEvent.IsTeamCompetition;
                 var xStatus = x.Status;
-                if (isTeamCompetition && x.Status != 0)
+                if (isTeamCompetition && x.Status != PerformanceStatus.Active)
                     xStatus = x.CompetitorResult.Status;
                 var yStatus = y.Status;
-                if (isTeamCompetition && y.Status != 0)
+                if (isTeamCompetition && y.Status != PerformanceStatus.Active)
                     yStatus = y.CompetitorResult.Status;
 
                 result = xStatus.CompareTo(yStatus);

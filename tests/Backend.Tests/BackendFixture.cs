@@ -86,7 +86,7 @@ public sealed class BackendProcess : IAsyncDisposable
     public static string[] Grant(UserMode mode, params PermissionForFeature[] features) =>
         ["--grant-mode=" + mode, "--grant=" + string.Join(",", features)];
 
-    /// <summary>A client as the user interface builds it, on 076's ServiceFactory.</summary>
+    /// <summary>A client as the user interface builds it, on ServiceContracts' ServiceFactory.</summary>
     public ServiceFactory CreateClient(string clientId = "UI")
     {
         return new ServiceFactory(NullLoggerProvider.Instance, BaseUrl, clientId, "Backend.Tests", false);

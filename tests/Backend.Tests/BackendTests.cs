@@ -41,8 +41,8 @@ public class BackendTests
     public async Task Client_opening_every_hub_as_the_shell_does_is_connected()
     {
         await using var client = Backend.CreateClient();
-        // 040's ConfigurationHelper opens every hub the factory names; the shell leaves its
-        // splash screen when all of them are connected.
+        // MelbeVex.Ui.Shell's ConfigurationHelper opens every hub the factory names; the shell
+        // leaves its splash screen when all of them are connected.
         foreach (var hubName in client.GetAvailableHubNames())
             await BackendProcess.ConnectedAsync(client.GetOrCreate(hubName));
 

@@ -12,8 +12,8 @@ using Xunit;
 namespace Foundation.Tests
 {
     /// <summary>
-    /// Part 068: the logging manager every backend and feed part logs through, its
-    /// Microsoft.Extensions.Logging facade, and the exception handler of the bus parts.
+    /// DradeZa.Calvilia.Base.Utility: the logging manager every backend and feed part logs through,
+    /// its Microsoft.Extensions.Logging facade, and the exception handler of the bus parts.
     /// </summary>
     public class BaseUtilityLoggingTests : IDisposable
     {

@@ -9,7 +9,8 @@ using Xunit;
 namespace Foundation.Tests
 {
     /// <summary>
-    /// Part 091: the indexed collections and the observables over collections and streams.
+    /// DradeZa.Calvilia.DataTransform.ModelTransformation.ClientLib: the indexed collections and
+    /// the observables over collections and streams.
     /// </summary>
     public class CalviliaClientLibTests
     {

@@ -1,8 +1,9 @@
 using Castle.MicroKernel.Registration;
 using MelbeVex.Infrastructure.Common.Permissions;
 
-// Test host: the backend program as 011 composes it, with an IPermissionManagement of the
-// tests' own registered before the modules. It grants what its command line names:
+// Test host: the backend program as MelbeVex.Backend.AutoStart composes it, with an
+// IPermissionManagement of the tests' own registered before the modules. It grants what its command
+// line names:
 //   --grant-mode=<UserMode> --grant=<PermissionForFeature>[,<PermissionForFeature>...]
 // and passes the other arguments on to the program.
 var mode = UserMode.NotAllowed;

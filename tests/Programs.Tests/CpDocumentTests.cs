@@ -9,7 +9,7 @@ using Xunit;
 namespace Programs.Tests
 {
     /// <summary>
-    /// The CPEditor opens and saves .cp files through CPDocument.Next (part 001), read as ANSI.
+    /// The CPEditor opens and saves .cp files through CPDocument.Next, read as ANSI.
     /// </summary>
     public class CpDocumentTests
     {

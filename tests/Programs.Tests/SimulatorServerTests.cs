@@ -10,10 +10,10 @@ using Xunit;
 namespace Programs.Tests
 {
     /// <summary>
-    /// The simulator's TCP server (077 Models/Server.cs), which the replay writes to. It listens
-    /// on all addresses of ServerPort; here its listener is put on 127.0.0.1 and a free port
-    /// before it starts. Like the simulator, the tests end with Stop, not Dispose: Dispose closes
-    /// the listener under the blocked accept thread.
+    /// The simulator's TCP server (Simulator/src/Models/Server.cs), which the replay writes to. It
+    /// listens on all addresses of ServerPort; here its listener is put on 127.0.0.1 and a free
+    /// port before it starts. Like the simulator, the tests end with Stop, not Dispose: Dispose
+    /// closes the listener under the blocked accept thread.
     /// </summary>
     public class SimulatorServerTests
     {

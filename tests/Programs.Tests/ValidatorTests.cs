@@ -18,7 +18,7 @@ namespace Programs.Tests
 
     /// <summary>
     /// The signation (SigCollector + SigCore, as SignationViewModel runs them) and the check
-    /// (SigChecker, as the ServiceValidationView runs it) of part 010 on a folder made here.
+    /// (SigChecker, as the ServiceValidationView runs it) of DradeZa.Validator on a folder made here.
     /// </summary>
     [Collection("ErrorHandler")]
     public class ValidatorTests

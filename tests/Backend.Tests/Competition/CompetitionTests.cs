@@ -14,8 +14,8 @@ using Xunit;
 namespace Backend.Tests.Competition;
 
 /// <summary>
-/// Competition management (part 013) and people (part 027) through 076's client against the
-/// backend's MariaDB: each test saves what it reads back.
+/// Competition management (MelbeVex.CompetitionManagement) and people (MelbeVex.People) through
+/// ServiceContracts' client against the backend's MariaDB: each test saves what it reads back.
 /// </summary>
 [Collection("Backend")]
 public class CompetitionTests

@@ -14,7 +14,8 @@ using Xunit;
 namespace Backend.Tests.Competition;
 
 /// <summary>
-/// The CSV (014), text output (036) and skating archive (034) parts.
+/// The CSV (MelbeVex.Csv), text output (MelbeVex.TextOutput) and skating archive
+/// (MelbeVex.SkatingArchive) parts.
 /// </summary>
 [Collection("Backend")]
 public class OutputTests

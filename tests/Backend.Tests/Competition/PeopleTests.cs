@@ -12,7 +12,8 @@ using Xunit;
 namespace Backend.Tests.Competition;
 
 /// <summary>
-/// People (part 027) and the older system's import (part 022): the XML files are made here.
+/// People (MelbeVex.People) and the older system's import (MelbeVex.IsuCalcFsLegacy): the XML files
+/// are made here.
 /// </summary>
 [Collection("Backend")]
 public class PeopleTests

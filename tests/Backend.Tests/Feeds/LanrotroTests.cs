@@ -7,9 +7,9 @@ using Xunit;
 namespace Backend.Tests.Feeds;
 
 /// <summary>
-/// The federation REST API (part 041, LanrotroHub) against the stand-in in stubs/LanrotroServer:
-/// categories, segments, competitors, people and officials are pulled into the database, segment
-/// results are sent back, and a wrong key is refused.
+/// The federation REST API (MelbeVex.RestApi, LanrotroHub) against the stand-in in
+/// stubs/LanrotroServer: categories, segments, competitors, people and officials are pulled into
+/// the database, segment results are sent back, and a wrong key is refused.
 /// </summary>
 public class LanrotroTests
 {

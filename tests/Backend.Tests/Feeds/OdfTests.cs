@@ -27,7 +27,7 @@ using Xunit;
 namespace Backend.Tests.Feeds;
 
 /// <summary>
-/// The data feed (part 025): messages built from a saved competition (here the participant list
+/// The data feed (MelbeVex.Odf): messages built from a saved competition (here the participant list
 /// and a segment's detailed result) go to the feed's HTTP receivers (stand-in stubs/HovtpServer)
 /// and are stored for export; in the performance mode (the tests' grant) they also go over TCP to
 /// the feed server (stand-in FramedTcpServer); skating archive files are written into the export

@@ -10,8 +10,8 @@ using Xunit;
 namespace Backend.Tests.Feeds;
 
 /// <summary>
-/// The link to the outside scoring server (part 026, OsisTcpClient) is a licensed feature: saving
-/// its address through OsisHub reconnects the link only where the Osis licence let it start.
+/// The link to the outside scoring server (MelbeVex.Osis, OsisTcpClient) is a licensed feature:
+/// saving its address through OsisHub reconnects the link only where the Osis licence let it start.
 /// </summary>
 public class OsisTests
 {

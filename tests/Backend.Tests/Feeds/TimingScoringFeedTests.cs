@@ -17,10 +17,10 @@ using Xunit;
 namespace Backend.Tests.Feeds;
 
 /// <summary>
-/// The timing and scoring feed (part 037) is always served, so the desktop client connects to
-/// every hub; its feed methods need the TimingScoringFeed purchase. With the purchase (the test's
-/// own grant) the feed starts on the DDS bus, whose native libraries are the stand-in of
-/// stubs/nddsc: it records each sample written in the file that NDDS_STANDIN_RECORD names.
+/// The timing and scoring feed (MelbeVex.TimingScoringFeed) is always served, so the desktop client
+/// connects to every hub; its feed methods need the TimingScoringFeed purchase. With the purchase
+/// (the test's own grant) the feed starts on the DDS bus, whose native libraries are the stand-in
+/// of stubs/nddsc: it records each sample written in the file that NDDS_STANDIN_RECORD names.
 /// </summary>
 [Collection("Backend")]
 public class TimingScoringFeedTests
@@ -50,9 +50,10 @@ public class TimingScoringFeedTests
     }
 
     /// <summary>
-    /// The feed starts as 011 installs it, connects, takes over as main when the backend is made
-    /// main, and publishes the clock as the feed's Time topic (named after the test's event code)
-    /// when the skater, presented, stops in position and so stops the skater's warm-up clock.
+    /// The feed starts as MelbeVex.Backend.AutoStart installs it, connects, takes over as main when
+    /// the backend is made main, and publishes the clock as the feed's Time topic (named after the
+    /// test's event code) when the skater, presented, stops in position and so stops the skater's
+    /// warm-up clock.
     /// </summary>
     [Fact]
     public async Task With_the_purchase_the_feed_takes_over_as_main_and_publishes_the_clock_as_its_time_topic()

@@ -11,8 +11,8 @@ using Xunit;
 namespace Backend.Tests.Feeds;
 
 /// <summary>
-/// The broadcast data feed (part 024) is a licensed feature: without a licence the user interface
-/// may not use its hub and the feed client opens no link to the broadcast service.
+/// The broadcast data feed (MelbeVex.Welvitor) is a licensed feature: without a licence the user
+/// interface may not use its hub and the feed client opens no link to the broadcast service.
 /// </summary>
 [Collection("Backend")]
 public class WelvitorTests

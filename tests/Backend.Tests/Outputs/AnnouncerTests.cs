@@ -8,8 +8,9 @@ using Xunit;
 namespace Backend.Tests.Outputs;
 
 /// <summary>
-/// The announcer's screen: a client connected as Announcer to the live hub (part 030) is served only
-/// with the announcer licence; with the announcer screen licence the connection list names it.
+/// The announcer's screen: a client connected as Announcer to the live hub (MelbeVex.RunSegment) is
+/// served only with the announcer licence; with the announcer screen licence the connection list
+/// names it.
 /// </summary>
 [Collection("Backend")]
 public class AnnouncerTests

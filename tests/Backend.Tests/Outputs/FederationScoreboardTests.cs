@@ -9,11 +9,11 @@ using Xunit;
 namespace Backend.Tests.Outputs;
 
 /// <summary>
-/// The federation scoreboard (part 017) writes its pages into wwwroot/SCB beside the program and is
-/// installed only for the federation user mode, which no licence here grants: the start installs
-/// the arena scoreboard (part 031) instead, and the unlicensed scoreboard control is refused. With the
-/// mode and the scoreboard licence the control hub and the run of the segment write its pages, the
-/// victory ceremony title among them.
+/// The federation scoreboard (MelbeVex.FederationScoreBoard) writes its pages into wwwroot/SCB
+/// beside the program and is installed only for the federation user mode, which no licence here
+/// grants: the start installs the arena scoreboard (MelbeVex.ScoreBoard) instead, and the
+/// unlicensed scoreboard control is refused. With the mode and the scoreboard licence the control
+/// hub and the run of the segment write its pages, the victory ceremony title among them.
 /// </summary>
 [Collection("Backend")]
 public class FederationScoreboardTests

@@ -8,7 +8,8 @@ using Xunit;
 namespace Backend.Tests.Outputs;
 
 /// <summary>
-/// The HTTP outputs (part 018) through HovtpHub, against the receiver stand-in in stubs/HovtpServer.
+/// The HTTP outputs (MelbeVex.Hovtp) through HovtpHub, against the receiver stand-in in
+/// stubs/HovtpServer.
 /// </summary>
 [Collection("Backend")]
 public class HovtpTests

@@ -9,7 +9,7 @@ using Xunit;
 namespace Backend.Tests.Outputs;
 
 /// <summary>
-/// The LED (part 023): LedHub keeps the colour in the settings and writes "WR ..." frames to the
+/// The LED (MelbeVex.Led): LedHub keeps the colour in the settings and writes "WR ..." frames to the
 /// serial port, here a pseudo-terminal whose other end the stand-in in stubs/LedDevice reads. The
 /// port is opened only in the Olympic user mode.
 /// </summary>

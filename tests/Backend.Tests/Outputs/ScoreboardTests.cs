@@ -11,11 +11,12 @@ using Xunit;
 namespace Backend.Tests.Outputs;
 
 /// <summary>
-/// The arena scoreboard (part 031). Its control hub is behind the scoreboard licence (the refusal is
-/// FederationScoreboardTests'), its screens go to clients connected as SCB in the Olympic user mode;
-/// in the scoreboard user mode the connection list names the scoreboard instead of the television;
-/// its settings hub keeps the name lengths of a competition. A presented athlete carries the
-/// skater's accreditation, and an intermediate result and the clock reach the live clients too.
+/// The arena scoreboard (MelbeVex.ScoreBoard). Its control hub is behind the scoreboard licence
+/// (the refusal is FederationScoreboardTests'), its screens go to clients connected as SCB in the
+/// Olympic user mode; in the scoreboard user mode the connection list names the scoreboard instead
+/// of the television; its settings hub keeps the name lengths of a competition. A presented athlete
+/// carries the skater's accreditation, and an intermediate result and the clock reach the live
+/// clients too.
 /// </summary>
 [Collection("Backend")]
 public class ScoreboardTests

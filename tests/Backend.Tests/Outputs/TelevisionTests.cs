@@ -13,8 +13,8 @@ using Xunit;
 namespace Backend.Tests.Outputs;
 
 /// <summary>
-/// Television graphics (part 035) are a licensed feature: without a licence the control hub
-/// refuses the user interface; with it the screens go to clients connected as TVG, and an
+/// Television graphics (MelbeVex.Television) are a licensed feature: without a licence the control
+/// hub refuses the user interface; with it the screens go to clients connected as TVG, and an
 /// intermediate result reaches the live clients too. The television hub broadcasts only with the
 /// hot backup feature too, in the main mode.
 /// </summary>

@@ -22,9 +22,9 @@ using Xunit;
 namespace Backend.Tests.Print;
 
 /// <summary>
-/// The print part (028) through 076's client: reports of a saved competition are written as CP
-/// documents into the list tool output folder and rendered into PDFs by the list tool stand-in
-/// (stubs/ListTool), which the StListtool environment variable names.
+/// The print part (MelbeVex.Print) through ServiceContracts' client: reports of a saved competition
+/// are written as CP documents into the list tool output folder and rendered into PDFs by the list
+/// tool stand-in (stubs/ListTool), which the StListtool environment variable names.
 /// </summary>
 [Collection("Backend")]
 public class PrintTests

@@ -10,9 +10,10 @@ using Xunit;
 namespace Backend.Tests.Print;
 
 /// <summary>
-/// The website part (039, templates through 029) through 076's client: pages are written to the
-/// website folder of the settings, under the competition's short name; the run of a segment rebuilds
-/// the category results with no website hub call.
+/// The website part (MelbeVex.Website, templates through MelbeVex.RazorEngine.Services) through
+/// ServiceContracts' client: pages are written to the website folder of the settings, under the
+/// competition's short name; the run of a segment rebuilds the category results with no website hub
+/// call.
 /// </summary>
 [Collection("Backend")]
 public class WebsiteTests

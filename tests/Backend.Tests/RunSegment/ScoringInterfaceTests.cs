@@ -14,9 +14,10 @@ using Response = ServiceContracts.Response;
 namespace Backend.Tests.RunSegment;
 
 /// <summary>
-/// The hub of the outside scoring system (part 032, ScoringInterfaceHub): a scoring device
-/// connects as "Scoring", is told which licensed features it may show, and loads the event of a
-/// segment with its start list. The segment is brought in through the federation stand-in.
+/// The hub of the outside scoring system (MelbeVex.ScoringInterface, ScoringInterfaceHub): a
+/// scoring device connects as "Scoring", is told which licensed features it may show, and loads the
+/// event of a segment with its start list. The segment is brought in through the federation
+/// stand-in.
 /// </summary>
 public class ScoringInterfaceTests
 {
@@ -122,9 +123,9 @@ public class ScoringInterfaceTests
     }
 
     /// <summary>
-    /// The judge details' "check elements" button (JudgeExpertMessageViewModel) asks one judge to check
-    /// the element list. FreeTextMessage carries two arguments, which 076's IHubProxy can't hear, so the
-    /// device listens on a connection of its own.
+    /// The judge details' "check elements" button (JudgeExpertMessageViewModel) asks one judge to
+    /// check the element list. FreeTextMessage carries two arguments, which ServiceContracts'
+    /// IHubProxy can't hear, so the device listens on a connection of its own.
     /// </summary>
     [Fact]
     public async Task A_judges_check_elements_request_reaches_the_scoring_devices_as_text()

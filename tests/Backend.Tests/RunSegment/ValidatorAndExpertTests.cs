@@ -12,8 +12,8 @@ using Xunit;
 namespace Backend.Tests.RunSegment;
 
 /// <summary>
-/// The validator (part 038) and the link to the outside judging system (part 016, with the
-/// stubs/ExpertServer stand-in) through 076's client.
+/// The validator (MelbeVex.Validator) and the link to the outside judging system
+/// (MelbeVex.ExpertLegacy, with the stubs/ExpertServer stand-in) through ServiceContracts' client.
 /// </summary>
 [Collection("Backend")]
 public class ValidatorAndExpertTests

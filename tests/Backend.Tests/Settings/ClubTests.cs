@@ -7,8 +7,8 @@ using Xunit;
 namespace Backend.Tests.Settings;
 
 /// <summary>
-/// The clubs of part 033's ClubHub: stored by short name, imported from and exported to XML, and
-/// the club and nation switches of a competition's PDFs.
+/// The clubs of MelbeVex.Settings' ClubHub: stored by short name, imported from and exported to
+/// XML, and the club and nation switches of a competition's PDFs.
 /// </summary>
 [Collection("Backend")]
 public class ClubTests

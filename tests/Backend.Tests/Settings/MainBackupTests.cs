@@ -9,10 +9,11 @@ using Xunit;
 namespace Backend.Tests.Settings;
 
 /// <summary>
-/// Hot backup (021 MainBackupConnector, 011 MainBackupHubFilter) is a licensed feature: on the main
-/// site the connector takes the saved backup address and lists the backup link among the
-/// connections that LiveHub pushes to the clients. It refuses every address of this machine
-/// ("connection to itself"), so the link itself is not made here.
+/// Hot backup (MelbeVex.Infrastructure's MainBackupConnector, MelbeVex.Backend.AutoStart's
+/// MainBackupHubFilter) is a licensed feature: on the main site the connector takes the saved
+/// backup address and lists the backup link among the connections that LiveHub pushes to the
+/// clients. It refuses every address of this machine ("connection to itself"), so the link itself
+/// is not made here.
 /// </summary>
 [Collection("Backend")]
 public class MainBackupTests

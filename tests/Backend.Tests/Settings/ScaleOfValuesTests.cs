@@ -11,8 +11,9 @@ using Xunit;
 namespace Backend.Tests.Settings;
 
 /// <summary>
-/// The scale of values of part 033's SettingsHub: imported from the XML element list or uploaded
-/// as the rules PDF, stored with base values and grade-of-execution steps, and used in scoring.
+/// The scale of values of MelbeVex.Settings' SettingsHub: imported from the XML element list or
+/// uploaded as the rules PDF, stored with base values and grade-of-execution steps, and used in
+/// scoring.
 /// </summary>
 [Collection("Backend")]
 public class ScaleOfValuesTests

@@ -254,8 +254,9 @@ namespace Feed.Tests.OdfImport
 
         private static DalvatixImporterConfiguration CreateConfiguration(RecordingPublishHandler publishHandler, IQueryHandler queryHandler = null)
         {
-            // The tournament node id builder (067) reads its RSC exception list from this local
-            // override first; its embedded copy is not in the repo, so an empty list is given here.
+            // The tournament node id builder (DradeZa.Feed.Services) reads its RSC exception list
+            // from this local override first; its embedded copy is not in the repo, so an empty
+            // list is given here.
             Directory.CreateDirectory("Resources");
             File.WriteAllText(@".\Resources\RscMappingExceptionsWhiteList.json", "{}");
 

@@ -10,8 +10,9 @@ using Xunit;
 namespace Feed.Tests.PublisherApi;
 
 /// <summary>
-/// The publisher API (part 065) hands out publisher managers only once the feed is initialized;
-/// these are its refusals (the initialized feed runs in the backend's timing-and-scoring feed test).
+/// The publisher API (DradeZa.Feed.Publisher.Api) hands out publisher managers only once the feed
+/// is initialized; these are its refusals (the initialized feed runs in the backend's
+/// timing-and-scoring feed test).
 /// </summary>
 public class PublisherTests
 {

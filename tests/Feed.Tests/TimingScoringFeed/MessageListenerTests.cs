@@ -18,8 +18,9 @@ using ScheduleStatus = MelbeVex.Infrastructure.DomainModel.Competition.Segment.S
 namespace Feed.Tests.TimingScoringFeed;
 
 /// <summary>
-/// The message listener of the timing and scoring feed (part 037) turns backend events into feed
-/// publications. The feed publisher is replaced by a recorder, so no DDS library is needed.
+/// The message listener of the timing and scoring feed (MelbeVex.TimingScoringFeed) turns backend
+/// events into feed publications. The feed publisher is replaced by a recorder, so no DDS library
+/// is needed.
 /// </summary>
 public class MessageListenerTests
 {

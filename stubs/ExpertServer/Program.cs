@@ -1,4 +1,4 @@
-// Stands in for the outside judging system that the ExpertLegacy part (016) talks to over TCP:
+// Stands in for the outside judging system that MelbeVex.ExpertLegacy talks to over TCP:
 // listens on 127.0.0.1, answers the keep-alive "?" with "!", prints every received CRLF line as
 // "RECV <line>" (and appends it to --log if given), and sends every line read from stdin to all
 // connected clients. Usage: ExpertServer [--port N] [--log file]; port 0 picks a free port, which

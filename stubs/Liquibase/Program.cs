@@ -1,4 +1,4 @@
-// Stands in for the Liquibase tool (not served). Understands the calls 015's DatabaseUpdater
+// Stands in for the Liquibase tool (not served). Understands the calls MelbeVex.Database's DatabaseUpdater
 // makes: --url=jdbc:mysql://host[:port]/db[?createDatabaseIfNotExist=true...] --username
 // --password --classpath [--changeLogFile=...] and the commands "releaseLocks" and "update".
 // A changelog holds <include file=.../> and <changeSet id author> with <sql> or <sqlFile path>;

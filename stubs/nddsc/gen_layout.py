@@ -1,9 +1,9 @@
 #!/usr/bin/env python3
 # Part of the stand-in for the native DDS libraries nddsc/nddscore (see nddsc.c).
-# Writes layout.h: C structs laid out as the vendored DDS C# layer (075) declares the native
-# structs it marshals (QoS structs, their policies, sequences, sample access info), so that the
-# stand-in reads and writes them at the offsets and sizes 075 uses.
-# Usage: gen_layout.py <075 src folder> <output header> ROOT...
+# Writes layout.h: C structs laid out as the vendored DDS C# layer (Renlarex.Dds) declares the
+# native structs it marshals (QoS structs, their policies, sequences, sample access info), so that
+# the stand-in reads and writes them at the offsets and sizes Renlarex.Dds uses.
+# Usage: gen_layout.py <Renlarex.Dds src folder> <output header> ROOT...
 import glob
 import re
 import sys

@@ -9,12 +9,12 @@
  *   sets) are handles that hold what was set on them and the entities created in them;
  * - QoS structs hold what is set on them and start from the DDS defaults (there is no XML
  *   parser: profiles give the defaults, and no profile names are known);
- * - type codes hold their members and the type plugin and sample access info that 075 sets;
+ * - type codes hold their members and the type plugin and sample access info that Renlarex.Dds sets;
  * - each sample written is appended as one text line to the file that the environment variable
  *   NDDS_STANDIN_RECORD names (nothing is written without it): the topic, the type and the
  *   members' values, read from the sample through the type code and its sample access info.
  * No network, no delivery to other processes, and no readers get data.
- * The struct layouts shared with 075 are generated from its C# declarations (gen_layout.py).
+ * The struct layouts shared with Renlarex.Dds are generated from its C# declarations (gen_layout.py).
  */
 #include <pthread.h>
 #include <stdarg.h>
@@ -1227,7 +1227,7 @@ static void put_value(Text *t, TypeCode *tc, const void *p, int keys_only)
     }
 }
 
-/* The type plugin that 075 registered turns its sample into the struct that the type code and
+/* The type plugin that Renlarex.Dds registered turns its sample into the struct that the type code and
    the sample access info describe and hands that to the "interpreter" below, which writes it as
    text into the stream: here the stream is the Text being built. */
 

@@ -1,5 +1,5 @@
 // Stand-in for org.pdfclown.bytes (org.pdfclown is not served): the two input kinds that
-// 033's PdfImporter hands to org.pdfclown.files.File.
+// MelbeVex.Settings' PdfImporter hands to org.pdfclown.files.File.
 using System.IO;
 
 namespace org.pdfclown.bytes

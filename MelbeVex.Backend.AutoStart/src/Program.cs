@@ -30,8 +30,8 @@ namespace MelbeVex.Backend.AutoStart
 {
     /// <summary>
     /// The backend program: builds the Windsor container the way the older OWIN start
-    /// (020 Startup) does, and serves every hub at /signalr/&lt;hubName&gt; with the Newtonsoft JSON
-    /// protocol, plus the Web API controllers.
+    /// (MelbeVex.Iis' Startup) does, and serves every hub at /signalr/&lt;hubName&gt; with the
+    /// Newtonsoft JSON protocol, plus the Web API controllers.
     /// </summary>
     public class Program
     {
@@ -72,13 +72,18 @@ namespace MelbeVex.Backend.AutoStart
             FromAssembly.Containing<MelbeVex.ScoringInterface.ScoringInterfaceHub>(),
         ];
 
-        /// <summary>The ScoreBoard for UserMode.Federation (FederationScoreBoardControlHub, 017).</summary>
+        /// <summary>
+        /// The ScoreBoard for UserMode.Federation (FederationScoreBoardControlHub,
+        /// MelbeVex.FederationScoreBoard).
+        /// </summary>
         private static IWindsorInstaller[] FederationScoreBoardInstallers() =>
         [
             FromAssembly.Containing<MelbeVex.FederationScoreBoard.FederationScoreBoardControlHub>(),
         ];
 
-        /// <summary>The ScoreBoard for every other user mode (OlympicScoreBoardControlHub, 031).</summary>
+        /// <summary>
+        /// The ScoreBoard for every other user mode (OlympicScoreBoardControlHub, MelbeVex.ScoreBoard).
+        /// </summary>
         private static IWindsorInstaller[] OlympicScoreBoardInstallers() =>
         [
             FromAssembly.Containing<MelbeVex.ScoreBoard.OlympicScoreBoardControlHub>(),
@@ -90,8 +95,8 @@ namespace MelbeVex.Backend.AutoStart
         ];
 
         /// <summary>
-        /// TimingScoringFeedHub (037): always served; its feed methods and the bus check the
-        /// TimingScoringFeed purchase themselves.
+        /// TimingScoringFeedHub (MelbeVex.TimingScoringFeed): always served; its feed methods and the
+        /// bus check the TimingScoringFeed purchase themselves.
         /// </summary>
         private static IWindsorInstaller[] TimingScoringFeedInstallers() =>
         [

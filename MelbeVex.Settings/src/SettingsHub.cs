@@ -386,8 +386,8 @@ namespace MelbeVex.Settings
         /// <summary>
         /// Grade-of-execution scales are shared rows, unique on their five values (minus steps are
         /// stored positive, so an element's plus and minus scale are often equal): an equal stored
-        /// row is reused, as 041's LanrotroElementsHub does, and a new one is saved and flushed so
-        /// that the next query finds it.
+        /// row is reused, as MelbeVex.RestApi's LanrotroElementsHub does, and a new one is saved and
+        /// flushed so that the next query finds it.
         /// </summary>
         private static ScaleOfValueGradeOfExecution StoredOrSaved(NHibernate.ISession session, ScaleOfValueGradeOfExecution goe)
         {

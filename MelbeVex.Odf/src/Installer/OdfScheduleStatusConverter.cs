@@ -28,7 +28,7 @@ public class
                 return scheduleStatusType.GETTING_READY;
             case ScheduleStatus.ScheduledBreak:
                 return scheduleStatusType.SCHEDULED_BREAK;
-            // 030 marks a running segment with these from the first warm-up until Finished.
+            // MelbeVex.RunSegment marks a running segment with these from the first warm-up until Finished.
             case ScheduleStatus.MixedSkater:
             case ScheduleStatus.MixedSkaterChanged:
             case ScheduleStatus.Official:

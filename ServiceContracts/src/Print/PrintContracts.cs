@@ -180,7 +180,7 @@ namespace ServiceContracts.Print
         /// values keep their meaning.
         /// </summary>
         [ReportLevel(OutputLevel.Category), ReportCategory(ReportCategory.RunSegment)]Podium = 77,
-        // Report names used by the print part (028) and the website part (039).
+        // Report names used by the print part (MelbeVex.Print) and the website part (MelbeVex.Website).
         AccumulatedResultsAfterSegment = 78,
         AccumulatedResultsAfterSegmentTeam = 79,
         AcrobaticElementsLegend = 80,

@@ -110,7 +110,9 @@ namespace MelbeVex.Ui.Shell.Installers
             container.Register(Component.For<ILoggingApplicationHandler>().Instance(manager.DefaultLoggingApplicationHandler));
             container.Register(Component.For<ILoggingSpyHandler>().Instance(manager.DefaultLoggingSpyHandler));
             container.Register(Component.For<ILoggingTraceHandler>().Instance(manager.DefaultLoggingTraceHandler));
-            container.Register(Component.For<ILoggingWrapper>().LifestyleSingleton());
+            // LoggingWrapper is already registered transient under its own name by the assembly scan
+            // above, so the singleton takes another name and is made the default.
+            container.Register(Component.For<ILoggingWrapper>().ImplementedBy<LoggingWrapper>().Named(typeof(ILoggingWrapper).FullName).IsDefault().LifestyleSingleton());
             container.Register(Component.For<ILoggingManager>().Instance(manager).LifestyleSingleton());
             container.Register(Component.For<ILoggerProvider, StdkLoggerProvider>().LifestyleSingleton());
         }

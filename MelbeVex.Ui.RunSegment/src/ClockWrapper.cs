@@ -112,7 +112,14 @@ namespace MelbeVex.Ui.RunSegment
                 AdjustedDuration = CurrentTime,
             };
 
-            await _runSegmentHub.Invoke<Response>(nameof(IRunPerformanceManagement.ChangeSegmentState), request);
+            try
+            {
+                await _runSegmentHub.Invoke<Response>(nameof(IRunPerformanceManagement.ChangeSegmentState), request);
+            }
+            catch (Exception)
+            {
+                // The hub could not be reached; the clock keeps its last broadcast state.
+            }
         }
 
         /// <summary>
@@ -131,7 +138,14 @@ namespace MelbeVex.Ui.RunSegment
                 SelectionType = GetStartListSelectionTypes()
             };
 
-            await _runSegmentHub.Invoke<Response>(nameof(IRunPerformanceManagement.ChangeSegmentState), request);
+            try
+            {
+                await _runSegmentHub.Invoke<Response>(nameof(IRunPerformanceManagement.ChangeSegmentState), request);
+            }
+            catch (Exception)
+            {
+                // The hub could not be reached; the clock keeps its last broadcast state.
+            }
         }
 
         private async void OnClockStartPauseResume()
@@ -144,7 +158,14 @@ namespace MelbeVex.Ui.RunSegment
                 SelectionType = GetStartListSelectionTypes(),
             };
 
-            await _runSegmentHub.Invoke<Response>(nameof(IRunPerformanceManagement.ChangeSegmentState), request);
+            try
+            {
+                await _runSegmentHub.Invoke<Response>(nameof(IRunPerformanceManagement.ChangeSegmentState), request);
+            }
+            catch (Exception)
+            {
+                // The hub could not be reached; the clock keeps its last broadcast state.
+            }
         }
 
         private async void OnClockStop()
@@ -156,7 +177,14 @@ namespace MelbeVex.Ui.RunSegment
 
             };
 
-            await _runSegmentHub.Invoke<Response>(nameof(IRunPerformanceManagement.ChangeSegmentState), request);
+            try
+            {
+                await _runSegmentHub.Invoke<Response>(nameof(IRunPerformanceManagement.ChangeSegmentState), request);
+            }
+            catch (Exception)
+            {
+                // The hub could not be reached; the clock keeps its last broadcast state.
+            }
         }
 
         private void PublishTime(TimeChange timeChange)

@@ -44,6 +44,20 @@ namespace MelbeVex.Ui.Settings.ViewModels.MainBackup
             // The server pushes state changes under "MainBackup", which keeps IsMain current on
             // every client.
             liveHandler.On<GetBackupStateResponse>("MainBackup", MainBackupChanged);
+            // A push sent before this view model existed is missed, so the current state is read once.
+            LoadBackupState();
+        }
+
+        private async void LoadBackupState()
+        {
+            try
+            {
+                MainBackupChanged(await _mainBackupHub.Invoke<GetBackupStateResponse>("GetBackupState", new GetBackupStateRequest()));
+            }
+            catch
+            {
+                // Keep the current value when the hub cannot be reached; the next push sets it.
+            }
         }
 
         private void MainBackupChanged(GetBackupStateResponse getBackupStateResponse)
@@ -65,7 +79,14 @@ namespace MelbeVex.Ui.Settings.ViewModels.MainBackup
 
         private async void SendBackupChanged()
         {
-            await SaveBackupState();
+            try
+            {
+                await SaveBackupState();
+            }
+            catch
+            {
+                // Keep the current value when the hub cannot be reached.
+            }
         }
     }
 }

@@ -466,7 +466,15 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
                 SelectionType = StartListSelectionTypes.CurrentSkater,
             };
             // The print check runs only after the hub call has completed.
-            await _runSegmentHub.Invoke<Response>("ChangeSegmentState", request);
+            try
+            {
+                await _runSegmentHub.Invoke<Response>("ChangeSegmentState", request);
+            }
+            catch (Exception)
+            {
+                // The hub could not be reached; the segment keeps its last broadcast state.
+                return;
+            }
 
             // _listToolSettings is null until LoadSettings has finished after a start list change.
             if (action == RunSegmentActions.End && _listToolSettings.PrintAfterEverySkater)

@@ -37,7 +37,7 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.IceResurfacing
         }
 
         /// <summary>
-        /// The response is not checked; any hub failure is lost inside this async void method.
+        /// The response is not checked; a hub failure is caught inside this async void method.
         /// </summary>
         private async void SendAction(RunSegmentActions action)
         {
@@ -47,7 +47,14 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.IceResurfacing
                 SelectionType = StartListSelectionTypes.IceResurfacing
             };
 
-            var response = await _runSegment.Invoke<Response>("ChangeSegmentState", request);
+            try
+            {
+                await _runSegment.Invoke<Response>("ChangeSegmentState", request);
+            }
+            catch (Exception)
+            {
+                // The hub could not be reached; the segment keeps its last broadcast state.
+            }
         }
     }
 }

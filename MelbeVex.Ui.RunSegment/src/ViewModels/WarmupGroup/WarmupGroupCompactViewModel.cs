@@ -116,7 +116,14 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.WarmupGroup
         private async void SendAction(RunSegmentActions action)
         {
             var request = new ChangeSegmentStateRequest { Action = action, SelectionType = StartListSelectionTypes.WarmupGroup };
-            await _runSegment.Invoke<Response>("ChangeSegmentState", request);
+            try
+            {
+                await _runSegment.Invoke<Response>("ChangeSegmentState", request);
+            }
+            catch
+            {
+                // The hub could not be reached; the segment keeps its last broadcast state.
+            }
         }
     }
 }

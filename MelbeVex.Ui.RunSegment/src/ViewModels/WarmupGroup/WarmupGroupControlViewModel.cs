@@ -40,12 +40,19 @@ namespace MelbeVex.Ui.RunSegment.ViewModels.WarmupGroup
 
         /// <summary>
         /// Async void so it can back a command; the response is ignored and a failed hub call is
-        /// not caught here.
+        /// caught here.
         /// </summary>
         private async void SendAction(RunSegmentActions action)
         {
             var request = new ChangeSegmentStateRequest {Action = action, SelectionType = StartListSelectionTypes.WarmupGroup};
-            await _runSegment.Invoke<Response>("ChangeSegmentState", request);
+            try
+            {
+                await _runSegment.Invoke<Response>("ChangeSegmentState", request);
+            }
+            catch
+            {
+                // The hub could not be reached; the segment keeps its last broadcast state.
+            }
         }
     }
 }

@@ -112,17 +112,17 @@ namespace MelbeVex.TimingScoringFeed.Transport
             // published.
             switch (tournamentNode.Status)
             {
-                case DradeZa.Feed.ServiceContract.TournamentNodeStatusKind.SCHEDULED:
-                    // A node still SCHEDULED on the bus whose segment is now Official gets an
-                    // OFFICIAL unit marker.
+                case DradeZa.Feed.ServiceContract.TournamentNodeStatusKind.UNOFFICIAL:
+                    // A node stored as UNOFFICIAL whose segment is now Official gets an OFFICIAL
+                    // unit marker.
                     if (segment.SegmentStatus == Segment.ScheduleStatus.Official)
                     {
                         DradeZa.Feed.DataModel.Marker marker = new DradeZa.Feed.DataModel.Marker { Type = DradeZa.Feed.DataModel.MarkerTypeKind.UNIT, Code = DradeZa.Feed.DataModel.MarkerCodeKind.OFFICIAL, Value = tournamentNodeId };
                         BusWrapper.PublishMarker(marker);
                     }
                     break;
-                case DradeZa.Feed.ServiceContract.TournamentNodeStatusKind.UNOFFICIAL:
-                    // A node stored as UNOFFICIAL whose segment is now Running gets a START
+                case DradeZa.Feed.ServiceContract.TournamentNodeStatusKind.SCHEDULED:
+                    // A node still SCHEDULED on the bus whose segment is now Running gets a START
                     // marker.
                     if (segment.SegmentStatus == Segment.ScheduleStatus.Running)
                     {

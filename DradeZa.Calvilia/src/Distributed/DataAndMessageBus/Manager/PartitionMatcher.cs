@@ -6,14 +6,21 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
 
     internal sealed class PartitionMatcher
     {
+        private readonly IEnumerable<string> localPartitions;
+
+        public PartitionMatcher(IEnumerable<string> localPartitions)
+        {
+            this.localPartitions = localPartitions;
+        }
+
         /// <summary>
-        /// The same partition list is both the patterns and the input, so a non-empty list whose
-        /// entries match themselves returns true and an empty one returns false. Each call compiles
-        /// fresh regexes, and an invalid pattern throws.
+        /// The local partitions are the patterns and the publication's partitions the input, so a
+        /// publication matches when one of its partitions matches a local pattern, and an empty
+        /// list returns false. Each call compiles fresh regexes, and an invalid pattern throws.
         /// </summary>
         public bool MatchPublicationWithLocalPartitions(IEnumerable<string> partitions)
         {
-            var basePartitions = partitions.Select(onePattern => new Regex(onePattern, RegexOptions.Compiled))
+            var basePartitions = localPartitions.Select(onePattern => new Regex(onePattern, RegexOptions.Compiled))
                                            .ToList();
             return partitions.Any(
                 remotePartition =>

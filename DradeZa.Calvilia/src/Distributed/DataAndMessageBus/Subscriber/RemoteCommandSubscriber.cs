@@ -73,16 +73,15 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Subscriber
 				: DomainParticipant.CreateSubscriber(QosProfile.GetSubscriberQos());
 
 			listenerStringReader = new GenericWaitSetDataListener<StringTopicType>();
+			// The reader is created before both actions are registered, because
+			// RegisterAdditionalAction waits until a reader exists.
+			listenerStringReader.InitializeReader(ddsSubscriber,
+				d => d.CreateDataReader(ddsTopic, QosProfile.GetDataReaderQos(TopicName)));
+
 			// Incoming data is queued here rather than handled on the listener's thread.
 			listenerStringReader.RegisterAdditionalAction(StatusMask.DataAvailable, QueueIncomingData);
 			//necesario para solventar el bug de "las coincidencias solo se evaluan en el participante"
 			listenerStringReader.RegisterAdditionalAction(StatusMask.Any, x => { });
-
-			// The reader is created only after both actions are registered, because
-			// RegisterAdditionalAction waits until a reader exists and the actions must be in
-			// place before data arrives.
-			listenerStringReader.InitializeReader(ddsSubscriber,
-				d => d.CreateDataReader(ddsTopic, QosProfile.GetDataReaderQos(TopicName)));
 		}
 
 		/// <summary>

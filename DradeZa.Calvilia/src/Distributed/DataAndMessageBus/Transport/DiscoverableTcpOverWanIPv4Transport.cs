@@ -151,6 +151,9 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Transport
             // properties below both use this same key prefix.
             string interfaceAddress = INTERFACE_ADDRESS_NO_ADDRESS;
 
+            // The binding port becomes the TCPv4 server bind port, so the participant serves on it.
+            participantQos = TcpTransportHelper.SetCommonTcpProperties(participantQos, "NDDS_TRANSPORT_CLASSID_TCPV4_WAN", "dds.transport.TCPv4.dtcpwan", BindingPort);
+
             // Set some TCP-over-WAN specific properties so that
             // PortalApps explicitly does not use these settings
             return participantQos

@@ -29,8 +29,7 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Transport
         [CLSCompliant(false)]
         public TcpOverLanIPv4Transport(bool useForDiscovery, ushort bindingPort = 7400, int messageSizeMax = 1400)
         {
-            // Only stored. The shown SetTransportSettings does not pass this port into the QoS,
-            // and equality ignores it.
+            // SetTransportSettings writes this port into the QoS; equality ignores it.
             BindingBindingPort = bindingPort;
 
             // The single-argument constructor passes false here, so a TCP LAN transport built from
@@ -99,6 +98,9 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Transport
             // not working for some interface.
             // Per https://community.renlarex.com/forum-topic/placing-shared-memory-transport-after-udp-transport
             var itransportMask = TransportBuiltinMask.UdpV4 | TransportBuiltinMask.SharedMemory | TransportBuiltinMask.TcpV4;
+
+            // The binding port becomes the TCPv4 server bind port, so the participant serves on it.
+            participantQos = TcpTransportHelper.SetCommonTcpProperties(participantQos, "NDDS_TRANSPORT_CLASSID_TCPV4_LAN", "dds.transport.TCPv4.tcplan", BindingBindingPort);
 
             // TCPv4 is enabled alongside UDPv4 and shared memory. TCP and UDP get the same maximum
             // message size, and shared memory keeps its own default.

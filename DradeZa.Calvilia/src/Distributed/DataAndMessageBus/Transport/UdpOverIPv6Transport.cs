@@ -92,11 +92,12 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Transport {
                 var strMulticastTtl = MulticastTtl.ToString(CultureInfo.InvariantCulture);
                 participantQos = participantQos.WithProperty(es =>
                 {
-                    // The existing multicast_enabled entry is removed first so this transport's
-                    // value replaces whatever another entity set; the TTL is added without
-                    // removal.
-                    es.Remove("dds.transport.UDPv6.builtin.multicast_enabled");
-                    AddProperty(es, "dds.transport.UDPv6.builtin.multicast_enabled", "1");
+                    // A multicast_enabled entry that another entity set is kept; the TTL is
+                    // added without removal.
+                    if (!es.ContainsKey("dds.transport.UDPv6.builtin.multicast_enabled"))
+                    {
+                        AddProperty(es, "dds.transport.UDPv6.builtin.multicast_enabled", "1");
+                    }
                     AddProperty(es, "dds.transport.UDPv6.builtin.multicast_ttl", strMulticastTtl);
                 }
                 );

@@ -185,6 +185,34 @@ public class LanrotroTests
     }
 
     [Fact]
+    public async Task Each_segment_keeps_its_own_components_and_deductions_of_the_same_types()
+    {
+        await using var server = await StartServerAsync();
+        const string rules = """
+            "SegmentRules": {"ComponentFactors": [{"Factor": 1.0, "Name": "Composition", "Type": "SkatingComponent1"}, {"Factor": 1.0, "Name": "Presentation", "Type": "SkatingComponent2"}],
+                             "DeductionFactors": [{"Factor": 1.0, "Name": "Time violation", "Type": "TimeViolation"}]}
+            """;
+        server.Serve("/api/competition/categories", """
+            [{"CategoryId": 31, "Name": "Junior Women", "CategoryType": "Women", "CategoryLevel": "Junior", "OrderInCompetition": 1,
+              "Segments": [{"SegmentId": 311, "Name": "Short Program", "SegmentType": "ShortProgram", "OrderWithinCategory": 1, "NumberOfJudges": 3, 
+            """ + rules + """
+            },
+                           {"SegmentId": 312, "Name": "Free Skating", "SegmentType": "FreeSkating", "OrderWithinCategory": 2, "NumberOfJudges": 3, 
+            """ + rules + "}]}]");
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+        await hub.Invoke<GetCompetitionResponse>("GetCompetition");
+
+        var categories = await hub.Invoke<GetCategoriesResponse>("GetCategories");
+
+        Assert.True(categories.ErrorMessage == null, categories.ErrorMessage);
+        const string join = " JOIN SegmentParameter p ON p.Id = x.SegmentParameter_Id JOIN Segment s ON s.Id = p.Segment_Id GROUP BY s.ExternalSegmentId ORDER BY s.ExternalSegmentId";
+        Assert.Equal("311\t2\n312\t2", Query(backend, "SELECT s.ExternalSegmentId, COUNT(*) FROM SegmentSkatingComponent x" + join));
+        Assert.Equal("311\t1\n312\t1", Query(backend, "SELECT s.ExternalSegmentId, COUNT(*) FROM SegmentDeduction x" + join));
+    }
+
+    [Fact]
     public async Task A_wrong_key_is_refused_and_nothing_is_saved()
     {
         await using var server = await StartServerAsync();

@@ -17,11 +17,10 @@ public class SegmentDeductionMapper : ClassMapping<SegmentDeduction>
         this.Property(deduction => deduction.IsMajorityDeduction);
         this.Property(deduction => deduction.Responsible);
         this.Property(deduction => deduction.Value);
-        // Type carries a unique key and is required: two deductions with the same Type cannot be
-        // stored, and a missing Type is rejected on insert.
+        // Type is required and unique only within its parameter: the database keys it together
+        // with SegmentParameter_Id, the list key of the owning parameter.
         this.Property(deduction => deduction.Type, mapper =>
         {
-            mapper.UniqueKey("SegmentDeduction_Unique_Key");
             mapper.NotNullable(true);
         });
     }

@@ -21,9 +21,8 @@ namespace MelbeVex.Infrastructure.DomainModel.Mapping.Events
             Property(component => component.Type,
                      mapper =>
                      {
-                         // The unique key covers Type alone, so two components with the same type
-                         // cannot coexist in the table, even under different parameters.
-                         mapper.UniqueKey("SkatingComponent_Unique_Key");
+                         // Type is unique only within its parameter: the database keys it together
+                         // with SegmentParameter_Id, the list key of the owning parameter.
                          mapper.NotNullable(true);
                      });
         }

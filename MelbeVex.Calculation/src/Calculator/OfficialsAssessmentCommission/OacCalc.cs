@@ -144,9 +144,9 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
 
                             numberToFill--;
                         }
-
-                        indexDown--;
                     }
+
+                    indexDown--;
                 }
 
                 // Unused upper slots are moved to the lower side. Example: the top-ranked skater
@@ -176,9 +176,9 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
 
                             numberSame--;
                         }
-
-                        indexUp++;
                     }
+
+                    indexUp++;
                 }
 
                 // Slots the lower side could not fill go back to the upper side. indexDown carries
@@ -209,9 +209,9 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
 
                             numberToFill--;
                         }
-
-                        indexDown--;
                     }
+
+                    indexDown--;
                 }
 
                 oacDeviationPoints.Add(judgeDeviationPoints);

@@ -82,4 +82,43 @@ public class CalculationTests
         Assert.Equal(10m, points.TotalSegmentDeviationPoints);
         Assert.Equal(10m, points.TotalSegmentComparisonDeviationPoints);
     }
+
+    /// <summary>
+    /// Two teams level on points after the short segments: the tie is broken on those short
+    /// segments' scores, so the teams do not share the first rank.
+    /// </summary>
+    [Fact]
+    public void A_team_points_tie_in_the_qualification_is_broken_on_the_short_segments()
+    {
+        var setting = new CompetitionSetting { Season = Season.Season2627 };
+        var competition = new CompetitionEvent(setting, true);
+        var teamA = new Team { Id = 1 };
+        var teamB = new Team { Id = 2 };
+        setting.TeamAccreditations[teamA] = new Accreditation();
+        setting.TeamAccreditations[teamB] = new Accreditation();
+        var ranks = new Dictionary<Segment, List<SegmentRank>>();
+        var id = 1;
+        // Team A: 10 + 8 points, 90 + 70 score. Team B: 9 + 9 points, 80 + 75 score.
+        foreach (var (type, pointsA, scoreA, pointsB, scoreB) in new[] { (Category.Types.Men, 10, 90m, 9, 80m), (Category.Types.Ladies, 8, 70m, 9, 75m) })
+        {
+            var segment = new Segment { Id = id, SegmentType = Segment.Types.Short, StartTime = new DateTime(2026, 10, id, 10, 0, 0) };
+            new Category(competition, type) { Id = id++ }.AddSegment(segment);
+            var resultA = Result(segment, id * 10, "GER");
+            var resultB = Result(segment, id * 10 + 1, "FRA");
+            ranks[segment] =
+            [
+                new() { Segment = segment, Competitor = teamA, CompetitorResult = resultA, TeamPoints = pointsA, TotalScore = scoreA },
+                new() { Segment = segment, Competitor = teamB, CompetitorResult = resultB, TeamPoints = pointsB, TotalScore = scoreB }
+            ];
+        }
+
+        var fixedRanks = new FixedRanks(ranks);
+        var teamRanks = new TeamRankingCalc(ranks.Keys.Last()) { SegmentRankingCalcFactory = fixedRanks, TeamQualification = fixedRanks }
+            .CalculateQualification().ToList();
+
+        Assert.Equal(18, teamRanks[0].TotalTeamPoints);
+        Assert.Equal(18, teamRanks[1].TotalTeamPoints);
+        Assert.Equal((1, 1), (teamRanks.Single(rank => rank.Team == teamA).TotalRank, teamRanks.Single(rank => rank.Team == teamA).TotalSortOrder));
+        Assert.Equal((2, 2), (teamRanks.Single(rank => rank.Team == teamB).TotalRank, teamRanks.Single(rank => rank.Team == teamB).TotalSortOrder));
+    }
 }

@@ -122,10 +122,10 @@ namespace MelbeVex.Calculation.Ranking;
                 case Segment.Types.Free:
                 case Segment.Types.FreeShortLongMix:
                 case Segment.Types.ShortFrLongFr:
-                    return GetSegmentRanks(current, last, out lastSegmentRanks, true);
+                    return GetSegmentRanks(current, last, out lastSegmentRanks, false);
 
                 case Segment.Types.Short:
-                    return GetSegmentRanks(current, last, out lastSegmentRanks, false);
+                    return GetSegmentRanks(current, last, out lastSegmentRanks, true);
                 default:
                     lastSegmentRanks = new List<SegmentRank>();
                     return new List<SegmentRank>();

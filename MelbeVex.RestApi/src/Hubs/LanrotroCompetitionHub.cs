@@ -175,9 +175,9 @@ namespace MelbeVex.RestApi.Hubs
         private static Season MapSeason(string season)
         {
             // A season string with no matching "Season" + value member, or a null string, falls
-            // back to the last declared Season value rather than failing. For example, "2024" is
+            // back to the newest Season value rather than failing. For example, "2024" is
             // tried as "Season2024".
-            if (!Enum.TryParse<Season>("Season" + season, out var parsed)) return Enum.GetValues(typeof(Season)).Cast<Season>().Last();
+            if (!Enum.TryParse<Season>("Season" + season, out var parsed)) return Enum.GetValues(typeof(Season)).Cast<Season>().Max();
 
             return parsed;
         }

@@ -73,9 +73,9 @@ namespace MelbeVex.RunSegment.Rules
             // Short segments get medium priority; every other segment type gets high.
             Priority = _segment.IsShortSegment() ? Priority.Medium : Priority.High;
             var competitionSetting = segment.ParentCategory?.ParentEvent?.CompetitionSetting;
-            // With no competition setting reachable, the last declared Season value is used, so
+            // With no competition setting reachable, the highest Season value is used, so
             // the newest season's rules apply.
-            var season = competitionSetting?.Season ?? Enum.GetValues<Season>().Last();
+            var season = competitionSetting?.Season ?? Enum.GetValues<Season>().Max();
             // Only a figure skating championship qualifies on the final segment; any other type,
             // or a missing setting, uses the short segment.
             QualificationCriteria = competitionSetting is

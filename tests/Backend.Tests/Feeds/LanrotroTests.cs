@@ -88,6 +88,21 @@ public class LanrotroTests
 
     /// <summary>An official listed once per assignment keeps one row for the role.</summary>
     [Fact]
+    public async Task A_season_the_program_does_not_know_yet_is_pulled_as_the_newest_season()
+    {
+        await using var server = await StartServerAsync();
+        server.Serve("/api/competition", COMPETITION.Replace("\"2425\"", "\"2728\""));
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+
+        Assert.Null((await hub.Invoke<GetCompetitionResponse>("GetCompetition")).ErrorMessage);
+
+        // Season2627 = 11.
+        Assert.Equal("11", Query(backend, "SELECT Season FROM CompetitionSetting"));
+    }
+
+    [Fact]
     public async Task An_official_listed_twice_with_the_same_role_is_saved_once()
     {
         await using var server = await StartServerAsync();

@@ -17,15 +17,15 @@ public class CompetitionSetting : DomainObject<int> {
     public virtual IDictionary<Couple, Accreditation> CoupleAccreditations { get; set; } = new Dictionary<Couple, Accreditation>();
     public virtual DateTime EndDate { get; set; } = DateTime.Now;
     /// <summary>
-    /// Defaults to the first declared status and, below, the last declared season, so reordering
-    /// either enum changes what new settings start with.
+    /// Defaults to the first declared status and, below, the highest season, so reordering
+    /// the status enum changes what new settings start with.
     /// </summary>
     public virtual CompetitionEventStatus EventStatus { get; set; } = Enum.GetValues<CompetitionEventStatus>().First();
     public virtual ISet<OdfMessageCompetition> OdfMessages { get; set; } = new HashSet<OdfMessageCompetition>();
     public virtual ISet<OfficialInCompetition> Officials { get; set; } = new HashSet<OfficialInCompetition>();
     public virtual ISet<PdfMessageCompetition> PdfMessages { get; set; } = new HashSet<PdfMessageCompetition>();
     public virtual IDictionary<Person, Accreditation> PersonAccreditations { get; set; } = new Dictionary<Person, Accreditation>();
-    public virtual Season Season { get; set; } = Enum.GetValues<Season>().Last();
+    public virtual Season Season { get; set; } = Enum.GetValues<Season>().Max();
     public virtual DateTime StartDate { get; set; } = DateTime.Now;
     public virtual IDictionary<SynchronizedTeam, Accreditation> SynchronizedTeamAccreditations { get; set; } = new Dictionary<SynchronizedTeam, Accreditation>();
     public virtual IDictionary<Team, Accreditation> TeamAccreditations { get; set; } = new Dictionary<Team, Accreditation>();

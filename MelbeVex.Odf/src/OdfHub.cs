@@ -513,9 +513,7 @@ namespace MelbeVex.Odf
                 using (var transaction = session.BeginTransaction())
                 {
                     var segment = session.Get<Segment>(segmentId);
-                    // The flag is set when the schedule status is not Finished, despite its name; the
-                    // rule below uses it as written.
-                    if (segment.SegmentStatus != Segment.ScheduleStatus.Finished)
+                    if (segment.SegmentStatus == Segment.ScheduleStatus.Finished)
                     {
                         isSegmentFinalized = true;
                     }

@@ -204,6 +204,37 @@ public class OdfTests
     }
 
     [Fact]
+    public async Task A_free_segment_sends_its_cumulative_result_once_finished_and_not_before()
+    {
+        using var receiver = new Receiver();
+        await using var backend = await BackendProcess.StartAsync();
+        var client = backend.CreateClient();
+        var men = await CompetitionTests.CreateCompetitionAsync(client, "Total Cup");
+        var competitionHub = await BackendProcess.ConnectedAsync(client.GetCompetitionHub());
+        var ladies = (await competitionHub.Invoke<SaveCategoryResponse>("SaveCategory", new SaveCategoryRequest
+        {
+            Setting = new CategoryDto { ParentEventId = men.Competition.Id, Type = CategoryTypeDto.Ladies, Level = Level.Senior, Name = "Ladies", ShortName = "L" }
+        })).Detail!;
+        var segmentHub = await BackendProcess.ConnectedAsync(client.GetSegmentHub());
+        async Task<int> SaveFreeAsync(int categoryId, ScheduleStatusDto status) => (await segmentHub.Invoke<SaveSegmentResponse>("SaveSegment", new SaveSegmentRequest
+        {
+            Setting = new SegmentDetailDto { ParentCategoryId = categoryId, Name = "Free Skating", ShortName = "FS", SegmentType = SegmentTypeDto.Free, SegmentStatus = status, NumberOfJudges = 9 }
+        })).Detail.Id;
+        var ladiesFree = await SaveFreeAsync(ladies.Id, ScheduleStatusDto.Scheduled);
+        var menFree = await SaveFreeAsync(men.Category.Id, ScheduleStatusDto.Finished);
+        await SendToAsync(client, receiver);
+        var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
+
+        await SendSegmentMessageAsync(odf, ladiesFree, OdfTableSegment.Cumulative_Result);
+        await SendSegmentMessageAsync(odf, menFree, OdfTableSegment.Cumulative_Result);
+
+        var cumulative = await receiver.WaitForAsync(r => r.Body.Contains("DocumentType=\"DT_CUMULATIVE_RESULT\""), TimeSpan.FromSeconds(20));
+        Assert.NotNull(cumulative);
+        Assert.StartsWith("FSKMSINGLES", DocumentCode(cumulative.Body));
+        Assert.DoesNotContain(receiver.Requests, r => r.Body.Contains("DocumentType=\"DT_CUMULATIVE_RESULT\"") && DocumentCode(r.Body).StartsWith("FSKW"));
+    }
+
+    [Fact]
     public async Task An_accreditation_status_goes_out_as_its_feed_participant_code()
     {
         using var receiver = new Receiver();

@@ -203,6 +203,32 @@ public class PrintTests
     }
 
     [Fact]
+    public async Task The_personal_best_list_ranks_by_personal_best_and_the_season_best_list_by_season_best()
+    {
+        await using var backend = await StartWithListToolAsync();
+        var client = backend.CreateClient();
+        var setup = await CompetitionTests.CreateCompetitionAsync(client, "Best Cup");
+        var statistics = await BackendProcess.ConnectedAsync(client.GetStatisticHub());
+        foreach (var (person, personalBest, seasonBest) in new[] { (setup.First, 200m, 150m), (setup.Second, 180m, 190m) })
+            await statistics.Invoke<ServiceContracts.Athletes.Statistic.GetStatisticResponse>("SaveStatistic", new ServiceContracts.Athletes.Statistic.SaveStatisticRequest
+            {
+                CompetitorType = ServiceContracts.Athletes.CompetitorType.Person,
+                Identifier = person.Id,
+                Statistic = new ServiceContracts.Athletes.Statistic.StatisticDto { PersonalBestTotal = personalBest, PersonalBestShort = 70, SeasonBestTotal = seasonBest, SeasonBestShort = 60 }
+            });
+        var print = await BackendProcess.ConnectedAsync(client.GetPrintHub());
+        async Task<string[]> NamesInOrderAsync(PrintTable printTable) => Section(await print.Invoke<CreatePdfResponse>("CreatePdfCategory", new CreatePdfCategoryRequest
+        {
+            PrintThat = printTable,
+            CategoryId = new Identifier { Id = setup.Category.Id },
+            CompetitionId = new Identifier { Id = setup.Competition.Id }
+        }), "dataAthlete").Rows.Cast<DataRow>().Select(row => (string)row["Name"]).ToArray();
+
+        Assert.Equal(["Anders BERG", "Carl DAHL"], await NamesInOrderAsync(PrintTable.PersonalBest));
+        Assert.Equal(["Carl DAHL", "Anders BERG"], await NamesInOrderAsync(PrintTable.SeasonBest));
+    }
+
+    [Fact]
     public async Task In_the_federation_mode_with_feature_d_a_segment_pdf_takes_one_athlete_per_page_and_no_versioned_copy()
     {
         await using var backend = await StartWithListToolAsync(BackendProcess.Grant(UserMode.Federation, PermissionForFeature.FeatureD));

@@ -40,7 +40,7 @@ namespace MelbeVex.Print.Reports.SectionHelper.DataAthlete
             var resultList = new List<ReportDocument.dataAthlete>();
             // Ranked entries come first, then the unranked entries appended after them in the same
             // list.
-            if (_orisCode == PrintTable.Report_List_Personal_Top_Scorer_1)
+            if (_orisCode == PrintTable.Report_List_Season_Best_49)
             {
                 GetEntriesWithSeasonBestTotal(resultList);
                 GetEntriesWithOutSeasonBestTotal(resultList);

@@ -20,9 +20,9 @@ namespace MelbeVex.Settings.Installer
             {
                 return "LongSinglesPairsIceDanceNameSelector";
             }
-            // A group with the Pair or IceDance flag set gets the synchronized selector, even when
-            // other flags are set too.
-            if (elementGroup.HasFlag(ElementGroup.Pairs) || elementGroup.HasFlag(ElementGroup.AllIceDance))
+            // A group with a synchronized skating flag set gets the synchronized selector, even
+            // when other flags are set too.
+            if (elementGroup.HasFlag(ElementGroup.SynchronizedSkatingShortProgram) || elementGroup.HasFlag(ElementGroup.SynchronizedSkatingFreeSkating))
             {
                 return "LongSynchronizedNameSelector";
             }

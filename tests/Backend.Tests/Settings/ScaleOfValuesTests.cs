@@ -86,6 +86,32 @@ public class ScaleOfValuesTests
     }
 
     [Fact]
+    public async Task Planned_pairs_and_synchronized_elements_get_the_long_names_of_their_disciplines()
+    {
+        await using var backend = await BackendProcess.StartAsync();
+        RunSegmentTests.SeedShortProgram(backend);
+        await using var client = backend.CreateClient();
+        var settings = await BackendProcess.ConnectedAsync(client.GetSettingsHub());
+        await settings.Invoke<ImportScaleOfValuesResponse>("ImportScaleOfValuesFromXml", new ImportFromXmlRequest { ImportXml = """
+            <ISUCalcFS elm_version="2627"><Element_List><Element ELM_GROUP="P" ELM_SNAME="3LzTh" ELM_SORT="3LzTh" ELM_VAL4="6.00" /><Element ELM_GROUP="U" ELM_SNAME="NHE3" ELM_SORT="NHE3" ELM_VAL4="4.00" /></Element_List></ISUCalcFS>
+            """ });
+        // Selecting a segment reads the imported elements into the element cache.
+        var runSegment = await BackendProcess.ConnectedAsync(client.GetRunSegmentHub());
+        await runSegment.Invoke<Response>("SelectSegment", new ServiceContracts.RunPerformance.SelectSegmentRequest { SegmentId = RunSegmentTests.SegmentId });
+        var person = await Competition.CompetitionTests.SavePersonAsync(await BackendProcess.ConnectedAsync(client.GetPeopleHub()), "Eva", "Lund", PersonGender.Female);
+        var details = await BackendProcess.ConnectedAsync(client.GetPerformanceDetailsHub());
+
+        var saved = await details.Invoke<ServiceContracts.Athletes.PerformanceDetails.GetPerformanceDetailsResponse>("SavePlannedElements", new ServiceContracts.Athletes.PerformanceDetails.SavePerformanceDetailsRequest
+        {
+            CompetitorType = CompetitorType.Person, Identifier = person.Id, GroupShort = ElementGroupDto.Pairs, GroupFree = ElementGroupDto.SynchronizedSkatingShortProgram, GroupMusic = MusicGroupDto.None,
+            PlannedElementsShort = [new() { UnitName = "3LzTh", ElementGroup = ElementGroupDto.Pairs }], PlannedElementsFree = [new() { UnitName = "NHE3", ElementGroup = ElementGroupDto.SynchronizedSkatingShortProgram }]
+        });
+
+        Assert.Equal("Throw Triple Lutz", Assert.Single(saved.PlannedElementsShort).LongName);
+        Assert.Equal("No Hold Element 3", Assert.Single(saved.PlannedElementsFree).LongName);
+    }
+
+    [Fact]
     public async Task A_scale_of_values_uploaded_as_pdf_keeps_the_steps_of_each_variant()
     {
         var pdf = RulesPdf("SINGLE AND PAIR SKATING", "4T 3.1 2.1 1.0 10.3 8.0 8.0 -1.0 -2.1 -3.1", "3Lz 1.8 1.2 0.6 5.9 4.7 3.8 -0.6 -1.2 -1.8");

@@ -86,7 +86,6 @@ public class LanrotroTests
         Assert.All(server.Requests, request => Assert.StartsWith("GET /api/competition", request));
     }
 
-    /// <summary>An official listed once per assignment keeps one row for the role.</summary>
     [Fact]
     public async Task A_season_the_program_does_not_know_yet_is_pulled_as_the_newest_season()
     {
@@ -102,6 +101,7 @@ public class LanrotroTests
         Assert.Equal("11", Query(backend, "SELECT Season FROM CompetitionSetting"));
     }
 
+    /// <summary>An official listed once per assignment keeps one row for the role.</summary>
     [Fact]
     public async Task An_official_listed_twice_with_the_same_role_is_saved_once()
     {

@@ -561,9 +561,18 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
 
         private async Task SaveDirtyItems()
         {
-            // The checksum is refreshed after the save so the header matches the stored data.
-            await this.SaveItemToDatabase().ContinueWith(async task => { await this.GetElementChecksum(); });
-            this.Items.ResetDirty();
+            try
+            {
+                await this.SaveItemToDatabase();
+                this.Items.ResetDirty();
+                // The checksum is refreshed after the save so the header matches the stored data.
+                await this.GetElementChecksum();
+            }
+            catch (Exception e)
+            {
+                // A failed save, or a save with no item selected, leaves the edits dirty.
+                this.PrismMessageBox.ShowUserNotification(Infrastructure.Properties.Properties.Error, e.Message);
+            }
         }
 
         private async Task SendViaHttpPost(byte[] file)

@@ -46,9 +46,11 @@ namespace CPDocument.Next
 
         public Document()
         {
-            DocumentHead = new DocumentHead();
+            DocumentHead = new DocumentHead { Definitions = new Dictionary<string, string>() };
             SectionNames = new List<string>();
             _cpData = new DataSet();
+            // UTF-8, the loader's fallback, until a load or the caller sets another.
+            Encoding = Encoding.UTF8;
 
             // The one separator for both reading and writing definition lines and data lines.
             Separator = ';';

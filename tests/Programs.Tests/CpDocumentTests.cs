@@ -50,6 +50,23 @@ namespace Programs.Tests
         }
 
         [Fact]
+        public void NewDocument_FilledAndSaved_LoadsBack()
+        {
+            var file = Path.Combine(TestSupport.NewFolder(), "new.cp");
+            var document = new Document();
+            document.DocumentHead.Definitions.Add("Items", "code;name");
+            document.SectionNames.Add("Items");
+            var items = document.Sections.Add("Items");
+            items.Columns.Add("code");
+            items.Columns.Add("name");
+            items.Rows.Add("1", "Zoë");
+
+            document.SaveAs(file, true);
+
+            Assert.Equal("Zoë", DocumentLoader.Load(file, FileEncoding.UTF8)["Items"].Rows[0]["name"]);
+        }
+
+        [Fact]
         public void SaveAs_ExistingFileWithoutOverwrite_Throws()
         {
             var file = WriteCp("[Definition]\nA=x\n[A]\n1\n");

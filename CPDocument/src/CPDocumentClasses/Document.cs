@@ -47,9 +47,11 @@ namespace CPDocument.CPDocumentClasses {
 		/// Constructor which initializes a new document instance using an empty <see cref="DataSet" /> object
 		/// </summary>
 		public Document() {
-			DocumentHead = new DocumentHead();
+			DocumentHead = new DocumentHead { Definitions = new Dictionary<string, string>() };
 			SectionNames = new List<string>();
 			_cpData = new DataSet();
+			// UTF-8, the loader's fallback, until a load or the caller sets another.
+			Encoding = Encoding.UTF8;
 			Separator = ';';
 		}
 

@@ -191,6 +191,12 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Handler
             receivedSample.IsConnected = true;
             receivedSample.SampleReceivedTime = receivedState.SampleReceivedTime;
 
+            // A participant that is not alive and not yet known is not added.
+            if ((sampleInfo.ViewState & ViewState.ALIVE_MASK) == 0 && !this.ConnectedParticipants.ContainsKey(sampleInfo.InstanceHandle))
+            {
+                return;
+            }
+
             // Modify existing state or add to inventory
             this.ConnectedParticipants.AddOrUpdate(
                 sampleInfo.InstanceHandle,

@@ -91,8 +91,8 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
         }
 
         /// <summary>
-        /// A sample that is not alive and not yet known adds a null entry. The presence event fires
-        /// on every sample, even when nothing changed.
+        /// A sample that is not alive and not yet known adds no entry. The presence event fires on
+        /// every sample, even when nothing changed.
         /// </summary>
         public void OnParticipantDataUpdated(
             CalviliaSampleInfo sampleInfo,
@@ -104,19 +104,22 @@ namespace DradeZa.Calvilia.Distributed.DataAndMessageBus.Manager
             // Get NEW CalviliaBusNetworkManagerMetadata from serialized data
             var newPeerState = BusNetworkManagerMetadata.FromSerialized(peerMetaData);
 
-            // Modify existing state or add to inventory
-            this.inventory.AddOrUpdate(
-                sampleInfo.InstanceHandle,
-                (theHandle) =>
-                    {
-                        if ((sampleInfo.ViewState & ViewState.ALIVE_MASK) != 0)
+            // Modify existing state or add to inventory; a bus that is not alive is never added.
+            if ((sampleInfo.ViewState & ViewState.ALIVE_MASK) != 0 || this.inventory.ContainsKey(sampleInfo.InstanceHandle))
+            {
+                this.inventory.AddOrUpdate(
+                    sampleInfo.InstanceHandle,
+                    (theHandle) =>
                         {
-                            return newPeerState;
-                        }
+                            if ((sampleInfo.ViewState & ViewState.ALIVE_MASK) != 0)
+                            {
+                                return newPeerState;
+                            }
 
-                        return null;
-                    },
-                (theHandle, theFoundState) => this.OnBusNetworkManagerMetadataUpdated(sampleInfo, newPeerState));
+                            return null;
+                        },
+                    (theHandle, theFoundState) => this.OnBusNetworkManagerMetadataUpdated(sampleInfo, newPeerState));
+            }
 
             // Alive means NewBus; any other view state is reported as BusLost.
             if ((sampleInfo.ViewState & ViewState.ALIVE_MASK) != 0)

@@ -84,6 +84,34 @@ public class CalculationTests
     }
 
     /// <summary>
+    /// A withdrawn skater ranked between the skater looked at and the next one is stepped over,
+    /// and that next skater is still compared.
+    /// </summary>
+    [Fact]
+    public void Bias_points_step_over_a_withdrawn_skater_ranked_below()
+    {
+        var segment = new Segment { Id = 1 };
+        var skater = Result(segment, 1, "GER");
+        var withdrawn = Result(segment, 2, "FRA");
+        var next = Result(segment, 3, "ITA");
+        var ranks = new List<SegmentRank>
+        {
+            new() { CompetitorResult = skater, Competitor = skater.Competitor, SortOrder = 1, TotalScore = 100m },
+            new() { CompetitorResult = withdrawn, Competitor = withdrawn.Competitor, SortOrder = 2, Status = PerformanceStatus.WithDrawn },
+            new() { CompetitorResult = next, Competitor = next.Competitor, SortOrder = 3, TotalScore = 50m }
+        };
+        var calc = new OacCalc(skater.ExecutedProgram, null)
+        {
+            // The judge gives the skater 10 % over the official total and the next one exactly it.
+            ExecutedProgramCalcFactory = new FixedScores(new() { [skater.ExecutedProgram] = 110m, [withdrawn.ExecutedProgram] = 0m, [next.ExecutedProgram] = 50m })
+        };
+
+        var points = Assert.Single(calc.GetBiasDeviationPointsPerJudgesAndReferee(ranks));
+
+        Assert.Equal(10m, points.TotalSegmentComparisonDeviationPoints);
+    }
+
+    /// <summary>
     /// Two teams level on points after the short segments: the tie is broken on those short
     /// segments' scores, so the teams do not share the first rank.
     /// </summary>

@@ -59,7 +59,7 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
         {
             var oacDeviationPoints = new List<OacBiasDeviationPoints>();
             // Only OK performances take part. Sort orders are looked up within this filtered list,
-            // and its count bounds the lower-ranked search.
+            // and its highest sort order bounds the lower-ranked search.
             var activeSegmentRanks =
                 segmentRanks.Where(rank => rank.Status == PerformanceStatus.Active).ToList();
             var segmentRank =
@@ -156,7 +156,7 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
                     numberSame += numberToFill;
                 }
 
-                while (indexUp <= activeSegmentRanks.Count && numberSame > 0)
+                while (indexUp <= activeSegmentRanks.Max(rank => rank.SortOrder) && numberSame > 0)
                 {
                     var neighbourRank = activeSegmentRanks.FirstOrDefault(rank => rank.SortOrder == indexUp);
                     if (neighbourRank != null)

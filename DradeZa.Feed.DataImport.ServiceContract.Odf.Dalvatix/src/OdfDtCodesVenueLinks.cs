@@ -74,11 +74,11 @@ public class OdfDtCodesVenueLinks : OdfImplementation<OdfDtCodesVenueLinks>, IBa
         // missing English entry does not skip the link.
         _ = codeSet.Language.SingleOrDefault(p => p.Language == "ENG");
 
-        // Code and Region are used unprefixed, so the document must already carry full venue
-        // location ids on both sides of the link.
+        // Code and Region get the same prefixes as the venue and weather region importers, so
+        // venue "ABC" in region "R1" links "Venue.ABC" to "Region.R1".
         var relation = new MappingDelegateBuilder<Rel_VenueLocation_VenueLocation>(Log)
-           .MapString(p => p.VenueLocationId, codeSet.Code)
-           .MapString(p => p.ParentVenueLocationId, codeSet.Region)
+           .MapString(p => p.VenueLocationId, OdfDtCodesVenue.AddVenue(codeSet.Code))
+           .MapString(p => p.ParentVenueLocationId, OdfDtCodesVenue.AddRegion(codeSet.Region))
             ;
 
         UpdateOrDelete(relation, importResult);

@@ -187,14 +187,16 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
 
             foreach (CoachType coachType in entry.Coaches.AsEmptyInsteadOfNull())
             {
-                new MappingDelegateBuilder<Participant>(Log)
+                var participantBuilder = new MappingDelegateBuilder<Participant>(Log)
 
                     .MapString(p => p.ParticipantId, coachType.Code)
                     .MapUnchecked(p => p.Order = int.TryParse(coachType.Order, out var value) ? value : 0)
                     .MapUnchecked(p => p.Type = ParticipantTypeKind.PERSON)
                     .MapUnchecked(p => p.ParticipantRoleId = coachType.Function)
-                    .MapUnchecked(p => p.FederationCode = coachType.Description.IFId)
+                    .MapUnchecked(p => p.FederationCode = coachType.Description?.IFId)
                     .MapUnchecked(p => p.Status = ParticipantStatusKind.ACTIVE);
+
+                UpdateOrDelete(participantBuilder, importResult, CrudState.CreateOrUpdate);
 
                 // The coach link is keyed by coach code and parent entry code. Its function is the
                 // coach's own function, which is what keeps it out of the ATHLETE and TEAM filter

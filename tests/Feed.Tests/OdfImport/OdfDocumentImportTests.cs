@@ -132,6 +132,31 @@ namespace Feed.Tests.OdfImport
             Assert.Equal("OG;2022;OWG2022;SKT;;;;;", link.TournamentNodeId);
         }
 
+        private const string VenueLinksCodesDocument =
+            "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+            "<OdfBody CompetitionCode=\"OWG2022\" DocumentCode=\"GEN-------------------------------\" DocumentType=\"DT_CODES\" DocumentSubtype=\"VENUE_LINKS\" Version=\"1\" FeedFlag=\"P\" Date=\"2022-02-01\" Time=\"120000000\" LogicalDate=\"2022-02-01\" Source=\"SKTOVR1\">\n" +
+            "  <Competition>\n" +
+            "    <CodeSet Code=\"CIS\" Region=\"R1\">\n" +
+            "      <Language Language=\"ENG\" Description=\"Capital Indoor Stadium\" />\n" +
+            "    </CodeSet>\n" +
+            "  </Competition>\n" +
+            "</OdfBody>\n";
+
+        [Fact]
+        public void Venue_link_joins_the_venue_to_its_region_by_their_venue_location_ids()
+        {
+            var publishHandler = new RecordingPublishHandler();
+            using var import = new DocumentImport(CreateConfiguration(publishHandler));
+
+            var result = import.Import("DT_CODES_VENUE_LINKS.xml", Encoding.UTF8.GetBytes(VenueLinksCodesDocument));
+
+            Assert.True(result.Success, result.ErrorDescription);
+            // The same ids as the venue importer ("Venue.CIS") and the weather region importer ("Region.R1") write.
+            var link = Assert.Single(publishHandler.Published.OfType<Rel_VenueLocation_VenueLocation>());
+            Assert.Equal("Venue.CIS", link.VenueLocationId);
+            Assert.Equal("Region.R1", link.ParentVenueLocationId);
+        }
+
         // The same team wins two medals, so its official is met twice; the official has no
         // function and the athlete's second guide has no order.
         private const string MedallistsDocument =
@@ -185,6 +210,30 @@ namespace Feed.Tests.OdfImport
 
             Assert.True(result.Success, result.ErrorDescription);
             Assert.False(Assert.Single(publishHandler.Published.OfType<Team>()).IsCurrent);
+        }
+
+        private const string EntriesDocument =
+            "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+            "<OdfBody CompetitionCode=\"OWG2022\" DocumentCode=\"FSKWSINGLES-----------------------\" DocumentType=\"DT_ENTRIES\" Version=\"1\" FeedFlag=\"P\" Date=\"2022-02-01\" Time=\"120000000\" LogicalDate=\"2022-02-01\" Source=\"FSKOVR1\">\n" +
+            "  <Competition>\n" +
+            "    <Entry Code=\"A1\" Type=\"A\">\n" +
+            "      <Coaches><Coach Code=\"C1\" Function=\"COACH\" Order=\"1\" /></Coaches>\n" +
+            "    </Entry>\n" +
+            "  </Competition>\n" +
+            "</OdfBody>\n";
+
+        [Fact]
+        public void Entry_coach_is_imported_as_a_participant_and_linked_to_the_entry()
+        {
+            var publishHandler = new RecordingPublishHandler();
+            using var import = new DocumentImport(CreateConfiguration(publishHandler, Stand<IQueryHandler>(_ => null), new RegisteredDataHandler()));
+
+            var result = import.Import("DT_ENTRIES.xml", Encoding.UTF8.GetBytes(EntriesDocument));
+
+            Assert.True(result.Success, result.ErrorDescription);
+            var coach = Assert.Single(publishHandler.Published.OfType<Participant>(), p => p.ParticipantId == "C1");
+            Assert.Equal("COACH", coach.ParticipantRoleId);
+            Assert.Single(publishHandler.Published.OfType<Rel_Participant_Participant>(), r => r.ParticipantId == "C1" && r.ParentParticipantId == "A1");
         }
 
         // Two record codes listed on one event node; each broken record has one world record.
@@ -252,7 +301,7 @@ namespace Feed.Tests.OdfImport
             Assert.Empty(publishHandler.Published);
         }
 
-        private static DalvatixImporterConfiguration CreateConfiguration(RecordingPublishHandler publishHandler, IQueryHandler queryHandler = null)
+        private static DalvatixImporterConfiguration CreateConfiguration(RecordingPublishHandler publishHandler, IQueryHandler queryHandler = null, IDataHandler dataHandler = null)
         {
             // The tournament node id builder (DradeZa.Feed.Services) reads its RSC exception list
             // from this local override first; its embedded copy is not in the repo, so an empty
@@ -263,7 +312,7 @@ namespace Feed.Tests.OdfImport
             var publisherManager = Stand<IPublisherManager>(name => name switch
             {
                 "get_PublishHandler" => publishHandler,
-                "get_DataHandler" => new EmptyDataHandler(),
+                "get_DataHandler" => dataHandler ?? new EmptyDataHandler(),
                 "get_QueryHandler" => queryHandler,
                 _ => null,
             });
@@ -351,6 +400,13 @@ namespace Feed.Tests.OdfImport
             public IEnumerable<T> GetInstances<T>() where T : IDataTransportType => Enumerable.Empty<T>();
             public T GetInstance<T>(ITransportTypeFilter<T> filter) where T : IDataTransportType => default;
             public IEnumerable<IDataTransportType> GetInstances(Type transportType) => Enumerable.Empty<IDataTransportType>();
+        }
+
+        /// <summary>Holds, for any participant, the discipline-level registration an entry needs.</summary>
+        private class RegisteredDataHandler : EmptyDataHandler, IDataHandler
+        {
+            public new T GetInstance<T>(ITransportTypeFilter<T> filter) where T : IDataTransportType =>
+                filter is RegistrationKeyFilter key ? (T)(object)new Registration { ParticipantId = key.ParticipantId, TournamentNodeId = key.TournamentNodeId, RegistrationRoleId = "AA01" } : default;
         }
 
         /// <summary>Keeps every record the importer hands to the feed.</summary>

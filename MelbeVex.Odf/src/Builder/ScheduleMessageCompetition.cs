@@ -29,8 +29,8 @@ namespace MelbeVex.Odf.Builder
         public bodyType CreateCompleteXml(CompetitionEvent competitionEvent)
         {
             _body = OdfHeader.GenerateHeader(documentTypeType.DT_SCHEDULE, _odfMessageParameter, competitionEvent);
-            // The document code is taken at event level.
-            _body.DocumentCode = ResultSystemCode.GetFrom(competitionEvent, Level.Event);
+            // The document code is taken at discipline level, as in the schedule updates.
+            _body.DocumentCode = ResultSystemCode.GetFrom(competitionEvent, Level.Discipline);
             var scheduleUnitTypes = Unit.CreateUnitsFor(competitionEvent);
             var sessionTypes = Session.CreateSessionsFor(competitionEvent);
 

@@ -280,6 +280,38 @@ public class OdfTests
     }
 
     [Fact]
+    public async Task The_schedule_of_a_team_event_carries_the_discipline_code_of_its_updates()
+    {
+        using var receiver = new Receiver();
+        await using var backend = await BackendProcess.StartAsync();
+        var client = backend.CreateClient();
+        var competition = await SaveCompetitionAsync(client, "Team Cup");
+        var hub = await BackendProcess.ConnectedAsync(client.GetCompetitionOnlyHub());
+        var team = (await hub.Invoke<SaveEventResponse>("SaveCompetition", new SaveEventRequest
+        {
+            Setting = new CompetitionDetailsDto { Name = "Team Event", ShortName = "TE", IsTeamCompetition = true, SettingsId = competition.SettingsId }
+        })).Detail;
+        await SendToAsync(client, receiver);
+        var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
+
+        foreach (var messageType in new[] { OdfTableCompetition.Schedule, OdfTableCompetition.ScheduleUpdate })
+        {
+            var created = await odf.Invoke<CreateCompetitionOdfResponse>("CreateCompetitionOdf", new CreateCompetitionOdfRequest
+            {
+                CompetitionIdentifier = new Identifier { Id = team.Id },
+                MessageType = messageType,
+                OdfModificationIndicator = OdfModificationIndicatorTypeDto.New
+            });
+            Assert.True(created.ResultOdfCompetitionMessage.Successful, created.ResultOdfCompetitionMessage.ResultMessage);
+        }
+
+        var schedule = await receiver.WaitForAsync(r => r.Body.Contains("DocumentType=\"DT_SCHEDULE\""), TimeSpan.FromSeconds(20));
+        var update = await receiver.WaitForAsync(r => r.Body.Contains("DocumentType=\"DT_SCHEDULE_UPDATE\""), TimeSpan.FromSeconds(20));
+        Assert.Equal("FSK".PadRight(34, '-'), DocumentCode(schedule.Body));
+        Assert.Equal(DocumentCode(update.Body), DocumentCode(schedule.Body));
+    }
+
+    [Fact]
     public async Task An_imported_schedule_creates_the_competition()
     {
         await using var backend = await BackendProcess.StartAsync();

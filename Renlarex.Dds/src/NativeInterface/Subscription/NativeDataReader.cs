@@ -605,12 +605,12 @@ namespace Renlarex.Dds.NativeInterface.Subscription
                         DDS_DataReader.get_matched_publication_datareader_protocol_status(Handle,
                                                                                           ref nativeStatus,
                                                                                           nativePublicationHandle));
+                return new DataReaderProtocolStatus(ref nativeStatus);
             }
             finally
             {
                 DDS_DataReaderProtocolStatus.finalize(ref nativeStatus);
             }
-            return new DataReaderProtocolStatus(ref nativeStatus);
         }
 
         public bool IsMatchedPublicationAlive(in InstanceHandle publicationHandle)

@@ -206,7 +206,7 @@ namespace Renlarex.Dds.NativeInterface.Generated
         [DllImport("nddscore", EntryPoint = "PRESTypePluginDefaultEndpointData_getTempSample",
                    CallingConvention = CallingConvention.Cdecl)]
         internal static extern
-        uint getTempSample(
+        IntPtr getTempSample(
             IntPtr endpointData);
         
         [DllImport("nddscore", EntryPoint = "PRESTypePluginDefaultEndpointData_setBaseAlignment",

@@ -168,9 +168,10 @@ namespace Renlarex.Dds.NativeInterface
             NativeDynamicData native,
             string memberName)
         {
-            // A new nested record is created, and the native routine fills it in place. The caller
-            // owns the returned object.
-            var result = new Types.Dynamic.DynamicData(native.Type);
+            // A new nested record of the member's type is created, and the native routine fills it
+            // in place. The caller owns the returned object.
+            var result = new Types.Dynamic.DynamicData(
+                DynamicType.FromNative(native.GetMemberType(memberName.NotNull(), 0)));
             native.GetComplex(
                 memberName.NotNull(),
                 result.NotNull().Native);
@@ -286,9 +287,10 @@ namespace Renlarex.Dds.NativeInterface
             NativeDynamicData native,
             int memberId)
         {
-            var result = new Types.Dynamic.DynamicData(native.Type);
-            // A new nested record is created and filled through its Native handle, the same as the
-            // by-name overload.
+            var result = new Types.Dynamic.DynamicData(
+                DynamicType.FromNative(native.GetMemberType(null, memberId)));
+            // A new nested record of the member's type is created and filled through its Native
+            // handle, the same as the by-name overload.
             native.GetComplex(memberId, result.NotNull().Native);
             return result;
         }

@@ -214,9 +214,10 @@ namespace DradeZa.Calvilia.Base.Utility
         public static void GUnZip(this System.IO.FileInfo file)
         {
             string currentFileName = file.FullName;
+            using (var inFile = file.OpenRead())
             using (var outFile = File.Create(currentFileName.Remove(currentFileName.Length - file.Extension.Length)))
             {
-                using (var decompress = new GZipStream(file.OpenRead(), CompressionMode.Decompress))
+                using (var decompress = new GZipStream(inFile, CompressionMode.Decompress))
                 {
                     const int BUFFER_CHUNK = 4096;
                     byte[] buffer = new byte[BUFFER_CHUNK];

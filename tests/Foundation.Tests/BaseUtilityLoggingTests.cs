@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.IO.Compression;
+using System.Reflection;
 using DradeZa.Calvilia.Base.ExceptionHandling.Handler;
 using DradeZa.Calvilia.Base.ExceptionHandling.Interface;
 using DradeZa.Calvilia.Base.ExceptionHandling.Interface.Context;
@@ -13,7 +15,8 @@ namespace Foundation.Tests
 {
     /// <summary>
     /// DradeZa.Calvilia.Base.Utility: the logging manager every backend and feed part logs through,
-    /// its Microsoft.Extensions.Logging facade, and the exception handler of the bus parts.
+    /// its Microsoft.Extensions.Logging facade, the exception handler of the bus parts, and its
+    /// gzip file helper.
     /// </summary>
     public class BaseUtilityLoggingTests : IDisposable
     {
@@ -100,6 +103,22 @@ namespace Foundation.Tests
             Assert.Equal("custom_qos.xml", shield.Data["File"]);
             Assert.Equal(typeof(IOException).FullName, shield.Data[ExceptionDataKeys.OriginalExceptionType]);
             Assert.Same(context, shield.Data[ExceptionDataKeys.Context]);
+        }
+
+        [Fact]
+        public void GUnZip_OfAFileWithoutExtension_LeavesTheCompressedFileIntact()
+        {
+            Directory.CreateDirectory(_logFolder);
+            var file = new FileInfo(Path.Combine(_logFolder, "results"));
+            using (var gzip = new GZipStream(File.Create(file.FullName), CompressionMode.Compress))
+            {
+                gzip.Write(new byte[] { 1, 2, 3 });
+            }
+            var compressed = File.ReadAllBytes(file.FullName);
+            var gunzip = typeof(LoggingManager).Assembly.GetType("DradeZa.Calvilia.Base.Utility.FileInfoExtensions").GetMethod("GUnZip");
+
+            Assert.ThrowsAny<TargetInvocationException>(() => gunzip.Invoke(null, new object[] { file }));
+            Assert.Equal(compressed, File.ReadAllBytes(file.FullName));
         }
     }
 }

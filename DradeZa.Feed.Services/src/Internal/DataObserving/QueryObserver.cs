@@ -51,7 +51,27 @@ namespace DradeZa.Feed.Services.Internal.DataObserving
 				_source.CollectionChanged += SourceOnCollectionChanged;
 				_queryResult = ((IIndexedList<T>)_source).Where(_predicate, out var plan).ToList();
 				_executionPlan = plan;
+				AttachPropertyChanged((IEnumerable<T>)_source);
 			}
+		}
+
+		/// <summary>
+		/// Watches each sample of the source for property changes; detaching first keeps a single
+		/// handler per sample.
+		/// </summary>
+		private void AttachPropertyChanged(IEnumerable<T> items)
+		{
+			foreach (var item in items.OfType<INotifyPropertyChanged>())
+			{
+				item.PropertyChanged -= ItemOnPropertyChanged;
+				item.PropertyChanged += ItemOnPropertyChanged;
+			}
+		}
+
+		private void DetachPropertyChanged(IEnumerable<T> items)
+		{
+			foreach (var item in items.OfType<INotifyPropertyChanged>())
+				item.PropertyChanged -= ItemOnPropertyChanged;
 		}
 
 		private void RaiseQueryResultChanged(object c = null)
@@ -158,6 +178,7 @@ namespace DradeZa.Feed.Services.Internal.DataObserving
 			switch (e.Action)
 			{
 				case NotifyCollectionChangedAction.Add:
+					AttachPropertyChanged(e.NewItems.OfType<T>());
 					var result = CheckIfNewItemsWouldBeAffected(e.NewItems.OfType<T>());
 					if (result)
 						RaiseQueryResultChanged();
@@ -166,6 +187,8 @@ namespace DradeZa.Feed.Services.Internal.DataObserving
 
 					// A replace is handled as remove then add, so an item replaced by itself that
 					// still matches ends up in the result once.
+					DetachPropertyChanged(e.OldItems.OfType<T>());
+					AttachPropertyChanged(e.NewItems.OfType<T>());
 					var change1 = CheckIfQueryResultContainsRemovedElements(e.OldItems.OfType<T>());
 					var change2 = CheckIfNewItemsWouldBeAffected(e.NewItems.OfType<T>());
 
@@ -173,6 +196,7 @@ namespace DradeZa.Feed.Services.Internal.DataObserving
 						RaiseQueryResultChanged();
 					break;
 				case NotifyCollectionChangedAction.Remove:
+					DetachPropertyChanged(e.OldItems.OfType<T>());
 					var elementsHaveBeenRemoved = CheckIfQueryResultContainsRemovedElements(e.OldItems.OfType<T>());
 					if (elementsHaveBeenRemoved)
 						RaiseQueryResultChanged();
@@ -224,6 +248,7 @@ namespace DradeZa.Feed.Services.Internal.DataObserving
 					return;
 
 				_source.CollectionChanged -= SourceOnCollectionChanged;
+				DetachPropertyChanged((IEnumerable<T>)_source);
 				_source = null;
 				_queryResult = null;
 				_isDisposed = true;

@@ -134,7 +134,8 @@ namespace DradeZa.Feed.Services.Internal.NIC_Filter
             {
                 IpV4NicFilter = GenerateFilter(configuration.IpV4NicFilter, GetCustomNicFilter(NIC_FilterKind.IP_V4), automatic),
                 IpV6NicFilter = GenerateFilter(configuration.IpV6NicFilter, GetCustomNicFilter(NIC_FilterKind.IP_V6), false),
-                IpV4WanNicFilter = GenerateFilter(configuration.IpV4WanNicFilter, GetCustomNicFilter(NIC_FilterKind.IP_V4_WAN), automatic)
+                IpV4WanNicFilter = GenerateFilter(configuration.IpV4WanNicFilter, GetCustomNicFilter(NIC_FilterKind.IP_V4_WAN), automatic),
+                MaxAddresses = configuration.MaxAddresses
             };
         }
         

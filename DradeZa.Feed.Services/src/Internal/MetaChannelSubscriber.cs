@@ -95,11 +95,8 @@ internal partial class MetaChannelSubscriber : IInternalMetaChannelSubscriber
 				TopicName = "STF-ParticipantHeartbeat",
 				QoS = QosProfile.BestEffortKeepLastShortLifeAndMinimalHistory
 			});
-			// The heartbeat handler is attached only when this call created the subscriber; a
-			// subscriber returned by SubscriberExist gets no handler here, so _heartBeat stays
-			// empty for it.
-			_participantHeartbeatTopicSubscriber.DataInstanceUpdated += ParticipantHeartBeatReceived;
 		}
+		_participantHeartbeatTopicSubscriber.DataInstanceUpdated += ParticipantHeartBeatReceived;
 		Initialized = true;
 	}
 

@@ -1,4 +1,5 @@
 using System;
+using DradeZa.Feed.ServiceContract.Extensions.Handlers;
 using DradeZa.Feed.ServiceContract.Extensions.MessageSet;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
@@ -47,6 +48,14 @@ namespace Feed.Tests
             Assert.Equal("Men's Free", restoredSample.Name);
             Assert.Equal(Phase.Final, restoredSample.Phase);
             Assert.Equal("2024-02-01T10:00:00+01:00", restoredSample.StartTime);
+        }
+
+        [Fact]
+        public void AdditionalInfoHandler_NamesAnActionMessage()
+        {
+            var handler = new AdditionalInfoHandler(null);
+
+            Assert.Equal("DradeZa.Feed.ServiceContract.Action", handler.GetDisplayName(new DradeZa.Feed.ServiceContract.Action()));
         }
     }
 }

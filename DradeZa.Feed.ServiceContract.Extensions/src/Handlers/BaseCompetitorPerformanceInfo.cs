@@ -5,17 +5,13 @@ namespace DradeZa.Feed.ServiceContract.Extensions.Handlers
 {
     // ReSharper disable once InconsistentNaming
     // ReSharper disable once CheckNamespace
-    internal class BaseCompetitorPerformanceInfo : IAdditionalInfo<Feed.ServiceContract.Action>
+    internal class BaseCompetitorPerformanceInfo : IAdditionalInfo<BaseCompetitorPerformance>
     {
-        /// <summary>
-        /// Takes Action messages, the same type ActionInfo takes, so the handler's SingleOrDefault
-        /// lookup finds two matches for Action and throws.
-        /// </summary>
         public BaseCompetitorPerformanceInfo(IAdditionalInfoRepository repository)
         {
         }
 
-        public string GetDisplayName(Feed.ServiceContract.Action message)
+        public string GetDisplayName(BaseCompetitorPerformance message)
         {
             if (message == null)
             {

@@ -178,11 +178,14 @@ public class LanrotroPeopleHub : LanrotroBaseHub
 
                         await tx.CommitAsync();
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-                        // A failed club is rolled back silently and adds nothing to the counts or
-                        // errors.
                         await tx.RollbackAsync();
+                        // Drop the failed state from the shared session so later commits do not
+                        // re-flush it, and load the competition setting again into it.
+                        session.Clear();
+                        currentCompetitionSetting = await GetCurrentCompetitionSettingAsync(session);
+                        result.EntityErrors[$"Club_{clubDto.ClubId}"] = $"Club '{clubDto.ClubLongName}' (ID: {clubDto.ClubId}) failed: {ex.Message}";
                     }
                 }
             }
@@ -230,7 +233,8 @@ public class LanrotroPeopleHub : LanrotroBaseHub
                         Club? club = null;
                         // A nested club object takes precedence over the flat ClubId. A missing
                         // dependency is reported only for the flat ID, because a nested club that
-                        // failed to save leaves the person without a club and records nothing.
+                        // failed to save is reported with its own error and leaves the person
+                        // without a club.
                         if (personDto.Club != null && personDto.Club.ClubId > 0)
                         {
                             existingClubs.TryGetValue(personDto.Club.ClubId, out club);

@@ -2,6 +2,7 @@ using Backend.Tests.RunSegment;
 using LanrotroServer;
 using ServiceContracts.Lanrotro;
 using ServiceContracts.RunPerformance;
+using ServiceContracts.Settings;
 using Xunit;
 
 namespace Backend.Tests.Feeds;
@@ -240,6 +241,31 @@ public class LanrotroTests
         Assert.False(people.Success);
         Assert.Contains("401", people.ErrorMessage);
         Assert.Equal("0", Query(backend, "SELECT COUNT(*) FROM Person"));
+    }
+
+    /// <summary>
+    /// A pulled club whose short name a club entered by hand already holds can't be stored: the pull
+    /// says so, and the other clubs and the people are still saved.
+    /// </summary>
+    [Fact]
+    public async Task A_club_that_fails_to_save_with_the_people_is_reported_and_the_rest_is_saved()
+    {
+        await using var server = await StartServerAsync();
+        server.Serve("/api/competition/people", """
+            [{"PersonId": 5001, "FirstName": "Anna", "LastName": "Berg", "Club": {"ClubId": 71, "ClubLongName": "Springfield Skating Club", "ClubShortName": "SSC"}},
+             {"PersonId": 5002, "FirstName": "Clara", "LastName": "Dahl", "Club": {"ClubId": 72, "ClubLongName": "Shelbyville Skating Club", "ClubShortName": "SHC"}}]
+            """);
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        await using var client = backend.CreateClient();
+        await (await BackendProcess.ConnectedAsync(client.GetClubHub())).Invoke<SaveClubResponse>("SaveClub", new SaveClubRequest { Club = new ClubDto { ShortName = "SSC", Name = "Sunnydale Skating Club" } });
+        var hub = await BackendProcess.ConnectedAsync(client.GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+        await hub.Invoke<GetCompetitionResponse>("GetCompetition");
+
+        var people = await hub.Invoke<GetPeopleResponse>("GetPeople");
+
+        Assert.Contains("Club 'Springfield Skating Club' (ID: 71) failed", people.ErrorMessage);
+        Assert.Equal("Berg\tNULL\nDahl\tSHC", Query(backend, "SELECT LastName, Club FROM Person ORDER BY LastName"));
     }
 
     /// <summary>The client's Show scores button sends End; showing the skater's scores uploads the segment's results with no hub call.</summary>

@@ -150,6 +150,24 @@ public class ExpertBackupTests
         }
     }
 
+    /// <summary>Where nothing listens at the default address, the link retries after a pause, not in a tight loop.</summary>
+    [Fact]
+    public async Task A_refused_connect_is_retried_after_a_pause()
+    {
+        await using var backend = await BackendProcess.StartAsync(settings => settings.Remove("ExpertServerAddress"));
+        var live = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLiveHub());
+        var attempts = 0;
+        live.On<ServiceContracts.Publisher.ConnectionResponse>("ConnectionChanged", connection =>
+        {
+            if (connection.ConnectionId == "ExpertServer")
+                Interlocked.Increment(ref attempts);
+        });
+
+        await Task.Delay(TimeSpan.FromSeconds(4));
+
+        Assert.InRange(attempts, 0, 3);
+    }
+
     [Fact]
     public async Task In_the_two_servers_mode_the_saved_backup_line_is_connected_and_kept_alive()
     {

@@ -16,6 +16,7 @@ namespace MelbeVex.Infrastructure.Common.Connections;
 /// </summary>
 public class TcpClientHandler : ITcpClientHandler
 {
+    private const int RECONNECT_DELAY = 3000;
     private readonly IConnectionHandling _connectionHandling;
     private readonly ConnectionResponse _connectionResponse;
     private readonly IConnectionSettingObtainer _connectionSettingObtainer;
@@ -194,17 +195,20 @@ public class TcpClientHandler : ITcpClientHandler
         }
         catch (SocketException)
         {
-            // A failed connect retries at once with no delay, so an unreachable device is retried
+            // A failed connect is retried after a pause, so an unreachable device is not retried
             // in a tight loop. The failed client is closed first, so no socket is left behind; a
-            // client that Reconnect has replaced meanwhile leaves the current one alone.
+            // client that Reconnect has replaced or Stop has dropped meanwhile is not retried.
             client?.Close();
-            lock (_connectLock)
+            Task.Delay(RECONNECT_DELAY).ContinueWith(_ =>
             {
-                if (!ReferenceEquals(_client, client))
-                    return;
-                Stop();
-                ConnectToServer();
-            }
+                lock (_connectLock)
+                {
+                    if (!ReferenceEquals(_client, client))
+                        return;
+                    Stop();
+                    ConnectToServer();
+                }
+            });
         }
         catch (System.Exception exception)
         {

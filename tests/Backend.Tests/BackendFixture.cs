@@ -1,6 +1,4 @@
 using System.Diagnostics;
-using System.Net;
-using System.Net.Sockets;
 using System.Text.Json.Nodes;
 using MelbeVex.Infrastructure.Common.Permissions;
 using Microsoft.Extensions.Logging.Abstractions;
@@ -10,7 +8,7 @@ using Xunit;
 namespace Backend.Tests;
 
 /// <summary>
-/// Starts the real backend program on 127.0.0.1 (a free port) against the MariaDB that
+/// Starts the real backend program on 127.0.0.1 (a port the system picks) against the MariaDB that
 /// .ci/mariadb.sh starts, with its own settings file and database, and stops it afterwards.
 /// </summary>
 public sealed class BackendProcess : IAsyncDisposable
@@ -18,15 +16,14 @@ public sealed class BackendProcess : IAsyncDisposable
     private readonly Process _process;
     private readonly List<string> _output = new();
 
-    private BackendProcess(Process process, string baseUrl, string settingsFile, string databaseName)
+    private BackendProcess(Process process, string settingsFile, string databaseName)
     {
         _process = process;
-        BaseUrl = baseUrl;
         SettingsFile = settingsFile;
         DatabaseName = databaseName;
     }
 
-    public string BaseUrl { get; }
+    public string BaseUrl { get; private set; }
     public string DatabaseName { get; }
     public string SettingsFile { get; }
     public string Output { get { lock (_output) return string.Join("\n", _output); } }
@@ -53,8 +50,6 @@ public sealed class BackendProcess : IAsyncDisposable
         var settingsFile = Path.Combine(directory, "MelbeVexSettings.json");
         File.WriteAllText(settingsFile, settings.ToJsonString());
 
-        var port = FreePort();
-        var baseUrl = $"http://127.0.0.1:{port}";
         var psi = new ProcessStartInfo("dotnet")
         {
             WorkingDirectory = directory,
@@ -65,7 +60,8 @@ public sealed class BackendProcess : IAsyncDisposable
         psi.ArgumentList.Add(Path.Combine(AppDirectory, grant == null ? "MelbeVex.Backend.AutoStart.dll" : "LicensedBackend.dll"));
         foreach (var arg in grant ?? [])
             psi.ArgumentList.Add(arg);
-        psi.ArgumentList.Add("--urls=" + baseUrl);
+        // Port 0: the program binds a port of its own, so two backends never share one.
+        psi.ArgumentList.Add("--urls=http://127.0.0.1:0");
         psi.ArgumentList.Add("--SettingsFile=" + settingsFile);
         psi.Environment["PATH"] = Path.Combine(AppDirectory, "stubs-cmd") + ":" + Environment.GetEnvironmentVariable("PATH");
         // No file watchers on the settings: many backends run at once and inotify instances are few.
@@ -73,7 +69,7 @@ public sealed class BackendProcess : IAsyncDisposable
         foreach (var variable in environment ?? new Dictionary<string, string>())
             psi.Environment[variable.Key] = variable.Value;
 
-        var backend = new BackendProcess(Process.Start(psi)!, baseUrl, settingsFile, databaseName);
+        var backend = new BackendProcess(Process.Start(psi)!, settingsFile, databaseName);
         backend._process.OutputDataReceived += (_, e) => backend.Collect(e.Data);
         backend._process.ErrorDataReceived += (_, e) => backend.Collect(e.Data);
         backend._process.BeginOutputReadLine();
@@ -137,33 +133,24 @@ public sealed class BackendProcess : IAsyncDisposable
             lock (_output) _output.Add(line);
     }
 
+    /// <summary>Waits for the program's own "Now listening on:" line and takes its address.</summary>
     private async Task WaitUntilListeningAsync()
     {
-        using var http = new HttpClient();
+        const string listening = "Now listening on: ";
         for (var i = 0; i < 1200; i++)
         {
-            if (_process.HasExited)
-                throw new InvalidOperationException("The backend stopped:\n" + Output);
-            try
+            string line;
+            lock (_output) line = _output.FirstOrDefault(l => l.Contains(listening));
+            if (line != null)
             {
-                await http.GetAsync(BaseUrl + "/");
+                BaseUrl = line.Substring(line.IndexOf(listening) + listening.Length).Trim();
                 return;
             }
-            catch (HttpRequestException)
-            {
-                await Task.Delay(100);
-            }
+            if (_process.HasExited)
+                throw new InvalidOperationException("The backend stopped:\n" + Output);
+            await Task.Delay(100);
         }
         throw new TimeoutException("The backend did not start:\n" + Output);
-    }
-
-    private static int FreePort()
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        return port;
     }
 }
 

@@ -52,6 +52,9 @@ public class ExecutedProgramCalc : IExecutedProgramCalcBase
         // cache is keyed only on the result id.
         var fullCalculation = judgeOnly.Type == JudgeOnlyType.None && judgeOnly.JudgeIdElements == -1 &&
                               judgeOnly.JudgeIdComponents == -1;
+        // Only a calculation that began with caching on may store its value: one begun before
+        // the cache was cleared and turned on may have read older marks.
+        var cacheScores = CalculationCache.CacheScores;
         var cache = fullCalculation ? CalculationCache.GetValue(mainResultId) : null;
         if (cache != null)
             return cache;
@@ -120,8 +123,9 @@ public class ExecutedProgramCalc : IExecutedProgramCalcBase
                 break;
         }
 
-        // Full results are cached only when the cache is enabled; otherwise every call recomputes.
-        if (!CalculationCache.CacheScores || !fullCalculation)
+        // Full results are cached only when the cache was enabled throughout; otherwise every call
+        // recomputes.
+        if (!cacheScores || !CalculationCache.CacheScores || !fullCalculation)
             return _executedProgramValue;
         CalculationCache.AddOrUpdate(mainResultId, _executedProgramValue);
         return _executedProgramValue;

@@ -71,6 +71,7 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
             }
 
             var totalRank = segmentRank.SortOrder;
+            var lastSortOrder = activeSegmentRanks.Max(rank => rank.SortOrder);
             var oacTotalScoresList = GetTotalScoresPerJudgesAndReferee();
             // Judge id 0 is sorted after every numbered judge by giving it max+1, so seats 1..n
             // come first. Example: ids 0,1,2 are visited as 1,2,0.
@@ -156,7 +157,7 @@ namespace MelbeVex.Calculation.Calculator.OfficialsAssessmentCommission
                     numberSame += numberToFill;
                 }
 
-                while (indexUp <= activeSegmentRanks.Max(rank => rank.SortOrder) && numberSame > 0)
+                while (indexUp <= lastSortOrder && numberSame > 0)
                 {
                     var neighbourRank = activeSegmentRanks.FirstOrDefault(rank => rank.SortOrder == indexUp);
                     if (neighbourRank != null)

@@ -179,11 +179,12 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                     break;
             }
 
-            // ATHLETE and TEAM links belong to the team and team-of-teams passes, so only the
-            // remaining functions (the coaches) are synced here. Excluding them prevents this pass
-            // from deleting those links.
+            // ATHLETE, TEAM and GUIDE links belong to the team, team-of-teams and guide passes
+            // (an individual entry's code is its athlete's code), so only the remaining functions
+            // (the coaches) are synced here. Excluding them prevents this pass from deleting those
+            // links.
             var qrParticipants = PublisherManager.QueryHandler
-                                                 .Where<Rel_Participant_Participant>(r => r.ParentParticipantId == entry.Code && r.Function != "ATHLETE" && r.Function != "TEAM").ToList();
+                                                 .Where<Rel_Participant_Participant>(r => r.ParentParticipantId == entry.Code && r.Function != "ATHLETE" && r.Function != "TEAM" && r.Function != "GUIDE").ToList();
 
             foreach (CoachType coachType in entry.Coaches.AsEmptyInsteadOfNull())
             {
@@ -199,8 +200,8 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
                 UpdateOrDelete(participantBuilder, importResult, CrudState.CreateOrUpdate);
 
                 // The coach link is keyed by coach code and parent entry code. Its function is the
-                // coach's own function, which is what keeps it out of the ATHLETE and TEAM filter
-                // above.
+                // coach's own function, which is what keeps it out of the ATHLETE, TEAM and GUIDE
+                // filter above.
                 var relationBuilder = new MappingDelegateBuilder<Rel_Participant_Participant>(Log);
                 relationBuilder
                     .MapString(p => p.ParticipantId, coachType.Code)
@@ -293,7 +294,7 @@ namespace DradeZa.Feed.DataImport.ServiceContract.Odf.Dalvatix.Implementations
             switch (entryEntryStatus)
             {
                 case "CF":
-                    return ParticipantStatusKind.SUBSTITUTE;
+                    return ParticipantStatusKind.CONFIRMED;
                 case "DQB":
                 case "DSQ":
                     return ParticipantStatusKind.DISQUALIFIED;

@@ -236,6 +236,24 @@ namespace Feed.Tests.OdfImport
             Assert.Single(publishHandler.Published.OfType<Rel_Participant_Participant>(), r => r.ParticipantId == "C1" && r.ParentParticipantId == "A1");
         }
 
+        [Fact]
+        public void Individual_entry_keeps_its_athletes_guide_links_and_a_confirmed_athlete_is_not_a_substitute()
+        {
+            var publishHandler = new RecordingPublishHandler();
+            var queryHandler = DispatchProxy.Create<IQueryHandler, StoreStandIn>();
+            ((StoreStandIn)(object)queryHandler).Answer = _ => null;
+            ((StoreStandIn)(object)queryHandler).Stored = () => publishHandler.Published;
+            using var import = new DocumentImport(CreateConfiguration(publishHandler, queryHandler, new RegisteredDataHandler()));
+            var entries = EntriesDocument.Replace("Type=\"A\">", "Type=\"A\" EntryStatus=\"CF\">")
+                                         .Replace("</Coaches>", "</Coaches><Composition><Athlete Code=\"A1\"><Guide GuideID=\"G1\" Order=\"1\" /></Athlete></Composition>");
+
+            var result = import.Import("DT_ENTRIES.xml", Encoding.UTF8.GetBytes(entries));
+
+            Assert.True(result.Success, result.ErrorDescription);
+            Assert.DoesNotContain(publishHandler.Removed.OfType<Rel_Participant_Participant>(), r => r.ParticipantId == "G1");
+            Assert.Equal(ParticipantStatusKind.CONFIRMED, Assert.Single(publishHandler.Published.OfType<Participant>(), p => p.ParticipantId == "A1").Status);
+        }
+
         // Two record codes listed on one event node; each broken record has one world record.
         private const string RecordDocument =
             "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +

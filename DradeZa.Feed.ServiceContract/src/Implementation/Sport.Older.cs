@@ -98,15 +98,15 @@ namespace DradeZa.Feed.ServiceContract.Implementation
         {
             global::Renlarex.Types.Dynamic.DynamicTypeFactory factory = global::Renlarex.Dds.Core.ServiceEnvironment.Instance.Internal.GetTypeFactory(isPublic);
             global::Renlarex.Dds.NativeInterface.TypePlugin.TypeSupportFactory TypeSupportFactory = global::Renlarex.Dds.Core.ServiceEnvironment.Instance.Internal.TypeSupportFactory;
-            // OrganizationId at index 5 is flagged as a key in the wire type, while FromNative and
-            // ToNative handle only SportId on a keys-only pass.
+            // SportId at index 3 is the only key, as FromNative and ToNative handle only SportId on
+            // a keys-only pass.
             global::Renlarex.Types.Dynamic.StructMember[] Members = {
             new global::Renlarex.Types.Dynamic.StructMember("Source", (BaseSourceSupport.Instance.GetDynamicTypeInternal(isPublic)), 0, false, false, false)  , // 0
             new global::Renlarex.Types.Dynamic.StructMember("StfTime", (StfTimeSupport.Instance.GetDynamicTypeInternal(isPublic)), 1, false, false, false)  , // 1
             new global::Renlarex.Types.Dynamic.StructMember("TimeCode", (QuamemexTimeCodeSupport.Instance.GetDynamicTypeInternal(isPublic)), 2, false, false, false)  , // 2
             new global::Renlarex.Types.Dynamic.StructMember("SportId", (factory).CreateString(10), 3, false, true, false)  , // 3
             new global::Renlarex.Types.Dynamic.StructMember("Name", (BaseFormattedNameSupport.Instance.GetDynamicTypeInternal(isPublic)), 4, false, false, false)  , // 4
-            new global::Renlarex.Types.Dynamic.StructMember("OrganizationId", (factory).CreateString(40), 5, false, true, false)  // 5
+            new global::Renlarex.Types.Dynamic.StructMember("OrganizationId", (factory).CreateString(40), 5, false, false, false)  // 5
             };
 
             global::Renlarex.Types.Dynamic.DynamicType dynamic_type = TypeSupportFactory.CreateTypeWithAccessInfo<SportUnmanaged>(

@@ -246,17 +246,25 @@ namespace Renlarex.Dds.NativeInterface.Publication
             WriteParams parameters)
         {
             parameters.ToNative(out var nativeParams);
-            ReturnCode.CheckResult(
-                DDS_DataWriterExt.dispose_w_params_untyped_generalI(
-                    Handle,
-                    IntPtr.Zero,
-                    IntPtr.Zero,
-                    ref nativeParams));
 
-            // Copied back only after CheckResult succeeded, as with writes.
-            if (parameters.ReplaceAuto)
+            try
             {
-                parameters.FromNativeAuto(ref nativeParams);
+                ReturnCode.CheckResult(
+                    DDS_DataWriterExt.dispose_w_params_untyped_generalI(
+                        Handle,
+                        IntPtr.Zero,
+                        IntPtr.Zero,
+                        ref nativeParams));
+
+                // Copied back only after CheckResult succeeded, as with writes.
+                if (parameters.ReplaceAuto)
+                {
+                    parameters.FromNativeAuto(ref nativeParams);
+                }
+            }
+            finally
+            {
+                Generated.DDS_WriteParams_t.finalize(ref nativeParams);
             }
         }
 
@@ -276,20 +284,29 @@ namespace Renlarex.Dds.NativeInterface.Publication
             WriteParams parameters)
         {
             parameters.ToNative(out var nativeParams);
-            var nSample = nativeSampleHandleProvider.GetHandle(sample);
-            DDS_DataWriterExt.register_instance_w_params_untypedI(
-                Handle,
-                nSample.samplePtr,
-                ref nativeParams);
-            nativeSampleHandleProvider.ReleaseHandle(nSample);
-            if (parameters.ReplaceAuto)
-            {
-                parameters.FromNativeAuto(ref nativeParams);
-            }
 
-            // The registered handle is read from the handle field of the params, which the native
-            // call fills in; the call's own return value is not used.
-            return Dds.Core.InstanceHandle.FromNative(ref nativeParams.handle);
+            try
+            {
+                var nSample = nativeSampleHandleProvider.GetHandle(sample);
+                DDS_DataWriterExt.register_instance_w_params_untypedI(
+                    Handle,
+                    nSample.samplePtr,
+                    ref nativeParams);
+                nativeSampleHandleProvider.ReleaseHandle(nSample);
+                if (parameters.ReplaceAuto)
+                {
+                    parameters.FromNativeAuto(ref nativeParams);
+                }
+
+                // The registered handle is read from the handle field of the params, which the
+                // native call fills in; the call's own return value is not used. It is copied out
+                // before the params are finalized.
+                return Dds.Core.InstanceHandle.FromNative(ref nativeParams.handle);
+            }
+            finally
+            {
+                Generated.DDS_WriteParams_t.finalize(ref nativeParams);
+            }
         }
 
         internal void WaitForAsynchronousPublishing(
@@ -377,12 +394,20 @@ namespace Renlarex.Dds.NativeInterface.Publication
         internal void UnregisterInstance(WriteParams parameters)
         {
             parameters.ToNative(out var nativeParams);
-            ReturnCode.CheckResult(
-                DDS_DataWriterExt.unregister_instance_w_params_untyped_generalI(
-                    Handle,
-                    IntPtr.Zero,
-                    IntPtr.Zero,
-                    ref nativeParams));
+
+            try
+            {
+                ReturnCode.CheckResult(
+                    DDS_DataWriterExt.unregister_instance_w_params_untyped_generalI(
+                        Handle,
+                        IntPtr.Zero,
+                        IntPtr.Zero,
+                        ref nativeParams));
+            }
+            finally
+            {
+                Generated.DDS_WriteParams_t.finalize(ref nativeParams);
+            }
         }
 
         internal InstanceHandle LookupInstance(object keyHolder)

@@ -495,6 +495,7 @@ namespace DradeZa.CpUtility
                 catch (Exception e)
                 {
                     OnErrorReceived(string.Format("Loading of section {0} failed", prop.Name), e);
+                    throw;
                 }
             }
 
@@ -508,7 +509,8 @@ namespace DradeZa.CpUtility
 
         private void OnErrorReceived(string errormessage, Exception exception)
         {
-            // Without a subscriber, errors reported here are silently dropped.
+            // Without a subscriber, nothing is told here; Deserialize still throws the error and
+            // CanDeserialize returns false.
             ExceptionInformation?.Invoke(errormessage, exception);
         }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using CPDocument.Next;
@@ -129,6 +130,18 @@ namespace Programs.Tests
             Assert.Throws<CpSectionNotFoundException>(() => document["items"]);
             Assert.Null(document.GetSection("items"));
             Assert.Same(document["Items"], document.GetSection("items", true));
+        }
+
+        public class CpRow { public string Name { get; set; } public string Points { get; set; } }
+        public class CpRows { public List<CpRow> Rows { get; set; } }
+
+        /// <summary>The CP serializer of the print part reports a section missing a column to its caller.</summary>
+        [Fact]
+        public void CpSerializer_SectionMissingAColumn_Throws()
+        {
+            using var stream = new MemoryStream(Encoding.UTF8.GetBytes("[DEFINITION]\nRows=Name\n\n[Rows]\nAnna\n"));
+
+            Assert.Throws<DradeZa.CpUtility.ValidationException>(() => new DradeZa.CpUtility.CpSerializer<CpRows>().Deserialize(stream, Encoding.UTF8));
         }
     }
 }

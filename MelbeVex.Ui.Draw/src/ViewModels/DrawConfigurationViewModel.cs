@@ -51,6 +51,10 @@ namespace MelbeVex.Ui.Draw.ViewModels
 
             // Ticking or unticking a function counts as an edit, just like changing a property.
             Functions.DirtyChanged += (sender, args) => { HandleEnableEditMode(); };
+            // So does changing a custom official's function, name or nation.
+            Official1.PropertyChanged += (sender, args) => { HandleEnableEditMode(); };
+            Official2.PropertyChanged += (sender, args) => { HandleEnableEditMode(); };
+            Official3.PropertyChanged += (sender, args) => { HandleEnableEditMode(); };
 
             EnableEditMode = new DelegateCommand(HandleEnableEditMode);
             OpenPathCommand = new DelegateCommand<DrawImageType>(OnOpenFileDialog);

@@ -318,7 +318,16 @@ namespace MelbeVex.Ui.People.ViewModels.Couples
                     importInformation = importInformation ?? ImportInformation.None;
                     StatusBarHelper.ShowStatus("Importing Couples...", StatusBarDuration.Keep, ProgressBarAppearance.Indeterminate);
 
-                    var xml = File.ReadAllText(openFileDialog.FileName);
+                    string xml;
+                    try
+                    {
+                        xml = File.ReadAllText(openFileDialog.FileName);
+                    }
+                    catch (Exception ex)
+                    {
+                        StatusBarHelper.ShowStatus($"Import failed: {ex.Message}", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
+                        return;
+                    }
                     // The continuation runs on the UI context so the status bar update happens on
                     // the UI thread; the reload below runs whether the import succeeded or failed.
                     await _teamHub.Invoke<Response>("ImportFromXml", new ImportFromXmlRequest { ImportXml = xml, ImportInformation = importInformation.Value })

@@ -359,8 +359,17 @@ namespace MelbeVex.Ui.People.ViewModels.People
         }
         private async void ImportPeople(ImportInformation? importInformation)
         {
-            if (GetFileInformation(out var file))
+            string file;
+            try
+            {
+                if (GetFileInformation(out file))
+                    return;
+            }
+            catch (Exception ex)
+            {
+                StatusBarHelper.ShowStatus($"Import failed: {ex.Message}", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
                 return;
+            }
             // A null argument from the command is treated as an athletes import.
             importInformation = importInformation ?? ImportInformation.PersonCompetitor;
             StatusBarHelper.ShowStatus("Importing People...");

@@ -265,7 +265,16 @@ namespace MelbeVex.Ui.People.ViewModels.SynchronizedTeams
                         importInformation = ImportInformation.Complete;
                     }
                     StatusBarHelper.ShowStatus("Importing Synchronized Teams...", StatusBarDuration.Keep, ProgressBarAppearance.Indeterminate);
-                    var fileContent = File.ReadAllText(openFileDialog.FileName);
+                    string fileContent;
+                    try
+                    {
+                        fileContent = File.ReadAllText(openFileDialog.FileName);
+                    }
+                    catch (Exception ex)
+                    {
+                        StatusBarHelper.ShowStatus($"Import failed: {ex.Message}", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
+                        return;
+                    }
                     // The continuation handles cancel and failure itself, so the await does not
                     // throw and the reload always runs.
                     await _synchronizedTeamHub.Invoke<Response>("ImportFromXml",

@@ -37,8 +37,8 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
 
             DifficultyCombination = new DirtyObservableCollection<DifficultyCombinationWrapper>();
 
-            // A null DifficultyCombinations list leaves the wrapper collection empty, and
-            // SyncItems then never writes edits back to the DTO.
+            // A null DifficultyCombinations list leaves the wrapper collection empty; SyncItems
+            // creates the DTO's list on the first edit.
             if (_item.DifficultyCombinations != null)
             {
                 DifficultyCombination.AddRange(_item.DifficultyCombinations.Select(_difficultyCombinationWrapperFactory.Create));
@@ -339,13 +339,14 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
 
         /// <summary>
         /// Rebuilds the DTO list from the wrapper collection in its current order after every add,
-        /// remove or move. The same list instance is kept rather than replaced.
+        /// remove or move. The same list instance is kept rather than replaced; a DTO without one
+        /// gets a new list.
         /// </summary>
         private void SyncItems()
         {
             if (Item.DifficultyCombinations == null)
             {
-                return;
+                Item.DifficultyCombinations = new List<DifficultyCombinationDto>();
             }
 
             Item.DifficultyCombinations.Clear();

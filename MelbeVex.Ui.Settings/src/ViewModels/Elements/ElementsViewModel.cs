@@ -226,13 +226,13 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
             return result.Elements.FirstOrDefault();
         }
 
-        protected async Task<ElementDto> SaveItemToDatabase()
+        protected async Task<ElementDto> SaveItemToDatabase(ElementWrapper item)
         {
-            var request = new SaveElementRequest {Element = this.SelectedItem.Item};
+            var request = new SaveElementRequest {Element = item.Item};
             var answer = await this._settingsHub.Invoke<SaveElementResponse>("SaveElement", request);
             // The wrapper is refreshed with the saved copy so server-assigned values such as the
             // id show in the grid.
-            this.SelectedItem.Reinitialize(answer.Saved);
+            item.Reinitialize(answer.Saved);
 
             return answer.Saved;
         }
@@ -563,14 +563,18 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
         {
             try
             {
-                await this.SaveItemToDatabase();
+                // The server saves one element a call, so every edited row is sent in turn.
+                foreach (var item in this.Items.Where(i => i.IsDirty).ToList())
+                {
+                    await this.SaveItemToDatabase(item);
+                }
                 this.Items.ResetDirty();
                 // The checksum is refreshed after the save so the header matches the stored data.
                 await this.GetElementChecksum();
             }
             catch (Exception e)
             {
-                // A failed save, or a save with no item selected, leaves the edits dirty.
+                // A failed save leaves the rows not yet saved dirty.
                 this.PrismMessageBox.ShowUserNotification(Infrastructure.Properties.Properties.Error, e.Message);
             }
         }

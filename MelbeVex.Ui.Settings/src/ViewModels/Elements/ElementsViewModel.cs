@@ -474,22 +474,39 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
             }
 
             this.StatusBarHelper.ShowStatus("Importing...", StatusBarDuration.Keep, ProgressBarAppearance.Indeterminate);
-            var pdf = File.ReadAllBytes(this.OpenFileDialogService.File.GetFullName());
+            byte[] pdf;
+            try
+            {
+                pdf = File.ReadAllBytes(this.OpenFileDialogService.File.GetFullName());
+            }
+            catch (Exception e)
+            {
+                this.StatusBarHelper.ShowStatus("Import Error.", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
+                this.PrismMessageBox.ShowUserNotification(Infrastructure.Properties.Properties.Error, e.Message);
+                return;
+            }
 
             // The PDF is sent over plain HTTP rather than the hub; the status and reload wait for
-            // the upload to finish.
+            // the upload to finish, and a failed or timed-out upload is reported here.
             var task = SendViaHttpPost(pdf);
 
             await task.ContinueWith(
                 oldTask =>
                 {
-                    this.StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
+                    if (oldTask.Status == TaskStatus.RanToCompletion)
+                    {
+                        this.StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
 
-                    this.PrismMessageBox.ShowUserNotification(Properties.Resources.Information, Properties.Resources.UploadedPdf);
+                        this.PrismMessageBox.ShowUserNotification(Properties.Resources.Information, Properties.Resources.UploadedPdf);
+                    }
+                    else
+                    {
+                        this.StatusBarHelper.ShowStatus("Import Error.", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
+                        this.PrismMessageBox.ShowUserNotification(Infrastructure.Properties.Properties.Error,
+                            oldTask.Exception?.GetBaseException().Message ?? "The upload timed out.");
+                    }
                     this.ReloadElements();
                 }, TaskScheduler.FromCurrentSynchronizationContext());
-
-            await task;
         }
 
         private async void ImportXml()
@@ -502,9 +519,20 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
 
             this.StatusBarHelper.ShowStatus("Importing...", StatusBarDuration.Keep, ProgressBarAppearance.Indeterminate);
 
-            var xmlAsString = File.ReadAllText(this.OpenFileDialogService.File.GetFullName());
-            var request = new ImportFromXmlRequest { ImportXml = xmlAsString };
-            var result = await this._settingsHub.Invoke<ImportScaleOfValuesResponse>("ImportScaleOfValuesFromXml", request);
+            ImportScaleOfValuesResponse result;
+            try
+            {
+                var xmlAsString = File.ReadAllText(this.OpenFileDialogService.File.GetFullName());
+                var request = new ImportFromXmlRequest { ImportXml = xmlAsString };
+                result = await this._settingsHub.Invoke<ImportScaleOfValuesResponse>("ImportScaleOfValuesFromXml", request);
+            }
+            catch (Exception e)
+            {
+                // An unreadable file or a failed hub call is shown here instead of escaping.
+                this.StatusBarHelper.ShowStatus("Import Error.", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
+                this.PrismMessageBox.ShowUserNotification(Infrastructure.Properties.Properties.Error, e.Message);
+                return;
+            }
 
             // The import counts are shown in both cases, since an import with errors may still
             // have added or updated elements.
@@ -600,6 +628,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
 
                 var byteArrayContent = new ByteArrayContent(file);
                 var response = await client.PostAsync("pdf/upload", byteArrayContent);
+                response.EnsureSuccessStatusCode();
                 var result = response.Content.ReadAsStringAsync().Result;
 
                 this.PrismMessageBox.ShowUserNotification(Properties.Resources.Information,

@@ -204,7 +204,14 @@ namespace MelbeVex.Ui.RunSegment.ViewModels
                 GetSegmentOfficialsResponse segmentResponse = task.Result;
                 lock (_judgesLock) PrepareJudgePanel(segmentResponse);
                 lock (_segmentOfficialsLock) PrepareTechnicalPanel(segmentResponse);
-            }, token).ContinueWith(task => { _cancellationTokenSource?.Dispose(); }, token);
+            }, token).ContinueWith(task =>
+            {
+                _cancellationTokenSource?.Dispose();
+                // A failed hub call leaves the lists empty or partial, so the user is told.
+                if (task.IsFaulted)
+                    System.Windows.Application.Current.Dispatcher.BeginInvoke(new System.Action(() =>
+                        MessageBox.ShowUserNotification(Infrastructure.Properties.Properties.Error, task.Exception.GetBaseException().Message)));
+            }, token, TaskContinuationOptions.LazyCancellation, TaskScheduler.Current);
         }
 
         /// <summary>

@@ -257,8 +257,18 @@ namespace MelbeVex.Ui.Settings.ViewModels.Club
 
                     // The whole file is read on the UI thread and sent as a single string. The
                     // server does the parsing.
-                    var fileContent = File.ReadAllText(xml);
-                    var importResponse = await _clubHub.Invoke<Response>("ImportClubs", new ImportClubsRequest{ImportXml = fileContent});
+                    Response importResponse;
+                    try
+                    {
+                        var fileContent = File.ReadAllText(xml);
+                        importResponse = await _clubHub.Invoke<Response>("ImportClubs", new ImportClubsRequest{ImportXml = fileContent});
+                    }
+                    catch (Exception e)
+                    {
+                        // An unreadable file or a failed hub call is shown like an import error.
+                        PrismMessageBox.ShowUserNotification(Properties.Error, e.Message);
+                        break;
+                    }
                     if (importResponse.HasErrors)
                     {
                         PrismMessageBox.ShowUserNotification(Properties.Error, importResponse.ErrorMessage);

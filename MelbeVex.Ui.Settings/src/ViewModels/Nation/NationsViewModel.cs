@@ -333,15 +333,24 @@ namespace MelbeVex.Ui.Settings.ViewModels.Nation
                 case System.Windows.Forms.DialogResult.Yes:
                     StatusBarHelper.ShowStatus(Properties.ImportingNations, StatusBarDuration.Keep, ProgressBarAppearance.Visible);
                 
-                    // The whole file is sent as text; the server does the parsing.
-                    var xmlData = File.ReadAllText(openFileDialog.FileName);
-
-                    var importRequest = new ImportFromXmlRequest()
+                    try
                     {
-                        ImportXml = xmlData
-                    };
+                        // The whole file is sent as text; the server does the parsing.
+                        var xmlData = File.ReadAllText(openFileDialog.FileName);
 
-                    await _settingsHub.Invoke<Response>("ImportFromMasterData", importRequest);
+                        var importRequest = new ImportFromXmlRequest()
+                        {
+                            ImportXml = xmlData
+                        };
+
+                        await _settingsHub.Invoke<Response>("ImportFromMasterData", importRequest);
+                    }
+                    catch (Exception e)
+                    {
+                        StatusBarHelper.ShowStatus("Import failed: " + e.Message, StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
+                        PrismMessageBox.ShowUserNotification(Properties.Error, e.Message);
+                        break;
+                    }
 
                     StatusBarHelper.ShowStatus(Properties.ImportDone, StatusBarDuration.Deferred, ProgressBarAppearance.Visible);
                     ReloadNations();

@@ -37,7 +37,17 @@ namespace MelbeVex.Ui.Settings.ViewModels.OutputGroups
                 return;
             }
 
-            var groups = JsonConvert.DeserializeObject<List<OutputGroupDto>> (File.ReadAllText (dialog.FileName));
+            List<OutputGroupDto> groups;
+            try
+            {
+                groups = JsonConvert.DeserializeObject<List<OutputGroupDto>> (File.ReadAllText (dialog.FileName));
+            }
+            catch (System.Exception e)
+            {
+                // An unreadable file or one that is not an output groups list.
+                PrismMessageBox.ShowUserNotification (MelbeVex.Ui.Infrastructure.Properties.Properties.Error, e.Message);
+                return;
+            }
             if (groups == null)
             {
                 return;

@@ -269,12 +269,21 @@ namespace MelbeVex.Ui.Draw.ViewModels
         /// Applying the loaded values runs every setter, and each setter switches edit mode on. The
         /// call to HandleDisableEditMode must come after SetValues so the screen ends up clean
         /// after loading or resetting. The method is async void, so callers continue at the first
-        /// await and never see a failure.
+        /// await; a failed load keeps the current values.
         /// </summary>
         private async void LoadSettings()
         {
             var drawSettingsRequest = new DrawSettingsRequest();
-            var drawSettingsResponse = await _settingsHub.Invoke<DrawSettingsResponse>("GetDrawSettings", drawSettingsRequest);
+            DrawSettingsResponse drawSettingsResponse;
+            try
+            {
+                drawSettingsResponse = await _settingsHub.Invoke<DrawSettingsResponse>("GetDrawSettings", drawSettingsRequest);
+            }
+            catch
+            {
+                // The hub could not be reached; the screen keeps what it shows.
+                return;
+            }
 
             SetValues(drawSettingsResponse);
 
@@ -332,7 +341,16 @@ namespace MelbeVex.Ui.Draw.ViewModels
                 ShowCustomOfficialsFirst = ShowCustomOfficialsFirst
             };
 
-            await _settingsHub.Invoke<DrawSettingsResponse>("SaveDrawSettings", drawUpdatedSettingsRequest);
+            try
+            {
+                await _settingsHub.Invoke<DrawSettingsResponse>("SaveDrawSettings", drawUpdatedSettingsRequest);
+            }
+            catch
+            {
+                // Not saved: edit mode comes back on, so the edits can be saved again.
+                HandleEnableEditMode();
+                return;
+            }
 
             EventAggregator.GetEvent<DrawSettingsSavedEvent>().Publish(true);
         }

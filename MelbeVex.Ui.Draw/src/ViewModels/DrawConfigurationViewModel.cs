@@ -51,6 +51,10 @@ namespace MelbeVex.Ui.Draw.ViewModels
 
             // Ticking or unticking a function counts as an edit, just like changing a property.
             Functions.DirtyChanged += (sender, args) => { HandleEnableEditMode(); };
+            // So does changing a custom official's function, name or nation.
+            Official1.PropertyChanged += (sender, args) => { HandleEnableEditMode(); };
+            Official2.PropertyChanged += (sender, args) => { HandleEnableEditMode(); };
+            Official3.PropertyChanged += (sender, args) => { HandleEnableEditMode(); };
 
             EnableEditMode = new DelegateCommand(HandleEnableEditMode);
             OpenPathCommand = new DelegateCommand<DrawImageType>(OnOpenFileDialog);
@@ -265,12 +269,21 @@ namespace MelbeVex.Ui.Draw.ViewModels
         /// Applying the loaded values runs every setter, and each setter switches edit mode on. The
         /// call to HandleDisableEditMode must come after SetValues so the screen ends up clean
         /// after loading or resetting. The method is async void, so callers continue at the first
-        /// await and never see a failure.
+        /// await; a failed load keeps the current values.
         /// </summary>
         private async void LoadSettings()
         {
             var drawSettingsRequest = new DrawSettingsRequest();
-            var drawSettingsResponse = await _settingsHub.Invoke<DrawSettingsResponse>("GetDrawSettings", drawSettingsRequest);
+            DrawSettingsResponse drawSettingsResponse;
+            try
+            {
+                drawSettingsResponse = await _settingsHub.Invoke<DrawSettingsResponse>("GetDrawSettings", drawSettingsRequest);
+            }
+            catch
+            {
+                // The hub could not be reached; the screen keeps what it shows.
+                return;
+            }
 
             SetValues(drawSettingsResponse);
 
@@ -328,7 +341,16 @@ namespace MelbeVex.Ui.Draw.ViewModels
                 ShowCustomOfficialsFirst = ShowCustomOfficialsFirst
             };
 
-            await _settingsHub.Invoke<DrawSettingsResponse>("SaveDrawSettings", drawUpdatedSettingsRequest);
+            try
+            {
+                await _settingsHub.Invoke<DrawSettingsResponse>("SaveDrawSettings", drawUpdatedSettingsRequest);
+            }
+            catch
+            {
+                // Not saved: edit mode comes back on, so the edits can be saved again.
+                HandleEnableEditMode();
+                return;
+            }
 
             EventAggregator.GetEvent<DrawSettingsSavedEvent>().Publish(true);
         }

@@ -226,13 +226,13 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
             return result.Elements.FirstOrDefault();
         }
 
-        protected async Task<ElementDto> SaveItemToDatabase()
+        protected async Task<ElementDto> SaveItemToDatabase(ElementWrapper item)
         {
-            var request = new SaveElementRequest {Element = this.SelectedItem.Item};
+            var request = new SaveElementRequest {Element = item.Item};
             var answer = await this._settingsHub.Invoke<SaveElementResponse>("SaveElement", request);
             // The wrapper is refreshed with the saved copy so server-assigned values such as the
             // id show in the grid.
-            this.SelectedItem.Reinitialize(answer.Saved);
+            item.Reinitialize(answer.Saved);
 
             return answer.Saved;
         }
@@ -474,22 +474,39 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
             }
 
             this.StatusBarHelper.ShowStatus("Importing...", StatusBarDuration.Keep, ProgressBarAppearance.Indeterminate);
-            var pdf = File.ReadAllBytes(this.OpenFileDialogService.File.GetFullName());
+            byte[] pdf;
+            try
+            {
+                pdf = File.ReadAllBytes(this.OpenFileDialogService.File.GetFullName());
+            }
+            catch (Exception e)
+            {
+                this.StatusBarHelper.ShowStatus("Import Error.", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
+                this.PrismMessageBox.ShowUserNotification(Infrastructure.Properties.Properties.Error, e.Message);
+                return;
+            }
 
             // The PDF is sent over plain HTTP rather than the hub; the status and reload wait for
-            // the upload to finish.
+            // the upload to finish, and a failed or timed-out upload is reported here.
             var task = SendViaHttpPost(pdf);
 
             await task.ContinueWith(
                 oldTask =>
                 {
-                    this.StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
+                    if (oldTask.Status == TaskStatus.RanToCompletion)
+                    {
+                        this.StatusBarHelper.ShowStatus("Import done.", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
 
-                    this.PrismMessageBox.ShowUserNotification(Properties.Resources.Information, Properties.Resources.UploadedPdf);
+                        this.PrismMessageBox.ShowUserNotification(Properties.Resources.Information, Properties.Resources.UploadedPdf);
+                    }
+                    else
+                    {
+                        this.StatusBarHelper.ShowStatus("Import Error.", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
+                        this.PrismMessageBox.ShowUserNotification(Infrastructure.Properties.Properties.Error,
+                            oldTask.Exception?.GetBaseException().Message ?? "The upload timed out.");
+                    }
                     this.ReloadElements();
                 }, TaskScheduler.FromCurrentSynchronizationContext());
-
-            await task;
         }
 
         private async void ImportXml()
@@ -502,9 +519,20 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
 
             this.StatusBarHelper.ShowStatus("Importing...", StatusBarDuration.Keep, ProgressBarAppearance.Indeterminate);
 
-            var xmlAsString = File.ReadAllText(this.OpenFileDialogService.File.GetFullName());
-            var request = new ImportFromXmlRequest { ImportXml = xmlAsString };
-            var result = await this._settingsHub.Invoke<ImportScaleOfValuesResponse>("ImportScaleOfValuesFromXml", request);
+            ImportScaleOfValuesResponse result;
+            try
+            {
+                var xmlAsString = File.ReadAllText(this.OpenFileDialogService.File.GetFullName());
+                var request = new ImportFromXmlRequest { ImportXml = xmlAsString };
+                result = await this._settingsHub.Invoke<ImportScaleOfValuesResponse>("ImportScaleOfValuesFromXml", request);
+            }
+            catch (Exception e)
+            {
+                // An unreadable file or a failed hub call is shown here instead of escaping.
+                this.StatusBarHelper.ShowStatus("Import Error.", StatusBarDuration.Deferred, ProgressBarAppearance.Hidden);
+                this.PrismMessageBox.ShowUserNotification(Infrastructure.Properties.Properties.Error, e.Message);
+                return;
+            }
 
             // The import counts are shown in both cases, since an import with errors may still
             // have added or updated elements.
@@ -563,14 +591,18 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
         {
             try
             {
-                await this.SaveItemToDatabase();
+                // The server saves one element a call, so every edited row is sent in turn.
+                foreach (var item in this.Items.Where(i => i.IsDirty).ToList())
+                {
+                    await this.SaveItemToDatabase(item);
+                }
                 this.Items.ResetDirty();
                 // The checksum is refreshed after the save so the header matches the stored data.
                 await this.GetElementChecksum();
             }
             catch (Exception e)
             {
-                // A failed save, or a save with no item selected, leaves the edits dirty.
+                // A failed save leaves the rows not yet saved dirty.
                 this.PrismMessageBox.ShowUserNotification(Infrastructure.Properties.Properties.Error, e.Message);
             }
         }
@@ -596,6 +628,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
 
                 var byteArrayContent = new ByteArrayContent(file);
                 var response = await client.PostAsync("pdf/upload", byteArrayContent);
+                response.EnsureSuccessStatusCode();
                 var result = response.Content.ReadAsStringAsync().Result;
 
                 this.PrismMessageBox.ShowUserNotification(Properties.Resources.Information,

@@ -164,11 +164,13 @@ namespace MelbeVex.RunSegment.LiveHandling;
 			    // The entry counts as empty once its last internal id is gone, even for default
 			    // connections.
 			    var connectionEmpty = connInfo.InternalIds.Count <= 0;
+				// Only an entry left with no internal id is marked for removal; one that keeps
+				// other internal ids stays listed, as it stays in the server list.
 				if ( connectionEmpty )
 				{
 				    connInfo.Connected = false;
+				    SetRemoveConnection( connInfo );
 				}
-				SetRemoveConnection( connInfo );
 
 			    // The snapshot is taken before removal so clients still get this connection's
 			    // final state with its Remove flag.

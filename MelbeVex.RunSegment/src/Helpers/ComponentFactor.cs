@@ -26,12 +26,13 @@ namespace MelbeVex.RunSegment.Helpers
 
             Category category = segment.ParentCategory;
 
-            // A null category makes this lifted comparison false, so it falls to the newer rule
-            // set, where the null Type reaches the default and yields the neutral factor. Ordering
+            // A null category, event or setting makes this lifted comparison false, so it falls to
+            // the newer rule set, as the rules take the newest season then; a null category's Type
+            // reaches the default and yields the neutral factor. Ordering
             // matters: every season at or before S80182019 uses the older rules and every later
             // season uses the 2223 methods, so an added season is placed by its position in the
             // enum.
-            if (category?.ParentEvent.CompetitionSetting.Season <= Season.Season1819)
+            if (category?.ParentEvent?.CompetitionSetting?.Season <= Season.Season1819)
             {
                 switch (category.Type)
                 {

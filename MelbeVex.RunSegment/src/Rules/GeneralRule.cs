@@ -113,9 +113,8 @@ namespace MelbeVex.RunSegment.Rules
         {
             var category = this._segment.ParentCategory;
 
-            // Unlike the constructor, this dereferences the category, event and setting chain
-            // without null checks.
-            if (_segment.ParentCategory.ParentEvent.CompetitionSetting.Season < Season.Season2223)
+            // As in the constructor, a missing category, event or setting takes the newest season.
+            if ((_segment.ParentCategory?.ParentEvent?.CompetitionSetting?.Season ?? Enum.GetValues<Season>().Max()) < Season.Season2223)
             {
                 switch (skatingComponent)
                 {
@@ -161,7 +160,7 @@ namespace MelbeVex.RunSegment.Rules
         /// </summary>
         public virtual IDictionary<SkatingComponent, SegmentSkatingComponentRule> GetSkatingComponentRules()
         {
-            var estimatedSeason = _segment.ParentCategory.ParentEvent.CompetitionSetting.Season;
+            var estimatedSeason = _segment.ParentCategory?.ParentEvent?.CompetitionSetting?.Season ?? Enum.GetValues<Season>().Max();
             // The same factor applies to every weighted component; only which components carry it
             // changes with the season.
             var factor = ComponentFactor.GetComponentFactor(_segment);
@@ -195,7 +194,7 @@ namespace MelbeVex.RunSegment.Rules
         {
             var category = this._segment.ParentCategory;
 
-            if (_segment.ParentCategory.ParentEvent.CompetitionSetting.Season < Season.Season2223)
+            if ((_segment.ParentCategory?.ParentEvent?.CompetitionSetting?.Season ?? Enum.GetValues<Season>().Max()) < Season.Season2223)
             {
                 switch (skatingComponent)
                 {

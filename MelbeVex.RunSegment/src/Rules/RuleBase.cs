@@ -36,7 +36,7 @@ namespace MelbeVex.RunSegment.Rules
                 return 0;
             }
 
-            var competitionType = ev.CompetitionSetting.CompetitionType;
+            var competitionType = ev.CompetitionSetting?.CompetitionType;
             var judgingNumberOfLists = competitionType == CompetitionType.InternationalJudgingSystem
                                        || competitionType == CompetitionType.JudgeTraining
                                        || competitionType == CompetitionType.CompetitionPreview

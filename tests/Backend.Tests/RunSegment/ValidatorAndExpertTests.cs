@@ -57,6 +57,20 @@ public class ValidatorAndExpertTests
         Assert.Equal("Senior Men Free Skating (ISU)", await VerificationNameAsync(segmentId));
     }
 
+    /// <summary>A segment of a competition with no setting takes the newest season for its components, as its rule's timings do.</summary>
+    [Fact]
+    public void A_rule_without_a_competition_setting_takes_the_newest_seasons_components()
+    {
+        var segment = new MelbeVex.Infrastructure.DomainModel.Competition.Segment
+        {
+            ParentCategory = new MelbeVex.Infrastructure.DomainModel.Competition.Category { ParentEvent = new MelbeVex.Infrastructure.DomainModel.Competition.CompetitionEvent { CompetitionSetting = null } }
+        };
+        var rule = new MelbeVex.RunSegment.Rules.DefaultRule(segment) { ComponentFactor = new MelbeVex.RunSegment.Helpers.ComponentFactor() };
+
+        Assert.Equal(["Composition", "Presentation", "Skating Skills"], rule.GetSkatingComponentRules().Values.Where(component => component.Factor > 0).Select(component => component.Name));
+        Assert.Equal(0, rule.GetNumberQualified());
+    }
+
     /// <summary>
     /// A custom validation set is checked against the rule definition schema before it is stored;
     /// a segment set to it takes its rule from the stored set.

@@ -17,13 +17,16 @@ namespace MelbeVex.Odf.Versioning
         public ISerializer Serializer { get; set; }
 
         /// <summary>
-        /// Reads the last version for this document type from the cache, falls back to the database
-        /// on a miss, and stores the next number. With a cached 4, the message is stamped 5 and 5
-        /// goes back into the cache.
+        /// Reads the last version for this document type and competition setting from the cache,
+        /// falls back to the database on a miss, and stores the next number. With a cached 4, the
+        /// message is stamped 5 and 5 goes back into the cache.
         /// </summary>
         public OdfMessageCompetition AddVersionNumber(ISession session, bodyType message, CompetitionSetting competitionSettings)
         {
-            int number = RunSegmentCache.GetOdfVersionNumber(message.DocumentType.ToString());
+            // The cache keys by document type and competition setting, so each setting keeps its
+            // own number.
+            var cacheKey = message.DocumentType + "|" + competitionSettings.Id;
+            int number = RunSegmentCache.GetOdfVersionNumber(cacheKey);
             
             // A return of -1 is taken as no cached value; then the stored maximum is used, so a
             // fresh run continues from earlier messages.
@@ -43,7 +46,7 @@ namespace MelbeVex.Odf.Versioning
 
             // The cache is updated only once serialization has succeeded, so a throw leaves the
             // old number cached.
-            RunSegmentCache.SetOdfVersionNumber(message.DocumentType.ToString(), number);
+            RunSegmentCache.SetOdfVersionNumber(cacheKey, number);
             
             return odfMessageCompetition;
         }

@@ -132,6 +132,23 @@ public class OdfTests
     }
 
     [Fact]
+    public async Task The_participant_message_of_a_second_competition_starts_its_own_version_sequence()
+    {
+        await using var backend = await BackendProcess.StartAsync();
+        var client = backend.CreateClient();
+        var first = await SaveCompetitionAsync(client, "First Cup");
+        var second = await SaveCompetitionAsync(client, "Second Cup");
+        var odf = await BackendProcess.ConnectedAsync(client.GetOdfHub());
+
+        await CreateParticipantMessageAsync(odf, first.Id);
+        await CreateParticipantMessageAsync(odf, second.Id);
+
+        var export = await BackendProcess.ConnectedAsync(client.GetOdfExportHub());
+        var stored = await export.Invoke<OdfExportXmlResponse>("ExportAllCompetitionOdfMessages", new OdfExportCompetitionXmlRequest { CompetitionId = new Identifier { Id = second.Id } });
+        Assert.Equal(1, Assert.Single(stored.OdfXmls).Version);
+    }
+
+    [Fact]
     public async Task Segment_and_category_messages_go_out_as_the_document_types_their_screens_mean()
     {
         using var receiver = new Receiver();

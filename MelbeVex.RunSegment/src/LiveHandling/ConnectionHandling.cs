@@ -202,8 +202,13 @@ namespace MelbeVex.RunSegment.LiveHandling;
 
 		public void UpdateAllConnectionStatus()
 		{
-			// Sends the live list without the lock or a snapshot, unlike the other senders.
-			SendAllConnectionUpdates( _connections );
+		    IList<ConnectionResponse> connections;
+			lock ( _connections )
+			{
+			    connections = _connections.ToArray();
+			}
+
+			SendAllConnectionUpdates( connections );
 		}
 
 		public void UpdateConnectionState( string connectionId, bool connected )

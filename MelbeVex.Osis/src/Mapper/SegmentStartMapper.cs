@@ -219,7 +219,7 @@ namespace MelbeVex.Osis.Mapper
                 var accreditationId = osisTeamMember.AccreditationId;
 
                 foreach (var member in team.Members.Values)
-                    if (member.Competitor.GetAccreditation(entry.Category.ParentEvent)?.AccreditationId == accreditationId)
+                    if (accreditationId != null && member.Competitor.GetAccreditation(entry.Category.ParentEvent)?.AccreditationId == accreditationId)
                     {
                         member.OsisId = osisTeamMember.Id;
                         member.Status = osisTeamMember.Status.GetEntryStatus();
@@ -237,7 +237,7 @@ namespace MelbeVex.Osis.Mapper
                 var accreditationId = osisParticipant.AccreditationId;
 
                 foreach (var entry in categoryEntries)
-                    if (entry.Competitor.GetAccreditation(entry.Category.ParentEvent)?.AccreditationId == accreditationId)
+                    if (accreditationId != null && entry.Competitor.GetAccreditation(entry.Category.ParentEvent)?.AccreditationId == accreditationId)
                     {
                         entry.OsisId = osisParticipant.Id;
 
@@ -253,11 +253,11 @@ namespace MelbeVex.Osis.Mapper
             foreach (var osisTeam in teamList)
             {
                 // Team accreditation comes from the optional extended block. When that block is
-                // absent, this matches only entries whose accreditation id is null.
+                // absent, the team matches no entry.
                 var accreditationId = osisTeam.Extended?.AccreditationId;
 
                 foreach (var entry in categoryEntriesTeam)
-                    if (entry.Competitor.GetAccreditation(entry.Category.ParentEvent)?.AccreditationId == accreditationId)
+                    if (accreditationId != null && entry.Competitor.GetAccreditation(entry.Category.ParentEvent)?.AccreditationId == accreditationId)
                     {
                         entry.OsisId = osisTeam.Id;
                         SetOsisIdAndStatusForTeamMembers(entry, osisTeam.TeamMembers);

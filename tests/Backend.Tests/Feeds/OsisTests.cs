@@ -97,4 +97,35 @@ public class OsisTests
         }
         Assert.Equal("1:2", stored);
     }
+
+    /// <summary>
+    /// At a segment start of a team event, a feed team without its registration block (Team_Pct)
+    /// gives its id to no entry; the team with one gives its id to the stored team of that number.
+    /// </summary>
+    [Fact]
+    public async Task With_the_licence_a_feed_team_without_registration_gives_its_id_to_no_entry()
+    {
+        using var server = new FramedTcpServer();
+        await using var backend = await BackendProcess.StartAsync(grant: BackendProcess.Grant(UserMode.NotAllowed, PermissionForFeature.Osis));
+        RunSegmentTests.SeedShortProgram(backend);
+        BackendProcess.MariaDb($"USE `{backend.DatabaseName}`; " + """
+            UPDATE Competition SET IsTeamCompetition = 1; UPDATE Segment SET OsisId = '31';
+            INSERT INTO Competitor (Id) VALUES (900453); INSERT INTO Team (Competitor_Id_Pk, Name) VALUES (900453, 'Team North');
+            INSERT INTO AccreditationTeam (Team_Id, CompetitionSetting_Id, AccreditationId) VALUES (900453, 900101, 'R7');
+            INSERT INTO Entry (Id, Category_Id, Competitor_Id, SortOrder, Status) VALUES (900463, 900201, 900453, 3, 0);
+            """);
+        await SaveAddressAsync(backend.CreateClient(), server);
+        for (var i = 0; i < 100 && server.ConnectionCount == 0; i++)
+            await Task.Delay(100);
+
+        server.Push("""<Isu_Osis><Segment_Start Segment_ID="31"><Event><Team_List><Team ID="T1"><Team_Pct RegNum="R7" /><TeamMember_List /></Team><Team ID="T2"><TeamMember_List /></Team></Team_List></Event></Segment_Start></Isu_Osis>""");
+
+        var stored = "";
+        for (var i = 0; i < 100 && !stored.Contains("T1"); i++)
+        {
+            await Task.Delay(200);
+            stored = BackendProcess.MariaDb($"SELECT Id, IFNULL(OsisId, '-') FROM `{backend.DatabaseName}`.Entry ORDER BY Id").Trim();
+        }
+        Assert.Equal("900461\t-\n900462\t-\n900463\tT1", stored);
+    }
 }

@@ -285,6 +285,14 @@ public class LanrotroPeopleHub : LanrotroBaseHub
                     catch (Exception ex)
                     {
                         await tx.RollbackAsync();
+                        // Drop the failed state from the shared session so later commits do not
+                        // re-flush it, and load the competition setting and the people again into it.
+                        session.Clear();
+                        currentCompetitionSetting = await GetCurrentCompetitionSettingAsync(session);
+                        existingPeople = session.Query<Person>()
+                            .Where(p => personIds.Contains(p.ExternalPersonId))
+                            .ToList()
+                            .ToDictionary(p => p.ExternalPersonId);
                         result.FailureCount++;
                         var personName = !string.IsNullOrEmpty(personDto.FirstName) || !string.IsNullOrEmpty(personDto.LastName)
                             ? $"{personDto.FirstName} {personDto.LastName}".Trim()

@@ -268,6 +268,30 @@ public class LanrotroTests
         Assert.Equal("Berg\tNULL\nDahl\tSHC", Query(backend, "SELECT LastName, Club FROM Person ORDER BY LastName"));
     }
 
+    /// <summary>
+    /// A person the database refuses on a later pull is reported, and the people after it are still
+    /// updated (the failed record is not written again with each of them).
+    /// </summary>
+    [Fact]
+    public async Task A_person_that_fails_to_save_is_reported_and_the_people_after_it_are_still_saved()
+    {
+        await using var server = await StartServerAsync();
+        var people = PEOPLE.TrimEnd().TrimEnd(']') + """,{"PersonId": 5003, "FirstName": "Eva", "LastName": "Falk", "CountryCode": "USA"}]""";
+        server.Serve("/api/competition/people", people);
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+        await hub.Invoke<GetCompetitionResponse>("GetCompetition");
+        await hub.Invoke<GetPeopleResponse>("GetPeople");
+        Query(backend, "ALTER TABLE Person ADD CONSTRAINT Refused CHECK (FirstName <> 'Refused')");
+        server.Serve("/api/competition/people", people.Replace("Anna", "Refused").Replace("Clara", "Carla").Replace("Eva", "Eve"));
+
+        var pulled = await hub.Invoke<GetPeopleResponse>("GetPeople");
+
+        Assert.Contains("Person 'Refused Berg' (ID: 5001) failed", pulled.ErrorMessage);
+        Assert.Equal("Anna\nCarla\nEve", Query(backend, "SELECT FirstName FROM Person ORDER BY ExternalPersonId"));
+    }
+
     /// <summary>The client's Show scores button sends End; showing the skater's scores uploads the segment's results with no hub call.</summary>
     [Fact]
     public async Task Showing_a_skaters_scores_uploads_the_segments_results_by_itself()

@@ -39,9 +39,10 @@ public class LanrotroPeopleHub : LanrotroBaseHub
             httpResponse.EnsureSuccessStatusCode();
 
             var jsonString = await httpResponse.Content.ReadAsStringAsync();
-            // Parse as List<LanrotroPersonDto> to preserve all fields (Club, Nation, etc.)
+            // Parse as List<LanrotroPersonDto> to preserve all fields (Club, Nation, etc.). A body
+            // without a list ("null" or nothing) is a failure, so it deletes no stored person.
             var people = JsonConvert.DeserializeObject<List<LanrotroPersonDto>>(jsonString)
-                ?? new List<LanrotroPersonDto>();
+                ?? throw new InvalidOperationException("The people list is missing from the response.");
 
             // Saving errors are gathered in the save result rather than thrown, so a partial
             // failure still reaches the return below with Success left as set by ApplySaveResult.

@@ -292,6 +292,23 @@ public class LanrotroTests
         Assert.Equal("Anna\nCarla\nEve", Query(backend, "SELECT FirstName FROM Person ORDER BY ExternalPersonId"));
     }
 
+    /// <summary>A people answer without a list (outage) is a failure and deletes no stored person.</summary>
+    [Fact]
+    public async Task A_people_answer_without_a_list_is_a_failure_and_keeps_the_stored_people()
+    {
+        await using var server = await StartServerAsync();
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+        await hub.Invoke<GetPeopleResponse>("GetPeople");
+        server.Serve("/api/competition/people", "null");
+
+        var people = await hub.Invoke<GetPeopleResponse>("GetPeople");
+
+        Assert.False(people.Success);
+        Assert.Equal("2", Query(backend, "SELECT COUNT(*) FROM Person"));
+    }
+
     /// <summary>The client's Show scores button sends End; showing the skater's scores uploads the segment's results with no hub call.</summary>
     [Fact]
     public async Task Showing_a_skaters_scores_uploads_the_segments_results_by_itself()

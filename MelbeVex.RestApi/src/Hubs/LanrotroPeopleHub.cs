@@ -340,12 +340,15 @@ public class LanrotroPeopleHub : LanrotroBaseHub
 
             try
             {
-                await LanrotroImportedRecordCleanup.DeleteImportedPersonAsync(session, stalePerson);
+                await LanrotroImportedRecordCleanup.DeleteImportedPersonAsync(session, await session.GetAsync<Person>(stalePerson.Id));
                 await tx.CommitAsync();
             }
             catch (Exception ex)
             {
                 await tx.RollbackAsync();
+                // Drop the failed delete from the shared session so later commits do not flush it
+                // again; each person is therefore read into the session again before its delete.
+                session.Clear();
                 var personName = $"{stalePerson.FirstName} {stalePerson.LastName}".Trim();
                 result.EntityErrors[$"Person_Delete_{stalePerson.ExternalPersonId}"] =
                     $"Failed to delete person '{personName}' (ID: {stalePerson.ExternalPersonId}): {ex.Message}";

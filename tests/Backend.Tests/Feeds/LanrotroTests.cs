@@ -309,6 +309,31 @@ public class LanrotroTests
         Assert.Equal("2", Query(backend, "SELECT COUNT(*) FROM Person"));
     }
 
+    /// <summary>
+    /// A person gone from the pull who can't be deleted (still a team's member) is reported, and the
+    /// other people gone from it are still deleted.
+    /// </summary>
+    [Fact]
+    public async Task A_person_that_fails_to_delete_is_reported_and_the_other_missing_people_are_still_deleted()
+    {
+        await using var server = await StartServerAsync();
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+        server.Serve("/api/competition/people", PEOPLE.TrimEnd().TrimEnd(']') + """,{"PersonId": 5003, "FirstName": "Eva", "LastName": "Falk"}]""");
+        await hub.Invoke<GetPeopleResponse>("GetPeople");
+        Query(backend, """
+            INSERT INTO Competitor (Id) VALUES (900451), (900452), (900453); INSERT INTO Single (Competitor_Id_Pk, Person_Id) SELECT 900450 + ExternalPersonId - 5000, Id FROM Person WHERE ExternalPersonId < 5003;
+            INSERT INTO Team (Competitor_Id_Pk, Name) VALUES (900453, 'Team North'); INSERT INTO TeamMembers (Team_Id_Pk_Fk, Competitor_Id_Pk_Fk) VALUES (900453, 900451);
+            """);
+        server.Serve("/api/competition/people", """[{"PersonId": 5003, "FirstName": "Eva", "LastName": "Falk"}]""");
+
+        var people = await hub.Invoke<GetPeopleResponse>("GetPeople");
+
+        Assert.Contains("Failed to delete person 'Anna Berg' (ID: 5001)", people.ErrorMessage);
+        Assert.Equal("5001\n5003", Query(backend, "SELECT ExternalPersonId FROM Person ORDER BY ExternalPersonId"));
+    }
+
     /// <summary>The client's Show scores button sends End; showing the skater's scores uploads the segment's results with no hub call.</summary>
     [Fact]
     public async Task Showing_a_skaters_scores_uploads_the_segments_results_by_itself()

@@ -45,9 +45,10 @@ public class LanrotroCategoryHub : LanrotroBaseHub
 
             var jsonContent = await httpResponse.Content.ReadAsStringAsync();
 
-            // Parse categories first so they are available even if DB save fails
+            // Parse categories first so they are available even if DB save fails. A body without a
+            // list ("null" or nothing) is a failure, so it deletes no stored category.
             var categories = JsonConvert.DeserializeObject<List<LanrotroCategoryDto>>(jsonContent) 
-                            ?? new List<LanrotroCategoryDto>();
+                            ?? throw new InvalidOperationException("The categories list is missing from the response.");
 
             // Save categories to database and delete categories missing from LANROTRO.
             var saveResult = await SaveCategoriesToDatabaseAsync(categories, removeMissingCategories: true, removeMissingSegments: true);

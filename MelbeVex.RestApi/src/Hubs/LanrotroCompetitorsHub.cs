@@ -55,8 +55,10 @@ public class LanrotroCompetitorsHub : LanrotroBaseHub
             // Read response content
             var jsonContent = await httpResponse.Content.ReadAsStringAsync();
 
-            // Deserialize to list of competitors
-            var competitors = JsonConvert.DeserializeObject<List<LanrotroCompetitorDto>>(jsonContent) ?? new List<LanrotroCompetitorDto>();
+            // Deserialize to list of competitors; a body without a list ("null" or nothing) is a
+            // failure, so it deletes no entry of the category.
+            var competitors = JsonConvert.DeserializeObject<List<LanrotroCompetitorDto>>(jsonContent)
+                ?? throw new InvalidOperationException("The competitors list is missing from the response.");
 
             // Save competitors to database
             var saveResult = await SaveCompetitorsToDatabaseAsync(competitors, request.CategoryId);

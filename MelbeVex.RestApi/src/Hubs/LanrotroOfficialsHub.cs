@@ -38,11 +38,10 @@ namespace MelbeVex.RestApi.Hubs
                 httpResponse.EnsureSuccessStatusCode();
 
                 var responseContent = await httpResponse.Content.ReadAsStringAsync();
-                // A body of "null" becomes an empty list. That still reaches the delete step,
-                // which then removes every official with a positive ExternalPersonId from the
-                // competition.
+                // A body without a list ("null" or nothing) is a failure, so it never reaches the
+                // delete step.
                 var officials = JsonConvert.DeserializeObject<List<LanrotroOfficialDto>>(responseContent)
-                               ?? new List<LanrotroOfficialDto>();
+                               ?? throw new InvalidOperationException("The officials list is missing from the response.");
 
                 // Save to database
                 var saveResult = await SaveOfficialsToDatabaseAsync(officials);

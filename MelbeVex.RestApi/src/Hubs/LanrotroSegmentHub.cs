@@ -145,9 +145,10 @@ public class LanrotroSegmentHub : LanrotroBaseHub
             httpResponse.EnsureSuccessStatusCode();
 
             var responseContent = await httpResponse.Content.ReadAsStringAsync();
-            // A JSON null body becomes an empty list. With removeMissingSegments true, that
-            // deletes every linked segment of the category.
-            var segments = JsonConvert.DeserializeObject<List<LanrotroSegmentDto>>(responseContent) ?? new List<LanrotroSegmentDto>();
+            // A body without a list ("null" or nothing) is a failure, so it deletes no linked
+            // segment of the category.
+            var segments = JsonConvert.DeserializeObject<List<LanrotroSegmentDto>>(responseContent)
+                ?? throw new InvalidOperationException("The segments list is missing from the response.");
 
             var saveResult = await SaveSegmentsToDatabaseAsync(segments, request.CategoryId, removeMissingSegments: true);
             ApplySaveResult(response, saveResult);

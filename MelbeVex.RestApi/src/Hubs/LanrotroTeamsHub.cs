@@ -43,9 +43,9 @@ public class LanrotroTeamsHub : LanrotroBaseHub
             apiResponse.EnsureSuccessStatusCode();
 
             var content = await apiResponse.Content.ReadAsStringAsync();
-            // A "null" body yields an empty list, which then removes every team with a numeric
-            // federation id as stale.
-            var teams = JsonConvert.DeserializeObject<List<LanrotroTeamDto>>(content) ?? new List<LanrotroTeamDto>();
+            // A body without a list ("null" or nothing) is a failure, so it removes no stored team.
+            var teams = JsonConvert.DeserializeObject<List<LanrotroTeamDto>>(content)
+                ?? throw new InvalidOperationException("The teams list is missing from the response.");
 
             var saveResult = await SaveTeamsToDatabaseAsync(teams);
             ApplySaveResult(response, saveResult);

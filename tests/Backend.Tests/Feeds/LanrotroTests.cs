@@ -334,6 +334,37 @@ public class LanrotroTests
         Assert.Equal("5001\n5003", Query(backend, "SELECT ExternalPersonId FROM Person ORDER BY ExternalPersonId"));
     }
 
+    /// <summary>
+    /// Answers without a list (outage) for the categories, a category's segments and competitors,
+    /// the teams and the officials are failures and delete nothing stored.
+    /// </summary>
+    [Fact]
+    public async Task Answers_without_a_list_are_failures_and_delete_nothing_stored()
+    {
+        await using var server = await StartServerAsync();
+        server.Serve("/api/competition/officials", """[{"PersonId": 5002, "OfficialType": ["Referee"]}]""");
+        server.Serve("/api/competition/teams", """[{"TeamId": 61, "TeamName": "North"}]""");
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+        await hub.Invoke<GetCompetitionResponse>("GetCompetition");
+        await hub.Invoke<GetCategoriesResponse>("GetCategories");
+        await hub.Invoke<GetPeopleResponse>("GetPeople");
+        await hub.Invoke<GetTeamsResponse>("GetTeams");
+        await hub.Invoke<GetOfficialsResponse>("GetOfficials");
+        await hub.Invoke<GetCompetitorsResponse>("GetCompetitors", new GetCompetitorsRequest { CategoryId = 31 });
+        foreach (var path in new[] { "/categories", "/categories/31/segments", "/categories/31/competitors", "/teams", "/officials" })
+            server.Serve("/api/competition" + path, "null");
+
+        Assert.False((await hub.Invoke<GetCategoriesResponse>("GetCategories")).Success);
+        Assert.False((await hub.Invoke<GetSegmentsResponse>("GetSegments", new GetSegmentsRequest { CategoryId = 31 })).Success);
+        Assert.False((await hub.Invoke<GetCompetitorsResponse>("GetCompetitors", new GetCompetitorsRequest { CategoryId = 31 })).Success);
+        Assert.False((await hub.Invoke<GetTeamsResponse>("GetTeams")).Success);
+        Assert.False((await hub.Invoke<GetOfficialsResponse>("GetOfficials")).Success);
+        Assert.Equal("1\t1\t2\t1\t1", Query(backend, "SELECT (SELECT COUNT(*) FROM Category), (SELECT COUNT(*) FROM Segment), (SELECT COUNT(*) FROM Entry), "
+            + "(SELECT COUNT(*) FROM SynchronizedTeam), (SELECT COUNT(*) FROM OfficialInCompetition)"));
+    }
+
     /// <summary>The client's Show scores button sends End; showing the skater's scores uploads the segment's results with no hub call.</summary>
     [Fact]
     public async Task Showing_a_skaters_scores_uploads_the_segments_results_by_itself()

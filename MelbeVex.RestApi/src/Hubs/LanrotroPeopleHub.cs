@@ -261,6 +261,9 @@ public class LanrotroPeopleHub : LanrotroBaseHub
                             person.Club = club;
                             person.Nation = nation;
                             await session.SaveAsync(person);
+                            // A later listing of the same ID in this answer then updates this person
+                            // instead of storing it a second time.
+                            if (personDto.PersonId > 0) existingPeople[personDto.PersonId] = person;
                         }
                         else
                         {

@@ -365,6 +365,23 @@ public class LanrotroTests
             + "(SELECT COUNT(*) FROM SynchronizedTeam), (SELECT COUNT(*) FROM OfficialInCompetition)"));
     }
 
+    /// <summary>A person listed twice in one answer is stored once, so the next pull still saves the people.</summary>
+    [Fact]
+    public async Task A_person_listed_twice_is_stored_once_and_the_next_pull_still_saves()
+    {
+        await using var server = await StartServerAsync();
+        server.Serve("/api/competition/people", PEOPLE.TrimEnd().TrimEnd(']') + """,{"PersonId": 5001, "FirstName": "Anna", "LastName": "Berg", "MainFunctionType": "Athlete"}]""");
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+        await hub.Invoke<GetPeopleResponse>("GetPeople");
+
+        var people = await hub.Invoke<GetPeopleResponse>("GetPeople");
+
+        Assert.Equal(3, people.SavedCount);
+        Assert.Equal("5001\n5002", Query(backend, "SELECT ExternalPersonId FROM Person ORDER BY ExternalPersonId"));
+    }
+
     /// <summary>The client's Show scores button sends End; showing the skater's scores uploads the segment's results with no hub call.</summary>
     [Fact]
     public async Task Showing_a_skaters_scores_uploads_the_segments_results_by_itself()

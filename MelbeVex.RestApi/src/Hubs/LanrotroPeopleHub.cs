@@ -39,9 +39,10 @@ public class LanrotroPeopleHub : LanrotroBaseHub
             httpResponse.EnsureSuccessStatusCode();
 
             var jsonString = await httpResponse.Content.ReadAsStringAsync();
-            // Parse as List<LanrotroPersonDto> to preserve all fields (Club, Nation, etc.)
+            // Parse as List<LanrotroPersonDto> to preserve all fields (Club, Nation, etc.). A body
+            // without a list ("null" or nothing) is a failure, so it deletes no stored person.
             var people = JsonConvert.DeserializeObject<List<LanrotroPersonDto>>(jsonString)
-                ?? new List<LanrotroPersonDto>();
+                ?? throw new InvalidOperationException("The people list is missing from the response.");
 
             // Saving errors are gathered in the save result rather than thrown, so a partial
             // failure still reaches the return below with Success left as set by ApplySaveResult.
@@ -260,6 +261,9 @@ public class LanrotroPeopleHub : LanrotroBaseHub
                             person.Club = club;
                             person.Nation = nation;
                             await session.SaveAsync(person);
+                            // A later listing of the same ID in this answer then updates this person
+                            // instead of storing it a second time.
+                            if (personDto.PersonId > 0) existingPeople[personDto.PersonId] = person;
                         }
                         else
                         {
@@ -285,6 +289,14 @@ public class LanrotroPeopleHub : LanrotroBaseHub
                     catch (Exception ex)
                     {
                         await tx.RollbackAsync();
+                        // Drop the failed state from the shared session so later commits do not
+                        // re-flush it, and load the competition setting and the people again into it.
+                        session.Clear();
+                        currentCompetitionSetting = await GetCurrentCompetitionSettingAsync(session);
+                        existingPeople = session.Query<Person>()
+                            .Where(p => personIds.Contains(p.ExternalPersonId))
+                            .ToList()
+                            .ToDictionary(p => p.ExternalPersonId);
                         result.FailureCount++;
                         var personName = !string.IsNullOrEmpty(personDto.FirstName) || !string.IsNullOrEmpty(personDto.LastName)
                             ? $"{personDto.FirstName} {personDto.LastName}".Trim()
@@ -331,12 +343,15 @@ public class LanrotroPeopleHub : LanrotroBaseHub
 
             try
             {
-                await LanrotroImportedRecordCleanup.DeleteImportedPersonAsync(session, stalePerson);
+                await LanrotroImportedRecordCleanup.DeleteImportedPersonAsync(session, await session.GetAsync<Person>(stalePerson.Id));
                 await tx.CommitAsync();
             }
             catch (Exception ex)
             {
                 await tx.RollbackAsync();
+                // Drop the failed delete from the shared session so later commits do not flush it
+                // again; each person is therefore read into the session again before its delete.
+                session.Clear();
                 var personName = $"{stalePerson.FirstName} {stalePerson.LastName}".Trim();
                 result.EntityErrors[$"Person_Delete_{stalePerson.ExternalPersonId}"] =
                     $"Failed to delete person '{personName}' (ID: {stalePerson.ExternalPersonId}): {ex.Message}";

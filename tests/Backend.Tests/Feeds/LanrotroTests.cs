@@ -268,6 +268,120 @@ public class LanrotroTests
         Assert.Equal("Berg\tNULL\nDahl\tSHC", Query(backend, "SELECT LastName, Club FROM Person ORDER BY LastName"));
     }
 
+    /// <summary>
+    /// A person the database refuses on a later pull is reported, and the people after it are still
+    /// updated (the failed record is not written again with each of them).
+    /// </summary>
+    [Fact]
+    public async Task A_person_that_fails_to_save_is_reported_and_the_people_after_it_are_still_saved()
+    {
+        await using var server = await StartServerAsync();
+        var people = PEOPLE.TrimEnd().TrimEnd(']') + """,{"PersonId": 5003, "FirstName": "Eva", "LastName": "Falk", "CountryCode": "USA"}]""";
+        server.Serve("/api/competition/people", people);
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+        await hub.Invoke<GetCompetitionResponse>("GetCompetition");
+        await hub.Invoke<GetPeopleResponse>("GetPeople");
+        Query(backend, "ALTER TABLE Person ADD CONSTRAINT Refused CHECK (FirstName <> 'Refused')");
+        server.Serve("/api/competition/people", people.Replace("Anna", "Refused").Replace("Clara", "Carla").Replace("Eva", "Eve"));
+
+        var pulled = await hub.Invoke<GetPeopleResponse>("GetPeople");
+
+        Assert.Contains("Person 'Refused Berg' (ID: 5001) failed", pulled.ErrorMessage);
+        Assert.Equal("Anna\nCarla\nEve", Query(backend, "SELECT FirstName FROM Person ORDER BY ExternalPersonId"));
+    }
+
+    /// <summary>A people answer without a list (outage) is a failure and deletes no stored person.</summary>
+    [Fact]
+    public async Task A_people_answer_without_a_list_is_a_failure_and_keeps_the_stored_people()
+    {
+        await using var server = await StartServerAsync();
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+        await hub.Invoke<GetPeopleResponse>("GetPeople");
+        server.Serve("/api/competition/people", "null");
+
+        var people = await hub.Invoke<GetPeopleResponse>("GetPeople");
+
+        Assert.False(people.Success);
+        Assert.Equal("2", Query(backend, "SELECT COUNT(*) FROM Person"));
+    }
+
+    /// <summary>
+    /// A person gone from the pull who can't be deleted (still a team's member) is reported, and the
+    /// other people gone from it are still deleted.
+    /// </summary>
+    [Fact]
+    public async Task A_person_that_fails_to_delete_is_reported_and_the_other_missing_people_are_still_deleted()
+    {
+        await using var server = await StartServerAsync();
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+        server.Serve("/api/competition/people", PEOPLE.TrimEnd().TrimEnd(']') + """,{"PersonId": 5003, "FirstName": "Eva", "LastName": "Falk"}]""");
+        await hub.Invoke<GetPeopleResponse>("GetPeople");
+        Query(backend, """
+            INSERT INTO Competitor (Id) VALUES (900451), (900452), (900453); INSERT INTO Single (Competitor_Id_Pk, Person_Id) SELECT 900450 + ExternalPersonId - 5000, Id FROM Person WHERE ExternalPersonId < 5003;
+            INSERT INTO Team (Competitor_Id_Pk, Name) VALUES (900453, 'Team North'); INSERT INTO TeamMembers (Team_Id_Pk_Fk, Competitor_Id_Pk_Fk) VALUES (900453, 900451);
+            """);
+        server.Serve("/api/competition/people", """[{"PersonId": 5003, "FirstName": "Eva", "LastName": "Falk"}]""");
+
+        var people = await hub.Invoke<GetPeopleResponse>("GetPeople");
+
+        Assert.Contains("Failed to delete person 'Anna Berg' (ID: 5001)", people.ErrorMessage);
+        Assert.Equal("5001\n5003", Query(backend, "SELECT ExternalPersonId FROM Person ORDER BY ExternalPersonId"));
+    }
+
+    /// <summary>
+    /// Answers without a list (outage) for the categories, a category's segments and competitors,
+    /// the teams and the officials are failures and delete nothing stored.
+    /// </summary>
+    [Fact]
+    public async Task Answers_without_a_list_are_failures_and_delete_nothing_stored()
+    {
+        await using var server = await StartServerAsync();
+        server.Serve("/api/competition/officials", """[{"PersonId": 5002, "OfficialType": ["Referee"]}]""");
+        server.Serve("/api/competition/teams", """[{"TeamId": 61, "TeamName": "North"}]""");
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+        await hub.Invoke<GetCompetitionResponse>("GetCompetition");
+        await hub.Invoke<GetCategoriesResponse>("GetCategories");
+        await hub.Invoke<GetPeopleResponse>("GetPeople");
+        await hub.Invoke<GetTeamsResponse>("GetTeams");
+        await hub.Invoke<GetOfficialsResponse>("GetOfficials");
+        await hub.Invoke<GetCompetitorsResponse>("GetCompetitors", new GetCompetitorsRequest { CategoryId = 31 });
+        foreach (var path in new[] { "/categories", "/categories/31/segments", "/categories/31/competitors", "/teams", "/officials" })
+            server.Serve("/api/competition" + path, "null");
+
+        Assert.False((await hub.Invoke<GetCategoriesResponse>("GetCategories")).Success);
+        Assert.False((await hub.Invoke<GetSegmentsResponse>("GetSegments", new GetSegmentsRequest { CategoryId = 31 })).Success);
+        Assert.False((await hub.Invoke<GetCompetitorsResponse>("GetCompetitors", new GetCompetitorsRequest { CategoryId = 31 })).Success);
+        Assert.False((await hub.Invoke<GetTeamsResponse>("GetTeams")).Success);
+        Assert.False((await hub.Invoke<GetOfficialsResponse>("GetOfficials")).Success);
+        Assert.Equal("1\t1\t2\t1\t1", Query(backend, "SELECT (SELECT COUNT(*) FROM Category), (SELECT COUNT(*) FROM Segment), (SELECT COUNT(*) FROM Entry), "
+            + "(SELECT COUNT(*) FROM SynchronizedTeam), (SELECT COUNT(*) FROM OfficialInCompetition)"));
+    }
+
+    /// <summary>A person listed twice in one answer is stored once, so the next pull still saves the people.</summary>
+    [Fact]
+    public async Task A_person_listed_twice_is_stored_once_and_the_next_pull_still_saves()
+    {
+        await using var server = await StartServerAsync();
+        server.Serve("/api/competition/people", PEOPLE.TrimEnd().TrimEnd(']') + """,{"PersonId": 5001, "FirstName": "Anna", "LastName": "Berg", "MainFunctionType": "Athlete"}]""");
+        await using var backend = await BackendProcess.StartAsync(s => s["LanrotroApiBaseUrl"] = server.BaseAddress);
+        var hub = await BackendProcess.ConnectedAsync(backend.CreateClient().GetLanrotroHub());
+        await hub.Invoke<SaveApiKeyResponse>("SaveApiKey", new SaveApiKeyRequest { ApiKey = KEY });
+        await hub.Invoke<GetPeopleResponse>("GetPeople");
+
+        var people = await hub.Invoke<GetPeopleResponse>("GetPeople");
+
+        Assert.Equal(3, people.SavedCount);
+        Assert.Equal("5001\n5002", Query(backend, "SELECT ExternalPersonId FROM Person ORDER BY ExternalPersonId"));
+    }
+
     /// <summary>The client's Show scores button sends End; showing the skater's scores uploads the segment's results with no hub call.</summary>
     [Fact]
     public async Task Showing_a_skaters_scores_uploads_the_segments_results_by_itself()

@@ -106,6 +106,12 @@ namespace MelbeVex.RunSegment.Rules
         }
 
         /// <summary>
+        /// The competition's season as it stands now; as in the constructor, a missing category,
+        /// event or setting takes the newest season.
+        /// </summary>
+        private Season CurrentSeason => _segment.ParentCategory?.ParentEvent?.CompetitionSetting?.Season ?? Enum.GetValues<Season>().Max();
+
+        /// <summary>
         /// Long component name for display. Before SeventyOne, Transitions reads "Timing" in
         /// pattern dance segments, and Interpretation adds "/Timing" for Pairs and One categories.
         /// </summary>
@@ -113,8 +119,7 @@ namespace MelbeVex.RunSegment.Rules
         {
             var category = this._segment.ParentCategory;
 
-            // As in the constructor, a missing category, event or setting takes the newest season.
-            if ((_segment.ParentCategory?.ParentEvent?.CompetitionSetting?.Season ?? Enum.GetValues<Season>().Max()) < Season.Season2223)
+            if (CurrentSeason < Season.Season2223)
             {
                 switch (skatingComponent)
                 {
@@ -160,7 +165,7 @@ namespace MelbeVex.RunSegment.Rules
         /// </summary>
         public virtual IDictionary<SkatingComponent, SegmentSkatingComponentRule> GetSkatingComponentRules()
         {
-            var estimatedSeason = _segment.ParentCategory?.ParentEvent?.CompetitionSetting?.Season ?? Enum.GetValues<Season>().Max();
+            var estimatedSeason = CurrentSeason;
             // The same factor applies to every weighted component; only which components carry it
             // changes with the season.
             var factor = ComponentFactor.GetComponentFactor(_segment);
@@ -194,7 +199,7 @@ namespace MelbeVex.RunSegment.Rules
         {
             var category = this._segment.ParentCategory;
 
-            if ((_segment.ParentCategory?.ParentEvent?.CompetitionSetting?.Season ?? Enum.GetValues<Season>().Max()) < Season.Season2223)
+            if (CurrentSeason < Season.Season2223)
             {
                 switch (skatingComponent)
                 {

@@ -28,8 +28,8 @@ namespace MelbeVex.Ui.Competition.ViewModels.Official
 
         public CompetitionOfficialWrapper(CompetitionOfficialDto official)
         {
-            // The reference passed in is kept as the state that cancel restores; Mapper.Map copies
-            // its values onto this wrapper.
+            // The reference passed in is kept as the state that cancel restores, and each save
+            // copies the saved values into it; Mapper.Map copies its values onto this wrapper.
             _initialOfficial = official;
 
             Mapper.Map(official, this);
@@ -51,12 +51,14 @@ namespace MelbeVex.Ui.Competition.ViewModels.Official
 
         /// <summary>
         /// Only requests a save of the whole list from the parent and clears the dirty flag
-        /// straight away, without waiting for that save to finish.
+        /// straight away, without waiting for that save to finish. The saved values become the
+        /// state that cancel restores.
         /// </summary>
         public void SaveItemToDatabase()
         {
             // The save in this case is handled by the parent View Model
             EventAggregator.GetEvent<ForceOfficialListSaveEvent>().Publish(true);
+            Mapper.Map<CompetitionOfficialWrapper, CompetitionOfficialDto>(this, _initialOfficial);
             SetDirty(false);
         }
 

@@ -59,8 +59,23 @@ namespace MelbeVex.Ui.Infrastructure
                     
                     for (int j = 0; j < indexers2.Length; j++)
                     {
-                        // Each indexed object must carry DefaultMemberAttribute, which names the
-                        // indexer (usually Item); otherwise [0] throws.
+                        // An array has no indexer property, so its element is read directly.
+                        if (p1 is Array array)
+                        {
+                            try
+                            {
+                                p1 = array.GetValue(Convert.ToInt32(indexers2[j]));
+                            }
+                            catch (IndexOutOfRangeException)
+                            {
+                                return null;
+                            }
+
+                            continue;
+                        }
+
+                        // Any other indexed object must carry DefaultMemberAttribute, which names
+                        // the indexer (usually Item); otherwise [0] throws.
                         var defaultValue =
                             p1.GetType().GetCustomAttributes(typeof(DefaultMemberAttribute), true)[0];
                         
@@ -232,6 +247,21 @@ namespace MelbeVex.Ui.Infrastructure
                     var p = p1;
                     for (int j = 0; j < indexers2.Length; j++)
                     {
+                        // An array has no indexer property, so its element is read directly.
+                        if (p is Array array)
+                        {
+                            try
+                            {
+                                p = array.GetValue(Convert.ToInt32(indexers2[j]));
+                            }
+                            catch (IndexOutOfRangeException)
+                            {
+                                return null;
+                            }
+
+                            continue;
+                        }
+
                         var defaultValue =
                            p.GetType().GetCustomAttributes(typeof(DefaultMemberAttribute), true)[0];
 

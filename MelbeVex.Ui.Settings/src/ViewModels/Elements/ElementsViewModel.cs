@@ -33,6 +33,7 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
         private readonly IConfigurationWrapper _configurationWrapper;
         private readonly IHubProxy _settingsHub;
         private IDictionary<ElementTypeDto, IList<ElementGroupDto>> _elementGroups;
+        private int _loadCount;
         private string _header;
         private DifficultyCombinationWrapper _selectedDifficultyCombination;
         private ElementGroupDto _selectedElementGroup;
@@ -191,18 +192,24 @@ namespace MelbeVex.Ui.Settings.ViewModels.Elements
 
         /// <summary>
         /// Pages through the group 20 elements at a time until the server returns an empty page;
-        /// each page also replaces the group map, so SetElementGroups sees the last one.
+        /// each page also replaces the group map, so SetElementGroups sees the last one. A load
+        /// that a newer one has replaced stops without adding its pages.
         /// </summary>
         protected async Task LoadItemsFromDb()
         {
             this.Items.Clear();
 
+            var load = ++this._loadCount;
             var startIndex = 0;
             GetElementsResponse response;
 
             do
             {
                 response = await this._settingsHub.Invoke<GetElementsResponse>("GetElements", new GetElementsRequest {Count = 20, StartIndex = startIndex, Group = SelectedElementGroup});
+                if (load != this._loadCount)
+                {
+                    return;
+                }
 
                 this._elementGroups = response.ElementGroups;
                 foreach (var element in response.Elements)

@@ -158,10 +158,15 @@ public class TcpClientHandler : ITcpClientHandler
             Logger.InputMessage(ConnectionId + "<-" + message);
         }
 
-        // Test mode still logs input but hides it from every subscriber, including the keep-alive
-        // reply check.
+        // Test mode still logs input but hides it from every subscriber except the keep-alive reply
+        // check, so a healthy link is not reported dead.
         if (_isTestMode)
         {
+            foreach (var handler in MessageReceived?.GetInvocationList().Where(h => h.Target is KeepAliveHandler) ?? [])
+            {
+                ((EventHandler<MessageReceivedEventArgs>)handler).Invoke(this, new MessageReceivedEventArgs(message));
+            }
+
             return;
         }
 

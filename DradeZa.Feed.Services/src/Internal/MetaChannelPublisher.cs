@@ -143,10 +143,10 @@ namespace DradeZa.Feed.Services.Internal
             
             var participantConfiguration = new ParticipantConfiguration()
             {
-                DomainId = _participantConfig.Configuration.DomainId ?? -1,
-                FailoverStratum = _participantConfig.Configuration.FailoverStratum ?? -2,
-                FailoverGroupName = _participantConfig.Configuration.FailoverGroupName ?? "",
-                ParticipantName = _participantConfig.Configuration.ParticipantName ?? "Anonymous Participant",
+                DomainId = _participantConfig.Configuration?.DomainId ?? -1,
+                FailoverStratum = _participantConfig.Configuration?.FailoverStratum ?? -2,
+                FailoverGroupName = _participantConfig.Configuration?.FailoverGroupName ?? "",
+                ParticipantName = _participantConfig.Configuration?.ParticipantName ?? "Anonymous Participant",
                 ParticipantType = participantTypeNormalized,
                 Id = _participantId,
                 Environment = (int) environment,
@@ -155,20 +155,20 @@ namespace DradeZa.Feed.Services.Internal
                 DisciplineCode = discipline
             };
             
-            // Partitions is not null-checked here, unlike the collections below.
+            // Partitions itself is not null-checked, unlike the collections below; no configuration gives none.
             participantConfiguration.Partitions
-                .AddRange(_participantConfig.Configuration.Partitions
-                    .Select(p => p.GetBusPartitionDefinitionString()).ToList());
+                .AddRange(_participantConfig.Configuration?.Partitions
+                    .Select(p => p.GetBusPartitionDefinitionString()).ToList() ?? new List<string>());
 
             participantConfiguration.TopicConfigurations.AddRange(
-                _participantConfig.Configuration.TopicConfigurations?.Where(topic => topic.Enabled)
+                _participantConfig.Configuration?.TopicConfigurations?.Where(topic => topic.Enabled)
                     .Select(topic => new DataModel.TopicConfiguration()
                     {
                         TopicName = topic.TopicName,
                         MaxFrequency = topic.MaxFrequency?.FormatTimeSpan() ?? Constants.Unlimited
                     }).ToList() ?? new List<DataModel.TopicConfiguration>());
 
-            participantConfiguration.DataContractConfigurations.AddRange(_participantConfig.Configuration.DataModelAssemblies
+            participantConfiguration.DataContractConfigurations.AddRange(_participantConfig.Configuration?.DataModelAssemblies
                 ?.Select(dataContract =>
                 {
                     var assemblyName = new AssemblyName(dataContract);
@@ -182,7 +182,7 @@ namespace DradeZa.Feed.Services.Internal
                     };
                 }).ToList() ?? new List<DataModel.DataContractConfiguration>());
             
-            participantConfiguration.RemoteCommandConfiguration.AddRange(_participantConfig.Configuration.RemoteCommandChannels?.Select(x =>
+            participantConfiguration.RemoteCommandConfiguration.AddRange(_participantConfig.Configuration?.RemoteCommandChannels?.Select(x =>
             {
                 var c = new RemoteCommandChannelConfiguration()
                 {

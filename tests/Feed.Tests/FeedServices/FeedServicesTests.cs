@@ -4,9 +4,14 @@ using System.ComponentModel;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
+using DradeZa.Calvilia.Base.ExceptionHandling.Interface;
 using DradeZa.Calvilia.Base.Logging.Interface;
+using DradeZa.Calvilia.Base.Logging.Manager;
 using DradeZa.Calvilia.Distributed.DataAndMessageBus.Interface;
+using DradeZa.Feed.DataModel;
+using DradeZa.Feed.Infrastructure.Configurations;
 using DradeZa.Feed.Infrastructure.Interfaces;
+using DradeZa.Feed.Infrastructure.Models;
 using DradeZa.Feed.Infrastructure.Models.NIC_Filter;
 using DradeZa.Feed.Services.Internal.QueryExecutionDetails;
 using Feed.Tests.TimingScoringFeed;
@@ -16,8 +21,8 @@ namespace Feed.Tests.FeedServices;
 
 /// <summary>
 /// The feed's internal services (DradeZa.Feed.Services) that the publisher API builds on: the
-/// query observer of the data subscriptions and the NIC filter. They are internal, so they are
-/// built by reflection; their log is a recorder.
+/// query observer of the data subscriptions, the NIC filter and the meta-channel publisher. They
+/// are internal, so they are built by reflection; their log is a recorder.
 /// </summary>
 public class FeedServicesTests
 {
@@ -40,6 +45,12 @@ public class FeedServicesTests
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
+    }
+
+    /// <summary>A participant config whose nested configuration is not set.</summary>
+    public class NoConfiguration : ParticipantConfig, IParticipantConfig
+    {
+        IConfiguration IParticipantConfig.Configuration => null;
     }
 
     [Fact]
@@ -68,5 +79,24 @@ public class FeedServicesTests
         var addresses = filter.GetFilteredNIC(new[] { "10.0.0.1", "192.168.1.1", "10.0.0.2", "10.0.0.3" }, NIC_FilterKind.IP_V4);
 
         Assert.Equal(new[] { "10.0.0.1", "10.0.0.2" }, addresses);
+    }
+
+    [Fact]
+    public void A_participant_config_without_a_nested_configuration_publishes_the_default_participant_configuration()
+    {
+        using var handler = (IDisposable)Activator.CreateInstance(ServicesType("MetaChannelHandler"), new LoggingManager(), DispatchProxy.Create<IExceptionHandler, MessageListenerTests.Recorder>(), Activator.CreateInstance(ServicesType("DdsNetworkSettingsFactory")));
+        handler.GetType().GetMethod("Initialize", new[] { typeof(string) }).Invoke(handler, new object[] { "meta" });
+        var type = ServicesType("MetaChannelPublisher");
+        using var publisher = (IDisposable)Activator.CreateInstance(type, handler);
+        type.GetMethod("Initialize").Invoke(publisher, new object[] { null, new NoConfiguration { Event = Event.Parse("WOLG22"), Sport = Sport.Parse("SKT") } });
+        // A DispatchProxy can't be the handler (it drops PublisherExist's constraint), so the real
+        // one makes the publishers and the configuration's publisher is then swapped for a recorder.
+        var configurations = DispatchProxy.Create<IDataPublisher<IDataTransportType>, MessageListenerTests.Recorder>();
+        type.GetField("_metaConfigTopicPublisher", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(publisher, configurations);
+
+        type.GetMethod("Start").Invoke(publisher, null);
+
+        var published = (ParticipantConfiguration)((MessageListenerTests.Recorder)(object)configurations).Calls.Single().Args[0];
+        Assert.Equal((-1, "Anonymous Participant"), (published.DomainId, published.ParticipantName));
     }
 }
